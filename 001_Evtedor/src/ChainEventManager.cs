@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Holds a list of current chain event names.
+/// </summary>
+public class ChainEventManager : MonoBehaviour {
+
+	public List<string> currentChainEvents;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Supplies the user names for a clan list.
+/// </summary>
+public interface ClanUserListProvider
+{
+	 string[] GetUsers();
+}

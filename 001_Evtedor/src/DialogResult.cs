@@ -1,0 +1,8 @@
+/// <summary>
+/// Result of a common dialog.
+/// </summary>
+public enum DialogResult
+{
+	OK,
+	Cancel
+}

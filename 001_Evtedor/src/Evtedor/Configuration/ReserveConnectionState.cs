@@ -1,0 +1,13 @@
+namespace Evtedor.Configuration
+{
+    /// <summary>
+    /// None is zero and is therefore the default state.
+    /// </summary>
+    public enum ReserveConnectionState
+    {
+        None,
+        TryUseReserve,
+        ReserveSuccess,
+        ReserveFailed,
+    }
+}

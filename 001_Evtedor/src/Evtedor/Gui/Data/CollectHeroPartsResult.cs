@@ -1,0 +1,22 @@
+namespace Evtedor.Gui.Data
+{
+	using Facebook.MiniJSON;
+	
+	using haxe.lang;
+	using haxe.root;
+	using lanvetor.evtedor.gameData;
+	using lanvetor.evtedor.friends;
+	using lanvetor.evtedor.gameServer;
+	using lanvetor.evtedor.gameMessage;
+	using lanvetor.evtedor.defData;
+	
+    public class CollectHeroPartsResult 
+    {
+        public CollectHeroPartsResult(AddHeroPartsClientResult heroPart)
+		{
+			this.heroPart = heroPart;
+		}
+
+		public AddHeroPartsClientResult heroPart { get; set; }
+    }
+}

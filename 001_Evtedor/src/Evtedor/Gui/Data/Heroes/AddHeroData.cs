@@ -1,0 +1,5 @@
+namespace Evtedor.Gui.Data.Heroes
+{
+	public class AddHeroData : ScreenHeroSelectData 
+	{}
+}

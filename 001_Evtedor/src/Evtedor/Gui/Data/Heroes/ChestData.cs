@@ -1,0 +1,14 @@
+namespace Evtedor.Gui.Data.Heroes
+{
+    public class ChestData : ScreenHeroSelectData
+    {
+        public ChestData(string defId, int count)
+        {
+            DefId = defId;
+            Count = count;
+        }
+
+        public string DefId { get; private set; }
+        public int Count { get; private set; }
+    }
+}

@@ -1,0 +1,14 @@
+using DeltaDNA;
+using Evtedor.Localization;
+using Evtedor.SharedLogic;
+
+namespace Evtedor.Statistic.Events
+{
+    /// <summary>
+    /// Carries no fields of its own.
+    /// </summary>
+    [StatisticsEventType(StatisticsEventType.FacebookMerge)]
+    public class FacebookMergeEvent : TrackEventRequest
+    {
+    }
+}

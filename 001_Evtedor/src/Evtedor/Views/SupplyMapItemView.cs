@@ -1,0 +1,8 @@
+using Evtedor.Models;
+
+namespace Evtedor.Views
+{
+    public class SupplyMapItemView : MapItemView<SupplyMapItemModel>
+    {
+    }
+}

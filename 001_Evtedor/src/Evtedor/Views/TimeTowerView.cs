@@ -1,0 +1,8 @@
+using Evtedor.Models;
+
+namespace Evtedor.Views
+{
+    public class TimeTowerView : DefenseMapItemView<TimeTowerModel>
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using evtedor.client;
+using Evtedor.SharedLogic.NativeSharedLogic;
+using UnityEngine;
+
+	/// <summary>
+	/// Empty component with no fields or methods.
+	/// </summary>
+	public class MapEditor : MonoBehaviour
+	{
+	}

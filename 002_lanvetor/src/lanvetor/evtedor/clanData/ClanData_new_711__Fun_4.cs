@@ -1,0 +1,32 @@
+using System;
+using haxe.lang;
+
+namespace lanvetor.evtedor.clanData{
+	/// <summary>
+	/// Key cast for requests at construction; returns the key as a string, converting a numeric
+	/// argument when needed.
+	/// </summary>
+	public class ClanData_new_711__Fun_4 : global::haxe.lang.Function{
+		public ClanData_new_711__Fun_4():base(1, 0){
+			
+		}
+		
+		
+		public static global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_4 __hx_current;
+		/// <summary>
+		/// Falls back to the double slot only when the object slot is the undefined marker.
+		/// </summary>
+		public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1){
+			string k = ((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? ((string) (global::haxe.lang.Runtime.toString(((object) (((double) (__fn_float1) )) ))) ) : ((string) (global::haxe.lang.Runtime.toString(__fn_dyn1)) ));
+			return this.Delegate(((string) (k) ));
+		}
+		
+		public string Delegate(string k){
+			return ((string) (k) );
+		}
+		
+		
+	}
+	
+	
+}

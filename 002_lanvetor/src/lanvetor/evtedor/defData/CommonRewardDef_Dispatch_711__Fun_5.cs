@@ -1,0 +1,22 @@
+namespace lanvetor.evtedor.defData {
+	/// <summary>
+	/// Value converter for chests during Dispatch; toInt turns the raw value into a count.
+	/// </summary>
+	public class CommonRewardDef_Dispatch_711__Fun_5 : global::haxe.lang.Function {
+		public static global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_5 __hx_current;
+
+		public CommonRewardDef_Dispatch_711__Fun_5() : base(1, 1) {
+		}
+
+		public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
+			// A number passed without boxing arrives through the float slot and is boxed here
+			// before conversion.
+			object v = ((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? ((object)(__fn_float1)) : ((object)(__fn_dyn1)));
+			return this.Delegate(v);
+		}
+
+		public int Delegate(object v) {
+			return global::haxe.lang.Runtime.toInt(v);
+		}
+	}
+}

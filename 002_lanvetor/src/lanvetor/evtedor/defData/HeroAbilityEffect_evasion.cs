@@ -1,0 +1,39 @@
+using lanvetor.evtedor.defData;
+using haxe.root;
+
+
+
+namespace lanvetor.evtedor.defData {
+	public class HeroAbilityEffect_evasion   {
+		
+		/// <summary>
+		/// Both values are required and stored unchanged; no range is enforced on either.
+		/// </summary>
+		public HeroAbilityEffect_evasion(object value){
+			this._chance = global::haxe.lang.Runtime.getField_f(value, "chance", 930254324, true);
+			this._percent = global::haxe.lang.Runtime.getField_f(value, "percent", 2027596485, true);
+		}
+		
+		protected double _chance;
+		protected double _percent;
+		
+		public double percent { get {
+			return this._get_percent();
+		}}
+		
+		public double chance { get {
+			return this._get_chance();
+		}}
+		
+		protected double _get_chance() {
+			return this._chance;
+		}
+		
+		
+		protected double _get_percent() {
+			return this._percent;
+		}
+		
+		
+	}
+}

@@ -1,0 +1,29 @@
+namespace lanvetor.evtedor.gameData {
+	using System;
+	using haxe.lang;
+	
+	/// <summary>
+	/// resourceLimits key converter. It passes the string key through unchanged.
+	/// </summary>
+	public class OwnerData_Dispatch_711__Fun_2 : global::haxe.lang.Function {
+		public    OwnerData_Dispatch_711__Fun_2() : base(1, 0) {
+		}
+		
+		
+		public static global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_2 __hx_current;
+		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
+			unchecked {
+			string k3 = ((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? global::haxe.lang.Runtime.toString(((object) (__fn_float1) )) : global::haxe.lang.Runtime.toString(__fn_dyn1));
+			return ((object) (this.Delegate(k3)) );
+			}
+		}
+		
+		
+		public  string Delegate(string k3) {
+			unchecked {
+			return ((global::System.String) (((object) (k3) )) );
+			}
+		}
+
+	}
+}

@@ -1,0 +1,32 @@
+namespace lanvetor.evtedor.gameData {
+	using System;
+	using haxe.lang;
+	
+	/// <summary>
+	/// Hero key converter. It parses the string key with Std.parseInt and then converts the result
+	/// with toInt.
+	/// </summary>
+	public class OwnerData_Dispatch_711__Fun_4 : global::haxe.lang.Function {
+		public    OwnerData_Dispatch_711__Fun_4() : base(1, 1) {
+		}
+		
+		
+		public static global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_4 __hx_current;
+		public override   double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
+			unchecked {
+			string k2 = ((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? global::haxe.lang.Runtime.toString(((object) (__fn_float1) )) : global::haxe.lang.Runtime.toString(__fn_dyn1));
+			return ((double) (((int) (this.Delegate(k2)) )) );
+			}
+		}
+		
+		
+		public  int Delegate(string k2) {
+			unchecked {
+			// parseInt yields null for text that is not a number, so the final int for such a key
+			// depends on what toInt does with null.
+			return global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k2));
+			}
+		}
+
+	}
+}

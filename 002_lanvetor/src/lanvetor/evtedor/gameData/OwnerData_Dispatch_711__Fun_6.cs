@@ -1,0 +1,31 @@
+namespace lanvetor.evtedor.gameData {
+	using System;
+	using haxe.lang;
+	
+	/// <summary>
+	/// Value converter for the inner perk dictionaries. It turns each dynamic value into an int.
+	/// </summary>
+	public class OwnerData_Dispatch_711__Fun_6 : global::haxe.lang.Function {
+		public    OwnerData_Dispatch_711__Fun_6() : base(1, 1) {
+		}
+		
+		
+		public static global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_6 __hx_current;
+		public override   double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
+			unchecked {
+			object v1 = ((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? ((object) (__fn_float1) ) : ((object) (__fn_dyn1) ));
+			// The base(1, 1) constructor marks this as returning a float, so the int result goes
+			// out as a double through __hx_invoke1_f.
+			return ((double) (((int) (((object) (this.Delegate(((object) (v1) ))) )) )) );
+			}
+		}
+		
+		
+		public  int Delegate(object v1) {
+			unchecked {
+			return global::haxe.lang.Runtime.toInt(v1);
+			}
+		}
+
+	}
+}

@@ -1,0 +1,30 @@
+namespace lanvetor.evtedor.gameData {
+	using System;
+	using haxe.lang;
+	
+	/// <summary>
+	/// Key converter for the inner perk dictionaries built by Fun_5. It passes the key through as a
+	/// string.
+	/// </summary>
+	public class OwnerData_Dispatch_711__Fun_7 : global::haxe.lang.Function {
+		public    OwnerData_Dispatch_711__Fun_7() : base(1, 0) {
+		}
+		
+		
+		public static global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_7 __hx_current;
+		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
+			unchecked {
+			string k1 = ((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? global::haxe.lang.Runtime.toString(((object) (__fn_float1) )) : global::haxe.lang.Runtime.toString(__fn_dyn1));
+			return ((object) (this.Delegate(k1)) );
+			}
+		}
+		
+		
+		public  string Delegate(string k1) {
+			unchecked {
+			return ((global::System.String) (((object) (k1) )) );
+			}
+		}
+
+	}
+}

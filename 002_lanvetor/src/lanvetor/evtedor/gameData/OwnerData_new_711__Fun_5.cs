@@ -1,0 +1,32 @@
+namespace lanvetor.evtedor.gameData {
+	using System;
+	using haxe.lang;
+	
+	/// <summary>
+	/// Constructor-time factory for each perk tree. It builds a string-to-int dictionary with Fun_7
+	/// for keys and Fun_6 for values.
+	/// </summary>
+	public class OwnerData_new_711__Fun_5 : global::haxe.lang.Function {
+		public    OwnerData_new_711__Fun_5() : base(1, 0) {
+		}
+		
+		
+		public static global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_5 __hx_current;
+		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
+			unchecked {
+			object v = ((__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? ((object) (__fn_float1) ) : ((object) (__fn_dyn1) ));
+			return ((object) (this.Delegate(((object) (v) ))) );
+			}
+		}
+		
+		
+		public  lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?> Delegate(object v) {
+			unchecked {
+			// A new inner dictionary is built for every tree. The converter instances are shared
+			// and created lazily.
+			return new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_7.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_7.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_7())).Delegate), new System.Func<object, int>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_6.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_6.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_6())).Delegate), v);
+			}
+		}
+
+	}
+}

@@ -1,0 +1,37 @@
+using System;
+using global::haxe.lang;
+using StringBuilder = global::System.Text.StringBuilder;
+
+namespace lanvetor.evtedor.gameData
+{
+	#pragma warning disable 109
+
+	/// <summary>
+	/// Value converter used by the nested offer dictionary in Fun_7. It builds an OfferData from
+	/// each inner entry.
+	/// </summary>
+	public class PlayerData_Dispatch_711__Fun_8 : global::haxe.lang.Function
+	{
+		public PlayerData_Dispatch_711__Fun_8() : base(1, 0)
+		{
+		}
+		
+		public static PlayerData_Dispatch_711__Fun_8 __hx_current;
+		
+		public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
+		{
+			// Undefined in the dynamic slot means the value came unboxed. It is boxed so the
+			// constructor always receives a single object.
+			object v42 = ((object) (global::haxe.lang.Runtime.undefined == __fn_dyn1 ? ((object) (__fn_float1) ) : __fn_dyn1) );
+			return this.Delegate(v42);
+		}
+		
+		
+		public global::lanvetor.evtedor.gameData.OfferData Delegate(object v42)
+		{
+			return new global::lanvetor.evtedor.gameData.OfferData(((object) (v42) ));
+		}
+	}
+
+
+}

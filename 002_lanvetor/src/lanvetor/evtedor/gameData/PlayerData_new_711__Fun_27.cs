@@ -1,0 +1,45 @@
+using System;
+using lanvetor.evtedor.dispatchers;
+using lanvetor.evtedor.gameData;
+using haxe.root;
+
+namespace lanvetor.evtedor.gameData
+{
+	/// <summary>
+	/// Builds a PendingPaymentData from one loosely typed value in a server map.
+	/// </summary>
+	public class PlayerData_new_711__Fun_27 : global::haxe.lang.Function
+	{
+		#region Constructor
+		public PlayerData_new_711__Fun_27() : 
+				base(1, 0)
+		{
+		}
+		
+		#endregion
+		
+		#region Methods
+		public  override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
+			unchecked {
+				#line default
+				// An undefined dynamic argument means the value came in the float slot, so it is
+				// boxed from that slot.
+				object v32 = ( (__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? ((object) (__fn_float1)) : __fn_dyn1 );
+				return this.Delegate(v32);
+			}
+		}
+		
+		public PendingPaymentData Delegate(object v32) {
+			unchecked {
+				#line default
+				return new PendingPaymentData(v32);
+			}
+		}
+		#endregion
+		
+		#region Fields
+		public static PlayerData_new_711__Fun_27 __hx_current;
+		#endregion
+		
+	}
+}

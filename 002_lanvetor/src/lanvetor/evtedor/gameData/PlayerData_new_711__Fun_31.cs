@@ -1,0 +1,45 @@
+using System;
+using lanvetor.evtedor.dispatchers;
+using lanvetor.evtedor.gameData;
+using haxe.root;
+
+namespace lanvetor.evtedor.gameData
+{
+	/// <summary>
+	/// Builds an NpcChainScore from one loosely typed value in a server map.
+	/// </summary>
+	public class PlayerData_new_711__Fun_31 : global::haxe.lang.Function
+	{
+		#region Constructor
+		public PlayerData_new_711__Fun_31() : 
+				base(1, 0)
+		{
+		}
+		
+		#endregion
+		
+		#region Methods
+		public  override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
+			unchecked {
+				#line default
+				// An undefined dynamic argument means the value came in the float slot, so it is
+				// boxed from that slot.
+				object v30 = ( (__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? ((object) (__fn_float1)) : __fn_dyn1 );
+				return this.Delegate(v30);
+			}
+		}
+		
+		public NpcChainScore Delegate(object v30) {
+			unchecked {
+				#line default
+				return new NpcChainScore(v30);
+			}
+		}
+		#endregion
+		
+		#region Fields
+		public static PlayerData_new_711__Fun_31 __hx_current;
+		#endregion
+		
+	}
+}

@@ -1,0 +1,45 @@
+using System;
+using lanvetor.evtedor.dispatchers;
+using lanvetor.evtedor.gameData;
+using haxe.root;
+
+namespace lanvetor.evtedor.gameData
+{
+	/// <summary>
+	/// Parses a text key into an int; for example the key "12" gives 12.
+	/// </summary>
+	public class PlayerData_new_711__Fun_34 : global::haxe.lang.Function
+	{
+		#region Constructor
+		public PlayerData_new_711__Fun_34() : 
+				base(1, 1)
+		{
+		}
+		
+		#endregion
+		
+		#region Methods
+		public  override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
+			unchecked {
+				#line default
+				object k29 = ( (__fn_dyn1 == global::haxe.lang.Runtime.undefined) ? ((object) (((double) (__fn_float1) ))) : __fn_dyn1 );
+				// An undefined key is passed on as null, not as a string, so it reaches
+				// Std.parseInt as null.
+				return ( (double) (((double) (this.Delegate(k29 == global::haxe.lang.Runtime.undefined ? ((string) (null)) : global::haxe.lang.Runtime.toString(k29)))) ) );
+			}
+		}
+		
+		public int Delegate(string k29) {
+			unchecked {
+				#line default
+				return global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(k29));
+			}
+		}
+		#endregion
+		
+		#region Fields
+		public static PlayerData_new_711__Fun_34 __hx_current;
+		#endregion
+		
+	}
+}

@@ -1,0 +1,23 @@
+using System;
+
+namespace lanvetor.evtedor.gameData {
+    /// <summary>
+    /// Converts the player's initial resource values to int through the float path.
+    /// </summary>
+    public class Player_new_711__Fun : haxe.lang.Function {
+        public static lanvetor.evtedor.gameData.Player_new_711__Fun __hx_current;
+        public Player_new_711__Fun() : base(1, 1) {
+        }
+        public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
+            // Uses the float slot when dyn is undefined, so an unboxed number still converts.
+            return ((lanvetor.evtedor.gameData.Player_new_711__Fun) (this) ).Delegate((__fn_dyn1 == haxe.lang.Runtime.undefined ? ((object) (__fn_float1)) : ((object) (__fn_dyn1))));
+        }
+        
+		/// <returns>
+        /// int
+        /// </returns>
+		public int Delegate(object v) {
+            return global::haxe.lang.Runtime.toInt(v);
+        }
+    }
+}
