@@ -17,6 +17,9 @@ namespace haxe.root {
 		public static readonly double PI = 3.141592653589793;
 
 
+		public static int floor(double v) { return (int) global::System.Math.Floor(v); }
+
+
 		/// <summary>
 		/// Rounds halves toward positive infinity: 2.5 gives 3, -2.5 gives -2 and -2.6 gives -3.
 		/// </summary>
