@@ -67,11 +67,6 @@ namespace haxe.ds
 		{
 			return Runtime.genericCast<T>(base.get(key));
 		}
-
-		public void set(string key, T value)
-		{
-			base.set(key, value);
-		}
 	}
 
 	public class IntMap : HxMap<int>
@@ -87,11 +82,6 @@ namespace haxe.ds
 		public new T get(int key)
 		{
 			return Runtime.genericCast<T>(base.get(key));
-		}
-
-		public void set(int key, T value)
-		{
-			base.set(key, value);
 		}
 	}
 

@@ -98,10 +98,6 @@ namespace haxe.lang
 
 		public virtual void __hx_getFields(Array<string> baseArr)
 		{
-			if (!(this is DynamicObject))
-			{
-				Runtime.reflectFields(this, baseArr);
-			}
 		}
 
 		public override string ToString()
@@ -186,67 +182,79 @@ namespace haxe.lang
 
 	/// <summary>
 	/// Field names by hash: h = h*223 + c over the chars with 32-bit wrap, sign bit cleared. Names
-	/// are learned from every string literal of the assembly and from every name set at run time.
+	/// are learned from every name set at run time and from the string literals and member names
+	/// of the program's assemblies, read when a hash is first missed.
 	/// </summary>
 	public static class FieldLookup
 	{
-		private static Dictionary<int, string> _names;
+		private static readonly Dictionary<int, string> _names = new Dictionary<int, string>();
+		private static readonly HashSet<System.Reflection.Assembly> _read = new HashSet<System.Reflection.Assembly>();
 
-		public static int hash(string s)
+		private static int Hash(string s)
 		{
 			int h = 0;
 			foreach (char c in s)
 			{
 				h = unchecked(h * 223 + c);
 			}
-			h &= 0x7FFFFFFF;
+			return h & 0x7FFFFFFF;
+		}
+
+		public static int hash(string s)
+		{
+			int h = Hash(s);
 			register(s, h);
 			return h;
 		}
 
 		internal static void register(string name, int h)
 		{
-			lock (typeof(FieldLookup))
+			lock (_names)
 			{
-				Names()[h] = name;
+				_names[h] = name;
 			}
 		}
 
 		public static string lookupHash(int h)
 		{
-			string name;
-			lock (typeof(FieldLookup))
+			lock (_names)
 			{
-				if (!Names().TryGetValue(h, out name))
+				string name;
+				if (!_names.TryGetValue(h, out name))
+				{
+					foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+					{
+						string n = a.GetName().Name;
+						if (_read.Add(a) && !a.IsDynamic && a.Location != "" && !n.StartsWith("System") && !n.StartsWith("Microsoft") && !n.StartsWith("xunit"))
+						{
+							Read(a);
+						}
+					}
+				}
+				if (!_names.TryGetValue(h, out name))
 				{
 					throw HaxeException.wrap("Field not found for hash " + h);
 				}
+				return name;
 			}
-			return name;
 		}
 
-		private static Dictionary<int, string> Names()
+		private static void Read(System.Reflection.Assembly a)
 		{
-			if (_names != null)
-			{
-				return _names;
-			}
-			_names = new Dictionary<int, string>();
-			using (PEReader pe = new PEReader(System.IO.File.OpenRead(typeof(FieldLookup).Assembly.Location)))
+			using (PEReader pe = new PEReader(System.IO.File.OpenRead(a.Location)))
 			{
 				MetadataReader md = pe.GetMetadataReader();
 				for (UserStringHandle u = MetadataTokens.UserStringHandle(1); !u.IsNil; u = md.GetNextHandle(u))
 				{
 					string s = md.GetUserString(u);
-					int h = 0;
-					foreach (char c in s)
-					{
-						h = unchecked(h * 223 + c);
-					}
-					_names[h & 0x7FFFFFFF] = s;
+					_names.TryAdd(Hash(s), s);
+				}
+				foreach (FieldDefinitionHandle f in md.FieldDefinitions)
+				{
+					string s = md.GetString(md.GetFieldDefinition(f).Name);
+					_names.TryAdd(Hash(s), s);
 				}
 			}
-			return _names;
 		}
 	}
 

@@ -308,7 +308,7 @@ namespace haxe.lang
 			{
 				return toDouble(a) == toDouble(b);
 			}
-			return a is string || a is Enum || a is Closure ? a.Equals(b) : false;
+			return a.Equals(b);
 		}
 
 		public static bool valEq(object a, object b)

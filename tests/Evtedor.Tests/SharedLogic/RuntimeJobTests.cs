@@ -1,0 +1,85 @@
+using evtedor.battle;
+using evtedor.core;
+using haxe;
+using haxe.ds;
+using haxe.lang;
+using haxe.root;
+using Xunit;
+using Array = haxe.root.Array;
+
+namespace Evtedor.Tests
+{
+	/// <summary>The shared logic's jobs that rest on the Haxe runtime replacement.</summary>
+	public class RuntimeJobTests
+	{
+		/// <summary>A battle's start state as the server writes it and the client reads it back.</summary>
+		private static InitState MakeInitState()
+		{
+			InitState state = new InitState();
+			state.seed = 42;
+			state.mapId = "map_1";
+			state.energy = 7;
+			state.killSquadsOnLose = true;
+			state.actions = new StringMap();
+			state.actions.set("artillery", new DynamicObject(new int[] { 23515 }, new object[] { "u1" }, new int[] { 1919096196 }, new double[] { 3 }));
+			state.objects = new Array<object>(new object[] { "hq", null, null, 2.5, Change.Set(new Array(new object[] { "self", "gold" }), 10, null) });
+			state.heroes = new Array();
+			state.squads = new Array(1, "x");
+			state.defenderPerks = new StringMap();
+			state.attackerPerks = new StringMap();
+			state.actionCastCount = new StringMap();
+			state.actionCastCount.set("artillery", 2);
+			return state;
+		}
+
+		[Fact]
+		public void InitStateGoesThroughOrderedSerializerAndUnserializer()
+		{
+			string text = OrderedSerializer.run(MakeInitState());
+			InitState back = (InitState) Unserializer.run(text);
+
+			Assert.Equal(42, back.seed);
+			Assert.Equal("map_1", back.mapId);
+			Assert.True(back.killSquadsOnLose);
+			Assert.Equal(3.0, Runtime.getField_f(back.actions.get("artillery"), "level", 1919096196, true));
+			Assert.Equal("u1", Reflect.field(back.actions.get("artillery"), "id"));
+			Assert.Equal(2, back.actionCastCount.get("artillery"));
+			Array<object> objects = (Array<object>) back.objects;
+			Assert.Equal(5, objects.length);
+			Assert.Null(objects[2]);
+			Assert.Equal("Set([self,gold],10,null)", Runtime.toString(objects[4]));
+			Assert.Equal(text, OrderedSerializer.run(back));
+			// The plain Serializer (the client's replay) writes what the same Unserializer reads.
+			Assert.Equal(text, OrderedSerializer.run(Unserializer.run(Serializer.run(MakeInitState()))));
+		}
+
+		[Fact]
+		public void ParsedStateCopiesIntoTheArraysTheGeneratedCodeCasts()
+		{
+			object copy = CopyObject.copyObjectDynamic(Json.parse("{\"self\":{\"name\":\"a\",\"claimedIds\":[1,2],\"gold\":1.5}}"));
+			object self = Reflect.field(copy, "self");
+
+			Array<object> claimed = (Array<object>) Runtime.getField(self, "claimedIds", 331323421, true);
+			Assert.Equal(2, claimed[1]);
+			Array<string> fields = Reflect.fields(self);
+			Assert.Equal(3, fields.length);
+			Assert.Equal("claimedIds,gold,name", _DynamicObject.DynamicObject_Impl_.orderedKeys(self).join(","));
+			string json = Json.stringify(copy);
+			Assert.Contains("\"claimedIds\":[1,2]", json);
+			Assert.Equal(json, Json.stringify(Json.parse(json)));
+		}
+
+		[Theory]
+		[InlineData("length", 520590566)]
+		[InlineData("__get", 1915412854)]
+		[InlineData("AddClanWarResouces", 1915600092)]
+		[InlineData("Money", 529345056)]
+		[InlineData("hxSerialize", 336134320)]
+		[InlineData("hxUnserialize", 112843575)]
+		[InlineData("id", 23515)]
+		public void FieldHashMatchesTheGeneratedSwitches(string name, int hash)
+		{
+			Assert.Equal(hash, FieldLookup.hash(name));
+		}
+	}
+}
