@@ -21,21 +21,11 @@ namespace haxe.lang
 		public static readonly EmptyObject EMPTY = new EmptyObject();
 	}
 
+	/// <summary>An optional value; the code only passes its default (no value).</summary>
 	public struct Null<T>
 	{
 		public readonly T @value;
 		public readonly bool hasValue;
-
-		public Null(T v, bool has)
-		{
-			@value = v;
-			hasValue = has;
-		}
-
-		public static implicit operator Null<T>(T v)
-		{
-			return new Null<T>(v, v != null);
-		}
 	}
 
 	/// <summary>

@@ -90,7 +90,7 @@ namespace evtedor.battle {
 							int key1 = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.callField(key, "next", 1224901875, default(object[])));
 							// Only units below full health are saved, so units still at full
 							// strength are implied by the count difference.
-							if (( ((global::haxe.lang.Null<int>) (s.unitHealthes.get(key1)) ).@value < s.squadStats.unit.health )) {
+							if (( global::haxe.lang.Runtime.toInt(s.unitHealthes.get(key1)) < s.squadStats.unit.health )) {
 								sr.savedUnitHealthes.push(s.unitHealthes.get(key1));
 							}
 							
