@@ -33,6 +33,15 @@ namespace UnityEngine
         public Color GetPixel(int x, int y) => _pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)];
         public void SetPixels(Color[] colors) => _pixels = (Color[]) colors.Clone();
 
+        public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
+        {
+            for (var j = 0; j < blockHeight; j++)
+            for (var i = 0; i < blockWidth; i++)
+                SetPixel(x + i, y + j, colors[j * blockWidth + i]);
+        }
+
+        public void SetPixels32(Color32[] colors) => _pixels = Array.ConvertAll(colors, c => (Color) c);
+
         public void Apply()
         {
         }
@@ -48,6 +57,8 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
+
+        public bool Create() => true;
 
         public void Release()
         {
@@ -87,6 +98,7 @@ namespace UnityEngine
     {
         private static readonly Dictionary<string, object> _globals = new Dictionary<string, object>();
 
+        public int maximumLOD { get; set; }
         public static Shader Find(string name) => new Shader {name = name};
         public static void SetGlobalFloat(string name, float value) => _globals[name] = value;
         public static void SetGlobalColor(string name, Color value) => _globals[name] = value;
@@ -132,6 +144,8 @@ namespace UnityEngine
         public void SetColor(string name, Color value) => _properties[name] = value;
         public Color GetColor(string name) => _properties.TryGetValue(name, out var v) && v is Color c ? c : Color.white;
         public void SetTexture(string name, Texture value) => _properties[name] = value;
+        public Texture GetTexture(string name) => _properties.TryGetValue(name, out var v) ? v as Texture : null;
+        public bool SetPass(int pass) => true;
         public void SetVector(string name, Vector4 value) => _properties[name] = value;
         public void EnableKeyword(string keyword) => _keywords.Add(keyword);
         public void DisableKeyword(string keyword) => _keywords.Remove(keyword);
@@ -203,6 +217,7 @@ namespace UnityEngine
     {
         private readonly Dictionary<int, Vector3> _positions = new Dictionary<int, Vector3>();
 
+        public int numPositions { get; set; }
         public void SetPosition(int index, Vector3 position) => _positions[index] = position;
     }
 
@@ -345,6 +360,13 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public Bounds bounds => new Bounds(transform.position, Vector3.zero);
+
+        /// <summary>There is no physics scene: a ray hits nothing.</summary>
+        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = new RaycastHit();
+            return false;
+        }
     }
 
     public class BoxCollider : Collider
@@ -373,10 +395,32 @@ namespace UnityEngine
         public WrapMode wrapMode { get; set; }
     }
 
+    public class AnimationState
+    {
+        public string name { get; internal set; }
+        public AnimationClip clip { get; internal set; }
+        public WrapMode wrapMode { get; set; }
+        public bool enabled { get; set; }
+        public float speed { get; set; } = 1f;
+        public float time { get; set; }
+        public float normalizedTime { get; set; }
+        public float length => clip != null ? clip.length : 0f;
+    }
+
     /// <summary>Plays nothing: a clip is "playing" from Play until Stop.</summary>
-    public class Animation : Behaviour
+    public class Animation : Behaviour, System.Collections.IEnumerable
     {
         private readonly Dictionary<string, AnimationClip> _clips = new Dictionary<string, AnimationClip>();
+        private readonly Dictionary<string, AnimationState> _states = new Dictionary<string, AnimationState>();
+
+        public AnimationState this[string name] => _clips.ContainsKey(name)
+            ? _states.TryGetValue(name, out var s) ? s : _states[name] = new AnimationState {name = name, clip = _clips[name]}
+            : null;
+
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            foreach (var name in new List<string>(_clips.Keys)) yield return this[name];
+        }
 
         public AnimationClip clip { get; set; }
         public bool isPlaying { get; private set; }
@@ -395,9 +439,13 @@ namespace UnityEngine
             return isPlaying;
         }
 
-        public void CrossFade(string animation)
+        public void CrossFade(string animation, float fadeLength = 0.3f)
         {
             Play(animation);
+        }
+
+        public void Sample()
+        {
         }
 
         public void Stop()
@@ -418,12 +466,21 @@ namespace UnityEngine
         public bool IsName(string name) => _name == name;
     }
 
+    public struct AnimatorClipInfo
+    {
+        public AnimationClip clip { get; internal set; }
+    }
+
     public class Animator : Behaviour
     {
         private readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
         private string _state;
 
         public float speed { get; set; } = 1f;
+        public int layerCount => 1;
+        public bool IsInTransition(int layerIndex) => false;
+        public void CrossFade(string stateName, float transitionDuration) => _state = stateName;
+        public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[0];
 
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => _state = stateName;
         public void SetBool(string name, bool value) => _parameters[name] = value;
@@ -461,8 +518,14 @@ namespace UnityEngine
 
         public struct EmitParams
         {
-            public Vector3 position;
+            public Vector3 position, velocity;
             public Color32 startColor;
+            public float startLifetime, startSize;
+        }
+
+        public struct MinMaxCurve
+        {
+            public float constantMax { get; set; }
         }
 
         public struct EmissionModule
@@ -473,6 +536,7 @@ namespace UnityEngine
         public struct MainModule
         {
             public float startSizeMultiplier { get; set; }
+            public MinMaxCurve startLifetime { get; set; }
         }
 
         public bool isPlaying { get; private set; }
@@ -482,8 +546,8 @@ namespace UnityEngine
         public Color startColor { get; set; } = Color.white;
         public float startLifetime { get; set; } = 5f;
 
-        public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
+        public void Play(bool withChildren = true) => isPlaying = true;
+        public void Stop(bool withChildren = true) => isPlaying = false;
         public void Pause() => isPlaying = false;
 
         public void Clear()
@@ -582,6 +646,14 @@ namespace UnityEngine
         {
         }
 
+        public static void Label(Rect position, string text, GUIStyle style)
+        {
+        }
+
+        public static void Box(Rect position, GUIContent content)
+        {
+        }
+
         public static void Box(Rect position, string text)
         {
         }
@@ -604,6 +676,7 @@ namespace UnityEngine
 
     public class GUIStyle
     {
+        public int fontSize { get; set; }
     }
 
     public class GUIContent

@@ -382,6 +382,10 @@ namespace UnityEngine
 
     public class UnityException : Exception
     {
+        public UnityException()
+        {
+        }
+
         public UnityException(string message) : base(message)
         {
         }

@@ -84,8 +84,13 @@ namespace UnityEngine
             return Cloner.Instantiate(original, null, false, Tuple.Create(position, rotation));
         }
 
-        /// <summary>Takes effect at the end of the frame (or <paramref name="t"/> seconds later).</summary>
-        public static void Destroy(Object obj, float t = 0f)
+        /// <summary>Takes effect at the end of the frame.</summary>
+        public static void Destroy(Object obj)
+        {
+            Destroy(obj, 0f);
+        }
+
+        public static void Destroy(Object obj, float t)
         {
             if (obj) PlayerLoop.ScheduleDestroy(obj, t);
         }

@@ -43,6 +43,8 @@ namespace UnityEngine.UI
         {
         }
 
+        public bool IsDestroyed() => _destroyed;
+
         public virtual void SetAllDirty()
         {
         }
@@ -61,11 +63,20 @@ namespace UnityEngine.UI
     public class Text : Graphic, ILayoutElement
     {
         [SerializeField] private string _text = "";
+        [NonSerialized] private UnityAction _layoutChanged;
+        [NonSerialized] private TextGenerator _generator;
 
+        /// <summary>A change tells the layout callbacks.</summary>
         public virtual string text
         {
             get { return _text; }
-            set { _text = value ?? ""; }
+            set
+            {
+                value = value ?? "";
+                if (_text == value) return;
+                _text = value;
+                _layoutChanged?.Invoke();
+            }
         }
 
         public Font font { get; set; }
@@ -73,25 +84,80 @@ namespace UnityEngine.UI
         public TextAnchor alignment { get; set; }
         public int resizeTextMaxSize { get; set; } = 40;
 
-        /// <summary>Nothing is laid out: every character counts as visible.</summary>
-        public TextGenerator cachedTextGenerator => new TextGenerator(text.Length);
-
-        /// <summary>Rough measure for a headless screen: about half the font size per character.</summary>
-        public float preferredWidth => text.Split('\n').Max(l => l.Length) * fontSize * 0.5f;
-        public float preferredHeight => text.Split('\n').Length * fontSize * 1.2f;
-        public float minWidth => 0f;
-        public float minHeight => 0f;
-        public float flexibleWidth => -1f;
-    }
-
-    public sealed class TextGenerator
-    {
-        public TextGenerator(int characterCountVisible)
+        /// <summary>The lines of the current text laid out in the current rect.</summary>
+        public TextGenerator cachedTextGenerator
         {
-            this.characterCountVisible = characterCountVisible;
+            get
+            {
+                _generator = _generator ?? new TextGenerator();
+                _generator.PopulateWithErrors(text, GetGenerationSettings(rectTransform.rect.size), gameObject);
+                return _generator;
+            }
         }
 
-        public int characterCountVisible { get; }
+        public TextGenerationSettings GetGenerationSettings(Vector2 extents)
+        {
+            return new TextGenerationSettings {generationExtents = extents, fontSize = fontSize};
+        }
+
+        public float preferredWidth => TextGenerator.Measure(text, fontSize).x;
+        public float preferredHeight => TextGenerator.Measure(text, fontSize).y;
+
+        public void RegisterDirtyLayoutCallback(UnityAction action) => _layoutChanged += action;
+        public void UnregisterDirtyLayoutCallback(UnityAction action) => _layoutChanged -= action;
+    }
+
+    public struct TextGenerationSettings
+    {
+        public Vector2 generationExtents;
+        public int fontSize;
+    }
+
+    public struct UILineInfo
+    {
+        public int startCharIdx;
+    }
+
+    /// <summary>Lays text out headless: each character is half the font size wide, a line 1.2 times
+    /// its height; lines break at newlines and where a line would pass the width.</summary>
+    public sealed class TextGenerator
+    {
+        private readonly List<UILineInfo> _lines = new List<UILineInfo>();
+
+        public IList<UILineInfo> lines => _lines;
+        public int characterCountVisible { get; private set; }
+        public int fontSizeUsedForBestFit { get; private set; }
+
+        internal static Vector2 Measure(string text, int fontSize)
+        {
+            var lines = text.Split('\n');
+            return new Vector2(lines.Max(l => l.Length) * fontSize * 0.5f, lines.Length * fontSize * 1.2f);
+        }
+
+        public void Invalidate()
+        {
+            _lines.Clear();
+            characterCountVisible = 0;
+        }
+
+        public bool PopulateWithErrors(string str, TextGenerationSettings settings, GameObject context)
+        {
+            Invalidate();
+            fontSizeUsedForBestFit = settings.fontSize;
+            var perLine = settings.fontSize > 0 && settings.generationExtents.x > 0 ? Math.Max(1, (int) (settings.generationExtents.x / (settings.fontSize * 0.5f))) : int.MaxValue;
+            var maxLines = settings.fontSize > 0 && settings.generationExtents.y > 0 ? Math.Max(1, (int) (settings.generationExtents.y / (settings.fontSize * 1.2f))) : int.MaxValue;
+            for (var start = 0;;)
+            {
+                var newline = str.IndexOf('\n', start);
+                var end = newline < 0 ? str.Length : newline;
+                for (; end - start > perLine; start += perLine) _lines.Add(new UILineInfo {startCharIdx = start});
+                _lines.Add(new UILineInfo {startCharIdx = start});
+                if (newline < 0) break;
+                start = newline + 1;
+            }
+            characterCountVisible = _lines.Count > maxLines ? _lines[maxLines].startCharIdx : str.Length;
+            return true;
+        }
     }
 
     public class Image : Graphic, ILayoutElement
@@ -119,9 +185,6 @@ namespace UnityEngine.UI
         public override Texture mainTexture => _sprite != null ? _sprite.texture : null;
         public float preferredWidth => _sprite != null ? _sprite.rect.width : 0f;
         public float preferredHeight => _sprite != null ? _sprite.rect.height : 0f;
-        public float minWidth => 0f;
-        public float minHeight => 0f;
-        public float flexibleWidth => -1f;
 
         public void SetNativeSize()
         {
@@ -508,9 +571,6 @@ namespace UnityEngine.UI
     {
         float preferredWidth { get; }
         float preferredHeight { get; }
-        float minWidth { get; }
-        float minHeight { get; }
-        float flexibleWidth { get; }
     }
 
     public class LayoutElement : MonoBehaviour, ILayoutElement
@@ -524,10 +584,25 @@ namespace UnityEngine.UI
         public float flexibleWidth { get { return _flexibleWidth; } set { _flexibleWidth = value; } }
     }
 
-    public class LayoutGroup : MonoBehaviour
+    public class LayoutGroup : MonoBehaviour, ILayoutElement
     {
         public RectOffset padding = new RectOffset();
         public TextAnchor childAlignment;
+
+        /// <summary>A child's preferred size: its LayoutElement's where set, else the largest of its layout elements.</summary>
+        internal static float Preferred(Transform child, int axis)
+        {
+            var element = child.GetComponent<LayoutElement>();
+            var set = element == null ? -1f : axis == 0 ? element.preferredWidth : element.preferredHeight;
+            if (set >= 0f) return set;
+            var sizes = child.GetComponents<ILayoutElement>().Where(e => !(e is LayoutElement)).Select(e => axis == 0 ? e.preferredWidth : e.preferredHeight);
+            return sizes.DefaultIfEmpty(0f).Max();
+        }
+
+        protected IEnumerable<Transform> LaidOut => transform.Cast<Transform>().Where(c => c.gameObject.activeSelf);
+
+        public virtual float preferredWidth => padding.horizontal + LaidOut.Select(c => Preferred(c, 0)).DefaultIfEmpty(0f).Max();
+        public virtual float preferredHeight => padding.vertical + LaidOut.Select(c => Preferred(c, 1)).DefaultIfEmpty(0f).Max();
     }
 
     public class HorizontalOrVerticalLayoutGroup : LayoutGroup
@@ -535,14 +610,28 @@ namespace UnityEngine.UI
         public float spacing;
         public bool childForceExpandWidth = true, childForceExpandHeight = true;
         public bool childControlWidth = true, childControlHeight = true;
+
+        /// <summary>Along the group's axis: the children's sizes and the spacing between them.</summary>
+        protected float AlongAxis(int axis)
+        {
+            var children = LaidOut.ToList();
+            return (axis == 0 ? padding.horizontal : padding.vertical) + children.Sum(c => Preferred(c, axis)) + spacing * Math.Max(0, children.Count - 1);
+        }
     }
 
     public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup
     {
+        public override float preferredWidth => AlongAxis(0);
     }
 
     public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup
     {
+        public override float preferredHeight => AlongAxis(1);
+
+        /// <summary>Sizes are computed when read.</summary>
+        public void CalculateLayoutInputVertical()
+        {
+        }
     }
 
     public class GridLayoutGroup : LayoutGroup

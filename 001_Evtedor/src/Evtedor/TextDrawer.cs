@@ -60,7 +60,7 @@ namespace Evtedor
 				// mouse test.
 				rect.size *= _rootCanvas.scaleFactor;
 				rect.center = _rootCanvas.worldCamera.WorldToScreenPoint(_textComponent.transform.position);
-				_show = rect.Contains(Input.mousePosition);
+				_show = rect.Contains(UnityEngine.Input.mousePosition);
 			}
 		}
 

@@ -16,7 +16,6 @@ using Elravan.Utils;
 using Evtedor.Statistic;
 using Evtedor.Utils;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 
 namespace Elravan.Social
 {

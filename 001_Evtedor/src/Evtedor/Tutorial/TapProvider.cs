@@ -77,12 +77,12 @@ namespace Evtedor.Tutorial
 		/// </summary>
 		private Vector3 GetClickPosition()
 		{
-			return Input.touches [0].position;
+			return UnityEngine.Input.touches [0].position;
 		}
 
 		private bool AnyButtonMousePressed()
 		{
-			return Input.touches.Length >0;
+			return UnityEngine.Input.touches.Length >0;
 		}
 
 		private bool CheckGlobalTap(WorldPointData data, Vector2 click)
@@ -101,7 +101,7 @@ namespace Evtedor.Tutorial
 
 		private bool IsMousePressed(int id)
 		{
-			return Input.GetMouseButtonUp (id);
+			return UnityEngine.Input.GetMouseButtonUp (id);
 		}
 	}
 }

@@ -6,10 +6,10 @@ namespace Evtedor.Utils {
         /// Marks every active touch each frame at its screen position.
         /// </summary>
         public void Update() {
-            int count = Input.touchCount;
+            int count = UnityEngine.Input.touchCount;
 
             for (int i = 0; i < count; i++) {
-                Touch touch = Input.touches[i];
+                Touch touch = UnityEngine.Input.touches[i];
                 DebugDrawer.Instance.DrawCross(touch.position, 10f);
             }
         }

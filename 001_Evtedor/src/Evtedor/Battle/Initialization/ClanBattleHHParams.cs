@@ -7,7 +7,6 @@ using Evtedor.SharedLogic;
 using Evtedor.Statistic;
 using Evtedor.Statistic.Models;
 using Evtedor.StaticData;
-using UnityEngine.SocialPlatforms;
 
 namespace Evtedor.Battle.Initialization
 {

@@ -89,7 +89,7 @@ namespace Evtedor.Gui.Controllers
 		/// </summary>
 		void Update()
 		{
-			if (Input.GetMouseButtonDown(0))
+			if (UnityEngine.Input.GetMouseButtonDown(0))
 				_tooltipOpened = ButtonsController.Instance.FastCheckIfAnyTooltipOpened();
 		}
 		

@@ -267,7 +267,7 @@ namespace Evtedor.Views.Behaviours
         {
             // Fires on any left-button release anywhere on screen, not only over the map, and only
             // while interactable.
-            if (Input.GetMouseButtonUp(0) && Click != null && _isIteractable)
+            if (UnityEngine.Input.GetMouseButtonUp(0) && Click != null && _isIteractable)
                 Click();
         }
     }

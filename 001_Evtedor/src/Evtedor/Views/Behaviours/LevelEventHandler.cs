@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
 
-using Event = UnityEngine.Event;
 
 namespace Evtedor.Views.Behaviours
 {

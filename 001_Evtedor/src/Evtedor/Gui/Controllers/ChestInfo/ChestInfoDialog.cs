@@ -454,11 +454,11 @@ namespace Evtedor.Gui.Controllers.ChestInfo
         protected void Update()
         {
             // Holding the pointer pauses autoscroll so the player can drag; release resumes it.
-            if (Input.GetMouseButtonDown(0))
+            if (UnityEngine.Input.GetMouseButtonDown(0))
             {
                 _content.StopAutoscroll();
             }
-            else if (Input.GetMouseButtonUp(0))
+            else if (UnityEngine.Input.GetMouseButtonUp(0))
             {
                 _content.StartAutoscroll();
             }

@@ -27,7 +27,6 @@ using Elravan.Server;
 using Elravan.Server.Api;
 using Elravan.Utils;
 using UnityEngine;
-using UnityEngine.Serialization;
 using UnityEngine.UI;
 
 namespace Evtedor.Gui.Controllers.Clans

@@ -18,7 +18,6 @@ using Elravan.Resources;
 using Elravan.Timers;
 using lanvetor.evtedor.defData;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 using DisplayMode = Elravan.Gui.DisplayMode;
 

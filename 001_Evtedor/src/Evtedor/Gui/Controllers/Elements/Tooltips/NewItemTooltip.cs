@@ -62,20 +62,20 @@ namespace Evtedor.Gui.Controllers.Elements.Tooltips
 		protected override void Update()
 		{
 			base.Update();
-			if (Input.GetMouseButtonDown(0))
+			if (UnityEngine.Input.GetMouseButtonDown(0))
 			{
 				_isDown = true;
 			}
-			if (Input.GetMouseButtonUp(0))
+			if (UnityEngine.Input.GetMouseButtonUp(0))
 			{
 				_isDown = false;
 			}
-			if ((Input.mousePosition - _prevMousePosition).sqrMagnitude > 10f && _isDown)
+			if ((UnityEngine.Input.mousePosition - _prevMousePosition).sqrMagnitude > 10f && _isDown)
 			{
 				base.gameObject.SetActive(false);
 				_isDown = false;
 			}
-			_prevMousePosition = Input.mousePosition;
+			_prevMousePosition = UnityEngine.Input.mousePosition;
 		}
 	}
 }

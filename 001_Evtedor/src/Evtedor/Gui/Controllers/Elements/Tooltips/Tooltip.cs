@@ -40,9 +40,9 @@ namespace Evtedor.Gui.Controllers.Elements.Tooltips
 
 		protected virtual void Update()
 		{
-			if (Input.GetMouseButtonUp(0))
+			if (UnityEngine.Input.GetMouseButtonUp(0))
 			{
-				Vector2 vector = Input.mousePosition - base.transform.localPosition;
+				Vector2 vector = UnityEngine.Input.mousePosition - base.transform.localPosition;
 				// A release outside the rectangle, measured around the pivot, closes the tooltip.
 				if (_canDisable && (vector.x < (0f - _rectTransform.sizeDelta.x) * _rectTransform.pivot.x || vector.y < (0f - _rectTransform.sizeDelta.y) * _rectTransform.pivot.y || vector.x > _rectTransform.sizeDelta.x * (1f - _rectTransform.pivot.x) || vector.y > _rectTransform.sizeDelta.y * (1f - _rectTransform.pivot.y)))
 				{
