@@ -235,6 +235,12 @@ namespace UnityEngine
             return _components.OfType<T>().ToArray();
         }
 
+        /// <summary>GetComponent that never adds one to a placeholder.</summary>
+        internal T Find<T>()
+        {
+            return _components.OfType<T>().FirstOrDefault();
+        }
+
         public Component[] GetComponents(Type type)
         {
             return _components.Where(type.IsInstanceOfType).ToArray();

@@ -278,6 +278,7 @@ namespace UnityEngine
         {
             get
             {
+                if (_parent == null && _gameObject != null && _gameObject.Find<Canvas>() != null) return new Rect(-Screen.width / 2f, -Screen.height / 2f, Screen.width, Screen.height);
                 var parentSize = ParentSize;
                 var size = new Vector2(parentSize.x * (anchorMax.x - anchorMin.x), parentSize.y * (anchorMax.y - anchorMin.y)) + sizeDelta;
                 return new Rect(-pivot.x * size.x, -pivot.y * size.y, size.x, size.y);

@@ -14,7 +14,8 @@ namespace UnityEngine.Host
     {
         private static readonly List<GameObject> _objects = new List<GameObject>();
         private static readonly List<Coroutine> _coroutines = new List<Coroutine>();
-        private static readonly Dictionary<Coroutine, object> _waits = new Dictionary<Coroutine, object>();
+        /// <summary>What each coroutine waits for, and the frame it began waiting in.</summary>
+        private static readonly Dictionary<Coroutine, Tuple<object, int>> _waits = new Dictionary<Coroutine, Tuple<object, int>>();
         private static readonly List<Tuple<Object, float>> _destroys = new List<Tuple<Object, float>>();
         private static readonly List<Repeat> _repeats = new List<Repeat>();
         private static readonly Dictionary<Tuple<Type, string>, MethodInfo> _messages = new Dictionary<Tuple<Type, string>, MethodInfo>();
@@ -156,16 +157,16 @@ namespace UnityEngine.Host
                     co._stack.Push(nested);
                     continue;
                 }
-                _waits[co] = current is WaitForSeconds w ? Time.time + w._seconds : current;
+                _waits[co] = Tuple.Create(current is WaitForSeconds w ? Time.time + w._seconds : current, Time.frameCount);
                 return;
             }
         }
 
-        private static bool Ready(object wait, bool endOfFrame)
+        private static bool Ready(Tuple<object, int> wait, bool endOfFrame)
         {
-            if (wait is WaitForEndOfFrame) return endOfFrame;
-            if (endOfFrame) return false;
-            switch (wait)
+            if (wait.Item1 is WaitForEndOfFrame) return endOfFrame;
+            if (endOfFrame || wait.Item2 == Time.frameCount) return false;
+            switch (wait.Item1)
             {
                 case float until: return Time.time >= until;
                 case Coroutine other: return other._done;

@@ -1,0 +1,86 @@
+// Stand-in for the user's hands and eyes on Unity's UI: the host program finds shown objects by
+// their hierarchy path, clicks them (pointer down, up and click to the object's handlers, as a tap
+// would), types into input fields, and describes the shown UI with its texts.
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace UnityEngine.Host
+{
+    public static class Ui
+    {
+        public static string PathOf(GameObject go)
+        {
+            var t = go.transform;
+            var path = t.name;
+            for (t = t.parent; t != null; t = t.parent) path = t.name + "/" + path;
+            return path;
+        }
+
+        /// <summary>Shown: active, and no CanvasGroup above it is fully transparent.</summary>
+        public static bool IsShown(GameObject go)
+        {
+            return go.activeInHierarchy && go.GetComponentsInParent<CanvasGroup>().All(g => g.alpha > 0f);
+        }
+
+        /// <summary>The first shown object whose path is the given path or ends with it (whole names).</summary>
+        public static GameObject Find(string path)
+        {
+            path = path.Trim('/');
+            return PlayerLoop.SceneObjects().Where(IsShown)
+                .FirstOrDefault(g => PathOf(g) == path || PathOf(g).EndsWith("/" + path));
+        }
+
+        /// <summary>Taps the object: pointer down, up and click go to the handlers on it or its parents. Tells what happened.</summary>
+        public static string Click(string path)
+        {
+            var go = Find(path);
+            if (go == null) return "not found: " + path;
+            var data = new PointerEventData(EventSystem.current) {pointerCurrentRaycast = new RaycastResult {gameObject = go}};
+            data.pointerPressRaycast = data.pointerCurrentRaycast;
+            ExecuteEvents.Execute<IPointerDownHandler>(ExecuteEvents.GetEventHandler<IPointerDownHandler>(go), data, (h, e) => h.OnPointerDown((PointerEventData) e));
+            ExecuteEvents.Execute<IPointerUpHandler>(ExecuteEvents.GetEventHandler<IPointerUpHandler>(go), data, (h, e) => h.OnPointerUp((PointerEventData) e));
+            var target = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
+            if (target == null) return "nothing to click at " + PathOf(go);
+            var selectable = target.Find<Selectable>();
+            if (selectable != null && !selectable.IsInteractable()) return "not interactable: " + PathOf(target);
+            ExecuteEvents.Execute<IPointerClickHandler>(target, data, (h, e) => h.OnPointerClick((PointerEventData) e));
+            return "clicked " + PathOf(target);
+        }
+
+        /// <summary>Types the text into the input field at the path, as a user finishing an edit.</summary>
+        public static string Type(string path, string text)
+        {
+            var field = Find(path)?.GetComponentsInChildren<InputField>().FirstOrDefault();
+            if (field == null) return "no input field at " + path;
+            field.Type(text);
+            return "typed into " + PathOf(field.gameObject);
+        }
+
+        /// <summary>One line per shown UI element: its path, kind, state and text.</summary>
+        public static string Describe()
+        {
+            var sb = new StringBuilder();
+            foreach (var go in PlayerLoop.SceneObjects().Where(g => g.transform.parent == null).SelectMany(g => Walk(g.transform)).Where(IsShown))
+            {
+                var parts = new List<string>();
+                var text = go.Find<Text>();
+                if (go.Find<Button>() is Button button && button.enabled) parts.Add(button.IsInteractable() ? "[button]" : "[button, disabled]");
+                if (go.Find<Toggle>() is Toggle toggle) parts.Add(toggle.isOn ? "[toggle on]" : "[toggle off]");
+                if (go.Find<InputField>() is InputField input) parts.Add("[input] \"" + input.text + "\"");
+                if (go.Find<Slider>() is Slider slider) parts.Add("[slider " + slider.value + "]");
+                if (text != null && text.enabled && text.text.Trim().Length > 0 && go.GetComponentInParent<InputField>() == null) parts.Add("\"" + text.text.Replace("\n", "\\n") + "\"");
+                if (parts.Count > 0) sb.AppendLine(PathOf(go) + " " + string.Join(" ", parts));
+            }
+            return sb.ToString();
+        }
+
+        /// <summary>The object and its descendants in hierarchy order.</summary>
+        private static IEnumerable<GameObject> Walk(Transform t)
+        {
+            return new[] {t.gameObject}.Concat(t._children.ToArray().SelectMany(Walk));
+        }
+    }
+}
