@@ -1,4 +1,3 @@
-using JsonFx.Serialization;
 using Evtedor.SharedLogic;
 using System;
 

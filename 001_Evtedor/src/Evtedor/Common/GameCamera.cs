@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using Elravan.Log;
 using UnityEngine.EventSystems;
-using MovementEffects;
 using Elravan.Debugging.DebugInfo;
 using Evtedor.UI;
 

@@ -1,5 +1,5 @@
 using Elravan.Locale;
-using ArabicSupport;
+using StoreArabicSupport;
 
 namespace Evtedor.Locales
 {

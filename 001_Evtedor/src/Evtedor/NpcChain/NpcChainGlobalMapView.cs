@@ -8,7 +8,6 @@ using Evtedor.GlobalMap;
 using UnityEngine;
 using Evtedor.Services.ViewServices;
 using Assets.Scripts.Evtedor.Common;
-using globaldef;
 using Evtedor.Fx;
 using Evtedor.Services.ModelServices;
 using evtedor.gameData;

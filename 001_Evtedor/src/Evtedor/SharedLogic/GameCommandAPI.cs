@@ -10,7 +10,6 @@ using Evtedor.SharedLogic;
 using lanvetor;
 using lanvetor.evtedor.gameData;
 using lanvetor.evtedor.defData;
-using ufo.task;
 
 namespace Evtedor.SharedLogic
 {

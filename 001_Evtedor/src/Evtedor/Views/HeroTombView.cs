@@ -20,7 +20,6 @@ using Evtedor.Tools;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;
 
-using grpc.core.common;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 

@@ -19,7 +19,6 @@ using Elravan.EventSystems;
 using Elravan.Gui;
 using Elravan.Locale;
 
-using grpc.core.common;
 using lanvetor.evtedor.client;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;

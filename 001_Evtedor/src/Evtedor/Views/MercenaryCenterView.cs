@@ -23,7 +23,6 @@ using lanvetor.evtedor.gameData;
 using lanvetor.evtedor.client;
 using lanvetor.evtedor.client.queries;
 
-using grpc.core.common;
 
 using Evtedor.Extension;
 

@@ -4,8 +4,6 @@ using System.Linq;
 
 using UnityEngine;
 
-using Holoville.HOTween;
-using Holoville.HOTween.Plugins.Core;
 using Elravan.Resources;
 using Evtedor.Battle.Fx;
 using Evtedor.Battle.Visualization;

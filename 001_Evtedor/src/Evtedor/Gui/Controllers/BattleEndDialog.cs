@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using I2.Loc;
 using Elravan.Audio;
 using Elravan.Locale;
 using Elravan.Log;

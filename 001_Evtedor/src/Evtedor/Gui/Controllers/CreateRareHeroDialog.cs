@@ -20,7 +20,6 @@ using evtedor.client;
 using lanvetor.evtedor.client.queries;
 using lanvetor.evtedor.client.commands;
 using Evtedor.Resources;
-using DG.Tweening;
 using Evtedor.Services.ModelServices;
 using Evtedor.Statistic;
 using Evtedor.Statistic.Events;

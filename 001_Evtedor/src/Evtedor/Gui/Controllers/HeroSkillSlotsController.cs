@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using BestHTTP.Extensions;
 using LocaPromoRestrictor;
 using Elravan.Locale;
 using Evtedor.Fx.Chest;

@@ -1,4 +1,3 @@
-using HighlightingSystem;
 using System;
 using System.Linq;
 using System.Collections;

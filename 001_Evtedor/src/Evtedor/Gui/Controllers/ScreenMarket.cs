@@ -1,5 +1,4 @@
 using System;
-using DynamicAtlas;
 using Elravan.Common;
 using Elravan.Gui;
 using Elravan.Locale;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DynamicAtlas;
 using Elravan.Locale;
 using Evtedor.Models;
 using Evtedor.SharedLogic;

@@ -5,7 +5,6 @@ using Evtedor.Configuration;
 using Evtedor.Gui;
 using Evtedor.Initialization.Locations;
 using Evtedor.Utils;
-using Amazon;
 using Elravan.Network.WebRequestBridge;
 using UnityEngine;
 using Evtedor.Web;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan.SharedLogic;
 using Elravan.Utils;
-using FYFY;
 using Evtedor.Services;
 using Evtedor.SharedLogic;
 using Evtedor.Views;

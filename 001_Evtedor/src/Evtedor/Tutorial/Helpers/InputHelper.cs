@@ -1,4 +1,3 @@
-using FYFY;
 using Elravan.Common;
 using Evtedor.Input;
 using Evtedor.SharedLogic;

@@ -1,5 +1,4 @@
 using System.Collections;
-using DigitalRuby.RainMaker;
 using Evtedor.Utils;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using Assets.Scripts.Evtedor.Views;
-using getto.your.common;
 using Elravan.Audio;
 using Elravan.Common;
 using Elravan.Log;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Spine;
 using Elravan.Resources;
 using Elravan.Locale;
 using Evtedor.SharedLogic;
