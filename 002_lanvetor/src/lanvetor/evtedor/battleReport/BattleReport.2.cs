@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Dynamic;
 using haxe.lang;
 using haxe.root;
-using lanvetor.evtedor.dispatcher;
 using lanvetor.evtedor.vector;
 
 namespace lanvetor.evtedor.battleReport
@@ -514,7 +513,7 @@ namespace lanvetor.evtedor.battleReport
 	/// Hero entry within a squad report. It is built from a dynamic object and updated through
 	/// Dispatch with a stack of field names.
 	/// </summary>
-	public class SquadHeroReport : global::lanvetor.evtedor.dispatcher._IDispatcher.IDispatcher
+	public class SquadHeroReport : global::lanvetor.IDispatcher
 	{
 		
 		public event global::System.Action<int> levelChanged;
@@ -755,7 +754,7 @@ namespace lanvetor.evtedor.battleReport
 	/// <summary>
 	/// Squad entry of a battle report, with an optional nested hero.
 	/// </summary>
-	public class SquadReport : global::lanvetor.evtedor.dispatcher._IDispatcher.IDispatcher
+	public class SquadReport : global::lanvetor.IDispatcher
 	{
 		
 		public event global::System.Action<global::System.Nullable<int>> squadIdChanged;
@@ -1086,7 +1085,7 @@ namespace lanvetor.evtedor.clanData
 	/// Clan reward chest: the members keyed by string, the total points, an optional reward, and
 	/// the start and end times kept as doubles.
 	/// </summary>
-	public class ClanChestData : global::lanvetor.evtedor.dispatcher._IDispatcher.IDispatcher
+	public class ClanChestData : global::lanvetor.IDispatcher
 	{
 		
 		public event global::System.Action<double> startTimeChanged;
@@ -1097,7 +1096,7 @@ namespace lanvetor.evtedor.clanData
 		
 		public event global::System.Action<int> pointsChanged;
 		
-		public event global::System.Action<global::lanvetor.evtedor.dispatcher.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData>> membersChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData>> membersChanged;
 		
 		public event global::System.Action<double> endTimeChanged;
 		
@@ -1112,7 +1111,7 @@ namespace lanvetor.evtedor.clanData
 			global::lanvetor.evtedor.clanData.ClanChestData_new_711__Fun valueFun = global::lanvetor.evtedor.clanData.ClanChestData_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.clanData.ClanChestData_new_711__Fun.__hx_current = new global::lanvetor.evtedor.clanData.ClanChestData_new_711__Fun());
 			// Member entries are converted through ClanChestMemberData by the value mapping, with
 			// keys kept as given.
-			this._members = new global::lanvetor.evtedor.dispatcher.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, global::lanvetor.evtedor.clanData.ClanChestMemberData>(valueFun.Delegate), global::haxe.lang.Runtime.getField(@value, "members", 443559129, true));
+			this._members = new global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, global::lanvetor.evtedor.clanData.ClanChestMemberData>(valueFun.Delegate), global::haxe.lang.Runtime.getField(@value, "members", 443559129, true));
 			this._points = ((int) (global::haxe.lang.Runtime.getField_f(@value, "points", 1999508003, true)) );
 			if (global::haxe.root.Reflect.hasField(@value, "reward")) 
 			{
@@ -1168,9 +1167,9 @@ namespace lanvetor.evtedor.clanData
 						global::lanvetor.evtedor.clanData.ClanChestData_Dispatch_711__Fun valueFun = global::lanvetor.evtedor.clanData.ClanChestData_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.clanData.ClanChestData_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.clanData.ClanChestData_Dispatch_711__Fun());
 						// Replacing members builds a whole new dictionary from value. Handlers
 						// attached to the old dictionary or its entries stop receiving changes.
-						this._members = new global::lanvetor.evtedor.dispatcher.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, global::lanvetor.evtedor.clanData.ClanChestMemberData>(valueFun.Delegate), value);
+						this._members = new global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, global::lanvetor.evtedor.clanData.ClanChestMemberData>(valueFun.Delegate), value);
 						{
-							global::System.Action<global::lanvetor.evtedor.dispatcher.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData>> handler = this.membersChanged;
+							global::System.Action<global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData>> handler = this.membersChanged;
 							if ((handler != null))
 							{
 								handler(this._members);
@@ -1342,7 +1341,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		public global::lanvetor.evtedor.dispatcher.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData> members
+		public global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData> members
 		{
 			get
 			{
@@ -1368,7 +1367,7 @@ namespace lanvetor.evtedor.clanData
 		}
 		
 		
-		protected global::lanvetor.evtedor.dispatcher.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData> _get_members()
+		protected global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData> _get_members()
 		{
 			return this._members;
 		}
@@ -1402,7 +1401,7 @@ namespace lanvetor.evtedor.clanData
 		
 		protected double _endTime;
 		
-		protected global::lanvetor.evtedor.dispatcher.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData> _members;
+		protected global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.clanData.ClanChestMemberData,lanvetor.evtedor.clanData.ClanChestMemberData> _members;
 		
 		protected int _points;
 		
@@ -1533,7 +1532,7 @@ namespace lanvetor.evtedor.clanData
 	/// <summary>
 	/// One member's share in a clan chest: the points, plus an optional reward string.
 	/// </summary>
-	public class ClanChestMemberData : global::lanvetor.evtedor.dispatcher._IDispatcher.IDispatcher
+	public class ClanChestMemberData : global::lanvetor.IDispatcher
 	{
 		
 		public event global::System.Action<string> rewardChanged;

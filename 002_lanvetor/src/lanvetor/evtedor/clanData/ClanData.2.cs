@@ -681,7 +681,7 @@ namespace lanvetor.evtedor.clanData {
 				
 				// members maps string keys to ClanHeadhuntingMemberData, with each raw entry
 				// turned into an object by the converter.
-				this._members = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, ClanHeadhuntingMemberData, ClanHeadhuntingMemberData>(new global::System.Func<string, string>(lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun_4.__hx_current.Delegate), new global::System.Func<global::System.Object, global::lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun_3.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
+				this._members = new global::lanvetor.DispatchingDictionary<string, ClanHeadhuntingMemberData, ClanHeadhuntingMemberData>(new global::System.Func<string, string>(lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun_4.__hx_current.Delegate), new global::System.Func<global::System.Object, global::lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun_3.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
 				this._points = ((int) (global::haxe.lang.Runtime.getField_f(value, "points", 1999508003, true)) );
 				this._resetsCounter = ((int) (global::haxe.lang.Runtime.getField_f(value, "resetsCounter", 1933659032, true)) );
 				if (global::haxe.root.Reflect.hasField(value, "result")) {
@@ -703,7 +703,7 @@ namespace lanvetor.evtedor.clanData {
 						lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun_1.__hx_current = new lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun_1();
 					}
 					
-					this._rivalClansData = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, ClanInfo, ClanInfo>(new global::System.Func<string, string>(lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun_2.__hx_current.Delegate), new global::System.Func<global::System.Object, global::lanvetor.evtedor.clanData.ClanInfo>(lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun_1.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "rivalClansData", 112975805, true));
+					this._rivalClansData = new global::lanvetor.DispatchingDictionary<string, ClanInfo, ClanInfo>(new global::System.Func<string, string>(lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun_2.__hx_current.Delegate), new global::System.Func<global::System.Object, global::lanvetor.evtedor.clanData.ClanInfo>(lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun_1.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "rivalClansData", 112975805, true));
 				}
 				
 				if (global::haxe.root.Reflect.hasField(value, "rivalGroupId")) {
@@ -728,7 +728,7 @@ namespace lanvetor.evtedor.clanData {
 				
 				// standbyBases uses int keys, converted from the raw string keys by the first
 				// delegate, with int values.
-				this._standbyBases = new global::lanvetor.evtedor.clanData.DispatchingDictionary<int, int, Nullable<int>>(new global::System.Func<string, int>(lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun_0.__hx_current.Delegate), new global::System.Func<global::System.Object, int>(lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "standbyBases", 1388030933, true));
+				this._standbyBases = new global::lanvetor.DispatchingDictionary<int, int, Nullable<int>>(new global::System.Func<string, int>(lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun_0.__hx_current.Delegate), new global::System.Func<global::System.Object, int>(lanvetor.evtedor.clanData.ClanHeadhuntingData_new_711__Fun.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "standbyBases", 1388030933, true));
 				this._startTime = global::haxe.lang.Runtime.getField_f(value, "startTime", 99632527, true);
 			}
 			
@@ -1135,7 +1135,7 @@ namespace lanvetor.evtedor.clanData {
 						// Replacing the whole dictionary drops any subscriptions made on the
 						// previous one. membersChanged hands out the new instance so listeners can
 						// subscribe to it again.
-						this._members = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, ClanHeadhuntingMemberData, ClanHeadhuntingMemberData>(new global::System.Func<string, string>(lanvetor.evtedor.clanData.ClanHeadhuntingData_Dispatch_711__Fun_4.__hx_current.Delegate), new global::System.Func<global::System.Object, global::lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(lanvetor.evtedor.clanData.ClanHeadhuntingData_Dispatch_711__Fun_3.__hx_current.Delegate), value);
+						this._members = new global::lanvetor.DispatchingDictionary<string, ClanHeadhuntingMemberData, ClanHeadhuntingMemberData>(new global::System.Func<string, string>(lanvetor.evtedor.clanData.ClanHeadhuntingData_Dispatch_711__Fun_4.__hx_current.Delegate), new global::System.Func<global::System.Object, global::lanvetor.evtedor.clanData.ClanHeadhuntingMemberData>(lanvetor.evtedor.clanData.ClanHeadhuntingData_Dispatch_711__Fun_3.__hx_current.Delegate), value);
 						if (( this.membersChanged != default(global::System.Action<DispatchingDictionary<string, ClanHeadhuntingMemberData, ClanHeadhuntingMemberData>>) )) {
 							this.membersChanged(this._members);
 						}
@@ -1218,7 +1218,7 @@ namespace lanvetor.evtedor.clanData {
 							
 						}
 						
-						this._rivalClansData = ( (( value == null )) ? (default(global::lanvetor.evtedor.clanData.DispatchingDictionary<string, ClanInfo, ClanInfo>)) : (new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, ClanInfo, ClanInfo>(new global::System.Func<string, string>(lanvetor.evtedor.clanData.ClanHeadhuntingData_Dispatch_711__Fun_2.__hx_current.Delegate), new global::System.Func<global::System.Object, global::lanvetor.evtedor.clanData.ClanInfo>(lanvetor.evtedor.clanData.ClanHeadhuntingData_Dispatch_711__Fun_1.__hx_current.Delegate), value)) );
+						this._rivalClansData = ( (( value == null )) ? (default(global::lanvetor.DispatchingDictionary<string, ClanInfo, ClanInfo>)) : (new global::lanvetor.DispatchingDictionary<string, ClanInfo, ClanInfo>(new global::System.Func<string, string>(lanvetor.evtedor.clanData.ClanHeadhuntingData_Dispatch_711__Fun_2.__hx_current.Delegate), new global::System.Func<global::System.Object, global::lanvetor.evtedor.clanData.ClanInfo>(lanvetor.evtedor.clanData.ClanHeadhuntingData_Dispatch_711__Fun_1.__hx_current.Delegate), value)) );
 						if (( this.rivalClansDataChanged != default(global::System.Action<DispatchingDictionary<string, ClanInfo, ClanInfo>>) )) {
 							this.rivalClansDataChanged(this._rivalClansData);
 						}
@@ -1278,7 +1278,7 @@ namespace lanvetor.evtedor.clanData {
 						
 						// The dictionary is rebuilt with int keys, the same way the constructor
 						// builds it, so later deeper paths reach the new instance.
-						this._standbyBases = new global::lanvetor.evtedor.clanData.DispatchingDictionary<int, int, Nullable<int>>(new global::System.Func<string, int>(lanvetor.evtedor.clanData.ClanHeadhuntingData_Dispatch_711__Fun_0.__hx_current.Delegate), new global::System.Func<global::System.Object, int>(lanvetor.evtedor.clanData.ClanHeadhuntingData_Dispatch_711__Fun.__hx_current.Delegate), value);
+						this._standbyBases = new global::lanvetor.DispatchingDictionary<int, int, Nullable<int>>(new global::System.Func<string, int>(lanvetor.evtedor.clanData.ClanHeadhuntingData_Dispatch_711__Fun_0.__hx_current.Delegate), new global::System.Func<global::System.Object, int>(lanvetor.evtedor.clanData.ClanHeadhuntingData_Dispatch_711__Fun.__hx_current.Delegate), value);
 						if (( this.standbyBasesChanged != default(global::System.Action<DispatchingDictionary<int, int, Nullable<int>>>) )) {
 							this.standbyBasesChanged(this._standbyBases);
 						}

@@ -7,7 +7,7 @@ namespace lanvetor.evtedor.clanData{
 	/// Clan state read once from a loose data object, then kept current by field-level updates
 	/// through Dispatch, which raises the matching change event after each replacement.
 	/// </summary>
-	public class ClanData : global::lanvetor.evtedor.clanData.ClanDataBase, global::ZenriRia.Ava.Events.IDispatcher{
+	public class ClanData : global::lanvetor.evtedor.clanData.ClanDataBase, global::lanvetor.IDispatcher{
 		/// <summary>
 		/// Fields guarded by hasField stay null when absent; creationTime, matchmakingRating,
 		/// version and resources are read unconditionally.
@@ -75,14 +75,14 @@ namespace lanvetor.evtedor.clanData{
 				// use.
 				global::System.Func<string, string> keyCast = new global::System.Func<string, string>(( (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_4.__hx_current != null) ? (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_4.__hx_current) : (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_4.__hx_current = new global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_4()) ).Delegate);
 				global::System.Func<object, global::lanvetor.evtedor.clanData.ClanJoinRequest> valueCast = new global::System.Func<object, global::lanvetor.evtedor.clanData.ClanJoinRequest>(( (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_3.__hx_current != null) ? (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_3.__hx_current) : (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_3.__hx_current = new global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_3()) ).Delegate);
-				_gthis.@_requests = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest>(keyCast, valueCast, global::haxe.lang.Runtime.getField(value, "requests", 801015364, true));
+				_gthis.@_requests = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest>(keyCast, valueCast, global::haxe.lang.Runtime.getField(value, "requests", 801015364, true));
 			}
 			global::lanvetor.evtedor.clanData.ClanData _gthis1 = ((global::lanvetor.evtedor.clanData.ClanData) (this) );
 			global::System.Func<string, string> keyCast1 = new global::System.Func<string, string>(( (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_2.__hx_current != null) ? (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_2.__hx_current) : (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_2.__hx_current = new global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_2()) ).Delegate);
 			global::System.Func<object, int> valueCast1 = new global::System.Func<object, int>(( (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_1.__hx_current != null) ? (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_1.__hx_current) : (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_1.__hx_current = new global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_1()) ).Delegate);
 			// Built even when the source has no resources field, so the source object is passed
 			// through as it is.
-			_gthis1.@_resources = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>(keyCast1, valueCast1, global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
+			_gthis1.@_resources = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(keyCast1, valueCast1, global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
 			if (global::haxe.root.Reflect.hasField(value, "sentWarInvitation")) {
 				this.@_sentWarInvitation = new global::lanvetor.evtedor.clanData.ClanWarInvitation(global::haxe.lang.Runtime.getField(value, "sentWarInvitation", 301299945, true));
 			}
@@ -90,7 +90,7 @@ namespace lanvetor.evtedor.clanData{
 				global::lanvetor.evtedor.clanData.ClanData _gthis2 = ((global::lanvetor.evtedor.clanData.ClanData) (this) );
 				global::System.Func<string, string> keyCast2 = new global::System.Func<string, string>(( (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_0.__hx_current != null) ? (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_0.__hx_current) : (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.clanData.ClanData_new_711__Fun_0()) ).Delegate);
 				global::System.Func<object, int> valueCast2 = new global::System.Func<object, int>(( (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun.__hx_current != null) ? (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun.__hx_current) : (global::lanvetor.evtedor.clanData.ClanData_new_711__Fun.__hx_current = new global::lanvetor.evtedor.clanData.ClanData_new_711__Fun()) ).Delegate);
-				_gthis2.@_unusedReward = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>(keyCast2, valueCast2, global::haxe.lang.Runtime.getField(value, "unusedReward", 528620837, true));
+				_gthis2.@_unusedReward = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(keyCast2, valueCast2, global::haxe.lang.Runtime.getField(value, "unusedReward", 528620837, true));
 			}
 			// Truncated to int like matchmakingRating.
 			this.@_version = ((int) (global::haxe.lang.Runtime.getField_f(value, "version", 2096228120, true)) );
@@ -121,14 +121,14 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		public event global::System.Action<int> versionChanged;
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> _unusedReward;
-		public event global::System.Action<global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>> unusedRewardChanged;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _unusedReward;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> unusedRewardChanged;
 		
-		public global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> unusedReward{
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> unusedReward{
 			get{ return  this._get_unusedReward(); }
 		}
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_unusedReward(){
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_unusedReward(){
 			return this.@_unusedReward;
 		}
 		
@@ -143,25 +143,25 @@ namespace lanvetor.evtedor.clanData{
 			return this.@_sentWarInvitation;
 		}
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> _resources;
-		public event global::System.Action<global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>> resourcesChanged;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _resources;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> resourcesChanged;
 		
-		public global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> resources{
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> resources{
 			get{ return  this._get_resources(); }
 		}
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_resources(){
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_resources(){
 			return this.@_resources;
 		}
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest> _requests;
-		public event global::System.Action<global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest>> requestsChanged;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest> _requests;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest>> requestsChanged;
 		
-		public global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest> requests{
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest> requests{
 			get{ return  this._get_requests(); }
 		}
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest> _get_requests(){
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest> _get_requests(){
 			return this.@_requests;
 		}
 		
@@ -431,7 +431,7 @@ namespace lanvetor.evtedor.clanData{
 						}
 					}
 					else {
-						((global::ZenriRia.Ava.Events.IDispatcher) (this.@_lastWarResultInfo) ).Dispatch(path, value);
+						((global::lanvetor.IDispatcher) (this.@_lastWarResultInfo) ).Dispatch(path, value);
 					}
 					break;
 				}
@@ -517,7 +517,7 @@ namespace lanvetor.evtedor.clanData{
 						}
 					}
 					else {
-						((global::ZenriRia.Ava.Events.IDispatcher) (this.perkGradeResearch) ).Dispatch(path, value);
+						((global::lanvetor.IDispatcher) (this.perkGradeResearch) ).Dispatch(path, value);
 					}
 					break;
 				}
@@ -541,14 +541,14 @@ namespace lanvetor.evtedor.clanData{
 				case "requests":{
 					if (!partial) {
 						global::lanvetor.evtedor.clanData.ClanData _gthis = ((global::lanvetor.evtedor.clanData.ClanData) (this) );
-						global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest> __temp_requests = default(global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest>);
+						global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest> __temp_requests = default(global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest>);
 						if (value == null) {
-							__temp_requests = ((global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest>) (null) );
+							__temp_requests = ((global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest>) (null) );
 						}
 						else {
 							global::System.Func<string, string> keyCast = new global::System.Func<string, string>(( (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_4.__hx_current != null) ? (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_4.__hx_current) : (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_4.__hx_current = new global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_4()) ).Delegate);
 							global::System.Func<object, global::lanvetor.evtedor.clanData.ClanJoinRequest> valueCast = new global::System.Func<object, global::lanvetor.evtedor.clanData.ClanJoinRequest>(( (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_3.__hx_current != null) ? (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_3.__hx_current) : (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_3.__hx_current = new global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_3()) ).Delegate);
-							__temp_requests = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest>(keyCast, valueCast, value);
+							__temp_requests = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanJoinRequest, global::lanvetor.evtedor.clanData.ClanJoinRequest>(keyCast, valueCast, value);
 						}
 						_gthis.@_requests = __temp_requests;
 						if (this.requestsChanged != null) {
@@ -556,7 +556,7 @@ namespace lanvetor.evtedor.clanData{
 						}
 					}
 					else {
-						((global::ZenriRia.Ava.Events.IDispatcher) (this.requests) ).Dispatch(path, value);
+						((global::lanvetor.IDispatcher) (this.requests) ).Dispatch(path, value);
 					}
 					break;
 				}
@@ -569,13 +569,13 @@ namespace lanvetor.evtedor.clanData{
 						global::System.Func<object, int> valueCast1 = new global::System.Func<object, int>(( (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_1.__hx_current != null) ? (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_1.__hx_current) : (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_1.__hx_current = new global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_1()) ).Delegate);
 						// Unlike requests and unusedReward, a null value is not checked here and
 						// is handed to the map constructor.
-						_gthis1.@_resources = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>(keyCast1, valueCast1, value);
+						_gthis1.@_resources = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(keyCast1, valueCast1, value);
 						if (this.resourcesChanged != null) {
 							this.resourcesChanged(this.@_resources);
 						}
 					}
 					else {
-						((global::ZenriRia.Ava.Events.IDispatcher) (this.resources) ).Dispatch(path, value);
+						((global::lanvetor.IDispatcher) (this.resources) ).Dispatch(path, value);
 					}
 					break;
 				}
@@ -589,7 +589,7 @@ namespace lanvetor.evtedor.clanData{
 						}
 					}
 					else {
-						((global::ZenriRia.Ava.Events.IDispatcher) (this.sentWarInvitation) ).Dispatch(path, value);
+						((global::lanvetor.IDispatcher) (this.sentWarInvitation) ).Dispatch(path, value);
 					}
 					break;
 				}
@@ -598,14 +598,14 @@ namespace lanvetor.evtedor.clanData{
 				case "unusedReward":{
 					if (!partial) {
 						global::lanvetor.evtedor.clanData.ClanData _gthis2 = ((global::lanvetor.evtedor.clanData.ClanData) (this) );
-						global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> __temp_unusedReward = default(global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>);
+						global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> __temp_unusedReward = default(global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>);
 						if (value == null) {
-							__temp_unusedReward = ((global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>) (null) );
+							__temp_unusedReward = ((global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>) (null) );
 						}
 						else {
 							global::System.Func<string, string> keyCast2 = new global::System.Func<string, string>(( (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_0.__hx_current != null) ? (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_0.__hx_current) : (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun_0()) ).Delegate);
 							global::System.Func<object, int> valueCast2 = new global::System.Func<object, int>(( (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun.__hx_current != null) ? (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun.__hx_current) : (global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.clanData.ClanData_Dispatch_711__Fun()) ).Delegate);
-							__temp_unusedReward = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>(keyCast2, valueCast2, value);
+							__temp_unusedReward = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(keyCast2, valueCast2, value);
 						}
 						_gthis2.@_unusedReward = __temp_unusedReward;
 						if (this.unusedRewardChanged != null) {
@@ -613,7 +613,7 @@ namespace lanvetor.evtedor.clanData{
 						}
 					}
 					else {
-						((global::ZenriRia.Ava.Events.IDispatcher) (this.unusedReward) ).Dispatch(path, value);
+						((global::lanvetor.IDispatcher) (this.unusedReward) ).Dispatch(path, value);
 					}
 					break;
 				}
@@ -642,7 +642,7 @@ namespace lanvetor.evtedor.clanData{
 						}
 					}
 					else {
-						((global::ZenriRia.Ava.Events.IDispatcher) (this.warInvitation) ).Dispatch(path, value);
+						((global::lanvetor.IDispatcher) (this.warInvitation) ).Dispatch(path, value);
 					}
 					break;
 				}

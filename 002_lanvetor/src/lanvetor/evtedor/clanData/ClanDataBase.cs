@@ -7,7 +7,7 @@ namespace lanvetor.evtedor.clanData{
 	/// Clan record built once from loosely typed server data and then kept current by Dispatch,
 	/// which applies one update per call and raises the matching change event.
 	/// </summary>
-	public class ClanDataBase : global::lanvetor.evtedor.IDispatcher {
+	public class ClanDataBase : global::lanvetor.IDispatcher {
 		
 		public ClanDataBase(object value) : base() {
 			// Required fields are read without a presence check; optional ones (clanChest,
@@ -39,7 +39,7 @@ namespace lanvetor.evtedor.clanData{
 				
 				// Heroes are keyed by string and each value is turned into a Hero by the cached
 				// converter.
-				this._heroes = new global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_6.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.Hero>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_5.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "heroes", 138740456, true));
+				this._heroes = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_6.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.Hero>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_5.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "heroes", 138740456, true));
 			}
 			
 			this._id = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "id", 23515, true));
@@ -58,7 +58,7 @@ namespace lanvetor.evtedor.clanData{
 			
 			// Members has no presence check, unlike heroes, so the dictionary is always built from
 			// whatever the field holds.
-			this._members = new global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanMember, global::lanvetor.evtedor.clanData.ClanMember>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_4.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.evtedor.clanData.ClanMember>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_3.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
+			this._members = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanMember, global::lanvetor.evtedor.clanData.ClanMember>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_4.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.evtedor.clanData.ClanMember>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_3.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "members", 443559129, true));
 			this._minLevel = ((int) (global::haxe.lang.Runtime.getField_f(value, "minLevel", 1771733650, true)) );
 			this._minRating = ((int) (global::haxe.lang.Runtime.getField_f(value, "minRating", 349320015, true)) );
 			this._name = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "name", 1224700491, true));
@@ -74,7 +74,7 @@ namespace lanvetor.evtedor.clanData{
 				
 				// Perk trees nest two levels: the outer key names a tree, and each inner
 				// dictionary maps string keys to int values.
-				this._perksTrees = new global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_2.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "perksTrees", 1478286160, true));
+				this._perksTrees = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_2.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "perksTrees", 1478286160, true));
 			}
 			
 			this._rating = ((int) (global::haxe.lang.Runtime.getField_f(value, "rating", 998913053, true)) );
@@ -102,7 +102,7 @@ namespace lanvetor.evtedor.clanData{
 		
 		protected int _exp;
 		
-		protected global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero> _heroes;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero> _heroes;
 		
 		protected string _id;
 		
@@ -110,7 +110,7 @@ namespace lanvetor.evtedor.clanData{
 		
 		protected global::lanvetor.evtedor.gameData.MapData _map;
 		
-		protected global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanMember, global::lanvetor.evtedor.clanData.ClanMember> _members;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanMember, global::lanvetor.evtedor.clanData.ClanMember> _members;
 		
 		protected int _minLevel;
 		
@@ -120,7 +120,7 @@ namespace lanvetor.evtedor.clanData{
 		
 		protected bool _open;
 		
-		protected global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>> _perksTrees;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>> _perksTrees;
 		
 		protected int _rating;
 		
@@ -142,7 +142,7 @@ namespace lanvetor.evtedor.clanData{
 
 		public event global::System.Action<int> expChanged;
 
-		public event global::System.Action<global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero>> heroesChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero>> heroesChanged;
 
 		public event global::System.Action<string> idChanged;
 
@@ -150,7 +150,7 @@ namespace lanvetor.evtedor.clanData{
 
 		public event global::System.Action<global::lanvetor.evtedor.gameData.MapData> mapChanged;
 
-		public event global::System.Action<global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanMember, global::lanvetor.evtedor.clanData.ClanMember>> membersChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanMember, global::lanvetor.evtedor.clanData.ClanMember>> membersChanged;
 
 		public event global::System.Action<int> minLevelChanged;
 
@@ -160,7 +160,7 @@ namespace lanvetor.evtedor.clanData{
 
 		public event global::System.Action<bool> openChanged;
 
-		public event global::System.Action<global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>>> perksTreesChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>>> perksTreesChanged;
 
 		public event global::System.Action<int> ratingChanged;
 
@@ -207,7 +207,7 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		public global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero> heroes {
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero> heroes {
 			get {
 				return this._get_heroes();
 			}
@@ -235,7 +235,7 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		public global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanMember, global::lanvetor.evtedor.clanData.ClanMember> members {
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanMember, global::lanvetor.evtedor.clanData.ClanMember> members {
 			get {
 				return this._get_members();
 			}
@@ -270,7 +270,7 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		public global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>> perksTrees {
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>> perksTrees {
 			get {
 				return this._get_perksTrees();
 			}
@@ -337,7 +337,7 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		protected global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero> _get_heroes() {
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero> _get_heroes() {
 			return this._heroes;
 		}
 		
@@ -357,7 +357,7 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		protected global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanMember, global::lanvetor.evtedor.clanData.ClanMember> _get_members() {
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanMember, global::lanvetor.evtedor.clanData.ClanMember> _get_members() {
 			return this._members;
 		}
 		
@@ -382,7 +382,7 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		protected global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>> _get_perksTrees() {
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>> _get_perksTrees() {
 			return this._perksTrees;
 		}
 		
@@ -539,7 +539,7 @@ namespace lanvetor.evtedor.clanData{
 								global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun_5.__hx_current = new global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun_5();
 							}
 							
-							this._heroes = new global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun_6.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.Hero>(global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun_5.__hx_current.Delegate), value);
+							this._heroes = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun_6.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.Hero>(global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun_5.__hx_current.Delegate), value);
 						}
 						
 						if ( ! ( ( (this.heroesChanged == null) ) ) ) {
@@ -625,7 +625,7 @@ namespace lanvetor.evtedor.clanData{
 						
 						// Unlike heroes there is no null branch here, so a null value is passed
 						// straight to the dictionary constructor.
-						this._members = new global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanMember, global::lanvetor.evtedor.clanData.ClanMember>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun_4.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.evtedor.clanData.ClanMember>(global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun_3.__hx_current.Delegate), value);
+						this._members = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanMember, global::lanvetor.evtedor.clanData.ClanMember>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun_4.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.evtedor.clanData.ClanMember>(global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun_3.__hx_current.Delegate), value);
 						if ( ! ( ( (this.membersChanged == null) ) ) ) {
 							this.membersChanged(this._members);
 						}
@@ -727,7 +727,7 @@ namespace lanvetor.evtedor.clanData{
 								global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun();
 							}
 							
-							this._perksTrees = new global::lanvetor.evtedor.DispatchingDictionary<string, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun_2.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>>(global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun.__hx_current.Delegate), value);
+							this._perksTrees = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun_2.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>>(global::lanvetor.evtedor.clanData.ClanDataBase_Dispatch_711__Fun.__hx_current.Delegate), value);
 						}
 						
 						if ( ! ( ( (this.perksTreesChanged == null) ) ) ) {

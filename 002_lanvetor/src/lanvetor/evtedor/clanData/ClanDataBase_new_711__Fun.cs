@@ -20,7 +20,7 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		public global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>> Delegate(object v2) {
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>> Delegate(object v2) {
 			// The inner converters are cached statically, so every tree built at construction
 			// shares one key converter and one value converter.
 			if (global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_1.__hx_current == null) {
@@ -31,7 +31,7 @@ namespace lanvetor.evtedor.clanData{
 				global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_0();
 			}
 			
-			return new global::lanvetor.evtedor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_1.__hx_current.Delegate), new global::System.Func<object, int>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_0.__hx_current.Delegate), v2);
+			return new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<global::System.Int32>>(new global::System.Func<string, string>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_1.__hx_current.Delegate), new global::System.Func<object, int>(global::lanvetor.evtedor.clanData.ClanDataBase_new_711__Fun_0.__hx_current.Delegate), v2);
 		}
 		
 		public static ClanDataBase_new_711__Fun __hx_current;

@@ -8,7 +8,7 @@ namespace lanvetor.evtedor.clanData {
 	/// Clan identity plus headhunting points. Base fields are tried first, so hhPoints only handles
 	/// what ClanInfo leaves.
 	/// </summary>
-	public class ClanHeadhuntingInfo : global::lanvetor.evtedor.clanData.ClanInfo, global::mmo.IDispatcher {
+	public class ClanHeadhuntingInfo : global::lanvetor.evtedor.clanData.ClanInfo, global::lanvetor.IDispatcher {
 		
 		protected global::lanvetor.evtedor.clanData.ClanPointsData _hhPoints;
 		

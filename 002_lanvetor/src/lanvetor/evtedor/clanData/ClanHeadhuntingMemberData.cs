@@ -8,7 +8,7 @@ namespace lanvetor.evtedor.clanData {
 	/// One member's progress in the headhunting event. It is filled from raw server data and
 	/// updated by path.
 	/// </summary>
-	public class ClanHeadhuntingMemberData : global::mmo.IDispatcher {
+	public class ClanHeadhuntingMemberData : global::lanvetor.IDispatcher {
 		
 		protected int _attacksCount;
 		

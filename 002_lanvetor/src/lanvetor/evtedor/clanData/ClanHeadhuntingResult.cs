@@ -7,7 +7,7 @@ namespace lanvetor.evtedor.clanData {
 	/// <summary>
 	/// The clan's final place in the event and the optional reward tied to it.
 	/// </summary>
-	public class ClanHeadhuntingResult : global::mmo.IDispatcher {
+	public class ClanHeadhuntingResult : global::lanvetor.IDispatcher {
 		
 		protected int _place;
 		

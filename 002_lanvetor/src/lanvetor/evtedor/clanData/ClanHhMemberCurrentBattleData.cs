@@ -7,7 +7,7 @@ namespace lanvetor.evtedor.clanData {
 	/// <summary>
 	/// War battle data plus headhunting base and day. Inherited fields are tried first.
 	/// </summary>
-	public class ClanHhMemberCurrentBattleData : global::lanvetor.evtedor.clanData.ClanWarMemberCurrentBattleData, global::mmo.IDispatcher {
+	public class ClanHhMemberCurrentBattleData : global::lanvetor.evtedor.clanData.ClanWarMemberCurrentBattleData, global::lanvetor.IDispatcher {
 		
 		protected int _baseIndex;
 		

@@ -7,7 +7,7 @@ namespace lanvetor.evtedor.clanData {
 	/// <summary>
 	/// Clan identity: id, logo number and name. Subclasses extend Dispatch after this base.
 	/// </summary>
-	public class ClanInfo : global::mmo.IDispatcher {
+	public class ClanInfo : global::lanvetor.IDispatcher {
 		
 		protected string _id;
 		

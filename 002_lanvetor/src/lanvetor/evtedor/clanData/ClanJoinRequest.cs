@@ -7,7 +7,7 @@ namespace lanvetor.evtedor.clanData {
 	/// <summary>
 	/// A request to join a clan: the applicant's name, level, rating and message.
 	/// </summary>
-	public class ClanJoinRequest : global::mmo.IDispatcher {
+	public class ClanJoinRequest : global::lanvetor.IDispatcher {
 		
 		protected int _level;
 		

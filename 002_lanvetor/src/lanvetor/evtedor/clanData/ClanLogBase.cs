@@ -7,7 +7,7 @@ namespace lanvetor.evtedor.clanData {
 	/// <summary>
 	/// Fields shared by clan log entries: who acted and when.
 	/// </summary>
-	public class ClanLogBase : global::mmo.IDispatcher {
+	public class ClanLogBase : global::lanvetor.IDispatcher {
 		
 		protected double _time;
 		

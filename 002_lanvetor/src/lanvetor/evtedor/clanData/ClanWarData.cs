@@ -131,11 +131,11 @@ namespace lanvetor.evtedor.clanData{
 		public event global::System.Action<int> pointsChanged;
 		public event global::System.Action<bool> ownCarrierDestroyedChanged;
 		public event global::System.Action<double> multiplierChanged;
-		public event global::System.Action<global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanWarMember, global::lanvetor.evtedor.clanData.ClanWarMember>> membersChanged;
-		public event global::System.Action<global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>> heroHealthChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanWarMember, global::lanvetor.evtedor.clanData.ClanWarMember>> membersChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> heroHealthChanged;
 		public event global::System.Action<string> enemyClanIdChanged;
 		public event global::System.Action<int> enemyCarrierHealthChanged;
-		public event global::System.Action<global::lanvetor.evtedor.clanData.DispatchingDictionary<string, bool, global::System.Nullable<bool>>> deadHeroesChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, bool, global::System.Nullable<bool>>> deadHeroesChanged;
 		public event global::System.Action<global::System.Nullable<double>> carrierAttackTimeChanged;
 		public int warId {
 			get {
@@ -200,23 +200,23 @@ namespace lanvetor.evtedor.clanData{
 		
 		protected double _multiplier;
 		
-		public global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanWarMember, global::lanvetor.evtedor.clanData.ClanWarMember> members {
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanWarMember, global::lanvetor.evtedor.clanData.ClanWarMember> members {
 			get {
 				return this._get_members();
 			}
 		}
 		
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanWarMember, global::lanvetor.evtedor.clanData.ClanWarMember> _members;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanWarMember, global::lanvetor.evtedor.clanData.ClanWarMember> _members;
 		
-		public global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> heroHealth {
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> heroHealth {
 			get {
 				return this._get_heroHealth();
 			}
 		}
 		
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> _heroHealth;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _heroHealth;
 		
 		public string enemyClanId {
 			get {
@@ -236,14 +236,14 @@ namespace lanvetor.evtedor.clanData{
 		
 		protected int _enemyCarrierHealth;
 		
-		public global::lanvetor.evtedor.clanData.DispatchingDictionary<string, bool, global::System.Nullable<bool>> deadHeroes {
+		public global::lanvetor.DispatchingDictionary<string, bool, global::System.Nullable<bool>> deadHeroes {
 			get {
 				return this._get_deadHeroes();
 			}
 		}
 		
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, bool, global::System.Nullable<bool>> _deadHeroes;
+		protected global::lanvetor.DispatchingDictionary<string, bool, global::System.Nullable<bool>> _deadHeroes;
 		
 		public global::System.Nullable<double> carrierAttackTime {
 			get {
@@ -261,7 +261,7 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, bool, global::System.Nullable<bool>> _get_deadHeroes() {
+		protected global::lanvetor.DispatchingDictionary<string, bool, global::System.Nullable<bool>> _get_deadHeroes() {
 			unchecked {
 				return this._deadHeroes;
 			}
@@ -282,14 +282,14 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_heroHealth() {
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_heroHealth() {
 			unchecked {
 				return this._heroHealth;
 			}
 		}
 		
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanWarMember, global::lanvetor.evtedor.clanData.ClanWarMember> _get_members() {
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.ClanWarMember, global::lanvetor.evtedor.clanData.ClanWarMember> _get_members() {
 			unchecked {
 				return this._members;
 			}
@@ -391,7 +391,7 @@ namespace lanvetor.evtedor.clanData{
 						// dictionary stay on the old one.
 						if (! tail) {
 							ClanWarData self = this;
-							global::lanvetor.evtedor.clanData.DispatchingDictionary<string, bool, global::System.Nullable<bool>> newDeadHeroes;
+							global::lanvetor.DispatchingDictionary<string, bool, global::System.Nullable<bool>> newDeadHeroes;
 							// A null value sets the field to null instead of building an empty
 							// dictionary.
 							if (value == null) {
@@ -475,7 +475,7 @@ namespace lanvetor.evtedor.clanData{
 					{
 						if (! tail) {
 							ClanWarData self = this;
-							global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> newHeroHealth;
+							global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> newHeroHealth;
 							// As with deadHeroes, a null value leaves no dictionary at all.
 							if (value == null) {
 								newHeroHealth = null;

@@ -40,7 +40,7 @@ namespace lanvetor.evtedor.clanData{
 				// member shares a single instance of each helper.
 				global::lanvetor.evtedor.clanData.ClanWarMember_new_711__Fun_0 keyFun = global::lanvetor.evtedor.clanData.ClanWarMember_new_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.clanData.ClanWarMember_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.clanData.ClanWarMember_new_711__Fun_0());
 				global::lanvetor.evtedor.clanData.ClanWarMember_new_711__Fun valueFun = global::lanvetor.evtedor.clanData.ClanWarMember_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.clanData.ClanWarMember_new_711__Fun.__hx_current = new global::lanvetor.evtedor.clanData.ClanWarMember_new_711__Fun());
-				this._resourceReward = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), global::haxe.lang.Runtime.getField(value, @"resourceReward", ((int) (927038173)), true));
+				this._resourceReward = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), global::haxe.lang.Runtime.getField(value, @"resourceReward", ((int) (927038173)), true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, @"successfullDefenceCount")) 
@@ -66,7 +66,7 @@ namespace lanvetor.evtedor.clanData{
 		
 		public event System.Action<global::System.Nullable<int>> successfullDefenceCountChanged;
 		
-		public event System.Action<global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> > resourceRewardChanged;
+		public event System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> > resourceRewardChanged;
 		
 		public event System.Action<int> pointsChanged;
 		
@@ -110,9 +110,9 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		public global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> resourceReward{
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> resourceReward{
 			get {
-				return ((global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>) (this._get_resourceReward()) );
+				return ((global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>) (this._get_resourceReward()) );
 			}
 			
 		}
@@ -183,7 +183,7 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_resourceReward(){
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_resourceReward(){
 			return this._resourceReward;
 		}
 		
@@ -329,16 +329,16 @@ namespace lanvetor.evtedor.clanData{
 					// previous dictionary are not moved over to it.
 					if (!greaterThanOne) 
 					{
-						global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> reward = null;
+						global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> reward = null;
 						if (value != null) 
 						{
 							global::lanvetor.evtedor.clanData.ClanWarMember_Dispatch_711__Fun_0 keyFun = global::lanvetor.evtedor.clanData.ClanWarMember_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.clanData.ClanWarMember_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.clanData.ClanWarMember_Dispatch_711__Fun_0());
 							global::lanvetor.evtedor.clanData.ClanWarMember_Dispatch_711__Fun valueFun = global::lanvetor.evtedor.clanData.ClanWarMember_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.clanData.ClanWarMember_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.clanData.ClanWarMember_Dispatch_711__Fun());
-							reward = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), value);
+							reward = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), value);
 						}
 						
 						this._resourceReward = reward;
-						if (this.resourceRewardChanged != default(System.Action<global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>>)) 
+						if (this.resourceRewardChanged != default(System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>)) 
 						{
 							this.resourceRewardChanged(this._resourceReward);
 						}
@@ -457,7 +457,7 @@ namespace lanvetor.evtedor.clanData{
 		
 		protected int _points;
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> _resourceReward;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _resourceReward;
 		
 		protected global::System.Nullable<int> _successfullDefenceCount;
 		

@@ -13,7 +13,7 @@ namespace lanvetor.evtedor.clanData{
 			global::lanvetor.evtedor.clanData.ClanWarResult_new_711__Fun_3 clanValueFun = global::lanvetor.evtedor.clanData.ClanWarResult_new_711__Fun_3.__hx_current ?? (global::lanvetor.evtedor.clanData.ClanWarResult_new_711__Fun_3.__hx_current = new global::lanvetor.evtedor.clanData.ClanWarResult_new_711__Fun_3());
 			// clanResources maps a resource key to an int amount. The field is read without a
 			// presence check.
-			this._clanResources = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(clanKeyFun.Delegate), new global::System.Func<object, int>(clanValueFun.Delegate), global::haxe.lang.Runtime.getField(value, @"clanResources", ((int) (100443439)), true));
+			this._clanResources = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(clanKeyFun.Delegate), new global::System.Func<object, int>(clanValueFun.Delegate), global::haxe.lang.Runtime.getField(value, @"clanResources", ((int) (100443439)), true));
 			this._enemyClanInfo = new global::lanvetor.evtedor.clanData.ClanWarInfoData(global::haxe.lang.Runtime.getField(value, @"enemyClanInfo", ((int) (55231948)), true));
 			if (global::haxe.root.Reflect.hasField(value, @"freeSpeedUps")) 
 			{
@@ -36,7 +36,7 @@ namespace lanvetor.evtedor.clanData{
 			global::lanvetor.evtedor.clanData.ClanWarResult_new_711__Fun playersValueFun = global::lanvetor.evtedor.clanData.ClanWarResult_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.clanData.ClanWarResult_new_711__Fun.__hx_current = new global::lanvetor.evtedor.clanData.ClanWarResult_new_711__Fun());
 			// playersResources is two levels deep. Each player key maps to its own dictionary of
 			// resource key to int amount, built by the value helper.
-			this._playersResources = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>>(new global::System.Func<string, string>(playersKeyFun.Delegate), new global::System.Func<object, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>>(playersValueFun.Delegate), global::haxe.lang.Runtime.getField(value, @"playersResources", ((int) (1265295251)), true));
+			this._playersResources = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>(new global::System.Func<string, string>(playersKeyFun.Delegate), new global::System.Func<object, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>(playersValueFun.Delegate), global::haxe.lang.Runtime.getField(value, @"playersResources", ((int) (1265295251)), true));
 			this._selfClanInfo = new global::lanvetor.evtedor.clanData.ClanWarInfoData(global::haxe.lang.Runtime.getField(value, @"selfClanInfo", ((int) (1591812880)), true));
 			// time is read as a double and kept as a double, so no truncation happens here.
 			this._time = ((double) (global::haxe.lang.Runtime.getField_f(value, @"time", ((int) (1291635725)), true)) );
@@ -51,13 +51,13 @@ namespace lanvetor.evtedor.clanData{
 		
 		public event System.Action<global::lanvetor.evtedor.clanData.ClanWarInfoData> selfClanInfoChanged;
 		
-		public event System.Action<global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>> > playersResourcesChanged;
+		public event System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> > playersResourcesChanged;
 		
 		public event System.Action<int[]> freeSpeedUpsChanged;
 		
 		public event System.Action<global::lanvetor.evtedor.clanData.ClanWarInfoData> enemyClanInfoChanged;
 		
-		public event System.Action<global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>> clanResourcesChanged;
+		public event System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> clanResourcesChanged;
 		
 		public int warId{
 			get {
@@ -82,9 +82,9 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		public global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>> playersResources{
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> playersResources{
 			get {
-				return ((global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>>) (this._get_playersResources()) );
+				return ((global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>) (this._get_playersResources()) );
 			}
 			
 		}
@@ -106,15 +106,15 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		public global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> clanResources{
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> clanResources{
 			get {
-				return ((global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>) (this._get_clanResources()) );
+				return ((global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>) (this._get_clanResources()) );
 			}
 			
 		}
 		
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_clanResources(){
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_clanResources(){
 			return this._clanResources;
 		}
 		
@@ -129,7 +129,7 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>> _get_playersResources(){
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> _get_playersResources(){
 			return this._playersResources;
 		}
 		
@@ -165,8 +165,8 @@ namespace lanvetor.evtedor.clanData{
 						global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_3 valueFun = global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_3.__hx_current ?? (global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_3.__hx_current = new global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_3());
 						// Unlike resourceReward in ClanWarMember, a null value here is still
 						// wrapped in a new dictionary rather than being stored as null.
-						this._clanResources = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), value);
-						if (this.clanResourcesChanged != default(System.Action<global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>>)) 
+						this._clanResources = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), value);
+						if (this.clanResourcesChanged != default(System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>)) 
 						{
 							this.clanResourcesChanged(this._clanResources);
 						}
@@ -243,8 +243,8 @@ namespace lanvetor.evtedor.clanData{
 					{
 						global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_2 keyFun = global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_2.__hx_current = new global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_2());
 						global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun valueFun = global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun());
-						this._playersResources = new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>>(valueFun.Delegate), value);
-						if (this.playersResourcesChanged != default(System.Action<global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>>>)) 
+						this._playersResources = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>(valueFun.Delegate), value);
+						if (this.playersResourcesChanged != default(System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>>)) 
 						{
 							this.playersResourcesChanged(this._playersResources);
 						}
@@ -331,13 +331,13 @@ namespace lanvetor.evtedor.clanData{
 		}
 		
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> _clanResources;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _clanResources;
 		
 		protected global::lanvetor.evtedor.clanData.ClanWarInfoData _enemyClanInfo;
 		
 		protected int[] _freeSpeedUps;
 		
-		protected global::lanvetor.evtedor.clanData.DispatchingDictionary<string, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>> _playersResources;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> _playersResources;
 		
 		protected global::lanvetor.evtedor.clanData.ClanWarInfoData _selfClanInfo;
 		
@@ -527,10 +527,10 @@ namespace lanvetor.evtedor.clanData{
 		/// Builds one player's resource dictionary from a raw value, keeping keys as strings and
 		/// converting amounts to int.
 		/// </summary>
-		public global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>> Delegate(object v1) {
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> Delegate(object v1) {
 			global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_1 keyFun = global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_1.__hx_current = new global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_1());
 			global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_0 valueFun = global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.clanData.ClanWarResult_Dispatch_711__Fun_0());
-			return new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), v1);
+			return new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), v1);
 		}
 		
 	}

@@ -24,7 +24,7 @@ namespace lanvetor.evtedor.clanData{
     	/// Both converters are cached static instances, so repeated calls share them instead of
     	/// allocating new ones.
     	/// </summary>
-    	public  global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, int?> Delegate(object v1) {
+    	public  global::lanvetor.DispatchingDictionary<string, int, int?> Delegate(object v1) {
     		global::lanvetor.evtedor.clanData.ClanWarResult_new_711__Fun_1 keyFun = global::lanvetor.evtedor.clanData.ClanWarResult_new_711__Fun_1.__hx_current;
     		if (keyFun == null) {
     			keyFun = new global::lanvetor.evtedor.clanData.ClanWarResult_new_711__Fun_1();
@@ -38,7 +38,7 @@ namespace lanvetor.evtedor.clanData{
     		}
     		
     		// Keys pass through unchanged; values go through toInt.
-    		return new global::lanvetor.evtedor.clanData.DispatchingDictionary<string, int, int?>(new Func<string, string>(keyFun.Delegate), new Func<object, int>(valueFun.Delegate), v1);
+    		return new global::lanvetor.DispatchingDictionary<string, int, int?>(new Func<string, string>(keyFun.Delegate), new Func<object, int>(valueFun.Delegate), v1);
     	}
     	
     	

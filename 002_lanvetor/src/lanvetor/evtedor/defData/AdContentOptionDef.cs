@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using lanvetor.defData;
 
 namespace lanvetor.evtedor.defData
 {

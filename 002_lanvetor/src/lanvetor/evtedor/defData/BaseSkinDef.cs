@@ -1,4 +1,3 @@
-using lanvetor.defData;
 using lanvetor.evtedor.defData;
 
 namespace lanvetor.evtedor.defData

@@ -8,7 +8,7 @@ namespace lanvetor.evtedor.defData
 	/// Chest definition that can be changed live: Dispatch replaces a field and raises its change
 	/// event.
 	/// </summary>
-	public class ClanHeadhuntingChestDef : global::IDispatcher
+	public class ClanHeadhuntingChestDef : global::lanvetor.IDispatcher
 	{
 		public ClanHeadhuntingChestDef(object @value)
 		{

@@ -6,7 +6,7 @@ namespace lanvetor.evtedor.defData {
 	/// Offer text fields that can be replaced later through Dispatch; each replacement raises its
 	/// own event.
 	/// </summary>
-	public class CommonOfferRewardDef : global::IDispatcher {
+	public class CommonOfferRewardDef : global::lanvetor.IDispatcher {
 
 		public CommonOfferRewardDef(object value) {
 			// Every field is optional; a missing one stays null.

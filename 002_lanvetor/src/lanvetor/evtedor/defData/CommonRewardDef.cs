@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.defData {
 	/// <summary>
 	/// Reward record whose maps and lists can be replaced or edited in place through Dispatch.
 	/// </summary>
-	public class CommonRewardDef : global::IDispatcher {
+	public class CommonRewardDef : global::lanvetor.IDispatcher {
 
 		public CommonRewardDef(object value) {
 			// The four keyed maps share one pattern: string keys kept as given and values
@@ -15,13 +15,13 @@ namespace lanvetor.evtedor.defData {
 				// every later construction.
 				global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_6 chestsKeyFun = global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_6.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_6.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_6());
 				global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_5 chestsValueFun = global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_5.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_5.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_5());
-				this._chests = new global::DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(chestsKeyFun.Delegate), new global::System.Func<object, int>(chestsValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "chests", 974865042, true));
+				this._chests = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(chestsKeyFun.Delegate), new global::System.Func<object, int>(chestsValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "chests", 974865042, true));
 			}
 
 			if (global::haxe.root.Reflect.hasField(value, "consumables")) {
 				global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_4 consumablesKeyFun = global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_4.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_4.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_4());
 				global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_3 consumablesValueFun = global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_3.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_3.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_3());
-				this._consumables = new global::DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(consumablesKeyFun.Delegate), new global::System.Func<object, int>(consumablesValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "consumables", 1021241968, true));
+				this._consumables = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(consumablesKeyFun.Delegate), new global::System.Func<object, int>(consumablesValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "consumables", 1021241968, true));
 			}
 
 			// Hero lists are plain arrays built back to front; an absent field leaves the array
@@ -38,7 +38,7 @@ namespace lanvetor.evtedor.defData {
 			if (global::haxe.root.Reflect.hasField(value, "heroParts")) {
 				global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_2 heroPartsKeyFun = global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_2.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_2());
 				global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_1 heroPartsValueFun = global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_1.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_1());
-				this._heroParts = new global::DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(heroPartsKeyFun.Delegate), new global::System.Func<object, int>(heroPartsValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "heroParts", 2041093830, true));
+				this._heroParts = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(heroPartsKeyFun.Delegate), new global::System.Func<object, int>(heroPartsValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "heroParts", 2041093830, true));
 			}
 
 			if (global::haxe.root.Reflect.hasField(value, "heroes")) {
@@ -53,7 +53,7 @@ namespace lanvetor.evtedor.defData {
 			if (global::haxe.root.Reflect.hasField(value, "resources")) {
 				global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_0 resourcesKeyFun = global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun_0());
 				global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun resourcesValueFun = global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_new_711__Fun());
-				this._resources = new global::DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(resourcesKeyFun.Delegate), new global::System.Func<object, int>(resourcesValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
+				this._resources = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(resourcesKeyFun.Delegate), new global::System.Func<object, int>(resourcesValueFun.Delegate), global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
 			}
 		}
 
@@ -81,11 +81,11 @@ namespace lanvetor.evtedor.defData {
 			case "chests": {
 				if (!(tail)) {
 					// With a null value the map becomes null and the event still fires with null.
-					global::DispatchingDictionary<string, int, global::System.Nullable<int>> chestsVal = null;
+					global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> chestsVal = null;
 					if (value != null) {
 						global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_6 keyFun = global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_6.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_6.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_6());
 						global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_5 valueFun = global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_5.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_5.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_5());
-						chestsVal = new global::DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), value);
+						chestsVal = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun.Delegate), new global::System.Func<object, int>(valueFun.Delegate), value);
 					}
 
 					this._chests = chestsVal;
@@ -101,11 +101,11 @@ namespace lanvetor.evtedor.defData {
 			}
 			case "consumables": {
 				if (!(tail)) {
-					global::DispatchingDictionary<string, int, global::System.Nullable<int>> consumablesVal = null;
+					global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> consumablesVal = null;
 					if (value != null) {
 						global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_4 keyFun1 = global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_4.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_4.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_4());
 						global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_3 valueFun1 = global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_3.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_3.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_3());
-						consumablesVal = new global::DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun1.Delegate), new global::System.Func<object, int>(valueFun1.Delegate), value);
+						consumablesVal = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun1.Delegate), new global::System.Func<object, int>(valueFun1.Delegate), value);
 					}
 
 					this._consumables = consumablesVal;
@@ -148,11 +148,11 @@ namespace lanvetor.evtedor.defData {
 			}
 			case "heroParts": {
 				if (!(tail)) {
-					global::DispatchingDictionary<string, int, global::System.Nullable<int>> heroPartsVal = null;
+					global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> heroPartsVal = null;
 					if (value != null) {
 						global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_2 keyFun2 = global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_2.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_2());
 						global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_1 valueFun2 = global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_1.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_1());
-						heroPartsVal = new global::DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun2.Delegate), new global::System.Func<object, int>(valueFun2.Delegate), value);
+						heroPartsVal = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun2.Delegate), new global::System.Func<object, int>(valueFun2.Delegate), value);
 					}
 
 					this._heroParts = heroPartsVal;
@@ -193,11 +193,11 @@ namespace lanvetor.evtedor.defData {
 			// rest of the path to the current map.
 			case "resources": {
 				if (!(tail)) {
-					global::DispatchingDictionary<string, int, global::System.Nullable<int>> resourcesVal = null;
+					global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> resourcesVal = null;
 					if (value != null) {
 						global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_0 keyFun3 = global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun_0());
 						global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun valueFun3 = global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.defData.CommonRewardDef_Dispatch_711__Fun());
-						resourcesVal = new global::DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun3.Delegate), new global::System.Func<object, int>(valueFun3.Delegate), value);
+						resourcesVal = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(keyFun3.Delegate), new global::System.Func<object, int>(valueFun3.Delegate), value);
 					}
 
 					this._resources = resourcesVal;
@@ -221,7 +221,7 @@ namespace lanvetor.evtedor.defData {
 			return true;
 		}
 
-		public global::DispatchingDictionary<string, int, global::System.Nullable<int>> resources {
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> resources {
 			get {
 				return this._get_resources();
 			}
@@ -233,7 +233,7 @@ namespace lanvetor.evtedor.defData {
 			}
 		}
 
-		public global::DispatchingDictionary<string, int, global::System.Nullable<int>> heroParts {
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> heroParts {
 			get {
 				return this._get_heroParts();
 			}
@@ -245,29 +245,29 @@ namespace lanvetor.evtedor.defData {
 			}
 		}
 
-		public global::DispatchingDictionary<string, int, global::System.Nullable<int>> consumables {
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> consumables {
 			get {
 				return this._get_consumables();
 			}
 		}
 
-		public global::DispatchingDictionary<string, int, global::System.Nullable<int>> chests {
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> chests {
 			get {
 				return this._get_chests();
 			}
 		}
 
-		protected global::DispatchingDictionary<string, int, global::System.Nullable<int>> _chests;
-		protected global::DispatchingDictionary<string, int, global::System.Nullable<int>> _consumables;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _chests;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _consumables;
 		protected global::lanvetor.evtedor.defData.HeroAbilityReward[] _heroAbilities;
-		protected global::DispatchingDictionary<string, int, global::System.Nullable<int>> _heroParts;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _heroParts;
 		protected global::lanvetor.evtedor.defData.HeroBoostRewardDef[] _heroes;
-		protected global::DispatchingDictionary<string, int, global::System.Nullable<int>> _resources;
-		protected global::DispatchingDictionary<string, int, global::System.Nullable<int>> _get_chests() {
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _resources;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_chests() {
 			return this._chests;
 		}
 
-		protected global::DispatchingDictionary<string, int, global::System.Nullable<int>> _get_consumables() {
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_consumables() {
 			return this._consumables;
 		}
 
@@ -275,7 +275,7 @@ namespace lanvetor.evtedor.defData {
 			return this._heroAbilities;
 		}
 
-		protected global::DispatchingDictionary<string, int, global::System.Nullable<int>> _get_heroParts() {
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_heroParts() {
 			return this._heroParts;
 		}
 
@@ -283,7 +283,7 @@ namespace lanvetor.evtedor.defData {
 			return this._heroes;
 		}
 
-		protected global::DispatchingDictionary<string, int, global::System.Nullable<int>> _get_resources() {
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_resources() {
 			return this._resources;
 		}
 	}

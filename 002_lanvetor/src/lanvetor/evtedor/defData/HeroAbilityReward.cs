@@ -11,7 +11,7 @@ namespace lanvetor.evtedor.defData {
 	/// Unlike the other definitions here, this one can change after construction: Dispatch applies
 	/// remote updates keyed by a field path and raises the matching event.
 	/// </summary>
-	public class HeroAbilityReward : global::haxe.lang.IDispatcher {
+	public class HeroAbilityReward : global::lanvetor.IDispatcher {
 		
 		public HeroAbilityReward(object value){
 			// count and level are truncated from doubles to int at construction.

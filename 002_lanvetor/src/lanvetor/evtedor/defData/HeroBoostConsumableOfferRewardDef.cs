@@ -8,7 +8,7 @@ namespace lanvetor.evtedor.defData
     /// Offer reward that pairs a count with an id; both fields can be replaced later through
     /// Dispatch, which raises the matching change event.
     /// </summary>
-    public class HeroBoostConsumableOfferRewardDef : global::lanvetor.evtedor.defData.CommonOfferRewardDef, global::lanvetor.evtedor.defData.IDispatcher
+    public class HeroBoostConsumableOfferRewardDef : global::lanvetor.evtedor.defData.CommonOfferRewardDef, global::lanvetor.IDispatcher
     {
         
         /// <summary>

@@ -8,7 +8,7 @@ namespace lanvetor.evtedor.defData
     /// Boost state in which every field is optional: a field left out of the source stays null and
     /// is not defaulted to zero or to an empty array.
     /// </summary>
-    public class HeroBoostData : global::lanvetor.evtedor.defData.IDispatcher
+    public class HeroBoostData : global::lanvetor.IDispatcher
     {
         
         public HeroBoostData(object value)

@@ -8,7 +8,7 @@ namespace lanvetor.evtedor.defData
     /// Reward that points at a definition by defId and may carry a nested boost that can be updated
     /// in place.
     /// </summary>
-    public class HeroBoostRewardDef : global::lanvetor.evtedor.defData.IDispatcher
+    public class HeroBoostRewardDef : global::lanvetor.IDispatcher
     {
         
         public HeroBoostRewardDef(object value)

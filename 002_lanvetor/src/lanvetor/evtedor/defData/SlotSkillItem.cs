@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.defData {
     /// One skill placed in a slot. It is built from game data once, then updated in place through
     /// Dispatch, which raises the matching change event.
     /// </summary>
-    public class SlotSkillItem : global::lanvetor.evtedor.data.IDispatcher {
+    public class SlotSkillItem : global::lanvetor.IDispatcher {
         protected int _level = default(int);
         
         protected string _skillId = default(string);

@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Achievement progress that applies path-based updates and raises one event for each field it
 	/// sets.
 	/// </summary>
-	public class AchievementState : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class AchievementState : global::lanvetor.IDispatcher {
 		public event global::System.Action<int> countChanged;
 		
 		public event global::System.Action<int> lastCompleteLevelChanged;

@@ -4,7 +4,7 @@ namespace lanvetor.evtedor.gameData {
 	/// <summary>
 	/// Result of adding hero parts, updatable through path dispatch.
 	/// </summary>
-	public class AddHeroPartsClientResult : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class AddHeroPartsClientResult : global::lanvetor.IDispatcher {
 		public event global::System.Action<int> amountChanged;
 		
 		public event global::System.Action<string> defIdChanged;

@@ -4,7 +4,7 @@ namespace lanvetor.evtedor.gameData {
 	/// <summary>
 	/// Nested outcome flags. Each one is nullable so "unknown" stays separate from false.
 	/// </summary>
-	public class AddHeroPartsClientResult_result : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class AddHeroPartsClientResult_result : global::lanvetor.IDispatcher {
 		public event global::System.Action<bool?> addedHeroChanged;
 		
 		public event global::System.Action<bool?> addedPartsChanged;

@@ -4,7 +4,7 @@ namespace lanvetor.evtedor.gameData {
 	/// <summary>
 	/// Advice entry holding a numeric id and optional string data.
 	/// </summary>
-	public class AdviceData : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class AdviceData : global::lanvetor.IDispatcher {
 		public event global::System.Action<string> dataChanged;
 		
 		public event global::System.Action<int> idChanged;

@@ -50,18 +50,18 @@ namespace lanvetor.evtedor.gameData {
 		
 		public event Action<double> timeChanged;
 		
-		public event Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>> damageChanged;
+		public event Action<global::lanvetor.DispatchingDictionary<int, int, int?>> damageChanged;
 		
 		public double time { get {
 			return this._get_time();
 		}}
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?> damage { get {
+		public global::lanvetor.DispatchingDictionary<int, int, int?> damage { get {
 			return this._get_damage();
 		}}
 		
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?> _get_damage() {
+		protected global::lanvetor.DispatchingDictionary<int, int, int?> _get_damage() {
 			return this._damage;
 		}
 		

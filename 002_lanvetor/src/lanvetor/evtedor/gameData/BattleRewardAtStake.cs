@@ -195,7 +195,7 @@ namespace lanvetor.evtedor.gameData {
 						global::lanvetor.evtedor.gameData.BattleRewardAtStake  gr = ( this );
 						// Stays null when value is null, so the event reports a cleared
 						// dictionary.
-						global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?> new_reputation = null;
+						global::lanvetor.DispatchingDictionary<string, int, int?> new_reputation = null;
 						if (value != null) {
 							global::lanvetor.evtedor.gameData.BattleRewardAtStake_Dispatch_711__Fun_2 f;
 							if (( global::lanvetor.evtedor.gameData.BattleRewardAtStake_Dispatch_711__Fun_2.__hx_current != null )) {
@@ -235,7 +235,7 @@ namespace lanvetor.evtedor.gameData {
 				case "resources":{
 					if ( ! ( isFinal ) ) {
 						global::lanvetor.evtedor.gameData.BattleRewardAtStake  gr1 = ( this );
-						global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?> new_resources = null;
+						global::lanvetor.DispatchingDictionary<string, int, int?> new_resources = null;
 						if (value != null) {
 							global::lanvetor.evtedor.gameData.BattleRewardAtStake_Dispatch_711__Fun_0 f1;
 							if (( global::lanvetor.evtedor.gameData.BattleRewardAtStake_Dispatch_711__Fun_0.__hx_current != null )) {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using haxe.root;
 
 namespace lanvetor.evtedor.gameData {
-	public class BattleRewardAtStake_heroCellReward_abilities : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class BattleRewardAtStake_heroCellReward_abilities : global::lanvetor.IDispatcher {
 		
 		/// <summary>
 		/// Reads the required "defId" and "level" fields from the dynamic source; the trailing true
@@ -112,7 +112,7 @@ namespace lanvetor.evtedor.gameData {
 
 
 namespace lanvetor.evtedor.gameData {
-	public class BattleRewardAtStake_heroCellReward_parts : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class BattleRewardAtStake_heroCellReward_parts : global::lanvetor.IDispatcher {
 		
 		/// <summary>
 		/// Both "amount" and "defId" must be present; "amount" is read as a float and truncated to

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using haxe.root;
 
 namespace lanvetor.evtedor.gameData {
-	public class BattleSavedDamage : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class BattleSavedDamage : global::lanvetor.IDispatcher {
 		
 		public BattleSavedDamage(object value) {
 			// Each field is optional. An absent field leaves its backing member null, and the
@@ -11,7 +11,7 @@ namespace lanvetor.evtedor.gameData {
 			if (global::haxe.root.Reflect.hasField(value, "actionCastCount")) {
 				// Two levels: string keys map to inner dictionaries keyed by int, whose values are
 				// ints. The inner dictionaries are built by the Fun_3 factory.
-				this._actionCastCount = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>>(new global::System.Func<string, string>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_6.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_6.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_6())).Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_3.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_3.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_3())).Delegate), global::haxe.lang.Runtime.getField(value, "actionCastCount", 502415098, true));
+				this._actionCastCount = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<int, int, int?>, global::lanvetor.DispatchingDictionary<int, int, int?>>(new global::System.Func<string, string>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_6.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_6.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_6())).Delegate), new global::System.Func<object, global::lanvetor.DispatchingDictionary<int, int, int?>>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_3.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_3.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_3())).Delegate), global::haxe.lang.Runtime.getField(value, "actionCastCount", 502415098, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "energy")) {
@@ -23,55 +23,55 @@ namespace lanvetor.evtedor.gameData {
 			if (global::haxe.root.Reflect.hasField(value, "heroDamage")) {
 				// The key function returns the string unchanged, so hero keys keep their raw text
 				// form.
-				this._heroDamage = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_2.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_2())).Delegate), new global::System.Func<object, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_1.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_1())).Delegate), global::haxe.lang.Runtime.getField(value, "heroDamage", 708670473, true));
+				this._heroDamage = new global::lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_2.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_2())).Delegate), new global::System.Func<object, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_1.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_1())).Delegate), global::haxe.lang.Runtime.getField(value, "heroDamage", 708670473, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "mapItemDamage")) {
 				// Keys arrive as strings and are parsed to int with Std.parseInt, so "12" becomes
 				// 12.
-				this._mapItemDamage = new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>(new global::System.Func<string, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_0())).Delegate), new global::System.Func<object, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun())).Delegate), global::haxe.lang.Runtime.getField(value, "mapItemDamage", 7357342, true));
+				this._mapItemDamage = new global::lanvetor.DispatchingDictionary<int, int, int?>(new global::System.Func<string, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_0())).Delegate), new global::System.Func<object, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun())).Delegate), global::haxe.lang.Runtime.getField(value, "mapItemDamage", 7357342, true));
 			}
 			
 		}
 		
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>> _actionCastCount;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<int, int, int?>, global::lanvetor.DispatchingDictionary<int, int, int?>> _actionCastCount;
 		
 		protected int? _energy;
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?> _heroDamage;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _heroDamage;
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?> _mapItemDamage;
+		protected global::lanvetor.DispatchingDictionary<int, int, int?> _mapItemDamage;
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?> mapItemDamage {
+		public global::lanvetor.DispatchingDictionary<int, int, int?> mapItemDamage {
 			get {
 				return this._get_mapItemDamage();
 			}
 		}
 		
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?> _get_mapItemDamage() {
+		protected global::lanvetor.DispatchingDictionary<int, int, int?> _get_mapItemDamage() {
 			return this._mapItemDamage;
 		}
 		
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?> heroDamage {
+		public global::lanvetor.DispatchingDictionary<string, int, int?> heroDamage {
 			get {
 				return this._get_heroDamage();
 			}
 		}
 		
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?> _get_heroDamage() {
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_heroDamage() {
 			return this._heroDamage;
 		}
 		
 		
-		public event global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>> mapItemDamageChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, int, int?>> mapItemDamageChanged;
 		
 		private static global::System.Collections.Generic.Dictionary<string, int> __hx_string_to_id_BattleSavedDamage__;
 		
-		public event global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>> heroDamageChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> heroDamageChanged;
 		
 		public int? energy {
 			get {
@@ -85,21 +85,21 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>> actionCastCount {
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<int, int, int?>, global::lanvetor.DispatchingDictionary<int, int, int?>> actionCastCount {
 			get {
 				return this._get_actionCastCount();
 			}
 		}
 		
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>> _get_actionCastCount() {
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<int, int, int?>, global::lanvetor.DispatchingDictionary<int, int, int?>> _get_actionCastCount() {
 			return this._actionCastCount;
 		}
 		
 		
 		public event global::System.Action<int?> energyChanged;
 		
-		public event global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>>> actionCastCountChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<int, int, int?>, global::lanvetor.DispatchingDictionary<int, int, int?>>> actionCastCountChanged;
 		
 		/// <summary>
 		/// A leaf segment replaces the whole field, and a null value clears it. A deeper path is
@@ -114,8 +114,8 @@ namespace lanvetor.evtedor.gameData {
 					if (! _g1) {
 						// Whole replacement builds a fresh dictionary, so any handler attached to
 						// the old instance stays on the old one.
-						this._actionCastCount = ( (( value == null )) ? (( global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>> )(null)) : (new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>>(new global::System.Func<string, string>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_6.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_6.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_6())).Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_3.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_3.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_3())).Delegate), value)) );
-						global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>>> _g2 = this.actionCastCountChanged;
+						this._actionCastCount = ( (( value == null )) ? (( global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<int, int, int?>, global::lanvetor.DispatchingDictionary<int, int, int?>> )(null)) : (new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<int, int, int?>, global::lanvetor.DispatchingDictionary<int, int, int?>>(new global::System.Func<string, string>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_6.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_6.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_6())).Delegate), new global::System.Func<object, global::lanvetor.DispatchingDictionary<int, int, int?>>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_3.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_3.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_3())).Delegate), value)) );
+						global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<int, int, int?>, global::lanvetor.DispatchingDictionary<int, int, int?>>> _g2 = this.actionCastCountChanged;
 						if (( _g2 != null )) {
 							_g2(this._actionCastCount);
 						}
@@ -153,8 +153,8 @@ namespace lanvetor.evtedor.gameData {
 				case "heroDamage":
 				{
 					if (! _g1) {
-						this._heroDamage = ( (( value == null )) ? (( global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?> )(null)) : (new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_2.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_2())).Delegate), new global::System.Func<object, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_1.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_1())).Delegate), value)) );
-						global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>> _g2 = this.heroDamageChanged;
+						this._heroDamage = ( (( value == null )) ? (( global::lanvetor.DispatchingDictionary<string, int, int?> )(null)) : (new global::lanvetor.DispatchingDictionary<string, int, int?>(new global::System.Func<string, string>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_2.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_2())).Delegate), new global::System.Func<object, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_1.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_1())).Delegate), value)) );
+						global::System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> _g2 = this.heroDamageChanged;
 						if (( _g2 != null )) {
 							_g2(this._heroDamage);
 						}
@@ -170,8 +170,8 @@ namespace lanvetor.evtedor.gameData {
 				case "mapItemDamage":
 				{
 					if (! _g1) {
-						this._mapItemDamage = ( (( value == null )) ? (( global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?> )(null)) : (new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>(new global::System.Func<string, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_0())).Delegate), new global::System.Func<object, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun())).Delegate), value)) );
-						global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>> _g2 = this.mapItemDamageChanged;
+						this._mapItemDamage = ( (( value == null )) ? (( global::lanvetor.DispatchingDictionary<int, int, int?> )(null)) : (new global::lanvetor.DispatchingDictionary<int, int, int?>(new global::System.Func<string, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_0())).Delegate), new global::System.Func<object, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun())).Delegate), value)) );
+						global::System.Action<global::lanvetor.DispatchingDictionary<int, int, int?>> _g2 = this.mapItemDamageChanged;
 						if (( _g2 != null )) {
 							_g2(this._mapItemDamage);
 						}
@@ -295,8 +295,8 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?> Delegate(object v) {
-			return new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>(new global::System.Func<string, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_5.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_5.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_5())).Delegate), new global::System.Func<object, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_4.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_4.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_4())).Delegate), v);
+		public global::lanvetor.DispatchingDictionary<int, int, int?> Delegate(object v) {
+			return new global::lanvetor.DispatchingDictionary<int, int, int?>(new global::System.Func<string, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_5.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_5.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_5())).Delegate), new global::System.Func<object, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_4.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_4.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_Dispatch_711__Fun_4())).Delegate), v);
 		}
 	}
 }
@@ -474,8 +474,8 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?> Delegate(object v) {
-			return new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, int?>(new global::System.Func<string, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_5.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_5.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_5())).Delegate), new global::System.Func<object, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_4.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_4.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_4())).Delegate), v);
+		public global::lanvetor.DispatchingDictionary<int, int, int?> Delegate(object v) {
+			return new global::lanvetor.DispatchingDictionary<int, int, int?>(new global::System.Func<string, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_5.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_5.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_5())).Delegate), new global::System.Func<object, int>((global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_4.__hx_current ?? (global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_4.__hx_current = new global::lanvetor.evtedor.gameData.BattleSavedDamage_new_711__Fun_4())).Delegate), v);
 		}
 	}
 }

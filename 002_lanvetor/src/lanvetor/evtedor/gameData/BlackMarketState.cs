@@ -9,7 +9,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Dispatch. Each field has a read-only property and a change event that fires after the field
 	/// is replaced.
 	/// </summary>
-	public class BlackMarketState : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class BlackMarketState : global::lanvetor.IDispatcher {
 		
 		/// <summary>
 		/// Builds the state from a whole server object. autoRefreshTime, items and refreshNumber
@@ -43,7 +43,7 @@ namespace lanvetor.evtedor.gameData {
 				}
 				// Keys pass through unchanged as strings and values are converted to int. For
 				// example, a raw value of 3.0 is stored as 3.
-				_gthis._items = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>>(localKeyFunc, new System.Func<object, int>(f1.Delegate), global::haxe.lang.Runtime.getField(value, "items", ((int) (1108126720) ), true));
+				_gthis._items = new global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>>(localKeyFunc, new System.Func<object, int>(f1.Delegate), global::haxe.lang.Runtime.getField(value, "items", ((int) (1108126720) ), true));
 			};
 			// An object without itemsSold leaves _itemsSold null, so callers of itemsSold must
 			// allow for null.
@@ -66,7 +66,7 @@ namespace lanvetor.evtedor.gameData {
 					f3 = ((global::lanvetor.evtedor.gameData.BlackMarketState_new_711__Fun) (new global::lanvetor.evtedor.gameData.BlackMarketState_new_711__Fun()) );
 					global::lanvetor.evtedor.gameData.BlackMarketState_new_711__Fun.__hx_current = f3;
 				}
-				_gthis1._itemsSold = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>>(localKeyFunc1, new System.Func<object, int>(f3.Delegate), global::haxe.lang.Runtime.getField(value, "itemsSold", ((int) (1526987316) ), true));
+				_gthis1._itemsSold = new global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>>(localKeyFunc1, new System.Func<object, int>(f3.Delegate), global::haxe.lang.Runtime.getField(value, "itemsSold", ((int) (1526987316) ), true));
 			}
 			// The explicit cast keeps refreshNumber an int even though the runtime reads the field
 			// as a double.
@@ -75,14 +75,14 @@ namespace lanvetor.evtedor.gameData {
 		
 		
 		public event global::System.Action<int> refreshNumberChanged;
-		public event global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>>> itemsSoldChanged;
-		public event global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>>> itemsChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>>> itemsSoldChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>>> itemsChanged;
 		public event global::System.Action<double> autoRefreshTimeChanged;
 		protected double _autoRefreshTime;
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>> _items;
+		protected global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>> _items;
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>> _itemsSold;
+		protected global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>> _itemsSold;
 		
 		protected int _refreshNumber;
 		
@@ -96,14 +96,14 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>> itemsSold {
+		public global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>> itemsSold {
 			get {
 				return this._get_itemsSold();
 			}
 		}
 		
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>> items {
+		public global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>> items {
 			get {
 				return this._get_items();
 			}
@@ -122,12 +122,12 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>> _get_items() {
+		protected global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>> _get_items() {
 			return this._items;
 		}
 		
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>> _get_itemsSold() {
+		protected global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>> _get_itemsSold() {
 			return this._itemsSold;
 		}
 		
@@ -191,7 +191,7 @@ namespace lanvetor.evtedor.gameData {
 						// Replacing items builds a new dictionary rather than updating the old
 						// one, so anyone holding the previous instance keeps stale data and should
 						// listen to itemsChanged.
-						_gthis._items = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>>(localKeyFunc, new System.Func<object, int>(f1.Delegate), value);
+						_gthis._items = new global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>>(localKeyFunc, new System.Func<object, int>(f1.Delegate), value);
 						if (( this.itemsChanged != null )) {
 							this.itemsChanged(this._items);
 						}
@@ -212,11 +212,11 @@ namespace lanvetor.evtedor.gameData {
 				{
 					if ( ! (hasNext) ) {
 						global::lanvetor.evtedor.gameData.BlackMarketState _gthis1 = this;
-						global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>> _hx_tmp;
+						global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>> _hx_tmp;
 						// Unlike items, a null value for itemsSold clears the field instead of
 						// being wrapped, and itemsSoldChanged then receives null.
 						if (( value == null )) {
-							_hx_tmp = default(global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>>);
+							_hx_tmp = default(global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>>);
 						}
 						else {
 							global::lanvetor.evtedor.gameData.BlackMarketState_Dispatch_711__Fun_0 f2 = default(global::lanvetor.evtedor.gameData.BlackMarketState_Dispatch_711__Fun_0);
@@ -236,7 +236,7 @@ namespace lanvetor.evtedor.gameData {
 								f3 = ((global::lanvetor.evtedor.gameData.BlackMarketState_Dispatch_711__Fun) (new global::lanvetor.evtedor.gameData.BlackMarketState_Dispatch_711__Fun()) );
 								global::lanvetor.evtedor.gameData.BlackMarketState_Dispatch_711__Fun.__hx_current = f3;
 							}
-							_hx_tmp = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>>(localKeyFunc1, new System.Func<object, int>(f3.Delegate), value);
+							_hx_tmp = new global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>>(localKeyFunc1, new System.Func<object, int>(f3.Delegate), value);
 						}
 						
 						_gthis1._itemsSold = _hx_tmp;

@@ -7,7 +7,7 @@ namespace lanvetor.evtedor.gameData {
 	/// <summary>
 	/// Adds no fields of its own, so all parsing and dispatching comes from MapItem.
 	/// </summary>
-	public class BuildersBase : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.evtedor.gameData.IDispatcher {
+	public class BuildersBase : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.IDispatcher {
 		
 		public BuildersBase(object value) : base(value) {
 		}

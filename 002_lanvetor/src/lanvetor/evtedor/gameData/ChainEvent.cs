@@ -6,7 +6,7 @@ namespace lanvetor.evtedor.gameData{
 	/// current through Dispatch. Each field has a read-only property and an event named after the
 	/// field.
 	/// </summary>
-	public class ChainEvent : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class ChainEvent : global::lanvetor.IDispatcher {
 		
 		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<int, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<int, int, global::System.Nullable<int>>> _actionCastCount;
 		

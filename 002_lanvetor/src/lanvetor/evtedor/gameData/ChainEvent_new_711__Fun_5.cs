@@ -41,12 +41,12 @@ namespace lanvetor.evtedor.gameData {
 		
 		
 		#region Methods
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, global::System.Nullable<int>> Delegate(object v) {
+		public global::lanvetor.DispatchingDictionary<int, int, global::System.Nullable<int>> Delegate(object v) {
 			unchecked {
 				#line 711 "RLib/gameData/ChainEvent.hx"
 				// Inner keys are parsed to int by Fun_7 and inner values are coerced by Fun_6.
 				// Both converters are created once and reused through __hx_current.
-				return new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, global::System.Nullable<int>>(((global::System.Func<string, int>) (global::System.Delegate.Combine(default(global::System.Func<string, int>), new global::System.Func<string, int>(( global::lanvetor.evtedor.gameData.ChainEvent_new_711__Fun_7.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChainEvent_new_711__Fun_7.__hx_current = new global::lanvetor.evtedor.gameData.ChainEvent_new_711__Fun_7() ) ).Delegate)) )), ((global::System.Func<object, int>) (global::System.Delegate.Combine(default(global::System.Func<object, int>), new global::System.Func<object, int>(( global::lanvetor.evtedor.gameData.ChainEvent_new_711__Fun_6.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChainEvent_new_711__Fun_6.__hx_current = new global::lanvetor.evtedor.gameData.ChainEvent_new_711__Fun_6() ) ).Delegate)) )), v);
+				return new global::lanvetor.DispatchingDictionary<int, int, global::System.Nullable<int>>(((global::System.Func<string, int>) (global::System.Delegate.Combine(default(global::System.Func<string, int>), new global::System.Func<string, int>(( global::lanvetor.evtedor.gameData.ChainEvent_new_711__Fun_7.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChainEvent_new_711__Fun_7.__hx_current = new global::lanvetor.evtedor.gameData.ChainEvent_new_711__Fun_7() ) ).Delegate)) )), ((global::System.Func<object, int>) (global::System.Delegate.Combine(default(global::System.Func<object, int>), new global::System.Func<object, int>(( global::lanvetor.evtedor.gameData.ChainEvent_new_711__Fun_6.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChainEvent_new_711__Fun_6.__hx_current = new global::lanvetor.evtedor.gameData.ChainEvent_new_711__Fun_6() ) ).Delegate)) )), v);
 			}
 		}
 		#endregion

@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Change-of-resources payload: a reason string and a string-keyed map of int amounts. Server
 	/// changes are applied through Dispatch.
 	/// </summary>
-	public class ChangeResourcesServiceData : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class ChangeResourcesServiceData : global::lanvetor.IDispatcher {
 		
 		#region Methods
 		/// <summary>
@@ -18,7 +18,7 @@ namespace lanvetor.evtedor.gameData {
 				#line 899 "evtedor/gameData/ChangeResourcesServiceData.hx"
 				// Resource keys stay strings, and every amount is coerced to int by the converters
 				// created once in __hx_current.
-				this._resources = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>(((global::System.Func<string, string>) (global::System.Delegate.Combine(default(global::System.Func<string, string>), new global::System.Func<string, string>(( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_new_711__Fun_0.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_new_711__Fun_0() ) ).Delegate)) )), ((global::System.Func<object, int>) (global::System.Delegate.Combine(default(global::System.Func<object, int>), new global::System.Func<object, int>(( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_new_711__Fun.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_new_711__Fun() ) ).Delegate)) )), global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
+				this._resources = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(((global::System.Func<string, string>) (global::System.Delegate.Combine(default(global::System.Func<string, string>), new global::System.Func<string, string>(( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_new_711__Fun_0.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_new_711__Fun_0() ) ).Delegate)) )), ((global::System.Func<object, int>) (global::System.Delegate.Combine(default(global::System.Func<object, int>), new global::System.Func<object, int>(( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_new_711__Fun.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_new_711__Fun() ) ).Delegate)) )), global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
 			}
 		}
 		#endregion
@@ -35,7 +35,7 @@ namespace lanvetor.evtedor.gameData {
 		
 		
 		#region Methods
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_resources() {
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_resources() {
 			unchecked {
 				#line 903 "evtedor/gameData/ChangeResourcesServiceData.hx"
 				return this._resources;
@@ -100,9 +100,9 @@ namespace lanvetor.evtedor.gameData {
 						// the old map no longer receive updates.
 						if ( ! ( tIsEmpty ) ) {
 							#line 905 "evtedor/gameData/ChangeResourcesServiceData.hx"
-							this._resources = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>(((global::System.Func<string, string>) (global::System.Delegate.Combine(default(global::System.Func<string, string>), new global::System.Func<string, string>(( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_Dispatch_711__Fun_0.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_Dispatch_711__Fun_0() ) ).Delegate)) )), ((global::System.Func<object, int>) (global::System.Delegate.Combine(default(global::System.Func<object, int>), new global::System.Func<object, int>(( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_Dispatch_711__Fun.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_Dispatch_711__Fun() ) ).Delegate)) )), value);
+							this._resources = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(((global::System.Func<string, string>) (global::System.Delegate.Combine(default(global::System.Func<string, string>), new global::System.Func<string, string>(( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_Dispatch_711__Fun_0.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_Dispatch_711__Fun_0() ) ).Delegate)) )), ((global::System.Func<object, int>) (global::System.Delegate.Combine(default(global::System.Func<object, int>), new global::System.Func<object, int>(( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_Dispatch_711__Fun.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ChangeResourcesServiceData_Dispatch_711__Fun() ) ).Delegate)) )), value);
 							#line 905 "evtedor/gameData/ChangeResourcesServiceData.hx"
-							if (( this.resourcesChanged != default(global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>>) )) {
+							if (( this.resourcesChanged != default(global::System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>) )) {
 								#line 905 "evtedor/gameData/ChangeResourcesServiceData.hx"
 								this.resourcesChanged(this._resources);
 							}
@@ -153,12 +153,12 @@ namespace lanvetor.evtedor.gameData {
 		/// <summary>
 		/// Raised only when the entire resources map is replaced, not on changes to single entries.
 		/// </summary>
-		public event global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>> resourcesChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> resourcesChanged;
 		#endregion
 		
 		
 		#region Accessors using getter methods
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>> resources {
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> resources {
 			get {
 				#line 903 "evtedor/gameData/ChangeResourcesServiceData.hx"
 				return this._get_resources();
@@ -181,7 +181,7 @@ namespace lanvetor.evtedor.gameData {
 		
 		#region Fields
 		protected string _reason;
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>> _resources;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _resources;
 		#endregion
 	}
 }

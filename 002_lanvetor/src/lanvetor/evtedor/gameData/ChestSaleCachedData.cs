@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Cached chest sales: a string-keyed map of ChestSaleDef built from server data, updated
 	/// through Dispatch.
 	/// </summary>
-	public class ChestSaleCachedData : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class ChestSaleCachedData : global::lanvetor.IDispatcher {
 		
 		#region Methods
 		/// <summary>
@@ -13,14 +13,14 @@ namespace lanvetor.evtedor.gameData {
 			unchecked {
 				#line 1239 "evtedor/gameData/ChestSaleCachedData.hx"
 				// Each raw entry becomes a new ChestSaleDef, and its key is kept as a string.
-				this._values = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef>(((global::System.Func<string, string>) (global::System.Delegate.Combine(default(global::System.Func<string, string>), new global::System.Func<string, string>(( global::lanvetor.evtedor.gameData.ChestSaleCachedData_new_711__Fun_0.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChestSaleCachedData_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.ChestSaleCachedData_new_711__Fun_0() ) ).Delegate)) )), ((global::System.Func<object, global::lanvetor.evtedor.defData.ChestSaleDef>) (global::System.Delegate.Combine(default(global::System.Func<object, global::lanvetor.evtedor.defData.ChestSaleDef>), new global::System.Func<object, global::lanvetor.evtedor.defData.ChestSaleDef>(( global::lanvetor.evtedor.gameData.ChestSaleCachedData_new_711__Fun.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChestSaleCachedData_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ChestSaleCachedData_new_711__Fun() ) ).Delegate)) )), global::haxe.lang.Runtime.getField(value, "values", 1337394146, true));
+				this._values = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef>(((global::System.Func<string, string>) (global::System.Delegate.Combine(default(global::System.Func<string, string>), new global::System.Func<string, string>(( global::lanvetor.evtedor.gameData.ChestSaleCachedData_new_711__Fun_0.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChestSaleCachedData_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.ChestSaleCachedData_new_711__Fun_0() ) ).Delegate)) )), ((global::System.Func<object, global::lanvetor.evtedor.defData.ChestSaleDef>) (global::System.Delegate.Combine(default(global::System.Func<object, global::lanvetor.evtedor.defData.ChestSaleDef>), new global::System.Func<object, global::lanvetor.evtedor.defData.ChestSaleDef>(( global::lanvetor.evtedor.gameData.ChestSaleCachedData_new_711__Fun.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChestSaleCachedData_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ChestSaleCachedData_new_711__Fun() ) ).Delegate)) )), global::haxe.lang.Runtime.getField(value, "values", 1337394146, true));
 			}
 		}
 		#endregion
 		
 		
 		#region Methods
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef> _get_values() {
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef> _get_values() {
 			unchecked {
 				#line 1241 "evtedor/gameData/ChestSaleCachedData.hx"
 				return this._values;
@@ -48,9 +48,9 @@ namespace lanvetor.evtedor.gameData {
 					// value.
 					if ( ! ( tIsEmpty ) ) {
 						#line 1243 "evtedor/gameData/ChestSaleCachedData.hx"
-						this._values = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef>(((global::System.Func<string, string>) (global::System.Delegate.Combine(default(global::System.Func<string, string>), new global::System.Func<string, string>(( global::lanvetor.evtedor.gameData.ChestSaleCachedData_Dispatch_711__Fun_0.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChestSaleCachedData_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.ChestSaleCachedData_Dispatch_711__Fun_0() ) ).Delegate)) )), ((global::System.Func<object, global::lanvetor.evtedor.defData.ChestSaleDef>) (global::System.Delegate.Combine(default(global::System.Func<object, global::lanvetor.evtedor.defData.ChestSaleDef>), new global::System.Func<object, global::lanvetor.evtedor.defData.ChestSaleDef>(( global::lanvetor.evtedor.gameData.ChestSaleCachedData_Dispatch_711__Fun.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChestSaleCachedData_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ChestSaleCachedData_Dispatch_711__Fun() ) ).Delegate)) )), value);
+						this._values = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef>(((global::System.Func<string, string>) (global::System.Delegate.Combine(default(global::System.Func<string, string>), new global::System.Func<string, string>(( global::lanvetor.evtedor.gameData.ChestSaleCachedData_Dispatch_711__Fun_0.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChestSaleCachedData_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.ChestSaleCachedData_Dispatch_711__Fun_0() ) ).Delegate)) )), ((global::System.Func<object, global::lanvetor.evtedor.defData.ChestSaleDef>) (global::System.Delegate.Combine(default(global::System.Func<object, global::lanvetor.evtedor.defData.ChestSaleDef>), new global::System.Func<object, global::lanvetor.evtedor.defData.ChestSaleDef>(( global::lanvetor.evtedor.gameData.ChestSaleCachedData_Dispatch_711__Fun.__hx_current ?? ( global::lanvetor.evtedor.gameData.ChestSaleCachedData_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ChestSaleCachedData_Dispatch_711__Fun() ) ).Delegate)) )), value);
 						#line 1243 "evtedor/gameData/ChestSaleCachedData.hx"
-						if (( this.valuesChanged != default(global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef>>) )) {
+						if (( this.valuesChanged != default(global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef>>) )) {
 							#line 1243 "evtedor/gameData/ChestSaleCachedData.hx"
 							// Raised only on a full replacement. Entry-level changes forwarded
 							// below do not raise it.
@@ -89,12 +89,12 @@ namespace lanvetor.evtedor.gameData {
 		
 		#region Properties
 		#region Events
-		public event global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef>> valuesChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef>> valuesChanged;
 		#endregion
 		
 		
 		#region Accessors using getter methods
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef> values {
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef> values {
 			get {
 				#line 1241 "evtedor/gameData/ChestSaleCachedData.hx"
 				return this._get_values();
@@ -107,7 +107,7 @@ namespace lanvetor.evtedor.gameData {
 		
 		
 		#region Fields
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef> _values;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.defData.ChestSaleDef, global::lanvetor.evtedor.defData.ChestSaleDef> _values;
 		#endregion
 	}
 }

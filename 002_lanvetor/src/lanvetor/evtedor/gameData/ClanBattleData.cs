@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Clan battle state: attack index, attack stage, clan id and an int-keyed map of squads. It is
 	/// the base class for ClanCarrierBattleData, whose Dispatch runs this one first.
 	/// </summary>
-	public class ClanBattleData : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class ClanBattleData : global::lanvetor.IDispatcher {
 		
 		#region Methods
 		/// <summary>
@@ -22,7 +22,7 @@ namespace lanvetor.evtedor.gameData {
 				#line 322 "evtedor/gameData/ClanBattleData.hx"
 				// Squad keys arrive as strings and are parsed to int, so "0" becomes 0. Each value
 				// is built as a Squad by the factory.
-				this._squads = new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>(((global::System.Func<string, int>) (global::System.Delegate.Combine(default(global::System.Func<string, int>), new global::System.Func<string, int>(( global::lanvetor.evtedor.gameData.ClanBattleData_new_711__Fun_0.__hx_current ?? ( global::lanvetor.evtedor.gameData.ClanBattleData_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.ClanBattleData_new_711__Fun_0() ) ).Delegate)) )), ((global::System.Func<object, global::lanvetor.evtedor.gameData.Squad>) (global::System.Delegate.Combine(default(global::System.Func<object, global::lanvetor.evtedor.gameData.Squad>), new global::System.Func<object, global::lanvetor.evtedor.gameData.Squad>(( global::lanvetor.evtedor.gameData.ClanBattleData_new_711__Fun.__hx_current ?? ( global::lanvetor.evtedor.gameData.ClanBattleData_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ClanBattleData_new_711__Fun() ) ).Delegate)) )), global::haxe.lang.Runtime.getField(value, "squads", 1492251769, true));
+				this._squads = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>(((global::System.Func<string, int>) (global::System.Delegate.Combine(default(global::System.Func<string, int>), new global::System.Func<string, int>(( global::lanvetor.evtedor.gameData.ClanBattleData_new_711__Fun_0.__hx_current ?? ( global::lanvetor.evtedor.gameData.ClanBattleData_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.ClanBattleData_new_711__Fun_0() ) ).Delegate)) )), ((global::System.Func<object, global::lanvetor.evtedor.gameData.Squad>) (global::System.Delegate.Combine(default(global::System.Func<object, global::lanvetor.evtedor.gameData.Squad>), new global::System.Func<object, global::lanvetor.evtedor.gameData.Squad>(( global::lanvetor.evtedor.gameData.ClanBattleData_new_711__Fun.__hx_current ?? ( global::lanvetor.evtedor.gameData.ClanBattleData_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ClanBattleData_new_711__Fun() ) ).Delegate)) )), global::haxe.lang.Runtime.getField(value, "squads", 1492251769, true));
 			}
 		}
 		#endregion
@@ -59,7 +59,7 @@ namespace lanvetor.evtedor.gameData {
 		
 		
 		#region Methods
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad> _get_squads() {
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad> _get_squads() {
 			unchecked {
 				#line 330 "evtedor/gameData/ClanBattleData.hx"
 				return this._squads;
@@ -176,9 +176,9 @@ namespace lanvetor.evtedor.gameData {
 						// receives the new instance. Holders of the old map stop seeing updates.
 						if ( ! ( tIsEmpty ) ) {
 							#line 332 "evtedor/gameData/ClanBattleData.hx"
-							this._squads = new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>(((global::System.Func<string, int>) (global::System.Delegate.Combine(default(global::System.Func<string, int>), new global::System.Func<string, int>(( global::lanvetor.evtedor.gameData.ClanBattleData_Dispatch_711__Fun_0.__hx_current ?? ( global::lanvetor.evtedor.gameData.ClanBattleData_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.ClanBattleData_Dispatch_711__Fun_0() ) ).Delegate)) )), ((global::System.Func<object, global::lanvetor.evtedor.gameData.Squad>) (global::System.Delegate.Combine(default(global::System.Func<object, global::lanvetor.evtedor.gameData.Squad>), new global::System.Func<object, global::lanvetor.evtedor.gameData.Squad>(( global::lanvetor.evtedor.gameData.ClanBattleData_Dispatch_711__Fun.__hx_current ?? ( global::lanvetor.evtedor.gameData.ClanBattleData_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ClanBattleData_Dispatch_711__Fun() ) ).Delegate)) )), value);
+							this._squads = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>(((global::System.Func<string, int>) (global::System.Delegate.Combine(default(global::System.Func<string, int>), new global::System.Func<string, int>(( global::lanvetor.evtedor.gameData.ClanBattleData_Dispatch_711__Fun_0.__hx_current ?? ( global::lanvetor.evtedor.gameData.ClanBattleData_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.ClanBattleData_Dispatch_711__Fun_0() ) ).Delegate)) )), ((global::System.Func<object, global::lanvetor.evtedor.gameData.Squad>) (global::System.Delegate.Combine(default(global::System.Func<object, global::lanvetor.evtedor.gameData.Squad>), new global::System.Func<object, global::lanvetor.evtedor.gameData.Squad>(( global::lanvetor.evtedor.gameData.ClanBattleData_Dispatch_711__Fun.__hx_current ?? ( global::lanvetor.evtedor.gameData.ClanBattleData_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ClanBattleData_Dispatch_711__Fun() ) ).Delegate)) )), value);
 							#line 332 "evtedor/gameData/ClanBattleData.hx"
-							if (( this.squadsChanged != default(global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>>) )) {
+							if (( this.squadsChanged != default(global::System.Action<global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>>) )) {
 								#line 332 "evtedor/gameData/ClanBattleData.hx"
 								this.squadsChanged(this._squads);
 							}
@@ -228,7 +228,7 @@ namespace lanvetor.evtedor.gameData {
 		/// <summary>
 		/// Raised only when the entire squad map is replaced.
 		/// </summary>
-		public event global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>> squadsChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad>> squadsChanged;
 		#endregion
 		
 		
@@ -260,7 +260,7 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad> squads {
+		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad> squads {
 			get {
 				#line 330 "evtedor/gameData/ClanBattleData.hx"
 				return this._get_squads();
@@ -276,7 +276,7 @@ namespace lanvetor.evtedor.gameData {
 		protected int _attackIdx;
 		protected string _attackStage;
 		protected string _clanId;
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad> _squads;
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad> _squads;
 		#endregion
 	}
 }

@@ -2,7 +2,7 @@ namespace lanvetor.evtedor.gameData {
 	/// <summary>
 	/// Clan battle data with an extra int level read from the same server object.
 	/// </summary>
-	public class ClanCarrierBattleData : global::lanvetor.evtedor.gameData.ClanBattleData, global::lanvetor.evtedor.gameData.IDispatcher {
+	public class ClanCarrierBattleData : global::lanvetor.evtedor.gameData.ClanBattleData, global::lanvetor.IDispatcher {
 		
 		#region Methods
 		/// <summary>

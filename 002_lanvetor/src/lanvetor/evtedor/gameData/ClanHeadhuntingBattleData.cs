@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Headhunting battle state: base index, clan, day, points and user. All fields are scalars, so
 	/// every dispatch must end at the field itself.
 	/// </summary>
-	public class ClanHeadhuntingBattleData : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class ClanHeadhuntingBattleData : global::lanvetor.IDispatcher {
 		
 		#region Methods
 		/// <summary>

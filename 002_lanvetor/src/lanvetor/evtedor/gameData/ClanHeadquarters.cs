@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Clan headquarters map item: all state and dispatching come from MapItem, and this class adds
 	/// no fields.
 	/// </summary>
-	public class ClanHeadquarters : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.evtedor.gameData.IDispatcher {
+	public class ClanHeadquarters : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.IDispatcher {
 		
 		#region Methods
 		public ClanHeadquarters(object value) : base(value) {

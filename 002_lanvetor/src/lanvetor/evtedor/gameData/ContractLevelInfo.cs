@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.gameData {
     /// </summary>
     public class ContractLevelInfo : IDispatcher {
         protected lanvetor.evtedor.gameData.ContractRewardResult _baseReward;
-        protected lanvetor.evtedor.gameData.DispatchingDictionary<string,int,int?> _cost;
+        protected global::lanvetor.DispatchingDictionary<string,int,int?> _cost;
         protected double _duration;
         protected lanvetor.evtedor.gameData.ContractRewardResult[] _optionalRewards;
         private static System.Collections.Generic.Dictionary<string,int> fieldIds;
@@ -34,7 +34,7 @@ namespace lanvetor.evtedor.gameData {
                 System.Func<object,int> vf = new System.Func<object,int>(vfun.Delegate);
                 // The raw cost object is handed to DispatchingDictionary along with both
                 // converters.
-                _gthis._cost = new lanvetor.evtedor.gameData.DispatchingDictionary<string,int,int?>(kf, vf, haxe.lang.Runtime.getField(value,"cost",1103412813,true));
+                _gthis._cost = new global::lanvetor.DispatchingDictionary<string,int,int?>(kf, vf, haxe.lang.Runtime.getField(value,"cost",1103412813,true));
             }
             
             this._duration = haxe.lang.Runtime.getField_f(value,"duration",344854356,true);
@@ -52,7 +52,7 @@ namespace lanvetor.evtedor.gameData {
         }
         public event System.Action<lanvetor.evtedor.gameData.ContractRewardResult[]> optionalRewardsChanged;
         public event System.Action<double> durationChanged;
-        public event System.Action<lanvetor.evtedor.gameData.DispatchingDictionary<string,int,int?>> costChanged;
+        public event System.Action<global::lanvetor.DispatchingDictionary<string,int,int?>> costChanged;
         public event System.Action<lanvetor.evtedor.gameData.ContractRewardResult> baseRewardChanged;
         public lanvetor.evtedor.gameData.ContractRewardResult[] optionalRewards {
             get {
@@ -68,7 +68,7 @@ namespace lanvetor.evtedor.gameData {
             
         }
         
-        public lanvetor.evtedor.gameData.DispatchingDictionary<string,int,int?> cost {
+        public global::lanvetor.DispatchingDictionary<string,int,int?> cost {
             get {
                 return this._get_cost();
             }
@@ -87,7 +87,7 @@ namespace lanvetor.evtedor.gameData {
         }
         
         
-        protected lanvetor.evtedor.gameData.DispatchingDictionary<string,int,int?> _get_cost() {
+        protected global::lanvetor.DispatchingDictionary<string,int,int?> _get_cost() {
             return this._cost;
         }
         
@@ -154,7 +154,7 @@ namespace lanvetor.evtedor.gameData {
                             }
                             
                             System.Func<object,int> vf1 = new System.Func<object,int>(vfun1.Delegate);
-                            _gthis._cost = new lanvetor.evtedor.gameData.DispatchingDictionary<string,int,int?>(kf1, vf1, value);
+                            _gthis._cost = new global::lanvetor.DispatchingDictionary<string,int,int?>(kf1, vf1, value);
                         }
                         
                         if (this.costChanged != null) {

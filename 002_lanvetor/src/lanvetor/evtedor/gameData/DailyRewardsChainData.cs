@@ -6,7 +6,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Game-state model for a daily reward streak, built from a server object and kept current by
 	/// path-based change messages.
 	/// </summary>
-	public class DailyRewardsChainData : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class DailyRewardsChainData : global::lanvetor.IDispatcher {
 		public    DailyRewardsChainData(object value) {
 			{
 				// The constructor requires "claimedIds", "lastUpdateTime" and "streakCount" to be

@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.gameData {
 	/// <summary>
 	/// Adds nothing to MapItem; all fields and dispatch handling come from the base class.
 	/// </summary>
-	public class Dock : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.evtedor.gameData.IDispatcher {
+	public class Dock : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.IDispatcher {
 		public    Dock(object value) : base(value) {
 		}
 		

@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.gameData {
 	/// <summary>
 	/// Wrapper model whose only field, "regular", is optional.
 	/// </summary>
-	public class FreeChestData : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class FreeChestData : global::lanvetor.IDispatcher {
 		public    FreeChestData(object value) {
 			// If "regular" is absent, _regular stays null and no nested object is built.
 			if (global::haxe.root.Reflect.hasField(value, "regular")) {

@@ -6,7 +6,7 @@ namespace lanvetor.evtedor.gameData {
 	/// State of the regular free chest: "idx" and "time" are required, while "claimCount" and
 	/// "totalCount" may be missing.
 	/// </summary>
-	public class FreeChestData_regular : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class FreeChestData_regular : global::lanvetor.IDispatcher {
 		public    FreeChestData_regular(object value) {
 			// Optional counts stay null when absent, so null means "not sent" and is distinct from
 			// zero.

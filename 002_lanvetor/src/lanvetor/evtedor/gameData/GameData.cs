@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.gameData {
 	/// <summary>
 	/// Root game-state model. "map" and "self" are always built, while "owner" is optional.
 	/// </summary>
-	public class GameData : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class GameData : global::lanvetor.IDispatcher {
 		public    GameData(object value) {
 			// MapData and PlayerData are built without a hasField check, so the incoming object
 			// must carry both fields.

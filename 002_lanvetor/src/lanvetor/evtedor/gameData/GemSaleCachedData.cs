@@ -6,7 +6,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Gem sale offer that extends the product sale fields with a gem duration and an optional end
 	/// time.
 	/// </summary>
-	public class GemSaleCachedData : global::lanvetor.evtedor.gameData.ProductSaleCachedData, global::lanvetor.evtedor.gameData.IDispatcher {
+	public class GemSaleCachedData : global::lanvetor.evtedor.gameData.ProductSaleCachedData, global::lanvetor.IDispatcher {
 		/// <summary>
 		/// The base constructor reads the shared sale fields first; "gemDuration" is required.
 		/// </summary>

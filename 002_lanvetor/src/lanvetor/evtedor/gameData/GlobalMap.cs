@@ -6,7 +6,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Player's world map state: open cells keyed by string, spawn and tribute times, and optional
 	/// zone counters.
 	/// </summary>
-	public class GlobalMap : global::lanvetor.evtedor.gameData.IDispatcher {
+	public class GlobalMap : global::lanvetor.IDispatcher {
 		public    GlobalMap(object value) {
 			if (global::haxe.root.Reflect.hasField(value, "capturedZoneCount")) {
 				this._capturedZoneCount = ( (global::System.Nullable<int>) (global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "capturedZoneCount", 852253189, true))) );
@@ -39,7 +39,7 @@ namespace lanvetor.evtedor.gameData {
 			
 			// Keys pass through unchanged, and each raw cell value becomes a GlobalMapCell through
 			// ChildClassFactory.
-			this._openCells = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell>(new global::System.Func<string, string>(keyFunction.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.GlobalMapCell>(valueFunction.Delegate), global::haxe.lang.Runtime.getField(value, "openCells", 921025639, true));
+			this._openCells = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell>(new global::System.Func<string, string>(keyFunction.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.GlobalMapCell>(valueFunction.Delegate), global::haxe.lang.Runtime.getField(value, "openCells", 921025639, true));
 			if (global::haxe.root.Reflect.hasField(value, "zoneTribute")) {
 				this._zoneTribute = ( (global::System.Nullable<int>) (global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "zoneTribute", 1859671011, true))) );
 			}
@@ -75,7 +75,7 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public   global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell> openCells {
+		public   global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell> openCells {
 			get {
 				return this._get_openCells();
 			}
@@ -101,7 +101,7 @@ namespace lanvetor.evtedor.gameData {
 		public   event global::System.Action<global::System.Nullable<double>> lastZoneTributeTimeChanged;
 		
 		
-		public   event global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell>> openCellsChanged;
+		public   event global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell>> openCellsChanged;
 		
 		
 		public   event global::System.Action<global::System.Nullable<int>> zoneTributeChanged;
@@ -115,7 +115,7 @@ namespace lanvetor.evtedor.gameData {
 		
 		protected   global::System.Nullable<double> _lastZoneTributeTime;
 		
-		protected   global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell> _openCells;
+		protected   global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell> _openCells;
 		
 		protected   global::System.Nullable<int> _zoneTribute;
 		
@@ -140,7 +140,7 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		protected   global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell> _get_openCells() {
+		protected   global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell> _get_openCells() {
 			return this._openCells;
 		}
 		
@@ -225,8 +225,8 @@ namespace lanvetor.evtedor.gameData {
 					
 					// A new dictionary replaces the old one, so subscribers to the previous
 					// dictionary's events stop receiving updates.
-					this._openCells = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell>(new global::System.Func<string, string>(keyFunction.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.GlobalMapCell>(valueFunction.Delegate), value);
-					if (( this.openCellsChanged != default(global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell>>) )) {
+					this._openCells = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell>(new global::System.Func<string, string>(keyFunction.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.GlobalMapCell>(valueFunction.Delegate), value);
+					if (( this.openCellsChanged != default(global::System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.GlobalMapCell>>) )) {
 						this.openCellsChanged(this._openCells);
 					}
 					

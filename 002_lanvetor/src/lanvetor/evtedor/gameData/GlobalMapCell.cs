@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 namespace lanvetor.evtedor.gameData {
-  public class GlobalMapCell : global::IDispatcher {
+  public class GlobalMapCell : global::lanvetor.IDispatcher {
     /// <summary>
     /// Builds the cell from a dynamic object such as parsed data. Every field except cellId is
     /// optional: a missing field stays null. cellId is read without a hasField check, so it is
@@ -617,7 +617,7 @@ namespace lanvetor.evtedor.gameData {
   /// Map building type that adds no state of its own; everything is built by the MapItem
   /// constructor from the same raw value.
   /// </summary>
-  public  class GuerillaFacility : global::lanvetor.evtedor.gameData.MapItem, global::IDispatcher {
+  public  class GuerillaFacility : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.IDispatcher {
     public GuerillaFacility(object value) : base(value) {
     }
     
@@ -630,7 +630,7 @@ namespace lanvetor.evtedor.gameData {
   /// Map building type that, like GuerillaFacility, relies entirely on MapItem for construction and
   /// for handling changes.
   /// </summary>
-  public  class Headquarters : global::lanvetor.evtedor.gameData.MapItem, global::IDispatcher {
+  public  class Headquarters : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.IDispatcher {
     public Headquarters(object value) : base(value) {
     }
     

@@ -18,7 +18,7 @@ namespace lanvetor.evtedor.gameData {
 				if (global::haxe.root.Reflect.hasField(value, "rewardsTaken")) {
 					// Keys arrive as strings and are parsed to int. Each value is an untyped array
 					// that is copied into a string array.
-					this._rewardsTaken = new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, string[], string[]>(new global::System.Func<string, int>(((global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun_0) (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun_0()))).Delegate), new global::System.Func<object, string[]>(((global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun) (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun()))).Delegate), global::haxe.lang.Runtime.getField(value, "rewardsTaken", 1058098563, true));
+					this._rewardsTaken = new global::lanvetor.DispatchingDictionary<int, string[], string[]>(new global::System.Func<string, int>(((global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun_0) (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun_0()))).Delegate), new global::System.Func<object, string[]>(((global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun) (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_new_711__Fun()))).Delegate), global::haxe.lang.Runtime.getField(value, "rewardsTaken", 1058098563, true));
 				}
 			}
 		}
@@ -60,13 +60,13 @@ namespace lanvetor.evtedor.gameData {
 				}
 				else {
 					HeroCellRewardAbilitiesRecord self = this;
-					global::lanvetor.evtedor.gameData.DispatchingDictionary<int, string[], string[]> newValue;
+					global::lanvetor.DispatchingDictionary<int, string[], string[]> newValue;
 					// A null value clears the field, and the change event still fires with null.
 					if (( value == null )) {
-						newValue = default(global::lanvetor.evtedor.gameData.DispatchingDictionary<int, string[], string[]> );
+						newValue = default(global::lanvetor.DispatchingDictionary<int, string[], string[]> );
 					}
 					else {
-						newValue = new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, string[], string[]>(new global::System.Func<string, int>(((global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun_0) (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun_0()))).Delegate), new global::System.Func<object, string[]>(((global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun) (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun()))).Delegate), value);
+						newValue = new global::lanvetor.DispatchingDictionary<int, string[], string[]>(new global::System.Func<string, int>(((global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun_0) (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun_0()))).Delegate), new global::System.Func<object, string[]>(((global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun) (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.HeroCellRewardAbilitiesRecord_Dispatch_711__Fun()))).Delegate), value);
 					}
 
 					// The whole dictionary is replaced, so handlers subscribed to the old instance
@@ -89,10 +89,10 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public event global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<int, string[], string[]>> rewardsTakenChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, string[], string[]>> rewardsTakenChanged;
 		
 		
-		public   global::lanvetor.evtedor.gameData.DispatchingDictionary<int, string[], string[]> rewardsTaken{
+		public   global::lanvetor.DispatchingDictionary<int, string[], string[]> rewardsTaken{
 			get {
 				return this._get_rewardsTaken();
 			}
@@ -104,7 +104,7 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		protected   global::lanvetor.evtedor.gameData.DispatchingDictionary<int, string[], string[]> _get_rewardsTaken() {
+		protected   global::lanvetor.DispatchingDictionary<int, string[], string[]> _get_rewardsTaken() {
 			return this._rewardsTaken;
 		}
 		
@@ -122,7 +122,7 @@ namespace lanvetor.evtedor.gameData {
 		
 		protected   int _currentGroup;
 		
-		protected   global::lanvetor.evtedor.gameData.DispatchingDictionary<int, string[], string[]> _rewardsTaken;
+		protected   global::lanvetor.DispatchingDictionary<int, string[], string[]> _rewardsTaken;
 	}
 }
 

@@ -1,4 +1,3 @@
-using Scripts.gen.Model.serverGeneratedModel;
 using System;
 using System.Collections.Generic;
 using haxe.lang;
@@ -8,7 +7,7 @@ namespace lanvetor.evtedor.gameData{
 	/// Data model for a reward bundle: chest and resource counts keyed by string, plus an array of
 	/// hero rewards. Each field is optional and stays null when the server object lacks it.
 	/// </summary>
-	public class InboxReward : Scripts.gen.Model.serverGeneratedModel.IDispatcher {
+	public class InboxReward : global::lanvetor.IDispatcher {
 		public InboxReward(object value) {
 			// Fields are read only when present, so a missing "chests" leaves _chests null rather
 			// than failing.

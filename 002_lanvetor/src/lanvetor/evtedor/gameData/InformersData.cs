@@ -1,4 +1,3 @@
-using Scripts.gen.Model.serverGeneratedModel;
 using haxe.lang;
 using System;
 using System.Collections.Generic;
@@ -8,7 +7,7 @@ namespace lanvetor.evtedor.gameData{
 	/// Data model for informer event state. baseCellId and savedDamage are optional; every other
 	/// field is read whether or not it is present.
 	/// </summary>
-	public class InformersData : Scripts.gen.Model.serverGeneratedModel.IDispatcher {
+	public class InformersData : global::lanvetor.IDispatcher {
 		public InformersData(object value) {
 			if (global::haxe.root.Reflect.hasField(value, "baseCellId")) {
 				this._baseCellId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "baseCellId", 1555221774, true));

@@ -1,4 +1,3 @@
-using Scripts.gen.Model.serverGeneratedModel;
 using haxe.lang;
 using System;
 using System.Collections.Generic;
@@ -8,7 +7,7 @@ namespace lanvetor.evtedor.gameData{
 	/// iOS purchase receipt fields, all strings and all read at construction with no presence
 	/// check.
 	/// </summary>
-	public class IosPaymentReceiptData : Scripts.gen.Model.serverGeneratedModel.IDispatcher {
+	public class IosPaymentReceiptData : global::lanvetor.IDispatcher {
 		public IosPaymentReceiptData(object value) {
 			this._base64Receipt = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "base64Receipt", 1935206121, true));
 			this._productId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "productId", 1698535658, true));

@@ -1,4 +1,3 @@
-using Scripts.gen.Model.serverGeneratedModel;
 using System;
 using System.Collections.Generic;
 using haxe.lang;
@@ -7,7 +6,7 @@ namespace lanvetor.evtedor.gameData{
 	/// <summary>
 	/// Last known map position of a hero. Both fields are required at construction.
 	/// </summary>
-	public class LastHeroPlaceData : Scripts.gen.Model.serverGeneratedModel.IDispatcher {
+	public class LastHeroPlaceData : global::lanvetor.IDispatcher {
 		public LastHeroPlaceData(object value) {
 			this._coords = new global::lanvetor.evtedor.vector.Vector(global::haxe.lang.Runtime.getField(value, "coords", 1216652318, true));
 			this._heroId = ((int) (global::haxe.lang.Runtime.getField_f(value, "heroId", 138734197, true)) );

@@ -1,4 +1,3 @@
-using Scripts.gen.Model.serverGeneratedModel;
 using haxe.lang;
 using System;
 using System.Collections.Generic;
@@ -8,7 +7,7 @@ namespace lanvetor.evtedor.gameData{
 	/// Holds map layouts keyed by an int id. The server sends the keys as strings, and they are
 	/// parsed to int when the dictionary is built.
 	/// </summary>
-	public class LayoutData : Scripts.gen.Model.serverGeneratedModel.IDispatcher {
+	public class LayoutData : global::lanvetor.IDispatcher {
 		public LayoutData(object value) {
 			if ( LayoutData_new_711__Fun_0.__hx_current == null ) {
 				LayoutData_new_711__Fun_0.__hx_current = new LayoutData_new_711__Fun_0();

@@ -1,4 +1,3 @@
-using Scripts.gen.Model.serverGeneratedModel;
 using System;
 using System.Collections.Generic;
 using haxe.lang;
@@ -7,7 +6,7 @@ namespace lanvetor.evtedor.gameData{
 	/// <summary>
 	/// Holds only the id of the map to lock; mapId is required at construction.
 	/// </summary>
-	public class LockMapServiceData : Scripts.gen.Model.serverGeneratedModel.IDispatcher {
+	public class LockMapServiceData : global::lanvetor.IDispatcher {
 		public LockMapServiceData(object value) {
 			this._mapId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "mapId", 52439447, true));
 		}

@@ -1,9 +1,8 @@
-using Scripts.gen.Model.serverGeneratedModel;
 namespace lanvetor.evtedor.gameData{
 	/// <summary>
 	/// Adds no fields of its own; construction and dispatch come entirely from MapItem.
 	/// </summary>
-	public class LockedArea : lanvetor.evtedor.gameData.MapItem, Scripts.gen.Model.serverGeneratedModel.IDispatcher {
+	public class LockedArea : lanvetor.evtedor.gameData.MapItem, global::lanvetor.IDispatcher {
 		public LockedArea(object value) : base(value) {
 		}
 		

@@ -1,4 +1,3 @@
-using Scripts.gen.Model.serverGeneratedModel;
 using System;
 using System.Collections.Generic;
 using haxe.lang;
@@ -7,7 +6,7 @@ namespace lanvetor.evtedor.gameData{
 	/// <summary>
 	/// Lottery settings. wheelLottery is optional and stays null when the server object lacks it.
 	/// </summary>
-	public class LotteryDataDef : Scripts.gen.Model.serverGeneratedModel.IDispatcher {
+	public class LotteryDataDef : global::lanvetor.IDispatcher {
 		public LotteryDataDef(object value) {
 			if (global::haxe.root.Reflect.hasField(value, "wheelLottery")) {
 				this._wheelLottery = new lanvetor.evtedor.gameData.WheelLotteryDataDef(global::haxe.lang.Runtime.getField(value, "wheelLottery", 1940964654, true));

@@ -23,7 +23,7 @@ namespace lanvetor.evtedor.gameData {
 				
 				// The dictionary is given a key mapper, which returns the key unchanged, and a
 				// factory that builds a MissionState from each raw entry.
-				this._currentMissions = new lanvetor.evtedor.gameData.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionState,lanvetor.evtedor.gameData.MissionState>(new global::System.Func<string,string>(global::lanvetor.evtedor.gameData.MissionsData_new_711__Fun_2.__hx_current.Delegate), new global::System.Func<object,lanvetor.evtedor.gameData.MissionState>(global::lanvetor.evtedor.gameData.MissionsData_new_711__Fun_1.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "currentMissions", 888486912, true));
+				this._currentMissions = new global::lanvetor.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionState,lanvetor.evtedor.gameData.MissionState>(new global::System.Func<string,string>(global::lanvetor.evtedor.gameData.MissionsData_new_711__Fun_2.__hx_current.Delegate), new global::System.Func<object,lanvetor.evtedor.gameData.MissionState>(global::lanvetor.evtedor.gameData.MissionsData_new_711__Fun_1.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "currentMissions", 888486912, true));
 				this._missionsEnabled = global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "missionsEnabled", 52124826, true));
 				// NextMission is set only when present, so an absent value leaves it null.
 				if (global::haxe.root.Reflect.hasField(value, "nextMission")) {
@@ -44,12 +44,12 @@ namespace lanvetor.evtedor.gameData {
 				
 				// Same construction as currentMissions, but the entries become
 				// ProcessedMissionState values.
-				this._processedMissions = new lanvetor.evtedor.gameData.DispatchingDictionary<string, lanvetor.evtedor.gameData.ProcessedMissionState,lanvetor.evtedor.gameData.ProcessedMissionState>(new global::System.Func<string,string>(global::lanvetor.evtedor.gameData.MissionsData_new_711__Fun_0.__hx_current.Delegate), new global::System.Func<object,lanvetor.evtedor.gameData.ProcessedMissionState>(global::lanvetor.evtedor.gameData.MissionsData_new_711__Fun.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "processedMissions", 1344090453, true));
+				this._processedMissions = new global::lanvetor.DispatchingDictionary<string, lanvetor.evtedor.gameData.ProcessedMissionState,lanvetor.evtedor.gameData.ProcessedMissionState>(new global::System.Func<string,string>(global::lanvetor.evtedor.gameData.MissionsData_new_711__Fun_0.__hx_current.Delegate), new global::System.Func<object,lanvetor.evtedor.gameData.ProcessedMissionState>(global::lanvetor.evtedor.gameData.MissionsData_new_711__Fun.__hx_current.Delegate), global::haxe.lang.Runtime.getField(value, "processedMissions", 1344090453, true));
 			}
 		}
 		
 		
-		public event Action<lanvetor.evtedor.gameData.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionState,lanvetor.evtedor.gameData.MissionState>> currentMissionsChanged;
+		public event Action<global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionState,lanvetor.evtedor.gameData.MissionState>> currentMissionsChanged;
 		
 		public event Action<bool> missionsEnabledChanged;
 		
@@ -59,7 +59,7 @@ namespace lanvetor.evtedor.gameData {
 		
 		public event Action<double> nextTemporaryMissionTimeChanged;
 		
-		public event Action<lanvetor.evtedor.gameData.DispatchingDictionary<string,lanvetor.evtedor.gameData.ProcessedMissionState,lanvetor.evtedor.gameData.ProcessedMissionState>> processedMissionsChanged;
+		public event Action<global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.gameData.ProcessedMissionState,lanvetor.evtedor.gameData.ProcessedMissionState>> processedMissionsChanged;
 		
 		/// <summary>
 		/// Pops one field name from path. For the two dictionaries, a path with more segments left
@@ -91,7 +91,7 @@ namespace lanvetor.evtedor.gameData {
 							// A full replacement builds a new dictionary. Anyone holding the
 							// previous instance keeps a stale copy and gets no further updates
 							// through it.
-							this._currentMissions = new lanvetor.evtedor.gameData.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionState,lanvetor.evtedor.gameData.MissionState>(new global::System.Func<string,string>(global::lanvetor.evtedor.gameData.MissionsData_Dispatch_711__Fun_2.__hx_current.Delegate), new global::System.Func<object,lanvetor.evtedor.gameData.MissionState>(global::lanvetor.evtedor.gameData.MissionsData_Dispatch_711__Fun_1.__hx_current.Delegate), value);
+							this._currentMissions = new global::lanvetor.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionState,lanvetor.evtedor.gameData.MissionState>(new global::System.Func<string,string>(global::lanvetor.evtedor.gameData.MissionsData_Dispatch_711__Fun_2.__hx_current.Delegate), new global::System.Func<object,lanvetor.evtedor.gameData.MissionState>(global::lanvetor.evtedor.gameData.MissionsData_Dispatch_711__Fun_1.__hx_current.Delegate), value);
 							if ((this.currentMissionsChanged != null)) {
 								this.currentMissionsChanged(this._currentMissions);
 							}
@@ -176,7 +176,7 @@ namespace lanvetor.evtedor.gameData {
 							
 							// Replacing the whole processed set creates a new dictionary, and the
 							// event carries that new instance.
-							this._processedMissions = new lanvetor.evtedor.gameData.DispatchingDictionary<string, lanvetor.evtedor.gameData.ProcessedMissionState,lanvetor.evtedor.gameData.ProcessedMissionState>(new global::System.Func<string,string>(global::lanvetor.evtedor.gameData.MissionsData_Dispatch_711__Fun_0.__hx_current.Delegate), new global::System.Func<object,lanvetor.evtedor.gameData.ProcessedMissionState>(global::lanvetor.evtedor.gameData.MissionsData_Dispatch_711__Fun.__hx_current.Delegate), value);
+							this._processedMissions = new global::lanvetor.DispatchingDictionary<string, lanvetor.evtedor.gameData.ProcessedMissionState,lanvetor.evtedor.gameData.ProcessedMissionState>(new global::System.Func<string,string>(global::lanvetor.evtedor.gameData.MissionsData_Dispatch_711__Fun_0.__hx_current.Delegate), new global::System.Func<object,lanvetor.evtedor.gameData.ProcessedMissionState>(global::lanvetor.evtedor.gameData.MissionsData_Dispatch_711__Fun.__hx_current.Delegate), value);
 							if ((this.processedMissionsChanged != null)) {
 								this.processedMissionsChanged(this._processedMissions);
 							}
@@ -200,7 +200,7 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public lanvetor.evtedor.gameData.DispatchingDictionary<string,lanvetor.evtedor.gameData.ProcessedMissionState,lanvetor.evtedor.gameData.ProcessedMissionState> processedMissions {
+		public global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.gameData.ProcessedMissionState,lanvetor.evtedor.gameData.ProcessedMissionState> processedMissions {
 			get {
 				return this._get_processedMissions();
 			}
@@ -235,14 +235,14 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public lanvetor.evtedor.gameData.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionState,lanvetor.evtedor.gameData.MissionState> currentMissions {
+		public global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionState,lanvetor.evtedor.gameData.MissionState> currentMissions {
 			get {
 				return this._get_currentMissions();
 			}
 		}
 		
 		
-		protected lanvetor.evtedor.gameData.DispatchingDictionary<string,lanvetor.evtedor.gameData.ProcessedMissionState,lanvetor.evtedor.gameData.ProcessedMissionState> _processedMissions;
+		protected global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.gameData.ProcessedMissionState,lanvetor.evtedor.gameData.ProcessedMissionState> _processedMissions;
 		
 		
 		protected double _nextTemporaryMissionTime;
@@ -257,10 +257,10 @@ namespace lanvetor.evtedor.gameData {
 		protected bool _missionsEnabled;
 		
 		
-		protected lanvetor.evtedor.gameData.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionState,lanvetor.evtedor.gameData.MissionState> _currentMissions;
+		protected global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionState,lanvetor.evtedor.gameData.MissionState> _currentMissions;
 		
 		
-		protected lanvetor.evtedor.gameData.DispatchingDictionary<string,lanvetor.evtedor.gameData.ProcessedMissionState,lanvetor.evtedor.gameData.ProcessedMissionState> _get_processedMissions() {
+		protected global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.gameData.ProcessedMissionState,lanvetor.evtedor.gameData.ProcessedMissionState> _get_processedMissions() {
 			return this._processedMissions;
 		}
 		
@@ -285,7 +285,7 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		protected lanvetor.evtedor.gameData.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionState,lanvetor.evtedor.gameData.MissionState> _get_currentMissions() {
+		protected global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionState,lanvetor.evtedor.gameData.MissionState> _get_currentMissions() {
 			return this._currentMissions;
 		}
 		
@@ -563,7 +563,7 @@ namespace lanvetor.evtedor.gameData {
 				// null.
 				global::haxe.root.Array questStatesArray = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(value, "questStates", 1097330372, true)) );
 				int index = questStatesArray.length;
-				lanvetor.evtedor.gameData.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[] result = new lanvetor.evtedor.gameData.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[index];
+				global::lanvetor.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[] result = new global::lanvetor.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[index];
 				// Fills the slots from last to first. Each slot keeps the index of its source
 				// element: with length 3, slots 2, 1 and 0 are filled in that order.
 				while (( index-- > 0 )) {
@@ -575,7 +575,7 @@ namespace lanvetor.evtedor.gameData {
 						global::lanvetor.evtedor.gameData.MissionState_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.MissionState_new_711__Fun();
 					}
 					
-					result[index] = new lanvetor.evtedor.gameData.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>(new global::System.Func<string,string>(global::lanvetor.evtedor.gameData.MissionState_new_711__Fun_0.__hx_current.Delegate), new global::System.Func<object,lanvetor.evtedor.gameData.MissionQuestState>(global::lanvetor.evtedor.gameData.MissionState_new_711__Fun.__hx_current.Delegate), questStatesArray.__get(index));
+					result[index] = new global::lanvetor.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>(new global::System.Func<string,string>(global::lanvetor.evtedor.gameData.MissionState_new_711__Fun_0.__hx_current.Delegate), new global::System.Func<object,lanvetor.evtedor.gameData.MissionQuestState>(global::lanvetor.evtedor.gameData.MissionState_new_711__Fun.__hx_current.Delegate), questStatesArray.__get(index));
 				}
 				
 				this._questStates = result;
@@ -594,7 +594,7 @@ namespace lanvetor.evtedor.gameData {
 		
 		public event Action<bool> finishedChanged;
 		
-		public event Action<lanvetor.evtedor.gameData.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[]> questStatesChanged;
+		public event Action<global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[]> questStatesChanged;
 		
 		public event Action<bool> seenChanged;
 		
@@ -682,7 +682,7 @@ namespace lanvetor.evtedor.gameData {
 						} else {
 							global::haxe.root.Array questStatesArray = ((global::haxe.root.Array) (value) );
 							int index = questStatesArray.length;
-							lanvetor.evtedor.gameData.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[] result = new lanvetor.evtedor.gameData.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[index];
+							global::lanvetor.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[] result = new global::lanvetor.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[index];
 							// The same backward fill as the constructor keeps each slot aligned
 							// with the incoming array.
 							while (( index-- > 0 )) {
@@ -694,7 +694,7 @@ namespace lanvetor.evtedor.gameData {
 									global::lanvetor.evtedor.gameData.MissionState_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.MissionState_Dispatch_711__Fun();
 								}
 								
-								result[index] = new lanvetor.evtedor.gameData.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>(new global::System.Func<string,string>(global::lanvetor.evtedor.gameData.MissionState_Dispatch_711__Fun_0.__hx_current.Delegate), new global::System.Func<object,lanvetor.evtedor.gameData.MissionQuestState>(global::lanvetor.evtedor.gameData.MissionState_Dispatch_711__Fun.__hx_current.Delegate), questStatesArray.__get(index));
+								result[index] = new global::lanvetor.DispatchingDictionary<string, lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>(new global::System.Func<string,string>(global::lanvetor.evtedor.gameData.MissionState_Dispatch_711__Fun_0.__hx_current.Delegate), new global::System.Func<object,lanvetor.evtedor.gameData.MissionQuestState>(global::lanvetor.evtedor.gameData.MissionState_Dispatch_711__Fun.__hx_current.Delegate), questStatesArray.__get(index));
 							}
 							
 							// The array is swapped only after every slot is built. If building a
@@ -771,7 +771,7 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public lanvetor.evtedor.gameData.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[] questStates {
+		public global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[] questStates {
 			get {
 				return this._get_questStates();
 			}
@@ -800,7 +800,7 @@ namespace lanvetor.evtedor.gameData {
 		protected bool _finished;
 		
 		
-		protected lanvetor.evtedor.gameData.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[] _questStates;
+		protected global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[] _questStates;
 		
 		
 		protected bool _seen;
@@ -831,7 +831,7 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		protected lanvetor.evtedor.gameData.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[] _get_questStates() {
+		protected global::lanvetor.DispatchingDictionary<string,lanvetor.evtedor.gameData.MissionQuestState,lanvetor.evtedor.gameData.MissionQuestState>[] _get_questStates() {
 			return this._questStates;
 		}
 		

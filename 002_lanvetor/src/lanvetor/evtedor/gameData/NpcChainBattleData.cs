@@ -7,7 +7,7 @@ namespace lanvetor.evtedor.gameData
 /// <summary>
 /// Typed record of a chain battle, filled from server data and then updated through Dispatch.
 /// </summary>
-public class NpcChainBattleData : global::lanvetor.evtedor.gameData.IDispatcher {
+public class NpcChainBattleData : global::lanvetor.IDispatcher {
     public NpcChainBattleData(object value)
 	{
         unchecked

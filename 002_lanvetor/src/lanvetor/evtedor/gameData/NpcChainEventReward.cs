@@ -8,7 +8,7 @@ namespace lanvetor.evtedor.gameData
 /// Typed reward record of a chain event; difficulty, playerLevel and stage are optional and stay
 /// null when absent.
 /// </summary>
-public class NpcChainEventReward : global::lanvetor.evtedor.gameData.IDispatcher {
+public class NpcChainEventReward : global::lanvetor.IDispatcher {
     public NpcChainEventReward(object value)
 	{
         unchecked

@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.gameData
 /// <summary>
 /// Map cell type with no fields of its own; construction and dispatch come from GlobalMapCell.
 /// </summary>
-public class NpcChainMapCell : global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.IDispatcher {
+public class NpcChainMapCell : global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.IDispatcher {
     public NpcChainMapCell(object value) : base(value)
 	{
     }

@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.gameData
 /// <summary>
 /// Hero map cell type with no fields of its own; it relies on GlobalMapCell.
 /// </summary>
-public class NpcChainMapHeroCell : global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.gameData.IDispatcher {
+public class NpcChainMapHeroCell : global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.IDispatcher {
     public NpcChainMapHeroCell(object value) : base(value)
 	{
     }

@@ -7,7 +7,7 @@ namespace lanvetor.evtedor.gameData
 /// <summary>
 /// Typed score record of a chain with id, points, progress and a time value.
 /// </summary>
-public class NpcChainScore : global::lanvetor.evtedor.gameData.IDispatcher {
+public class NpcChainScore : global::lanvetor.IDispatcher {
     public NpcChainScore(object value)
 	{
         unchecked

@@ -8,7 +8,7 @@ namespace lanvetor.evtedor.gameData
 /// Typed record of chain consumables: spawn time, daily paid and remaining counts and recovery
 /// packs.
 /// </summary>
-public class NpcChainsConsumableRecord : global::lanvetor.evtedor.gameData.IDispatcher {
+public class NpcChainsConsumableRecord : global::lanvetor.IDispatcher {
     public NpcChainsConsumableRecord(object value)
 	{
         unchecked

@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.gameData
 /// <summary>
 /// Obstacle type with no fields of its own; construction and dispatch come from MapItem.
 /// </summary>
-public class Obstacle : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.evtedor.gameData.IDispatcher {
+public class Obstacle : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.IDispatcher {
     public Obstacle(object value) : base(value)
 	{
     }

@@ -8,7 +8,7 @@ namespace lanvetor.evtedor.gameData
 /// Typed shop offer record; rewards and srData are nested records that also take path updates, and
 /// srData is optional.
 /// </summary>
-public class OfferData : global::lanvetor.evtedor.gameData.IDispatcher {
+public class OfferData : global::lanvetor.IDispatcher {
     public OfferData(object value)
 	{
         unchecked

@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Adds price and sku on top of the SrPurchaseInfo fields. Changes go to the base class first,
 	/// and only the segments it rejects are handled here.
 	/// </summary>
-	public class OfferSrData : global::lanvetor.evtedor.gameData.SrPurchaseInfo, global::lanvetor.evtedor.IDispatcher {
+	public class OfferSrData : global::lanvetor.evtedor.gameData.SrPurchaseInfo, global::lanvetor.IDispatcher {
 		public OfferSrData(object value) : base(value) {
 			unchecked {
 				// Unlike OffersData, these fields are read without a presence check and are always

@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Mirrors a server object whose fields are all optional: a field missing from the initial data
 	/// stays null until a change message sets it.
 	/// </summary>
-	public class OffersData : global::lanvetor.evtedor.IDispatcher {
+	public class OffersData : global::lanvetor.IDispatcher {
 		public OffersData(object value) {
 			unchecked {
 				if (global::haxe.root.Reflect.hasField(value, "cooldowns")) {

@@ -3,7 +3,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Holds the rewards from opening one chest. Each part is optional and stays null when the
 	/// server omits it.
 	/// </summary>
-	public class OpenChestResult : global::lanvetor.evtedor.IDispatcher {
+	public class OpenChestResult : global::lanvetor.IDispatcher {
 		public OpenChestResult(object value) {
 			unchecked {
 				if (global::haxe.root.Reflect.hasField(value, "baseResource")) {

@@ -7,7 +7,7 @@ namespace lanvetor.evtedor.gameData {
 	/// through Dispatch. Both fields are read with getField, so the object must carry "chest" and
 	/// "result".
 	/// </summary>
-	public class OpenChestResultInfo : lanvetor.evtedor.gameData.IDispatcher {
+	public class OpenChestResultInfo : global::lanvetor.IDispatcher {
 		protected string _chest;
 		protected global::lanvetor.evtedor.gameData.OpenChestResult[] _result;
 		

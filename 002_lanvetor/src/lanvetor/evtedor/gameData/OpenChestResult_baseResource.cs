@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.gameData {
 	/// <summary>
 	/// Resource reward with an amount and a type string. Both fields are required when it is built.
 	/// </summary>
-	public class OpenChestResult_baseResource : lanvetor.evtedor.gameData.IDispatcher {
+	public class OpenChestResult_baseResource : global::lanvetor.IDispatcher {
 		protected int _amount;
 		protected string _type;
 		

@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.gameData {
 	/// <summary>
 	/// Lottery reward holding only an amount.
 	/// </summary>
-	public class OpenChestResult_lotteryReward : lanvetor.evtedor.gameData.IDispatcher {
+	public class OpenChestResult_lotteryReward : global::lanvetor.IDispatcher {
 		protected int _amount;
 		
 		public OpenChestResult_lotteryReward(object value) {

@@ -6,15 +6,15 @@ namespace lanvetor.evtedor.gameData {
 	/// Owner profile. baseSkin, clanPerksTrees, resourceLimits and statues are optional and stay
 	/// null when absent. heroes, player, primaryLocation and primaryMap are always read.
 	/// </summary>
-	public class OwnerData : lanvetor.evtedor.gameData.IDispatcher {
+	public class OwnerData : global::lanvetor.IDispatcher {
 		protected global::lanvetor.evtedor.gameData.BaseSkinData _baseSkin;
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>> _clanPerksTrees;
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero> _heroes;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>> _clanPerksTrees;
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero> _heroes;
 		protected global::lanvetor.evtedor.gameData.OwnerData_player _player;
 		protected string _primaryLocation;
 		protected string _primaryMap;
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?> _resourceLimits;
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Statue, global::lanvetor.evtedor.gameData.Statue> _statues;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _resourceLimits;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Statue, global::lanvetor.evtedor.gameData.Statue> _statues;
 		
 		public OwnerData(object value) {
 			unchecked {
@@ -28,45 +28,45 @@ namespace lanvetor.evtedor.gameData {
 				// Nested dictionary: string keys map to dictionaries of string to int. The key
 				// converter and value factory come from the cached OwnerData_new_711__Fun_8 and
 				// Fun_5 instances.
-				this._clanPerksTrees = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_8.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_8.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_8())).Delegate), new System.Func<object, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_5.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_5.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_5())).Delegate), global::haxe.lang.Runtime.getField(value, "clanPerksTrees", 1311026886, true));
+				this._clanPerksTrees = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_8.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_8.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_8())).Delegate), new System.Func<object, global::lanvetor.DispatchingDictionary<string, int, int?>>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_5.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_5.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_5())).Delegate), global::haxe.lang.Runtime.getField(value, "clanPerksTrees", 1311026886, true));
 			}
 			
 			// Hero keys reach here as strings and are parsed to int by Fun_4. The values are
 			// wrapped as Hero by Fun_3.
-			this._heroes = new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero>(new System.Func<string, int>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_4.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_4.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_4())).Delegate), new System.Func<object, global::lanvetor.evtedor.gameData.Hero>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_3.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_3.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_3())).Delegate), global::haxe.lang.Runtime.getField(value, "heroes", 138740456, true));
+			this._heroes = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero>(new System.Func<string, int>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_4.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_4.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_4())).Delegate), new System.Func<object, global::lanvetor.evtedor.gameData.Hero>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_3.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_3.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_3())).Delegate), global::haxe.lang.Runtime.getField(value, "heroes", 138740456, true));
 			this._player = new global::lanvetor.evtedor.gameData.OwnerData_player(global::haxe.lang.Runtime.getField(value, "player", 934865761, true));
 			this._primaryLocation = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "primaryLocation", 1648163863, true));
 			this._primaryMap = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "primaryMap", 1995130874, true));
 			if (global::haxe.root.Reflect.hasField(value, "resourceLimits")) {
-				this._resourceLimits = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_2.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_2())).Delegate), new System.Func<object, int>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_1.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_1())).Delegate), global::haxe.lang.Runtime.getField(value, "resourceLimits", 404853830, true));
+				this._resourceLimits = new global::lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_2.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_2())).Delegate), new System.Func<object, int>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_1.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_1())).Delegate), global::haxe.lang.Runtime.getField(value, "resourceLimits", 404853830, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "statues")) {
-				this._statues = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Statue, global::lanvetor.evtedor.gameData.Statue>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_0())).Delegate), new System.Func<object, global::lanvetor.evtedor.gameData.Statue>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun())).Delegate), global::haxe.lang.Runtime.getField(value, "statues", 913201359, true));
+				this._statues = new global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Statue, global::lanvetor.evtedor.gameData.Statue>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun_0())).Delegate), new System.Func<object, global::lanvetor.evtedor.gameData.Statue>((global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_new_711__Fun())).Delegate), global::haxe.lang.Runtime.getField(value, "statues", 913201359, true));
 			}
 			
 			}
 		}
 		
 		
-		public event System.Action<lanvetor.evtedor.gameData.DispatchingDictionary<string, lanvetor.evtedor.gameData.Statue, lanvetor.evtedor.gameData.Statue>> statuesChanged;
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Statue, global::lanvetor.evtedor.gameData.Statue> _get_statues() {
+		public event System.Action<global::lanvetor.DispatchingDictionary<string, lanvetor.evtedor.gameData.Statue, lanvetor.evtedor.gameData.Statue>> statuesChanged;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Statue, global::lanvetor.evtedor.gameData.Statue> _get_statues() {
 			return this._statues;
 		}
 		
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Statue, global::lanvetor.evtedor.gameData.Statue> statues {
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Statue, global::lanvetor.evtedor.gameData.Statue> statues {
 			get { return this._get_statues(); }
 		}
 
 		
-		public event System.Action<lanvetor.evtedor.gameData.DispatchingDictionary<string, int, Nullable<int>>> resourceLimitsChanged;
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?> _get_resourceLimits() {
+		public event System.Action<global::lanvetor.DispatchingDictionary<string, int, Nullable<int>>> resourceLimitsChanged;
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_resourceLimits() {
 			return this._resourceLimits;
 		}
 		
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?> resourceLimits {
+		public global::lanvetor.DispatchingDictionary<string, int, int?> resourceLimits {
 			get { return this._get_resourceLimits(); }
 		}
 
@@ -104,24 +104,24 @@ namespace lanvetor.evtedor.gameData {
 		}
 
 		
-		public event System.Action<lanvetor.evtedor.gameData.DispatchingDictionary<int, lanvetor.evtedor.gameData.Hero, lanvetor.evtedor.gameData.Hero>> heroesChanged;
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero> _get_heroes() {
+		public event System.Action<global::lanvetor.DispatchingDictionary<int, lanvetor.evtedor.gameData.Hero, lanvetor.evtedor.gameData.Hero>> heroesChanged;
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero> _get_heroes() {
 			return this._heroes;
 		}
 		
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero> heroes {
+		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero> heroes {
 			get { return this._get_heroes(); }
 		}
 
 		
-		public event System.Action<lanvetor.evtedor.gameData.DispatchingDictionary<string, lanvetor.evtedor.gameData.DispatchingDictionary<string, int, Nullable<int>>, lanvetor.evtedor.gameData.DispatchingDictionary<string, int, Nullable<int>>>> clanPerksTreesChanged;
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>> _get_clanPerksTrees() {
+		public event System.Action<global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, Nullable<int>>>> clanPerksTreesChanged;
+		protected global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>> _get_clanPerksTrees() {
 			return this._clanPerksTrees;
 		}
 		
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>> clanPerksTrees {
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>> clanPerksTrees {
 			get { return this._get_clanPerksTrees(); }
 		}
 
@@ -175,7 +175,7 @@ namespace lanvetor.evtedor.gameData {
 						this.clanPerksTrees.Dispatch(path, value);
 					}
 					else  {
-						this._clanPerksTrees = ((value == null) ? ((global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>>) (null) ) : new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_8.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_8.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_8())).Delegate), new System.Func<object, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_5.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_5.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_5())).Delegate), value));
+						this._clanPerksTrees = ((value == null) ? ((global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>>) (null) ) : new global::lanvetor.DispatchingDictionary<string, global::lanvetor.DispatchingDictionary<string, int, int?>, global::lanvetor.DispatchingDictionary<string, int, int?>>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_8.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_8.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_8())).Delegate), new System.Func<object, global::lanvetor.DispatchingDictionary<string, int, int?>>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_5.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_5.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_5())).Delegate), value));
 						if (this.clanPerksTreesChanged != null) {
 							this.clanPerksTreesChanged(this._clanPerksTrees);
 						}
@@ -195,7 +195,7 @@ namespace lanvetor.evtedor.gameData {
 					else  {
 						// heroes has no null branch. Any value, null included, goes straight to a
 						// new dictionary.
-						this._heroes = new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero>(new System.Func<string, int>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_4.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_4.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_4())).Delegate), new System.Func<object, global::lanvetor.evtedor.gameData.Hero>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_3.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_3.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_3())).Delegate), value);
+						this._heroes = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Hero, global::lanvetor.evtedor.gameData.Hero>(new System.Func<string, int>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_4.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_4.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_4())).Delegate), new System.Func<object, global::lanvetor.evtedor.gameData.Hero>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_3.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_3.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_3())).Delegate), value);
 						if (this.heroesChanged != null) {
 							this.heroesChanged(this._heroes);
 						}
@@ -267,7 +267,7 @@ namespace lanvetor.evtedor.gameData {
 						this.resourceLimits.Dispatch(path, value);
 					}
 					else  {
-						this._resourceLimits = ((value == null) ? ((global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>) (null) ) : new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_2.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_2())).Delegate), new System.Func<object, int>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_1.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_1())).Delegate), value));
+						this._resourceLimits = ((value == null) ? ((global::lanvetor.DispatchingDictionary<string, int, int?>) (null) ) : new global::lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_2.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_2())).Delegate), new System.Func<object, int>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_1.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_1())).Delegate), value));
 						if (this.resourceLimitsChanged != null) {
 							this.resourceLimitsChanged(this._resourceLimits);
 						}
@@ -285,7 +285,7 @@ namespace lanvetor.evtedor.gameData {
 						this.statues.Dispatch(path, value);
 					}
 					else  {
-						this._statues = ((value == null) ? ((global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Statue, global::lanvetor.evtedor.gameData.Statue>) (null) ) : new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Statue, global::lanvetor.evtedor.gameData.Statue>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_0())).Delegate), new System.Func<object, global::lanvetor.evtedor.gameData.Statue>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun())).Delegate), value));
+						this._statues = ((value == null) ? ((global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Statue, global::lanvetor.evtedor.gameData.Statue>) (null) ) : new global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.Statue, global::lanvetor.evtedor.gameData.Statue>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_0())).Delegate), new System.Func<object, global::lanvetor.evtedor.gameData.Statue>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun())).Delegate), value));
 						if (this.statuesChanged != null) {
 							this.statuesChanged(this._statues);
 						}

@@ -20,11 +20,11 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public  lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?> Delegate(object v) {
+		public  global::lanvetor.DispatchingDictionary<string, int, int?> Delegate(object v) {
 			unchecked {
 			// Each call builds a new inner dictionary. The converters are shared through their
 			// lazily created static instances.
-			return new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, int?>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_7.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_7.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_7())).Delegate), new System.Func<object, int>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_6.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_6.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_6())).Delegate), v);
+			return new global::lanvetor.DispatchingDictionary<string, int, int?>(new System.Func<string, string>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_7.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_7.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_7())).Delegate), new System.Func<object, int>((global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_6.__hx_current ?? (global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_6.__hx_current = new global::lanvetor.evtedor.gameData.OwnerData_Dispatch_711__Fun_6())).Delegate), v);
 			}
 		}
 

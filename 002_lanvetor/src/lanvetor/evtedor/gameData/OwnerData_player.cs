@@ -5,11 +5,11 @@ namespace lanvetor.evtedor.gameData {
     /// Public profile of another owner. It is built from a server object and then kept current by
     /// Dispatch, which raises one event per changed field.
     /// </summary>
-    public class OwnerData_player : lanvetor.evtedor.utils.IDispatcher {
+    public class OwnerData_player : global::lanvetor.IDispatcher {
         protected int? _exp;
         protected string _name;
         protected int? _rating;
-        protected lanvetor.evtedor.utils.DispatchingDictionary<string, int, int?> _resources;
+        protected global::lanvetor.DispatchingDictionary<string, int, int?> _resources;
         
 		/// <param name="value">
         /// Dynamic
@@ -55,10 +55,10 @@ namespace lanvetor.evtedor.gameData {
             }
             // Resources is read without a hasField check, so the dictionary is always built, even
             // when the object has no resources field.
-            __hx_this._resources = new lanvetor.evtedor.utils.DispatchingDictionary<string, int, int?>(f1, new System.Func<object, int>(f2.Delegate), global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
+            __hx_this._resources = new global::lanvetor.DispatchingDictionary<string, int, int?>(f1, new System.Func<object, int>(f2.Delegate), global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
         }
         
-		public event System.Action<lanvetor.evtedor.utils.DispatchingDictionary<string, int, int?>> resourcesChanged;
+		public event System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> resourcesChanged;
         
 		public event System.Action<int?> ratingChanged;
         
@@ -67,9 +67,9 @@ namespace lanvetor.evtedor.gameData {
 		public event System.Action<int?> expChanged;
         
 		/// <returns>
-        /// haxe.root.Null&lt;lanvetor.evtedor.utils.DispatchingDictionary&lt;string, int, haxe.root.Null&lt;int&gt;&gt;&gt;
+        /// haxe.root.Null&lt;global::lanvetor.DispatchingDictionary&lt;string, int, haxe.root.Null&lt;int&gt;&gt;&gt;
         /// </returns>
-		public lanvetor.evtedor.utils.DispatchingDictionary<string, int, int?> resources {
+		public global::lanvetor.DispatchingDictionary<string, int, int?> resources {
 			get {
                 return this._get_resources();
             }
@@ -124,9 +124,9 @@ namespace lanvetor.evtedor.gameData {
         }
         
 		/// <returns>
-        /// haxe.root.Null&lt;lanvetor.evtedor.utils.DispatchingDictionary&lt;string, int, haxe.root.Null&lt;int&gt;&gt;&gt;
+        /// haxe.root.Null&lt;global::lanvetor.DispatchingDictionary&lt;string, int, haxe.root.Null&lt;int&gt;&gt;&gt;
         /// </returns>
-		protected lanvetor.evtedor.utils.DispatchingDictionary<string, int, int?> _get_resources() {
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_resources() {
             return this._resources;
         }
         
@@ -220,7 +220,7 @@ namespace lanvetor.evtedor.gameData {
             					f2 = new lanvetor.evtedor.gameData.OwnerData_player_Dispatch_711__Fun();
             					lanvetor.evtedor.gameData.OwnerData_player_Dispatch_711__Fun.__hx_current = f2;
             				}
-            				this._resources = new lanvetor.evtedor.utils.DispatchingDictionary<string, int, int?>(f1, new System.Func<object, int>(f2.Delegate), value);
+            				this._resources = new global::lanvetor.DispatchingDictionary<string, int, int?>(f1, new System.Func<object, int>(f2.Delegate), value);
             				if (( this.resourcesChanged != null )) {
             					this.resourcesChanged(this._resources);
             				}

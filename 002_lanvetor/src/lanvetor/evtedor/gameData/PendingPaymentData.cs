@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.gameData {
     /// Pending purchase receipts, at most one per store. Each receipt is absent, meaning null,
     /// unless the server object has its field.
     /// </summary>
-    public class PendingPaymentData : lanvetor.evtedor.utils.IDispatcher {
+    public class PendingPaymentData : global::lanvetor.IDispatcher {
         protected lanvetor.evtedor.gameData.AmazonPaymentReceiptData _amazon;
         protected lanvetor.evtedor.gameData.AndroidPaymentReceiptData _android;
         protected lanvetor.evtedor.gameData.IosPaymentReceiptData _ios;

@@ -5,7 +5,7 @@ namespace lanvetor.evtedor.gameData {
     /// The local player's own state. It is built from a server object and updated field by field
     /// through Dispatch, with one change event per field.
     /// </summary>
-    public class Player : lanvetor.evtedor.utils.IDispatcher {
+    public class Player : global::lanvetor.IDispatcher {
         protected int? _clanDonateExp;
         protected int _energy;
         protected int? _exp;
@@ -16,7 +16,7 @@ namespace lanvetor.evtedor.gameData {
         protected int? _rating;
         protected string _region;
         protected int? _renamesCount;
-        protected lanvetor.evtedor.utils.DispatchingDictionary<string, int, int?> _resources;
+        protected global::lanvetor.DispatchingDictionary<string, int, int?> _resources;
         
 		/// <param name="value">
         /// Dynamic
@@ -88,10 +88,10 @@ namespace lanvetor.evtedor.gameData {
             }
             // Resources has no presence check, so the dictionary is constructed from whatever the
             // field lookup returns.
-            __hx_this._resources = new lanvetor.evtedor.utils.DispatchingDictionary<string, int, int?>(f1, new System.Func<object, int>(f2.Delegate), global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
+            __hx_this._resources = new global::lanvetor.DispatchingDictionary<string, int, int?>(f1, new System.Func<object, int>(f2.Delegate), global::haxe.lang.Runtime.getField(value, "resources", 967890917, true));
         }
         
-		public event System.Action<lanvetor.evtedor.utils.DispatchingDictionary<string, int, int?>> resourcesChanged;
+		public event System.Action<global::lanvetor.DispatchingDictionary<string, int, int?>> resourcesChanged;
         
 		public event System.Action<int?> renamesCountChanged;
         
@@ -117,9 +117,9 @@ namespace lanvetor.evtedor.gameData {
 		public event System.Action<int?> clanDonateExpChanged;
         
 		/// <returns>
-        /// haxe.root.Null&lt;lanvetor.evtedor.utils.DispatchingDictionary&lt;string, int, haxe.root.Null&lt;int&gt;&gt;&gt;
+        /// haxe.root.Null&lt;global::lanvetor.DispatchingDictionary&lt;string, int, haxe.root.Null&lt;int&gt;&gt;&gt;
         /// </returns>
-		public lanvetor.evtedor.utils.DispatchingDictionary<string, int, int?> resources {
+		public global::lanvetor.DispatchingDictionary<string, int, int?> resources {
 			get {
                 return this._get_resources();
             }
@@ -286,9 +286,9 @@ namespace lanvetor.evtedor.gameData {
         }
         
 		/// <returns>
-        /// haxe.root.Null&lt;lanvetor.evtedor.utils.DispatchingDictionary&lt;string, int, haxe.root.Null&lt;int&gt;&gt;&gt;
+        /// haxe.root.Null&lt;global::lanvetor.DispatchingDictionary&lt;string, int, haxe.root.Null&lt;int&gt;&gt;&gt;
         /// </returns>
-		protected lanvetor.evtedor.utils.DispatchingDictionary<string, int, int?> _get_resources() {
+		protected global::lanvetor.DispatchingDictionary<string, int, int?> _get_resources() {
             return this._resources;
         }
         
@@ -499,7 +499,7 @@ namespace lanvetor.evtedor.gameData {
             				// A replacement rebuilds the whole dictionary. Listeners receive the
             				// new instance, and any reference they held to the old one stops
             				// updating.
-            				this._resources = new lanvetor.evtedor.utils.DispatchingDictionary<string, int, int?>(f1, new System.Func<object, int>(f2.Delegate), value);
+            				this._resources = new global::lanvetor.DispatchingDictionary<string, int, int?>(f1, new System.Func<object, int>(f2.Delegate), value);
             				if (( this.resourcesChanged != null )) {
             					this.resourcesChanged(this._resources);
             				}

@@ -300,7 +300,7 @@ public class PlayerData_Dispatch_711__Fun_78 : haxe.lang.Function {
 	/// This builds a lookup from text keys to int values. Keys are kept as given, and each value
 	/// goes through Runtime.toInt.
 	/// </summary>
-	public   global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>> Delegate(object v6){
+	public   global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> Delegate(object v6){
 		global::haxe.lang.Function tmp;
 		// The converter instances are cached in the static __hx_current field and reused across
 		// calls. The check-then-assign has no lock, so two threads racing on the first call can
@@ -323,7 +323,7 @@ public class PlayerData_Dispatch_711__Fun_78 : haxe.lang.Function {
 		
 		// The key converter comes first and the value converter second, followed by the raw data.
 		// Swapping the first two would not match the Func types expected by the constructor.
-		return new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>(((global::System.Func<string, string>) (new global::System.Func<string, string>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_80) (tmp) ).Delegate)) ), ((global::System.Func<object, int>) (new global::System.Func<object, int>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_79) (tmp1) ).Delegate)) ), v6);
+		return new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(((global::System.Func<string, string>) (new global::System.Func<string, string>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_80) (tmp) ).Delegate)) ), ((global::System.Func<object, int>) (new global::System.Func<object, int>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_79) (tmp1) ).Delegate)) ), v6);
 	}
 	
 }
@@ -344,7 +344,7 @@ public class PlayerData_Dispatch_711__Fun_77 : haxe.lang.Function {
 	/// This is an outer lookup from int keys, parsed with Std.parseInt, to inner lookups from text
 	/// to int. Each inner value is built on demand through the Fun_78 converter.
 	/// </summary>
-	public   global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>> Delegate(object v5){
+	public   global::lanvetor.DispatchingDictionary<int, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> Delegate(object v5){
 		global::haxe.lang.Function tmp;
 		if (global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_81.__hx_current != null) {
 			tmp = global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_81.__hx_current;
@@ -363,7 +363,7 @@ public class PlayerData_Dispatch_711__Fun_77 : haxe.lang.Function {
 		
 		// Each outer value is passed to Fun_78.Delegate, which wraps it in its own lookup. So a
 		// two-level object such as {"3": {"a": 5}} becomes 3 → ("a" → 5).
-		return new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>>(((global::System.Func<string, int>) (new global::System.Func<string, int>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_81) (tmp) ).Delegate)) ), ((global::System.Func<object, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>>) (new global::System.Func<object, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_78) (tmp1) ).Delegate)) ), v5);
+		return new global::lanvetor.DispatchingDictionary<int, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>(((global::System.Func<string, int>) (new global::System.Func<string, int>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_81) (tmp) ).Delegate)) ), ((global::System.Func<object, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>) (new global::System.Func<object, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_78) (tmp1) ).Delegate)) ), v5);
 	}
 	
 }
@@ -547,7 +547,7 @@ public class PlayerData_Dispatch_711__Fun_67 : haxe.lang.Function {
 	/// This has the same shape as the Fun_78 lookup, text key to int value, but with its own cached
 	/// converter instances.
 	/// </summary>
-	public   global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>> Delegate(object v11){
+	public   global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> Delegate(object v11){
 		global::haxe.lang.Function tmp;
 		if (global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_69.__hx_current != null) {
 			tmp = global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_69.__hx_current;
@@ -564,7 +564,7 @@ public class PlayerData_Dispatch_711__Fun_67 : haxe.lang.Function {
 			tmp1 = new global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_68(); global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_68.__hx_current = ((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_68) (tmp1) );
 		}
 		
-		return new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>(((global::System.Func<string, string>) (new global::System.Func<string, string>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_69) (tmp) ).Delegate)) ), ((global::System.Func<object, int>) (new global::System.Func<object, int>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_68) (tmp1) ).Delegate)) ), v11);
+		return new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(((global::System.Func<string, string>) (new global::System.Func<string, string>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_69) (tmp) ).Delegate)) ), ((global::System.Func<object, int>) (new global::System.Func<object, int>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_68) (tmp1) ).Delegate)) ), v11);
 	}
 	
 }
@@ -639,7 +639,7 @@ public class PlayerData_Dispatch_711__Fun_63 : haxe.lang.Function {
 	/// The squads are keyed by an int parsed from the text key, and each value is wrapped in a new
 	/// ClanWarSquad.
 	/// </summary>
-	public   global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarSquad, global::lanvetor.evtedor.gameData.ClanWarSquad> Delegate(object v13){
+	public   global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarSquad, global::lanvetor.evtedor.gameData.ClanWarSquad> Delegate(object v13){
 		global::haxe.lang.Function tmp;
 		if (global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_65.__hx_current != null) {
 			tmp = global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_65.__hx_current;
@@ -658,7 +658,7 @@ public class PlayerData_Dispatch_711__Fun_63 : haxe.lang.Function {
 		
 		// Key parsing uses Fun_65, so the Std.parseInt rule for keys that do not parse applies to
 		// squad keys too.
-		return new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarSquad, global::lanvetor.evtedor.gameData.ClanWarSquad>(((global::System.Func<string, int>) (new global::System.Func<string, int>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_65) (tmp) ).Delegate)) ), ((global::System.Func<object, global::lanvetor.evtedor.gameData.ClanWarSquad>) (new global::System.Func<object, global::lanvetor.evtedor.gameData.ClanWarSquad>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_64) (tmp1) ).Delegate)) ), v13);
+		return new global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarSquad, global::lanvetor.evtedor.gameData.ClanWarSquad>(((global::System.Func<string, int>) (new global::System.Func<string, int>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_65) (tmp) ).Delegate)) ), ((global::System.Func<object, global::lanvetor.evtedor.gameData.ClanWarSquad>) (new global::System.Func<object, global::lanvetor.evtedor.gameData.ClanWarSquad>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_64) (tmp1) ).Delegate)) ), v13);
 	}
 	
 }
@@ -881,7 +881,7 @@ public class PlayerData_Dispatch_711__Fun_51 : haxe.lang.Function {
 	/// Both sides are numeric here. Keys are parsed from text with Std.parseInt, and values are
 	/// converted with Runtime.toInt.
 	/// </summary>
-	public   global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, global::System.Nullable<int>> Delegate(object v19){
+	public   global::lanvetor.DispatchingDictionary<int, int, global::System.Nullable<int>> Delegate(object v19){
 		global::haxe.lang.Function tmp;
 		if (global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_53.__hx_current != null) {
 			tmp = global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_53.__hx_current;
@@ -900,7 +900,7 @@ public class PlayerData_Dispatch_711__Fun_51 : haxe.lang.Function {
 		
 		// The key converter is Fun_53 and the value converter is Fun_52. Both return int, so the
 		// lookup's value type is int, with int? as its third type argument.
-		return new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, global::System.Nullable<int>>(((global::System.Func<string, int>) (new global::System.Func<string, int>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_53) (tmp) ).Delegate)) ), ((global::System.Func<object, int>) (new global::System.Func<object, int>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_52) (tmp1) ).Delegate)) ), v19);
+		return new global::lanvetor.DispatchingDictionary<int, int, global::System.Nullable<int>>(((global::System.Func<string, int>) (new global::System.Func<string, int>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_53) (tmp) ).Delegate)) ), ((global::System.Func<object, int>) (new global::System.Func<object, int>(((global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_52) (tmp1) ).Delegate)) ), v19);
 	}
 	
 }

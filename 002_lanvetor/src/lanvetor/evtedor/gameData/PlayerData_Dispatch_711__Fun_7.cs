@@ -27,7 +27,7 @@ namespace lanvetor.evtedor.gameData
 		}
 		
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.OfferData, global::lanvetor.evtedor.gameData.OfferData> Delegate(object v41)
+		public global::lanvetor.DispatchingDictionary<string, global::lanvetor.evtedor.gameData.OfferData, global::lanvetor.evtedor.gameData.OfferData> Delegate(object v41)
 		{
 			// The inner converters are created once on first use and then shared through
 			// __hx_current, so every nested dictionary reuses the same two instances.
@@ -45,7 +45,7 @@ namespace lanvetor.evtedor.gameData
 			global::System.Func<object, global::lanvetor.evtedor.gameData.OfferData> wrapValConvert = new global::System.Func<object, global::lanvetor.evtedor.gameData.OfferData>(global::lanvetor.evtedor.gameData.PlayerData_Dispatch_711__Fun_8.__hx_current.Delegate  );
 			// The key converter comes first and the value converter second, followed by the raw
 			// entry. Both converters are set just above, so neither is null here.
-			return new global::lanvetor.evtedor.gameData.DispatchingDictionary<global::System.String, global::lanvetor.evtedor.gameData.OfferData, global::lanvetor.evtedor.gameData.OfferData>(wrapKeyConvert, wrapValConvert, v41);
+			return new global::lanvetor.DispatchingDictionary<global::System.String, global::lanvetor.evtedor.gameData.OfferData, global::lanvetor.evtedor.gameData.OfferData>(wrapKeyConvert, wrapValConvert, v41);
 		}
 	}
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using haxe.lang;
-using lanvetor.evtedor.dispatchers;
 using haxe.root;
 
 namespace lanvetor.evtedor.gameData
@@ -11,7 +10,7 @@ namespace lanvetor.evtedor.gameData
 	/// Keeps two id lists, "mine" and "opponent", and replaces a whole list when the server sends a
 	/// change for it.
 	/// </summary>
-	public class PlayerData_matchmakingCooldownedIds : global::lanvetor.evtedor.dispatchers.IDispatcher
+	public class PlayerData_matchmakingCooldownedIds : global::lanvetor.IDispatcher
 	{
 		#region Constructor
 		public PlayerData_matchmakingCooldownedIds(object value)

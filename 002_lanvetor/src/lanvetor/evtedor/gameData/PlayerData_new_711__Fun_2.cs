@@ -1,5 +1,4 @@
 using System;
-using lanvetor.evtedor.dispatchers;
 using lanvetor.evtedor.gameData;
 using haxe.root;
 

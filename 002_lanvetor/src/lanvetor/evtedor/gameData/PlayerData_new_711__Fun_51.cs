@@ -20,7 +20,7 @@ namespace lanvetor.evtedor.gameData {
 		/// <summary>
 		/// Both mappers are created on first use and cached in their static fields.
 		/// </summary>
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, global::System.Nullable<int>> Delegate(object v19) {
+		public global::lanvetor.DispatchingDictionary<int, int, global::System.Nullable<int>> Delegate(object v19) {
 			if (global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_53.__hx_current == null) {
 				global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_53.__hx_current = new global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_53();
 			}
@@ -31,7 +31,7 @@ namespace lanvetor.evtedor.gameData {
 
 			// Example: raw {"10": 4} gives key 10 mapped to value 4; duplicate parsed keys such as
 			// "abc" and "0" both land on 0.
-			return new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, global::System.Nullable<int>>(new global::System.Func<string, int>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_53.__hx_current.Delegate), new global::System.Func<object, int>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_52.__hx_current.Delegate), v19);
+			return new global::lanvetor.DispatchingDictionary<int, int, global::System.Nullable<int>>(new global::System.Func<string, int>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_53.__hx_current.Delegate), new global::System.Func<object, int>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_52.__hx_current.Delegate), v19);
 		}
 
 

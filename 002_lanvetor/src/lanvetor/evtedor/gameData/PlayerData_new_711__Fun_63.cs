@@ -20,7 +20,7 @@ namespace lanvetor.evtedor.gameData {
 		/// <summary>
 		/// Both mappers are cached once, so building many tables allocates no new mapper objects.
 		/// </summary>
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarSquad, global::lanvetor.evtedor.gameData.ClanWarSquad> Delegate(object v13) {
+		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarSquad, global::lanvetor.evtedor.gameData.ClanWarSquad> Delegate(object v13) {
 			if (global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_65.__hx_current == null) {
 				global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_65.__hx_current = new global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_65();
 			}
@@ -31,7 +31,7 @@ namespace lanvetor.evtedor.gameData {
 
 			// Example: raw {"1": squadData} maps key 1 to a new ClanWarSquad(squadData); a key "x"
 			// would map to 0.
-			return new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarSquad, global::lanvetor.evtedor.gameData.ClanWarSquad>(new global::System.Func<string, int>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_65.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.ClanWarSquad>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_64.__hx_current.Delegate), v13);
+			return new global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarSquad, global::lanvetor.evtedor.gameData.ClanWarSquad>(new global::System.Func<string, int>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_65.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.ClanWarSquad>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_64.__hx_current.Delegate), v13);
 		}
 
 

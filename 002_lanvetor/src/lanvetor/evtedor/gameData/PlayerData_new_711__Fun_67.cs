@@ -20,7 +20,7 @@ namespace lanvetor.evtedor.gameData {
 		/// <summary>
 		/// Both mappers are created on first use and cached in their static __hx_current fields.
 		/// </summary>
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>> Delegate(object v11) {
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> Delegate(object v11) {
 			if (global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_69.__hx_current == null) {
 				global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_69.__hx_current = new global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_69();
 			}
@@ -31,7 +31,7 @@ namespace lanvetor.evtedor.gameData {
 
 			// Keys are kept as strings and values are converted with Runtime.toInt, so a raw 2.9
 			// would be stored as an int.
-			return new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_69.__hx_current.Delegate), new global::System.Func<object, int>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_68.__hx_current.Delegate), v11);
+			return new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_69.__hx_current.Delegate), new global::System.Func<object, int>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_68.__hx_current.Delegate), v11);
 		}
 
 

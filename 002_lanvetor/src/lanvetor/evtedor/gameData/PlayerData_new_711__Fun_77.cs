@@ -21,7 +21,7 @@ namespace lanvetor.evtedor.gameData {
 		/// Inner tables are built on demand by Fun_78 from each raw value, using Fun_81 to parse
 		/// the outer keys.
 		/// </summary>
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>> Delegate(object v5) {
+		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> Delegate(object v5) {
 			if (global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_81.__hx_current == null) {
 				global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_81.__hx_current = new global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_81();
 			}
@@ -32,7 +32,7 @@ namespace lanvetor.evtedor.gameData {
 			}
 
 			// Example: raw data {"3": {"a": 5}} maps key 3 to a table whose entry "a" holds 5.
-			return new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>>(new global::System.Func<string, int>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_81.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_78.__hx_current.Delegate), v5);
+			return new global::lanvetor.DispatchingDictionary<int, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>(new global::System.Func<string, int>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_81.__hx_current.Delegate), new global::System.Func<object, global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_78.__hx_current.Delegate), v5);
 		}
 
 

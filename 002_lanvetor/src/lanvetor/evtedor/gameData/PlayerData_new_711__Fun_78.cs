@@ -21,7 +21,7 @@ namespace lanvetor.evtedor.gameData {
 		/// The helper mappers are created lazily and cached in __hx_current, so repeated calls
 		/// reuse one instance of each.
 		/// </summary>
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>> Delegate(object v6) {
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> Delegate(object v6) {
 			if (global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_80.__hx_current == null) {
 				global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_80.__hx_current = new global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_80();
 			}
@@ -32,7 +32,7 @@ namespace lanvetor.evtedor.gameData {
 
 			// The key mapper comes first and the value mapper second; swapping them would not
 			// type-check, since Fun_80 takes a string and Fun_79 takes an object.
-			return new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_80.__hx_current.Delegate), new global::System.Func<object, int>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_79.__hx_current.Delegate), v6);
+			return new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>(new global::System.Func<string, string>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_80.__hx_current.Delegate), new global::System.Func<object, int>(global::lanvetor.evtedor.gameData.PlayerData_new_711__Fun_79.__hx_current.Delegate), v6);
 		}
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using lanvetor.evtedor.dispatchers;
 using haxe.lang;
 
 namespace lanvetor.evtedor.gameData
@@ -10,7 +9,7 @@ namespace lanvetor.evtedor.gameData
 	/// Keeps the id and time of the last command and raises an event when the server changes either
 	/// one.
 	/// </summary>
-	public class PlayerData_options : global::lanvetor.evtedor.dispatchers.IDispatcher
+	public class PlayerData_options : global::lanvetor.IDispatcher
 	{
 		#region Constructor
 		public PlayerData_options(object value)

@@ -11,12 +11,12 @@ namespace lanvetor.evtedor.gameData
 	/// Game record for a mission: holds completion flag and a dictionary of completed start
 	/// conditions, both read from the server object and then kept current through Dispatch.
 	/// </summary>
-	public class ProcessedMissionState : global::lanvetor.evtedor.IDispatcher
+	public class ProcessedMissionState : global::lanvetor.IDispatcher
 	{
 		
 		public event global::System.Action<bool> isCompletedChanged;
 		
-		public event global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, System.Nullable<int>>> completedStartConditionsChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<int, int, System.Nullable<int>>> completedStartConditionsChanged;
 		
 		/// <summary>
 		/// Both fields are required in the server object; getField is called with throw-on-missing
@@ -46,7 +46,7 @@ namespace lanvetor.evtedor.gameData
 				__temp_si1_723 = global::lanvetor.evtedor.gameData.ProcessedMissionState_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ProcessedMissionState_new_711__Fun() ;
 			}
 			
-			__temp_gthis3_667._completedStartConditions = new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, System.Nullable<int>>(__temp_castFun_79_19_l7, new global::System.Func<object, int>(__temp_si1_723.Delegate), global::haxe.lang.Runtime.getField(value, "completedStartConditions", 1187635247, true));
+			__temp_gthis3_667._completedStartConditions = new global::lanvetor.DispatchingDictionary<int, int, System.Nullable<int>>(__temp_castFun_79_19_l7, new global::System.Func<object, int>(__temp_si1_723.Delegate), global::haxe.lang.Runtime.getField(value, "completedStartConditions", 1187635247, true));
 			this._isCompleted = global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "isCompleted", 767121473, true));
 		}
 		
@@ -89,7 +89,7 @@ namespace lanvetor.evtedor.gameData
 							__temp_si2_748 = global::lanvetor.evtedor.gameData.ProcessedMissionState_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ProcessedMissionState_Dispatch_711__Fun() ;
 						}
 						
-						__temp_gthis1_655._completedStartConditions = new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, System.Nullable<int>>(__temp_castFun_79_19_l19, new global::System.Func<object, int>(__temp_si2_748.Delegate), value);
+						__temp_gthis1_655._completedStartConditions = new global::lanvetor.DispatchingDictionary<int, int, System.Nullable<int>>(__temp_castFun_79_19_l19, new global::System.Func<object, int>(__temp_si2_748.Delegate), value);
 						if ((this.completedStartConditionsChanged) != null) {
 							this.completedStartConditionsChanged(this._completedStartConditions);
 						}
@@ -135,7 +135,7 @@ namespace lanvetor.evtedor.gameData
 		}
 		
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, System.Nullable<int>> _get_completedStartConditions()
+		protected global::lanvetor.DispatchingDictionary<int, int, System.Nullable<int>> _get_completedStartConditions()
 		{
 			return this._completedStartConditions;
 		}
@@ -148,12 +148,12 @@ namespace lanvetor.evtedor.gameData
 
 
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, System.Nullable<int>> _completedStartConditions;
+		protected global::lanvetor.DispatchingDictionary<int, int, System.Nullable<int>> _completedStartConditions;
 		
 		protected bool _isCompleted;
 		
 		public bool isCompleted{ get{ return this._get_isCompleted(); } }
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<int, int, System.Nullable<int>> completedStartConditions{ get{ return this._get_completedStartConditions(); } }
+		public global::lanvetor.DispatchingDictionary<int, int, System.Nullable<int>> completedStartConditions{ get{ return this._get_completedStartConditions(); } }
 	}
 }
 

@@ -11,7 +11,7 @@ namespace lanvetor.evtedor.gameData
 	/// Cached sale record with a single values field, rebuilt as a ProductSaleType on each full
 	/// change.
 	/// </summary>
-	public class ProductSaleCachedData : global::lanvetor.evtedor.IDispatcher
+	public class ProductSaleCachedData : global::lanvetor.IDispatcher
 	{
 		
 		public event global::System.Action<global::lanvetor.evtedor.defData.ProductSaleType> valuesChanged;

@@ -11,10 +11,10 @@ namespace lanvetor.evtedor.gameData
 	/// Map item that generates resources and may carry an accumulated bonus dictionary keyed by
 	/// string with int values.
 	/// </summary>
-	public class ResGenerator : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.evtedor.IDispatcher
+	public class ResGenerator : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.IDispatcher
 	{
 		
-		public event global::System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>>> accumulatedBonusChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>>> accumulatedBonusChanged;
 		
 		public ResGenerator(object value) : base(value)
 		{
@@ -40,7 +40,7 @@ namespace lanvetor.evtedor.gameData
 					__temp_si1_721 = global::lanvetor.evtedor.gameData.ResGenerator_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ResGenerator_new_711__Fun() ;
 				}
 				
-				__temp_gthis3_707._accumulatedBonus = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>>(__temp_castFun_79_19_l17, new global::System.Func<object, int>(__temp_si1_721.Delegate), global::haxe.lang.Runtime.getField(value, "accumulatedBonus", 1245937341, true));
+				__temp_gthis3_707._accumulatedBonus = new global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>>(__temp_castFun_79_19_l17, new global::System.Func<object, int>(__temp_si1_721.Delegate), global::haxe.lang.Runtime.getField(value, "accumulatedBonus", 1245937341, true));
 			}
 			
 		}
@@ -65,11 +65,11 @@ namespace lanvetor.evtedor.gameData
 				if ( ! (isLast) )
 				{
 					global::lanvetor.evtedor.gameData.ResGenerator __temp_gthis2_663 = this;
-					global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>> __temp_assignMe7_673;
+					global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>> __temp_assignMe7_673;
 					// Unlike the mission record, a null value here clears the dictionary to null
 					// and still raises the change event.
 					if ((value == null)) {
-						__temp_assignMe7_673 = ((global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>>) (null) );
+						__temp_assignMe7_673 = ((global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>>) (null) );
 					}
 					else {
 						global::lanvetor.evtedor.gameData.ResGenerator_Dispatch_711__Fun_0 __temp_si4_678 = default(global::lanvetor.evtedor.gameData.ResGenerator_Dispatch_711__Fun_0);
@@ -89,7 +89,7 @@ namespace lanvetor.evtedor.gameData
 							__temp_si3_683 = global::lanvetor.evtedor.gameData.ResGenerator_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.ResGenerator_Dispatch_711__Fun() ;
 						}
 						
-						__temp_assignMe7_673 = new global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>>(__temp_castFun_79_19_l15, new global::System.Func<object, int>(__temp_si3_683.Delegate), value);
+						__temp_assignMe7_673 = new global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>>(__temp_castFun_79_19_l15, new global::System.Func<object, int>(__temp_si3_683.Delegate), value);
 					}
 					
 					__temp_gthis2_663._accumulatedBonus = __temp_assignMe7_673;
@@ -113,14 +113,14 @@ namespace lanvetor.evtedor.gameData
 		}
 		
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>> _get_accumulatedBonus()
+		protected global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>> _get_accumulatedBonus()
 		{
 			return this._accumulatedBonus;
 		}
 
 
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>> _accumulatedBonus;
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<string, int, System.Nullable<int>> accumulatedBonus{ get{ return this._get_accumulatedBonus(); } }
+		protected global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>> _accumulatedBonus;
+		public global::lanvetor.DispatchingDictionary<string, int, System.Nullable<int>> accumulatedBonus{ get{ return this._get_accumulatedBonus(); } }
 	}
 }
 

@@ -11,7 +11,7 @@ namespace lanvetor.evtedor.gameData
 	/// Research entry with state id, level and an optional new-item flag, each updated by Dispatch
 	/// with its own change event.
 	/// </summary>
-	public class ResearchItem : global::lanvetor.evtedor.IDispatcher
+	public class ResearchItem : global::lanvetor.IDispatcher
 	{
 		
 		public event global::System.Action<string> stateIdChanged;

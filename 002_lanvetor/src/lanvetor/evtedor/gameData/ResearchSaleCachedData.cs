@@ -11,7 +11,7 @@ namespace lanvetor.evtedor.gameData
 	/// Research sale record extending the upgrade sale data with action, mine and unit id lists and
 	/// an optional instant-only flag.
 	/// </summary>
-	public class ResearchSaleCachedData : global::lanvetor.evtedor.gameData.UpgradesSaleCachedData, global::lanvetor.evtedor.IDispatcher
+	public class ResearchSaleCachedData : global::lanvetor.evtedor.gameData.UpgradesSaleCachedData, global::lanvetor.IDispatcher
 	{
 		
 		public event global::System.Action<string[]> unitsChanged;

@@ -11,7 +11,7 @@ namespace lanvetor.evtedor.gameData
 	/// Timed resource sale offer: every field is required at construction and each can be replaced
 	/// by a change message that raises its own event.
 	/// </summary>
-	public class ResourceSaleData : global::lanvetor.evtedor.IDispatcher
+	public class ResourceSaleData : global::lanvetor.IDispatcher
 	{
 		
 		public event global::System.Action<int> startSessionChanged;

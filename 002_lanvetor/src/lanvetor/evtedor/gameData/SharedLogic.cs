@@ -38,7 +38,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Declares no fields or dispatch of its own, so construction and change handling come entirely
 	/// from MapItem.
 	/// </summary>
-	public class MercenaryCenter : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.evtedor.dispatch.IDispatcher {
+	public class MercenaryCenter : global::lanvetor.evtedor.gameData.MapItem, global::lanvetor.IDispatcher {
 		
 		public MercenaryCenter(object value) : base(value) {
 		}
@@ -55,9 +55,9 @@ namespace lanvetor.evtedor.gameData {
 	/// Map cell that adds a mine level and a string-to-int bonus dictionary, and handles only the
 	/// keys its base class does not claim.
 	/// </summary>
-	public class MineMapCell : global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.evtedor.dispatch.IDispatcher {
+	public class MineMapCell : global::lanvetor.evtedor.gameData.GlobalMapCell, global::lanvetor.IDispatcher {
 		
-		protected global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>> _accumulatedBonus;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _accumulatedBonus;
 		
 		protected global::System.Nullable<int> _mineLevel;
 		
@@ -65,7 +65,7 @@ namespace lanvetor.evtedor.gameData {
 			// Both fields are optional in the incoming object. A missing accumulatedBonus stays
 			// null and a missing mineLevel has no value.
 			if (global::haxe.root.Reflect.hasField(value, ((string) ("accumulatedBonus") ))) {
-				this._accumulatedBonus = new global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>((global::lanvetor.evtedor.gameData.MineMapCell_new_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.MineMapCell_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.MineMapCell_new_711__Fun_0())).Delegate, (global::lanvetor.evtedor.gameData.MineMapCell_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.MineMapCell_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.MineMapCell_new_711__Fun())).Delegate, global::haxe.lang.Runtime.getField(value, "accumulatedBonus", 1245937341, true));
+				this._accumulatedBonus = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>((global::lanvetor.evtedor.gameData.MineMapCell_new_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.MineMapCell_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.MineMapCell_new_711__Fun_0())).Delegate, (global::lanvetor.evtedor.gameData.MineMapCell_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.MineMapCell_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.MineMapCell_new_711__Fun())).Delegate, global::haxe.lang.Runtime.getField(value, "accumulatedBonus", 1245937341, true));
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, ((string) ("mineLevel") ))) {
@@ -78,7 +78,7 @@ namespace lanvetor.evtedor.gameData {
 		public event global::System.Action<global::System.Nullable<int>> mineLevelChanged;
 		
 		
-		public event global::System.Action<global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>> accumulatedBonusChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> accumulatedBonusChanged;
 		
 		
 		public global::System.Nullable<int> mineLevel {
@@ -89,7 +89,7 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>> accumulatedBonus {
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> accumulatedBonus {
 			get {
 				return this._get_accumulatedBonus();
 			}
@@ -97,7 +97,7 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		protected global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_accumulatedBonus() {
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_accumulatedBonus() {
 			return this._accumulatedBonus;
 		}
 		
@@ -126,12 +126,12 @@ namespace lanvetor.evtedor.gameData {
 						// A null value clears the dictionary, and anything else builds a fresh
 						// dictionary from the whole value. Later nested dispatches reach the new
 						// instance, so handlers attached to the old one stop hearing changes.
-						this._accumulatedBonus = ((global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>) (((value == null) ? (((global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>) (null) )) : (new global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>((global::lanvetor.evtedor.gameData.MineMapCell_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.MineMapCell_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.MineMapCell_Dispatch_711__Fun_0())).Delegate, (global::lanvetor.evtedor.gameData.MineMapCell_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.MineMapCell_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.MineMapCell_Dispatch_711__Fun())).Delegate, value))) ));
+						this._accumulatedBonus = ((global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>) (((value == null) ? (((global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>) (null) )) : (new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>((global::lanvetor.evtedor.gameData.MineMapCell_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.MineMapCell_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.MineMapCell_Dispatch_711__Fun_0())).Delegate, (global::lanvetor.evtedor.gameData.MineMapCell_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.MineMapCell_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.MineMapCell_Dispatch_711__Fun())).Delegate, value))) ));
 						// Raised after the field is assigned, so handlers reading accumulatedBonus
 						// see the new instance. It fires even when the incoming value matches the
 						// old one, since nothing is compared.
 						if (this.accumulatedBonusChanged != null) {
-							this.accumulatedBonusChanged(((global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>) (this._accumulatedBonus) ));
+							this.accumulatedBonusChanged(((global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>) (this._accumulatedBonus) ));
 						}
 						
 					}
@@ -310,25 +310,25 @@ namespace lanvetor.evtedor.gameData {
 	/// Holds the newItems and upgradedItems dictionaries. Unlike MineMapCell, both are read in the
 	/// constructor with no hasField check.
 	/// </summary>
-	public class MineUpgrades : global::lanvetor.evtedor.dispatch.IDispatcher {
+	public class MineUpgrades : global::lanvetor.IDispatcher {
 		
-		protected global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>> _newItems;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _newItems;
 		
-		protected global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>> _upgradedItems;
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _upgradedItems;
 		
 		public MineUpgrades(object value) {
-			this._newItems = new global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>((global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_2.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_2())).Delegate, (global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_1.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_1())).Delegate, global::haxe.lang.Runtime.getField(value, "newItems", 1700196224, true));
-			this._upgradedItems = new global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>((global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_0())).Delegate, (global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun())).Delegate, global::haxe.lang.Runtime.getField(value, "upgradedItems", 493830808, true));
+			this._newItems = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>((global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_2.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_2())).Delegate, (global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_1.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_1())).Delegate, global::haxe.lang.Runtime.getField(value, "newItems", 1700196224, true));
+			this._upgradedItems = new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>((global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun_0())).Delegate, (global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_new_711__Fun())).Delegate, global::haxe.lang.Runtime.getField(value, "upgradedItems", 493830808, true));
 		}
 		
 		
-		public event global::System.Action<global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>> upgradedItemsChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> upgradedItemsChanged;
 		
 		
-		public event global::System.Action<global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>> newItemsChanged;
+		public event global::System.Action<global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>> newItemsChanged;
 		
 		
-		public global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>> upgradedItems {
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> upgradedItems {
 			get {
 				return this._get_upgradedItems();
 			}
@@ -336,7 +336,7 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		public global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>> newItems {
+		public global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> newItems {
 			get {
 				return this._get_newItems();
 			}
@@ -344,12 +344,12 @@ namespace lanvetor.evtedor.gameData {
 		}
 		
 		
-		protected global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_newItems() {
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_newItems() {
 			return this._newItems;
 		}
 		
 		
-		protected global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_upgradedItems() {
+		protected global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>> _get_upgradedItems() {
 			return this._upgradedItems;
 		}
 		
@@ -364,9 +364,9 @@ namespace lanvetor.evtedor.gameData {
 						// A full replacement builds a new dictionary from the value. Handlers on
 						// the old instance stop receiving nested changes, and newItemsChanged
 						// fires with the new one.
-						this._newItems = ((global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>) (new global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>((global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_2.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_2())).Delegate, (global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_1.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_1())).Delegate, value)) );
+						this._newItems = ((global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>) (new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>((global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_2.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_2.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_2())).Delegate, (global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_1.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_1.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_1())).Delegate, value)) );
 						if (this.newItemsChanged != null) {
-							this.newItemsChanged(((global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>) (this._newItems) ));
+							this.newItemsChanged(((global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>) (this._newItems) ));
 						}
 						
 					}
@@ -384,9 +384,9 @@ namespace lanvetor.evtedor.gameData {
 				{
 					if (pathCompleted) {
 						// Same replacement rule as newItems, here for upgradedItems.
-						this._upgradedItems = ((global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>) (new global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>((global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_0())).Delegate, (global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun())).Delegate, value)) );
+						this._upgradedItems = ((global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>) (new global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>((global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_0.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_0.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun_0())).Delegate, (global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun.__hx_current ?? (global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun.__hx_current = new global::lanvetor.evtedor.gameData.MineUpgrades_Dispatch_711__Fun())).Delegate, value)) );
 						if (this.upgradedItemsChanged != null) {
-							this.upgradedItemsChanged(((global::lanvetor.evtedor.dispatch.DispatchingDictionary<string, int, global::System.Nullable<int>>) (this._upgradedItems) ));
+							this.upgradedItemsChanged(((global::lanvetor.DispatchingDictionary<string, int, global::System.Nullable<int>>) (this._upgradedItems) ));
 						}
 						
 					}
@@ -657,7 +657,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Reward made of a chest, a hero part and a resource. Each is optional, and any of them stays
 	/// null when its field is absent.
 	/// </summary>
-	public class MissionQuestRewardState : global::lanvetor.evtedor.dispatch.IDispatcher {
+	public class MissionQuestRewardState : global::lanvetor.IDispatcher {
 		
 		protected string _chest;
 		
@@ -818,7 +818,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Hero part of a reward. Both amount and defId are read in the constructor with no presence
 	/// check.
 	/// </summary>
-	public class MissionQuestRewardState_heroPart : global::lanvetor.evtedor.dispatch.IDispatcher {
+	public class MissionQuestRewardState_heroPart : global::lanvetor.IDispatcher {
 		
 		protected int _amount;
 		
@@ -931,7 +931,7 @@ namespace lanvetor.evtedor.gameData {
 	/// Resource part of a reward, with the same shape and rules as the hero part but holding type
 	/// in place of defId.
 	/// </summary>
-	public class MissionQuestRewardState_resource : global::lanvetor.evtedor.dispatch.IDispatcher {
+	public class MissionQuestRewardState_resource : global::lanvetor.IDispatcher {
 		
 		protected int _amount;
 		

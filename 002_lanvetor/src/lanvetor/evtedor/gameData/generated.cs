@@ -6,7 +6,7 @@ namespace lanvetor.evtedor.gameData
 	/// Client copy of a clan join cooldown, holding a kick count and an optional time. It is built
 	/// from a server object and kept current through Dispatch.
 	/// </summary>
-	public class ClanJoinCooldownData : global::lanvetor.@evtedor.IDispatcher
+	public class ClanJoinCooldownData : global::lanvetor.IDispatcher
 	{
 		private static global::System.Collections.Generic.Dictionary<string, global::System.Int32> fieldIndex;
 
@@ -145,7 +145,7 @@ namespace lanvetor.evtedor.gameData
 	/// A clan battle record that adds the reward at stake and the enemy id to the fields handled by
 	/// ClanBattleData.
 	/// </summary>
-	public class ClanMemberBattleData : global::lanvetor.evtedor.gameData.ClanBattleData, global::lanvetor.@evtedor.IDispatcher
+	public class ClanMemberBattleData : global::lanvetor.evtedor.gameData.ClanBattleData, global::lanvetor.IDispatcher
 	{
 		private static global::System.Collections.Generic.Dictionary<string, global::System.Int32> fieldIndex;
 
@@ -275,7 +275,7 @@ namespace lanvetor.evtedor.gameData
 	/// <summary>
 	/// War period data holding districts keyed by an integer id, an end time and a level index.
 	/// </summary>
-	public class ClanWarFirstPeriod : global::lanvetor.@evtedor.IDispatcher
+	public class ClanWarFirstPeriod : global::lanvetor.IDispatcher
 	{
 		private static global::System.Collections.Generic.Dictionary<string, global::System.Int32> fieldIndex;
 
@@ -302,7 +302,7 @@ namespace lanvetor.evtedor.gameData
 				
 				// The dictionary is given a parser that turns the server's string keys into ints
 				// and a factory that builds a district for each entry value.
-				this._districts = new global::lanvetor.evtedor.gameData.DispatchingDictionary<global::System.Int32, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict>(new global::System.Func<string, global::System.Int32>(keyParser.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict>(districtFactory.Delegate), global::haxe.lang.Runtime.getField(value, "districts", 1424561189, true));
+				this._districts = new global::lanvetor.DispatchingDictionary<global::System.Int32, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict>(new global::System.Func<string, global::System.Int32>(keyParser.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict>(districtFactory.Delegate), global::haxe.lang.Runtime.getField(value, "districts", 1424561189, true));
 				// endTime stays a double as read. It is not cast, so any fraction is kept.
 				this._endTime = global::haxe.lang.Runtime.getField_f(value, "endTime", 790726024, true);
 				this._levelIndex = ((int) (global::haxe.lang.Runtime.getField_f(value, "levelIndex", 497972974, true)) );
@@ -311,13 +311,13 @@ namespace lanvetor.evtedor.gameData
 		}
 		
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict> _districts;
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict> _districts;
 		
 		protected double _endTime;
 		
 		protected int _levelIndex;
 		
-		public global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict> districts
+		public global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict> districts
 		{
 			get
 			{
@@ -348,9 +348,9 @@ namespace lanvetor.evtedor.gameData
 		
 		public event System.Action<double> endTimeChanged;
 		
-		public event System.Action<global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict>> districtsChanged;
+		public event System.Action<global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict>> districtsChanged;
 		
-		protected global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict> _get_districts()
+		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict> _get_districts()
 		{
 			return this._districts;
 		}
@@ -395,7 +395,7 @@ namespace lanvetor.evtedor.gameData
 						// A full replacement rebuilds the whole dictionary from the new value.
 						// References held to the previous dictionary and its districts stop
 						// receiving updates.
-						this._districts = new global::lanvetor.evtedor.gameData.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict>(new global::System.Func<string, global::System.Int32>(keyParser.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict>(districtFactory.Delegate), value);
+						this._districts = new global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict>(new global::System.Func<string, global::System.Int32>(keyParser.Delegate), new global::System.Func<object, global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrict>(districtFactory.Delegate), value);
 						if (districtsChanged != null) { districtsChanged(this._districts); }
 						
 					}
@@ -596,7 +596,7 @@ namespace lanvetor.evtedor.gameData
 	/// <summary>
 	/// One war district with a difficulty string and a state object.
 	/// </summary>
-	public class ClanWarFirstPeriodDistrict : global::lanvetor.@evtedor.IDispatcher
+	public class ClanWarFirstPeriodDistrict : global::lanvetor.IDispatcher
 	{
 		private static global::System.Collections.Generic.Dictionary<string, global::System.Int32> fieldIndex;
 
@@ -713,7 +713,7 @@ namespace lanvetor.evtedor.gameData
 	/// <summary>
 	/// District progress. Either field may be missing, and callers must handle both being null.
 	/// </summary>
-	public class ClanWarFirstPeriodDistrictState : global::lanvetor.@evtedor.IDispatcher
+	public class ClanWarFirstPeriodDistrictState : global::lanvetor.IDispatcher
 	{
 		private static global::System.Collections.Generic.Dictionary<string, global::System.Int32> fieldIndex;
 
@@ -841,7 +841,7 @@ namespace lanvetor.evtedor.gameData
 	/// Data for a district still in progress. It has the reward at stake, the current map and the
 	/// number of wins so far, and all three are required.
 	/// </summary>
-	public class ClanWarFirstPeriodDistrictState_pending : global::lanvetor.@evtedor.IDispatcher
+	public class ClanWarFirstPeriodDistrictState_pending : global::lanvetor.IDispatcher
 	{
 		private static global::System.Collections.Generic.Dictionary<string, global::System.Int32> fieldIndex;
 
@@ -994,7 +994,7 @@ namespace lanvetor.evtedor.gameData
 	/// <summary>
 	/// Map currently being played in a pending district, identified by a location and a map id.
 	/// </summary>
-	public class ClanWarFirstPeriodDistrictState_pending_currentMap : global::lanvetor.@evtedor.IDispatcher
+	public class ClanWarFirstPeriodDistrictState_pending_currentMap : global::lanvetor.IDispatcher
 	{
 		private static global::System.Collections.Generic.Dictionary<string, global::System.Int32> fieldIndex;
 
@@ -1107,7 +1107,7 @@ namespace lanvetor.evtedor.gameData
 	/// <summary>
 	/// Squad with optional deployed and unused flags added to the fields handled by Squad.
 	/// </summary>
-	public class ClanWarSquad : global::lanvetor.evtedor.gameData.Squad, global::lanvetor.@evtedor.IDispatcher
+	public class ClanWarSquad : global::lanvetor.evtedor.gameData.Squad, global::lanvetor.IDispatcher
 	{
 		private static global::System.Collections.Generic.Dictionary<string, global::System.Int32> fieldIndex;
 
@@ -1239,7 +1239,7 @@ namespace lanvetor.evtedor.gameData
 	/// Result of collecting a contract reward. baseResource is required. Consumables, hero part and
 	/// optional resource are present only when the server sends them.
 	/// </summary>
-	public class CollectContractRewardResult : global::lanvetor.@evtedor.IDispatcher
+	public class CollectContractRewardResult : global::lanvetor.IDispatcher
 	{
 		private static global::System.Collections.Generic.Dictionary<string, global::System.Int32> fieldIndex;
 
@@ -1478,7 +1478,7 @@ namespace lanvetor.evtedor.gameData
 	/// <summary>
 	/// Required resource granted by a contract, given as a type string and an integer amount.
 	/// </summary>
-	public class CollectContractRewardResult_baseResource : global::lanvetor.@evtedor.IDispatcher
+	public class CollectContractRewardResult_baseResource : global::lanvetor.IDispatcher
 	{
 		private static global::System.Collections.Generic.Dictionary<string, global::System.Int32> fieldIndex;
 
@@ -1594,7 +1594,7 @@ namespace lanvetor.evtedor.gameData
 	/// Optional extra resource granted by a contract. It has the same shape and update rules as the
 	/// base resource.
 	/// </summary>
-	public class CollectContractRewardResult_optionalResource : global::lanvetor.@evtedor.IDispatcher
+	public class CollectContractRewardResult_optionalResource : global::lanvetor.IDispatcher
 	{
 		private static global::System.Collections.Generic.Dictionary<string, global::System.Int32> fieldIndex;
 

@@ -4,7 +4,7 @@ namespace lanvetor.evtedor.prizeReward
 /// Root of the prize reward tree; updates reach it as a field path and are routed down through
 /// Dispatch.
 /// </summary>
-public class PrizeReward : global::IDispatcher {
+public class PrizeReward : global::lanvetor.IDispatcher {
 	public event global::System.Action<lanvetor.evtedor.prizeReward.PrizeReward_choice> choiceChanged;
 	protected lanvetor.evtedor.prizeReward.PrizeReward_choice _choice;
 	public PrizeReward (object value) {

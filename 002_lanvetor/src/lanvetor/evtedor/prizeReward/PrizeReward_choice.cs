@@ -4,7 +4,7 @@ namespace lanvetor.evtedor.prizeReward
 /// Holds the reward options; the constructor sets only the fields present on the object, and absent
 /// ones stay null.
 /// </summary>
-public class PrizeReward_choice : global::IDispatcher {
+public class PrizeReward_choice : global::lanvetor.IDispatcher {
 	public event global::System.Action<lanvetor.evtedor.prizeReward.PrizeReward_choice_chest> chestChanged;
 	public event global::System.Action<lanvetor.evtedor.prizeReward.PrizeReward_choice_heroBoostConsumable> heroBoostConsumableChanged;
 	public event global::System.Action<lanvetor.evtedor.prizeReward.PrizeReward_choice_heroParts> heroPartsChanged;

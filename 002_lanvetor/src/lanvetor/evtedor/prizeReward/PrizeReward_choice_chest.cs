@@ -9,7 +9,7 @@ namespace lanvetor.evtedor.prizeReward {
 	/// Chest reward as an id and a count, where each field can be updated on its own through
 	/// Dispatch.
 	/// </summary>
-	public class PrizeReward_choice_chest : global::IDispatcher {
+	public class PrizeReward_choice_chest : global::lanvetor.IDispatcher {
 		public event System.Action<int> countChanged;
 		public event System.Action<string> idChanged;
 		protected int _count;

@@ -9,7 +9,7 @@ namespace lanvetor.evtedor.prizeReward {
 	/// Boost item reward as an id and a count, with the same update rules as the other reward
 	/// kinds.
 	/// </summary>
-	public class PrizeReward_choice_heroBoostConsumable : global::IDispatcher {
+	public class PrizeReward_choice_heroBoostConsumable : global::lanvetor.IDispatcher {
 		public event System.Action<int> countChanged;
 		public event System.Action<string> idChanged;
 		protected int _count;

@@ -8,7 +8,7 @@ namespace lanvetor.evtedor.prizeReward {
 	/// <summary>
 	/// Hero parts reward as an id and a count; the fields update one at a time through Dispatch.
 	/// </summary>
-	public class PrizeReward_choice_heroParts : global::IDispatcher {
+	public class PrizeReward_choice_heroParts : global::lanvetor.IDispatcher {
 		public event System.Action<int> countChanged;
 		public event System.Action<string> idChanged;
 		protected int _count;

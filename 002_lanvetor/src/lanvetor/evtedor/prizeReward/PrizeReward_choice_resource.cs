@@ -8,7 +8,7 @@ namespace lanvetor.evtedor.prizeReward {
 	/// <summary>
 	/// Resource reward as an id and a count, updated field by field through Dispatch.
 	/// </summary>
-	public class PrizeReward_choice_resource : global::IDispatcher {
+	public class PrizeReward_choice_resource : global::lanvetor.IDispatcher {
 		public event System.Action<int> countChanged;
 		public event System.Action<string> idChanged;
 		protected int _count;

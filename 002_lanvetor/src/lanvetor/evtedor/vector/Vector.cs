@@ -7,7 +7,7 @@ namespace lanvetor.evtedor.vector {
 	/// <summary>
 	/// Integer 2D position read from x and y, each updated on its own with a matching change event.
 	/// </summary>
-	public class Vector : global::IDispatcher {
+	public class Vector : global::lanvetor.IDispatcher {
 		public event System.Action<int> xChanged;
 		public event System.Action<int> yChanged;
 		protected int _x;
