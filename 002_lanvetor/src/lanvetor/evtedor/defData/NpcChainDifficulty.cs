@@ -1,6 +1,6 @@
 namespace lanvetor.evtedor.defData {
 	/// <summary>
-	/// One difficulty of an npc chain stage: its reward tables, multipliers and the texts that describe it.
+	/// One difficulty of an npc chain stage: its reward tables, multipliers, the battle restrictions (ids of npcChains.restrictions) and the texts that describe it.
 	/// </summary>
 	public class NpcChainDifficulty {
 		public NpcChainDifficulty(object value) {
@@ -23,6 +23,9 @@ namespace lanvetor.evtedor.defData {
 				this._disadvantagesInfos = new string[disadvantagesInfosSrc.length];
 				for (int i = 0; i < disadvantagesInfosSrc.length; i++) this._disadvantagesInfos[i] = global::haxe.lang.Runtime.toString(disadvantagesInfosSrc[i]);
 			}
+			global::haxe.root.Array<object> restrictionsSrc = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(value, "restrictions", 1109859047, true)) );
+			this._restrictions = new string[restrictionsSrc.length];
+			for (int i = 0; i < restrictionsSrc.length; i++) this._restrictions[i] = global::haxe.lang.Runtime.toString(restrictionsSrc[i]);
 			this._pointMilestones = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "pointMilestones", 1276944243, true));
 			this._streakMilestones = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "streakMilestones", 1831421217, true));
 			this._topRewards = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "topRewards", 395039759, true));
@@ -66,6 +69,14 @@ namespace lanvetor.evtedor.defData {
 
 		protected string[] _get_disadvantagesInfos() {
 			return this._disadvantagesInfos;
+		}
+
+		public string[] restrictions { get { return this._get_restrictions(); } }
+
+		protected string[] _restrictions;
+
+		protected string[] _get_restrictions() {
+			return this._restrictions;
 		}
 
 		public string pointMilestones { get { return this._get_pointMilestones(); } }
