@@ -1117,7 +1117,7 @@ namespace lanvetor.evtedor.clanData
 			{
 				// The reward is built through ChildClassFactory from the type name and then cast,
 				// so the factory must return a CommonRewardDef for that name.
-				this._reward = ((global::lanvetor.evtedor.defData.CommonRewardDef) (((object) (global::lanvetor.evtedor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonRewardDef", global::haxe.lang.Runtime.getField(@value, "reward", 186260335, true))) )) );
+				this._reward = ((global::lanvetor.evtedor.defData.CommonRewardDef) (((object) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonRewardDef", global::haxe.lang.Runtime.getField(@value, "reward", 186260335, true))) )) );
 			}
 			
 			if (global::haxe.root.Reflect.hasField(@value, "rewardIdx")) 
@@ -1219,7 +1219,7 @@ namespace lanvetor.evtedor.clanData
 					{
 						// A null value clears the reward. Otherwise a new object is made through
 						// the same factory path the constructor uses.
-						this._reward = ((value == null) ? ((global::lanvetor.evtedor.defData.CommonRewardDef) (default(global::lanvetor.evtedor.defData.CommonRewardDef))) : ((global::lanvetor.evtedor.defData.CommonRewardDef) (((object) (global::lanvetor.evtedor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonRewardDef", value)) ))));
+						this._reward = ((value == null) ? ((global::lanvetor.evtedor.defData.CommonRewardDef) (default(global::lanvetor.evtedor.defData.CommonRewardDef))) : ((global::lanvetor.evtedor.defData.CommonRewardDef) (((object) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonRewardDef", value)) ))));
 						{
 							global::System.Action<global::lanvetor.evtedor.defData.CommonRewardDef> handler = this.rewardChanged;
 							if ((handler != null))

@@ -14,7 +14,7 @@ namespace lanvetor.evtedor.defData
 			this._points = ((int) (global::haxe.lang.Runtime.getField_f(@value, "points", 1999508003, true)) );
 			// The reward object is built by class name through the factory, so the concrete type
 			// comes from whatever is registered under that name.
-			this._rewards = ((global::lanvetor.evtedor.defData.CommonRewardDef) (global::ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonRewardDef", global::haxe.lang.Runtime.getField(@value, "rewards", 733865508, true))) );
+			this._rewards = ((global::lanvetor.evtedor.defData.CommonRewardDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonRewardDef", global::haxe.lang.Runtime.getField(@value, "rewards", 733865508, true))) );
 			this._week = ((int) (global::haxe.lang.Runtime.getField_f(@value, "week", 1324703732, true)) );
 		}
 		

@@ -13,7 +13,7 @@ namespace lanvetor.evtedor.defData
 		public ClanHeadhuntingChestDef(object @value)
 		{
 			this._points = ((int) (global::haxe.lang.Runtime.getField_f(@value, "points", 1999508003, true)) );
-			this._rewards = ((global::lanvetor.evtedor.defData.CommonRewardDef) (global::ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonRewardDef", global::haxe.lang.Runtime.getField(@value, "rewards", 733865508, true))) );
+			this._rewards = ((global::lanvetor.evtedor.defData.CommonRewardDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonRewardDef", global::haxe.lang.Runtime.getField(@value, "rewards", 733865508, true))) );
 		}
 		
 		
@@ -97,7 +97,7 @@ namespace lanvetor.evtedor.defData
 					{
 						// The object is rebuilt through the factory from the raw value, so earlier
 						// references to the old rewards stop receiving updates.
-						this._rewards = ((global::lanvetor.evtedor.defData.CommonRewardDef) (global::ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonRewardDef", @value)) );
+						this._rewards = ((global::lanvetor.evtedor.defData.CommonRewardDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonRewardDef", @value)) );
 						if ((this.rewardsChanged != default(global::System.Action<global::lanvetor.evtedor.defData.CommonRewardDef>)))
 						{
 							this.rewardsChanged(this._rewards);

@@ -23,7 +23,7 @@ namespace lanvetor.evtedor.defData{
 			lanvetor.evtedor.defData.MapItemLevelDef[] levels = new lanvetor.evtedor.defData.MapItemLevelDef[levelCount];
 			while (( levelCount > 0 )) {
 				int i = --levelCount;
-				levels[i] = ((lanvetor.evtedor.defData.MapItemLevelDef) (global::lanvetor.evtedor.defData.ChildClassFactory.create<object>("lanvetor.evtedor.defData.MapItemLevelDef", rawLevels.__get(i))) );
+				levels[i] = ((lanvetor.evtedor.defData.MapItemLevelDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.MapItemLevelDef", rawLevels.__get(i))) );
 			}
 			
 			return levels;

@@ -23,7 +23,7 @@ namespace lanvetor.evtedor.defData{
 			if (global::haxe.root.Reflect.hasField(value, "energyGainIncrease")) {
 				// Built through the child class factory by type name rather than with new, so the
 				// object created may be a subclass of MultiplierSkillDef.
-				this._energyGainIncrease = ((lanvetor.evtedor.defData.MultiplierSkillDef) (global::lanvetor.evtedor.defData.ChildClassFactory.create<object>("lanvetor.evtedor.defData.MultiplierSkillDef", Runtime.getField(value, "energyGainIncrease", 2084962377, true))) );
+				this._energyGainIncrease = ((lanvetor.evtedor.defData.MultiplierSkillDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.MultiplierSkillDef", Runtime.getField(value, "energyGainIncrease", 2084962377, true))) );
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "explodeOnDeathBoost")) {
@@ -59,7 +59,7 @@ namespace lanvetor.evtedor.defData{
 			if (global::haxe.root.Reflect.hasField(value, "temporaryBuffCellConsumableIncrease")) {
 				// Built through the factory like energyGainIncrease, so this can also be a
 				// subclass.
-				this._temporaryBuffCellConsumableIncrease = ((lanvetor.evtedor.defData.MultiplierSkillDef) (global::lanvetor.evtedor.defData.ChildClassFactory.create<object>("lanvetor.evtedor.defData.MultiplierSkillDef", Runtime.getField(value, "temporaryBuffCellConsumableIncrease", 1229996267, true))) );
+				this._temporaryBuffCellConsumableIncrease = ((lanvetor.evtedor.defData.MultiplierSkillDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.MultiplierSkillDef", Runtime.getField(value, "temporaryBuffCellConsumableIncrease", 1229996267, true))) );
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "unitBoost")) {

@@ -26,7 +26,7 @@ namespace lanvetor.evtedor.defData {
 			while (levelCount-- > 0) {
 				// ChildClassFactory chooses the concrete class from the type name; the cast throws
 				// if it returns something that is not a TowerLevelDef.
-				levelDefs[levelCount] = ((lanvetor.evtedor.defData.TowerLevelDef) (global::ChildClassFactory.create<object>("lanvetor.evtedor.defData.TowerLevelDef", levelsArray.__get(levelCount))) );
+				levelDefs[levelCount] = ((lanvetor.evtedor.defData.TowerLevelDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.TowerLevelDef", levelsArray.__get(levelCount))) );
 			}
 			return levelDefs;
 		}

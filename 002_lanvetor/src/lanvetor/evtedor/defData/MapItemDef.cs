@@ -270,7 +270,7 @@ namespace lanvetor.evtedor.defData {
 			while (levelCount-- > 0) {
 				// The factory creates the level object by type name; the result must be a
 				// MapItemLevelDef or the cast throws.
-				levelDefs[levelCount] = ((lanvetor.evtedor.defData.MapItemLevelDef) (global::ChildClassFactory.create<object>("lanvetor.evtedor.defData.MapItemLevelDef", levelsArray.__get(levelCount))) );
+				levelDefs[levelCount] = ((lanvetor.evtedor.defData.MapItemLevelDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.MapItemLevelDef", levelsArray.__get(levelCount))) );
 			}
 			return levelDefs;
 		}

@@ -19,7 +19,7 @@ namespace lanvetor.evtedor.defData
 			{
 				// Builders are made through ChildClassFactory by type name rather than a direct
 				// constructor, so the concrete class comes from that factory.
-				this._builders = ((global::lanvetor.evtedor.defData.CommonOfferRewardDef) (global::lanvetor.evtedor.defData.ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonOfferRewardDef", global::haxe.lang.Runtime.getField(value, "builders", 1405410552, true))) );
+				this._builders = ((global::lanvetor.evtedor.defData.CommonOfferRewardDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonOfferRewardDef", global::haxe.lang.Runtime.getField(value, "builders", 1405410552, true))) );
 			}
 			
 			if (global::haxe.root.Reflect.hasField(value, "chests"))
@@ -220,7 +220,7 @@ namespace lanvetor.evtedor.defData
 					{
 						// A null value clears builders; otherwise the object is rebuilt through
 						// the factory, just as in the constructor.
-						this._builders = ( (value == null) ? default(global::lanvetor.evtedor.defData.CommonOfferRewardDef) : ((global::lanvetor.evtedor.defData.CommonOfferRewardDef) (global::lanvetor.evtedor.defData.ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonOfferRewardDef", value))) );
+						this._builders = ( (value == null) ? default(global::lanvetor.evtedor.defData.CommonOfferRewardDef) : ((global::lanvetor.evtedor.defData.CommonOfferRewardDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.CommonOfferRewardDef", value))) );
 						// The event fires only after the field is set, so handlers reading the
 						// property see the new value.
 						if (( this.buildersChanged != null )) {

@@ -15,7 +15,7 @@ namespace lanvetor.evtedor.defData {
 			int _g = value1.length;
 			lanvetor.evtedor.defData.MapItemLevelDef[] result = new lanvetor.evtedor.defData.MapItemLevelDef[_g];
 			while (_g-- > 0) {
-				result[_g] = ((lanvetor.evtedor.defData.MapItemLevelDef) (lanvetor.evtedor.defData.ChildClassFactory.create<object>("lanvetor.evtedor.defData.MapItemLevelDef", value1.__get(_g))) );
+				result[_g] = ((lanvetor.evtedor.defData.MapItemLevelDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.MapItemLevelDef", value1.__get(_g))) );
 			}
 			
 			return result;

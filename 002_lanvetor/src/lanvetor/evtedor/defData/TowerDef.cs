@@ -121,7 +121,7 @@ namespace lanvetor.evtedor.defData {
 			int _g = value1.length;
 			lanvetor.evtedor.defData.TowerLevelDef[] result = new lanvetor.evtedor.defData.TowerLevelDef[_g];
 			while (_g-- > 0) {
-				result[_g] = ((lanvetor.evtedor.defData.TowerLevelDef) (lanvetor.evtedor.defData.ChildClassFactory.create<object>("lanvetor.evtedor.defData.TowerLevelDef", value1.__get(_g))) );
+				result[_g] = ((lanvetor.evtedor.defData.TowerLevelDef) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.TowerLevelDef", value1.__get(_g))) );
 			}
 			
 			return result;

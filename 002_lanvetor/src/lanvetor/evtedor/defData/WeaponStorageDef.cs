@@ -19,7 +19,7 @@ namespace lanvetor.evtedor.defData {
 			int _g = valuea.length;
 			global::lanvetor.evtedor.defData.MapItemLevelDef[] levelsa = new global::lanvetor.evtedor.defData.MapItemLevelDef[_g];
 			while ((_g-- > 0)) {
-				levelsa[_g] = ((global::lanvetor.evtedor.defData.MapItemLevelDef)(global::lanvetor.evtedor.defData.ChildClassFactory.create<object>("lanvetor.evtedor.defData.MapItemLevelDef", valuea.__get(_g))));
+				levelsa[_g] = ((global::lanvetor.evtedor.defData.MapItemLevelDef)(global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.defData.MapItemLevelDef", valuea.__get(_g))));
 			}
 			
 			return levelsa;

@@ -42,7 +42,7 @@ namespace lanvetor.evtedor.gameData {
 				#line 711 "RLib/gameData/ChainEvent.hx"
 				// The class name string must match the Squad type's full name, or the cast below
 				// receives the wrong object.
-				return ((global::lanvetor.evtedor.gameData.Squad) (global::lanvetor.evtedor.gameData.ChildClassFactory.create<object>("lanvetor.evtedor.gameData.Squad", ((object) (v4) ))) );
+				return ((global::lanvetor.evtedor.gameData.Squad) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.gameData.Squad", ((object) (v4) ))) );
 			}
 		}
 		#endregion

@@ -41,7 +41,7 @@ namespace lanvetor.evtedor.gameData {
 			unchecked {
 				#line 332 "evtedor/gameData/ClanBattleData.hx"
 				// The name string must match Squad's full type name for the cast to hold.
-				return ((global::lanvetor.evtedor.gameData.Squad) (global::lanvetor.evtedor.gameData.ChildClassFactory.create<object>("lanvetor.evtedor.gameData.Squad", ((object) (v) ))) );
+				return ((global::lanvetor.evtedor.gameData.Squad) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.gameData.Squad", ((object) (v) ))) );
 			}
 		}
 		#endregion

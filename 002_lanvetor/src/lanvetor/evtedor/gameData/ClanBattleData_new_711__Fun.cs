@@ -39,7 +39,7 @@ namespace lanvetor.evtedor.gameData {
 		public global::lanvetor.evtedor.gameData.Squad Delegate(object v) {
 			unchecked {
 				#line 322 "evtedor/gameData/ClanBattleData.hx"
-				return ((global::lanvetor.evtedor.gameData.Squad) (global::lanvetor.evtedor.gameData.ChildClassFactory.create<object>("lanvetor.evtedor.gameData.Squad", ((object) (v) ))) );
+				return ((global::lanvetor.evtedor.gameData.Squad) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.gameData.Squad", ((object) (v) ))) );
 			}
 		}
 		#endregion

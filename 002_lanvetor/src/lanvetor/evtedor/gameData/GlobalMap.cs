@@ -314,7 +314,7 @@ namespace lanvetor.evtedor.gameData {
 		
 		public   global::lanvetor.evtedor.gameData.GlobalMapCell Delegate(object v) {
 			// The cast throws if the factory returns something other than a GlobalMapCell.
-			return ((global::lanvetor.evtedor.gameData.GlobalMapCell) (global::lanvetor.evtedor.ChildClassFactory.create<object>("lanvetor.evtedor.gameData.GlobalMapCell", v)) );
+			return ((global::lanvetor.evtedor.gameData.GlobalMapCell) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.gameData.GlobalMapCell", v)) );
 		}
 		
 	}
@@ -373,7 +373,7 @@ namespace lanvetor.evtedor.gameData {
 		
 		
 		public   global::lanvetor.evtedor.gameData.GlobalMapCell Delegate(object v) {
-			return ((global::lanvetor.evtedor.gameData.GlobalMapCell) (global::lanvetor.evtedor.ChildClassFactory.create<object>("lanvetor.evtedor.gameData.GlobalMapCell", v)) );
+			return ((global::lanvetor.evtedor.gameData.GlobalMapCell) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.gameData.GlobalMapCell", v)) );
 		}
 		
 	}

@@ -30,7 +30,7 @@ namespace lanvetor.evtedor.gameData
 		{
 			// The Squad is built through ChildClassFactory by its full type name, so this string
 			// must stay in step with the class's namespace and name.
-			return ((global::lanvetor.evtedor.gameData.Squad) (global::ChildClassFactory.create<object>("lanvetor.evtedor.gameData.Squad", v38)) );
+			return ((global::lanvetor.evtedor.gameData.Squad) (global::lanvetor.ChildClassFactory.create<object>("lanvetor.evtedor.gameData.Squad", v38)) );
 		}
 	}
 
