@@ -38,7 +38,7 @@ namespace evtedor.client
 			// key comes first wins.
 			global::haxe.root.Array _g2 = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(_g1);
 			while (( _g < _g2.length )) {
-				object b = global::evtedor.client.CastTools.as_MercenaryCenter(global::haxe.root.Reflect.field(_g1, global::haxe.lang.Runtime.toString(_g2.__get(_g++))));
+				object b = global::evtedor.CastTools.as_MercenaryCenter(global::haxe.root.Reflect.field(_g1, global::haxe.lang.Runtime.toString(_g2.__get(_g++))));
 				if (( b != default(object) )) {
 					return b;
 				}
@@ -79,7 +79,7 @@ namespace evtedor.client
 			this.defs = defs;
 			// The map storage is bound to the storage and defs created here. A later useStorage or
 			// useDefs call does not rebind it.
-			this.mapStorage = new global::evtedor.client.TestMapStorage(storage, defs);
+			this.mapStorage = new global::evtedor.TestMapStorage(storage, defs);
 		}
 		
 		
@@ -87,7 +87,7 @@ namespace evtedor.client
 		
 		public evtedor.core.DefStorage defs;
 		
-		public global::evtedor.client.MapStorage mapStorage;
+		public global::evtedor.MapStorage mapStorage;
 		
 		public global::evtedor.client.ClanStateProcessor clanProcessor;
 		
@@ -133,7 +133,7 @@ namespace evtedor.client
 		public virtual void setDefs(string defsdata)
 		{
 			object json = new global::haxe.format.JsonParser(defsdata).parseRec();
-			global::evtedor.client.CastTools.defTypeRegistry = global::haxe.lang.Runtime.getField(json, "_defIdToDef", 1904399113, true);
+			global::evtedor.CastTools.defTypeRegistry = global::haxe.lang.Runtime.getField(json, "_defIdToDef", 1904399113, true);
 			this.defs.setData(json);
 			this.clanProcessor.useDefs(this.defs);
 		}
@@ -346,7 +346,7 @@ namespace evtedor.client
 			global::haxe.root.Array items = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(_g1);
 			int _g = 0;
 			while (( _g < items.length )) {
-				object i = global::evtedor.client.CastTools.as_HeroPlace(global::haxe.root.Reflect.field(_g1, global::haxe.lang.Runtime.toString(items.__get(_g++))));
+				object i = global::evtedor.CastTools.as_HeroPlace(global::haxe.root.Reflect.field(_g1, global::haxe.lang.Runtime.toString(items.__get(_g++))));
 				if (( i != default(object) )) {
 					object self = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
 					object heroes = ((self != null) ? global::haxe.lang.Runtime.getField(self, "heroes", 138740456, true) : null);
@@ -729,7 +729,7 @@ namespace evtedor.client
 			
 			// tgLevel indexes the levels array directly, so it is zero-based and is not
 			// range-checked here.
-			object capacitty = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.client.CastTools.to_TrainingGroundDef(trainingGroundDef), "levels", 609205871, true)) ).__get(tgLevel);
+			object capacitty = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.to_TrainingGroundDef(trainingGroundDef), "levels", 609205871, true)) ).__get(tgLevel);
 			global::haxe.root.Array unitsKeys = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(this.defs._get(new global::haxe.root.Array(new object[]{"units"})));
 			object result = new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
 			int _g = 0;

@@ -18,7 +18,7 @@ namespace evtedor.client{
         /// Caches module query objects once, so the Context's modules must already be built when
         /// Queries is constructed.
         /// </summary>
-        public Queries(evtedor.client.Context context)
+        public Queries(global::evtedor.Context context)
         {
             this.context = context;
             this.mapLayout = context.modules.mapLayouts.mapLayoutQuerires;
@@ -1403,7 +1403,7 @@ namespace evtedor.client{
         }
         
         
-        public evtedor.client.Context context;
+        public global::evtedor.Context context;
         
         public evtedor.modules.maplayouts.MapLayoutQuerires mapLayout;
         

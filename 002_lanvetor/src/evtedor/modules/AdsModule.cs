@@ -10,13 +10,13 @@ namespace evtedor.modules
 		}
 		
 		
-		public AdsModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.PlayerModule player, global::evtedor.modules.UnitsModule units, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.PrizesModule prizes, global::evtedor.modules.StateMapStorage stateMapStorage)
+		public AdsModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.PlayerModule player, global::evtedor.modules.UnitsModule units, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.PrizesModule prizes, global::evtedor.StateMapStorage stateMapStorage)
 		{
 			global::evtedor.modules.AdsModule.__hx_ctor_evtedor_modules_AdsModule(this, storage, defs, random, player, units, heroes, prizes, stateMapStorage);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_AdsModule(global::evtedor.modules.AdsModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.PlayerModule player, global::evtedor.modules.UnitsModule units, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.PrizesModule prizes, global::evtedor.modules.StateMapStorage stateMapStorage)
+		protected static void __hx_ctor_evtedor_modules_AdsModule(global::evtedor.modules.AdsModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.PlayerModule player, global::evtedor.modules.UnitsModule units, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.PrizesModule prizes, global::evtedor.StateMapStorage stateMapStorage)
 		{
 			__hx_this.storage = storage;
 			__hx_this.defs = defs;
@@ -43,7 +43,7 @@ namespace evtedor.modules
 		
 		public global::evtedor.modules.PrizesModule prizes;
 		
-		public global::evtedor.modules.StateMapStorage stateMapStorage;
+		public global::evtedor.StateMapStorage stateMapStorage;
 		
 		/// <summary>
 		/// Throws when no option has this id, so callers never receive null for an unknown id.
@@ -778,14 +778,14 @@ namespace evtedor.modules
 					{
 						// rewardCount is a percentage of the stored battle reward: 50 gives half
 						// the resources.
-						object _g21 = global::evtedor.modules.ResourceTools.mul(_g1, _g2 / 100.0);
+						object _g21 = global::evtedor.ResourceTools.mul(_g1, _g2 / 100.0);
 						// The battle data is cleared before the resources are added, so one battle
 						// can pay a bonus only once. The granted amount is also recorded under
 						// currentRewards.
 						_gthis.storage._delete(new global::haxe.root.Array(new object[]{"self", "rewardedVideoData", "lastBattleReward"}));
 						_gthis.storage._delete(new global::haxe.root.Array(new object[]{"self", "rewardedVideoData", "lastBattleType"}));
 						_gthis.storage._set(new global::haxe.root.Array(new object[]{"self", "rewardedVideoData", "currentRewards", "adRewardBonus"}), _g21);
-						_gthis.player.addResources(_g21, global::evtedor.modules.ResourceChangeReason.VideoOfferReward("BattleRewardBonus"));
+						_gthis.player.addResources(_g21, global::evtedor.ResourceChangeReason.VideoOfferReward("BattleRewardBonus"));
 					}
 					else
 					{
@@ -1090,7 +1090,7 @@ namespace evtedor.modules
 			{
 				case 267051376:
 				{
-					this.stateMapStorage = ((global::evtedor.modules.StateMapStorage) (value) );
+					this.stateMapStorage = ((global::evtedor.StateMapStorage) (value) );
 					return value;
 				}
 				

@@ -6,12 +6,12 @@ namespace evtedor.modules {
 		}
 		
 		
-		public AdvicesModule(evtedor.core.DataStorage storage, evtedor.core.DefStorage defs, evtedor.modules.RestrictionsModule restrictions, evtedor.modules.GlobalMapModule globalMap, evtedor.modules.StateMapStorage mapStorage, evtedor.modules.MapModule mapModule) {
+		public AdvicesModule(evtedor.core.DataStorage storage, evtedor.core.DefStorage defs, evtedor.modules.RestrictionsModule restrictions, evtedor.modules.GlobalMapModule globalMap, global::evtedor.StateMapStorage mapStorage, evtedor.modules.MapModule mapModule) {
 			evtedor.modules.AdvicesModule.__hx_ctor_evtedor_modules_AdvicesModule(this, storage, defs, restrictions, globalMap, mapStorage, mapModule);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_AdvicesModule(evtedor.modules.AdvicesModule __hx_this, evtedor.core.DataStorage storage, evtedor.core.DefStorage defs, evtedor.modules.RestrictionsModule restrictions, evtedor.modules.GlobalMapModule globalMap, evtedor.modules.StateMapStorage mapStorage, evtedor.modules.MapModule mapModule) {
+		protected static void __hx_ctor_evtedor_modules_AdvicesModule(evtedor.modules.AdvicesModule __hx_this, evtedor.core.DataStorage storage, evtedor.core.DefStorage defs, evtedor.modules.RestrictionsModule restrictions, evtedor.modules.GlobalMapModule globalMap, global::evtedor.StateMapStorage mapStorage, evtedor.modules.MapModule mapModule) {
 			{
 				__hx_this.storage = storage;
 				__hx_this.defs = defs;
@@ -767,7 +767,7 @@ namespace evtedor.modules {
 		
 		public evtedor.modules.GlobalMapModule globalMap;
 		
-		public evtedor.modules.StateMapStorage mapStorage;
+		public global::evtedor.StateMapStorage mapStorage;
 		
 		public evtedor.modules.MapModule mapModule;
 		
@@ -786,7 +786,7 @@ namespace evtedor.modules {
 				
 				case 1698285567:
 				{
-					this.mapStorage = ((evtedor.modules.StateMapStorage) (@value) );
+					this.mapStorage = ((global::evtedor.StateMapStorage) (@value) );
 					return @value;
 				}
 				

@@ -11,20 +11,20 @@ namespace evtedor.modules {
 		}
 		
 		
-		public BaseSkinModule(global::evtedor.modules.Context context, global::evtedor.modules.ConditionProcessor conditions) {
+		public BaseSkinModule(global::evtedor.Context context, global::evtedor.modules.ConditionProcessor conditions) {
 			unchecked {
 				global::evtedor.modules.BaseSkinModule.__hx_ctor_evtedor_modules_BaseSkinModule(this, context, conditions);
 			}
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_BaseSkinModule(global::evtedor.modules.BaseSkinModule __hx_this, global::evtedor.modules.Context context, global::evtedor.modules.ConditionProcessor conditions) {
+		protected static void __hx_ctor_evtedor_modules_BaseSkinModule(global::evtedor.modules.BaseSkinModule __hx_this, global::evtedor.Context context, global::evtedor.modules.ConditionProcessor conditions) {
 			__hx_this.context = context;
 			__hx_this.conditions = conditions;
 		}
 		
 		
-		public global::evtedor.modules.Context context;
+		public global::evtedor.Context context;
 		
 		public global::evtedor.modules.ConditionProcessor conditions;
 		
@@ -333,7 +333,7 @@ namespace evtedor.modules {
 				
 				case 427267567:
 				{
-					this.context = ((global::evtedor.modules.Context) (value) );
+					this.context = ((global::evtedor.Context) (value) );
 					return value;
 				}
 				

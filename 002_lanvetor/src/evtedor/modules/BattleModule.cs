@@ -5,8 +5,8 @@ namespace evtedor.modules {
     /// </summary>
     public class BattleModule_startCellBattle_122__Fun : haxe.lang.Function {
         public object mapItems2;
-        public evtedor.core.Context context1;
-        public BattleModule_startCellBattle_122__Fun(object mapItems2, evtedor.core.Context context1) : base(1, 0) {
+        public global::evtedor.Context context1;
+        public BattleModule_startCellBattle_122__Fun(object mapItems2, global::evtedor.Context context1) : base(1, 0) {
             this.mapItems2 = mapItems2;
             this.context1 = context1;
         }
@@ -14,7 +14,7 @@ namespace evtedor.modules {
             // Haxe passes an argument either in the float slot or the dynamic slot; undefined in
             // the dynamic slot means the float slot holds it.
             haxe.lang.Function cb = __fn_dyn1 == haxe.lang.Runtime.undefined ? (haxe.lang.Function)(object)__fn_float1 : (haxe.lang.Function)__fn_dyn1;
-            evtedor.battle.BattleConverter.getStateHeroes(context1, mapItems2, cb);
+            global::evtedor.BattleConverter.getStateHeroes(context1, mapItems2, cb);
             // The result is delivered through the callback, so the return value carries nothing.
             return null;
         }
@@ -26,14 +26,14 @@ namespace evtedor.modules {
     /// </summary>
     public class BattleModule_startCellBattle_123__Fun : haxe.lang.Function {
         public object mapItems4;
-        public evtedor.core.Context context3;
-        public BattleModule_startCellBattle_123__Fun(object mapItems4, evtedor.core.Context context3) : base(1, 0) {
+        public global::evtedor.Context context3;
+        public BattleModule_startCellBattle_123__Fun(object mapItems4, global::evtedor.Context context3) : base(1, 0) {
             this.mapItems4 = mapItems4;
             this.context3 = context3;
         }
         public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
             haxe.lang.Function cb = __fn_dyn1 == haxe.lang.Runtime.undefined ? (haxe.lang.Function)(object)__fn_float1 : (haxe.lang.Function)__fn_dyn1;
-            evtedor.battle.BattleConverter.getStateHeroes(context3, mapItems4, cb);
+            global::evtedor.BattleConverter.getStateHeroes(context3, mapItems4, cb);
             return null;
         }
     }
@@ -43,14 +43,14 @@ namespace evtedor.modules {
     /// </summary>
     public class BattleModule_startCellBattle_124__Fun : haxe.lang.Function {
         public object mapItems6;
-        public evtedor.core.Context context5;
-        public BattleModule_startCellBattle_124__Fun(object mapItems6, evtedor.core.Context context5) : base(1, 0) {
+        public global::evtedor.Context context5;
+        public BattleModule_startCellBattle_124__Fun(object mapItems6, global::evtedor.Context context5) : base(1, 0) {
             this.mapItems6 = mapItems6;
             this.context5 = context5;
         }
         public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
             haxe.lang.Function cb = __fn_dyn1 == haxe.lang.Runtime.undefined ? (haxe.lang.Function)(object)__fn_float1 : (haxe.lang.Function)__fn_dyn1;
-            evtedor.battle.BattleConverter.getStateHeroes(context5, mapItems6, cb);
+            global::evtedor.BattleConverter.getStateHeroes(context5, mapItems6, cb);
             return null;
         }
     }
@@ -60,14 +60,14 @@ namespace evtedor.modules {
     /// </summary>
     public class BattleModule_startBattleReportBattle_144__Fun_0 : haxe.lang.Function {
         public object mapItems1;
-        public evtedor.core.Context context1;
-        public BattleModule_startBattleReportBattle_144__Fun_0(object mapItems1, evtedor.core.Context context1) : base(1, 0) {
+        public global::evtedor.Context context1;
+        public BattleModule_startBattleReportBattle_144__Fun_0(object mapItems1, global::evtedor.Context context1) : base(1, 0) {
             this.mapItems1 = mapItems1;
             this.context1 = context1;
         }
         public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
             haxe.lang.Function cb = __fn_dyn1 == haxe.lang.Runtime.undefined ? (haxe.lang.Function)(object)__fn_float1 : (haxe.lang.Function)__fn_dyn1;
-            evtedor.battle.BattleConverter.getStateHeroes(context1, mapItems1, cb);
+            global::evtedor.BattleConverter.getStateHeroes(context1, mapItems1, cb);
             return null;
         }
     }
@@ -77,14 +77,14 @@ namespace evtedor.modules {
     /// </summary>
     public class BattleModule_startBattleReportBattle_144__Fun : haxe.lang.Function {
         public object mapItems3;
-        public evtedor.core.Context context3;
-        public BattleModule_startBattleReportBattle_144__Fun(object mapItems3, evtedor.core.Context context3) : base(1, 0) {
+        public global::evtedor.Context context3;
+        public BattleModule_startBattleReportBattle_144__Fun(object mapItems3, global::evtedor.Context context3) : base(1, 0) {
             this.mapItems3 = mapItems3;
             this.context3 = context3;
         }
         public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
             haxe.lang.Function cb = __fn_dyn1 == haxe.lang.Runtime.undefined ? (haxe.lang.Function)(object)__fn_float1 : (haxe.lang.Function)__fn_dyn1;
-            evtedor.battle.BattleConverter.getStateHeroes(context3, mapItems3, cb);
+            global::evtedor.BattleConverter.getStateHeroes(context3, mapItems3, cb);
             return null;
         }
     }
@@ -94,14 +94,14 @@ namespace evtedor.modules {
     /// </summary>
     public class BattleModule_startClanWarFirstPeriodBattle_166__Fun_0 : haxe.lang.Function {
         public object mapItems1;
-        public evtedor.core.Context context1;
-        public BattleModule_startClanWarFirstPeriodBattle_166__Fun_0(object mapItems1, evtedor.core.Context context1) : base(1, 0) {
+        public global::evtedor.Context context1;
+        public BattleModule_startClanWarFirstPeriodBattle_166__Fun_0(object mapItems1, global::evtedor.Context context1) : base(1, 0) {
             this.mapItems1 = mapItems1;
             this.context1 = context1;
         }
         public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
             haxe.lang.Function cb = __fn_dyn1 == haxe.lang.Runtime.undefined ? (haxe.lang.Function)(object)__fn_float1 : (haxe.lang.Function)__fn_dyn1;
-            evtedor.battle.BattleConverter.getStateHeroes(context1, mapItems1, cb);
+            global::evtedor.BattleConverter.getStateHeroes(context1, mapItems1, cb);
             return null;
         }
     }
@@ -112,14 +112,14 @@ namespace evtedor.modules {
     /// </summary>
     public class BattleModule_startClanWarFirstPeriodBattle_166__Fun : haxe.lang.Function {
         public object mapItems3;
-        public evtedor.core.Context context3;
-        public BattleModule_startClanWarFirstPeriodBattle_166__Fun(object mapItems3, evtedor.core.Context context3) : base(1, 0) {
+        public global::evtedor.Context context3;
+        public BattleModule_startClanWarFirstPeriodBattle_166__Fun(object mapItems3, global::evtedor.Context context3) : base(1, 0) {
             this.mapItems3 = mapItems3;
             this.context3 = context3;
         }
         public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
             haxe.lang.Function cb = __fn_dyn1 == haxe.lang.Runtime.undefined ? (haxe.lang.Function)(object)__fn_float1 : (haxe.lang.Function)__fn_dyn1;
-            evtedor.battle.BattleConverter.getStateHeroes(context3, mapItems3, cb);
+            global::evtedor.BattleConverter.getStateHeroes(context3, mapItems3, cb);
             return null;
         }
     }
@@ -130,14 +130,14 @@ namespace evtedor.modules {
     /// </summary>
     public class BattleModule_startNpcChainBattle_189__Fun : haxe.lang.Function {
         public object mapItems3;
-        public evtedor.core.Context context1;
-        public BattleModule_startNpcChainBattle_189__Fun(object mapItems3, evtedor.core.Context context1) : base(1, 0) {
+        public global::evtedor.Context context1;
+        public BattleModule_startNpcChainBattle_189__Fun(object mapItems3, global::evtedor.Context context1) : base(1, 0) {
             this.mapItems3 = mapItems3;
             this.context1 = context1;
         }
         public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
             haxe.lang.Function cb = __fn_dyn1 == haxe.lang.Runtime.undefined ? (haxe.lang.Function)(object)__fn_float1 : (haxe.lang.Function)__fn_dyn1;
-            evtedor.battle.BattleConverter.getStateHeroes(context1, mapItems3, cb);
+            global::evtedor.BattleConverter.getStateHeroes(context1, mapItems3, cb);
             return null;
         }
     }

@@ -115,7 +115,7 @@ namespace evtedor.modules {
 						#line 67 "src/evtedor/modules/BlackMarketModule.hx"
 						// Charged in the "real" resource. A failed spend throws before any state
 						// is written, so the old lots stay.
-						this.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (cost) )), evtedor.modules.ResourceChangeReason.BlackMarketRefresh(newRefreshNumber), ((object) (false) ), default(object));
+						this.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (cost) )), global::evtedor.ResourceChangeReason.BlackMarketRefresh(newRefreshNumber), ((object) (false) ), default(object));
 					}
 					else if (( time >= global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(blackMarketStateFromSave, "autoRefreshTime", 798162009, true)) )) {
 						#line 70 "src/evtedor/modules/BlackMarketModule.hx"
@@ -238,13 +238,13 @@ namespace evtedor.modules {
 					// unit, the second 10, and the third and later 20.
 					int reputationCost = global::haxe.lang.Runtime.toInt(( ( ( reputationCostMultiplier > ( reputationCostArray.length - 1 ) ) ) ? (reputationCostArray[( reputationCostArray.length - 1 )]) : (reputationCostArray[reputationCostMultiplier]) ));
 					#line 125 "src/evtedor/modules/BlackMarketModule.hx"
-					object reason = evtedor.modules.ResourceChangeReason.BlackMarketBuying(id);
+					object reason = global::evtedor.ResourceChangeReason.BlackMarketBuying(id);
 					#line 125 "src/evtedor/modules/BlackMarketModule.hx"
 					object progressionNotifications = null;
 					#line 129 "src/evtedor/modules/BlackMarketModule.hx"
 					// A whole call is priced at one tier multiplied by count. itemsSold rises by
 					// only one per call, whatever the count.
-					this.player.spendReputation(evtedor.modules.ResourceTools.mul(reputationCost, count), reason, spendReal);
+					this.player.spendReputation(global::evtedor.ResourceTools.mul(reputationCost, count), reason, spendReal);
 					#line 131 "src/evtedor/modules/BlackMarketModule.hx"
 					object resourceCost = lotDefinition;
 					{
@@ -257,11 +257,11 @@ namespace evtedor.modules {
 							#line 135 "src/evtedor/modules/BlackMarketModule.hx"
 							object costItem = ( (( reputationCostMultiplier > ( costArray.length - 1 ) )) ? (costArray[( costArray.length - 1 )]) : (costArray[reputationCostMultiplier]) );
 							#line 135 "src/evtedor/modules/BlackMarketModule.hx"
-							object costReason = evtedor.modules.ResourceChangeReason.BlackMarketBuying(id);
+							object costReason = global::evtedor.ResourceChangeReason.BlackMarketBuying(id);
 							#line 135 "src/evtedor/modules/BlackMarketModule.hx"
 							object costSpendReal = spendReal;
 							#line 137 "src/evtedor/modules/BlackMarketModule.hx"
-							this.player.spendResources(evtedor.modules.ResourceTools.mul(costItem, count), costReason, costSpendReal, default(object));
+							this.player.spendResources(global::evtedor.ResourceTools.mul(costItem, count), costReason, costSpendReal, default(object));
 						}
 					}
 					#line 141 "src/evtedor/modules/BlackMarketModule.hx"
@@ -288,7 +288,7 @@ namespace evtedor.modules {
 							#line 170 "src/evtedor/modules/BlackMarketModule.hx"
 							object consumableId = global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(lotDefinition, "id", 23515, true), "consumable", 1612784803, true);
 							#line 170 "src/evtedor/modules/BlackMarketModule.hx"
-							object consumableReason = evtedor.modules.ResourceChangeReason.BlackMarketBuying(id);
+							object consumableReason = global::evtedor.ResourceChangeReason.BlackMarketBuying(id);
 							#line 172 "src/evtedor/modules/BlackMarketModule.hx"
 							this.consumables.addOneConsumable(global::haxe.lang.Runtime.toString(consumableId), count, consumableReason);
 							#line 172 "src/evtedor/modules/BlackMarketModule.hx"

@@ -105,7 +105,7 @@ namespace evtedor.modules {
 				// When free is true, the buyCost charge is skipped.
 				if ( ! (free) ) {
 					#line 44 "src/evtedor/modules/BuffsModule.hx"
-					object reason = evtedor.modules.ResourceChangeReason.BuffActivate(buffId);
+					object reason = global::evtedor.ResourceChangeReason.BuffActivate(buffId);
 					#line 44 "src/evtedor/modules/BuffsModule.hx"
 					this.player.spendResources(global::haxe.lang.Runtime.getField(buffDefinition, "buyCost", 185780403, true), reason, default(object), default(object));
 				}

@@ -7,14 +7,14 @@ namespace evtedor.modules {
         }
         
         
-        public ClanModule(global::evtedor.modules.Context ctx) {
+        public ClanModule(global::evtedor.Context ctx) {
             unchecked {
                 global::evtedor.modules.ClanModule.__hx_ctor_evtedor_modules_ClanModule(this, ctx);
             }
         }
         
         
-        protected static void __hx_ctor_evtedor_modules_ClanModule(global::evtedor.modules.ClanModule __hx_this, global::evtedor.modules.Context ctx) {
+        protected static void __hx_ctor_evtedor_modules_ClanModule(global::evtedor.modules.ClanModule __hx_this, global::evtedor.Context ctx) {
             unchecked {
                 global::haxe.root.Array clanHeroBoostConsumableAdded = null;
                 clanHeroBoostConsumableAdded = new global::haxe.root.Array(new object[]{});
@@ -28,7 +28,7 @@ namespace evtedor.modules {
         }
         
         
-        public global::evtedor.modules.Context context;
+        public global::evtedor.Context context;
         
         public global::evtedor.modules.player.LevelProvider levelProvider;
         
@@ -162,7 +162,7 @@ namespace evtedor.modules {
                 }
                 
                 this.context.modules.transaction.changes.push(global::evtedor.core.Change.ClientEvent(global::evtedor.client.ClientEvent.ClanCreated(clan, join)));
-                this.context.modules.commandEvents.events.push(((object) (global::evtedor.modules.Event.JoinClan) ));
+                this.context.modules.commandEvents.events.push(((object) (global::evtedor.Event.JoinClan) ));
             }
         }
         
@@ -372,9 +372,9 @@ namespace evtedor.modules {
                     oldSquadUnitsCost = ((object) (ResourceTools.sub(refund, global::haxe.lang.Runtime.getField(recruitInfo, "cost", 1103412813, true))) );
                 }
                 
-                this.context.modules.player.spendResources(recruit, ((object) (global::evtedor.modules.ResourceChangeReason.ClanSquadRecruit(unitId)) ), ((object) (spendReal) ), default(object));
+                this.context.modules.player.spendResources(recruit, ((object) (global::evtedor.ResourceChangeReason.ClanSquadRecruit(unitId)) ), ((object) (spendReal) ), default(object));
                 if ((oldSquadUnitsCost != null)) {
-                    this.context.modules.player.addResources(oldSquadUnitsCost, ((object) (global::evtedor.modules.ResourceChangeReason.ClanSquadRecruit(unitId)) ));
+                    this.context.modules.player.addResources(oldSquadUnitsCost, ((object) (global::evtedor.ResourceChangeReason.ClanSquadRecruit(unitId)) ));
                 }
                 
                 global::haxe.root.Array path = new global::haxe.root.Array(new object[]{"self", "clanWarSquads", global::haxe.root.Std.@string(((object) (attackId) )), global::haxe.root.Std.@string(((object) (squadId) )), "units"});
@@ -426,7 +426,7 @@ namespace evtedor.modules {
                     
                     case 427267567:
                     {
-                        this.context = ((global::evtedor.modules.Context) (value) );
+                        this.context = ((global::evtedor.Context) (value) );
                         return value;
                     }
                     

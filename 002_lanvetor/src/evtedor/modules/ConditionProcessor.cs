@@ -15,13 +15,13 @@ namespace evtedor.modules
 		}
 		
 		
-		public ConditionProcessor(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.CommandEvents commandEvents)
+		public ConditionProcessor(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.CommandEvents commandEvents)
 		{
 			global::evtedor.modules.ConditionProcessor.__hx_ctor_evtedor_modules_ConditionProcessor(this, storage, defs, commandEvents);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_ConditionProcessor(global::evtedor.modules.ConditionProcessor __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.CommandEvents commandEvents)
+		protected static void __hx_ctor_evtedor_modules_ConditionProcessor(global::evtedor.modules.ConditionProcessor __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.CommandEvents commandEvents)
 		{
 			__hx_this.storage = storage;
 			__hx_this.defs = defs;
@@ -37,7 +37,7 @@ namespace evtedor.modules
 		public global::evtedor.core.DefStorage defs;
 
 
-		public global::evtedor.modules.CommandEvents commandEvents;
+		public global::evtedor.CommandEvents commandEvents;
 
 
 		/// <summary>
@@ -51,8 +51,8 @@ namespace evtedor.modules
 				int next = 0;
 				global::haxe.root.Array events = this.commandEvents.events;
 				while (( next < events.length )) {
-					global::evtedor.modules.Event e = ((global::evtedor.modules.Event) (events.__get(next++)) );
-					if (! global::haxe.lang.Runtime.toBool(callback.__hx_invoke1_o(((double) (0) ), ((global::evtedor.modules.ConditionResult) (check.__hx_invoke1_o(((double) (0) ), ((global::evtedor.modules.Event) (e) )) )) )) ) {
+					global::evtedor.Event e = ((global::evtedor.Event) (events.__get(next++)) );
+					if (! global::haxe.lang.Runtime.toBool(callback.__hx_invoke1_o(((double) (0) ), ((global::evtedor.modules.ConditionResult) (check.__hx_invoke1_o(((double) (0) ), ((global::evtedor.Event) (e) )) )) )) ) {
 						break;
 					}
 					
@@ -377,7 +377,7 @@ namespace evtedor.modules
 			{
 				case 1147190980:
 				{
-					this.commandEvents = ((global::evtedor.modules.CommandEvents) (value) );
+					this.commandEvents = ((global::evtedor.CommandEvents) (value) );
 					return value;
 				}
 				

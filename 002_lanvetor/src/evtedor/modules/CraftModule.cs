@@ -8,7 +8,7 @@ namespace evtedor.modules {
 		}
 		
 		
-		public    CraftModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.PlayerModule player, global::evtedor.modules.StateMapStorage mapStorage, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.modules.CommandEvents commandEvents, global::evtedor.modules.ResourceExchangeModule resourceExchange, global::evtedor.modules.SalesModule sales) {
+		public    CraftModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.PlayerModule player, global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.CommandEvents commandEvents, global::evtedor.modules.ResourceExchangeModule resourceExchange, global::evtedor.modules.SalesModule sales) {
 			global::evtedor.modules.CraftModule.__hx_ctor_evtedor_modules_CraftModule(this, storage, defs, player, mapStorage, restrictions, commandEvents, resourceExchange, sales);
 		}
 		
@@ -17,7 +17,7 @@ namespace evtedor.modules {
 		/// Shared constructor body so both the typed constructor and reflective creation end with
 		/// the same field values.
 		/// </summary>
-		protected static   void __hx_ctor_evtedor_modules_CraftModule(global::evtedor.modules.CraftModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.PlayerModule player, global::evtedor.modules.StateMapStorage mapStorage, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.modules.CommandEvents commandEvents, global::evtedor.modules.ResourceExchangeModule resourceExchange, global::evtedor.modules.SalesModule sales) {
+		protected static   void __hx_ctor_evtedor_modules_CraftModule(global::evtedor.modules.CraftModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.PlayerModule player, global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.CommandEvents commandEvents, global::evtedor.modules.ResourceExchangeModule resourceExchange, global::evtedor.modules.SalesModule sales) {
 			__hx_this.storage = storage;
 			__hx_this.defs = defs;
 			__hx_this.player = player;
@@ -35,11 +35,11 @@ namespace evtedor.modules {
 		
 		public global::evtedor.modules.PlayerModule player;
 		
-		public global::evtedor.modules.StateMapStorage mapStorage;
+		public global::evtedor.StateMapStorage mapStorage;
 		
 		public global::evtedor.modules.RestrictionsModule restrictions;
 		
-		public global::evtedor.modules.CommandEvents commandEvents;
+		public global::evtedor.CommandEvents commandEvents;
 		
 		public global::evtedor.modules.ResourceExchangeModule resourceExchange;
 		
@@ -79,7 +79,7 @@ namespace evtedor.modules {
 				
 				case 1147190980:
 				{
-					this.commandEvents = ((global::evtedor.modules.CommandEvents) (value) );
+					this.commandEvents = ((global::evtedor.CommandEvents) (value) );
 					return value;
 				}
 				
@@ -93,7 +93,7 @@ namespace evtedor.modules {
 				
 				case 1698285567:
 				{
-					this.mapStorage = ((global::evtedor.modules.StateMapStorage) (value) );
+					this.mapStorage = ((global::evtedor.StateMapStorage) (value) );
 					return value;
 				}
 				

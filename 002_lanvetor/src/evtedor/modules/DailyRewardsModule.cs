@@ -209,7 +209,7 @@ namespace evtedor.modules {
 					reward.push(consumableReward);
 					// The quantity goes into the result as stored, but is truncated to an int when
 					// granted.
-					_this.consumables.addOneConsumable(((string) (consumableId) ), ((int) (global::haxe.lang.Runtime.toDouble(consumableQuantity)) ), global::evtedor.modules.ResourceChangeReason.DailyReward);
+					_this.consumables.addOneConsumable(((string) (consumableId) ), ((int) (global::haxe.lang.Runtime.toDouble(consumableQuantity)) ), global::evtedor.ResourceChangeReason.DailyReward);
 				}
 				
 			}
@@ -230,7 +230,7 @@ namespace evtedor.modules {
 			
 			object value7 = global::haxe.lang.Runtime.getField(value1, "resources", 967890917, true);
 			if (( value7 != default(object) )) {
-				_this.player.addResources(value7, global::evtedor.modules.ResourceChangeReason.DailyReward);
+				_this.player.addResources(value7, global::evtedor.ResourceChangeReason.DailyReward);
 			}
 			
 			object value8 = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);

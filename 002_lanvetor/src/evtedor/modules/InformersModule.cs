@@ -193,7 +193,7 @@ namespace evtedor.modules {
 				}
 				object resources = global::haxe.lang.Runtime.getField(reward, "resources", 967890917, true);
 				if (( resources != null )) {
-					global::haxe.lang.Runtime.setField(reward, "resources", 967890917, global::ResourceTools.mul(resources, global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(def, "rewardMultiplier", 2099529680, true))));
+					global::haxe.lang.Runtime.setField(reward, "resources", 967890917, global::evtedor.ResourceTools.mul(resources, global::haxe.lang.Runtime.toDouble(global::haxe.lang.Runtime.getField(def, "rewardMultiplier", 2099529680, true))));
 				}
 				if (!( shouldSetConsumables )) {
 					return reward;
@@ -377,7 +377,7 @@ namespace evtedor.modules {
 				// All held informers are consumed as the base spawns. From here on, isMaxInformers
 				// is false and the stored baseCellId blocks new drops.
 				if (( informerCount != null )) {
-					thiz.consumables.removeConsumables(global::haxe.root._DynamicObject.DynamicObject_Impl_.make(consumableId, ((object) (global::haxe.lang.Runtime.toInt(informerCount)) )), global::ResourceChangeReason.InformantReset("InformantBaseSpawn"));
+					thiz.consumables.removeConsumables(global::haxe.root._DynamicObject.DynamicObject_Impl_.make(consumableId, ((object) (global::haxe.lang.Runtime.toInt(informerCount)) )), global::evtedor.ResourceChangeReason.InformantReset("InformantBaseSpawn"));
 				}
 			}
 		}
@@ -486,7 +486,7 @@ namespace evtedor.modules {
 				object boostConsumables = ( (self1 == null) ? ((object) (null)) : global::haxe.lang.Runtime.getField(self1, "heroBoostConsumables", 758636583, true) );
 				object informerCount = ( (boostConsumables == null) ? ((object) (null)) : global::haxe.root.Reflect.field(boostConsumables, global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(def, "informersConsumableId", 391731803, true))) );
 				if (( informerCount != null )) {
-					this.consumables.removeConsumables(global::haxe.root._DynamicObject.DynamicObject_Impl_.make(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(def, "informersConsumableId", 391731803, true)), ((object) (global::haxe.lang.Runtime.toInt(informerCount)) )), global::ResourceChangeReason.InformantReset("InformantEventReset"));
+					this.consumables.removeConsumables(global::haxe.root._DynamicObject.DynamicObject_Impl_.make(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(def, "informersConsumableId", 391731803, true)), ((object) (global::haxe.lang.Runtime.toInt(informerCount)) )), global::evtedor.ResourceChangeReason.InformantReset("InformantEventReset"));
 				}
 			}
 		}

@@ -17,7 +17,7 @@ namespace evtedor.modules {
 		/// Normal constructor. It stores the context and registers a listener on mapStorage
 		/// changes.
 		/// </summary>
-		public MapModule(global::evtedor.modules.Context context) {
+		public MapModule(global::evtedor.Context context) {
 			unchecked {
 				#line 6 "src/evtedor/modules/MapModule.hx"
 				global::evtedor.modules.MapModule.__hx_ctor_evtedor_modules_MapModule(this, context);
@@ -30,7 +30,7 @@ namespace evtedor.modules {
 		/// Runs once per instance. Constructing MapModule twice on the same context adds a second
 		/// CommandPostLevelListener to mapStorage.changeHandler.
 		/// </summary>
-		protected static void __hx_ctor_evtedor_modules_MapModule(global::evtedor.modules.MapModule __hx_this, global::evtedor.modules.Context context) {
+		protected static void __hx_ctor_evtedor_modules_MapModule(global::evtedor.modules.MapModule __hx_this, global::evtedor.Context context) {
 			unchecked {
 				#line 7 "src/evtedor/modules/MapModule.hx"
 				__hx_this.context = context;
@@ -94,7 +94,7 @@ namespace evtedor.modules {
 					#line 33 "src/evtedor/modules/MapModule.hx"
 					// If levelNum is past the end of the mine definition's levels array, this
 					// lookup does not find a level.
-					buildCost = ((object) (global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.modules.CastTools.to_MineDef(mapItemDef), "levels", 609205871, true)) ).__get(levelNum), "buildCost", 1644229787, true)) );
+					buildCost = ((object) (global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.to_MineDef(mapItemDef), "levels", 609205871, true)) ).__get(levelNum), "buildCost", 1644229787, true)) );
 				}
 				
 				#line 37 "src/evtedor/modules/MapModule.hx"
@@ -104,7 +104,7 @@ namespace evtedor.modules {
 				#line 38 "src/evtedor/modules/MapModule.hx"
 				if (materialBuildCost != null) {
 					#line 38 "src/evtedor/modules/MapModule.hx"
-					this.context.modules.consumables.spendConsumables(materialBuildCost, global::evtedor.modules.ResourceChangeReason.MapItemBuildStart(defId, levelNum), spendReal);
+					this.context.modules.consumables.spendConsumables(materialBuildCost, global::evtedor.ResourceChangeReason.MapItemBuildStart(defId, levelNum), spendReal);
 				}
 				
 				#line 40 "src/evtedor/modules/MapModule.hx"
@@ -150,7 +150,7 @@ namespace evtedor.modules {
 				}
 				
 				#line 53 "src/evtedor/modules/MapModule.hx"
-				global::evtedor.modules.MapStorage mapStorage = this.context.modules.mapStorage;
+				global::evtedor.MapStorage mapStorage = this.context.modules.mapStorage;
 				#line 53 "src/evtedor/modules/MapModule.hx"
 				int x = ((int) (global::haxe.lang.Runtime.getField_f(coords, "x", 120, true)) );
 				#line 53 "src/evtedor/modules/MapModule.hx"
@@ -240,7 +240,7 @@ namespace evtedor.modules {
 					#line 71 "src/evtedor/modules/MapModule.hx"
 					 ++_g;
 					#line 72 "src/evtedor/modules/MapModule.hx"
-					object tmp2 = global::evtedor.modules.CastTools.as_HeroTomb(global::haxe.root.Reflect.field(items, itemId));
+					object tmp2 = global::evtedor.CastTools.as_HeroTomb(global::haxe.root.Reflect.field(items, itemId));
 					#line 72 "src/evtedor/modules/MapModule.hx"
 					object tomb = ((object) (tmp2) );
 					#line 73 "src/evtedor/modules/MapModule.hx"
@@ -257,13 +257,13 @@ namespace evtedor.modules {
 					#line 77 "src/evtedor/modules/MapModule.hx"
 					object reward = ((object) (global::haxe.lang.Runtime.getField(tmp3, "tombReward", 499873055, true)) );
 					#line 78 "src/evtedor/modules/MapModule.hx"
-					this.context.modules.player.addOneResource("real", global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(reward, "real")), global::evtedor.modules.ResourceChangeReason.HeroTombCollect(((int) (global::haxe.lang.Runtime.getField_f(tomb, "fuse", 1136979873, true)) )));
+					this.context.modules.player.addOneResource("real", global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(reward, "real")), global::evtedor.ResourceChangeReason.HeroTombCollect(((int) (global::haxe.lang.Runtime.getField_f(tomb, "fuse", 1136979873, true)) )));
 					#line 80 "src/evtedor/modules/MapModule.hx"
 					// The item is deleted while the loop is still running. This works because the
 					// loop walks a key list that was copied before the loop began.
 					this.context.modules.mapStorage.deleteItem(global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(itemId)));
 					#line 81 "src/evtedor/modules/MapModule.hx"
-					this.context.modules.commandEvents.events.push(((object) (global::evtedor.modules.Event.CollectHeroTomb(((int) (global::haxe.lang.Runtime.getField_f(tomb, "fuse", 1136979873, true)) ))) ));
+					this.context.modules.commandEvents.events.push(((object) (global::evtedor.Event.CollectHeroTomb(((int) (global::haxe.lang.Runtime.getField_f(tomb, "fuse", 1136979873, true)) ))) ));
 				}
 				
 			}
@@ -276,7 +276,7 @@ namespace evtedor.modules {
 		/// both the resources and the duration into real currency, and can apply a discount from
 		/// the first sale in the upgrades slot.
 		/// </summary>
-		public virtual void spendUpgradeCost(string defId, object cost, global::evtedor.modules.ResourceChangeReason reason, double duration, bool instant, bool spendReal, string type, object newLevel) {
+		public virtual void spendUpgradeCost(string defId, object cost, global::evtedor.ResourceChangeReason reason, double duration, bool instant, bool spendReal, string type, object newLevel) {
 			unchecked {
 				#line 85 "src/evtedor/modules/MapModule.hx"
 				if (instant) {
@@ -337,7 +337,7 @@ namespace evtedor.modules {
 									}
 									
 									#line 109 "src/evtedor/modules/MapModule.hx"
-									reason = global::evtedor.modules.ResourceChangeReason.MapItemUpgradeInstant(defId, numGroup, num);
+									reason = global::evtedor.ResourceChangeReason.MapItemUpgradeInstant(defId, numGroup, num);
 								}
 								
 							}
@@ -369,7 +369,7 @@ namespace evtedor.modules {
 		/// instant build pays resources plus time in real; otherwise cost is spent with spendReal
 		/// as passed in. defId and newLevel are not used here.
 		/// </summary>
-		public virtual void spendCost(string defId, object cost, global::evtedor.modules.ResourceChangeReason reason, double duration, bool instant, bool spendReal, string type, object newLevel) {
+		public virtual void spendCost(string defId, object cost, global::evtedor.ResourceChangeReason reason, double duration, bool instant, bool spendReal, string type, object newLevel) {
 			unchecked {
 				#line 122 "src/evtedor/modules/MapModule.hx"
 				if (instant) {
@@ -531,7 +531,7 @@ namespace evtedor.modules {
 				// reference, so reading defId afterwards still works.
 				this.context.modules.mapStorage.deleteItem(itemId);
 				#line 168 "src/evtedor/modules/MapModule.hx"
-				global::evtedor.modules.ResourceChangeReason reason = global::evtedor.modules.ResourceChangeReason.ObstacleClear(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(mapItem, "defId", 1461859584, true)));
+				global::evtedor.ResourceChangeReason reason = global::evtedor.ResourceChangeReason.ObstacleClear(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(mapItem, "defId", 1461859584, true)));
 				#line 168 "src/evtedor/modules/MapModule.hx"
 				this.context.modules.player.addResources(global::haxe.lang.Runtime.getField(this.context.defs._get(new global::haxe.root.Array(new object[]{((object) ("commonVariables") ), ((object) ("clearTransientMapItemDebrisValues") )})), "reward", 186260335, true), reason);
 			}
@@ -606,7 +606,7 @@ namespace evtedor.modules {
 				#line 184 "src/evtedor/modules/MapModule.hx"
 				// Refund = cost * actionMultipliers.abortRefund.mapItemUpgradeAbortRefund.
 				// Example: a factor of 0.5 on a cost of 1000 gold returns 500 gold.
-				this.context.modules.player.addResources(global::evtedor.modules.ResourceTools.mul(cost, global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(tmp6, "abortRefund", 1814480968, true), "mapItemUpgradeAbortRefund", 1604728507, true)), global::evtedor.modules.ResourceChangeReason.MapItemUpgradeAbort(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(mapItem, "defId", 1461859584, true))));
+				this.context.modules.player.addResources(global::evtedor.ResourceTools.mul(cost, global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(tmp6, "abortRefund", 1814480968, true), "mapItemUpgradeAbortRefund", 1604728507, true)), global::evtedor.ResourceChangeReason.MapItemUpgradeAbort(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(mapItem, "defId", 1461859584, true))));
 				#line 187 "src/evtedor/modules/MapModule.hx"
 				// The item goes back to idle with startTime = time, so production restarts from
 				// the moment of the abort.
@@ -622,7 +622,7 @@ namespace evtedor.modules {
 		/// Moves one item to (x, y) in the given mapStorage. Throws if the item is missing or if
 		/// its new rectangle overlaps any other item.
 		/// </summary>
-		public virtual void moveItem(global::evtedor.modules.MapStorage mapStorage, int itemId, int x, int y) {
+		public virtual void moveItem(global::evtedor.MapStorage mapStorage, int itemId, int x, int y) {
 			unchecked {
 				#line 192 "src/evtedor/modules/MapModule.hx"
 				object tmp = mapStorage.getRoot();
@@ -724,7 +724,7 @@ namespace evtedor.modules {
 		/// Moves two items to new positions at the same time. This lets them trade places even
 		/// though each one's target overlaps where the other is now.
 		/// </summary>
-		public virtual void swapItems(global::evtedor.modules.MapStorage mapStorage, int itemId1, int x1, int y1, int itemId2, int x2, int y2) {
+		public virtual void swapItems(global::evtedor.MapStorage mapStorage, int itemId1, int x1, int y1, int itemId2, int x2, int y2) {
 			unchecked {
 				#line 216 "src/evtedor/modules/MapModule.hx"
 				object tmp = mapStorage.getRoot();
@@ -912,7 +912,7 @@ namespace evtedor.modules {
 				}
 				
 				#line 250 "src/evtedor/modules/MapModule.hx"
-				object resGeneratorDef = ((object) (global::evtedor.modules.CastTools.as_ResGeneratorDef(mapItemDef)) );
+				object resGeneratorDef = ((object) (global::evtedor.CastTools.as_ResGeneratorDef(mapItemDef)) );
 				#line 251 "src/evtedor/modules/MapModule.hx"
 				if (resGeneratorDef == default(object)) {
 					#line 252 "src/evtedor/modules/MapModule.hx"
@@ -960,7 +960,7 @@ namespace evtedor.modules {
 					#line 270 "src/evtedor/modules/MapModule.hx"
 					object capacity = ((object) (global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(mapItemLevelDef, "capacity", 1136329018, true), resource)) );
 					#line 272 "src/evtedor/modules/MapModule.hx"
-					object accumulatedBonus = global::haxe.lang.Runtime.getField(global::evtedor.modules.CastTools.as_ResGenerator(mapItem), "accumulatedBonus", 1245937341, true);
+					object accumulatedBonus = global::haxe.lang.Runtime.getField(global::evtedor.CastTools.as_ResGenerator(mapItem), "accumulatedBonus", 1245937341, true);
 					#line 272 "src/evtedor/modules/MapModule.hx"
 					object accumulatedBonusDynamic = ( (( accumulatedBonus != null )) ? (accumulatedBonus) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}))) ) );
 					#line 273 "src/evtedor/modules/MapModule.hx"
@@ -1130,7 +1130,7 @@ namespace evtedor.modules {
 				}
 				
 				#line 332 "src/evtedor/modules/MapModule.hx"
-				this.context.modules.player.addResources(additionalRate, global::evtedor.modules.ResourceChangeReason.Production(defId));
+				this.context.modules.player.addResources(additionalRate, global::evtedor.ResourceChangeReason.Production(defId));
 				#line 335 "src/evtedor/modules/MapModule.hx"
 				// accumulatedBonus has now been paid in, so it is cleared to avoid paying it twice
 				// on the next collection.
@@ -1197,7 +1197,7 @@ namespace evtedor.modules {
 					#line 352 "src/evtedor/modules/MapModule.hx"
 					object m = global::haxe.root.Reflect.field(items, key);
 					#line 353 "src/evtedor/modules/MapModule.hx"
-					if (( global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.modules.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(m, "defId", 1461859584, true))))) == "TrainingCampDef" )) {
+					if (( global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(m, "defId", 1461859584, true))))) == "TrainingCampDef" )) {
 						#line 354 "src/evtedor/modules/MapModule.hx"
 						return global::haxe.root.Reflect.field(items, key);
 					}
@@ -1245,7 +1245,7 @@ namespace evtedor.modules {
 					#line 363 "src/evtedor/modules/MapModule.hx"
 					object m = global::haxe.root.Reflect.field(items, key);
 					#line 364 "src/evtedor/modules/MapModule.hx"
-					if (( global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.modules.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(m, "defId", 1461859584, true))))) == "AirportDef" )) {
+					if (( global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(m, "defId", 1461859584, true))))) == "AirportDef" )) {
 						#line 365 "src/evtedor/modules/MapModule.hx"
 						return global::haxe.root.Reflect.field(items, key);
 					}
@@ -1293,7 +1293,7 @@ namespace evtedor.modules {
 					#line 374 "src/evtedor/modules/MapModule.hx"
 					object m = global::haxe.root.Reflect.field(items, key);
 					#line 375 "src/evtedor/modules/MapModule.hx"
-					if (( global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.modules.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(m, "defId", 1461859584, true))))) == "WorkshopDef" )) {
+					if (( global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(m, "defId", 1461859584, true))))) == "WorkshopDef" )) {
 						#line 376 "src/evtedor/modules/MapModule.hx"
 						return global::haxe.root.Reflect.field(items, key);
 					}
@@ -1451,7 +1451,7 @@ namespace evtedor.modules {
 							#line 408 "src/evtedor/modules/MapModule.hx"
 							location = global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(location1, "npc"));
 						}
-						else if (( global::evtedor.modules.CastTools.as_GlobalMapCellMineDef(mapCellDef) != null )) {
+						else if (( global::evtedor.CastTools.as_GlobalMapCellMineDef(mapCellDef) != null )) {
 							#line 409 "src/evtedor/modules/MapModule.hx"
 							location = global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(location1, goal));
 						}
@@ -1658,7 +1658,7 @@ namespace evtedor.modules {
 					}
 					
 					#line 457 "src/evtedor/modules/MapModule.hx"
-					object resGeneratorDef = ((object) (global::evtedor.modules.CastTools.as_ResGeneratorDef(mapItemDef)) );
+					object resGeneratorDef = ((object) (global::evtedor.CastTools.as_ResGeneratorDef(mapItemDef)) );
 					#line 459 "src/evtedor/modules/MapModule.hx"
 					// Items that are still being built, and items that are not generators, keep
 					// their state.
@@ -1802,7 +1802,7 @@ namespace evtedor.modules {
 				#line 869 "src/evtedor/modules/MapModule.hx"
 				// Only the storage loss is removed here. Contract and dock losses are applied by
 				// their own modules and only added into the returned totals.
-				this.context.modules.player.removeResources(totalPlundered, global::evtedor.modules.ResourceChangeReason.BattleLoss);
+				this.context.modules.player.removeResources(totalPlundered, global::evtedor.ResourceChangeReason.BattleLoss);
 				#line 871 "src/evtedor/modules/MapModule.hx"
 				object contractsPlunderings = this.context.modules.contracts.applyPlundering(percents);
 				#line 872 "src/evtedor/modules/MapModule.hx"
@@ -1911,7 +1911,7 @@ namespace evtedor.modules {
 					}
 					
 					#line 904 "src/evtedor/modules/MapModule.hx"
-					object safeBoxDef = ((object) (global::evtedor.modules.CastTools.as_SafeBoxDef(mapItemDef)) );
+					object safeBoxDef = ((object) (global::evtedor.CastTools.as_SafeBoxDef(mapItemDef)) );
 					#line 905 "src/evtedor/modules/MapModule.hx"
 					if (( ( safeBoxDef != default(object) ) && ( global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(mapItem, "state", 67859985, true), "stateId", 912399436, true)) != "building" ) )) {
 						#line 906 "src/evtedor/modules/MapModule.hx"
@@ -2415,7 +2415,7 @@ namespace evtedor.modules {
 					#line 1174 "src/evtedor/modules/MapModule.hx"
 					global::haxe.Log.trace.__hx_invoke2_o(((double) (0) ), ( "selected: " + newDefId ), ((double) (0) ), ((global::haxe.lang.DynamicObject) (new global::haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{"AddNewDefense", "evtedor.modules.MapModule", "MapModule.hx"}, new int[]{1981972957}, new double[]{726}))) );
 					#line 1176 "src/evtedor/modules/MapModule.hx"
-					global::evtedor.modules.MapStorage mapStorage = this.context.modules.mapStorage;
+					global::evtedor.MapStorage mapStorage = this.context.modules.mapStorage;
 					#line 1176 "src/evtedor/modules/MapModule.hx"
 					int size = ((int) (global::haxe.lang.Runtime.getField_f(tempDef, "size", 1280549057, true)) );
 					#line 1177 "src/evtedor/modules/MapModule.hx"
@@ -2548,7 +2548,7 @@ namespace evtedor.modules {
 				#line 1 "src/evtedor/modules/MapModule.hx"
 				if (( __temp_hash156 == 427267567 )) {
 					#line 1 "src/evtedor/modules/MapModule.hx"
-					this.context = ((global::evtedor.modules.Context) (value) );
+					this.context = ((global::evtedor.Context) (value) );
 					#line 1 "src/evtedor/modules/MapModule.hx"
 					return value;
 				}
@@ -2718,13 +2718,13 @@ namespace evtedor.modules {
 				}
 				else if (( __temp_hash158 == 1912976971 )) {
 					#line 84 "src/evtedor/modules/MapModule.hx"
-					this.spendUpgradeCost(global::haxe.lang.Runtime.toString(dynargs[0]), dynargs[1], ((global::evtedor.modules.ResourceChangeReason) (dynargs[2]) ), global::haxe.lang.Runtime.toDouble(dynargs[3]), global::haxe.lang.Runtime.toBool(dynargs[4]), global::haxe.lang.Runtime.toBool(dynargs[5]), global::haxe.lang.Runtime.toString(dynargs[6]), dynargs[7]);
+					this.spendUpgradeCost(global::haxe.lang.Runtime.toString(dynargs[0]), dynargs[1], ((global::evtedor.ResourceChangeReason) (dynargs[2]) ), global::haxe.lang.Runtime.toDouble(dynargs[3]), global::haxe.lang.Runtime.toBool(dynargs[4]), global::haxe.lang.Runtime.toBool(dynargs[5]), global::haxe.lang.Runtime.toString(dynargs[6]), dynargs[7]);
 					#line 84 "src/evtedor/modules/MapModule.hx"
 					return null;
 				}
 				else if (( __temp_hash158 == 1819119819 )) {
 					#line 121 "src/evtedor/modules/MapModule.hx"
-					this.spendCost(global::haxe.lang.Runtime.toString(dynargs[0]), dynargs[1], ((global::evtedor.modules.ResourceChangeReason) (dynargs[2]) ), global::haxe.lang.Runtime.toDouble(dynargs[3]), global::haxe.lang.Runtime.toBool(dynargs[4]), global::haxe.lang.Runtime.toBool(dynargs[5]), global::haxe.lang.Runtime.toString(dynargs[6]), dynargs[7]);
+					this.spendCost(global::haxe.lang.Runtime.toString(dynargs[0]), dynargs[1], ((global::evtedor.ResourceChangeReason) (dynargs[2]) ), global::haxe.lang.Runtime.toDouble(dynargs[3]), global::haxe.lang.Runtime.toBool(dynargs[4]), global::haxe.lang.Runtime.toBool(dynargs[5]), global::haxe.lang.Runtime.toString(dynargs[6]), dynargs[7]);
 					#line 121 "src/evtedor/modules/MapModule.hx"
 					return null;
 				}
@@ -2778,13 +2778,13 @@ namespace evtedor.modules {
 				}
 				else if (( __temp_hash158 == 1752641732 )) {
 					#line 191 "src/evtedor/modules/MapModule.hx"
-					this.moveItem(((global::evtedor.modules.MapStorage) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), global::haxe.lang.Runtime.toInt(dynargs[2]), global::haxe.lang.Runtime.toInt(dynargs[3]));
+					this.moveItem(((global::evtedor.MapStorage) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), global::haxe.lang.Runtime.toInt(dynargs[2]), global::haxe.lang.Runtime.toInt(dynargs[3]));
 					#line 191 "src/evtedor/modules/MapModule.hx"
 					return null;
 				}
 				else if (( __temp_hash158 == 934919277 )) {
 					#line 214 "src/evtedor/modules/MapModule.hx"
-					this.swapItems(((global::evtedor.modules.MapStorage) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), global::haxe.lang.Runtime.toInt(dynargs[2]), global::haxe.lang.Runtime.toInt(dynargs[3]), global::haxe.lang.Runtime.toInt(dynargs[4]), global::haxe.lang.Runtime.toInt(dynargs[5]), global::haxe.lang.Runtime.toInt(dynargs[6]));
+					this.swapItems(((global::evtedor.MapStorage) (dynargs[0]) ), global::haxe.lang.Runtime.toInt(dynargs[1]), global::haxe.lang.Runtime.toInt(dynargs[2]), global::haxe.lang.Runtime.toInt(dynargs[3]), global::haxe.lang.Runtime.toInt(dynargs[4]), global::haxe.lang.Runtime.toInt(dynargs[5]), global::haxe.lang.Runtime.toInt(dynargs[6]));
 					#line 214 "src/evtedor/modules/MapModule.hx"
 					return null;
 				}
@@ -2856,7 +2856,7 @@ namespace evtedor.modules {
 		}
 		
 		
-		public global::evtedor.modules.Context context;
+		public global::evtedor.Context context;
 		
 	}
 }

@@ -8,20 +8,20 @@ namespace evtedor.modules
 		{
 		}
 		
-		public MissionsModule(global::evtedor.modules.Context context, global::evtedor.modules.ConditionProcessor conditions)
+		public MissionsModule(global::evtedor.Context context, global::evtedor.modules.ConditionProcessor conditions)
 		{
 			global::evtedor.modules.MissionsModule.__hx_ctor_evtedor_modules_MissionsModule(this, context, conditions);
 		}
 		
 		
-		protected static   void __hx_ctor_evtedor_modules_MissionsModule(global::evtedor.modules.MissionsModule __hx_this, global::evtedor.modules.Context context, global::evtedor.modules.ConditionProcessor conditions)
+		protected static   void __hx_ctor_evtedor_modules_MissionsModule(global::evtedor.modules.MissionsModule __hx_this, global::evtedor.Context context, global::evtedor.modules.ConditionProcessor conditions)
 		{
 			__hx_this.context = context;
 			__hx_this.conditions = conditions;
 		}
 		
 		
-		public  global::evtedor.modules.Context context;
+		public  global::evtedor.Context context;
 		
 		public  global::evtedor.modules.ConditionProcessor conditions;
 		
@@ -697,7 +697,7 @@ namespace evtedor.modules
 			// The price is computed from the state before the quest is completed; reading it
 			// afterwards would give the minimum of 1.
 			int price = this.calculateSkipCost(missionType);
-			global::evtedor.modules.ResourceChangeReason reason = global::evtedor.modules.ResourceChangeReason.SkipMissionQuest(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(curQuestType1, "defId", 1461859584, true)), global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(curQuestType1, "difficulty", 1200508475, true)), ((int) (global::haxe.lang.Runtime.getField_f(curMission, "currentStageIndex", 1754951949, true)) ));
+			global::evtedor.ResourceChangeReason reason = global::evtedor.ResourceChangeReason.SkipMissionQuest(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(curQuestType1, "defId", 1461859584, true)), global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(curQuestType1, "difficulty", 1200508475, true)), ((int) (global::haxe.lang.Runtime.getField_f(curMission, "currentStageIndex", 1754951949, true)) ));
 			// Resources are spent before progress is written, so a failed spend leaves the quest
 			// unchanged.
 			this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (price) )), reason, ((object) (false) ), default(object));
@@ -1059,7 +1059,7 @@ namespace evtedor.modules
 				case "resource":
 				{
 					object resource = global::haxe.lang.Runtime.getField(reward, "resource", 312499406, true);
-					this.context.modules.player.addOneResource(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(resource, "type", 1292432058, true)), ((int) (global::haxe.lang.Runtime.getField_f(resource, "amount", 1426264536, true)) ), global::evtedor.modules.ResourceChangeReason.QuestReward(resultString));
+					this.context.modules.player.addOneResource(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(resource, "type", 1292432058, true)), ((int) (global::haxe.lang.Runtime.getField_f(resource, "amount", 1426264536, true)) ), global::evtedor.ResourceChangeReason.QuestReward(resultString));
 					object result1 = default(object);
 					string _temp_type_1 = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(resource, "type", 1292432058, true));
 					int _temp_amount_1 = ((int) (global::haxe.lang.Runtime.getField_f(resource, "amount", 1426264536, true)) );
@@ -1077,7 +1077,7 @@ namespace evtedor.modules
 			
 			object questReputationReward = global::haxe.lang.Runtime.getField(curQuestType, "reputationReward", 940830856, true);
 			if (questReputationReward != default(object)) {
-				_gthis.context.modules.player.addReputation(global::haxe.root._DynamicObject.DynamicObject_Impl_.make(repType, ((object) (global::haxe.lang.Runtime.toInt(questReputationReward)) )), global::evtedor.modules.ResourceChangeReason.QuestReward(resultString));
+				_gthis.context.modules.player.addReputation(global::haxe.root._DynamicObject.DynamicObject_Impl_.make(repType, ((object) (global::haxe.lang.Runtime.toInt(questReputationReward)) )), global::evtedor.ResourceChangeReason.QuestReward(resultString));
 			}
 			
 			object self1 = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
@@ -1152,7 +1152,7 @@ namespace evtedor.modules
 					this.updateRegularMission(time, curMissions, default(object));
 				}
 				
-				this.context.modules.commandEvents.events.push(global::evtedor.modules.Event.FinishMission);
+				this.context.modules.commandEvents.events.push(global::evtedor.Event.FinishMission);
 			}
 			else {
 				this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "missions", "currentMissions", missionType, "currentStageIndex"}), ((object) ((((int) (global::haxe.lang.Runtime.getField_f(curMission, "currentStageIndex", 1754951949, true)) ) + 1)) ));
@@ -1322,7 +1322,7 @@ namespace evtedor.modules
 			// Deletion happens after the optional collection, because collection reads the mission
 			// from storage.
 			this.context.storage._delete(new global::haxe.root.Array(new object[]{"self", "missions", "currentMissions", missionType}));
-			this.context.modules.commandEvents.events.push(global::evtedor.modules.Event.CompleteMission(missionDefId));
+			this.context.modules.commandEvents.events.push(global::evtedor.Event.CompleteMission(missionDefId));
 			return result;
 		}
 		
@@ -1583,7 +1583,7 @@ namespace evtedor.modules
 					
 					case 427267567:
 					{
-						this.context = ((global::evtedor.modules.Context) (value) );
+						this.context = ((global::evtedor.Context) (value) );
 						return value;
 					}
 					

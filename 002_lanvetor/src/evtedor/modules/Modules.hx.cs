@@ -166,11 +166,11 @@ namespace evtedor.modules {
 				// One command event hub is created here and shared by obstacles, consumables,
 				// lotteries, chests, research, conditions, tournament, craft and battle results.
 				// Replacing it later would leave those modules on the old instance.
-				this.commandEvents = new global::evtedor.modules.CommandEvents();
+				this.commandEvents = new global::evtedor.CommandEvents();
 				#line 76 "Modules/Modules.hx"
 				// The map storage wraps the raw storage and is shared by perks, obstacles, units,
 				// advices, ads, craft, map layouts, statues and headhunting.
-				this.mapStorage = new global::evtedor.modules.StateMapStorage(storage, context);
+				this.mapStorage = new global::evtedor.StateMapStorage(storage, context);
 				#line 77 "Modules/Modules.hx"
 				this.random = new global::evtedor.modules.RandomModule(storage);
 				#line 78 "Modules/Modules.hx"

@@ -19,22 +19,22 @@ namespace evtedor.modules
 		
 		public global::evtedor.modules.PlayerModule player;
 		
-		public global::evtedor.modules.StateMapStorage mapStorage;
+		public global::evtedor.StateMapStorage mapStorage;
 		
-		public global::evtedor.modules.CommandEvents commandEvents;
+		public global::evtedor.CommandEvents commandEvents;
 		
 		public ObstaclesModule(global::haxe.lang.EmptyObject empty)
 		{
 		}
 		
 		
-		public ObstaclesModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.modules.PlayerModule player, global::evtedor.modules.StateMapStorage mapStorage, global::evtedor.modules.CommandEvents commandEvents)
+		public ObstaclesModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.modules.PlayerModule player, global::evtedor.StateMapStorage mapStorage, global::evtedor.CommandEvents commandEvents)
 		{
 			global::evtedor.modules.ObstaclesModule.__hx_ctor_evtedor_modules_ObstaclesModule(this, storage, defs, restrictions, player, mapStorage, commandEvents);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_ObstaclesModule(global::evtedor.modules.ObstaclesModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.modules.PlayerModule player, global::evtedor.modules.StateMapStorage mapStorage, global::evtedor.modules.CommandEvents commandEvents)
+		protected static void __hx_ctor_evtedor_modules_ObstaclesModule(global::evtedor.modules.ObstaclesModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.modules.PlayerModule player, global::evtedor.StateMapStorage mapStorage, global::evtedor.CommandEvents commandEvents)
 		{
 			__hx_this.storage = storage;
 			__hx_this.defs = defs;
@@ -82,7 +82,7 @@ namespace evtedor.modules
 			}
 			// One reason object is shared by the spend and the reward, so both changes are logged
 			// under the same obstacle defId.
-			global::evtedor.modules.ResourceChangeReason changeReason = global::evtedor.modules.ResourceChangeReason.ObstacleClear(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item1, "defId", 1461859584, true)));
+			global::evtedor.ResourceChangeReason changeReason = global::evtedor.ResourceChangeReason.ObstacleClear(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item1, "defId", 1461859584, true)));
 			// Cost is spent before the reward is added; if spending throws, no reward is paid and
 			// the item stays on the map.
 			this.player.spendResources(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(levelDef, "clear", 1213952397, true), "cost", 1103412813, true), changeReason, spendReal, null);
@@ -90,7 +90,7 @@ namespace evtedor.modules
 			// The item is deleted only after resources settle, and defId was already read from
 			// item1, which is still held for the event below.
 			this.mapStorage.deleteItem(itemId);
-			this.commandEvents.events.push(global::evtedor.modules.Event.ClearObstacle(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item1, "defId", 1461859584, true))));
+			this.commandEvents.events.push(global::evtedor.Event.ClearObstacle(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item1, "defId", 1461859584, true))));
 		}
 		
 		
@@ -104,14 +104,14 @@ namespace evtedor.modules
 			{
 				case 1147190980:
 				{
-					this.commandEvents = ((global::evtedor.modules.CommandEvents) (@value) );
+					this.commandEvents = ((global::evtedor.CommandEvents) (@value) );
 					return @value;
 				}
 				
 				
 				case 1698285567:
 				{
-					this.mapStorage = ((global::evtedor.modules.StateMapStorage) (@value) );
+					this.mapStorage = ((global::evtedor.StateMapStorage) (@value) );
 					return @value;
 				}
 				

@@ -23,7 +23,7 @@ namespace evtedor.modules
 
         public global::evtedor.modules.RestrictionsModule restrictions;
 
-        public global::evtedor.modules.StateMapStorage mapStorage;
+        public global::evtedor.StateMapStorage mapStorage;
 
         public global::evtedor.core.TransactionManager serverCommands;
 
@@ -49,7 +49,7 @@ namespace evtedor.modules
             global::evtedor.modules.TimeZoneModule timeZone,
             global::evtedor.modules.PlayerModule player,
             global::evtedor.modules.RestrictionsModule restrictions,
-            global::evtedor.modules.StateMapStorage mapStorage,
+            global::evtedor.StateMapStorage mapStorage,
             global::evtedor.core.TransactionManager serverCommands,
             global::evtedor.modules.heroes.HeroesModule heroes,
             global::evtedor.modules.chests.ChestsModule chests,
@@ -61,7 +61,7 @@ namespace evtedor.modules
             OffersModule.__hx_ctor_evtedor_modules_OffersModule(this, storage, defs, random, timeZone, player, restrictions, mapStorage, serverCommands, heroes, chests, consumables, heroAbilities, clientEvents, statReporter);
         }
 
-        protected static void __hx_ctor_evtedor_modules_OffersModule(global::evtedor.modules.OffersModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.TimeZoneModule timeZone, global::evtedor.modules.PlayerModule player, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.modules.StateMapStorage mapStorage, global::evtedor.core.TransactionManager serverCommands, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.chests.ChestsModule chests, global::evtedor.modules.ConsumablesModule consumables, global::evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, global::evtedor.core.TransactionManager clientEvents, global::evtedor.core.TransactionManager statReporter)
+        protected static void __hx_ctor_evtedor_modules_OffersModule(global::evtedor.modules.OffersModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.TimeZoneModule timeZone, global::evtedor.modules.PlayerModule player, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.StateMapStorage mapStorage, global::evtedor.core.TransactionManager serverCommands, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.chests.ChestsModule chests, global::evtedor.modules.ConsumablesModule consumables, global::evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, global::evtedor.core.TransactionManager clientEvents, global::evtedor.core.TransactionManager statReporter)
         {
             __hx_this.storage = storage;
             __hx_this.defs = defs;
@@ -121,7 +121,7 @@ namespace evtedor.modules
 
             // Resources are granted before nextCollectTime is written. If a later step throws, the
             // resources are already added but the collect time stays unchanged.
-            this.player.addResources(global::haxe.lang.Runtime.getField(subscription, "dailyResources", 229881036, true), global::evtedor.modules.ResourceChangeReason.SubscriptionReward);
+            this.player.addResources(global::haxe.lang.Runtime.getField(subscription, "dailyResources", 229881036, true), global::evtedor.ResourceChangeReason.SubscriptionReward);
             string bonusChest = null;
             string bonus = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(subscription, "bonus", 922183327, true));
             if (bonus != null)
@@ -1072,7 +1072,7 @@ namespace evtedor.modules
 
                 case 1698285567:
                 {
-                    this.mapStorage = (global::evtedor.modules.StateMapStorage)value;
+                    this.mapStorage = (global::evtedor.StateMapStorage)value;
                     return value;
                 }
 

@@ -135,7 +135,7 @@ namespace evtedor.modules {
 			}
 			
 			// Items whose definition is not a resource storage are ignored.
-			object storageDef = global::evtedor.modules.CastTools.as_ResourceStorageBaseDef(def);
+			object storageDef = global::evtedor.CastTools.as_ResourceStorageBaseDef(def);
 			if ((storageDef == default(object))) {
 				return;
 			}
@@ -146,7 +146,7 @@ namespace evtedor.modules {
 			object limits = ( (( self != default(object) )) ? (global::haxe.lang.Runtime.getField(self, "resourceLimits", 404853830, true)) : (default(object)) );
 			// The capacity for the item's level is added to the limits, and the result is written
 			// back through storage._set.
-			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourceLimits"}), global::evtedor.modules.ResourceTools.add(( (( limits != default(object) )) ? (limits) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
+			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourceLimits"}), global::evtedor.ResourceTools.add(( (( limits != default(object) )) ? (limits) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
 		}
 		
 		
@@ -168,14 +168,14 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:827: characters 19-56)");
 			}
 			
-			object storageDef = global::evtedor.modules.CastTools.as_ResourceStorageBaseDef(def);
+			object storageDef = global::evtedor.CastTools.as_ResourceStorageBaseDef(def);
 			if ((storageDef == default(object))) {
 				return;
 			}
 			
 			object self = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
 			object limits = ( (( self != default(object) )) ? (global::haxe.lang.Runtime.getField(self, "resourceLimits", 404853830, true)) : (default(object)) );
-			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourceLimits"}), global::evtedor.modules.ResourceTools.sub(( (( limits != default(object) )) ? (limits) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
+			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourceLimits"}), global::evtedor.ResourceTools.sub(( (( limits != default(object) )) ? (limits) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
 		}
 		
 		
@@ -193,7 +193,7 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:836: characters 19-56)");
 			}
 			
-			object storageDef = global::evtedor.modules.CastTools.as_ResourceStorageBaseDef(def);
+			object storageDef = global::evtedor.CastTools.as_ResourceStorageBaseDef(def);
 			if ((storageDef == default(object))) {
 				return;
 			}
@@ -203,7 +203,7 @@ namespace evtedor.modules {
 			// The old level's capacity is subtracted before the new level's capacity is added. For
 			// example, going from capacity 500 to 800 with limits at 1500 gives 1500 - 500 + 800 =
 			// 1800.
-			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourceLimits"}), global::evtedor.modules.ResourceTools.add(global::evtedor.modules.ResourceTools.sub(( (( limits != default(object) )) ? (limits) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageDef, "levels", 609205871, true)) ).__get(oldLevel), "capacity", 1136329018, true)), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
+			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourceLimits"}), global::evtedor.ResourceTools.add(global::evtedor.ResourceTools.sub(( (( limits != default(object) )) ? (limits) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageDef, "levels", 609205871, true)) ).__get(oldLevel), "capacity", 1136329018, true)), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
 		}
 		
 		
@@ -225,14 +225,14 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:848: characters 19-56)");
 			}
 			
-			object storageDef = global::evtedor.modules.CastTools.as_ResourceStorageBaseDef(def);
+			object storageDef = global::evtedor.CastTools.as_ResourceStorageBaseDef(def);
 			if ((storageDef == default(object))) {
 				return;
 			}
 			
 			object self = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
 			object limits = ( (( self != default(object) )) ? (global::haxe.lang.Runtime.getField(self, "resourceLimits", 404853830, true)) : (default(object)) );
-			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourceLimits"}), global::evtedor.modules.ResourceTools.add(( (( limits != default(object) )) ? (limits) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
+			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourceLimits"}), global::evtedor.ResourceTools.add(( (( limits != default(object) )) ? (limits) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(storageDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "capacity", 1136329018, true)));
 		}
 		
 		

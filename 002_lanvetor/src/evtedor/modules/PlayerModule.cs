@@ -8,7 +8,7 @@ namespace evtedor.modules
     /// </summary>
     public class PlayerModule : global::haxe.lang.HxObject, global::haxe.lang.IHxObject, global::evtedor.modules.player.LevelProvider, global::evtedor.modules.player.CurrentLevelProvider
     {
-        public global::evtedor.modules.Context context;
+        public global::evtedor.Context context;
 
         public global::evtedor.modules.player.PlayerLevelProvider levelProvider;
 
@@ -22,13 +22,13 @@ namespace evtedor.modules
         }
 
 
-        public PlayerModule(global::evtedor.modules.Context context)
+        public PlayerModule(global::evtedor.Context context)
         {
             global::evtedor.modules.PlayerModule.__hx_ctor_evtedor_modules_PlayerModule(this, context);
         }
 
 
-        protected static void __hx_ctor_evtedor_modules_PlayerModule(global::evtedor.modules.PlayerModule __hx_this, global::evtedor.modules.Context context)
+        protected static void __hx_ctor_evtedor_modules_PlayerModule(global::evtedor.modules.PlayerModule __hx_this, global::evtedor.Context context)
         {
             __hx_this.context = context;
             __hx_this.levelChanged = new global::haxe.root.Array(new object[]{});
@@ -236,7 +236,7 @@ namespace evtedor.modules
                         // Every entry in "levels" must have a "mapItems" def, or this throws. Only
                         // headquarters and safe-box defs add capacity; any other building is
                         // looked up again and then ignored.
-                        object headquarters = global::evtedor.modules.CastTools.as_HeadquartersDef(def);
+                        object headquarters = global::evtedor.CastTools.as_HeadquartersDef(def);
                         if (( headquarters != null ))
                         {
                             // The building's level from storage is used directly as the index into
@@ -257,7 +257,7 @@ namespace evtedor.modules
                                 throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:135: characters 34-76)");
                             }
 
-                            object depository = global::evtedor.modules.CastTools.as_SafeBoxDef(def1);
+                            object depository = global::evtedor.CastTools.as_SafeBoxDef(def1);
                             if (( depository != null ))
                             {
                                 object capacity1 = global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(depository, "levels", 609205871, true)) ).__get(global::haxe.lang.Runtime.toInt(lvl)), "capacity", 1136329018, true);
@@ -314,13 +314,13 @@ namespace evtedor.modules
         }
 
 
-        public virtual object createResourceChangeStat(global::evtedor.modules.ResourceChangeReason reason)
+        public virtual object createResourceChangeStat(global::evtedor.ResourceChangeReason reason)
         {
             return global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_._new(this.context.storage, this, reason);
         }
 
 
-        public virtual void spendResources(object resources, global::evtedor.modules.ResourceChangeReason reason, object spendReal, string clanwarId)
+        public virtual void spendResources(object resources, global::evtedor.ResourceChangeReason reason, object spendReal, string clanwarId)
         {
             object stat = this.createResourceChangeStat(reason);
             // missingResources is null when everything is covered, so the purchase branch runs
@@ -354,7 +354,7 @@ namespace evtedor.modules
                     {
                         string resName = global::haxe.lang.Runtime.toString(_g.__get(_g1));
                         ++_g1;
-                        object gold = this.createResourceChangeStat(global::evtedor.modules.ResourceChangeReason.PurchaseByGold(resName));
+                        object gold = this.createResourceChangeStat(global::evtedor.ResourceChangeReason.PurchaseByGold(resName));
                         if (( clanwarId != null ))
                         {
                             global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.setClanWarId(gold, clanwarId);
@@ -439,7 +439,7 @@ namespace evtedor.modules
         }
 
 
-        public virtual void removeResources(object resources, global::evtedor.modules.ResourceChangeReason reason)
+        public virtual void removeResources(object resources, global::evtedor.ResourceChangeReason reason)
         {
             object stat = this.createResourceChangeStat(reason);
             // true makes the stat record the amounts actually removed, which can be lower than
@@ -497,12 +497,12 @@ namespace evtedor.modules
             }
 
             this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "player", "resources", resourceName}), ((object) (updated) ));
-            this.context.modules.commandEvents.events.push(global::evtedor.modules.Event.SpendResource(resourceName, amount));
+            this.context.modules.commandEvents.events.push(global::evtedor.Event.SpendResource(resourceName, amount));
             return ( playerValue - updated );
         }
 
 
-        public virtual void addResources(object resources, global::evtedor.modules.ResourceChangeReason source)
+        public virtual void addResources(object resources, global::evtedor.ResourceChangeReason source)
         {
             object stat = this.createResourceChangeStat(source);
             {
@@ -531,7 +531,7 @@ namespace evtedor.modules
         }
 
 
-        public virtual int addOneResource(string resourceName, int amount, global::evtedor.modules.ResourceChangeReason source)
+        public virtual int addOneResource(string resourceName, int amount, global::evtedor.ResourceChangeReason source)
         {
             object stat = this.createResourceChangeStat(source);
             int value = this.addResource(resourceName, amount, source);
@@ -553,7 +553,7 @@ namespace evtedor.modules
         }
 
 
-        public virtual int addResource(string resourceName, int amount, global::evtedor.modules.ResourceChangeReason source)
+        public virtual int addResource(string resourceName, int amount, global::evtedor.ResourceChangeReason source)
         {
             object self = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
             object player = ( (self != null) ? global::haxe.lang.Runtime.getField(self, "player", 934865761, true) : null );
@@ -579,7 +579,7 @@ namespace evtedor.modules
             // nothing was gained, and no second gain event is sent.
             if (( source._hx_index == 37 ))
             {
-                this.context.modules.commandEvents.events.push(global::evtedor.modules.Event.GainResource(resourceName, amount, source));
+                this.context.modules.commandEvents.events.push(global::evtedor.Event.GainResource(resourceName, amount, source));
                 sendAmount = false;
             }
             else
@@ -592,7 +592,7 @@ namespace evtedor.modules
             int gained = ( updated - playerValue );
             if ((( gained > 0 ) && sendAmount))
             {
-                this.context.modules.commandEvents.events.push(global::evtedor.modules.Event.GainResource(resourceName, gained, source));
+                this.context.modules.commandEvents.events.push(global::evtedor.Event.GainResource(resourceName, gained, source));
             }
             else
             {
@@ -611,7 +611,7 @@ namespace evtedor.modules
         }
 
 
-        public virtual void addReputation(object reputation, global::evtedor.modules.ResourceChangeReason reason)
+        public virtual void addReputation(object reputation, global::evtedor.ResourceChangeReason reason)
         {
             object stat = this.createResourceChangeStat(reason);
             {
@@ -636,7 +636,7 @@ namespace evtedor.modules
                     }
 
                     this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "reputation", repType}), ((object) (sum) ));
-                    this.context.modules.commandEvents.events.push(global::evtedor.modules.Event.GainReputation(repType, ( sum - playerValue )));
+                    this.context.modules.commandEvents.events.push(global::evtedor.Event.GainReputation(repType, ( sum - playerValue )));
                     global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.receiveItem(stat, repType, "reputation", global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(reputation, repType)));
                 }
                 
@@ -681,7 +681,7 @@ namespace evtedor.modules
 
             // A reputation type absent from the headquarters level's "reputationLimits" gives a
             // null value. How toInt converts that decides the limit.
-            object value = global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.modules.CastTools.as_HeadquartersDef(def), "levels", 609205871, true)) ).__get(headquartersLevel), "reputationLimits", 418646513, true), type);
+            object value = global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.as_HeadquartersDef(def), "levels", 609205871, true)) ).__get(headquartersLevel), "reputationLimits", 418646513, true), type);
             object self1 = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
             object levelsObj1 = ( (self1 != null) ? global::haxe.lang.Runtime.getField(self1, "levels", 609205871, true) : null );
             object blackMarket = ( (levelsObj1 != null) ?global::haxe.root.Reflect.field(levelsObj1, "blackMarket") : null );
@@ -695,14 +695,14 @@ namespace evtedor.modules
                     throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:305: characters 31-91)");
                 }
 
-                value = ( global::haxe.lang.Runtime.toInt(value) + global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.modules.CastTools.as_BlackMarketDef(def1), "levels", 609205871, true)) ).__get(global::haxe.lang.Runtime.toInt(blackMarket)), "reputationLimits", 418646513, true), type)) );
+                value = ( global::haxe.lang.Runtime.toInt(value) + global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.as_BlackMarketDef(def1), "levels", 609205871, true)) ).__get(global::haxe.lang.Runtime.toInt(blackMarket)), "reputationLimits", 418646513, true), type)) );
             }
 
             return global::haxe.lang.Runtime.toInt(value);
         }
 
 
-        public virtual void spendReputation(object reputationCost, global::evtedor.modules.ResourceChangeReason reason, bool spendReal)
+        public virtual void spendReputation(object reputationCost, global::evtedor.ResourceChangeReason reason, bool spendReal)
         {
             object self = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
             object reputationValue = ( (self != null) ? global::haxe.lang.Runtime.getField(self, "reputation", 1779036217, true) : null );
@@ -740,7 +740,7 @@ namespace evtedor.modules
                             throw global::haxe.lang.HaxeException.wrap("Недостаточно реала для докупки ресурсов");
                         }
 
-                        object gold = this.createResourceChangeStat(global::evtedor.modules.ResourceChangeReason.PurchaseByGold(repType));
+                        object gold = this.createResourceChangeStat(global::evtedor.ResourceChangeReason.PurchaseByGold(repType));
                         global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.spendResource(gold, "real", goldAmount);
                         global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.receiveItem(gold, repType, "reputation", -( reputationLeft ));
                         global::evtedor.core.TransactionManager this2 = this.context.modules.transaction;
@@ -794,7 +794,7 @@ namespace evtedor.modules
         }
 
 
-        public virtual void addExp(int amount, global::evtedor.modules.ResourceChangeReason reason)
+        public virtual void addExp(int amount, global::evtedor.ResourceChangeReason reason)
         {
             object self = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
             object player = ( (self != null) ? global::haxe.lang.Runtime.getField(self, "player", 934865761, true) : null );
@@ -863,7 +863,7 @@ namespace evtedor.modules
             }
 
             this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "player", "rating"}), ((object) (newValue) ));
-            this.context.modules.commandEvents.events.push(global::evtedor.modules.Event.ChangeRating(( newValue - playerValue ), newValue));
+            this.context.modules.commandEvents.events.push(global::evtedor.Event.ChangeRating(( newValue - playerValue ), newValue));
         }
 
 
@@ -1048,7 +1048,7 @@ namespace evtedor.modules
             object cost = costs.__get(( ( limitResets >= costs.length ) ? ( costs.length - 1 ) : limitResets ));
             // spendReal is false, so a shortfall of the premium currency throws before the limit
             // is cleared or the counter is raised.
-            this.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (global::haxe.lang.Runtime.toInt(cost)) )), global::evtedor.modules.ResourceChangeReason.ClanLimitSkip, ((object) (false) ), null);
+            this.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (global::haxe.lang.Runtime.toInt(cost)) )), global::evtedor.ResourceChangeReason.ClanLimitSkip, ((object) (false) ), null);
             this.context.storage._delete(new global::haxe.root.Array(new object[]{"self", "clanDonateResources"}));
             this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "clanDonateLimitResets"}), ((object) (( limitResets + 1 )) ));
         }
@@ -1073,7 +1073,7 @@ namespace evtedor.modules
             {
                 // Whatever the storage cannot take stays in the dock. Everything else is moved out
                 // of it.
-                _gthis.setDockResources(_gthis.addResourcesGetOverhead(res, global::evtedor.modules.ResourceChangeReason.DockResources));
+                _gthis.setDockResources(_gthis.addResourcesGetOverhead(res, global::evtedor.ResourceChangeReason.DockResources));
             }
 
         }
@@ -1139,7 +1139,7 @@ namespace evtedor.modules
         }
 
 
-        public virtual object addResourcesGetOverhead(object reward, global::evtedor.modules.ResourceChangeReason reason)
+        public virtual object addResourcesGetOverhead(object reward, global::evtedor.ResourceChangeReason reason)
         {
             object overheadReward = new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
             object rewardAdded = new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
@@ -1182,7 +1182,7 @@ namespace evtedor.modules
         }
 
 
-        public virtual object addResourcesAddOverheadToDock(object resources, global::evtedor.modules.ResourceChangeReason reason)
+        public virtual object addResourcesAddOverheadToDock(object resources, global::evtedor.ResourceChangeReason reason)
         {
             object dockChanged = null;
             object self = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
@@ -1190,7 +1190,7 @@ namespace evtedor.modules
             // The current dock contents are copied first, so merging the new resources does not
             // change the stored dock object until setDockResources writes the result.
             object dockResources = global::evtedor.core.CopyObject.copyObjectDynamic(( (currentDockResources != null) ?currentDockResources : new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}) ));
-            dockResources = global::evtedor.modules.ResourceTools.add(dockResources, resources);
+            dockResources = global::evtedor.ResourceTools.add(dockResources, resources);
             // Dock contents and new resources are sent to the storage together. Only what the
             // storage cannot hold is left over for the dock.
             object dockOverhead = this.addResourcesGetOverhead(dockResources, reason);
@@ -1208,7 +1208,7 @@ namespace evtedor.modules
                 throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:697: characters 23-76)");
             }
 
-            object dock = global::evtedor.modules.CastTools.as_DockDef(dockDef);
+            object dock = global::evtedor.CastTools.as_DockDef(dockDef);
             object self1 = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
             object statValue = ( (self1 != null) ? global::haxe.lang.Runtime.getField(self1, "levels", 609205871, true) : null );
             object levels = ( (statValue != null) ?global::haxe.root.Reflect.field(statValue, "dock") : null );
@@ -1294,7 +1294,7 @@ namespace evtedor.modules
         }
 
 
-        public virtual global::haxe.root.Array recieveRewards(object reward, object rewardReason, global::evtedor.modules.ResourceChangeReason resourceChangeReason, bool resourcesToDock, double time)
+        public virtual global::haxe.root.Array recieveRewards(object reward, object rewardReason, global::evtedor.ResourceChangeReason resourceChangeReason, bool resourcesToDock, double time)
         {
             global::evtedor.modules.PlayerModule _gthis = this;
             global::haxe.root.Array rewardArray = new global::haxe.root.Array();
@@ -1460,7 +1460,7 @@ namespace evtedor.modules
         }
 
 
-        public virtual global::haxe.root.Array addRewards(object reward, object rewardReason, global::evtedor.modules.ResourceChangeReason resourceChangeReason, bool resourcesToDock, double time)
+        public virtual global::haxe.root.Array addRewards(object reward, object rewardReason, global::evtedor.ResourceChangeReason resourceChangeReason, bool resourcesToDock, double time)
         {
             // Every reward kind is still granted. Only the hero ids are returned.
             global::haxe.root.Array rewards = this.recieveRewards(reward, rewardReason, resourceChangeReason, resourcesToDock, time);
@@ -1513,7 +1513,7 @@ namespace evtedor.modules
 
                 case 427267567:
                 {
-                    this.context = ((global::evtedor.modules.Context) (value) );
+                    this.context = ((global::evtedor.Context) (value) );
                     return value;
                 }
 
@@ -1769,12 +1769,12 @@ namespace evtedor.modules
             {
                 case 323490307:
                 {
-                    return this.addRewards(dynargs[0], dynargs[1], ((global::evtedor.modules.ResourceChangeReason) (dynargs[2]) ), global::haxe.lang.Runtime.toBool(dynargs[3]), global::haxe.lang.Runtime.toDouble(dynargs[4]));
+                    return this.addRewards(dynargs[0], dynargs[1], ((global::evtedor.ResourceChangeReason) (dynargs[2]) ), global::haxe.lang.Runtime.toBool(dynargs[3]), global::haxe.lang.Runtime.toDouble(dynargs[4]));
                 }
 
                 case 553634825:
                 {
-                    return this.recieveRewards(dynargs[0], dynargs[1], ((global::evtedor.modules.ResourceChangeReason) (dynargs[2]) ), global::haxe.lang.Runtime.toBool(dynargs[3]), global::haxe.lang.Runtime.toDouble(dynargs[4]));
+                    return this.recieveRewards(dynargs[0], dynargs[1], ((global::evtedor.ResourceChangeReason) (dynargs[2]) ), global::haxe.lang.Runtime.toBool(dynargs[3]), global::haxe.lang.Runtime.toDouble(dynargs[4]));
                 }
 
                 case 28597492:
@@ -1790,12 +1790,12 @@ namespace evtedor.modules
 
                 case 1323301247:
                 {
-                    return this.addResourcesAddOverheadToDock(dynargs[0], ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+                    return this.addResourcesAddOverheadToDock(dynargs[0], ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
                 }
 
                 case 41909254:
                 {
-                    return this.addResourcesGetOverhead(dynargs[0], ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+                    return this.addResourcesGetOverhead(dynargs[0], ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
                 }
 
                 case 305885552:
@@ -1873,13 +1873,13 @@ namespace evtedor.modules
 
                 case 519970044:
                 {
-                    this.addExp(global::haxe.lang.Runtime.toInt(dynargs[0]), ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+                    this.addExp(global::haxe.lang.Runtime.toInt(dynargs[0]), ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
                     break;
                 }
 
                 case 363640119:
                 {
-                    this.spendReputation(dynargs[0], ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ), global::haxe.lang.Runtime.toBool(dynargs[2]));
+                    this.spendReputation(dynargs[0], ((global::evtedor.ResourceChangeReason) (dynargs[1]) ), global::haxe.lang.Runtime.toBool(dynargs[2]));
                     break;
                 }
 
@@ -1890,23 +1890,23 @@ namespace evtedor.modules
 
                 case 1414740410:
                 {
-                    this.addReputation(dynargs[0], ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+                    this.addReputation(dynargs[0], ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
                     break;
                 }
 
                 case 1140626447:
                 {
-                    return this.addResource(global::haxe.lang.Runtime.toString(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::evtedor.modules.ResourceChangeReason) (dynargs[2]) ));
+                    return this.addResource(global::haxe.lang.Runtime.toString(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::evtedor.ResourceChangeReason) (dynargs[2]) ));
                 }
 
                 case 1003983027:
                 {
-                    return this.addOneResource(global::haxe.lang.Runtime.toString(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::evtedor.modules.ResourceChangeReason) (dynargs[2]) ));
+                    return this.addOneResource(global::haxe.lang.Runtime.toString(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::evtedor.ResourceChangeReason) (dynargs[2]) ));
                 }
 
                 case 956627332:
                 {
-                    this.addResources(dynargs[0], ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+                    this.addResources(dynargs[0], ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
                     break;
                 }
 
@@ -1923,7 +1923,7 @@ namespace evtedor.modules
 
                 case 2060415745:
                 {
-                    this.removeResources(dynargs[0], ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ));
+                    this.removeResources(dynargs[0], ((global::evtedor.ResourceChangeReason) (dynargs[1]) ));
                     break;
                 }
 
@@ -1934,13 +1934,13 @@ namespace evtedor.modules
 
                 case 1086733479:
                 {
-                    this.spendResources(dynargs[0], ((global::evtedor.modules.ResourceChangeReason) (dynargs[1]) ), dynargs[2], global::haxe.lang.Runtime.toString(dynargs[3]));
+                    this.spendResources(dynargs[0], ((global::evtedor.ResourceChangeReason) (dynargs[1]) ), dynargs[2], global::haxe.lang.Runtime.toString(dynargs[3]));
                     break;
                 }
 
                 case 1740554734:
                 {
-                    return this.createResourceChangeStat(((global::evtedor.modules.ResourceChangeReason) (dynargs[0]) ));
+                    return this.createResourceChangeStat(((global::evtedor.ResourceChangeReason) (dynargs[0]) ));
                 }
 
                 case 905031812:

@@ -10,12 +10,12 @@ namespace evtedor.modules {
 		}
 		
 		
-		public PrizesModule(global::evtedor.modules.Context context) {
+		public PrizesModule(global::evtedor.Context context) {
 			global::evtedor.modules.PrizesModule.__hx_ctor_evtedor_modules_PrizesModule(this, context);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_PrizesModule(global::evtedor.modules.PrizesModule __hx_this, global::evtedor.modules.Context context) {
+		protected static void __hx_ctor_evtedor_modules_PrizesModule(global::evtedor.modules.PrizesModule __hx_this, global::evtedor.Context context) {
 			__hx_this.context = context;
 		}
 		
@@ -282,7 +282,7 @@ namespace evtedor.modules {
 				
 				case "heroBoostConsumable":{
 					object consumable = global::haxe.lang.Runtime.getField(choice, "heroBoostConsumable", 1380487884, true);
-					this.context.modules.consumables.addOneConsumable(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(consumable, "id", 23515, true)), ((int) (global::haxe.lang.Runtime.getField_f(consumable, "count", 1248019663, true)) ), global::evtedor.modules.ResourceChangeReason.VideoOfferReward("PrizePack"));
+					this.context.modules.consumables.addOneConsumable(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(consumable, "id", 23515, true)), ((int) (global::haxe.lang.Runtime.getField_f(consumable, "count", 1248019663, true)) ), global::evtedor.ResourceChangeReason.VideoOfferReward("PrizePack"));
 					break;
 				}
 				
@@ -302,9 +302,9 @@ namespace evtedor.modules {
 				
 				case "resource":{
 					object resource = global::haxe.lang.Runtime.getField(choice, "resource", 312499406, true);
-					int limitedOverhead = this.context.modules.player.addOneResource(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(resource, "id", 23515, true)), ((int) (global::haxe.lang.Runtime.getField_f(resource, "count", 1248019663, true)) ), global::evtedor.modules.ResourceChangeReason.VideoOfferReward("PrizePack"));
+					int limitedOverhead = this.context.modules.player.addOneResource(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(resource, "id", 23515, true)), ((int) (global::haxe.lang.Runtime.getField_f(resource, "count", 1248019663, true)) ), global::evtedor.ResourceChangeReason.VideoOfferReward("PrizePack"));
 					// The amount over the limit is sent to the dock rather than lost.
-					this.context.modules.player.addResourcesAddOverheadToDock(global::haxe.root._DynamicObject.DynamicObject_Impl_.make(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(resource, "id", 23515, true)), ((object) (limitedOverhead) )), global::evtedor.modules.ResourceChangeReason.VideoOfferReward("PrizePack"));
+					this.context.modules.player.addResourcesAddOverheadToDock(global::haxe.root._DynamicObject.DynamicObject_Impl_.make(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(resource, "id", 23515, true)), ((object) (limitedOverhead) )), global::evtedor.ResourceChangeReason.VideoOfferReward("PrizePack"));
 					return global::haxe.root._DynamicObject.DynamicObject_Impl_.make(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(resource, "id", 23515, true)), ((object) (limitedOverhead) ));
 				}
 				
@@ -321,7 +321,7 @@ namespace evtedor.modules {
 		
 		public override object __hx_setField(string field, int hash, object @value, bool handleProperties) {
 			if ((hash == 427267567)) {
-				this.context = ((global::evtedor.modules.Context) (@value) );
+				this.context = ((global::evtedor.Context) (@value) );
 				return @value;
 			}
 			
@@ -434,7 +434,7 @@ namespace evtedor.modules {
 		}
 		
 		
-		public global::evtedor.modules.Context context;
+		public global::evtedor.Context context;
 		
 	}
 }

@@ -45,7 +45,7 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:954: characters 19-56)");
 			}
 			
-			object generatorDef = global::evtedor.modules.CastTools.as_ResGeneratorDef(def);
+			object generatorDef = global::evtedor.CastTools.as_ResGeneratorDef(def);
 			if ((generatorDef == default(object))) {
 				return;
 			}
@@ -53,7 +53,7 @@ namespace evtedor.modules {
 			object self = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
 			// A missing self or resourcesRate starts from an empty resource set.
 			object rates = ( (( self != default(object) )) ? (global::haxe.lang.Runtime.getField(self, "resourcesRate", 162049381, true)) : (default(object)) );
-			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourcesRate"}), global::evtedor.modules.ResourceTools.add(( (( rates != default(object) )) ? (rates) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(generatorDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "rate", 1269060320, true)));
+			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourcesRate"}), global::evtedor.ResourceTools.add(( (( rates != default(object) )) ? (rates) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(generatorDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "rate", 1269060320, true)));
 		}
 		
 		
@@ -75,14 +75,14 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:966: characters 19-56)");
 			}
 			
-			object generatorDef = global::evtedor.modules.CastTools.as_ResGeneratorDef(def);
+			object generatorDef = global::evtedor.CastTools.as_ResGeneratorDef(def);
 			if ((generatorDef == default(object))) {
 				return;
 			}
 			
 			object self = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
 			object rates = ( (( self != default(object) )) ? (global::haxe.lang.Runtime.getField(self, "resourcesRate", 162049381, true)) : (default(object)) );
-			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourcesRate"}), global::evtedor.modules.ResourceTools.sub(( (( rates != default(object) )) ? (rates) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(generatorDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "rate", 1269060320, true)));
+			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourcesRate"}), global::evtedor.ResourceTools.sub(( (( rates != default(object) )) ? (rates) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(generatorDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "rate", 1269060320, true)));
 		}
 		
 		
@@ -99,7 +99,7 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:975: characters 19-56)");
 			}
 			
-			object generatorDef = global::evtedor.modules.CastTools.as_ResGeneratorDef(def);
+			object generatorDef = global::evtedor.CastTools.as_ResGeneratorDef(def);
 			if ((generatorDef == default(object))) {
 				return;
 			}
@@ -108,7 +108,7 @@ namespace evtedor.modules {
 			object rates = ( (( self != default(object) )) ? (global::haxe.lang.Runtime.getField(self, "resourcesRate", 162049381, true)) : (default(object)) );
 			// The old level's rate is swapped for the new one. For example, a rate of 20 rising to
 			// 35 with a total of 100 gives 100 - 20 + 35 = 115.
-			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourcesRate"}), global::evtedor.modules.ResourceTools.add(global::evtedor.modules.ResourceTools.sub(( (( rates != default(object) )) ? (rates) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(generatorDef, "levels", 609205871, true)) ).__get(oldLevel), "rate", 1269060320, true)), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(generatorDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "rate", 1269060320, true)));
+			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourcesRate"}), global::evtedor.ResourceTools.add(global::evtedor.ResourceTools.sub(( (( rates != default(object) )) ? (rates) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(generatorDef, "levels", 609205871, true)) ).__get(oldLevel), "rate", 1269060320, true)), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(generatorDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "rate", 1269060320, true)));
 		}
 		
 		
@@ -129,14 +129,14 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:987: characters 19-56)");
 			}
 			
-			object generatorDef = global::evtedor.modules.CastTools.as_ResGeneratorDef(def);
+			object generatorDef = global::evtedor.CastTools.as_ResGeneratorDef(def);
 			if ((generatorDef == default(object))) {
 				return;
 			}
 			
 			object self = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
 			object rates = ( (( self != default(object) )) ? (global::haxe.lang.Runtime.getField(self, "resourcesRate", 162049381, true)) : (default(object)) );
-			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourcesRate"}), global::evtedor.modules.ResourceTools.add(( (( rates != default(object) )) ? (rates) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(generatorDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "rate", 1269060320, true)));
+			this.storage._set(new global::haxe.root.Array<object>(new object[]{"self", "resourcesRate"}), global::evtedor.ResourceTools.add(( (( rates != default(object) )) ? (rates) : (((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{})) )) ), global::haxe.lang.Runtime.getField(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(generatorDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "rate", 1269060320, true)));
 		}
 		
 		

@@ -10,12 +10,12 @@ namespace evtedor.modules{
 		}
 		
 		
-		public    RestrictionsModule(global::Context context) {
+		public    RestrictionsModule(global::evtedor.Context context) {
 			global::evtedor.modules.RestrictionsModule.__hx_ctor_evtedor_modules_RestrictionsModule(this, context);
 		}
 		
 		
-		protected static   void __hx_ctor_evtedor_modules_RestrictionsModule(global::evtedor.modules.RestrictionsModule __hx_this, global::Context context) {
+		protected static   void __hx_ctor_evtedor_modules_RestrictionsModule(global::evtedor.modules.RestrictionsModule __hx_this, global::evtedor.Context context) {
 			__hx_this.@restrictions = new global::haxe.root.Array(new object[]{});
 			__hx_this.@context = context;
 		}
@@ -25,7 +25,7 @@ namespace evtedor.modules{
 		/// Registration order sets the order of evaluation, and therefore which message
 		/// ensureRestrictionsMet reports when several checks fail.
 		/// </summary>
-		public static   global::evtedor.modules.RestrictionsModule createDefault(global::Context context) {
+		public static   global::evtedor.modules.RestrictionsModule createDefault(global::evtedor.Context context) {
 			global::evtedor.modules.RestrictionsModule result = new global::evtedor.modules.RestrictionsModule(context);
 			result.addRestriction(new global::evtedor.modules.restrictions.BuildingsRestriction(context));
 			result.addRestriction(new global::evtedor.modules.restrictions.CaptureCellRestriction(context));
@@ -39,7 +39,7 @@ namespace evtedor.modules{
 		
 		public    global::haxe.root.Array restrictions;
 		
-		public    global::Context context;
+		public    global::evtedor.Context context;
 		
 		/// <summary>
 		/// Rejects adding the same checker instance twice; a different instance of the same class
@@ -117,7 +117,7 @@ namespace evtedor.modules{
 				switch (hash) {
 					case 427267567:
 					{
-						 return ( this.@context = ((global::Context) (value) ) );
+						 return ( this.@context = ((global::evtedor.Context) (value) ) );
 					}
 					
 					

@@ -949,7 +949,7 @@ namespace evtedor.modules
 		{
 			if (hash == 427267567)
 			{
-				this.context = ((global::evtedor.modules.Context) (value) );
+				this.context = ((global::evtedor.Context) (value) );
 				return value;
 			}
 			
@@ -1243,7 +1243,7 @@ namespace evtedor.modules
 		}
 		
 		
-		public global::evtedor.modules.Context context;
+		public global::evtedor.Context context;
 		
 	}
 }

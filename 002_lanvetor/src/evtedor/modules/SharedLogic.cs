@@ -477,7 +477,7 @@ namespace evtedor.modules {
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/GiftModule.hx:17: characters 44-70)");
 				}
 				
-				global::haxe.root.Array rewards = this.player.recieveRewards(giftData, new global::haxe.lang.DynamicObject(new int[]{1064359999}, new object[]{s}, new int[]{}, new double[]{}), global::evtedor.modules.ResourceChangeReason.ReturnReward(s), true, time);
+				global::haxe.root.Array rewards = this.player.recieveRewards(giftData, new global::haxe.lang.DynamicObject(new int[]{1064359999}, new object[]{s}, new int[]{}, new double[]{}), global::evtedor.ResourceChangeReason.ReturnReward(s), true, time);
 				this.storage._delete(new global::haxe.root.Array(new object[]{"self", "gifts", id}));
 				return rewards;
 			}

@@ -5,7 +5,7 @@ namespace evtedor.modules {
 		}
 		
 		
-		public TutorialModule(global::evtedor.modules.Context context) {
+		public TutorialModule(global::evtedor.Context context) {
 			global::evtedor.modules.TutorialModule.__hx_ctor_evtedor_modules_TutorialModule(this, context);
 		}
 		
@@ -14,12 +14,12 @@ namespace evtedor.modules {
 		/// Listeners and signal handlers are registered once, here, and never removed, so the
 		/// module lives as long as the context's modules.
 		/// </summary>
-		protected static void __hx_ctor_evtedor_modules_TutorialModule(global::evtedor.modules.TutorialModule __hx_this, global::evtedor.modules.Context context) {
+		protected static void __hx_ctor_evtedor_modules_TutorialModule(global::evtedor.modules.TutorialModule __hx_this, global::evtedor.Context context) {
 			__hx_this.context = context;
 			__hx_this.commandsOverride = new global::evtedor.modules.tutorial.CommandsOverride(context.storage, context.defs, context.modules);
 			__hx_this.resourcesHelper = new global::evtedor.modules.tutorial.ResourcesHelper(context);
 			__hx_this.cheatTutorialHelper = new global::evtedor.modules.tutorial.CheatTutorialHelper(context, __hx_this.commandsOverride);
-			global::evtedor.modules.StateMapStorage map = context.modules.mapStorage;
+			global::evtedor.StateMapStorage map = context.modules.mapStorage;
 			global::evtedor.modules.IMapChangeListener listener = new global::evtedor.modules.tutorial.TutorialListener(context);
 			map.changeHandler.addListener(listener);
 			context.modules.battle.changeHandler.addListener(new global::evtedor.modules.tutorial.TutorialBattleListener(context));
@@ -36,7 +36,7 @@ namespace evtedor.modules {
 		}
 		
 		
-		public global::evtedor.modules.Context context;
+		public global::evtedor.Context context;
 		
 		public global::evtedor.modules.tutorial.CommandsOverride commandsOverride;
 		
@@ -706,7 +706,7 @@ namespace evtedor.modules {
 				object _hx_tmp1 = ( (( _g20 != null )) ? (global::haxe.root.Reflect.field(_g20, key)) : (default(object)) );
 				int cnt = ( (( _hx_tmp1 is null )) ? (0) : (global::haxe.lang.Runtime.toInt(_hx_tmp1)) );
 				if (( cnt < global::haxe.lang.Runtime.toInt(ccnt) )) {
-					this.context.modules.consumables.addOneConsumable(key, ( global::haxe.lang.Runtime.toInt(ccnt) - cnt ), global::evtedor.modules.ResourceChangeReason.Tutorial);
+					this.context.modules.consumables.addOneConsumable(key, ( global::haxe.lang.Runtime.toInt(ccnt) - cnt ), global::evtedor.ResourceChangeReason.Tutorial);
 				}
 			}
 			
@@ -1112,7 +1112,7 @@ namespace evtedor.modules {
 			if (( _g is null )) {
 				throw global::haxe.lang.HaxeException.wrap("Чтобы выполнять крафты, нужна мастерская");
 			}
-			object workshop = global::evtedor.modules.CastTools.as_Workshop(_g);
+			object workshop = global::evtedor.CastTools.as_Workshop(_g);
 			if (( ( global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(workshop, "state", 67859985, true), "stateId", 912399436, true)) ) == "crafting" )) {
 				this.context.modules.craft.setWorkshopReady(workshop, 0.0);
 			}
@@ -1178,7 +1178,7 @@ namespace evtedor.modules {
 				
 				case 427267567:
 				{
-					this.context = ((global::evtedor.modules.Context) (value) );
+					this.context = ((global::evtedor.Context) (value) );
 					return value;
 				}
 				

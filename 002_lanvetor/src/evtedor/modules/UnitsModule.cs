@@ -12,7 +12,7 @@ namespace evtedor.modules {
 		
 		public global::evtedor.core.DefStorage defs;
 		
-		public global::evtedor.modules.StateMapStorage mapStorage;
+		public global::evtedor.StateMapStorage mapStorage;
 		
 		public global::evtedor.modules.PlayerModule player;
 		
@@ -30,12 +30,12 @@ namespace evtedor.modules {
 		/// Registers two change listeners on the map storage each time a module is built. Building
 		/// a second instance on the same map storage adds a second pair.
 		/// </summary>
-		public UnitsModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.StateMapStorage mapStorage, global::evtedor.modules.PlayerModule player, global::evtedor.modules.perks.PerksQueries perks, global::evtedor.modules.research.ResearchQueries research, global::evtedor.modules.ResourceExchangeModule resourceExchange) {
+		public UnitsModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.PlayerModule player, global::evtedor.modules.perks.PerksQueries perks, global::evtedor.modules.research.ResearchQueries research, global::evtedor.modules.ResourceExchangeModule resourceExchange) {
 			global::evtedor.modules.UnitsModule.__hx_ctor_evtedor_modules_UnitsModule(this, storage, defs, mapStorage, player, perks, research, resourceExchange);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_UnitsModule(global::evtedor.modules.UnitsModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.StateMapStorage mapStorage, global::evtedor.modules.PlayerModule player, global::evtedor.modules.perks.PerksQueries perks, global::evtedor.modules.research.ResearchQueries research, global::evtedor.modules.ResourceExchangeModule resourceExchange) {
+		protected static void __hx_ctor_evtedor_modules_UnitsModule(global::evtedor.modules.UnitsModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.PlayerModule player, global::evtedor.modules.perks.PerksQueries perks, global::evtedor.modules.research.ResearchQueries research, global::evtedor.modules.ResourceExchangeModule resourceExchange) {
 			unchecked {
 				__hx_this.storage = storage;
 				__hx_this.defs = defs;
@@ -64,7 +64,7 @@ namespace evtedor.modules {
 				
 				// The ground level indexes the levels array directly, so it must be a valid index
 				// there.
-				int trainingGround = ((int) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.modules.CastTools.to_TrainingGroundDef(param), "levels", 609205871, true))).__get(groundLevel), "capacity", 1136329018, true)) );
+				int trainingGround = ((int) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.to_TrainingGroundDef(param), "levels", 609205871, true))).__get(groundLevel), "capacity", 1136329018, true)) );
 				global::evtedor.modules.perks.PerksQueries param1 = this.perks;
 				// The perk value is cast to int before it is added. The division runs on doubles
 				// and the result is truncated toward zero.
@@ -114,10 +114,10 @@ namespace evtedor.modules {
 					object oldTrainingCount = global::haxe.lang.Runtime.getField(unit, "trainingCount", 423710805, true);
 					int leftSpace1 = ( ((int) (global::haxe.lang.Runtime.getField_f(unit, "count", 1248019663, true)) ) + ( (oldTrainingCount != null) ? global::haxe.lang.Runtime.toInt(oldTrainingCount) : 0 ) );
 					object oldUnitLevelDef = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(oldUnitDef, "levels", 609205871, true))).__get(this.research.getUnitLevel(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(unit, "defId", 1461859584, true))));
-					ret = global::evtedor.modules._UnitsModule.RecruitType.Change(global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(oldUnitLevelDef, "buyCost", 185780403, true), leftSpace1));
+					ret = global::evtedor.modules._UnitsModule.RecruitType.Change(global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(oldUnitLevelDef, "buyCost", 185780403, true), leftSpace1));
 				}
 				
-				object cost = global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(unitLevelDef, "buyCost", 185780403, true), maxCount);
+				object cost = global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(unitLevelDef, "buyCost", 185780403, true), maxCount);
 				int instantCost = 0;
 				// instantCost is computed only for an instant paid in premium currency. It adds
 				// the exchanged price of the resource cost to the price of skipping the full
@@ -154,7 +154,7 @@ namespace evtedor.modules {
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/UnitsModule.hx:96: characters 22-61)");
 				}
 				
-				object ground = global::evtedor.modules.CastTools.to_TrainingGround(param);
+				object ground = global::evtedor.CastTools.to_TrainingGround(param);
 				
 				// Only InstantType.ForReal makes calculateUnitRecruit price the instant purchase.
 				object recruit = this.calculateUnitRecruit(ground, unitDefId, ( ((object) (instant) ) == ((object) (global::evtedor.modules.InstantType.ForReal) ) ));
@@ -216,8 +216,8 @@ namespace evtedor.modules {
 					case 2:
 					{
 						refund = ( ((object) (type) ) as global::evtedor.modules._UnitsModule.RecruitType_Change ).refund;
-						cost = global::evtedor.modules.ResourceTools.sub(cost, refund);
-						refund = global::evtedor.modules.ResourceTools.sub(refund, global::haxe.lang.Runtime.getField(recruit, "cost", 1103412813, true));
+						cost = global::evtedor.ResourceTools.sub(cost, refund);
+						refund = global::evtedor.ResourceTools.sub(refund, global::haxe.lang.Runtime.getField(recruit, "cost", 1103412813, true));
 						int newCount = ((int) (global::haxe.lang.Runtime.getField_f(recruit, "count", 1248019663, true)) );
 						this.storage._set(new global::haxe.root.Array(new object[]{"self", "squads", global::haxe.root.Std.@string(((object) (groundId) )), "units"}), new global::haxe.lang.DynamicObject(new int[]{1461859584}, new object[]{unitDefId}, new int[]{423710805, 1248019663}, new double[]{((double) (newCount) ), 0d}));
 						break;
@@ -232,7 +232,7 @@ namespace evtedor.modules {
 				switch (instant._hx_index) {
 					case 0:
 					{
-						this.player.spendResources(cost, global::evtedor.modules.ResourceChangeReason.UnitRecruitStart(((string) (unitDefId) )), ((object) (spendReal) ), null);
+						this.player.spendResources(cost, global::evtedor.ResourceChangeReason.UnitRecruitStart(((string) (unitDefId) )), ((object) (spendReal) ), null);
 						break;
 					}
 					
@@ -242,14 +242,14 @@ namespace evtedor.modules {
 						// finishTraining runs before the charge in this branch. If spending then
 						// throws, the units have already been granted.
 						this.finishTraining(groundId, time);
-						this.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) ((int) (global::haxe.lang.Runtime.getField_f(recruit, "instantCost", 1552172494, true)) ))), global::evtedor.modules.ResourceChangeReason.UnitRecruitInstant(((string) (unitDefId) )), ((object) (false) ), null);
+						this.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) ((int) (global::haxe.lang.Runtime.getField_f(recruit, "instantCost", 1552172494, true)) ))), global::evtedor.ResourceChangeReason.UnitRecruitInstant(((string) (unitDefId) )), ((object) (false) ), null);
 						break;
 					}
 					
 					
 					case 2:
 					{
-						this.player.spendResources(cost, global::evtedor.modules.ResourceChangeReason.UnitRecruitStart(((string) (unitDefId) )), ((object) (spendReal) ), null);
+						this.player.spendResources(cost, global::evtedor.ResourceChangeReason.UnitRecruitStart(((string) (unitDefId) )), ((object) (spendReal) ), null);
 						this.finishTraining(groundId, time);
 						break;
 					}
@@ -259,7 +259,7 @@ namespace evtedor.modules {
 				
 				// The refund is added only for Change, after the spending above.
 				if (refund != null) {
-					this.player.addResources(refund, global::evtedor.modules.ResourceChangeReason.UnitRecruitStart(((string) (unitDefId) )));
+					this.player.addResources(refund, global::evtedor.ResourceChangeReason.UnitRecruitStart(((string) (unitDefId) )));
 				}
 			}
 		}
@@ -291,7 +291,7 @@ namespace evtedor.modules {
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/UnitsModule.hx:176: characters 26-64)");
 					}
 					
-					object ground = global::evtedor.modules.CastTools.to_TrainingGround(param);
+					object ground = global::evtedor.CastTools.to_TrainingGround(param);
 					// Squads still training are skipped, so their running training is never
 					// overwritten.
 					if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(ground, "state", 67859985, true), "stateId", 912399436, true)) == "idle") {
@@ -300,7 +300,7 @@ namespace evtedor.modules {
 							throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/UnitsModule.hx:180: characters 29-68)");
 						}
 						
-						object groundDef = global::evtedor.modules.CastTools.to_TrainingGroundDef(param1);
+						object groundDef = global::evtedor.CastTools.to_TrainingGroundDef(param1);
 						object units = global::haxe.lang.Runtime.getField(global::haxe.root.Reflect.@field(squads, squadId), "units", 652700015, true);
 						if (units == null) {
 							throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/UnitsModule.hx:181: characters 25-53)");
@@ -345,7 +345,7 @@ namespace evtedor.modules {
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/UnitsModule.hx:196: characters 22-61)");
 				}
 				
-				object ground = global::evtedor.modules.CastTools.to_TrainingGround(param);
+				object ground = global::evtedor.CastTools.to_TrainingGround(param);
 				if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(ground, "state", 67859985, true), "stateId", 912399436, true)) != "training") {
 					throw global::haxe.lang.HaxeException.wrap(((string) ("updateUnits Плац должен быть в состоянии тренировки") ));
 				}
@@ -381,7 +381,7 @@ namespace evtedor.modules {
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/UnitsModule.hx:207: characters 22-61)");
 				}
 				
-				object ground = global::evtedor.modules.CastTools.to_TrainingGround(param);
+				object ground = global::evtedor.CastTools.to_TrainingGround(param);
 				if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(ground, "state", 67859985, true), "stateId", 912399436, true)) != "training") {
 					return;
 				}
@@ -419,7 +419,7 @@ namespace evtedor.modules {
 					// is the full time for the remaining units. For example, 7 units left at
 					// trainDuration 10 give 70.
 					int speedupCost = this.resourceExchange.exchangeTime(((int) (( global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(ground, "state", 67859985, true), "endTime", 790726024, true) - time )) ), ( global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(unitDef, "levels", 609205871, true))).__get(level), "trainDuration", 658794300, true) * ((double) (trainingCount) ) ), ((string) ("recruiting") ));
-					global::evtedor.modules.ResourceChangeReason reason = global::evtedor.modules.ResourceChangeReason.UnitRecruitSpeedup(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(units, "defId", 1461859584, true)));
+					global::evtedor.ResourceChangeReason reason = global::evtedor.ResourceChangeReason.UnitRecruitSpeedup(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(units, "defId", 1461859584, true)));
 					this.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (speedupCost) )), reason, ((object) (false) ), null);
 				}
 				
@@ -446,7 +446,7 @@ namespace evtedor.modules {
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/UnitsModule.hx:226: characters 22-61)");
 				}
 				
-				object ground = global::evtedor.modules.CastTools.to_TrainingGround(param);
+				object ground = global::evtedor.CastTools.to_TrainingGround(param);
 				if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(ground, "state", 67859985, true), "stateId", 912399436, true)) != "training") {
 					throw global::haxe.lang.HaxeException.wrap(((string) ("finishTraining Плац должен быть в состоянии тренировки") ));
 				}
@@ -486,7 +486,7 @@ namespace evtedor.modules {
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/UnitsModule.hx:245: characters 22-61)");
 				}
 				
-				object ground = global::evtedor.modules.CastTools.to_TrainingGround(param);
+				object ground = global::evtedor.CastTools.to_TrainingGround(param);
 				if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(ground, "state", 67859985, true), "stateId", 912399436, true)) != "training") {
 					throw global::haxe.lang.HaxeException.wrap(((string) ("abortTraining Плац должен быть в состоянии тренировки") ));
 				}
@@ -508,8 +508,8 @@ namespace evtedor.modules {
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/UnitsModule.hx:252: characters 27-62)");
 					}
 					
-					object unitBuyCost = global::evtedor.modules.ResourceTools.mul(global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(unitDef, "levels", 609205871, true))).__get(this.research.getUnitLevel(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(units, "defId", 1461859584, true)))), "buyCost", 185780403, true), trainingCount);
-					this.player.addResources(unitBuyCost, global::evtedor.modules.ResourceChangeReason.UnitRecruitAbort(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(units, "defId", 1461859584, true))));
+					object unitBuyCost = global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(unitDef, "levels", 609205871, true))).__get(this.research.getUnitLevel(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(units, "defId", 1461859584, true)))), "buyCost", 185780403, true), trainingCount);
+					this.player.addResources(unitBuyCost, global::evtedor.ResourceChangeReason.UnitRecruitAbort(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(units, "defId", 1461859584, true))));
 				}
 			}
 		}
@@ -594,7 +594,7 @@ namespace evtedor.modules {
 							throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/UnitsModule.hx:295: characters 30-69)");
 						}
 						
-						object ground = global::evtedor.modules.CastTools.to_TrainingGround(param);
+						object ground = global::evtedor.CastTools.to_TrainingGround(param);
 						if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(ground, "state", 67859985, true), "stateId", 912399436, true)) == "training") {
 							object param1 = global::haxe.lang.Runtime.getField(global::haxe.root.Reflect.@field(squads2, squadId), "units", 652700015, true);
 							if (param1 == null) {
@@ -688,7 +688,7 @@ namespace evtedor.modules {
 					
 					case 1698285567:
 					{
-						this.mapStorage = ((global::evtedor.modules.StateMapStorage) (@value) );
+						this.mapStorage = ((global::evtedor.StateMapStorage) (@value) );
 						return @value;
 					}
 					

@@ -44,7 +44,7 @@ namespace evtedor.modules._PlayerModule {
 		/// tryUpdateBuildersBase.
 		/// </summary>
 		public virtual   void itemLevelChanged(object item, int oldLevel) {
-			this.tryUpdateBuildersBase(global::evtedor.modules.CastTools.as_BuildersBase(item));
+			this.tryUpdateBuildersBase(global::evtedor.CastTools.as_BuildersBase(item));
 		}
 		
 		
@@ -64,7 +64,7 @@ namespace evtedor.modules._PlayerModule {
 				
 				// The value is overwritten rather than adjusted by a delta, so it always reflects
 				// the latest level seen.
-				this.storage._set(new global::haxe.root.Array<object>(new object[]{"map", "builders"}), ((object) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.modules.CastTools.as_BuildersBaseDef(def), "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(buildersBase, "level", 1919096196, true)) )), "maxBuilders", 1233840060, true)) ));
+				this.storage._set(new global::haxe.root.Array<object>(new object[]{"map", "builders"}), ((object) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.as_BuildersBaseDef(def), "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(buildersBase, "level", 1919096196, true)) )), "maxBuilders", 1233840060, true)) ));
 				return true;
 			}
 			

@@ -41,7 +41,7 @@ namespace evtedor.modules._PlayerModule {
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:876: characters 19-56)");
 			}
 			
-			object commandPostDef = global::evtedor.modules.CastTools.as_CommandPostDef(def);
+			object commandPostDef = global::evtedor.CastTools.as_CommandPostDef(def);
 			if ((commandPostDef != default(object))) {
 				// The energy for the item's current level is added to the player's total.
 				this.changeEnergy(((int) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(commandPostDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "energy", 2067310792, true)) ));
@@ -64,7 +64,7 @@ namespace evtedor.modules._PlayerModule {
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:882: characters 19-56)");
 			}
 			
-			object commandPostDef = global::evtedor.modules.CastTools.as_CommandPostDef(def);
+			object commandPostDef = global::evtedor.CastTools.as_CommandPostDef(def);
 			if ((commandPostDef != default(object))) {
 				this.changeEnergy(-(((int) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(commandPostDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "energy", 2067310792, true)) )));
 			}
@@ -86,7 +86,7 @@ namespace evtedor.modules._PlayerModule {
 				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/PlayerModule.hx:888: characters 19-56)");
 			}
 			
-			object commandPostDef = global::evtedor.modules.CastTools.as_CommandPostDef(def);
+			object commandPostDef = global::evtedor.CastTools.as_CommandPostDef(def);
 			if ((commandPostDef != default(object))) {
 				this.changeEnergy((((int) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(commandPostDef, "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "energy", 2067310792, true)) )) - (((int) (global::haxe.lang.Runtime.getField_f(((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(commandPostDef, "levels", 609205871, true)) ).__get(oldLevel), "energy", 2067310792, true)) )));
 			}

@@ -140,7 +140,7 @@ namespace evtedor.modules.battleresult {
 				// call never counts the battle being applied.
 				this.battleReports.addReport(report);
 				if (( global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(data, @"result", 142895325, true)) )) {
-					this.commandEvents.events.push(global::evtedor.modules.battleresult.Event.DefendBase);
+					this.commandEvents.events.push(global::evtedor.Event.DefendBase);
 				}
 				
 			}
@@ -359,7 +359,7 @@ namespace evtedor.modules.battleresult {
 					while (( keyIndex < keys.length )) {
 						// as_HeroTomb yields null for items that are not tombs, so only existing
 						// tombs can be chosen for removal.
-						object tomb = evtedor.modules.battleresult.CastTools.as_HeroTomb(global::haxe.root.Reflect.field(items, ((string) ( keys[keyIndex++] ) )));
+						object tomb = global::evtedor.CastTools.as_HeroTomb(global::haxe.root.Reflect.field(items, ((string) ( keys[keyIndex++] ) )));
 						if (( tomb != null )) {
 							( (global::haxe.root.Array<object>) (generatedTombArray) ).push(tomb);
 						}
@@ -428,14 +428,14 @@ namespace evtedor.modules.battleresult {
 				switch (hash) {
 					case 1147190980:
 					{
-						this.commandEvents = ((evtedor.modules.battleresult.CommandEvents) (value) );
+						this.commandEvents = ((global::evtedor.CommandEvents) (value) );
 						return value;
 					}
 					
 					
 					case 1901733081:
 					{
-						this.timeZone = ((evtedor.modules.battleresult.TimeZoneModule) (value) );
+						this.timeZone = ((global::evtedor.modules.TimeZoneModule) (value) );
 						return value;
 					}
 					

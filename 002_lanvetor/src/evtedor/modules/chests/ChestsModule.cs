@@ -7,13 +7,13 @@ namespace evtedor.modules.chests
 		}
 
 
-		public ChestsModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.sales.SalesModule sales, global::evtedor.modules.player.PlayerModule player, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, global::evtedor.modules.consumables.ConsumablesModule consumables, global::evtedor.modules.restrictions.RestrictionsModule restrictions, global::evtedor.core.CommandEvents commandEvents, global::evtedor.core.TransactionManager clientEvents, global::evtedor.modules.timeZone.TimeZoneModule timeZone, global::evtedor.core.TransactionManager statReporter)
+		public ChestsModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.SalesModule sales, global::evtedor.modules.PlayerModule player, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, global::evtedor.modules.ConsumablesModule consumables, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.CommandEvents commandEvents, global::evtedor.core.TransactionManager clientEvents, global::evtedor.modules.TimeZoneModule timeZone, global::evtedor.core.TransactionManager statReporter)
 		{
 			global::evtedor.modules.chests.ChestsModule.__hx_ctor_evtedor_modules_chests_ChestsModule(this, storage, defs, random, sales, player, heroes, heroAbilities, consumables, restrictions, commandEvents, clientEvents, timeZone, statReporter);
 		}
 
 
-		protected static void __hx_ctor_evtedor_modules_chests_ChestsModule(global::evtedor.modules.chests.ChestsModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.sales.SalesModule sales, global::evtedor.modules.player.PlayerModule player, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, global::evtedor.modules.consumables.ConsumablesModule consumables, global::evtedor.modules.restrictions.RestrictionsModule restrictions, global::evtedor.core.CommandEvents commandEvents, global::evtedor.core.TransactionManager clientEvents, global::evtedor.modules.timeZone.TimeZoneModule timeZone, global::evtedor.core.TransactionManager statReporter)
+		protected static void __hx_ctor_evtedor_modules_chests_ChestsModule(global::evtedor.modules.chests.ChestsModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.SalesModule sales, global::evtedor.modules.PlayerModule player, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, global::evtedor.modules.ConsumablesModule consumables, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.CommandEvents commandEvents, global::evtedor.core.TransactionManager clientEvents, global::evtedor.modules.TimeZoneModule timeZone, global::evtedor.core.TransactionManager statReporter)
 		{
 			__hx_this.storage = storage;
 			__hx_this.defs = defs;
@@ -113,7 +113,7 @@ namespace evtedor.modules.chests
 
 			// Spends the cost before the chests are added. If spending throws, no chests are
 			// granted.
-			this.player.spendResources(cost, global::evtedor.modules.player.ResourceChangeReason.ChestBuy(defId, saleGroup), null, null);
+			this.player.spendResources(cost, global::evtedor.ResourceChangeReason.ChestBuy(defId, saleGroup), null, null);
 			// Flags the chests as bought in the ChestAdded event.
 			this.addChests(defId, time, amount, new global::haxe.lang.DynamicObject(new int[]{4899654}, new object[]{true}, new int[]{}, new double[]{}));
 		}
@@ -270,7 +270,7 @@ namespace evtedor.modules.chests
 				}
 			}
 
-			this.commandEvents.events.push(global::evtedor.model.Event.OpenChest(chestId));
+			this.commandEvents.events.push(global::evtedor.Event.OpenChest(chestId));
 			return @out;
 		}
 
@@ -303,7 +303,7 @@ namespace evtedor.modules.chests
 		public virtual global::haxe.root.Array useOpenChestResults(string chestId, global::haxe.root.Array rewards, double time)
 		{
 			global::haxe.root.Array resultRewards = new global::haxe.root.Array(new object[]{});
-			object stat = this.player.createResourceChangeStat(global::evtedor.modules.player.ResourceChangeReason.ChestOpen(chestId));
+			object stat = this.player.createResourceChangeStat(global::evtedor.ResourceChangeReason.ChestOpen(chestId));
 			int index = 0;
 			while (index < rewards.length)
 			{
@@ -377,7 +377,7 @@ namespace evtedor.modules.chests
 						global::haxe.root.Reflect.setField(resources, global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(resource, "type", 1292432058, true)), ((object) (((int) (global::haxe.lang.Runtime.getField_f(resource, "amount", 1426264536, true))))));
 						// Resources are credited with their own ChestOpen reason, not through the
 						// shared stat object used for cards and boosters.
-						this.player.addResourcesAddOverheadToDock(resources, global::evtedor.modules.player.ResourceChangeReason.ChestOpen(chestId));
+						this.player.addResourcesAddOverheadToDock(resources, global::evtedor.ResourceChangeReason.ChestOpen(chestId));
 						string resourceType = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(resource, "type", 1292432058, true));
 						int resourceAmount = ((int) (global::haxe.lang.Runtime.getField_f(resource, "amount", 1426264536, true)));
 						object resourceInfo = new global::haxe.lang.DynamicObject(new int[]{1292432058}, new object[]{resourceType}, new int[]{1426264536}, new double[]{((double) (resourceAmount))});
@@ -397,7 +397,7 @@ namespace evtedor.modules.chests
 
 			// The stat filled in by the card and booster grants is reported once, after all
 			// rewards, and only if its params pass the check.
-			if (global::evtedor.utils.statistics.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, "params", 1836776262, true)))
+			if (global::evtedor.modules.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, "params", 1836776262, true)))
 			{
 				global::haxe.root.Array baseStat = global::evtedor.scientificRevenue.ScientificRevenueConverter.convertPlayerStat(stat);
 				// A length is never negative, so this check always holds.
@@ -828,7 +828,7 @@ namespace evtedor.modules.chests
 
 				case 1901733081:
 				{
-					this.timeZone = ((global::evtedor.modules.timeZone.TimeZoneModule) (value));
+					this.timeZone = ((global::evtedor.modules.TimeZoneModule) (value));
 					return value;
 				}
 
@@ -840,19 +840,19 @@ namespace evtedor.modules.chests
 
 				case 1147190980:
 				{
-					this.commandEvents = ((global::evtedor.core.CommandEvents) (value));
+					this.commandEvents = ((global::evtedor.CommandEvents) (value));
 					return value;
 				}
 
 				case 1109859047:
 				{
-					this.restrictions = ((global::evtedor.modules.restrictions.RestrictionsModule) (value));
+					this.restrictions = ((global::evtedor.modules.RestrictionsModule) (value));
 					return value;
 				}
 
 				case 1021241968:
 				{
-					this.consumables = ((global::evtedor.modules.consumables.ConsumablesModule) (value));
+					this.consumables = ((global::evtedor.modules.ConsumablesModule) (value));
 					return value;
 				}
 
@@ -870,13 +870,13 @@ namespace evtedor.modules.chests
 
 				case 934865761:
 				{
-					this.player = ((global::evtedor.modules.player.PlayerModule) (value));
+					this.player = ((global::evtedor.modules.PlayerModule) (value));
 					return value;
 				}
 
 				case 2005185548:
 				{
-					this.sales = ((global::evtedor.modules.sales.SalesModule) (value));
+					this.sales = ((global::evtedor.modules.SalesModule) (value));
 					return value;
 				}
 
@@ -906,7 +906,7 @@ namespace evtedor.modules.chests
 
 				case 1614086999:
 				{
-					this.offers = ((global::evtedor.modules.chests.OffersModule) (value));
+					this.offers = ((global::evtedor.modules.OffersModule) (value));
 					return value;
 				}
 
@@ -1207,7 +1207,7 @@ namespace evtedor.modules.chests
 		}
 
 
-		public global::evtedor.modules.chests.OffersModule offers;
+		public global::evtedor.modules.OffersModule offers;
 
 		public global::evtedor.modules.chests.ChestRewardProvider chestRewardProvider;
 
@@ -1217,23 +1217,23 @@ namespace evtedor.modules.chests
 
 		public global::evtedor.modules.RandomModule random;
 
-		public global::evtedor.modules.sales.SalesModule sales;
+		public global::evtedor.modules.SalesModule sales;
 
-		public global::evtedor.modules.player.PlayerModule player;
+		public global::evtedor.modules.PlayerModule player;
 
 		public global::evtedor.modules.heroes.HeroesModule heroes;
 
 		public global::evtedor.modules.heroes.HeroAbilitiesModule heroAbilities;
 
-		public global::evtedor.modules.consumables.ConsumablesModule consumables;
+		public global::evtedor.modules.ConsumablesModule consumables;
 
-		public global::evtedor.modules.restrictions.RestrictionsModule restrictions;
+		public global::evtedor.modules.RestrictionsModule restrictions;
 
-		public global::evtedor.core.CommandEvents commandEvents;
+		public global::evtedor.CommandEvents commandEvents;
 
 		public global::evtedor.core.TransactionManager clientEvents;
 
-		public global::evtedor.modules.timeZone.TimeZoneModule timeZone;
+		public global::evtedor.modules.TimeZoneModule timeZone;
 
 		public global::evtedor.core.TransactionManager statReporter;
 	}

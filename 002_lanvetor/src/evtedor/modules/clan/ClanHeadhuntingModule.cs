@@ -28,12 +28,12 @@ namespace evtedor.modules.clan{
 		}
 		
 		
-		public    ClanHeadhuntingModule(global::evtedor.core.DefStorage defs, global::evtedor.modules.clan.StateMapStorage map, global::evtedor.modules.RestrictionsModule restrictions) {
+		public    ClanHeadhuntingModule(global::evtedor.core.DefStorage defs, global::evtedor.StateMapStorage map, global::evtedor.modules.RestrictionsModule restrictions) {
 			global::evtedor.modules.clan.ClanHeadhuntingModule.__hx_ctor_evtedor_modules_clan_ClanHeadhuntingModule(this, defs, map, restrictions);
 		}
 		
 		
-		protected static   void __hx_ctor_evtedor_modules_clan_ClanHeadhuntingModule(global::evtedor.modules.clan.ClanHeadhuntingModule __hx_this, global::evtedor.core.DefStorage defs, global::evtedor.modules.clan.StateMapStorage map, global::evtedor.modules.RestrictionsModule restrictions) {
+		protected static   void __hx_ctor_evtedor_modules_clan_ClanHeadhuntingModule(global::evtedor.modules.clan.ClanHeadhuntingModule __hx_this, global::evtedor.core.DefStorage defs, global::evtedor.StateMapStorage map, global::evtedor.modules.RestrictionsModule restrictions) {
 			__hx_this.defs = defs;
 			__hx_this.map = map;
 			__hx_this.restrictions = restrictions;
@@ -112,7 +112,7 @@ namespace evtedor.modules.clan{
 				
 				case 5442204:
 				{
-					this.map = ((global::evtedor.modules.clan.StateMapStorage) (value) );
+					this.map = ((global::evtedor.StateMapStorage) (value) );
 					return value;
 				}
 				
@@ -254,7 +254,7 @@ namespace evtedor.modules.clan{
 		
 		public global::evtedor.core.DefStorage defs;
 		
-		public global::evtedor.modules.clan.StateMapStorage map;
+		public global::evtedor.StateMapStorage map;
 		
 		public global::evtedor.modules.RestrictionsModule restrictions;
 		

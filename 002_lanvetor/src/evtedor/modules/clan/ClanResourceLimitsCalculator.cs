@@ -65,7 +65,7 @@ namespace evtedor.modules.clan{
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/clan/ClanResourceLimitsCalculator.hx:26: characters 27-64)");
 					}
 					
-					object objectDef = global::evtedor.modules.clan.CastTools.as_ResourceStorageBaseDef(value);
+					object objectDef = global::evtedor.CastTools.as_ResourceStorageBaseDef(value);
 					// Only storage-type definitions count, and an item still in the "building"
 					// state adds no capacity.
 					if (( ( objectDef != null ) && ( global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(mapItem, "state", 67859985, true), "stateId", 912399436, true)) != "building" ) )) {

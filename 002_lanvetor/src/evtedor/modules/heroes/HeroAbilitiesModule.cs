@@ -225,7 +225,7 @@ namespace evtedor.modules.heroes {
 				
 				case 2116770926:
 				{
-					this.removeAbilityFromSlot(global::haxe.lang.Runtime.toInt(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]), ((evtedor.modules.stats.ResourceChangeReason) (dynargs[2]) ));
+					this.removeAbilityFromSlot(global::haxe.lang.Runtime.toInt(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]), ((global::evtedor.ResourceChangeReason) (dynargs[2]) ));
 					break;
 				}
 				
@@ -287,7 +287,7 @@ namespace evtedor.modules.heroes {
 				
 				case 1117374726:
 				{
-					this.setAbilityIntoSlot(global::haxe.lang.Runtime.toInt(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]), global::haxe.lang.Runtime.toString(dynargs[2]), global::haxe.lang.Runtime.toInt(dynargs[3]), ((evtedor.modules.stats.ResourceChangeReason) (dynargs[4]) ));
+					this.setAbilityIntoSlot(global::haxe.lang.Runtime.toInt(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]), global::haxe.lang.Runtime.toString(dynargs[2]), global::haxe.lang.Runtime.toInt(dynargs[3]), ((global::evtedor.ResourceChangeReason) (dynargs[4]) ));
 					break;
 				}
 				
@@ -629,7 +629,7 @@ namespace evtedor.modules.heroes {
 		/// card of that level out of the inventory. It throws when the slot is missing or not
 		/// Empty, the card has no definition, the type differs, or no card of that level is owned.
 		/// </summary>
-		public virtual void setAbilityIntoSlot(int heroId, int slotIdx, string id, int level, evtedor.modules.stats.ResourceChangeReason reason) {
+		public virtual void setAbilityIntoSlot(int heroId, int slotIdx, string id, int level, global::evtedor.ResourceChangeReason reason) {
 			object selfData = global::haxe.lang.Runtime.getField(this.context.storage.data, @"self", 1280347020, true);
 			object shs = ( (( selfData == null )) ? (null) : (global::haxe.lang.Runtime.getField(selfData, @"heroes", 138740456, true)) );
 			object sh = ( (( shs == null )) ? (null) : (Reflect.field(shs, global::haxe.root.Std.@string(((object) (heroId) )))) );
@@ -658,7 +658,7 @@ namespace evtedor.modules.heroes {
 				object stat = this.context.modules.player.createResourceChangeStat(reason);
 				this.removeHeroAbilityCardItems(id, level, 1, stat);
 				evtedor.core.TransactionManager transaction = this.context.modules.transaction;
-				if (evtedor.modules.stats.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, @"params", 1836776262, true))) {
+				if (global::evtedor.modules.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, @"params", 1836776262, true))) {
 					global::haxe.root.Array events = evtedor.scientificRevenue.ScientificRevenueConverter.convertPlayerStat(stat);
 					// A length is never negative, so this check always passes and the event is
 					// pushed whenever checkParams accepts the stat.
@@ -680,7 +680,7 @@ namespace evtedor.modules.heroes {
 		/// Moves the slot's ability back into the inventory as one card of the same id and level. A
 		/// missing slot, or one that is not Filled, is left alone with no error.
 		/// </summary>
-		public virtual void removeAbilityFromSlot(int heroId, int slotIdx, evtedor.modules.stats.ResourceChangeReason reason) {
+		public virtual void removeAbilityFromSlot(int heroId, int slotIdx, global::evtedor.ResourceChangeReason reason) {
 			object selfData = global::haxe.lang.Runtime.getField(this.context.storage.data, @"self", 1280347020, true);
 			object shs = ( (( selfData == null )) ? (null) : (global::haxe.lang.Runtime.getField(selfData, @"heroes", 138740456, true)) );
 			object sh = ( (( shs == null )) ? (null) : (Reflect.field(shs, global::haxe.root.Std.@string(((object) (heroId) )))) );
@@ -703,7 +703,7 @@ namespace evtedor.modules.heroes {
 				object stat = this.context.modules.player.createResourceChangeStat(reason);
 				this.addHeroAbilityCardItems(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(ability, @"id", 23515, true)), ((int) (global::haxe.lang.Runtime.getField_f(ability, @"level", 1919096196, true)) ), 1, stat);
 				evtedor.core.TransactionManager transaction = this.context.modules.transaction;
-				if (evtedor.modules.stats.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, @"params", 1836776262, true))) {
+				if (global::evtedor.modules.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, @"params", 1836776262, true))) {
 					global::haxe.root.Array events = evtedor.scientificRevenue.ScientificRevenueConverter.convertPlayerStat(stat);
 					if (( events.length >= 0 )) {
 						transaction.changes.push(evtedor.core.Change.ClientEvent(evtedor.client.ClientEvent.ScientificRevenueDataChanged(events)));
@@ -746,7 +746,7 @@ namespace evtedor.modules.heroes {
 					int removeIdx = 0;
 					while (( removeIdx < indices.length )) {
 						int i = removeIdx++;
-						this.removeAbilityFromSlot(heroId, ((int) (global::haxe.lang.Runtime.toDouble(global::haxe.root.Std.parseInt(global::haxe.lang.Runtime.toString(indices.__get(i))))) ), evtedor.modules.stats.ResourceChangeReason.ChangeHeroAbility);
+						this.removeAbilityFromSlot(heroId, ((int) (global::haxe.lang.Runtime.toDouble(global::haxe.root.Std.parseInt(global::haxe.lang.Runtime.toString(indices.__get(i))))) ), global::evtedor.ResourceChangeReason.ChangeHeroAbility);
 					}
 					
 				}
@@ -766,7 +766,7 @@ namespace evtedor.modules.heroes {
 							continue;
 						}
 						
-						this.setAbilityIntoSlot(heroId, idx, id, ((int) (global::haxe.lang.Runtime.getField_f(ability, @"level", 1919096196, true)) ), evtedor.modules.stats.ResourceChangeReason.ChangeHeroAbility);
+						this.setAbilityIntoSlot(heroId, idx, id, ((int) (global::haxe.lang.Runtime.getField_f(ability, @"level", 1919096196, true)) ), global::evtedor.ResourceChangeReason.ChangeHeroAbility);
 					}
 					
 				}
@@ -848,7 +848,7 @@ namespace evtedor.modules.heroes {
 				
 			}
 			
-			this.addHeroAbilityCardItems(id, 0, 1, this.context.modules.player.createResourceChangeStat(evtedor.modules.stats.ResourceChangeReason.Tutorial));
+			this.addHeroAbilityCardItems(id, 0, 1, this.context.modules.player.createResourceChangeStat(global::evtedor.ResourceChangeReason.Tutorial));
 			return id;
 		}
 		
@@ -892,10 +892,10 @@ namespace evtedor.modules.heroes {
 				throw global::haxe.lang.HaxeException.wrap(@"Value is null! (at src/evtedor/modules/heroes/HeroAbilitiesModule.hx:271: characters 19-64)");
 			}
 			
-			object stat = this.context.modules.player.createResourceChangeStat(evtedor.modules.stats.ResourceChangeReason.StorageItemSold(((string) (@"") )));
+			object stat = this.context.modules.player.createResourceChangeStat(global::evtedor.ResourceChangeReason.StorageItemSold(((string) (@"") )));
 			this.removeHeroAbilityCardItems(id, level, count, stat);
 			evtedor.core.TransactionManager transaction = this.context.modules.transaction;
-			if (evtedor.modules.stats.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, @"params", 1836776262, true))) {
+			if (global::evtedor.modules.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, @"params", 1836776262, true))) {
 				global::haxe.root.Array events = evtedor.scientificRevenue.ScientificRevenueConverter.convertPlayerStat(stat);
 				if (( events.length >= 0 )) {
 					transaction.changes.push(evtedor.core.Change.ClientEvent(evtedor.client.ClientEvent.ScientificRevenueDataChanged(events)));
@@ -905,7 +905,7 @@ namespace evtedor.modules.heroes {
 			
 			// The sold-item reason here uses the stored level without the +1 that
 			// getAbilityCardNameForStat applies.
-			this.context.modules.player.addResources(evtedor.data.ResourceTools.mul(global::haxe.lang.Runtime.getField(data, @"sellCost", 605071103, true), ((int) (count) )), evtedor.modules.stats.ResourceChangeReason.StorageItemSold(((string) (global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat(@"", id), @"_"), global::haxe.lang.Runtime.toString(((object) (level) )))) )));
+			this.context.modules.player.addResources(global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(data, @"sellCost", 605071103, true), ((int) (count) )), global::evtedor.ResourceChangeReason.StorageItemSold(((string) (global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat(@"", id), @"_"), global::haxe.lang.Runtime.toString(((object) (level) )))) )));
 		}
 		
 		
@@ -964,7 +964,7 @@ namespace evtedor.modules.heroes {
 			
 			object upgradeEntry = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(upgradeSettings, @"upgradeEntries", 1855630356, true)) ).__get(level);
 			if (( global::haxe.lang.Runtime.getField(upgradeEntry, @"upgradeRestriction", 1103569104, true) != null )) {
-				evtedor.modules.restrictions.RestrictionsModule restrictionsModule = this.context.modules.restrictions;
+				global::evtedor.modules.RestrictionsModule restrictionsModule = this.context.modules.restrictions;
 				object maybeRestriction = global::haxe.lang.Runtime.getField(upgradeEntry, @"upgradeRestriction", 1103569104, true);
 				if (( maybeRestriction == null )) {
 					throw global::haxe.lang.HaxeException.wrap(@"Value is null! (at src/evtedor/modules/heroes/HeroAbilitiesModule.hx:345: characters 64-98)");
@@ -975,8 +975,8 @@ namespace evtedor.modules.heroes {
 			
 			// The upgrade cost is charged before any card is removed; all of the earlier checks
 			// must pass first.
-			this.context.modules.consumables.spendConsumables(global::haxe.lang.Runtime.getField(upgradeEntry, @"upgradeCost", 1866210569, true), evtedor.modules.stats.ResourceChangeReason.LevelUpHeroAbility, false);
-			object stat = this.context.modules.player.createResourceChangeStat(evtedor.modules.stats.ResourceChangeReason.LevelUpHeroAbility);
+			this.context.modules.consumables.spendConsumables(global::haxe.lang.Runtime.getField(upgradeEntry, @"upgradeCost", 1866210569, true), global::evtedor.ResourceChangeReason.LevelUpHeroAbility, false);
+			object stat = this.context.modules.player.createResourceChangeStat(global::evtedor.ResourceChangeReason.LevelUpHeroAbility);
 			global::haxe.root.Array itemsToSpend = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(spendItems);
 			{
 				int itemIdx = 0;
@@ -990,7 +990,7 @@ namespace evtedor.modules.heroes {
 			
 			this.addHeroAbilityCardItems(itemsId, (level + 1), 1, stat);
 			evtedor.core.TransactionManager transaction = this.context.modules.transaction;
-			if (evtedor.modules.stats.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, @"params", 1836776262, true))) {
+			if (global::evtedor.modules.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, @"params", 1836776262, true))) {
 				global::haxe.root.Array events = evtedor.scientificRevenue.ScientificRevenueConverter.convertPlayerStat(stat);
 				if (( events.length >= 0 )) {
 					transaction.changes.push(evtedor.core.Change.ClientEvent(evtedor.client.ClientEvent.ScientificRevenueDataChanged(events)));

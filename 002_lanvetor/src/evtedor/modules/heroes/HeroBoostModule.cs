@@ -14,12 +14,12 @@ namespace evtedor.modules.heroes{
 		}
 		
 		
-		public HeroBoostModule(global::evtedor.modules.heroes.Context context) {
+		public HeroBoostModule(global::evtedor.Context context) {
 			global::evtedor.modules.heroes.HeroBoostModule.__hx_ctor_evtedor_modules_heroes_HeroBoostModule(this, context);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_heroes_HeroBoostModule(global::evtedor.modules.heroes.HeroBoostModule __hx_this, global::evtedor.modules.heroes.Context context) {
+		protected static void __hx_ctor_evtedor_modules_heroes_HeroBoostModule(global::evtedor.modules.heroes.HeroBoostModule __hx_this, global::evtedor.Context context) {
 			__hx_this.context = context;
 		}
 		
@@ -252,7 +252,7 @@ namespace evtedor.modules.heroes{
 			switch (hash) {
 				case 427267567:
 				{
-					this.context = ((global::evtedor.modules.heroes.Context) (value) );
+					this.context = ((global::evtedor.Context) (value) );
 					return value;
 				}
 				
@@ -342,7 +342,7 @@ namespace evtedor.modules.heroes{
 		}
 		
 		
-		public global::evtedor.modules.heroes.Context context;
+		public global::evtedor.Context context;
 		
 	}
 	

@@ -22,13 +22,13 @@ namespace evtedor.modules.heroes
         /// All state is read from and written to the context storage, so this object only holds the
         /// context and the listener list.
         /// </summary>
-        public HeroExpertiseModule(global::evtedor.core.Context context)
+        public HeroExpertiseModule(global::evtedor.Context context)
         {
             global::evtedor.modules.heroes.HeroExpertiseModule.__hx_ctor_evtedor_modules_heroes_HeroExpertiseModule(this, context);
         }
         
         
-        protected static void __hx_ctor_evtedor_modules_heroes_HeroExpertiseModule(global::evtedor.modules.heroes.HeroExpertiseModule __hx_this, global::evtedor.core.Context context)
+        protected static void __hx_ctor_evtedor_modules_heroes_HeroExpertiseModule(global::evtedor.modules.heroes.HeroExpertiseModule __hx_this, global::evtedor.Context context)
         {
             __hx_this.context = context;
             // Starts empty; callers append functions that get the new expertise level each time
@@ -37,7 +37,7 @@ namespace evtedor.modules.heroes
         }
         
         
-        public global::evtedor.core.Context context;
+        public global::evtedor.Context context;
         
         public global::haxe.root.Array expertiseLevelChanged;
         
@@ -349,10 +349,10 @@ namespace evtedor.modules.heroes
             
             // The empty reason only labels this stat. The resources added below carry their own
             // reason.
-            object stat = this.context.modules.player.createResourceChangeStat(global::evtedor.modules.stats.ResourceChangeReason.StorageItemSold(""));
+            object stat = this.context.modules.player.createResourceChangeStat(global::evtedor.ResourceChangeReason.StorageItemSold(""));
             this.removeExpertiseCards(cardsCount, stat);
             global::evtedor.core.TransactionManager transact = this.context.modules.transaction;
-            if (global::evtedor.modules.stats.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, "params", 1836776262, true)))
+            if (global::evtedor.modules.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, "params", 1836776262, true)))
             {
                 global::haxe.root.Array science = global::evtedor.scientificRevenue.ScientificRevenueConverter.convertPlayerStat(stat);
                 // A length is never negative, so this event is pushed whenever the stat params
@@ -364,7 +364,7 @@ namespace evtedor.modules.heroes
                 
             }
             
-            this.context.modules.player.addResources(global::evtedor.core.ResourceTools.mul(global::haxe.lang.Runtime.getField(@value, "sellCost", 605071103, true), cardsCount), global::evtedor.modules.stats.ResourceChangeReason.StorageItemSold("expertiseCard"));
+            this.context.modules.player.addResources(global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(@value, "sellCost", 605071103, true), cardsCount), global::evtedor.ResourceChangeReason.StorageItemSold("expertiseCard"));
         }
         
         
@@ -416,14 +416,14 @@ namespace evtedor.modules.heroes
                 ")");
             }
             
-            object stat = this.context.modules.player.createResourceChangeStat(global::evtedor.modules.stats.ResourceChangeReason.HeroBoost(defId));
+            object stat = this.context.modules.player.createResourceChangeStat(global::evtedor.ResourceChangeReason.HeroBoost(defId));
             // addFreePoints is false, so spent cards never refill the pool they came from. The
             // level is always capped by the fuse limit.
             this.addExpertise(heroId, this.removeExpertiseCards(cardsCount, stat), false, true, stat);
             global::evtedor.core.TransactionManager transact = this.context.modules.transaction;
             // Without valid stat params, no revenue event is sent. The expertise has already been
             // applied by this point.
-            if (( ! (global::evtedor.modules.stats.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, "params", 1836776262, true))) ))
+            if (( ! (global::evtedor.modules.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, "params", 1836776262, true))) ))
             {
                 return;
             }
@@ -452,7 +452,7 @@ namespace evtedor.modules.heroes
                     
                     case 427267567:
                     {
-                        this.context = ((global::evtedor.core.Context) (@value) );
+                        this.context = ((global::evtedor.Context) (@value) );
                         return @value;
                     }
                     

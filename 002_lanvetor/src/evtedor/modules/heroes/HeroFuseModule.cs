@@ -17,13 +17,13 @@ namespace evtedor.modules.heroes
         }
         
         
-        public HeroFuseModule(global::evtedor.core.Context context)
+        public HeroFuseModule(global::evtedor.Context context)
         {
             global::evtedor.modules.heroes.HeroFuseModule.__hx_ctor_evtedor_modules_heroes_HeroFuseModule(this, context);
         }
         
         
-        protected static void __hx_ctor_evtedor_modules_heroes_HeroFuseModule(global::evtedor.modules.heroes.HeroFuseModule __hx_this, global::evtedor.core.Context context)
+        protected static void __hx_ctor_evtedor_modules_heroes_HeroFuseModule(global::evtedor.modules.heroes.HeroFuseModule __hx_this, global::evtedor.Context context)
         {
             global::haxe.root.Array tmp = null;
             // Starts empty; listeners get the fused hero object after each fuse.
@@ -33,7 +33,7 @@ namespace evtedor.modules.heroes
         }
         
         
-        public global::evtedor.core.Context context;
+        public global::evtedor.Context context;
         
         public global::haxe.root.Array heroFuseChanged;
         
@@ -131,10 +131,10 @@ namespace evtedor.modules.heroes
             string abilityOwner = global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(hero, "defId", 1461859584, true)), "_fuse_"), global::haxe.lang.Runtime.toString(((object) (( ((int) (global::haxe.lang.Runtime.getField_f(hero, "fusionCounter", 245947224, true)) ) + 1 )) )));
             if (( ! (free) ))
             {
-                this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("bucks", ((object) (((int) (global::haxe.lang.Runtime.getField_f(fuseCost, "bucks", 988171480, true)) )) )), global::evtedor.modules.stats.ResourceChangeReason.HeroFuse(abilityOwner), ((object) (spendReal) ), null);
+                this.context.modules.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("bucks", ((object) (((int) (global::haxe.lang.Runtime.getField_f(fuseCost, "bucks", 988171480, true)) )) )), global::evtedor.ResourceChangeReason.HeroFuse(abilityOwner), ((object) (spendReal) ), null);
             }
             
-            this.context.modules.consumables.removeConsumables(global::haxe.lang.Runtime.getField(fuseCost, "consumables", 1021241968, true), global::evtedor.modules.stats.ResourceChangeReason.HeroFuse(abilityOwner));
+            this.context.modules.consumables.removeConsumables(global::haxe.lang.Runtime.getField(fuseCost, "consumables", 1021241968, true), global::evtedor.ResourceChangeReason.HeroFuse(abilityOwner));
             double rareHeroRate = 1;
             if (this.context.modules.heroes.queries.checkRareHero(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(hero, "defId", 1461859584, true)), false))
             {
@@ -158,11 +158,11 @@ namespace evtedor.modules.heroes
             int prevTalantLevel = ((int) (global::haxe.lang.Runtime.getField_f(hero, "fusionCounter", 245947224, true)) );
             int nextTalantLevel = ( ((int) (global::haxe.lang.Runtime.getField_f(hero, "fusionCounter", 245947224, true)) ) + 1 );
             this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "heroes", global::haxe.root.Std.@string(((int) (global::haxe.lang.Runtime.getField_f(hero, "heroId", 138734197, true)) )), "fusionCounter"}), nextTalantLevel);
-            object resourceChange = this.context.modules.player.createResourceChangeStat(global::evtedor.modules.stats.ResourceChangeReason.HeroFuse(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(hero, "defId", 1461859584, true))));
+            object resourceChange = this.context.modules.player.createResourceChangeStat(global::evtedor.ResourceChangeReason.HeroFuse(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(hero, "defId", 1461859584, true))));
             // Called after fusionCounter is stored, as addFuseExpertise reads the new value.
             this.context.modules.heroExpertise.addFuseExpertise(heroId, prevTalantLevel, true, resourceChange);
             global::evtedor.core.TransactionManager transact = this.context.modules.transaction;
-            if (global::evtedor.modules.stats.StatUtils.checkParams(global::haxe.lang.Runtime.getField(resourceChange, "params", 1836776262, true)))
+            if (global::evtedor.modules.StatUtils.checkParams(global::haxe.lang.Runtime.getField(resourceChange, "params", 1836776262, true)))
             {
                 global::haxe.root.Array science = global::evtedor.scientificRevenue.ScientificRevenueConverter.convertPlayerStat(resourceChange);
                 if (( science.length >= 0 ))
@@ -172,7 +172,7 @@ namespace evtedor.modules.heroes
                 
             }
             
-            this.context.modules.commandEvents.events.push(global::evtedor.modules.commandevents.Event.FuseHero(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(hero, "defId", 1461859584, true))));
+            this.context.modules.commandEvents.events.push(global::evtedor.Event.FuseHero(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(hero, "defId", 1461859584, true))));
             int oldExp = 0;
             if (( ((int) (global::haxe.lang.Runtime.getField_f(hero, "level", 1919096196, true)) ) < heroMaxLevel ))
             {
@@ -238,7 +238,7 @@ namespace evtedor.modules.heroes
                     
                     case 427267567:
                     {
-                        this.context = ((global::evtedor.core.Context) (@value) );
+                        this.context = ((global::evtedor.Context) (@value) );
                         return @value;
                     }
                     

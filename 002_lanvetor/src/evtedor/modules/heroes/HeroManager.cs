@@ -3,11 +3,11 @@ namespace evtedor.modules.heroes {
         public HeroManager(global::haxe.lang.EmptyObject empty) {
         }
         
-        public HeroManager(global::evtedor.modules.heroes.Context context) {
+        public HeroManager(global::evtedor.Context context) {
             global::evtedor.modules.heroes.HeroManager.__hx_ctor_evtedor_modules_heroes_HeroManager(this, context);
         }
         
-        protected static void __hx_ctor_evtedor_modules_heroes_HeroManager(global::evtedor.modules.heroes.HeroManager __hx_this, global::evtedor.modules.heroes.Context context) {
+        protected static void __hx_ctor_evtedor_modules_heroes_HeroManager(global::evtedor.modules.heroes.HeroManager __hx_this, global::evtedor.Context context) {
             __hx_this.context = context;
         }
         
@@ -121,7 +121,7 @@ namespace evtedor.modules.heroes {
             switch (hash) {
                 case 427267567:
                 {
-                    this.context = ((global::evtedor.modules.heroes.Context) (value) );
+                    this.context = ((global::evtedor.Context) (value) );
                     return value;
                 }
                 
@@ -195,6 +195,6 @@ namespace evtedor.modules.heroes {
             
         }
         
-        public global::evtedor.modules.heroes.Context context;
+        public global::evtedor.Context context;
     }
 }

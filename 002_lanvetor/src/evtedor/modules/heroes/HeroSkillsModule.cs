@@ -910,7 +910,7 @@ namespace evtedor.modules.heroes {
         public override object __hx_setField(string @field, int hash, object value, bool handleProperties) {
             switch (hash) {
                 case 427267567: {
-                    this.context = ((global::evtedor.modules.heroes.Context) (value));
+                    this.context = ((global::evtedor.Context) (value));
                     return value;
                 }
 

@@ -194,7 +194,7 @@ namespace evtedor.modules.maplayouts {
                 
                 case 1698285567:
                 {
-                    this.mapStorage = ((global::evtedor.modules.maplayouts.MapStorage) (value) );
+                    this.mapStorage = ((global::evtedor.MapStorage) (value) );
                     return value;
                 }
                 

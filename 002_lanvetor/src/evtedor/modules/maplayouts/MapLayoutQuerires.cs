@@ -11,14 +11,14 @@ namespace evtedor.modules.maplayouts {
 		public MapLayoutQuerires(global::haxe.lang.EmptyObject empty) {
 		}
 
-		public MapLayoutQuerires(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.maplayouts.RestrictionsModule restrictionsModule, global::evtedor.modules.maplayouts.LayoutManager layoutManager) {
+		public MapLayoutQuerires(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.RestrictionsModule restrictionsModule, global::evtedor.modules.maplayouts.LayoutManager layoutManager) {
 			unchecked
 			{
 				global::evtedor.modules.maplayouts.MapLayoutQuerires.__hx_ctor_evtedor_modules_maplayouts_MapLayoutQuerires(this, storage, defStorage, restrictionsModule, layoutManager);
 			}
 		}
 
-		protected static void __hx_ctor_evtedor_modules_maplayouts_MapLayoutQuerires(global::evtedor.modules.maplayouts.MapLayoutQuerires __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.maplayouts.RestrictionsModule restrictionsModule, global::evtedor.modules.maplayouts.LayoutManager layoutManager) {
+		protected static void __hx_ctor_evtedor_modules_maplayouts_MapLayoutQuerires(global::evtedor.modules.maplayouts.MapLayoutQuerires __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.RestrictionsModule restrictionsModule, global::evtedor.modules.maplayouts.LayoutManager layoutManager) {
 			unchecked
 			{
 				__hx_this.storage = storage;
@@ -32,7 +32,7 @@ namespace evtedor.modules.maplayouts {
 
 		public global::evtedor.core.DefStorage defStorage;
 
-		public global::evtedor.modules.maplayouts.RestrictionsModule restrictionsModule;
+		public global::evtedor.modules.RestrictionsModule restrictionsModule;
 
 		public global::evtedor.modules.maplayouts.LayoutManager layoutManager;
 
@@ -282,7 +282,7 @@ namespace evtedor.modules.maplayouts {
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/maplayouts/MapLayoutQuerires.hx:124: characters 43-88)");
 				}
 				newStorage._set(new global::haxe.root.Array(new object[]{"self", "primaryLocation"}), ((object) (primaryLocationValue) ));
-				global::evtedor.modules.maplayouts.LayoutManager lm = new global::evtedor.modules.maplayouts.LayoutManager(((global::evtedor.modules.maplayouts.MapStorage) (new global::evtedor.modules.maplayouts.TestMapStorage(((global::evtedor.core.GenericDataStorage) (newStorage) ), this.defStorage)) ), newStorage, this.defStorage);
+				global::evtedor.modules.maplayouts.LayoutManager lm = new global::evtedor.modules.maplayouts.LayoutManager(((global::evtedor.MapStorage) (new global::evtedor.TestMapStorage(((global::evtedor.core.GenericDataStorage) (newStorage) ), this.defStorage)) ), newStorage, this.defStorage);
 				// A null result means loadLayout rejected the layout. A null layout from an empty
 				// slot is passed through to loadLayout unchanged.
 				if ((! (lm.loadLayout(layout)))) {
@@ -325,7 +325,7 @@ namespace evtedor.modules.maplayouts {
 				
 					case 45902579:
 					{
-						this.restrictionsModule = ((global::evtedor.modules.maplayouts.RestrictionsModule) (value) );
+						this.restrictionsModule = ((global::evtedor.modules.RestrictionsModule) (value) );
 						return value;
 					}
 				

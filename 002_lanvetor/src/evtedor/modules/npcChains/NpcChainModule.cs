@@ -20,7 +20,7 @@ namespace evtedor.modules.npcChains
 		}
 
 
-		public NpcChainModule(global::evtedor.core.TransactionManager serverCommands, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.modules.research.ResearchModule research, global::evtedor.modules.npcChains.UnitsModule units, global::evtedor.modules.npcChains.PlayerModule player, global::evtedor.modules.chests.ChestsModule chests, global::evtedor.modules.npcChains.ConsumablesModule consumables, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, global::evtedor.modules.npcChains.TimeZoneModule timeZone, global::evtedor.modules.npcChains.RandomModule random, global::evtedor.modules.npcChains.ClanModule clanModule, global::evtedor.core.TransactionManager statReporter, global::evtedor.core.TransactionManager clientEventDispatcher, global::evtedor.core.TransactionManager services)
+		public NpcChainModule(global::evtedor.core.TransactionManager serverCommands, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.modules.research.ResearchModule research, global::evtedor.modules.UnitsModule units, global::evtedor.modules.PlayerModule player, global::evtedor.modules.chests.ChestsModule chests, global::evtedor.modules.ConsumablesModule consumables, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, global::evtedor.modules.TimeZoneModule timeZone, global::evtedor.modules.RandomModule random, global::evtedor.modules.ClanModule clanModule, global::evtedor.core.TransactionManager statReporter, global::evtedor.core.TransactionManager clientEventDispatcher, global::evtedor.core.TransactionManager services)
 		{
 			global::evtedor.modules.npcChains.NpcChainModule.__hx_ctor_evtedor_modules_npcChains_NpcChainModule(this, serverCommands, storage, defStorage, queries, research, units, player, chests, consumables, heroes, heroAbilities, timeZone, random, clanModule, statReporter, clientEventDispatcher, services);
 		}
@@ -30,7 +30,7 @@ namespace evtedor.modules.npcChains
 		/// This is the real constructor body. The public constructor forwards here so that
 		/// subclasses can run the same field setup.
 		/// </summary>
-		protected static void __hx_ctor_evtedor_modules_npcChains_NpcChainModule(global::evtedor.modules.npcChains.NpcChainModule __hx_this, global::evtedor.core.TransactionManager serverCommands, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.modules.research.ResearchModule research, global::evtedor.modules.npcChains.UnitsModule units, global::evtedor.modules.npcChains.PlayerModule player, global::evtedor.modules.chests.ChestsModule chests, global::evtedor.modules.npcChains.ConsumablesModule consumables, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, global::evtedor.modules.npcChains.TimeZoneModule timeZone, global::evtedor.modules.npcChains.RandomModule random, global::evtedor.modules.npcChains.ClanModule clanModule, global::evtedor.core.TransactionManager statReporter, global::evtedor.core.TransactionManager clientEventDispatcher, global::evtedor.core.TransactionManager services)
+		protected static void __hx_ctor_evtedor_modules_npcChains_NpcChainModule(global::evtedor.modules.npcChains.NpcChainModule __hx_this, global::evtedor.core.TransactionManager serverCommands, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.modules.research.ResearchModule research, global::evtedor.modules.UnitsModule units, global::evtedor.modules.PlayerModule player, global::evtedor.modules.chests.ChestsModule chests, global::evtedor.modules.ConsumablesModule consumables, global::evtedor.modules.heroes.HeroesModule heroes, global::evtedor.modules.heroes.HeroAbilitiesModule heroAbilities, global::evtedor.modules.TimeZoneModule timeZone, global::evtedor.modules.RandomModule random, global::evtedor.modules.ClanModule clanModule, global::evtedor.core.TransactionManager statReporter, global::evtedor.core.TransactionManager clientEventDispatcher, global::evtedor.core.TransactionManager services)
 		{
 			unchecked
 			{
@@ -57,7 +57,7 @@ namespace evtedor.modules.npcChains
 				// The player module is handed over as the CurrentLevelProvider, so recovery packs
 				// see the same player level that spawnChains reads. statReporter is passed through
 				// so the packs can report on their own.
-				__hx_this.recoveryPacks = new global::evtedor.modules.npcChains.SquadsRecoveryPacks(((global::evtedor.core.DataStorage) (storage) ), ((global::evtedor.core.DefStorage) (defStorage) ), ((global::evtedor.modules.npcChains.TimeZoneModule) (timeZone) ), ((global::evtedor.modules.player.CurrentLevelProvider) (((global::evtedor.modules.player.CurrentLevelProvider) (__hx_this.playerModule) )) ), ((global::evtedor.modules.npcChains.NpcChainQueries) (queries) ), ((global::evtedor.core.TransactionManager) (statReporter) ));
+				__hx_this.recoveryPacks = new global::evtedor.modules.npcChains.SquadsRecoveryPacks(((global::evtedor.core.DataStorage) (storage) ), ((global::evtedor.core.DefStorage) (defStorage) ), ((global::evtedor.modules.TimeZoneModule) (timeZone) ), ((global::evtedor.modules.player.CurrentLevelProvider) (((global::evtedor.modules.player.CurrentLevelProvider) (__hx_this.playerModule) )) ), ((global::evtedor.modules.npcChains.NpcChainQueries) (queries) ), ((global::evtedor.core.TransactionManager) (statReporter) ));
 			}
 		}
 
@@ -649,7 +649,7 @@ namespace evtedor.modules.npcChains
 
 					object refill = global::haxe.lang.Runtime.getField(reward, "refill", 2145617846, true);
 					if (( refill != null )) {
-						this.recoveryPacks.@add(eventId, global::haxe.lang.Runtime.toInt(refill), global::evtedor.modules.npcChains.ResourceChangeReason.NpcChain(rewardType, rewardValue, chainEventId, ((object) (points) ), stageName, difficulty, questId));
+						this.recoveryPacks.@add(eventId, global::haxe.lang.Runtime.toInt(refill), global::evtedor.ResourceChangeReason.NpcChain(rewardType, rewardValue, chainEventId, ((object) (points) ), stageName, difficulty, questId));
 					}
 
 				}
@@ -660,7 +660,7 @@ namespace evtedor.modules.npcChains
 			if (( resources != null )) {
 				// The multiplier is applied to the copy. Example: resources of 100 with a
 				// multiplier of 1.5 are granted as ResourceTools.mul gives for 150.
-				global::haxe.lang.Runtime.setField(reward, "resources", 967890917, global::evtedor.modules.npcChains.ResourceTools.mul(resources, resMultiplier));
+				global::haxe.lang.Runtime.setField(reward, "resources", 967890917, global::evtedor.ResourceTools.mul(resources, resMultiplier));
 			}
 
 			object props = null;
@@ -668,7 +668,7 @@ namespace evtedor.modules.npcChains
 			// in addition to the reason.
 			object chainProperty = new global::haxe.lang.DynamicObject(new int[]{110805653, 320871881, 1072103810}, new object[]{chainEventId, rewardType, rewardValue}, new int[]{}, new double[]{});
 			props = new global::haxe.lang.DynamicObject(new int[]{860273504}, new object[]{chainProperty}, new int[]{}, new double[]{});
-			this.playerModule.addRewards(reward, props, global::evtedor.modules.npcChains.ResourceChangeReason.NpcChain(rewardType, rewardValue, chainEventId, ((object) (points) ), stageName, difficulty, questId), resourcesToDock, time);
+			this.playerModule.addRewards(reward, props, global::evtedor.ResourceChangeReason.NpcChain(rewardType, rewardValue, chainEventId, ((object) (points) ), stageName, difficulty, questId), resourcesToDock, time);
 		}
 
 		/// <summary>
@@ -950,8 +950,8 @@ namespace evtedor.modules.npcChains
 						// cost by 5.
 						object buyCost = global::haxe.lang.Runtime.getField(unitLevels.__get(this.researchModule.queries.getUnitLevel(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(squadUnits, "defId", 1461859584, true)))), "buyCost", 185780403, true);
 						// The count is truncated to an integer before it is multiplied.
-						object res = global::evtedor.modules.npcChains.ResourceTools.mul(buyCost, ((int) (global::haxe.lang.Runtime.getField_f(squadUnits, "count", 1248019663, true))));
-						this.playerModule.addResources(res, global::evtedor.modules.npcChains.ResourceChangeReason.ClanSquadRecruit(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(squadUnits, "defId", 1461859584, true))));
+						object res = global::evtedor.ResourceTools.mul(buyCost, ((int) (global::haxe.lang.Runtime.getField_f(squadUnits, "count", 1248019663, true))));
+						this.playerModule.addResources(res, global::evtedor.ResourceChangeReason.ClanSquadRecruit(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(squadUnits, "defId", 1461859584, true))));
 					}
 
 					this.storage._delete(new global::haxe.root.Array(new object[]{"self", "npcChains", eventId, "squads", squadKey, "units"}));
@@ -1122,7 +1122,7 @@ namespace evtedor.modules.npcChains
 					
 					case 1103259606:
 					{
-						this.clan = ((global::evtedor.modules.npcChains.ClanModule) (value) );
+						this.clan = ((global::evtedor.modules.ClanModule) (value) );
 						return value;
 					}
 					
@@ -1150,7 +1150,7 @@ namespace evtedor.modules.npcChains
 					
 					case 715552357:
 					{
-						this.timeZoneModule = ((global::evtedor.modules.npcChains.TimeZoneModule) (value) );
+						this.timeZoneModule = ((global::evtedor.modules.TimeZoneModule) (value) );
 						return value;
 					}
 					
@@ -1171,7 +1171,7 @@ namespace evtedor.modules.npcChains
 					
 					case 2092304188:
 					{
-						this.consumablesModule = ((global::evtedor.modules.npcChains.ConsumablesModule) (value) );
+						this.consumablesModule = ((global::evtedor.modules.ConsumablesModule) (value) );
 						return value;
 					}
 					
@@ -1192,14 +1192,14 @@ namespace evtedor.modules.npcChains
 					
 					case 1217801808:
 					{
-						this.unitModule = ((global::evtedor.modules.npcChains.UnitsModule) (value) );
+						this.unitModule = ((global::evtedor.modules.UnitsModule) (value) );
 						return value;
 					}
 					
 					
 					case 1019532013:
 					{
-						this.playerModule = ((global::evtedor.modules.npcChains.PlayerModule) (value) );
+						this.playerModule = ((global::evtedor.modules.PlayerModule) (value) );
 						return value;
 					}
 					
@@ -1802,21 +1802,21 @@ namespace evtedor.modules.npcChains
 
 		public global::evtedor.modules.npcChains.NpcEventCreator npcEventCreator;
 
-		public global::evtedor.modules.npcChains.PlayerModule playerModule;
+		public global::evtedor.modules.PlayerModule playerModule;
 
-		public global::evtedor.modules.npcChains.UnitsModule unitModule;
+		public global::evtedor.modules.UnitsModule unitModule;
 
 		public global::evtedor.modules.research.ResearchModule researchModule;
 
 		public global::evtedor.modules.chests.ChestsModule chestsModule;
 
-		public global::evtedor.modules.npcChains.ConsumablesModule consumablesModule;
+		public global::evtedor.modules.ConsumablesModule consumablesModule;
 
 		public global::evtedor.modules.heroes.HeroesModule heroesModule;
 
 		public global::evtedor.modules.heroes.HeroAbilitiesModule heroAbilities;
 
-		public global::evtedor.modules.npcChains.TimeZoneModule timeZoneModule;
+		public global::evtedor.modules.TimeZoneModule timeZoneModule;
 
 		public global::evtedor.core.TransactionManager serverCommands;
 
@@ -1824,7 +1824,7 @@ namespace evtedor.modules.npcChains
 
 		public global::evtedor.core.TransactionManager statReporter;
 
-		public global::evtedor.modules.npcChains.ClanModule clan;
+		public global::evtedor.modules.ClanModule clan;
 
 		public global::evtedor.modules.npcChains.SquadsRecoveryPacks recoveryPacks;
 

@@ -12,13 +12,13 @@ namespace evtedor.modules.npcChains
 		/// <summary>
 		/// All queries read live storage on each call, and nothing is cached between calls.
 		/// </summary>
-		public NpcChainQueries(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.player.CurrentLevelProvider playerLevelProvider, global::TimeZoneModule timeZone) : this(default(global::haxe.lang.EmptyObject))
+		public NpcChainQueries(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.player.CurrentLevelProvider playerLevelProvider, global::evtedor.modules.TimeZoneModule timeZone) : this(default(global::haxe.lang.EmptyObject))
 		{
 			global::evtedor.modules.npcChains.NpcChainQueries.__hx_ctor_evtedor_modules_npcChains_NpcChainQueries(this, storage, defStorage, playerLevelProvider, timeZone);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_npcChains_NpcChainQueries(global::evtedor.modules.npcChains.NpcChainQueries __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.player.CurrentLevelProvider playerLevelProvider, global::TimeZoneModule timeZone)
+		protected static void __hx_ctor_evtedor_modules_npcChains_NpcChainQueries(global::evtedor.modules.npcChains.NpcChainQueries __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.player.CurrentLevelProvider playerLevelProvider, global::evtedor.modules.TimeZoneModule timeZone)
 		{
 			__hx_this.storage = storage;
 			__hx_this.defStorage = defStorage;
@@ -33,7 +33,7 @@ namespace evtedor.modules.npcChains
 		
 		public global::evtedor.modules.player.CurrentLevelProvider playerLevelProvider;
 		
-		public global::TimeZoneModule timeZone;
+		public global::evtedor.modules.TimeZoneModule timeZone;
 		
 		public virtual string getCurrentCellId(string defId)
 		{
@@ -1148,7 +1148,7 @@ namespace evtedor.modules.npcChains
 			{
 				case 1901733081:
 				{
-					this.timeZone = ((global::TimeZoneModule) (@value) );
+					this.timeZone = ((global::evtedor.modules.TimeZoneModule) (@value) );
 					return @value;
 				}
 				

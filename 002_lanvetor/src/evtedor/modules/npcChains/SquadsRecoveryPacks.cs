@@ -20,14 +20,14 @@ namespace evtedor.modules.npcChains
 		}
 		
 		
-		public SquadsRecoveryPacks(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.npcChains.TimeZoneModule timeZoneModule, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.core.TransactionManager statReporter)
+		public SquadsRecoveryPacks(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.TimeZoneModule timeZoneModule, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.core.TransactionManager statReporter)
 		{
 			#line 10 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 			global::evtedor.modules.npcChains.SquadsRecoveryPacks.__hx_ctor_evtedor_modules_npcChains_SquadsRecoveryPacks(this, storage, defStorage, timeZoneModule, levelProvider, queries, statReporter);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_npcChains_SquadsRecoveryPacks(global::evtedor.modules.npcChains.SquadsRecoveryPacks __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.npcChains.TimeZoneModule timeZoneModule, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.core.TransactionManager statReporter)
+		protected static void __hx_ctor_evtedor_modules_npcChains_SquadsRecoveryPacks(global::evtedor.modules.npcChains.SquadsRecoveryPacks __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defStorage, global::evtedor.modules.TimeZoneModule timeZoneModule, global::evtedor.modules.player.CurrentLevelProvider levelProvider, global::evtedor.modules.npcChains.NpcChainQueries queries, global::evtedor.core.TransactionManager statReporter)
 		{
 			#line 11 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 			__hx_this.storage = storage;
@@ -48,7 +48,7 @@ namespace evtedor.modules.npcChains
 		
 		public global::evtedor.core.DefStorage defStorage;
 		
-		public global::evtedor.modules.npcChains.TimeZoneModule timeZoneModule;
+		public global::evtedor.modules.TimeZoneModule timeZoneModule;
 		
 		public global::evtedor.modules.player.CurrentLevelProvider levelProvider;
 		
@@ -60,7 +60,7 @@ namespace evtedor.modules.npcChains
 		/// amount is added with no bounds check, so a negative amount lowers the count and may take
 		/// it below zero.
 		/// </summary>
-		public virtual void add(string chainDefId, int amount, global::evtedor.modules.stats.ResourceChangeReason reason)
+		public virtual void add(string chainDefId, int amount, global::evtedor.ResourceChangeReason reason)
 		{
 			#line 19 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 			object rec = this.getConsumableRec(chainDefId);
@@ -136,7 +136,7 @@ namespace evtedor.modules.npcChains
 			#line 46 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 			string questId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(eventDef, "eventDefId", 1400716934, true));
 			#line 47 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
-			this.storeRec(chainDefId, rec, global::evtedor.modules.stats.ResourceChangeReason.NpcChain("TroopRestore", cellId, chainDefId, ((object) (points) ), currentStage, difficulty, this.queries.getNpcChainQuestId(questId)));
+			this.storeRec(chainDefId, rec, global::evtedor.ResourceChangeReason.NpcChain("TroopRestore", cellId, chainDefId, ((object) (points) ), currentStage, difficulty, this.queries.getNpcChainQuestId(questId)));
 		}
 		
 		
@@ -155,7 +155,7 @@ namespace evtedor.modules.npcChains
 			#line 52 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 			global::haxe.lang.Runtime.setField_f(_hx_tmp, "payedToday", 568375930, ( ((double) (( def1 + 1 )) )));
 			#line 54 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
-			this.storeRec(chainDefId, rec, default(global::evtedor.modules.stats.ResourceChangeReason));
+			this.storeRec(chainDefId, rec, default(global::evtedor.ResourceChangeReason));
 		}
 		
 		
@@ -238,7 +238,7 @@ namespace evtedor.modules.npcChains
 					#line 92 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 					string questId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(chainEvent, "eventDefId", 1400716934, true));
 					#line 93 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
-					this.storeRec(chainDefId, recSupport, global::evtedor.modules.stats.ResourceChangeReason.NpcChain("TimeRestore", null, chainDefId, ((object) (points) ), currentStage, difficulty, this.queries.getNpcChainQuestId(questId)));
+					this.storeRec(chainDefId, recSupport, global::evtedor.ResourceChangeReason.NpcChain("TimeRestore", null, chainDefId, ((object) (points) ), currentStage, difficulty, this.queries.getNpcChainQuestId(questId)));
 					#line 94 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 					return;
 				}
@@ -274,7 +274,7 @@ namespace evtedor.modules.npcChains
 			#line 107 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 			string questId1 = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(chainEvent, "eventDefId", 1400716934, true));
 			#line 108 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
-			this.storeRec(chainDefId, recSupport, global::evtedor.modules.stats.ResourceChangeReason.NpcChain("TimeRestore", null, chainDefId, ((object) (points1) ), currentStage1, difficulty1, this.queries.getNpcChainQuestId(questId1)));
+			this.storeRec(chainDefId, recSupport, global::evtedor.ResourceChangeReason.NpcChain("TimeRestore", null, chainDefId, ((object) (points1) ), currentStage1, difficulty1, this.queries.getNpcChainQuestId(questId1)));
 		}
 		
 		
@@ -341,7 +341,7 @@ namespace evtedor.modules.npcChains
 			#line 127 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 			string questId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(npcChainEvent, "eventDefId", 1400716934, true));
 			#line 128 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
-			this.storeRec(chainDefId, rec, global::evtedor.modules.stats.ResourceChangeReason.NpcChain("TimeRestore", null, chainDefId, ((object) (points) ), currentStage, difficulty, this.queries.getNpcChainQuestId(questId)));
+			this.storeRec(chainDefId, rec, global::evtedor.ResourceChangeReason.NpcChain("TimeRestore", null, chainDefId, ((object) (points) ), currentStage, difficulty, this.queries.getNpcChainQuestId(questId)));
 		}
 		
 		
@@ -349,7 +349,7 @@ namespace evtedor.modules.npcChains
 		/// Writes rec as the chain's consumables record. When the stored pack count differs from
 		/// rec's and a reason was given, it first records a receive or spend of the difference.
 		/// </summary>
-		public virtual void storeRec(string chainDefId, object rec, global::evtedor.modules.stats.ResourceChangeReason reason)
+		public virtual void storeRec(string chainDefId, object rec, global::evtedor.ResourceChangeReason reason)
 		{
 			#line 131 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 			global::evtedor.modules.npcChains.SquadsRecoveryPacks _gthis = this;
@@ -370,7 +370,7 @@ namespace evtedor.modules.npcChains
 				#line 140 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 				if (( ((int) (global::haxe.lang.Runtime.getField_f(consumable, "recoveryPacks", 955131365, true)) ) != ((int) (global::haxe.lang.Runtime.getField_f(rec, "recoveryPacks", 955131365, true)) ) )) {
 					#line 141 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
-					if (( reason != default(global::evtedor.modules.stats.ResourceChangeReason) )) {
+					if (( reason != default(global::evtedor.ResourceChangeReason) )) {
 						#line 143 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 						object stat = global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_._new(_gthis.storage, _gthis.levelProvider, reason);
 						#line 146 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
@@ -390,7 +390,7 @@ namespace evtedor.modules.npcChains
 						#line 155 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 						global::evtedor.core.TransactionManager reporter = _gthis.statReporter;
 						#line 155 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
-						if (global::evtedor.modules.stats.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, "params", 1836776262, true))) {
+						if (global::evtedor.modules.StatUtils.checkParams(global::haxe.lang.Runtime.getField(stat, "params", 1836776262, true))) {
 							#line 157 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 							global::haxe.root.Array data1 = global::evtedor.scientificRevenue.ScientificRevenueConverter.convertPlayerStat(stat);
 							#line 158 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
@@ -457,7 +457,7 @@ namespace evtedor.modules.npcChains
 				case 715552357:
 				{
 					#line 13 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
-					this.timeZoneModule = ((global::evtedor.modules.npcChains.TimeZoneModule) (value) );
+					this.timeZoneModule = ((global::evtedor.modules.TimeZoneModule) (value) );
 					#line 13 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 					return value;
 				}
@@ -615,7 +615,7 @@ namespace evtedor.modules.npcChains
 				case 1370447855:
 				{
 					#line 130 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
-					this.storeRec(global::haxe.lang.Runtime.toString(dynargs[0]), dynargs[1], ((global::evtedor.modules.stats.ResourceChangeReason) (dynargs[2]) ));
+					this.storeRec(global::haxe.lang.Runtime.toString(dynargs[0]), dynargs[1], ((global::evtedor.ResourceChangeReason) (dynargs[2]) ));
 					#line 130 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 					break;
 				}
@@ -667,7 +667,7 @@ namespace evtedor.modules.npcChains
 				case 4846113:
 				{
 					#line 18 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
-					this.add(global::haxe.lang.Runtime.toString(dynargs[0]), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ), ((global::evtedor.modules.stats.ResourceChangeReason) (dynargs[2]) ));
+					this.add(global::haxe.lang.Runtime.toString(dynargs[0]), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ), ((global::evtedor.ResourceChangeReason) (dynargs[2]) ));
 					#line 18 "src/evtedor/modules/npcChains/SquadsRecoveryPacks.hx"
 					break;
 				}

@@ -18,12 +18,12 @@ namespace evtedor.modules.offerGenerators {
 		/// All wiring happens in the static constructor helper so subclasses can chain through the
 		/// same Haxe-style initialisation.
 		/// </summary>
-		public ClanBoostOfferGenerator(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.offerGenerators.RandomModule random, global::evtedor.modules.offerGenerators.OffersModule offers, global::evtedor.core.TransactionManager serverCommands) : base(haxe.lang.EmptyObject.EMPTY) {
+		public ClanBoostOfferGenerator(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.OffersModule offers, global::evtedor.core.TransactionManager serverCommands) : base(haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.modules.offerGenerators.ClanBoostOfferGenerator.__hx_ctor_evtedor_modules_offerGenerators_ClanBoostOfferGenerator(this, storage, defs, random, offers, serverCommands);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_offerGenerators_ClanBoostOfferGenerator(global::evtedor.modules.offerGenerators.ClanBoostOfferGenerator __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.offerGenerators.RandomModule random, global::evtedor.modules.offerGenerators.OffersModule offers, global::evtedor.core.TransactionManager serverCommands) {
+		protected static void __hx_ctor_evtedor_modules_offerGenerators_ClanBoostOfferGenerator(global::evtedor.modules.offerGenerators.ClanBoostOfferGenerator __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.OffersModule offers, global::evtedor.core.TransactionManager serverCommands) {
 			// The base helper runs first; the fields set after it would otherwise be left as the
 			// base assigned them.
 			global::evtedor.modules.offerGenerators.HeroOfferGeneratorBase.__hx_ctor_evtedor_modules_offerGenerators_HeroOfferGeneratorBase(__hx_this, storage, defs, random, offers);

@@ -14,12 +14,12 @@ namespace evtedor.modules.offerGenerators {
 		}
 		
 		
-		public DeepLinkOfferGenerator(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.offerGenerators.RandomModule random, global::evtedor.modules.offerGenerators.OffersModule offers) : base(haxe.lang.EmptyObject.EMPTY) {
+		public DeepLinkOfferGenerator(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.OffersModule offers) : base(haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.modules.offerGenerators.DeepLinkOfferGenerator.__hx_ctor_evtedor_modules_offerGenerators_DeepLinkOfferGenerator(this, storage, defs, random, offers);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_offerGenerators_DeepLinkOfferGenerator(global::evtedor.modules.offerGenerators.DeepLinkOfferGenerator __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.offerGenerators.RandomModule random, global::evtedor.modules.offerGenerators.OffersModule offers) {
+		protected static void __hx_ctor_evtedor_modules_offerGenerators_DeepLinkOfferGenerator(global::evtedor.modules.offerGenerators.DeepLinkOfferGenerator __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.OffersModule offers) {
 			global::evtedor.modules.offerGenerators.OfferGeneratorBase.__hx_ctor_evtedor_modules_offerGenerators_OfferGeneratorBase(__hx_this, defs, random, offers, storage);
 			__hx_this.offers = offers;
 		}
@@ -58,7 +58,7 @@ namespace evtedor.modules.offerGenerators {
 			// Deleting the id before setting the offer makes the deep link a one-shot: later calls
 			// return at the null check.
 			this.storage._delete(new global::haxe.root.Array<object>(new object[]{"self", "offers", "deepLinkOfferId"}));
-			global::evtedor.modules.offerGenerators.OffersModule tmp4 = this.offers;
+			global::evtedor.modules.OffersModule tmp4 = this.offers;
 			string tmp5 = this.getType();
 			string tmp6 = this.getTypeSlot();
 			string tmp7 = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(offerPack, "tier", 1291633954, true));

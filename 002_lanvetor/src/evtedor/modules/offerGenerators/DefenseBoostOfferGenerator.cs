@@ -14,12 +14,12 @@ namespace evtedor.modules.offerGenerators {
 		}
 		
 		
-		public DefenseBoostOfferGenerator(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.offerGenerators.RandomModule random, global::evtedor.modules.offerGenerators.OffersModule offers, global::evtedor.modules.offerGenerators.StateMapStorage mapStorage, global::evtedor.modules.offerGenerators.PlayerModule player) : base(haxe.lang.EmptyObject.EMPTY) {
+		public DefenseBoostOfferGenerator(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.OffersModule offers, global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.PlayerModule player) : base(haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.modules.offerGenerators.DefenseBoostOfferGenerator.__hx_ctor_evtedor_modules_offerGenerators_DefenseBoostOfferGenerator(this, storage, defs, random, offers, mapStorage, player);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_offerGenerators_DefenseBoostOfferGenerator(global::evtedor.modules.offerGenerators.DefenseBoostOfferGenerator __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.offerGenerators.RandomModule random, global::evtedor.modules.offerGenerators.OffersModule offers, global::evtedor.modules.offerGenerators.StateMapStorage mapStorage, global::evtedor.modules.offerGenerators.PlayerModule player) {
+		protected static void __hx_ctor_evtedor_modules_offerGenerators_DefenseBoostOfferGenerator(global::evtedor.modules.offerGenerators.DefenseBoostOfferGenerator __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.OffersModule offers, global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.PlayerModule player) {
 			global::evtedor.modules.offerGenerators.HeroOfferGeneratorBase.__hx_ctor_evtedor_modules_offerGenerators_HeroOfferGeneratorBase(__hx_this, storage, defs, random, offers);
 			__hx_this.offers = offers;
 			__hx_this.player = player;
@@ -27,9 +27,9 @@ namespace evtedor.modules.offerGenerators {
 		}
 		
 		
-		public global::evtedor.modules.offerGenerators.PlayerModule player;
+		public global::evtedor.modules.PlayerModule player;
 		
-		public global::evtedor.modules.offerGenerators.StateMapStorage mapStorage;
+		public global::evtedor.StateMapStorage mapStorage;
 		
 		public override string getType() {
 			return "defense";
@@ -251,14 +251,14 @@ namespace evtedor.modules.offerGenerators {
 			switch (hash) {
 				case 1698285567:
 				{
-					this.mapStorage = ((global::evtedor.modules.offerGenerators.StateMapStorage) (value) );
+					this.mapStorage = ((global::evtedor.StateMapStorage) (value) );
 					return value;
 				}
 				
 				
 				case 934865761:
 				{
-					this.player = ((global::evtedor.modules.offerGenerators.PlayerModule) (value) );
+					this.player = ((global::evtedor.modules.PlayerModule) (value) );
 					return value;
 				}
 				

@@ -14,12 +14,12 @@ namespace evtedor.modules.offerGenerators {
 		}
 		
 		
-		public ExistingHeroFuseOfferGenerator(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.offerGenerators.RandomModule random, global::evtedor.modules.offerGenerators.OffersModule offers) : base(haxe.lang.EmptyObject.EMPTY) {
+		public ExistingHeroFuseOfferGenerator(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.OffersModule offers) : base(haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.modules.offerGenerators.ExistingHeroFuseOfferGenerator.__hx_ctor_evtedor_modules_offerGenerators_ExistingHeroFuseOfferGenerator(this, storage, defs, random, offers);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_offerGenerators_ExistingHeroFuseOfferGenerator(global::evtedor.modules.offerGenerators.ExistingHeroFuseOfferGenerator __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.offerGenerators.RandomModule random, global::evtedor.modules.offerGenerators.OffersModule offers) {
+		protected static void __hx_ctor_evtedor_modules_offerGenerators_ExistingHeroFuseOfferGenerator(global::evtedor.modules.offerGenerators.ExistingHeroFuseOfferGenerator __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RandomModule random, global::evtedor.modules.OffersModule offers) {
 			global::evtedor.modules.offerGenerators.HeroFuseOfferGeneratorBase.__hx_ctor_evtedor_modules_offerGenerators_HeroFuseOfferGeneratorBase(__hx_this, storage, defs, random, offers);
 			__hx_this.offers = offers;
 		}
@@ -111,7 +111,7 @@ namespace evtedor.modules.offerGenerators {
 			}
 			
 			global::haxe.root.Array<object> exHeroesInOffer = ((global::haxe.root.Array<object>) (this.defs._get(new global::haxe.root.Array<object>(new object[]{"heroFuses"}))) );
-			global::evtedor.modules.offerGenerators.RandomModule rand = this.random;
+			global::evtedor.modules.RandomModule rand = this.random;
 			global::haxe.root.Array<object> keys = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(heroes);
 			int maxRange = keys.length;
 			string id = global::haxe.lang.Runtime.toString(keys.__get(((int) ((rand.random() * maxRange)) )));

@@ -10,7 +10,7 @@
 
             public object allIds;
 
-            public global::evtedor.modules.perks.MapQueries mapQueries;
+            public global::evtedor.MapQueries mapQueries;
 
             public global::evtedor.core.DefStorage defs;
 
@@ -20,11 +20,11 @@
             }
 
 
-            public   PerkIdProvider(global::evtedor.core.DefStorage defs, global::evtedor.core.DataStorage storage, global::evtedor.modules.perks.MapQueries mapQueries) {
+            public   PerkIdProvider(global::evtedor.core.DefStorage defs, global::evtedor.core.DataStorage storage, global::evtedor.MapQueries mapQueries) {
                 global::evtedor.modules.perks.PerkIdProvider.__hx_ctor_evtedor_modules_perks_PerkIdProvider(this, defs, storage, mapQueries);
             }
 
-            protected static void __hx_ctor_evtedor_modules_perks_PerkIdProvider(global::evtedor.modules.perks.PerkIdProvider __hx_this, global::evtedor.core.DefStorage defs, global::evtedor.core.DataStorage storage, global::evtedor.modules.perks.MapQueries mapQueries) {
+            protected static void __hx_ctor_evtedor_modules_perks_PerkIdProvider(global::evtedor.modules.perks.PerkIdProvider __hx_this, global::evtedor.core.DefStorage defs, global::evtedor.core.DataStorage storage, global::evtedor.MapQueries mapQueries) {
                 __hx_this.defs = defs;
                 __hx_this.storage = storage;
                 __hx_this.mapQueries = mapQueries;
@@ -108,7 +108,7 @@
                     
                     case 913209898:
                     {
-                        this.mapQueries = ((global::evtedor.modules.perks.MapQueries) (value) );
+                        this.mapQueries = ((global::evtedor.MapQueries) (value) );
                         return value;
                     }
                     

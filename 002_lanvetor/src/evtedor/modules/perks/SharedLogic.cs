@@ -579,14 +579,14 @@ namespace evtedor.modules.perks {
 		
 		public PerksModule(haxe.lang.EmptyObject empty) { }
 		
-		public PerksModule(evtedor.core.DataStorage storage, evtedor.core.DefStorage defs, evtedor.modules.perks.StateMapStorage map) { unchecked {
+		public PerksModule(evtedor.core.DataStorage storage, evtedor.core.DefStorage defs, global::evtedor.StateMapStorage map) { unchecked {
 	#line 6 "src/evtedor/modules/perks/PerksModule.hx"
 			global::evtedor.modules.perks.PerksModule.__hx_ctor_evtedor_modules_perks_PerksModule(this, storage, defs, map);
 		}
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_perks_PerksModule(evtedor.modules.perks.PerksModule __hx_this, evtedor.core.DataStorage storage, evtedor.core.DefStorage defs, evtedor.modules.perks.StateMapStorage map) { unchecked {
+		protected static void __hx_ctor_evtedor_modules_perks_PerksModule(evtedor.modules.perks.PerksModule __hx_this, evtedor.core.DataStorage storage, evtedor.core.DefStorage defs, global::evtedor.StateMapStorage map) { unchecked {
 	#line 7 "src/evtedor/modules/perks/PerksModule.hx"
 			__hx_this.storage = storage;
 	#line 8 "src/evtedor/modules/perks/PerksModule.hx"
@@ -697,14 +697,14 @@ namespace evtedor.modules.perks {
 		
 		public PerksQueries(haxe.lang.EmptyObject empty) { }
 		
-		public PerksQueries(evtedor.core.DataStorage storage, evtedor.core.DefStorage defs, evtedor.modules.perks.StateMapStorage map, evtedor.modules.perks.PerkIdProvider idsProvider) { unchecked {
+		public PerksQueries(evtedor.core.DataStorage storage, evtedor.core.DefStorage defs, global::evtedor.StateMapStorage map, evtedor.modules.perks.PerkIdProvider idsProvider) { unchecked {
 	#line 9 "src/evtedor/modules/perks/PerksQueries.hx"
 			global::evtedor.modules.perks.PerksQueries.__hx_ctor_evtedor_modules_perks_PerksQueries(this, storage, defs, map, idsProvider);
 		}
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_perks_PerksQueries(evtedor.modules.perks.PerksQueries __hx_this, evtedor.core.DataStorage storage, evtedor.core.DefStorage defs, evtedor.modules.perks.StateMapStorage map, evtedor.modules.perks.PerkIdProvider idsProvider) { unchecked {
+		protected static void __hx_ctor_evtedor_modules_perks_PerksQueries(evtedor.modules.perks.PerksQueries __hx_this, evtedor.core.DataStorage storage, evtedor.core.DefStorage defs, global::evtedor.StateMapStorage map, evtedor.modules.perks.PerkIdProvider idsProvider) { unchecked {
 	#line 10 "src/evtedor/modules/perks/PerksQueries.hx"
 			__hx_this.storage = storage;
 	#line 11 "src/evtedor/modules/perks/PerksQueries.hx"
@@ -721,7 +721,7 @@ namespace evtedor.modules.perks {
 		
 		public evtedor.core.DefStorage defs;
 		
-		public evtedor.modules.perks.StateMapStorage map;
+		public global::evtedor.StateMapStorage map;
 		
 		public evtedor.modules.perks.PerkIdProvider idsProvider;
 		
@@ -811,7 +811,7 @@ namespace evtedor.modules.perks {
 				case 5442204:
 				{
 		#line 12 "src/evtedor/modules/perks/PerksQueries.hx"
-					this.map = ((evtedor.modules.perks.StateMapStorage) (value) );
+					this.map = ((global::evtedor.StateMapStorage) (value) );
 		#line 12 "src/evtedor/modules/perks/PerksQueries.hx"
 					return value;
 				}

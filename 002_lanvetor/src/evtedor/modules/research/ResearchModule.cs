@@ -277,7 +277,7 @@ namespace evtedor.modules.research{
 			
 			// The refund is recorded with level + 1, the level that was being researched, using
 			// the mine object captured before the write.
-			this._gthis.player.addResources(this.refund, evtedor.core.ResourceChangeReason.ResearchAbort(this.id, ((int) (global::haxe.lang.Runtime.getField_f(this.mine, "level", 1919096196, true)) ) + 1));
+			this._gthis.player.addResources(this.refund, global::evtedor.ResourceChangeReason.ResearchAbort(this.id, ((int) (global::haxe.lang.Runtime.getField_f(this.mine, "level", 1919096196, true)) ) + 1));
 			return null;
 		}
 		
@@ -364,7 +364,7 @@ namespace evtedor.modules.research{
 			
 			// The refund reason carries level + 1 from the action object captured before storage
 			// was overwritten.
-			this._gthis.player.addResources(this.refund, evtedor.core.ResourceChangeReason.ResearchAbort(this.id, ((int) (global::haxe.lang.Runtime.getField_f(this.action, "level", 1919096196, true)) ) + 1));
+			this._gthis.player.addResources(this.refund, global::evtedor.ResourceChangeReason.ResearchAbort(this.id, ((int) (global::haxe.lang.Runtime.getField_f(this.action, "level", 1919096196, true)) ) + 1));
 			return null;
 		}
 		
@@ -463,7 +463,7 @@ namespace evtedor.modules.research{
 			
 			// The refund reason carries level + 1 from the unit object captured before storage was
 			// overwritten.
-			this._gthis.player.addResources(this.refund, evtedor.core.ResourceChangeReason.ResearchAbort(this.id, ((int) (global::haxe.lang.Runtime.getField_f(this.unit, "level", 1919096196, true)) ) + 1));
+			this._gthis.player.addResources(this.refund, global::evtedor.ResourceChangeReason.ResearchAbort(this.id, ((int) (global::haxe.lang.Runtime.getField_f(this.unit, "level", 1919096196, true)) ) + 1));
 			return null;
 		}
 		

@@ -11,13 +11,13 @@ namespace evtedor.modules.restrictions{
 		}
 		
 		
-		public    OpenCellRestriction(global::Context context) : 
+		public    OpenCellRestriction(global::evtedor.Context context) : 
 				base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.modules.restrictions.OpenCellRestriction.__hx_ctor_evtedor_modules_restrictions_OpenCellRestriction(this, context);
 		}
 		
 		
-		protected static   void __hx_ctor_evtedor_modules_restrictions_OpenCellRestriction(global::evtedor.modules.restrictions.OpenCellRestriction __hx_this, global::Context context) {
+		protected static   void __hx_ctor_evtedor_modules_restrictions_OpenCellRestriction(global::evtedor.modules.restrictions.OpenCellRestriction __hx_this, global::evtedor.Context context) {
 			global::evtedor.modules.restrictions.RestrictionCheckerBase.__hx_ctor_evtedor_modules_restrictions_RestrictionCheckerBase(__hx_this, context);
 		}
 		

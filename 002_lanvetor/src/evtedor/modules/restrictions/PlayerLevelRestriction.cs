@@ -11,13 +11,13 @@ namespace evtedor.modules.restrictions{
 		}
 		
 		
-		public    PlayerLevelRestriction(global::Context context) : 
+		public    PlayerLevelRestriction(global::evtedor.Context context) : 
 				base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.modules.restrictions.PlayerLevelRestriction.__hx_ctor_evtedor_modules_restrictions_PlayerLevelRestriction(this, context);
 		}
 		
 		
-		protected static   void __hx_ctor_evtedor_modules_restrictions_PlayerLevelRestriction(global::evtedor.modules.restrictions.PlayerLevelRestriction __hx_this, global::Context context) {
+		protected static   void __hx_ctor_evtedor_modules_restrictions_PlayerLevelRestriction(global::evtedor.modules.restrictions.PlayerLevelRestriction __hx_this, global::evtedor.Context context) {
 			global::evtedor.modules.restrictions.RestrictionCheckerBase.__hx_ctor_evtedor_modules_restrictions_RestrictionCheckerBase(__hx_this, context);
 		}
 		

@@ -10,7 +10,7 @@ namespace evtedor.modules.restrictions{
 		}
 		
 		
-		public    RestrictionCheckerBase(global::Context context) {
+		public    RestrictionCheckerBase(global::evtedor.Context context) {
 			global::evtedor.modules.restrictions.RestrictionCheckerBase.__hx_ctor_evtedor_modules_restrictions_RestrictionCheckerBase(this, context);
 		}
 		
@@ -19,12 +19,12 @@ namespace evtedor.modules.restrictions{
 		/// Subclass constructors call this static helper instead of a base constructor, so the
 		/// context is set only through this path.
 		/// </summary>
-		protected static   void __hx_ctor_evtedor_modules_restrictions_RestrictionCheckerBase(global::evtedor.modules.restrictions.RestrictionCheckerBase __hx_this, global::Context context) {
+		protected static   void __hx_ctor_evtedor_modules_restrictions_RestrictionCheckerBase(global::evtedor.modules.restrictions.RestrictionCheckerBase __hx_this, global::evtedor.Context context) {
 			__hx_this.@context = context;
 		}
 		
 		
-		public    global::Context context;
+		public    global::evtedor.Context context;
 		
 		/// <summary>
 		/// Dynamic set and get of context go through hash 427267567; other fields fall back to the
@@ -35,7 +35,7 @@ namespace evtedor.modules.restrictions{
 				switch (hash) {
 					case 427267567:
 					{
-						 return ( this.@context = ((global::Context) (value) ) );
+						 return ( this.@context = ((global::evtedor.Context) (value) ) );
 					}
 					
 					

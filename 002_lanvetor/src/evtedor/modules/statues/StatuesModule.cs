@@ -21,7 +21,7 @@ namespace evtedor.modules.statues{
 		}
 		
 		
-		public  StatuesModule(global::evtedor.modules.MapStorage mapStorage, global::evtedor.modules.statues.StatuesManager statuesManager, global::evtedor.core.DefStorage defs) {
+		public  StatuesModule(global::evtedor.MapStorage mapStorage, global::evtedor.modules.statues.StatuesManager statuesManager, global::evtedor.core.DefStorage defs) {
 			unchecked {
 				#line 13 "src/evtedor/modules/statues/StatuesModule.hx"
 				global::evtedor.modules.statues.StatuesModule.__hx_ctor_evtedor_modules_statues_StatuesModule(this, mapStorage, statuesManager, defs);
@@ -30,7 +30,7 @@ namespace evtedor.modules.statues{
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_modules_statues_StatuesModule(global::evtedor.modules.statues.StatuesModule __hx_this, global::evtedor.modules.MapStorage mapStorage, global::evtedor.modules.statues.StatuesManager statuesManager, global::evtedor.core.DefStorage defs) {
+		protected static void __hx_ctor_evtedor_modules_statues_StatuesModule(global::evtedor.modules.statues.StatuesModule __hx_this, global::evtedor.MapStorage mapStorage, global::evtedor.modules.statues.StatuesManager statuesManager, global::evtedor.core.DefStorage defs) {
 			unchecked {
 				#line 15 "src/evtedor/modules/statues/StatuesModule.hx"
 				__hx_this.mapStorage = mapStorage;
@@ -51,7 +51,7 @@ namespace evtedor.modules.statues{
 		}
 		
 		
-		public global::evtedor.modules.MapStorage mapStorage;
+		public global::evtedor.MapStorage mapStorage;
 		
 		public global::evtedor.modules.statues.StatueMapListener statueMapListener;
 		
@@ -88,7 +88,7 @@ namespace evtedor.modules.statues{
 					
 					case 1698285567:
 					{
-						this.mapStorage = ((global::evtedor.modules.MapStorage) (value) );
+						this.mapStorage = ((global::evtedor.MapStorage) (value) );
 						return value;
 					}
 					

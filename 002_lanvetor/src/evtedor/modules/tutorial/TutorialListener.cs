@@ -13,7 +13,7 @@ namespace evtedor.modules.tutorial{
 		}
 		
 		
-		public TutorialListener(global::evtedor.modules.tutorial.Context ctx){
+		public TutorialListener(global::evtedor.Context ctx){
 			global::evtedor.modules.tutorial.TutorialListener.__hx_ctor_evtedor_modules_tutorial_TutorialListener(this, ctx);
 		}
 		
@@ -23,7 +23,7 @@ namespace evtedor.modules.tutorial{
 		/// check to consumable arrivals. context must be assigned before the pushes, because the
 		/// handlers read it.
 		/// </summary>
-		protected static void __hx_ctor_evtedor_modules_tutorial_TutorialListener(global::evtedor.modules.tutorial.TutorialListener __hx_this, global::evtedor.modules.tutorial.Context ctx){
+		protected static void __hx_ctor_evtedor_modules_tutorial_TutorialListener(global::evtedor.modules.tutorial.TutorialListener __hx_this, global::evtedor.Context ctx){
 			__hx_this.context = ctx;
 			__hx_this.context.modules.heroes.heroAdded.push(new global::haxe.lang.Closure(__hx_this, "onHeroChanged", 1898254651));
 			__hx_this.context.modules.heroFuse.heroFuseChanged.push(new global::haxe.lang.Closure(__hx_this, "onHeroChanged", 1898254651));
@@ -31,7 +31,7 @@ namespace evtedor.modules.tutorial{
 		}
 		
 		
-		public  global::evtedor.modules.tutorial.Context context;
+		public  global::evtedor.Context context;
 		
 		/// <summary>
 		/// Queues clanWar1 only when the arriving consumable is one the clan war blueprint requires
@@ -45,7 +45,7 @@ namespace evtedor.modules.tutorial{
 			}
 			
 			if (( global::haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(blueprint, "requiredConsumables", 2031107921, true), consumableId) && (amount >= global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(blueprint, "requiredConsumables", 2031107921, true), consumableId))) )) {
-				this.context.modules.tutorial.setTutorStage("clanWar1", global::evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+				this.context.modules.tutorial.setTutorStage("clanWar1", global::evtedor.modules.TutorialPriority.atBottomOfQueue);
 			}
 			
 		}
@@ -75,7 +75,7 @@ namespace evtedor.modules.tutorial{
 					return ;
 				}
 				
-				this.context.modules.tutorial.setTutorStage("skills0", global::evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+				this.context.modules.tutorial.setTutorStage("skills0", global::evtedor.modules.TutorialPriority.atBottomOfQueue);
 			}
 			
 		}
@@ -105,12 +105,12 @@ namespace evtedor.modules.tutorial{
 		/// </summary>
 		public virtual   void itemStateChanged(object item, object oldState){
 			if ((global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(oldState, "stateId", 912399436, true)) == "building")) {
-				if ((global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.modules.tutorial.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))))) == "MercenaryCenterDef")) {
-					this.tryStartBoostTutor(global::evtedor.modules.tutorial.CastTools.as_MercenaryCenter(item));
+				if ((global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))))) == "MercenaryCenterDef")) {
+					this.tryStartBoostTutor(global::evtedor.CastTools.as_MercenaryCenter(item));
 				}
 				else {
-					if ((global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.modules.tutorial.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))))) == "WorkshopDef")) {
-						this.tryStartCraftTutor(global::evtedor.modules.tutorial.CastTools.as_Workshop(item));
+					if ((global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))))) == "WorkshopDef")) {
+						this.tryStartCraftTutor(global::evtedor.CastTools.as_Workshop(item));
 					}
 					
 				}
@@ -137,7 +137,7 @@ namespace evtedor.modules.tutorial{
 		
 		public virtual   void handleAbilityAppearing(object item){
 			global::evtedor.modules.tutorial.TutorialListener me = this;
-			if ((global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.modules.tutorial.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))))) == "CommandPostDef")) {
+			if ((global::haxe.lang.Runtime.toString(global::haxe.root.Reflect.field(global::evtedor.CastTools.defTypeRegistry, global::haxe.lang.Runtime.concat("MapItemDef.", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))))) == "CommandPostDef")) {
 				object commandPostDef = this.context.defs._get(new global::haxe.root.Array(new object[]{"mapItems", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true))}));
 				if (( commandPostDef == default(object) )) {
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/tutorial/TutorialListener.hx:73: characters 19-64)");
@@ -146,7 +146,7 @@ namespace evtedor.modules.tutorial{
 				// The level index comes from the item's new level, so levels[level] must exist in
 				// the command post def; a null ability at that level means nothing unlocks and
 				// nothing happens.
-				string ability = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.modules.tutorial.CastTools.as_CommandPostDef(commandPostDef), "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "ability", 761356714, true));
+				string ability = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.as_CommandPostDef(commandPostDef), "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "ability", 761356714, true));
 				if (( ability != default(string) )) {
 					bool shouldStart = default(bool);
 					object selfInfo = global::haxe.lang.Runtime.getField(me.context.storage.data, "self", 1280347020, true);
@@ -190,7 +190,7 @@ namespace evtedor.modules.tutorial{
 		/// </summary>
 		public virtual   void tryStartBoostTutor(object mercenaryCenter){
 			if (( mercenaryCenter != null )) {
-				this.context.modules.tutorial.setTutorStage("boost0", global::evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+				this.context.modules.tutorial.setTutorStage("boost0", global::evtedor.modules.TutorialPriority.atBottomOfQueue);
 				this.context.modules.tutorial.addSessionListener("boostReminder0");
 			}
 			
@@ -203,7 +203,7 @@ namespace evtedor.modules.tutorial{
 		/// </summary>
 		public virtual   void tryStartCraftTutor(object mercenaryCenter){
 			if (( mercenaryCenter != null )) {
-				this.context.modules.tutorial.setTutorStage("craft0", global::evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+				this.context.modules.tutorial.setTutorStage("craft0", global::evtedor.modules.TutorialPriority.atBottomOfQueue);
 			}
 			
 		}
@@ -216,7 +216,7 @@ namespace evtedor.modules.tutorial{
 		public virtual   void tryStartAbilityTutor(string actionId){
 			{
 				int index = 0;
-				global::haxe.root.Array tutorIds = global::evtedor.modules.tutorial.ReservedTutorId.actionTutors;
+				global::haxe.root.Array tutorIds = global::evtedor.ReservedTutorId.actionTutors;
 				while (( index < tutorIds.length )) {
 					string tutorId = global::haxe.lang.Runtime.toString(tutorIds.__get(index));
 					index++;
@@ -253,7 +253,7 @@ namespace evtedor.modules.tutorial{
 						}
 						
 						if (matches) {
-							this.context.modules.tutorial.setTutorStage(tutorId, global::evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+							this.context.modules.tutorial.setTutorStage(tutorId, global::evtedor.modules.TutorialPriority.atBottomOfQueue);
 							// Stops at the first undone tutor whose action matches, so at most one
 							// ability stage is queued per call, and the order of
 							// ReservedTutorId.actionTutors decides which one.
@@ -281,9 +281,9 @@ namespace evtedor.modules.tutorial{
 			}
 			
 			if ((global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(overwall, "type", 1292432058, true)) == "headquarters")) {
-				object mapItemsAmount = global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.modules.tutorial.CastTools.to_HeadquartersDef(overwall), "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "mapItemsAmount", 1109118140, true);
+				object mapItemsAmount = global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.to_HeadquartersDef(overwall), "levels", 609205871, true)) ).__get(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) )), "mapItemsAmount", 1109118140, true);
 				if (( global::haxe.root.Reflect.hasField(mapItemsAmount, "heroPlace") && ( global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(mapItemsAmount, "heroPlace")) > 0) )) {
-					this.context.modules.tutorial.setTutorStage("defenders0", global::evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+					this.context.modules.tutorial.setTutorStage("defenders0", global::evtedor.modules.TutorialPriority.atBottomOfQueue);
 				}
 				
 				this.startHQLevelUnitTutors(((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) ));
@@ -319,7 +319,7 @@ namespace evtedor.modules.tutorial{
 				// areRestrictionsMet is evaluated twice, once for the trace and once here; both
 				// calls receive the same restriction object.
 				if (this.context.modules.restrictions.areRestrictionsMet(rest)) {
-					this.context.modules.tutorial.setTutorStage("clan1", global::evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+					this.context.modules.tutorial.setTutorStage("clan1", global::evtedor.modules.TutorialPriority.atBottomOfQueue);
 				}
 				
 			}
@@ -331,7 +331,7 @@ namespace evtedor.modules.tutorial{
 			global::evtedor.modules.tutorial.TutorialListener me = this;
 			{
 				int index = 0;
-				global::haxe.root.Array tutorIds = global::evtedor.modules.tutorial.ReservedTutorId.unitTutorials;
+				global::haxe.root.Array tutorIds = global::evtedor.ReservedTutorId.unitTutorials;
 				while (( index < tutorIds.length )) {
 					string tutorId = global::haxe.lang.Runtime.toString(tutorIds.__get(index));
 					index++;
@@ -375,7 +375,7 @@ namespace evtedor.modules.tutorial{
 							// A unit with no restriction never gets its tutor queued here; only
 							// units whose restriction exists and is met qualify.
 							if ((( (unitRestriction != default(object)) && me.context.modules.restrictions.areRestrictionsMet(unitRestriction) ) )) {
-								me.context.modules.tutorial.setTutorStage(tutorId, global::evtedor.modules.tutorial.TutorialPriority.atBottomOfQueue);
+								me.context.modules.tutorial.setTutorStage(tutorId, global::evtedor.modules.TutorialPriority.atBottomOfQueue);
 							}
 							
 						}
@@ -397,7 +397,7 @@ namespace evtedor.modules.tutorial{
 			switch (hash){
 				case 427267567:
 				{
-					return this.context = ((global::evtedor.modules.tutorial.Context) (value) );
+					return this.context = ((global::evtedor.Context) (value) );
 				}
 				
 				

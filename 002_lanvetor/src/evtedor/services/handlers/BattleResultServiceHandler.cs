@@ -6,14 +6,14 @@ namespace evtedor.services.handlers {
 public class BattleResultServiceHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler {
 	public BattleResultServiceHandler(haxe.lang.EmptyObject empty) {
 	}
-	public BattleResultServiceHandler(evtedor.services.handlers.Context ctx) {
+	public BattleResultServiceHandler(global::evtedor.Context ctx) {
 		unchecked {
 		#line 5 "src/evtedor/services/handlers/BattleResultServiceHandler.hx"
 		this.context = ctx;
 		}
 		#line default
 	}
-	protected static void __hx_ctor_evtedor_services_handlers_BattleResultServiceHandler(evtedor.services.handlers.BattleResultServiceHandler __hx_this, evtedor.services.handlers.Context ctx) {
+	protected static void __hx_ctor_evtedor_services_handlers_BattleResultServiceHandler(evtedor.services.handlers.BattleResultServiceHandler __hx_this, global::evtedor.Context ctx) {
 		unchecked {
 		#line 5 "src/evtedor/services/handlers/BattleResultServiceHandler.hx"
 		__hx_this.context = ctx;
@@ -55,7 +55,7 @@ public class BattleResultServiceHandler : haxe.lang.HxObject, evtedor.services.h
 			case 427267567:
 			{
 				#line 5 "src/evtedor/services/handlers/BattleResultServiceHandler.hx"
-				this.context = ((evtedor.services.handlers.Context) (value) );
+				this.context = ((global::evtedor.Context) (value) );
 				#line 5 "src/evtedor/services/handlers/BattleResultServiceHandler.hx"
 				return value;
 			}
@@ -126,6 +126,6 @@ public class BattleResultServiceHandler : haxe.lang.HxObject, evtedor.services.h
 		baseArr.push("context");
 		base.__hx_getFields(baseArr);
 	}
-	public evtedor.services.handlers.Context context;
+	public global::evtedor.Context context;
 }
 } // end namespace evtedor.services.handlers

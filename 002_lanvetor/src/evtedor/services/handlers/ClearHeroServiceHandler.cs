@@ -6,14 +6,14 @@ namespace evtedor.services.handlers {
 public class ClearHeroServiceHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler {
 	public ClearHeroServiceHandler(haxe.lang.EmptyObject empty) {
 	}
-	public ClearHeroServiceHandler(evtedor.services.handlers.Context ctx) {
+	public ClearHeroServiceHandler(global::evtedor.Context ctx) {
 		unchecked {
 		#line 5 "src/evtedor/services/handlers/ClearHeroServiceHandler.hx"
 		this.context = ctx;
 		}
 		#line default
 	}
-	protected static void __hx_ctor_evtedor_services_handlers_ClearHeroServiceHandler(evtedor.services.handlers.ClearHeroServiceHandler __hx_this, evtedor.services.handlers.Context ctx) {
+	protected static void __hx_ctor_evtedor_services_handlers_ClearHeroServiceHandler(evtedor.services.handlers.ClearHeroServiceHandler __hx_this, global::evtedor.Context ctx) {
 		unchecked {
 		#line 5 "src/evtedor/services/handlers/ClearHeroServiceHandler.hx"
 		__hx_this.context = ctx;
@@ -65,7 +65,7 @@ public class ClearHeroServiceHandler : haxe.lang.HxObject, evtedor.services.hand
 			case 427267567:
 			{
 				#line 5 "src/evtedor/services/handlers/ClearHeroServiceHandler.hx"
-				this.context = ((evtedor.services.handlers.Context) (value) );
+				this.context = ((global::evtedor.Context) (value) );
 				#line 5 "src/evtedor/services/handlers/ClearHeroServiceHandler.hx"
 				return value;
 			}
@@ -136,6 +136,6 @@ public class ClearHeroServiceHandler : haxe.lang.HxObject, evtedor.services.hand
 		baseArr.push("context");
 		base.__hx_getFields(baseArr);
 	}
-	public evtedor.services.handlers.Context context;
+	public global::evtedor.Context context;
 }
 } // end namespace evtedor.services.handlers

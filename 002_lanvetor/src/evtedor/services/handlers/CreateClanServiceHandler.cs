@@ -6,14 +6,14 @@ namespace evtedor.services.handlers {
 public class CreateClanServiceHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler {
 	public CreateClanServiceHandler(haxe.lang.EmptyObject empty) {
 	}
-	public CreateClanServiceHandler(evtedor.services.handlers.Context ctx) {
+	public CreateClanServiceHandler(global::evtedor.Context ctx) {
 		unchecked {
 		#line 5 "src/evtedor/services/handlers/CreateClanServiceHandler.hx"
 		this.context = ctx;
 		}
 		#line default
 	}
-	protected static void __hx_ctor_evtedor_services_handlers_CreateClanServiceHandler(evtedor.services.handlers.CreateClanServiceHandler __hx_this, evtedor.services.handlers.Context ctx) {
+	protected static void __hx_ctor_evtedor_services_handlers_CreateClanServiceHandler(evtedor.services.handlers.CreateClanServiceHandler __hx_this, global::evtedor.Context ctx) {
 		unchecked {
 		#line 5 "src/evtedor/services/handlers/CreateClanServiceHandler.hx"
 		__hx_this.context = ctx;
@@ -93,7 +93,7 @@ public class CreateClanServiceHandler : haxe.lang.HxObject, evtedor.services.han
 			case 427267567:
 			{
 				#line 5 "src/evtedor/services/handlers/CreateClanServiceHandler.hx"
-				this.context = ((evtedor.services.handlers.Context) (value) );
+				this.context = ((global::evtedor.Context) (value) );
 				#line 5 "src/evtedor/services/handlers/CreateClanServiceHandler.hx"
 				return value;
 			}
@@ -164,6 +164,6 @@ public class CreateClanServiceHandler : haxe.lang.HxObject, evtedor.services.han
 		baseArr.push("context");
 		base.__hx_getFields(baseArr);
 	}
-	public evtedor.services.handlers.Context context;
+	public global::evtedor.Context context;
 }
 } // end namespace evtedor.services.handlers

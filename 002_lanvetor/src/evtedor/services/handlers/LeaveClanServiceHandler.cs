@@ -11,19 +11,19 @@ namespace evtedor.services.handlers
         }
 
 
-        public LeaveClanServiceHandler(global::evtedor.services.Context ctx)
+        public LeaveClanServiceHandler(global::evtedor.Context ctx)
         {
             global::evtedor.services.handlers.LeaveClanServiceHandler.__hx_ctor_evtedor_services_handlers_LeaveClanServiceHandler(this, ctx);
         }
 
 
-        protected static void __hx_ctor_evtedor_services_handlers_LeaveClanServiceHandler(global::evtedor.services.handlers.LeaveClanServiceHandler @__hx_this, global::evtedor.services.Context ctx)
+        protected static void __hx_ctor_evtedor_services_handlers_LeaveClanServiceHandler(global::evtedor.services.handlers.LeaveClanServiceHandler @__hx_this, global::evtedor.Context ctx)
         {
             @__hx_this.context = ctx;
         }
 
 
-        public global::evtedor.services.Context context;
+        public global::evtedor.Context context;
 
         /// <summary>
         /// Clan membership and its side effects are cleared only when the result names the clan the
@@ -125,7 +125,7 @@ namespace evtedor.services.handlers
             switch (hash)
             {
                 case 427267567:
-                    this.context = (global::evtedor.services.Context)@value;
+                    this.context = (global::evtedor.Context)@value;
                     return @value;
                 default:
                     return base.__hx_setField(field, hash, @value, handleProperties);

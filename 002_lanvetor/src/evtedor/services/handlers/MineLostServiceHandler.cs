@@ -11,19 +11,19 @@ namespace evtedor.services.handlers
         }
 
 
-        public MineLostServiceHandler(global::evtedor.services.Context context)
+        public MineLostServiceHandler(global::evtedor.Context context)
         {
             global::evtedor.services.handlers.MineLostServiceHandler.__hx_ctor_evtedor_services_handlers_MineLostServiceHandler(this, context);
         }
 
 
-        protected static void __hx_ctor_evtedor_services_handlers_MineLostServiceHandler(global::evtedor.services.handlers.MineLostServiceHandler @__hx_this, global::evtedor.services.Context context)
+        protected static void __hx_ctor_evtedor_services_handlers_MineLostServiceHandler(global::evtedor.services.handlers.MineLostServiceHandler @__hx_this, global::evtedor.Context context)
         {
             @__hx_this.context = context;
         }
 
 
-        public global::evtedor.services.Context context;
+        public global::evtedor.Context context;
 
         /// <summary>
         /// An unknown map id is ignored, apart from the trace written in getCellId.
@@ -65,7 +65,7 @@ namespace evtedor.services.handlers
             // notified.
             _gthis.context.modules.heroes.clearHeroesFromMap(time, global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(data, "mapId", 52439447, true)));
             _gthis.context.modules.tutorial.mineLost(cellId);
-            _gthis.context.modules.commandEvents.events.push(global::evtedor.core.Event.LoseCell(cellId));
+            _gthis.context.modules.commandEvents.events.push(global::evtedor.Event.LoseCell(cellId));
         }
 
 
@@ -117,7 +117,7 @@ namespace evtedor.services.handlers
             switch (hash)
             {
                 case 427267567:
-                    this.context = (global::evtedor.services.Context)@value;
+                    this.context = (global::evtedor.Context)@value;
                     return @value;
                 default:
                     return base.__hx_setField(field, hash, @value, handleProperties);

@@ -10,19 +10,19 @@ namespace evtedor.services.handlers
         }
 
 
-        public OfferwallServiceHandler(global::evtedor.services.Context context)
+        public OfferwallServiceHandler(global::evtedor.Context context)
         {
             global::evtedor.services.handlers.OfferwallServiceHandler.__hx_ctor_evtedor_services_handlers_OfferwallServiceHandler(this, context);
         }
 
 
-        protected static void __hx_ctor_evtedor_services_handlers_OfferwallServiceHandler(global::evtedor.services.handlers.OfferwallServiceHandler @__hx_this, global::evtedor.services.Context context)
+        protected static void __hx_ctor_evtedor_services_handlers_OfferwallServiceHandler(global::evtedor.services.handlers.OfferwallServiceHandler @__hx_this, global::evtedor.Context context)
         {
             @__hx_this.context = context;
         }
 
 
-        public global::evtedor.services.Context context;
+        public global::evtedor.Context context;
 
         public virtual void useResult(double @event, object data)
         {
@@ -32,7 +32,7 @@ namespace evtedor.services.handlers
             {
                 // A fractional amount is truncated by the int cast. The client event shows the
                 // same truncated value.
-                this.context.modules.player.addOneResource("real", (int)global::haxe.lang.Runtime.getField_f(data, "amount", 1426264536, true), global::evtedor.services.ResourceChangeReason.OfferWall);
+                this.context.modules.player.addOneResource("real", (int)global::haxe.lang.Runtime.getField_f(data, "amount", 1426264536, true), global::evtedor.ResourceChangeReason.OfferWall);
                 this.context.modules.transaction.changes.push(global::evtedor.core.Change.ClientEvent(global::evtedor.client.ClientEvent.OfferwallAwardReceived((int)global::haxe.lang.Runtime.getField_f(data, "amount", 1426264536, true), global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(data, "currency", 457508689, true)))));
             }
         }
@@ -43,7 +43,7 @@ namespace evtedor.services.handlers
             switch (hash)
             {
                 case 427267567:
-                    this.context = (global::evtedor.services.Context)@value;
+                    this.context = (global::evtedor.Context)@value;
                     return @value;
                 default:
                     return base.__hx_setField(field, hash, @value, handleProperties);

@@ -11,19 +11,19 @@ namespace evtedor.services.handlers
         }
 
 
-        public VideoRewardServiceHandler(global::evtedor.services.Context context)
+        public VideoRewardServiceHandler(global::evtedor.Context context)
         {
             global::evtedor.services.handlers.VideoRewardServiceHandler.__hx_ctor_evtedor_services_handlers_VideoRewardServiceHandler(this, context);
         }
 
 
-        protected static void __hx_ctor_evtedor_services_handlers_VideoRewardServiceHandler(global::evtedor.services.handlers.VideoRewardServiceHandler @__hx_this, global::evtedor.services.Context context)
+        protected static void __hx_ctor_evtedor_services_handlers_VideoRewardServiceHandler(global::evtedor.services.handlers.VideoRewardServiceHandler @__hx_this, global::evtedor.Context context)
         {
             @__hx_this.context = context;
         }
 
 
-        public global::evtedor.services.Context context;
+        public global::evtedor.Context context;
 
         public virtual void useResult(double time, object data)
         {
@@ -39,7 +39,7 @@ namespace evtedor.services.handlers
             switch (hash)
             {
                 case 427267567:
-                    this.context = (global::evtedor.services.Context)@value;
+                    this.context = (global::evtedor.Context)@value;
                     return @value;
                 default:
                     return base.__hx_setField(field, hash, @value, handleProperties);

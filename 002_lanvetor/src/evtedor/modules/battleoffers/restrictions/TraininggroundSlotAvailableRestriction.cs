@@ -70,7 +70,7 @@ namespace evtedor.modules.battleoffers.restrictions
                 }
                 // Reads "mapItemsAmount" from the headquarters level entry. The training-ground
                 // count is looked up in it below.
-                object tr_amount = global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.modules.battleoffers.restrictions.CastTools.to_HeadquartersDef(((object) (hqDef) )), "levels", 609205871, true)) ).__get(trGrLvl), "mapItemsAmount", 1109118140, true);
+                object tr_amount = global::haxe.lang.Runtime.getField(((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(global::evtedor.CastTools.to_HeadquartersDef(((object) (hqDef) )), "levels", 609205871, true)) ).__get(trGrLvl), "mapItemsAmount", 1109118140, true);
                 object selfForSquads = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
                 object squads = ( ( selfForSquads != null ) ? global::haxe.lang.Runtime.getField(selfForSquads, "squads", 1492251769, true) : null );
                 if (( squads == null )) 

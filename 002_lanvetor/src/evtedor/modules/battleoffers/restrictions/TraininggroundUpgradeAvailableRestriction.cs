@@ -21,18 +21,18 @@ namespace evtedor.modules.battleoffers.restrictions
         /// <summary>
         /// Evaluates the restriction objects attached to upgrade definitions.
         /// </summary>
-        public global::evtedor.modules.battleoffers.restrictions.RestrictionsModule restrictionsModule;
+        public global::evtedor.modules.RestrictionsModule restrictionsModule;
         
         public TraininggroundUpgradeAvailableRestriction(global::haxe.lang.EmptyObject empty)
         {
         }
         
-        public TraininggroundUpgradeAvailableRestriction(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.battleoffers.restrictions.RestrictionsModule restrictionsModule)
+        public TraininggroundUpgradeAvailableRestriction(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RestrictionsModule restrictionsModule)
         {
             global::evtedor.modules.battleoffers.restrictions.TraininggroundUpgradeAvailableRestriction.__hx_ctor_evtedor_modules_battleoffers_restrictions_TraininggroundUpgradeAvailableRestriction(this, storage, defs, restrictionsModule);
         }
         
-        protected static void __hx_ctor_evtedor_modules_battleoffers_restrictions_TraininggroundUpgradeAvailableRestriction(global::evtedor.modules.battleoffers.restrictions.TraininggroundUpgradeAvailableRestriction __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.battleoffers.restrictions.RestrictionsModule restrictionsModule)
+        protected static void __hx_ctor_evtedor_modules_battleoffers_restrictions_TraininggroundUpgradeAvailableRestriction(global::evtedor.modules.battleoffers.restrictions.TraininggroundUpgradeAvailableRestriction __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RestrictionsModule restrictionsModule)
         {
             unchecked 
             {
@@ -117,7 +117,7 @@ namespace evtedor.modules.battleoffers.restrictions
                     // the base object.
                     case 45902579:
                     {
-                        this.restrictionsModule = ((global::evtedor.modules.battleoffers.restrictions.RestrictionsModule) (value) );
+                        this.restrictionsModule = ((global::evtedor.modules.RestrictionsModule) (value) );
                         return value;
                     }
                     

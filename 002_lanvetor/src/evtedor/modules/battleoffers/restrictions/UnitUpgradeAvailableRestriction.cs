@@ -21,18 +21,18 @@ namespace evtedor.modules.battleoffers.restrictions
         /// <summary>
         /// Evaluates the restrictions on unit definitions and on their upgrade entries.
         /// </summary>
-        public global::evtedor.modules.battleoffers.restrictions.RestrictionsModule restrictionsModule;
+        public global::evtedor.modules.RestrictionsModule restrictionsModule;
         
         public UnitUpgradeAvailableRestriction(global::haxe.lang.EmptyObject empty)
         {
         }
         
-        public UnitUpgradeAvailableRestriction(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.battleoffers.restrictions.RestrictionsModule restrictionsModule)
+        public UnitUpgradeAvailableRestriction(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RestrictionsModule restrictionsModule)
         {
             global::evtedor.modules.battleoffers.restrictions.UnitUpgradeAvailableRestriction.__hx_ctor_evtedor_modules_battleoffers_restrictions_UnitUpgradeAvailableRestriction(this, storage, defs, restrictionsModule);
         }
         
-        protected static void __hx_ctor_evtedor_modules_battleoffers_restrictions_UnitUpgradeAvailableRestriction(global::evtedor.modules.battleoffers.restrictions.UnitUpgradeAvailableRestriction __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.battleoffers.restrictions.RestrictionsModule restrictionsModule)
+        protected static void __hx_ctor_evtedor_modules_battleoffers_restrictions_UnitUpgradeAvailableRestriction(global::evtedor.modules.battleoffers.restrictions.UnitUpgradeAvailableRestriction __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.RestrictionsModule restrictionsModule)
         {
             unchecked 
             {
@@ -155,7 +155,7 @@ namespace evtedor.modules.battleoffers.restrictions
                     // the base object.
                     case 45902579:
                     {
-                        this.restrictionsModule = ((global::evtedor.modules.battleoffers.restrictions.RestrictionsModule) (value) );
+                        this.restrictionsModule = ((global::evtedor.modules.RestrictionsModule) (value) );
                         return value;
                     }
                     

@@ -13,17 +13,17 @@ namespace evtedor.modules.heroskills.restrictions {
 		/// <summary>
 		/// mapStorage is stored and exposed through dynamic access, but resolved does not read it.
 		/// </summary>
-		public HeadquarterLevelRareSkillRestriction(evtedor.modules.heroskills.restrictions.StateMapStorage mapStorage, evtedor.modules.heroskills.restrictions.RestrictionsModule restrictions) {
+		public HeadquarterLevelRareSkillRestriction(global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.RestrictionsModule restrictions) {
 			unchecked {
 				evtedor.modules.heroskills.restrictions.HeadquarterLevelRareSkillRestriction.__hx_ctor_evtedor_modules_heroskills_restrictions_HeadquarterLevelRareSkillRestriction(this, mapStorage, restrictions);
 			}
 		}
-		protected static void __hx_ctor_evtedor_modules_heroskills_restrictions_HeadquarterLevelRareSkillRestriction(evtedor.modules.heroskills.restrictions.HeadquarterLevelRareSkillRestriction __hx_this, evtedor.modules.heroskills.restrictions.StateMapStorage mapStorage, evtedor.modules.heroskills.restrictions.RestrictionsModule restrictions) {
+		protected static void __hx_ctor_evtedor_modules_heroskills_restrictions_HeadquarterLevelRareSkillRestriction(evtedor.modules.heroskills.restrictions.HeadquarterLevelRareSkillRestriction __hx_this, global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.RestrictionsModule restrictions) {
 			__hx_this.mapStorage = mapStorage;
 			__hx_this.restrictions = restrictions;
 		}
-		public evtedor.modules.heroskills.restrictions.StateMapStorage mapStorage;
-		public evtedor.modules.heroskills.restrictions.RestrictionsModule restrictions;
+		public global::evtedor.StateMapStorage mapStorage;
+		public global::evtedor.modules.RestrictionsModule restrictions;
 		/// <summary>
 		/// A skill with no "restriction" field, or a null one, always passes. Otherwise the result
 		/// comes entirely from areRestrictionsMet.
@@ -60,7 +60,7 @@ namespace evtedor.modules.heroskills.restrictions {
 					case 1698285567:
 					{
 						#line 3 "src/evtedor/modules/heroskills/restrictions/HeadquarterLevelRareSkillRestriction.hx"
-						this.mapStorage = ((evtedor.modules.heroskills.restrictions.StateMapStorage) (value) );
+						this.mapStorage = ((global::evtedor.StateMapStorage) (value) );
 						#line 3 "src/evtedor/modules/heroskills/restrictions/HeadquarterLevelRareSkillRestriction.hx"
 						return value;
 					}
@@ -68,7 +68,7 @@ namespace evtedor.modules.heroskills.restrictions {
 					case 1109859047:
 					{
 						#line 3 "src/evtedor/modules/heroskills/restrictions/HeadquarterLevelRareSkillRestriction.hx"
-						this.restrictions = ((evtedor.modules.heroskills.restrictions.RestrictionsModule) (value) );
+						this.restrictions = ((global::evtedor.modules.RestrictionsModule) (value) );
 						#line 3 "src/evtedor/modules/heroskills/restrictions/HeadquarterLevelRareSkillRestriction.hx"
 						return value;
 					}

@@ -13,17 +13,17 @@ namespace evtedor.modules.heroskills.restrictions {
 		/// <summary>
 		/// mapStorage is only stored and exposed dynamically. resolved does not use it.
 		/// </summary>
-		public HeadquarterLevelSkillRestriction(evtedor.modules.heroskills.restrictions.StateMapStorage mapStorage, evtedor.modules.heroskills.restrictions.RestrictionsModule restrictions) {
+		public HeadquarterLevelSkillRestriction(global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.RestrictionsModule restrictions) {
 			unchecked {
 				evtedor.modules.heroskills.restrictions.HeadquarterLevelSkillRestriction.__hx_ctor_evtedor_modules_heroskills_restrictions_HeadquarterLevelSkillRestriction(this, mapStorage, restrictions);
 			}
 		}
-		protected static void __hx_ctor_evtedor_modules_heroskills_restrictions_HeadquarterLevelSkillRestriction(evtedor.modules.heroskills.restrictions.HeadquarterLevelSkillRestriction __hx_this, evtedor.modules.heroskills.restrictions.StateMapStorage mapStorage, evtedor.modules.heroskills.restrictions.RestrictionsModule restrictions) {
+		protected static void __hx_ctor_evtedor_modules_heroskills_restrictions_HeadquarterLevelSkillRestriction(evtedor.modules.heroskills.restrictions.HeadquarterLevelSkillRestriction __hx_this, global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.RestrictionsModule restrictions) {
 			__hx_this.mapStorage = mapStorage;
 			__hx_this.restrictions = restrictions;
 		}
-		public evtedor.modules.heroskills.restrictions.StateMapStorage mapStorage;
-		public evtedor.modules.heroskills.restrictions.RestrictionsModule restrictions;
+		public global::evtedor.StateMapStorage mapStorage;
+		public global::evtedor.modules.RestrictionsModule restrictions;
 		/// <summary>
 		/// A missing or null "restriction" entry means the skill has no headquarters requirement,
 		/// so the method returns true.
@@ -58,7 +58,7 @@ namespace evtedor.modules.heroskills.restrictions {
 					case 1698285567:
 					{
 						#line 3 "src/evtedor/modules/heroskills/restrictions/HeadquarterLevelSkillRestriction.hx"
-						this.mapStorage = ((evtedor.modules.heroskills.restrictions.StateMapStorage) (value) );
+						this.mapStorage = ((global::evtedor.StateMapStorage) (value) );
 						#line 3 "src/evtedor/modules/heroskills/restrictions/HeadquarterLevelSkillRestriction.hx"
 						return value;
 					}
@@ -66,7 +66,7 @@ namespace evtedor.modules.heroskills.restrictions {
 					case 1109859047:
 					{
 						#line 3 "src/evtedor/modules/heroskills/restrictions/HeadquarterLevelSkillRestriction.hx"
-						this.restrictions = ((evtedor.modules.heroskills.restrictions.RestrictionsModule) (value) );
+						this.restrictions = ((global::evtedor.modules.RestrictionsModule) (value) );
 						#line 3 "src/evtedor/modules/heroskills/restrictions/HeadquarterLevelSkillRestriction.hx"
 						return value;
 					}
