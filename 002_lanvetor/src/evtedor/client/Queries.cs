@@ -5,9 +5,7 @@ using haxe.lang;
 using haxe.root;
 using evtedor;
 using evtedor.client;
-using evtedor.config;
 using evtedor.core;
-using evtedor.model;
 using evtedor.modules;
 using evtedor.modules.analytics;
 

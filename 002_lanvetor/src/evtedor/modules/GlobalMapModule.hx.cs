@@ -1,16 +1,10 @@
-using lib;
-using StateVector;
 using haxe.root;
 using haxe.io;
 using haxe.ds;
 using System;
 
 namespace evtedor.modules {
-	using lib;
 	using haxe.ds;
-	using StateVector;
-	using evtedor.util;
-	using evtedor.promise;
 	/// <summary>
 	/// Weight selector passed to a weighted random choice: it maps one reward entry to its numeric
 	/// "weight" field.

@@ -1,5 +1,3 @@
-using lib;
-using StateVector;
 using haxe.root;
 using haxe.io;
 using haxe.ds;
@@ -8,8 +6,6 @@ using System;
 namespace evtedor.modules._GlobalMapModule {
 	using evtedor.modules;
 	using haxe.ds;
-	using lib;
-	using StateVector;
 	/// <summary>
 	/// Map change listener whose only job is to try opening the clan base cell after a headquarters
 	/// on the player's own primary map changes level. Add, remove and state change events are

@@ -1,22 +1,11 @@
 using haxe.lang;
 using haxe.root;
-using evtedor.api.declares;
-using evtedor.api.declares;
-using evtedor.api.classes;
-using evtedor.api.requests;
 using evtedor.core;
 using evtedor.modules;
 using evtedor.core;
 using evtedor.modules.perks;
-using evtedor.api.declares;
-using evtedor.events;
 using evtedor.modules;
 using evtedor.modules.perks;
-using evtedor.modules.abilities;
-using evtedor.api.abtests;
-using evtedor.api.classes;
-using evtedor.api.requests;
-using evtedor.modules.daily;
 
 namespace evtedor.modules.clan{
 	/// <summary>
