@@ -962,6 +962,19 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
+		/// A step the player takes outside the tutorial's own commands (e.g. rolling a skill for
+		/// skills0) completes that stage, but only while it is the current one.
+		/// </summary>
+		public virtual void makeStepProgress(string stageId) {
+			object _g = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", ((int) (1280347020) ), true);
+			string curStage = ( (( _g != null )) ? (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(_g, "tutorialStage", 1499459136, true))) : (default(string)) );
+			if (( ( !( curStage is null ) ) && ( curStage == stageId ) )) {
+				this.completeStage(stageId, this.context.defs._get(new global::haxe.root.Array(new object[]{"tutorial", stageId})));
+			}
+		}
+		
+		
+		/// <summary>
 		/// Main tutorial stages (mainTutor true) are never skipped. Any other stage is marked done
 		/// and, if current, cleared, and true is returned.
 		/// </summary>
