@@ -3,7 +3,7 @@ namespace evtedor.services.handlers {
 /// Service handler that applies a battle result only when the loaded map is the player's primary
 /// owned map; on any other map the result is dropped silently.
 /// </summary>
-public class BattleResultMapHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler {
+public class BattleResultMapHandler : haxe.lang.HxObject, global::evtedor.services.IServiceHandler {
 	public BattleResultMapHandler(haxe.lang.EmptyObject empty) {
 	}
 	/// <summary>

@@ -3,7 +3,7 @@ namespace evtedor.services.handlers {
 /// Service handler that applies a battle result locally on the primary map, or otherwise re-queues
 /// it as a service addressed to the primary map.
 /// </summary>
-public class BattleResultServiceHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler {
+public class BattleResultServiceHandler : haxe.lang.HxObject, global::evtedor.services.IServiceHandler {
 	public BattleResultServiceHandler(haxe.lang.EmptyObject empty) {
 	}
 	public BattleResultServiceHandler(global::evtedor.Context ctx) {

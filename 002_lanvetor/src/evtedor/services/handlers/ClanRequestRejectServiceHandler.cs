@@ -3,7 +3,7 @@ namespace evtedor.services.handlers {
 /// Service handler for a rejected clan join request: clears the pending request when it matches and
 /// always raises ClanRequestRejected for the client.
 /// </summary>
-public class ClanRequestRejectServiceHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler {
+public class ClanRequestRejectServiceHandler : haxe.lang.HxObject, global::evtedor.services.IServiceHandler {
 	public ClanRequestRejectServiceHandler(haxe.lang.EmptyObject empty) {
 	}
 	public ClanRequestRejectServiceHandler(evtedor.core.DataStorage storage, evtedor.core.TransactionManager clientEvents) {

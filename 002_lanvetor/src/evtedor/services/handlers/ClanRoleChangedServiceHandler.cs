@@ -3,7 +3,7 @@ namespace evtedor.services.handlers {
 /// Service handler that updates the stored clan role, but only for the clan the player currently
 /// belongs to.
 /// </summary>
-public class ClanRoleChangedServiceHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler {
+public class ClanRoleChangedServiceHandler : haxe.lang.HxObject, global::evtedor.services.IServiceHandler {
 	public ClanRoleChangedServiceHandler(haxe.lang.EmptyObject empty) {
 	}
 	public ClanRoleChangedServiceHandler(evtedor.core.DataStorage storage) {

@@ -3,7 +3,7 @@ namespace evtedor.services.handlers {
 /// Service handler that starts the first clan-war period when the war-start message arrives before
 /// its stage has ended.
 /// </summary>
-public class ClanWarStartedServiceHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler {
+public class ClanWarStartedServiceHandler : haxe.lang.HxObject, global::evtedor.services.IServiceHandler {
 	public ClanWarStartedServiceHandler(haxe.lang.EmptyObject empty) {
 	}
 	public ClanWarStartedServiceHandler(evtedor.modules.ClanWarFirstPeriodModule clanWarFirstPeriod) {

@@ -3,7 +3,7 @@ namespace evtedor.services.handlers {
 /// Service handler that deletes one map item by id from the stored map, bypassing storage
 /// modification validation.
 /// </summary>
-public class ClearHeroServiceHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler {
+public class ClearHeroServiceHandler : haxe.lang.HxObject, global::evtedor.services.IServiceHandler {
 	public ClearHeroServiceHandler(haxe.lang.EmptyObject empty) {
 	}
 	public ClearHeroServiceHandler(global::evtedor.Context ctx) {

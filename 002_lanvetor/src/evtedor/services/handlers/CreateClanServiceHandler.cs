@@ -3,7 +3,7 @@ namespace evtedor.services.handlers {
 /// Service handler for the create-clan reply: either an error for the client, or a result that
 /// charges the cost and makes the player the leader of the new clan.
 /// </summary>
-public class CreateClanServiceHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler {
+public class CreateClanServiceHandler : haxe.lang.HxObject, global::evtedor.services.IServiceHandler {
 	public CreateClanServiceHandler(haxe.lang.EmptyObject empty) {
 	}
 	public CreateClanServiceHandler(global::evtedor.Context ctx) {

@@ -3,7 +3,7 @@ namespace evtedor.services.handlers {
 /// Service handler for getClan replies; only the joinClanSuccess purpose is accepted and any other
 /// purpose throws.
 /// </summary>
-public class GetClanServiceHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler {
+public class GetClanServiceHandler : haxe.lang.HxObject, global::evtedor.services.IServiceHandler {
 	public GetClanServiceHandler(haxe.lang.EmptyObject empty) {
 	}
 	public GetClanServiceHandler(evtedor.core.DataStorage storage, evtedor.modules.ClanModule clan) {

@@ -2,7 +2,7 @@ namespace evtedor.services.handlers {
 /// <summary>
 /// Service handler that passes every received message to the inbox unchanged; time is not used.
 /// </summary>
-public class InboxHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler {
+public class InboxHandler : haxe.lang.HxObject, global::evtedor.services.IServiceHandler {
 	public InboxHandler(haxe.lang.EmptyObject empty) {
 	}
 	public InboxHandler(evtedor.modules.InboxModule inbox) {

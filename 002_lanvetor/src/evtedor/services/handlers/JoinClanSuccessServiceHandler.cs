@@ -3,7 +3,7 @@ namespace evtedor.services.handlers {
 /// Service handler for a successful clan join: records the joined clan, clears the pending request,
 /// and asks for the clan data through getClan.
 /// </summary>
-public class JoinClanSuccessServiceHandler : haxe.lang.HxObject, evtedor.services.handlers.IServiceHandler {
+public class JoinClanSuccessServiceHandler : haxe.lang.HxObject, global::evtedor.services.IServiceHandler {
 	public JoinClanSuccessServiceHandler(haxe.lang.EmptyObject empty) {
 	}
 	public JoinClanSuccessServiceHandler(evtedor.core.DataStorage storage, evtedor.core.TransactionManager serverCommands, evtedor.core.TransactionManager services) {
