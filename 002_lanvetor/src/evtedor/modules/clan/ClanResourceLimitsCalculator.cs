@@ -1,22 +1,11 @@
 using haxe.lang;
 using haxe.root;
-using evtedor.api.declares;
-using evtedor.api.declares;
-using evtedor.api.classes;
-using evtedor.api.requests;
 using evtedor.core;
 using evtedor.modules;
 using evtedor.core;
 using evtedor.modules.perks;
-using evtedor.api.declares;
-using evtedor.events;
 using evtedor.modules;
 using evtedor.modules.perks;
-using evtedor.modules.abilities;
-using evtedor.api.abtests;
-using evtedor.api.classes;
-using evtedor.api.requests;
-using evtedor.modules.daily;
 
 namespace evtedor.modules.clan{
 	/// <summary>
@@ -65,7 +54,7 @@ namespace evtedor.modules.clan{
 						throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/clan/ClanResourceLimitsCalculator.hx:26: characters 27-64)");
 					}
 					
-					object objectDef = global::evtedor.modules.clan.CastTools.as_ResourceStorageBaseDef(value);
+					object objectDef = global::evtedor.CastTools.as_ResourceStorageBaseDef(value);
 					// Only storage-type definitions count, and an item still in the "building"
 					// state adds no capacity.
 					if (( ( objectDef != null ) && ( global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(mapItem, "state", 67859985, true), "stateId", 912399436, true)) != "building" ) )) {
