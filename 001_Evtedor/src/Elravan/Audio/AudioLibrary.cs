@@ -30,6 +30,8 @@ namespace Elravan.Audio
         Music_base,
         Jingle_start,
         Jingle_win,
-        Jingle_loose
+        Jingle_loose,
+        GetChest,
+        GetChest_Drum
     }
 }
