@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Elravan.Locale;
 using Elravan.Gui;
+using Evtedor;
 using Evtedor.Gui;
 using Evtedor.Services.ViewServices;
 

@@ -16,7 +16,7 @@ namespace Elravan.ScriptableObjectUtility
             {
                 if (_instance == null)
                 {
-                    _instance = Resources.Load<T>(typeof(T).Name);
+                    _instance = UnityEngine.Resources.Load<T>(typeof(T).Name);
                     if (_instance == null)
                     {
                         _instance = CreateInstance<T>();
