@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Elravan.Log;
+using Evtedor.Locales;
 
 namespace Elravan.Locale
 {

@@ -13,12 +13,4 @@ namespace Elravan.Locale
         public string SrLocale { get; set; }
         public string ZenDeskLocale { get; set; }
     }
-
-    /// <summary>
-    /// Reshapes right-to-left text for display.
-    /// </summary>
-    public interface IRtlTextFixer
-    {
-        string Fix(string input);
-    }
 }
