@@ -11,7 +11,6 @@ using lanvetor.evtedor.gameData;
 using Elravan.SharedLogic;
 using Elravan.Utils;
 using Evtedor.Gui.Carousel;
-using Cfg = Elravan.Configuration.Configuration;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Heroes;
 using Evtedor.Gui.Controllers.Heroes.Select;

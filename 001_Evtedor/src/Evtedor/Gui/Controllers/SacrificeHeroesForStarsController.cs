@@ -23,7 +23,6 @@ using Evtedor.Gui.Controllers.Heroes;
 using Evtedor.Gui.Controllers.Heroes.Select;
 using Evtedor.Services.ViewServices;
 
-using Cfg = Elravan.Configuration.Configuration;
 
 namespace Evtedor.Gui.Controllers
 {

@@ -12,7 +12,6 @@ using Elravan.Server;
 
 using UnityEngine;
 
-using Configurator = Elravan.Utils.Configurator;
 
 namespace Evtedor.Initialization.Tasks
 {
