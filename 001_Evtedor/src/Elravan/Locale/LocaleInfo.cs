@@ -12,5 +12,6 @@ namespace Elravan.Locale
         public bool RTL { get; set; }
         public string SrLocale { get; set; }
         public string ZenDeskLocale { get; set; }
+        public string FbLocale { get; set; }
     }
 }
