@@ -17,7 +17,6 @@ using Elravan.Social;
 using Elravan.Utils;
 using UnityEngine;
 using lanvetor.evtedor.clanData;
-using ServerCommands = Evtedor.SharedLogic.ServerCommands;
 
 namespace Evtedor.Social
 {

@@ -1,0 +1,290 @@
+using System;
+using System.Collections.Generic;
+using Elravan.Common;
+using Elravan.Core;
+using Elravan.Log;
+using Evtedor.GameLogic.Commands.CityCommands;
+using Server;
+using UnityEngine;
+
+namespace Elravan.Server
+{
+	/// <summary>
+	/// Runs the session's server traffic one task at a time, in order: init, batches of locally
+	/// executed commands, server commands, map switches and local work that must wait for them.
+	/// Commands collect into a batch that is sent when it is full, when the timer interval has
+	/// passed, or when asked; DisableAutoSending holds the first two back.
+	/// </summary>
+	public class ProcessingQueue : IDisposable
+	{
+		private readonly int _batchSize;
+		private readonly float _interval;
+		private readonly Queue<IProcessingTask> _tasks = new Queue<IProcessingTask>();
+		private List<BatchItem> _batch = new List<BatchItem>();
+		private IProcessingTask _current;
+		private IProcessingListener _listener;
+		private int _autoSendingLocks;
+		private float _lastSendTime;
+		private bool _disposed;
+		private bool _starting;
+
+		public ProcessingQueue(int batchSize, string userId, string authKey, float interval)
+		{
+			_batchSize = batchSize;
+			UserId = userId;
+			AuthKey = authKey;
+			_interval = interval;
+			_lastSendTime = Time.unscaledTime;
+			UpdateProvider.Instance.SubscribeUpdate(Update);
+		}
+
+		public event Action CommandQueued;
+		public event Action QueueComplete;
+		public event Action<IProcessingTask> ProcessingTaskError;
+		public event Action<IProcessingTask> BatchTaskComplete;
+		public event Action<IProcessingTask> SwitchRoomTaskStarted;
+		public event Action<IProcessingTask> SwitchRoomTaskComplete;
+
+		public string UserId { get; private set; }
+		public string AuthKey { get; private set; }
+		public string SessionId { get; private set; }
+
+		public void SetSessionId(string sessionId)
+		{
+			SessionId = sessionId;
+		}
+
+		public void SetProcessingListener(IProcessingListener listener)
+		{
+			_listener = listener;
+		}
+
+		public SendInitTask SendInit(bool withState, string buildId)
+		{
+			var task = new SendInitTask(this, withState, buildId);
+			Enqueue(task);
+			return task;
+		}
+
+		public void AddBatchItem(BatchItem item)
+		{
+			_batch.Add(item);
+			if (_autoSendingLocks == 0 && _batchSize > 0 && _batch.Count >= _batchSize)
+				SendBatch(false);
+		}
+
+		/// <summary>
+		/// force sends even an empty batch. onCreated gets the task before it can run.
+		/// </summary>
+		public SendBatchTask SendBatch(bool force, Action<SendBatchTask> onCreated = null)
+		{
+			var task = new SendBatchTask(this, _batch, force);
+			_batch = new List<BatchItem>();
+			_lastSendTime = Time.unscaledTime;
+			if (onCreated != null)
+				onCreated(task);
+			Enqueue(task);
+			return task;
+		}
+
+		/// <summary>
+		/// Reaches the server with no commands, so the session stays alive.
+		/// </summary>
+		public void SendPing()
+		{
+			Enqueue(new SendBatchTask(this, new List<BatchItem>(), true));
+		}
+
+		public ServerCommandTask SendServerCommand(ServerCommandParams commandParams, string name, string argsJson, Action<ServerCommandTask> onCreated)
+		{
+			SendBatch(false);
+			var task = new ServerCommandTask(this, commandParams, name, argsJson);
+			if (onCreated != null)
+				onCreated(task);
+			Enqueue(task);
+			return task;
+		}
+
+		public IProcessingTask SendSwitch(string mapId, bool isNpc)
+		{
+			SendBatch(false);
+			var task = new SwitchTask(this, mapId, isNpc);
+			Enqueue(task);
+			return task;
+		}
+
+		/// <summary>
+		/// Runs a locally executed command at once, or after the tasks still waiting, so it sees
+		/// their results.
+		/// </summary>
+		public void ExecuteCommand(string name, haxe.root.Array args, Action<object> callback, Action<string, haxe.root.Array, Action<object>> execute)
+		{
+			if (_current == null)
+			{
+				execute(name, args, callback);
+				return;
+			}
+			Enqueue(new GenericTask(done =>
+			{
+				execute(name, args, callback);
+				done();
+			}));
+			if (CommandQueued != null)
+				CommandQueued();
+		}
+
+		public void ExecuteServicesCommand(string name, haxe.root.Array args, Action<object> callback, Action<string, haxe.root.Array, Action<object>> execute)
+		{
+			ExecuteCommand(name, args, callback, execute);
+		}
+
+		/// <summary>
+		/// work gets the action to call when it has finished.
+		/// </summary>
+		public void StartGenericTask(Action<Action> work)
+		{
+			Enqueue(new GenericTask(work));
+		}
+
+		public IDisposable DisableAutoSending()
+		{
+			_autoSendingLocks++;
+			return new AutoSendingToken(this);
+		}
+
+		public void Dispose()
+		{
+			_disposed = true;
+			UpdateProvider.Instance.UnSubscribeUpdate(Update);
+			if (_current != null)
+			{
+				_current.Clear();
+				_current.Stop();
+			}
+			_current = null;
+			_tasks.Clear();
+			_listener = null;
+		}
+
+		private void Update()
+		{
+			if (_autoSendingLocks == 0 && _batch.Count > 0 && Time.unscaledTime - _lastSendTime >= _interval)
+				SendBatch(false);
+		}
+
+		private void Enqueue(IProcessingTask task)
+		{
+			if (_disposed)
+				return;
+			_tasks.Enqueue(task);
+			if (_current == null)
+				StartNext();
+		}
+
+		private void StartNext()
+		{
+			_starting = true;
+			while (_current == null && _tasks.Count > 0 && !_disposed)
+			{
+				_current = _tasks.Dequeue();
+				_current.Complete += OnTaskComplete;
+				_current.Error += OnTaskError;
+				if (_current is SwitchTask && SwitchRoomTaskStarted != null)
+					SwitchRoomTaskStarted(_current);
+				_current.Start();
+			}
+			_starting = false;
+			if (_current == null && QueueComplete != null && !_disposed)
+				QueueComplete();
+		}
+
+		private void OnTaskComplete(IProcessingTask task)
+		{
+			Finish(task);
+			if (task is SendBatchTask && BatchTaskComplete != null)
+				BatchTaskComplete(task);
+			if (task is SwitchTask && SwitchRoomTaskComplete != null)
+				SwitchRoomTaskComplete(task);
+			Next(task);
+		}
+
+		private void OnTaskError(IProcessingTask task)
+		{
+			Finish(task);
+			Tracer.LogWarning("Processing task failed: " + task.GetType().Name + " " + (task.Result != null ? task.Result.Error + " " + task.Result.Message : string.Empty), TagType.Network);
+			if (ProcessingTaskError != null)
+				ProcessingTaskError(task);
+			Next(task);
+		}
+
+		private void Finish(IProcessingTask task)
+		{
+			task.Complete -= OnTaskComplete;
+			task.Error -= OnTaskError;
+			var serverTask = task as ServerTask;
+			if (serverTask != null && serverTask.Response != null && _listener != null)
+				_listener.ProcessingAction(serverTask.UrlType);
+		}
+
+		private void Next(IProcessingTask task)
+		{
+			if (_current != task)
+				return;
+			_current = null;
+			if (!_starting)
+				StartNext();
+		}
+
+		private class AutoSendingToken : IDisposable
+		{
+			private ProcessingQueue _queue;
+
+			public AutoSendingToken(ProcessingQueue queue)
+			{
+				_queue = queue;
+			}
+
+			public void Dispose()
+			{
+				if (_queue == null)
+					return;
+				_queue._autoSendingLocks--;
+				_queue = null;
+			}
+		}
+
+		private class GenericTask : IProcessingTask
+		{
+			private readonly Action<Action> _work;
+
+			public GenericTask(Action<Action> work)
+			{
+				_work = work;
+			}
+
+			public Action<IProcessingTask> Complete { get; set; }
+			public Action<IProcessingTask> Error { get; set; }
+			public Dictionary<string, object> Response { get { return null; } }
+			public Result.RequestResult Result { get { return null; } }
+
+			public void Start()
+			{
+				_work(() =>
+				{
+					if (Complete != null)
+						Complete(this);
+				});
+			}
+
+			public void Stop()
+			{
+			}
+
+			public void Clear()
+			{
+				Complete = null;
+				Error = null;
+			}
+		}
+	}
+}
