@@ -119,8 +119,6 @@ namespace Elravan.Resources
 			_bundles.Clear();
 			_counters.Clear();
 			BundleLoadError = null;
-			if (Instance == this)
-				Instance = null;
 		}
 
 		private void Release(string name)

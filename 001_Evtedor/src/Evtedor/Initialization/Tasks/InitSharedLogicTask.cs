@@ -7,7 +7,8 @@ using Evtedor.SharedLogic;
 namespace Evtedor.Initialization.Tasks
 {
 	/// <summary>
-	/// Has no Start body shown here; Logic is resolved from the container on each read, not cached.
+	/// Start hands the processing queue of the auth task to the shared logic; Logic is resolved
+	/// from the container on each read, not cached.
 	/// </summary>
 	public class InitSharedLogicTask : ILoadingTask
 	{
@@ -46,6 +47,13 @@ namespace Evtedor.Initialization.Tasks
 		#endregion
 		
 		public ISharedLogic Logic { get { return _container.Use<ISharedLogic>(); }}
+
+		public void Start()
+		{
+			Logic.Init(_processingQueueProvider.ProcessingQueue);
+			if (Complete != null)
+				Complete(this);
+		}
 
 		public void Stop()
 		{
