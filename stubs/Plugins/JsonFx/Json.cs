@@ -58,6 +58,17 @@ namespace JsonFx.Json
                 return JsonFxRules.Serializer(false).Deserialize<T>(reader);
             }
         }
+
+        /// <summary>
+        /// Turns a value read untyped (dictionaries, arrays, numbers) into T.
+        /// </summary>
+        public static T CoerceType<T>(object value)
+        {
+            if (value == null)
+                return default(T);
+            var serializer = JsonFxRules.Serializer(false);
+            return JToken.FromObject(value, serializer).ToObject<T>(serializer);
+        }
     }
 
     public class JsonWriter : IDisposable
