@@ -59,6 +59,11 @@ namespace JsonFx.Json
             }
         }
 
+        public static object Deserialize(string value)
+        {
+            return Deserialize<object>(value);
+        }
+
         /// <summary>
         /// Turns a value read untyped (dictionaries, arrays, numbers) into T.
         /// </summary>
