@@ -6,7 +6,6 @@ using Evtedor.SharedLogic;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ModelServices.Events;
 using Evtedor.Services.ViewServices;
-using Evtedor.Services.ViewServices.Scenario;
 using Evtedor.Utils;
 
 public class ClanHHResetEnemyScenario : ScenarioBase<ClanHHResetEnemyScenarioVM>{

@@ -4,12 +4,10 @@ using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
-using Evtedor.Scenarios;
 
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ModelServices.Events;
 using Evtedor.Services.ViewServices;
-using Evtedor.Services.ViewServices.Scenario;
 using Evtedor.Utils;
 
 public class ClanHHResetEnemySpeedUpScenario : ScenarioBase<ClanHHResetEnemySpeedUpScenarioVM>{

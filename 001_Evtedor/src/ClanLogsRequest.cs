@@ -7,11 +7,8 @@ using Elravan.Log;
 using Elravan.Network;
 using Elravan.Server;
 using Evtedor.Gui.Controllers;
-using Evtedor.Network;
 using lanvetor.evtedor.clanData;
 using Evtedor.Gui.Controllers.Clans;
-using Evtedor.Network.CommandFields;
-using Evtedor.Network.RequestFields;
 
 /// <summary>
 /// Loads one kind of clan log; T picks the log type sent to the server.

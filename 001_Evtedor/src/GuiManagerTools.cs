@@ -8,7 +8,6 @@ using Evtedor.Gui.Data.Heroes;
 using Evtedor.Models;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
-using SharedLogic.Models.Contracts;
 using lanvetor.evtedor.clanData;
 using UnityEngine;
 

@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Evtedor.Utils;
 using Evtedor.Gui.Canvases;
+using Evtedor.Common;
 using System;
 
 public class GuiView<T> : View<T>, IGuiView where T : class, IViewModel

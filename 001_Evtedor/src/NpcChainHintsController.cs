@@ -9,7 +9,6 @@ using lanvetor.evtedor.defData;
 using Evtedor.Services.ModelServices;
 using Evtedor.Models;
 using Evtedor.Gui.Controllers;
-using Evtedor.FSM.States;
 
 public class NpcChainHintsController : MonoBehaviour {
 

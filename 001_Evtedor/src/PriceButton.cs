@@ -1,5 +1,3 @@
-using Evtedor.SharedLogic.Defs;
-using Evtedor.SharedLogic.Locales;
 using UnityEngine;
 using UnityEngine.UI;
 

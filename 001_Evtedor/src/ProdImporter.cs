@@ -1,6 +1,4 @@
 using JsonFx.Json;
-using Elravan.Model;
-using Elravan.Evtedor.Maps;
 using UnityEngine;
 using Test.StateTools;
 using haxe.root;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Elravan.EngineExtensions;
 using Elravan.Gui;
 using Evtedor;
 using Evtedor.Common;
@@ -11,7 +10,6 @@ using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Heroes.Info;
 using Evtedor.Gui.Controllers.Inbox;
-using Evtedor.Resource;
 using Evtedor.Utils;
 using UnityEngine;
 using UnityEngine.UI;

@@ -2,7 +2,6 @@ using System;
 using Elravan.Locale;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.Resources;
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;

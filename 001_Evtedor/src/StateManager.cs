@@ -1,10 +1,8 @@
 using Elravan.Common;
 using System.Runtime.CompilerServices;
 using JsonFx.Json;
-using Elravan.Model;
 using UnityEngine;
 using Elravan;
-using Elravan.Evtedor.Maps;
 using Test.StateTools;
 
 /// <summary>

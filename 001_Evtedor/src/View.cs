@@ -6,7 +6,6 @@ using UnityEngine;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Collections.Generic;
-using SharedLogic.Models;
 
 public abstract partial class View<T> : MonoBehaviour, IView where T : class, IViewModel
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 using Assets.Scripts.Evtedor.Common;
-using Elravan.NGUI;
 using UnityEngine.EventSystems;
 using Elravan.Log;
 

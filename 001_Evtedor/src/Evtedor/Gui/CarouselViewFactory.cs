@@ -1,6 +1,7 @@
 using Elravan.Common;
 using Evtedor.Services.ViewServices;
 using UnityEngine;
+using Evtedor.Common;
 
 namespace Evtedor.Gui
 {

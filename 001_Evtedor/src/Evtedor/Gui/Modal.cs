@@ -1,5 +1,6 @@
 using Evtedor.Services.ViewServices;
 using UnityEngine;
+using Evtedor.Common;
 
 namespace Evtedor.Gui
 {

@@ -2,6 +2,7 @@ using System;
 using FyberPlugin;
 using Elravan.Log;
 using Elravan.Utils;
+using Evtedor.Common;
 
 namespace Evtedor.Models
 {

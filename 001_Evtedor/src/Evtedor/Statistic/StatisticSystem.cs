@@ -14,7 +14,6 @@ using Elravan.Social;
 using Elravan.Auth;
 using Facebook.Unity;
 using Evtedor.Gui.Controllers;
-using Evtedor.Helpers;
 using GameAnalyticsSDK;
 using ChartboostSDK;
 using DeltaDNA.MiniJSON;

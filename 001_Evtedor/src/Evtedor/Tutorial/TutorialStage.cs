@@ -7,7 +7,6 @@ using Evtedor.Statistic;
 using Evtedor.Statistic.Events;
 using Evtedor.Tutorial.Helpers;
 using Evtedor.Tutorial.Utilites;
-using SharedLogic;
 using System;
 using JsonFx.Json;
 using Elravan.Common;

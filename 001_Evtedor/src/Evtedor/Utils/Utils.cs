@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Elravan.Server.Parsers;
-using lanvetor.evtedor.battleLogData.activeEffects;
 using Evtedor.SharedLogic;
 using Evtedor.Services.ModelServices;
 using Evtedor.Gui.Controllers;
@@ -12,8 +10,6 @@ using System.Text;
 using Evtedor.Views;
 using Elravan.Locale;
 using lanvetor.evtedor.clanData;
-using Evtedor.SharedLogic.Map.CollectResources.MapModifications.ResourceAggregators;
-using Evtedor.SharedLogic.Map.CollectResources.Events;
 using System.Linq;
 
 

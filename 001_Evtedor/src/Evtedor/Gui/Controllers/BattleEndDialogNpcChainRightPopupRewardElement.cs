@@ -4,7 +4,6 @@ using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.NpcChain;
 using Evtedor.Gui.Data;
-using Evtedor.Resources;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;

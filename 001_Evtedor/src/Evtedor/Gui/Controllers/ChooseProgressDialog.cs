@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Elravan.Common.Extensions;
 using Elravan.Locale;
 using Elravan.Social;
 using lanvetor.evtedor.defData;

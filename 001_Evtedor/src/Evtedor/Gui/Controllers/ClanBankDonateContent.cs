@@ -23,7 +23,6 @@ using lanvetor.evtedor.gameData;
 using Elravan.Gui;
 using lanvetor.evtedor.defData;
 using Elravan.SharedLogic;
-using Elravan.Debug.Stats;
 using Evtedor.Models;
 using Evtedor.Utils;
 using Elravan.Log;

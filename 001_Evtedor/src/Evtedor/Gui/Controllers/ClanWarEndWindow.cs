@@ -10,7 +10,6 @@ using Elravan.Log;
 using Elravan.Gui;
 using Elravan.Locale;
 
-using Evtedor.Instruments;
 using Evtedor.Services.ViewServices;
 using Evtedor.Services.ModelServices;
 
@@ -19,20 +18,11 @@ using lanvetor.evtedor.battleReport;
 using Evtedor.Clans;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Models;
-using Evtedor.Network;
 using Evtedor.Utils;
-using Evtedor.Gui.Bundles;
-using Evtedor.Services.ViewServices.CarrierFieldAnimator;
 using Evtedor.SharedLogic;
-using Evtedor.Services.ModelServices.Resources;
 using Elravan.EventSystems;
-using Evtedor.Services.ViewServices.CarrierFieldAnimator.Transitions;
-using Evtedor.Services.ViewServices.CarrierFieldAnimator.Effects;
-using Evtedor.Analytics;
-using Evtedor.Network.ProcessResponses;
 using System;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.Gui.Controllers.DialogQueues;
 using Evtedor.Services;
 
 

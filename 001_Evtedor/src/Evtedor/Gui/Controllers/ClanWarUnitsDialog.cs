@@ -9,7 +9,6 @@ using Elravan.Server;
 using Elravan.Locale;
 using Elravan.Log;
 using Elravan.Resources;
-using Evtedor.BattleLogic;
 using Evtedor.Battle;
 using Evtedor.Battle.Initialization;
 using Evtedor.Extension;

@@ -1,6 +1,5 @@
 using System;
 using Evtedor.Gui.Controllers.Clans;
-using StateTools;
 using Evtedor.Services.ModelServices;
 using UnityEngine;
 using Evtedor.Services.ViewServices;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using Evtedor.Gui.Data;
-using Evtedor.Gui.Helpers;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
 using lanvetor.evtedor.defData;

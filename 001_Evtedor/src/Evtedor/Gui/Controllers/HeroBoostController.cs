@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Common;
-using Elravan.EditorShared;
 using Elravan.Gui;
 using Elravan.Locale;
 using Evtedor.Extension;
 using Evtedor.Gui.Carousel;
-using Evtedor.Gui.Controllers.Components;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Heroes;
 using Evtedor.Gui.Controllers.Heroes.Select;
@@ -29,7 +27,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DefData = lanvetor.evtedor.defData.DefData;
 using Utils = Evtedor.Utils.Utils;
-using lanvetor.evtedor.modules.heroes.heroExpertiseModule;
 
 namespace Evtedor.Gui.Controllers
 {

@@ -1,4 +1,3 @@
-using evtedor.data;
 
 namespace Evtedor.Gui.Controllers
 {

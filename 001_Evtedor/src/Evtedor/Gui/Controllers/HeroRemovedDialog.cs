@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using GameScene.Gui.Controllers;
-using Elravan.Configs;
 using Elravan.Locale;
 using Evtedor.Gui.Controllers.Heroes.Info;
 using Evtedor.SharedLogic;

@@ -1,10 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
-using LocaPromoRestrictor;
 using Elravan.Locale;
 using Evtedor.Fx.Chest;
 using Evtedor.Models;
-using Evtedor.Net;
 using Evtedor.Services.ViewServices;
 using Evtedor.Statistic;
 using Evtedor.Statistic.Events;

@@ -194,7 +194,7 @@ namespace Evtedor.Gui.Controllers
                     subItem.HideTooltip();
                 }
             }
-            if (_previewRenderer != null && GameStateManager.GameState != EGameState.Loading)
+            if (_previewRenderer != null && !GameStateManager.GameState.IsLoading())
             {
                 _previewRenderer.gameObject.SetActive(ReferenceEquals(view, this));
             }

@@ -6,7 +6,6 @@ using JetBrains.Annotations;
 using Elravan.Common;
 using Elravan.Gui;
 using Elravan.Locale;
-using Elravan.Logger;
 using Elravan.Server;
 using Evtedor;
 using Evtedor.Common;
@@ -25,7 +24,6 @@ using lanvetor.evtedor.client.queries;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using evtedor.modules.perks;
-using evtedor.states;
 
 namespace Evtedor.Gui.Controllers {
     [Resource ("Gui/InfoHeroDialog")]

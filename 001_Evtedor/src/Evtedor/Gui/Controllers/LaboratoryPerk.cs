@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Elravan.Locale;
 using Elravan.Resources;
-using Elravan.Resources.UnityResources;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Utils;
 using UnityEngine;

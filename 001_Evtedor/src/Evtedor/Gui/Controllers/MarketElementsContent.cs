@@ -5,10 +5,7 @@ using Evtedor.Gui.Controllers.Elements.Market;
 using UnityEngine;
 using lanvetor.evtedor.defData;
 using Evtedor.Gui.Data;
-using Evtedor.Common.Async;
-using Evtedor.Promises;
 using Evtedor.Models;
-using Evtedor.Resources;
 using Evtedor.Extension;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
@@ -22,9 +19,6 @@ using Elravan.SharedLogic;
 using Evtedor.SharedLogic;
 using Evtedor.Common;
 using PositionData = Evtedor.Models.Map.PositionData;
-using Evtedor.Effects.Levels;
-using Evtedor.Common.Game.Levels;
-using Evtedor.Statistic.Parameters.Common;
 
 namespace Evtedor.Gui.Controllers
 {

@@ -4,7 +4,6 @@ using Elravan.Common.Resources;
 using Elravan.Log;
 using Elravan.Resources;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.PremiumMap;
 using Evtedor.Tutorial;
 using Evtedor.Tutorial.Helpers;
 using UnityEngine;

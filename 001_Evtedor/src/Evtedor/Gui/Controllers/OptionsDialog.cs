@@ -12,7 +12,6 @@ using Elravan.Resources;
 using Elravan.Utils;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Locales;
-using Evtedor.Resources;
 using Evtedor.Services.DeviceInfo;
 using Evtedor.Services.ViewServices;
 using Evtedor.Social;
@@ -21,7 +20,6 @@ using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;
 using lanvetor;
 using Assets.Scripts.Evtedor.Audio;
-using SharedLogic;
 
 namespace Evtedor.Gui.Controllers
 {

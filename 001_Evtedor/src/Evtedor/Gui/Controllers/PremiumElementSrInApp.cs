@@ -8,7 +8,6 @@ using ScientificRevenuePlugin;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Data;
 using Evtedor.Models;
-using Evtedor.Models.Def;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;

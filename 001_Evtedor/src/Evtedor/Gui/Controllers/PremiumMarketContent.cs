@@ -11,15 +11,12 @@ using Evtedor.Gui.Controllers.ChestInfo;
 using Evtedor.Gui.Controllers.Elements.Market;
 using Evtedor.Gui.Data;
 using Evtedor.Models;
-using Evtedor.Models.Def;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using ScientificRevenuePlugin;
-using Evtedor.Models.Args;
-using Evtedor.Models.Missions;
 using UnityEngine;
 
 #endregion

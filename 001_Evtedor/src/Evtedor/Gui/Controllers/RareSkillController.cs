@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Elravan.Gui.Extension;
 using Elravan.Locale;
 using Evtedor.Extension;
 using Evtedor.Fx.Chest;
@@ -8,7 +7,6 @@ using Evtedor.Gui.Carousel;
 using Evtedor.Gui.Controllers.Heroes;
 using Evtedor.Gui.Data;
 using Evtedor.Gui.Data.Heroes;
-using Evtedor.Gui.TooltipBehaviours;
 using Evtedor.Models;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;

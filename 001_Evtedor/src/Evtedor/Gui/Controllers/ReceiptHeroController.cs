@@ -6,7 +6,6 @@ using Evtedor.Gui.Carousel;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Heroes;
 using Evtedor.Gui.Data.Heroes;
-using Evtedor.Gui.TooltipBehaviours;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;

@@ -4,7 +4,6 @@ using Elravan.Common;
 using Elravan.Locale;
 using Elravan.Resources;
 using Evtedor.Models;
-using Evtedor.Resources;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;

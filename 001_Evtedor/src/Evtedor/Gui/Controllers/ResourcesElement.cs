@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using Evtedor.Logic;
 using Evtedor.Utils;
 using Evtedor.Models;
 

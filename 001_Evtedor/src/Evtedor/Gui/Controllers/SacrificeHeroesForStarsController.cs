@@ -11,7 +11,6 @@ using lanvetor.evtedor.defData;
 using Fd = lanvetor.evtedor.globals.FormulaData;
 
 using Evtedor.Models;
-using Evtedor.Locale;
 using Evtedor.Utils;
 using Evtedor.Gui.Carousel;
 

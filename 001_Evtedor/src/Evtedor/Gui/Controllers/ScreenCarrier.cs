@@ -1,9 +1,6 @@
 using Evtedor.Clan;
-using Evtedor.Gui.Binding;
 using Evtedor.Gui.Controllers.Chat;
 using Evtedor.Gui.Controllers.Clans;
-using Evtedor.Gui.Data.Bank;
-using Evtedor.Gui.Data.Clans;
 using Evtedor.Gui.Data.Heroes;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,21 +9,10 @@ using Evtedor.Models;
 using System;
 using Elravan.Gui;
 using Elravan.Utils;
-using Elravan.Platforms;
-using Evtedor.Services.ModelServices.Data;
-using Evtedor.Services.ModelContracts;
-using Evtedor.SharedLogic.Commands;
 using lanvetor;
 using lanvetor.evtedor.clanData;
 using Evtedor.Common;
-using Evtedor.Rare.SharedLogic.QueryAPI;
-using Evtedor.Gui.Controllers.Notifications;
-using Evtedor.Gui.Data.Common;
-using Evtedor.Gui.Data.Notifications;
-using lanvetor.evtedor.notificationData.Content;
-using lanvetor.evtedor.notificationData;
 using Elravan.Payments;
-using lanvetor.evtedor.eventsData;
 
 namespace Evtedor.Gui.Controllers
 {

@@ -9,7 +9,6 @@ using Evtedor.Common;
 using Evtedor.Extension;
 using Evtedor.Gui.Controllers.BattleReports;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.Gui.Controllers.SquadPositioningDialog;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;

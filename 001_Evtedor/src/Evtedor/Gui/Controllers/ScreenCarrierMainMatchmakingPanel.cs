@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Elravan.Common;
 using Elravan.Locale;
-using Elravan.Utils.Gui;
 using Evtedor.Clan;
 using Evtedor.Clans.Data;
 using Evtedor.Gui;

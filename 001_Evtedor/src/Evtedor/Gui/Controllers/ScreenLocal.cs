@@ -6,11 +6,8 @@ namespace Evtedor.Gui.Controllers {
 	using Elravan.Log;
 	using Evtedor.Models;
 	using Evtedor.Extension;
-	using Evtedor.Unit;
 	using Elravan.Common;
 	using Evtedor.Gui.Data;
-	using Evtedor.Resources;
-	using lanvetor.query;
 	using Evtedor.Utils;
 	using Evtedor.Gui.Controllers.Elements;
 	using Evtedor.Fx.ClanChestPoints;

@@ -10,9 +10,6 @@ using Evtedor;
 using Evtedor.Ads;
 using Evtedor.Clan;
 using Evtedor.Common;
-using Evtedor.DialogsPreconditions;
-using Evtedor.DialogsPreconditions.Preconditions;
-using Evtedor.DialogsPreconditions.Preconditions.ScreenPreconditions;
 using Evtedor.Extension;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
@@ -23,13 +20,8 @@ using Evtedor.Gui.Controllers.Heroes.Select;
 using Evtedor.Gui.Controllers.Heroes.View;
 using Evtedor.Gui.Controllers.Heroes.View.SkillRestoreDialog;
 using Evtedor.Gui.Controllers.Inbox;
-using Evtedor.Gui.Controllers.Mine.Location;
 using Evtedor.Gui.Controllers.PreviewScreens;
-using Evtedor.Gui.Controllers.Screens.GlobalMap.HeadhunterDialog;
-using Evtedor.Gui.Controllers.Tutorial;
-using Evtedor.Localization.ServerDefs;
 using Evtedor.Models;
-using Evtedor.Presenters;
 using Evtedor.Services.ModelServices;
 using Evtedor.Utils.GuiEffect;
 using Evtedor.Utils;
@@ -39,10 +31,6 @@ using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using Elravan.Locale;
 using Elravan.Log;
-using Evtedor.Gui.Controllers.Screens;
-using Evtedor.Screens.ClanArmy.ClanDonationList.Presenter;
-using Evtedor.Services.UI;
-using Evtedor.SharedLogic.ClanArmy;
 
 namespace Evtedor.Gui.Controllers
 {

@@ -1,3 +1,4 @@
+using Evtedor.Common;
 namespace Evtedor.Gui.Controllers
 {
     using System;

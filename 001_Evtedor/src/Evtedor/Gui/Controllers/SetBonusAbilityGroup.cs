@@ -16,11 +16,8 @@ namespace Evtedor.Gui.Controllers
     using Debug = UnityEngine.Debug;
     using Locale = Elravan.Locale.Locale;
     using Evtedor.Gui.Controllers.Heroes.Info;
-    using Evtedor.SharedLogic.Action;
     using Evtedor.SharedLogic;
-    using Evtedor.Data.Common;
     using lanvetor.evtedor.defData;
-    using Evtedor.Config;
 
     /// <summary>
     /// A row of ability slots joined by "+" signs, with a rank label. An ability counts as active

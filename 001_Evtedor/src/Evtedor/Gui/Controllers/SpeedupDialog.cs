@@ -1,16 +1,11 @@
 using System;
 
-using Elravan.Api.Shared;
-using Elravan.SharedLogic.Infrastructure;
-using Elravan.SharedLogic.Resources;
-using Elravan.SharedLogic.Requests;
 
 using Evtedor.Models;
 using Evtedor.Gui.Data;
 using Evtedor.SharedLogic;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
-using Evtedor.Gui.Dynamic.Attributes;
 using Evtedor.Tutorial;
 using Evtedor.Utils;
 using Elravan.Log;

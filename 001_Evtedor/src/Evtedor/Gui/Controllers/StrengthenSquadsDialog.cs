@@ -4,23 +4,13 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Elravan.Api.Shared;
-using Elravan.Api.Shared.Events;
 using Elravan.Common;
 using Elravan.Common.Resources;
-using Elravan.SharedLogic.Resources;
-using Elravan.SharedLogic.Requests;
-using Elravan.Server.SharedLogic.Evtedor.ServerEvents;
 
-using Evtedor.Gui.Dynamic.Attributes;
-using Evtedor.Gui.Elements;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;
 using Evtedor.Models;
-using Evtedor.Resource;
-using Evtedor.ServerEvents.ModelManagers;
 using Evtedor.Utils;
-using Evtedor.Effects;
 using Elravan.Resources;
 
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.Resource;
 using Evtedor.Services.ViewServices;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;

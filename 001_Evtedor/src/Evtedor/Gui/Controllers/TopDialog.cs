@@ -9,8 +9,6 @@ using Evtedor.Utils.GuiEffect;
 using Evtedor.Social.SocialButtonClickHandlers;
 using Evtedor.Services.ViewServices;
 using Elravan.Social;
-using Elravan.Authentication;
-using Evtedor.GameConfiguratorBridge;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using Evtedor.Models;

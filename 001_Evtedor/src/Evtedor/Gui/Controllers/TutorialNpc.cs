@@ -1,4 +1,3 @@
-using Elravan.Common.Timers;
 using UnityEngine;
 
 namespace Evtedor.Gui.Controllers

@@ -3,11 +3,9 @@ namespace Evtedor.Gui.Controllers
     using System;
     using System.Collections;
     using System.Collections.Generic;
-    using Elravan.Config;
     using Elravan.Locale;
     using Elravan.Log;
     using Evtedor.Ads;
-    using Evtedor.Data.Common;
     using Evtedor.Fx.Chest;
     using Evtedor.SharedLogic;
     using Evtedor.Utils;

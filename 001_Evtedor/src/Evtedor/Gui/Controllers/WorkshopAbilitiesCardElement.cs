@@ -3,7 +3,6 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Heroes.Info;
 using Evtedor.Locales;
 using Evtedor.SharedLogic;
-using Evtedor.SharedLogic.Action;
 using Evtedor.Tutorial;
 using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;

@@ -6,7 +6,6 @@ using Evtedor;
 using Evtedor.Gui;
 using Evtedor.Gui.Data;
 using Evtedor.Gui.Data.Heroes;
-using Evtedor.Gui.Root;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Heroes;
 using Evtedor.Gui.Controllers.Heroes.Info;

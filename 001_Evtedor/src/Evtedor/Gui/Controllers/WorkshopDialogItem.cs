@@ -15,7 +15,6 @@ namespace Evtedor.Gui.Controllers
     using Utils;
     using Elements;
     using Gui.Data;
-    using Utils.GuiEffect;
     using lanvetor.evtedor.defData;
 
     public class WorkshopDialogItem : MonoBehaviour

@@ -5,9 +5,6 @@ namespace Evtedor.Gui.Data
 	using haxe.lang;
 	using haxe.root;
 	using lanvetor.evtedor.gameData;
-	using lanvetor.evtedor.friends;
-	using lanvetor.evtedor.gameServer;
-	using lanvetor.evtedor.gameMessage;
 	using lanvetor.evtedor.defData;
 
     public class CollectHeroAbilityCardResult 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Elravan.Authentication;
 using Elravan.Common;
 using Elravan.Locale;
-using Elravan.Logger.Client;
-using Evtedor.Efects;
 using Evtedor.HeroAbilities;
 using Evtedor.Utils;
 using RSG;

@@ -1,5 +1,4 @@
 using Elravan.Resources;
-using Evtedor.Resources;
 
 namespace Evtedor.Gui.Data
 {

@@ -5,7 +5,6 @@ using Evtedor.Perks;
 using Evtedor.SharedLogic;
 using Elravan.Common;
 using Elravan.Locale;
-using Evtedor.Gui.UI.Animations;
 namespace Evtedor.Gui.Data {
 	public class MarketBuffData : MarketElementData {
 

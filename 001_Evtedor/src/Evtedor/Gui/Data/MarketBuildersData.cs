@@ -4,7 +4,6 @@ using Evtedor.Perks;
 using Evtedor.SharedLogic;
 using Elravan.Common;
 using Elravan.Locale;
-using Evtedor.Gui.UI.Animations;
 using Evtedor.Models;
 namespace Evtedor.Gui.Data {
     public class MarketBuildersData : MarketElementData {

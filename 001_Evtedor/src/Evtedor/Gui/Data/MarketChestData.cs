@@ -5,7 +5,6 @@ using Evtedor.Perks;
 using Evtedor.SharedLogic;
 using Elravan.Common;
 using Elravan.Locale;
-using Evtedor.Gui.UI.Animations;
 using Evtedor.Gui.Controllers;
 
 namespace Evtedor.Gui.Data {

@@ -4,7 +4,6 @@ using Evtedor.Perks;
 using Evtedor.SharedLogic;
 using Elravan.Common;
 using Elravan.Locale;
-using Evtedor.Gui.UI.Animations;
 namespace Evtedor.Gui.Data {
 	/// <summary>
 	/// Carries only the id. Like the other market entries, it passes null and -1 to the base.

@@ -5,6 +5,7 @@ using Elravan.Common;
 using Elravan.Gui;
 
 using UnityEngine;
+using Evtedor.Common;
 
 namespace Evtedor.Services.ViewServices
 {

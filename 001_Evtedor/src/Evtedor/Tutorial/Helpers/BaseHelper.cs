@@ -3,7 +3,6 @@ using Elravan;
 using System.Collections.Generic;
 using System.Reflection;
 using Evtedor.Services.ModelServices;
-using Evtedor.Services.ModelServices.Model.DefaultModels;
 
 namespace Evtedor.Tutorial.Helpers
 {

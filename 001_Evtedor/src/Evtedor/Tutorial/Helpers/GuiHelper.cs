@@ -11,7 +11,6 @@ using Evtedor.Gui.Canvases;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Heroes.Select;
-using Evtedor.Gui.Controllers.Map;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;
@@ -19,6 +18,7 @@ using Evtedor.Tutorial.Utilites;
 using Evtedor.Views.Common;
 using UnityEngine;
 using UnityEngine.Events;
+using Evtedor.Common;
 
 namespace Evtedor.Tutorial.Helpers
 {

@@ -7,12 +7,10 @@ using Evtedor.Views.Common;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Gui.Controllers;
-using Evtedor.Gui.Controllers.Achivements;
 using Evtedor.Input;
 using Evtedor.Models;
 using Elravan.Log;
 using UnityEngine;
-using Evtedor.SharedLogic.Resources.Models;
 
 namespace Evtedor.Tutorial.Helpers
 {

@@ -1,6 +1,4 @@
-using Elravan.EditorShared;
 using Elravan.Log;
-using Evtedor.DefDescriptions;
 using Evtedor.Fx.Chest;
 using Evtedor.Models;
 using Evtedor.Services.ModelServices;
@@ -11,8 +9,6 @@ using Evtedor.Views;
 using Evtedor.Gui.Controllers;
 using Evtedor.Views.Common;
 using Evtedor.Gui;
-using Evtedor.SharedLogic.Utils;
-using SharedLogic;
 using lanvetor;
 using lanvetor.evtedor.gameData;
 using lanvetor.evtedor.defData;

@@ -7,8 +7,6 @@ using UnityEngine.EventSystems;
 using Evtedor;
 using Evtedor.Gui;
 using Evtedor.Gui.Carousel;
-using Evtedor.Gui.Controllers.UpperNavigationButtons;
-using Evtedor.Server.DataModel;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;

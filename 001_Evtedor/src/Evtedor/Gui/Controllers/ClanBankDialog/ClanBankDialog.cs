@@ -1,6 +1,5 @@
 using Elravan.Common;
 using Elravan.Locale;
-using Evtedor.UiHelpers;
 using UnityEngine;
 using UnityEngine.UI;
 using Color = UnityEngine.Color;

@@ -4,7 +4,6 @@ using Elravan.Common;
 using Elravan.Log;
 using Elravan.Server;
 using Evtedor.Clans.Data;
-using Evtedor.Clans.LogicComponents;
 using Evtedor.Gui.Carousel;
 using Evtedor.Models;
 using Evtedor.Services.ModelServices;

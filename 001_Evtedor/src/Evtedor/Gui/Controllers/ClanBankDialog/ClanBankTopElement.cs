@@ -1,7 +1,5 @@
 using Elravan.Network;
 using Evtedor.Clans.Data;
-using Evtedor.Clans.Logic;
-using Evtedor.Configuration.Data;
 using Evtedor.Gui.Carousel;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Services.ModelServices;
@@ -10,7 +8,6 @@ using Evtedor.Social;
 using Evtedor.SharedLogic;
 using UnityEngine;
 using UnityEngine.UI;
-using DataExtentions;
 using Elravan.Log;
 
 namespace Evtedor.Gui.Controllers.ClanBankDialog

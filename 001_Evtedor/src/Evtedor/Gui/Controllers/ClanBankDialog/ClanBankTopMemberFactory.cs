@@ -10,10 +10,7 @@ using Evtedor.Social;
 using Evtedor.Utils;
 using Evtedor.SharedLogic;
 using UnityEngine;
-using Evtedor.Gui.Refs;
-using Evtedor.Resources;
 using lanvetor.evtedor.clanData;
-using DataExtentions;
 
 namespace Evtedor.Gui.Controllers.ClanBankDialog
 {

@@ -7,7 +7,6 @@ using Elravan.Utils;
 using Evtedor.Clan;
 using Evtedor.Clans.Data;
 using Evtedor.Common;
-using Evtedor.Events;
 using Evtedor.Fx.Chest;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Server;

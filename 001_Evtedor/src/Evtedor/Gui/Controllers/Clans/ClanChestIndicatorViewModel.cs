@@ -1,6 +1,4 @@
-using Evtedor.Events;
 using Evtedor.Models;
-using Evtedor.Newsfeed;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 

@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Elravan.Locale;
 using Elravan.Utils;
-using Evtedor.Gui.Controllers.Confirmation;
 using Evtedor.Tools;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Clans;

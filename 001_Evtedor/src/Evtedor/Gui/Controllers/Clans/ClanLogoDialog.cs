@@ -6,7 +6,6 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Utils.GuiEffect;
 using UnityEngine;
 using UnityEngine.UI;
-using Elravan.Server.Interfaces;
 
 namespace Evtedor.Gui.Controllers.Clans
 {

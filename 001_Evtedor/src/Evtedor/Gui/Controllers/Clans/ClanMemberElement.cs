@@ -5,10 +5,8 @@ using System.Linq;
 using Elravan.Locale;
 using Evtedor.Clan;
 using Evtedor.Clans.Data;
-using Evtedor.Gui.Controllers.Clans.Member;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Utils;
-using lanvetor.clan;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Elravan.Server;
 using Evtedor.Clan;
 using Evtedor.Clans.Data;
-using Evtedor.Models.ClanModel;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;

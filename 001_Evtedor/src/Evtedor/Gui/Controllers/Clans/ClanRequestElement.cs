@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Evtedor.Clans.Data;
-using Evtedor.Data.Social;
 using Evtedor.Gui.Data;
 using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;

@@ -3,7 +3,6 @@ using UnityEngine;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
 using Evtedor.Gui;
-using Evtedor.Gui.Controllers.Chats;
 using UnityEngine.UI;
 
 namespace Evtedor.Gui.Controllers.Clans

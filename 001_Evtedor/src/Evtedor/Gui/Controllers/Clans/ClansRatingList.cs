@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Evtedor.Gui.Carousel;
 using Evtedor.Clans.Data;
 using Evtedor.Common;
-using Evtedor.Extensions;
 using Evtedor.Models;
 using Evtedor.Services.ModelServices;
 using lanvetor.evtedor.clanData;

@@ -1,5 +1,4 @@
 using Evtedor.Models;
-using Evtedor.Server.Defs.Services;
 using Evtedor.SharedLogic;
 using lanvetor;
 using lanvetor.evtedor.defData;

@@ -1,4 +1,3 @@
-using Evtedor.Configurator;
 using Evtedor.Gui;
 using Evtedor.Utils;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System;
 using Elravan.Common.Resources;
 using Elravan.Resources;
-using Elravan.Utils.GuiEffect;
 using Evtedor.Gui;
 using Evtedor.Tutorial;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Elravan.Common.Resources;
 using Elravan.Evtedor.Resources;
-using Evtedor.Common.Data;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Upgrade;
 using Evtedor.Utils.GuiEffect;

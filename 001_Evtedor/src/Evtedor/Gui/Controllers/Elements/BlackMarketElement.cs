@@ -1,15 +1,12 @@
 namespace Evtedor.Gui.Controllers.Elements
 {
-    using Common.Net.API.GetData;
     using Gui;
     using Elravan.Log;
-    using Elravan.Logger;
     using Elravan.Locale;
     using Elravan.Resources;
     using Evtedor.Extension;
     using Evtedor.Gui.Controllers.Elements.Tooltips;
     using Evtedor.SharedLogic;
-    using Evtedor.SharedLogic.RTData;
     using Evtedor.Tutorial;
     using Evtedor.Utils;
     using Evtedor.Utils.GuiEffect;

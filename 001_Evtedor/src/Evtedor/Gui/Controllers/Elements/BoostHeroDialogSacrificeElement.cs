@@ -9,7 +9,6 @@ namespace Evtedor.Gui.Controllers.Elements
     using Evtedor.Models;
     using Evtedor.Services.ModelServices;
     using Evtedor.SharedLogic;
-    using Evtedor.SharedLogic.RTData;
     using Evtedor.Tutorial;
     using Evtedor.Utils;
     using Evtedor.Utils.GuiEffect;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Elravan.Locale;
 using Elravan.Resources;
 using Evtedor;
-using Evtedor.Controllers.Models;
 using Evtedor.Extension;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;

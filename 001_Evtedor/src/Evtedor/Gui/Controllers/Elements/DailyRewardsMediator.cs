@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Elravan.Locale;
-using Evtedor.Gui.Controllers.Dialogs;
 using Evtedor.Gui.Controllers.NpcChain;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;

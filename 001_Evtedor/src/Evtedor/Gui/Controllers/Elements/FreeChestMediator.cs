@@ -1,7 +1,6 @@
 using System;
 using Elravan.Common;
 using Elravan.Gui;
-using Evtedor.Services.ContentServices;
 using Elravan.Locale;
 using Evtedor.Services.ViewServices;
 using Elravan.Resources;

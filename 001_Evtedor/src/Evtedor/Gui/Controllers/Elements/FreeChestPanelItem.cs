@@ -10,7 +10,6 @@ using Evtedor.Gui.Controllers.NpcChain;
 using Elravan.Resources;
 using Elravan.Common.Resources;
 using Elravan.Locale;
-using Evtedor.Services.NetworkServices.Network;
 using lanvetor.evtedor.gameData;
 
 namespace Evtedor.Gui.Controllers.Elements

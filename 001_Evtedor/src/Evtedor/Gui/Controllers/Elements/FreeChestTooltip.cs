@@ -1,5 +1,4 @@
 using System.Collections;
-using Evtedor.Services.NetworkServices.Network;
 using Evtedor.SharedLogic;
 using UnityEngine;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GameObjects;
 using JetBrains.Annotations;
 using Evtedor.Clans;
 using Evtedor.Gui.Controllers.Clans;
@@ -17,7 +16,6 @@ using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.defData;
 using Elravan.Resources;
 using Elravan.Common;
-using lanvetor.evtedor.mapDef;
 using System.Linq;
 using Evtedor.Input;
 

@@ -5,7 +5,6 @@ using Evtedor.Models;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;
-using Evtedor.Gui.Data.Battle;
 using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;
 using lanvetor.evtedor.defData;

@@ -8,7 +8,6 @@ using Elravan.Log;
 using Elravan.Resources;
 using Elravan.Locale;
 using Elravan.SharedLogic;
-using Elravan.SharedLogic.Models;
 using Evtedor.Services.ModelServices;
 using lanvetor.evtedor.client;
 using lanvetor.evtedor.defData;

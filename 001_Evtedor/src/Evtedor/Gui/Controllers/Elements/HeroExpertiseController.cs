@@ -1,12 +1,7 @@
 using System;
 using System.Collections.Generic;
-using Elravan.GUIScripts.Sound;
 using Elravan.Locale;
-using Evtedor.Gui.Controllers.Heroes.Info.Elements;
-using Evtedor.Gui.Controls;
 using Evtedor.Gui.Data;
-using Evtedor.Logic;
-using Evtedor.Network;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;
 using Evtedor.Statistic;
@@ -16,7 +11,6 @@ using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using UnityEngine;
 using UnityEngine.UI;
-using Evtedor.Gui.Controls.HelpTooltips;
 
 namespace Evtedor.Gui.Controllers.Elements
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using GameObjects;
 using UnityEngine;
 using UnityEngine.UI;
 

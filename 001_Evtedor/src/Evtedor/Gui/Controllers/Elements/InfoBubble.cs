@@ -3,7 +3,6 @@ using UnityEngine;
 using Evtedor.Gui.Controllers;
 using Elravan.Resources;
 using UnityEngine.UI;
-using Elravan.Resources.UnityResources;
 using Elravan.Locale;
 
 namespace Evtedor.Gui.Controllers.Elements

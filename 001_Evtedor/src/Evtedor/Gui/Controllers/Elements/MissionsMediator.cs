@@ -4,7 +4,6 @@ using System.Linq;
 using Elravan.Log;
 using Evtedor.Fx.Chest;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.Resources;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Tutorial;

@@ -2,8 +2,6 @@ using System;
 using UnityEngine.UI;
 using Elravan.Locale;
 using Elravan.Resources;
-using Elravan.UnityUtils;
-using Evtedor.Gui.Utils;
 using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;

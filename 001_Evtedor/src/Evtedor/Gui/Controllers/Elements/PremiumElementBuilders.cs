@@ -2,7 +2,6 @@ using System;
 using UnityEngine.UI;
 using Elravan.Locale;
 using Elravan.Resources;
-using Evtedor.Gui.Utils;
 using Evtedor.Models;
 using lanvetor;
 using lanvetor.evtedor.defData;

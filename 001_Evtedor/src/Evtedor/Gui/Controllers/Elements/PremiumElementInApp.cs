@@ -4,7 +4,6 @@ using Elravan.Common;
 using Elravan.Locale;
 using Elravan.Resources;
 using Evtedor.Gui.Data;
-using Evtedor.Gui.Utils;
 using Evtedor.SharedLogic;
 using lanvetor;
 using lanvetor.evtedor.defData;

@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Elravan.Locale;
 using Elravan.Resources;
 using Evtedor.Gui.Data;
-using Evtedor.Gui.Utils;
 
 namespace Evtedor.Gui.Controllers.Elements
 {

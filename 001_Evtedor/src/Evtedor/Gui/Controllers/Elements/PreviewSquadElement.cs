@@ -1,6 +1,5 @@
 using System;
 using Elravan.Resources;
-using Evtedor.Models.Account;
 using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;
 using UnityEngine;

@@ -1,7 +1,6 @@
 using Elravan.Resources;
 using Elravan.Locale;
 using evtedor.battle;
-using evtedor.hero;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;

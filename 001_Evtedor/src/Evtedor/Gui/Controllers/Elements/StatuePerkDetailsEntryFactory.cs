@@ -1,4 +1,3 @@
-using Evtedor.Models.Heroes;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.defData;
 

@@ -1,4 +1,3 @@
-using Evtedor.Gui.Controllers.Common;
 using Evtedor.Gui.Controllers.Inbox.ButtonSlot;
 using Evtedor.Tutorial;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System;
 using Elravan.Locale;
-using SharedLogic.Model;
 using lanvetor.evtedor.gameData;
 using UnityEngine;
 using UnityEngine.UI;

@@ -9,6 +9,7 @@ using Evtedor.SharedLogic;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using UnityEngine;
+using Evtedor.Common;
 
 namespace Evtedor.Gui.Controllers.Inbox
 {

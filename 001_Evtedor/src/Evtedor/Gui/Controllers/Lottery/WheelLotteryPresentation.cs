@@ -6,7 +6,6 @@ using Elravan.Log;
 using evtedor;
 using Evtedor.Fx.Chest;
 using Evtedor.Models;
-using Evtedor.Resources;
 using Evtedor.Tutorial;
 using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;

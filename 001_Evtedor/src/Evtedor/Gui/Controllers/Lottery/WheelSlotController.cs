@@ -1,13 +1,9 @@
 using Elravan.SharedLogic;
 
 using Evtedor.Common;
-using Evtedor.DefData;
 using Evtedor.Extension;
-using Evtedor.GameCommands;
-using Evtedor.GameData;
 using Evtedor.SharedLogic;
 using Evtedor.Utils;
-using Evtedor.Views.Lottery;
 
 using lanvetor;
 using lanvetor.evtedor.defData;

@@ -1,8 +1,6 @@
 using Elravan.SharedLogic;
 
 using Evtedor.Common;
-using Evtedor.DefData;
-using Evtedor.GameCommands;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.MapLayouts;
 using Evtedor.Gui.Data;

@@ -1,7 +1,6 @@
 using Elravan.Locale;
 
 using Evtedor.Locales;
-using Evtedor.GameData;
 
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;

@@ -12,12 +12,8 @@ using lanvetor;
 using lanvetor.evtedor;
 using lanvetor.evtedor.defData;
 using Evtedor.Tutorial;
-using Evtedor.Gui.Audio;
 using Elravan.SharedLogic;
-using Elravan.Gui.Controllers;
 using Elravan.Gui;
-using Common;
-using Evtedor.Analytics;
 
 
 namespace Evtedor.Gui.Controllers.NpcChain {

@@ -7,17 +7,11 @@ using lanvetor;
 using Evtedor.Tutorial;
 using Evtedor.Models;
 using Evtedor.Locales;
-using Evtedor.Gui.Audio;
-using Elravan.Gui.Controllers;
-using Common;
 using Elravan.Locale;
-using Evtedor.Analytics;
 using Evtedor.Services.ModelServices;
-using Evtedor.FSM.States;
 using Evtedor.Services;
 using Evtedor.SharedLogic;
 using Elravan.Gui;
-using Evtedor.Gui.Controllers.InfoFullscreens;
 
 namespace Evtedor.Gui.Controllers.NpcChain
 {

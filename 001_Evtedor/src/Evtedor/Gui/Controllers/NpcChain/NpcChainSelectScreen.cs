@@ -1,13 +1,11 @@
 using Evtedor.SharedLogic;
 using UnityEngine;
 using Evtedor.Configuration;
-using Evtedor.Configuration.Context;
 using Elravan.Locale;
-using Elravan.Logger;
 using Elravan.Utils;
 using Evtedor.Models;
-using Evtedor.Gui.Controllers.NewBoostCase;
 using Evtedor.Gui;
+using Evtedor.Common;
 
 namespace Evtedor.Gui.Controllers.NpcChain
 {

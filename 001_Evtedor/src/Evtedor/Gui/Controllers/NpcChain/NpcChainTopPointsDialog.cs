@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Evtedor.Gui.Carousel;
 using Evtedor.NpcChain.Data;
-using Evtedor.Resources;
 using Evtedor.Server;
 using UnityEngine;
 

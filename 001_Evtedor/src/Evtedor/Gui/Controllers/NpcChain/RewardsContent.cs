@@ -3,7 +3,6 @@ using lanvetor.evtedor.gameData;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;
 using Evtedor.Services.ModelServices;
-using Evtedor.Services.TimeProviderService;
 using Evtedor.SharedLogic;
 using UnityEngine;
 using UnityEngine.UI;

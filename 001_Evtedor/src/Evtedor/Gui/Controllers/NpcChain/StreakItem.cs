@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using JetBrains.Annotations;
-using ModelDataContext;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;
 using Elravan.Common.Resources;
@@ -9,7 +8,6 @@ using Elravan.Locale;
 using UnityEngine;
 using lanvetor.evtedor.defData;
 using Evtedor.Services.ModelServices;
-using Evtedor.Services.SharedContext;
 using Evtedor.SharedLogic;
 using UnityEngine.UI;
 

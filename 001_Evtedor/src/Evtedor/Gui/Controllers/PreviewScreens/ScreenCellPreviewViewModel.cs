@@ -1,7 +1,6 @@
 using System;
 using Evtedor.GlobalMap;
 using Evtedor.Models;
-using lanvetor.evtedor.battleData;
 using UnityEngine;
 using Evtedor.Utils.GuiEffect;
 

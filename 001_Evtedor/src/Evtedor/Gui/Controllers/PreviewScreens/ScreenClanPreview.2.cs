@@ -1,22 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Elravan.Common.Utils;
-using Elravan.SharedLogic.Gui.ViewModel;
 using Evtedor.Configuration;
 using Evtedor.Extension;
-using Evtedor.Gui.Controllers.Dialogs;
 using Evtedor.Models;
-using Evtedor.Net;
 using Evtedor.SharedLogic;
 using lanvetor;
 using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.gameData;
-using Elravan.SharedLogic.Common;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using Evtedor.Resource;
 
 namespace Evtedor.Gui.Controllers.PreviewScreens
 {

@@ -1,15 +1,9 @@
 using System;
 using Elravan.SharedLogic;
-using Elravan.SharedLogic.Gui.ViewModel;
-using Evtedor.Net;
-using Evtedor.Resource;
 using Evtedor.SharedLogic;
 using Evtedor.Extension;
 using lanvetor.evtedor.gameData;
 using UnityEngine.UI;
-using Evtedor.Gui.Builders;
-using Elravan.Common.Utils;
-using Evtedor.Gui.Controllers.Dialogs;
 
 namespace Evtedor.Gui.Controllers.PreviewScreens
 {
@@ -83,7 +77,6 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
     using lanvetor;
     using Evtedor.Configuration;
 
-    using Evtedor.Resources.Defs;
 
     
 

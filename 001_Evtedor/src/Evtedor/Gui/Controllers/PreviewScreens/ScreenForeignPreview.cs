@@ -1,13 +1,8 @@
 using System.Linq;
-using Elravan.Common.Utils;
-using Elravan.SharedLogic.Gui.ViewModel;
-using Evtedor.Net;
-using Evtedor.Resource;
 using Evtedor.SharedLogic;
 using Evtedor.Social;
 using UnityEngine;
 using UnityEngine.UI;
-using Evtedor.Gui.Controllers.Dialogs;
 
 
 namespace Evtedor.Gui.Controllers.PreviewScreens
@@ -66,7 +61,6 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
     using Evtedor.Models;
     
     using lanvetor;
-    using Evtedor.Resources.Defs;
 
     
 

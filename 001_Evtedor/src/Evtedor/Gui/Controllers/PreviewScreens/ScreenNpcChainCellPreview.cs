@@ -2,8 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Elravan.Gui;
 using Evtedor.Gui.Controllers.NpcChain;
-using Evtedor.Models.AdditionalData;
-using Evtedor.Services.ResourceServices;
 using Evtedor.Utils.GuiEffect;
 using UnityEngine;
 using UnityEngine.UI;

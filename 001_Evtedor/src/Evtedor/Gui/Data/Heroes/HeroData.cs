@@ -2,7 +2,6 @@ namespace Evtedor.Gui.Data.Heroes
 {
 	using System;
 
-	using Elravan.EventSystems.Dispatchers;
 
 	using Evtedor;
 	using Evtedor.Models;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using lanvetor.evtedor.abilities;
 using haxe.root;
 using evtedor.battle;
 

@@ -3,7 +3,6 @@ using Elravan.Common;
 using Elravan.SharedLogic;
 using Evtedor.SharedLogic;
 using lanvetor;
-using lanvetor.evtedor.gameData.info;
 using lanvetor.evtedor.defData;
 using Evtedor.Gui.Data;
 using Elravan.Locale;

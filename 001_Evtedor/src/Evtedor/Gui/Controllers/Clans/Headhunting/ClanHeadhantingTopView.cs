@@ -7,6 +7,7 @@ using Locale = Elravan.Locale.Locale;
 using Object = UnityEngine.Object;
 using UnityEngine.UI;
 using UnityEngine;
+using Evtedor.Common;
 
 namespace Evtedor.Gui.Controllers.Clans.Headhunting
 {

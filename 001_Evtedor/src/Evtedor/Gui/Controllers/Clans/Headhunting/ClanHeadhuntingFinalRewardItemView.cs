@@ -1,4 +1,3 @@
-using Evtedor.Resources;
 using Evtedor.Tutorial;
 using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;

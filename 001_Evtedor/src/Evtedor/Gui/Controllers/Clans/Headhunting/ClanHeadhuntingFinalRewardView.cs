@@ -1,4 +1,3 @@
-using Evtedor.Resources;
 using Evtedor.Tutorial;
 using UnityEngine;
 using UnityEngine.UI;

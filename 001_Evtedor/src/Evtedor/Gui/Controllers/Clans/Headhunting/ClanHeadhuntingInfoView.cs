@@ -1,11 +1,9 @@
 using System;
 using Elravan.Common;
 using Evtedor.Gui.Controllers.Clans.Headhunting.CompetitionInfo;
-using Evtedor.Gui.Controllers.Clans.Headhunting.Board.Achievements;
 using Evtedor.Tutorial;
 using UnityEngine;
 using UnityEngine.UI;
-using Evtedor.Resources;
 using Evtedor.SharedLogic;
 using Elravan.Common.Resources;
 using Elravan.Resources;
@@ -16,7 +14,6 @@ using Elravan.Log;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using Elravan.Locale;
-using lanvetor.evtedor.perks;
 
 namespace Evtedor.Gui.Controllers.Clans.Headhunting
 {

@@ -4,7 +4,6 @@ using System.Linq.Expressions;
 using Elravan.Locale;
 using Elravan.Log;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.Gui.Controllers.Player.BattlePreview;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Tutorial;

@@ -18,7 +18,6 @@ using lanvetor.evtedor.gameData;
 using UnityEngine;
 using UnityEngine.UI;
 using Elravan.Configuration;
-using Elravan.Model.RewardConditions;
 using Evtedor.Services.ModelServices;
 
 namespace Evtedor.Gui.Controllers.Elements.Market

@@ -5,7 +5,6 @@ using Evtedor.Data;
 using lanvetor.evtedor.defData;
 using Evtedor.Models;
 using Evtedor.Gui.Data;
-using Evtedor.Resource;
 using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;
 using Evtedor.Services.ModelServices;

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using lanvetor.evtedor.gameData;
-using Evtedor.Client;
 using Evtedor.Utils.GuiEffect;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.defData;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using Described;
 using Elravan.Common;
-using GameScene.Gui.Controllers.Heroes;
 using Elravan.Locale;
 using Evtedor.Gui.Controllers.Elements.Tooltips;
 using Evtedor.SharedLogic;

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
-using Described;
 using Elravan.Common;
 using Elravan.Locale;
-using GameScene.Gui.Controllers.Heroes;
 using Evtedor.Gui.Controllers.Elements;
 using static Evtedor.Gui.Controllers.Elements.AbilitiesSlot;
 using Evtedor.Gui.Data;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using GameScene.Gui.Controllers.Heroes;
 using Evtedor.Gui.Controllers.Elements;
 using static Evtedor.Gui.Controllers.Elements.AbilitiesSlot;
 using Evtedor.SharedLogic;

@@ -7,7 +7,6 @@ using Evtedor.SharedLogic;
 using Elravan.Locale;
 using Elravan.Common;
 using lanvetor.evtedor.defData;
-using Evtedor.Gui.Utils;
 using Evtedor.Tutorial;
 using Evtedor.Utils.GuiEffect;
 

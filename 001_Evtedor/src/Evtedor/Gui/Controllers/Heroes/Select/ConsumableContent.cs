@@ -4,8 +4,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Elravan.Android;
-using Evtedor.ResourceManager;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Data.Heroes;
 using lanvetor;

@@ -4,24 +4,15 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Elravan.Android;
 using Elravan.Gui;
 using Elravan.Locale;
 using lanvetor;
 using lanvetor.evtedor.gameData;
-using Evtedor.ResourceManager;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Heroes.Info;
-using Evtedor.Gui.Controllers.Matchmaking;
 using Evtedor.Gui.Data.Heroes;
-using Evtedor.Gui.Data.Matchmaking;
-using Evtedor.Gui.Data.Quest;
-using Evtedor.Gui.Controllers.BattleItem;
 using Evtedor.Models;
-using Evtedor.Gui.Data.PlayPrompt;
-using SharedLogic;
 using Evtedor.Utils.UIPool;
-using lanvetor.i18n;
 
 namespace Evtedor.Gui.Controllers.Heroes.Select
 {

@@ -4,8 +4,6 @@ using Elravan.Locale;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Data.Heroes;
 using Evtedor.Models;
-using Evtedor.EvtedorLog;
-using Evtedor.Resources;
 using UnityEngine;
 using UnityEngine.UI;
 

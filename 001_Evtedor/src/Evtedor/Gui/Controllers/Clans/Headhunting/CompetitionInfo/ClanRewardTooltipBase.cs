@@ -2,8 +2,6 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
-using Evtedor.Utils.Milestones;
-using lanvetor.evtedor.bundleData.milestones;
 using lanvetor.evtedor.defData;
 using UnityEngine;
 using UnityEngine.UI;

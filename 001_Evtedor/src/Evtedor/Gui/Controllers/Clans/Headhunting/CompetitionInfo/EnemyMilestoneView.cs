@@ -1,7 +1,5 @@
 using Elravan.Locale;
 using Evtedor.Gui;
-using Evtedor.Gui.Camera;
-using Evtedor.Services.GameScenes;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using UnityEngine;

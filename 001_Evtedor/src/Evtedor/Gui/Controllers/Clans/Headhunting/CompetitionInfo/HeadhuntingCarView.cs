@@ -1,5 +1,4 @@
 using System;
-using Evtedor.Gui.Controllers.Clans.Headhunting.Competition;
 using UnityEngine;
 using UnityEngine.UI;
 

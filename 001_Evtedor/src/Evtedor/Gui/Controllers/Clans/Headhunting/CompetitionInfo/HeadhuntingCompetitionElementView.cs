@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Elravan.Resources;
-using Evtedor.Gui.Controllers.Clans.Headhunting.Competition;
 using UnityEngine;
 using UnityEngine.UI;
 

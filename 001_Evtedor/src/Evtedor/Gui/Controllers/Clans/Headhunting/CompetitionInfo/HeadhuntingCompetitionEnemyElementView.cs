@@ -1,4 +1,3 @@
-using Evtedor.Gui.Controllers.Clans.Headhunting.Competition;
 using Evtedor.Services.ViewServices;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using Elravan;
-using GuiModel;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using UnityEngine;

@@ -1,7 +1,5 @@
 using System.Linq;
-using Logger;
 using Elravan;
-using GuiModel;
 using Elravan.Locale;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Linq.Expressions;
-using Evtedor.Server.Defs.Services;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor;
