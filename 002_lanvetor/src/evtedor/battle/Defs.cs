@@ -40,6 +40,12 @@ namespace evtedor.battle {
 			}
 		}
 
+		public static readonly int CELL_SIZE = get_CELL_SIZE();
+		
+		public static readonly int MAX_START_DELAY = get_MAX_START_DELAY();
+		
+		public static readonly int MAX_DURATION = get_MAX_DURATION();
+		
 		public static int get_CELL_SIZE() {
 			unchecked {
 				return 8;
@@ -75,9 +81,9 @@ namespace evtedor.battle {
 		/// example, (20, 12) becomes (2.5, 1.5). The cast to double keeps the fraction that integer
 		/// division would drop.
 		/// </summary>
-		public static global::Vec2f scale2real(int posX, int posY) {
+		public static global::evtedor.battle.Vec2f scale2real(int posX, int posY) {
 			unchecked {
-				return new global::Vec2f((posX / (((double) (8))))
+				return new global::evtedor.battle.Vec2f((posX / (((double) (8))))
 					, (posY / (((double) (8)))));
 			}
 		}

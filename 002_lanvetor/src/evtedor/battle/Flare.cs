@@ -129,7 +129,7 @@ namespace evtedor.battle {
 				// inactive units are skipped.
 				bool tmp14 = ( ((object) (attacker.squad)) == ((object) (s)) );
 				if (tmp14) {
-					bool tmp15 = ( ( ( attacker.health < 0 ) || attacker.retreating ) || ( ((object) (attacker.state)) == ((object) (global::evtedor.battle.entities.UnitState.INACTIVE)) ) );
+					bool tmp15 = ( ( ( attacker.health < 0 ) || attacker.retreating ) || ( ((object) (attacker.state)) == ((object) (global::evtedor.battle.UnitState.INACTIVE)) ) );
 					if (tmp15) {
 						continue;
 					}

@@ -27,7 +27,7 @@ namespace evtedor.battle {
 		
 		
 		public virtual void setupActionCastCount(global::haxe.ds.StringMap<global::evtedor.battle.actions.Action> actions) {
-			global::haxe.ds.StringMap<int> o = new global::haxe.ds.StringMap<int>();
+			global::haxe.ds.StringMap<global::haxe.ds.IntMap> o = new global::haxe.ds.StringMap<global::haxe.ds.IntMap>();
 			object key = actions.keys();
 			while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(key, "hasNext", 407283053, default(object[])))) {
 				string k = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.callField(key, "next", 1224901875, default(object[])));
@@ -226,7 +226,7 @@ namespace evtedor.battle {
 			switch (hash) {
 				case 502415098:
 				{
-					this.actionCastCount = ((global::haxe.ds.StringMap<int>) (value) );
+					this.actionCastCount = ((global::haxe.ds.StringMap<global::haxe.ds.IntMap>) (value) );
 					return value;
 				}
 				
@@ -504,7 +504,7 @@ namespace evtedor.battle {
 		}
 		
 		
-		public global::haxe.ds.StringMap<int> actionCastCount;
+		public global::haxe.ds.StringMap<global::haxe.ds.IntMap> actionCastCount;
 		
 		public int remainingEnergy;
 		

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using dn;
 using evtedor.battle._Scheduler;
 using evtedor.battle.entities;
 using evtedor.battle.skills;
@@ -8,22 +7,16 @@ namespace evtedor.battle{
 public partial class Squad {
 	public State state;
 	public int playerId;
-	public int unitsCount;
-	public List<int> savedUnitHealthes;
 	public List<EffectState> savedEffects;
-	public bool heroTaken;
-	public bool selfdeployed;
-	public UnitDef unitsDef;
 	public List<UnitDef>  heroesDef;
 	public UnitDef unitDef;
-	public HeroState hero;
-	public SquadStats squadStats;
-	public int deployedCount;
-	public int deployedDone;
-	public int totalCount;
-	public TimeoutEvent deployTimer;
-	public Vec2 deployDir;
-	public tactics.Flare flare;
+
+	/// <summary>
+	/// A draw of the shared random sequence in 0..n-1.
+	/// </summary>
+	public int frand(int n) {
+		return State.instance.rnd(n, false);
+	}
 
 	public Squad(State state, int playerId, Vec2 spawnPt, int dropHeight) {
 		this.state = state;
@@ -56,72 +49,23 @@ public partial class Squad {
 			// The hero lands at once and only while alive; ordinary units follow at their own
 			// random delays.
 			if (this.hero != null && this.hero.health > 0) { // Hero first
-				UnitDef heroDef = State.instance.defs.heroes.get(this.hero.def);
-				this.dropUnit(posX, posY, spread, duration, heroDef, this.squadStats.hero);
+				UnitDef heroDef = (UnitDef) State.instance.defs.heroes.get(this.hero.def);
+				this.dropUnit(posX, posY, spread, duration * 1000, heroDef, this.squadStats.hero);
 			}
 			for (int i = 0; i < this.unitsCount; i++) {
 				State.instance.random = ((State.instance.random * 9301 + 49297) & 134217727) % 233280;
 				// Each unit gets its own delay in [0, period), drawn from the shared random
 				// sequence, so the unit order stays reproducible.
 				State.instance.scheduler.addTimeout(State.instance.time + State.instance.random * period / 233280, () => {
-					this.dropUnit(posX, posY, spread, duration, this.unitsDef, this.squadStats.unit);
+					this.dropUnit(posX, posY, spread, duration * 1000, this.unitsDef, this.squadStats.unit);
 				});
 			}
 		});
 	}
 
-	public void dropUnit(int posX, int posY, int spread, int duration, UnitDef unitDef, UnitStats unitStat) {
-		// Clamps the drop centre onto the map before dithering; the dithered point itself is not
-		// clamped.
-		if (posX < 0) posX = 0;
-		if (posX >= State.instance.map.mapWidth) posX = State.instance.map.mapWidth-1;
-		if (posY < 0) posY = 0;
-		if (posY >= State.instance.map.mapHeight) posY = State.instance.map.mapHeight-1;
-		int spawnHeight = 10;
-		// Converts spread into a dither range; for example, spread 100 gives 100 * 655360 / 29850
-		// = 2195.
-		int multDist = spread * (spawnHeight << 16) / 29850;
-		int ditherX = State.instance.rnd(multDist,true);
-		int ditherY = State.instance.rnd(multDist,true);
-		Vec2 deployPt;
-		int destX, destY;
-		Unit newUnit;
-
-		destX = posX + ditherX;
-		destY = posY + ditherY;
-
-		deployPt = new Vec2(destX,destY);
-		newUnit = spawnUnit(unitDef,deployPt.x,deployPt.y);
-
-		// The unit is created now but only reaches the ground after duration seconds, which are
-		// converted to milliseconds here.
-		State.instance.scheduler.addTimeout(State.instance.time + duration*1000, () => {
-			newUnit.deployAt(deployPt);
-			this.deployedDone++;
-			// Units landing during a retreat lose all their health at once instead of taking
-			// orders.
-			if (State.instance.retreat) {
-				newUnit.changeHealth(-newUnit.health);
-			} else if (!State.instance.atEndBattle()) {
-				if (this.flare == null) {
-					newUnit.orderTargetPos(deployPt.x, deployPt.y, 1);
-				} else {
-					this.flare.addUnit(newUnit);
-				}
-			}
-			// The last unit to land releases the squad's reference to the flare, so the flare is
-			// released once per squad.
-			if (this.deployedDone == this.totalCount && this.flare != null) {
-				this.flare.remRef();
-				this.flare = null;
-			}
-		});
-		return;
-	}
-
 	public TimeoutEvent deploy(Vec2 deployDir) {
 		UnitDef unitDef = this.unitsDef;
-		Vec2 deployPt = new Vec2();
+		Vec2 deployPt = new Vec2(0, 0);
 
 		// A heroPlace of -1 matches no deployedCount, so no hero is placed when there is none or
 		// it was already taken.
@@ -132,7 +76,7 @@ public partial class Squad {
 
 		this.deployDir = deployDir;
 
-		Vec2 savedDeployPt = new Vec2();
+		Vec2 savedDeployPt = new Vec2(0, 0);
 		UnitDef savedUnitDef = this.unitsDef;
 		// Units that do not deploy themselves share one random map point, pushed outward along
 		// deployDir past the farthest map edge.
@@ -166,7 +110,7 @@ public partial class Squad {
 			int savedUnitHp = -1;
 			UnitStats stats = null;
 			if (isHero) {
-				unitDef = State.instance.defs.heroes.get(this.hero.def);
+				unitDef = (UnitDef) State.instance.defs.heroes.get(this.hero.def);
 				savedUnitHp = this.hero.savedHealth;
 				stats = this.squadStats.hero;
 
@@ -193,12 +137,12 @@ public partial class Squad {
 					int i = (this.heroTaken) ? this.deployedCount-1 : this.deployedCount;
 					// An index past the end of the list gives -1, meaning the unit starts with no
 					// saved health.
-					savedUnitHp = (i > this.savedUnitHealthes.Count-1)? -1 : this.savedUnitHealthes[i];
+					savedUnitHp = (i > this.savedUnitHealthes.length-1)? -1 : haxe.lang.Runtime.toInt(this.savedUnitHealthes.__get(i));
 				}
 				deployPt = savedDeployPt;
 			}
 
-			Unit unit = unitDef.ctor(unitDef, deployPt.x, deployPt.y, this, State.instance.nextUnitId++, stats, savedUnitHp);
+			Unit unit = (Unit) unitDef.ctor.__hx_invokeDynamic(new object[]{unitDef, deployPt.x, deployPt.y, this, State.instance.nextUnitId++, stats, savedUnitHp});
 			State.instance.attackers.add(unit);
 
 			if (this.selfdeployed) {
@@ -235,9 +179,9 @@ public partial class Squad {
 			if (isHero) {
 				if (this.hero.skills != null) {
 					foreach (HeroSkillState skillStateItem in this.hero.skills) {
-						SkillDef defItem = State.instance.defs.skills.get(skillStateItem.def);
+						SkillDef defItem = (SkillDef) State.instance.defs.skills.get(skillStateItem.def);
 						for (int i = 0; i < defItem.effects.Length; i++) {
-							defItem.effects[i].applySelf(unit, skillStateItem.powers[i]);
+							defItem.effects[i].applySelf(unit, haxe.lang.Runtime.toInt(skillStateItem.powers.__get(i)));
 						}
 					}
 				}
@@ -255,15 +199,6 @@ public partial class Squad {
 
 		this.deployTimer = State.instance.scheduler.addTimeout(State.instance.time + delay, deployNext);
 		return this.deployTimer;
-	}
-
-	private void unitRetreated(Unit unit) {
-		State.instance.scheduler.addTimeout(State.instance.time,() => {
-			if (State.instance.eventHandler != null) {
-				State.instance.eventHandler.UnitRetreat(unit.id);
-			}
-		});
-		return;
 	}
 
 	public List<Entity> getTargets(bool onlyBuildings = true, bool flarePos = false) {

@@ -6,7 +6,7 @@ namespace evtedor.battle{
 	/// when built, placed on a deploy edge of the map, charged energy, and tracked until every
 	/// member has died or retreated.
 	/// </summary>
-	public class Squad : haxe.lang.HxObject {
+	public partial class Squad : haxe.lang.HxObject {
 		public Squad(haxe.lang.EmptyObject empty) {
 		}
 		/// <summary>
@@ -629,7 +629,7 @@ namespace evtedor.battle{
 					#line 360 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 					battleState.nextFxId = ( fxId + 1 );
 					#line 360 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
-					handler.StartFX(fxName, fxId, default(string), new global::evtedor.battle.Vec2f(( ( (double) (posX) ) / 8 ), ( ( (double) (posY) ) / 8 )), new global::haxe.root.Array(new object[]{this.unitsDef.defId, target, this.deployDir, this.id}));
+					handler.StartFX(fxName, fxId, default(global::evtedor.battle.actions.Action), new global::evtedor.battle.Vec2f(( ( (double) (posX) ) / 8 ), ( ( (double) (posY) ) / 8 )), new global::haxe.root.Array(new object[]{this.unitsDef.defId, target, this.deployDir, this.id}));
 				}
 				#line 372 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 				// The flag is set last, so if anything above throws the squad is left undeployed.
@@ -714,7 +714,7 @@ namespace evtedor.battle{
 				#line 393 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 				global::evtedor.battle.State.instance.attackers.@add(unit);
 				#line 396 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
-				global::evtedor.battle.State.instance.scheduler.addTimeout(( global::evtedor.battle.State.instance.time + delay ), ((global::haxe.lang.Function) (new global::evtedor.battle.Squad_dropUnit_294__Fun(unit, newPos, self)) ));
+				global::evtedor.battle.State.instance.scheduler.addTimeout(( global::evtedor.battle.State.instance.time + delay ), ((global::haxe.lang.Function) (new global::evtedor.battle.Squad_deploy_219__Fun(unit, newPos, self)) ));
 				#line 406 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 				// This counts units created, which checkDone compares against when the battle is
 				// in retreat mode.
@@ -931,7 +931,7 @@ namespace evtedor.battle{
 					#line 514 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 					battleState.nextFxId = ( fxId + 1 );
 					#line 514 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
-					handler.StartFX(fxName, fxId, default(string), fxPos, new global::haxe.root.Array(new object[]{this.id}));
+					handler.StartFX(fxName, fxId, default(global::evtedor.battle.actions.Action), fxPos, new global::haxe.root.Array(new object[]{this.id}));
 				}
 			}
 			#line default

@@ -17,7 +17,7 @@ namespace evtedor.battle{
 				#line 349 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 				// A unit that retreated before its scheduled time is not placed and does not count
 				// toward deployedDone.
-				if (( ((object) (this.newUnit.state) ) == ((object) (global::evtedor.battle.entities.UnitState.RETREATED) ) )) {
+				if (( ((object) (this.newUnit.state) ) == ((object) (global::evtedor.battle.UnitState.RETREATED) ) )) {
 					#line 349 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 					return null;
 				}

@@ -59,6 +59,8 @@ namespace evtedor.battle {
 				#line 262 "src/evtedor/battle/State.hx"
 				 global::evtedor.battle.MapDef map = ((global::evtedor.battle.MapDef) (((global::haxe.ds.StringMap) ((object) (defs.maps) )).get(__hx_this.mapId)) );
 				 __hx_this.occupancy = new global::evtedor.battle.OccupancyMap(map.contour);
+				 __hx_this.map = new global::evtedor.battle.BattleMap(map.contour);
+				 __hx_this.battleLength = global::evtedor.battle.Defs.get_MAX_DURATION();
 				#line 267 "src/evtedor/battle/State.hx"
 				 global::evtedor.battle.entities.MapObject[] mapObjects = new global::evtedor.battle.entities.MapObject[desc.objects.length];
 				{
@@ -246,6 +248,16 @@ namespace evtedor.battle {
 		public global::haxe.root.Array paratroopsDamageAttackSlow;
 		
 		public int nextUnitId;
+		
+		/// <summary>
+		/// The map's extent and its objects and defenders by position.
+		/// </summary>
+		public global::evtedor.battle.BattleMap map;
+		
+		/// <summary>
+		/// The longest a battle can last, in milliseconds.
+		/// </summary>
+		public int battleLength;
 		
 		static State() {
 			unchecked {
@@ -855,6 +867,17 @@ namespace evtedor.battle {
 				this.scheduler.clearTimeout(id);
 			}
 			#line default
+		}
+		
+		
+		/// <summary>
+		/// The next draw of the shared random sequence scaled to 0..range-1, or to -range..range-1
+		/// when signed.
+		/// </summary>
+		public int rnd(int range, bool signed) {
+			this.random = ( ( ( this.random * 9301 ) + 49297 ) & 134217727 ) % 233280;
+			int r = ((int) (( ( ((long) (this.random) ) * ( ( signed ) ? ( 2 * range ) : (range) ) ) / 233280 )) );
+			return ( ( signed ) ? ( r - range ) : (r) );
 		}
 		
 		

@@ -16,6 +16,7 @@ public class UnitStats : haxe.lang.HxObject {
 	public int period;
 	public int burstReload;
 	public int mineArmour;
+	public int mortarArmour;
 	public int deathExplosionRange;
 	public int deathExplosionDamage;
 	public bool deathExplosionFriendyFire;
@@ -56,6 +57,7 @@ public class UnitStats : haxe.lang.HxObject {
 				__hx_this.deathExplosionDamage = 0;
 				__hx_this.deathExplosionRange = 0;
 				__hx_this.mineArmour = 0;
+				__hx_this.mortarArmour = 0;
 				__hx_this.burstReload = 0;
 				__hx_this.period = 0;
 				__hx_this.shotDelay = 0;

@@ -10,12 +10,12 @@ namespace evtedor.battle.actions {
 		public Action(EmptyObject empty) {}
 
 
-		public Action(string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
+		public Action(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) {
 			evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(this, name, def, stats);
 		}
 
 
-		protected static void __hx_ctor_evtedor_battle_actions_Action(global::evtedor.battle.actions.Action __hx_this, string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
+		protected static void __hx_ctor_evtedor_battle_actions_Action(global::evtedor.battle.actions.Action __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) {
 			__hx_this.name = name;
 			__hx_this.def = def;
 			__hx_this.stats = stats;
@@ -24,9 +24,9 @@ namespace evtedor.battle.actions {
 
 		public string name;
 
-		public global::evtedor.battle.actions.ActionDef def;
+		public global::evtedor.battle.ActionDef def;
 
-		public global::evtedor.battle.actions.AbilStats stats;
+		public global::evtedor.battle.AbilStats stats;
 
 		public virtual void execute(int posX, int posY, int arg) {
 			// nextCasts holds the earliest time a cast is allowed, so a cast at exactly that time
@@ -94,14 +94,14 @@ namespace evtedor.battle.actions {
 			switch (hash) {
 				case 67859999:
 				{
-					this.stats = ((global::evtedor.battle.actions.AbilStats) (value) );
+					this.stats = ((global::evtedor.battle.AbilStats) (value) );
 					return value;
 				}
 
 
 				case 4995525:
 				{
-					this.def = ((global::evtedor.battle.actions.ActionDef) (value) );
+					this.def = ((global::evtedor.battle.ActionDef) (value) );
 					return value;
 				}
 

@@ -6,12 +6,12 @@ namespace evtedor.battle.actions {
 		public Artillery(EmptyObject empty) : base (haxe.lang.EmptyObject.EMPTY) {}
 
 
-		public Artillery(string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.battle.actions.AbilStats stats) : base (haxe.lang.EmptyObject.EMPTY) {
+		public Artillery(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) : base (haxe.lang.EmptyObject.EMPTY) {
 			evtedor.battle.actions.Artillery.__hx_ctor_evtedor_battle_actions_Artillery(this, name, def, stats);
 		}
 
 
-		protected static void __hx_ctor_evtedor_battle_actions_Artillery(global::evtedor.battle.actions.Artillery __hx_this, string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
+		protected static void __hx_ctor_evtedor_battle_actions_Artillery(global::evtedor.battle.actions.Artillery __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) {
 			global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
 		}
 

@@ -9,12 +9,12 @@ namespace evtedor.battle.actions{
 		}
 		
 		
-		public Deploy(string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.battle.actions.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY)  {
+		public Deploy(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY)  {
 			global::evtedor.battle.actions.Deploy.__hx_ctor_evtedor_battle_actions_Deploy(this, name, def, stats);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_actions_Deploy(global::evtedor.battle.actions.Deploy __hx_this, string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
+		protected static void __hx_ctor_evtedor_battle_actions_Deploy(global::evtedor.battle.actions.Deploy __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) {
 			global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
 		}
 		

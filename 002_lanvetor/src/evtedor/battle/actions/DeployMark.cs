@@ -8,12 +8,12 @@ namespace evtedor.battle.actions{
 		}
 		
 		
-		public DeployMark(string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.battle.actions.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY)  {
+		public DeployMark(string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) : base(global::haxe.lang.EmptyObject.EMPTY)  {
 			global::evtedor.battle.actions.DeployMark.__hx_ctor_evtedor_battle_actions_DeployMark(this, name, def, stats);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_actions_DeployMark(global::evtedor.battle.actions.DeployMark __hx_this, string name, global::evtedor.battle.actions.ActionDef def, global::evtedor.battle.actions.AbilStats stats) {
+		protected static void __hx_ctor_evtedor_battle_actions_DeployMark(global::evtedor.battle.actions.DeployMark __hx_this, string name, global::evtedor.battle.ActionDef def, global::evtedor.battle.AbilStats stats) {
 			global::evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
 		}
 		

@@ -7,7 +7,7 @@ namespace evtedor.battle.actions {
                 global::evtedor.battle.actions.Paratroops.__hx_ctor_evtedor_battle_actions_Paratroops(this, name, def, stats);
             }
         }
-        protected static void __hx_ctor_evtedor_battle_actions_Paratroops(Paratroops __hx_this, string name, evtedor.battle.actions.ActionDef def, evtedor.battle.actions.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Paratroops(Paratroops __hx_this, string name, evtedor.battle.ActionDef def, evtedor.battle.AbilStats stats) {
             unchecked {
                 evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
             }

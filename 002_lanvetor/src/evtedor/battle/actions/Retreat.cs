@@ -7,7 +7,7 @@ namespace evtedor.battle.actions {
                 global::evtedor.battle.actions.Retreat.__hx_ctor_evtedor_battle_actions_Retreat(this, name, def, stats);
             }
         }
-        protected static void __hx_ctor_evtedor_battle_actions_Retreat(Retreat __hx_this, string name, evtedor.battle.actions.ActionDef def, evtedor.battle.actions.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Retreat(Retreat __hx_this, string name, evtedor.battle.ActionDef def, evtedor.battle.AbilStats stats) {
             unchecked {
                 evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
             }

@@ -7,7 +7,7 @@ namespace evtedor.battle.actions {
                 global::evtedor.battle.actions.Smoke.__hx_ctor_evtedor_battle_actions_Smoke(this, name, def, stats);
             }
         }
-        protected static void __hx_ctor_evtedor_battle_actions_Smoke(Smoke __hx_this, string name, evtedor.battle.actions.ActionDef def, evtedor.battle.actions.AbilStats stats) {
+        protected static void __hx_ctor_evtedor_battle_actions_Smoke(Smoke __hx_this, string name, evtedor.battle.ActionDef def, evtedor.battle.AbilStats stats) {
             unchecked {
                 evtedor.battle.actions.Action.__hx_ctor_evtedor_battle_actions_Action(__hx_this, name, def, stats);
             }
@@ -170,8 +170,8 @@ namespace evtedor.battle.actions {
                 }
                 int[] rangeSq = new int[]{((int) (0) )};
                 global::haxe.root.Array unitsHit = new global::haxe.root.Array(new object[]{});
-                global::evtedor.battle.State.instance.defenders.query(this.posX, this.posY, this.effectRangeSq, new global::evtedor.battle.actions.Smoke_doExecute_21__Fun(unitsHit, rangeSq, this.posY, this.posX, this.effectRangeSq), default(global::haxe.root.Array));
-                global::evtedor.battle.State.instance.attackers.query(this.posX, this.posY, this.effectRangeSq, new global::evtedor.battle.actions.Smoke_doExecute_27__Fun(unitsHit, rangeSq, this.posY, this.posX, this.effectRangeSq), default(global::haxe.root.Array));
+                global::evtedor.battle.State.instance.defenders.query(this.posX, this.posY, this.effectRangeSq, new global::evtedor.battle.actions.Smoke_doExecute_21__Fun(unitsHit, rangeSq, this.posY, this.posX, this.effectRangeSq), default(global::haxe.lang.Function));
+                global::evtedor.battle.State.instance.attackers.query(this.posX, this.posY, this.effectRangeSq, new global::evtedor.battle.actions.Smoke_doExecute_27__Fun(unitsHit, rangeSq, this.posY, this.posX, this.effectRangeSq), default(global::haxe.lang.Function));
                 if (unitsHit.length > 0) {
                     {
                         int _g = 0;

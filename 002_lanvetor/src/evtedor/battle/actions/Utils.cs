@@ -21,13 +21,13 @@ namespace evtedor.battle.actions {
                 int queryRange = range + 8;
                 int queryRangeSq = queryRange * queryRange;
                 int damageRangeSq = range * range;
-                global::evtedor.battle.State.instance.objects.query(posX, posY, queryRangeSq, new global::evtedor.battle.actions.Utils_makeAreaDamage_12__Fun(queryRangeSq, posY, posX, damageSource, damageRangeSq, damage), default(global::haxe.root.Array));
+                global::evtedor.battle.State.instance.objects.query(posX, posY, queryRangeSq, new global::evtedor.battle.actions.Utils_makeAreaDamage_12__Fun(queryRangeSq, posY, posX, damageSource, damageRangeSq, damage), default(global::haxe.lang.Function));
                 // Units get a margin of 4 beyond range. For example, range 20 reaches units whose
                 // centres are under 24 away.
                 int damageRange1 = range + 4;
                 int damageRangeSq1 = damageRange1 * damageRange1;
-                global::evtedor.battle.State.instance.defenders.query(posX, posY, damageRangeSq1, new global::evtedor.battle.actions.Utils_makeAreaDamage_33__Fun(posY, posX, damageSource, damageRangeSq1, damage), default(global::haxe.root.Array));
-                global::evtedor.battle.State.instance.attackers.query(posX, posY, damageRangeSq1, new global::evtedor.battle.actions.Utils_makeAreaDamage_40__Fun(posY, posX, damageSource, damageRangeSq1, damage), default(global::haxe.root.Array));
+                global::evtedor.battle.State.instance.defenders.query(posX, posY, damageRangeSq1, new global::evtedor.battle.actions.Utils_makeAreaDamage_33__Fun(posY, posX, damageSource, damageRangeSq1, damage), default(global::haxe.lang.Function));
+                global::evtedor.battle.State.instance.attackers.query(posX, posY, damageRangeSq1, new global::evtedor.battle.actions.Utils_makeAreaDamage_40__Fun(posY, posX, damageSource, damageRangeSq1, damage), default(global::haxe.lang.Function));
             }
         }
     }

@@ -11,12 +11,12 @@ namespace evtedor.battle.effects {
 		}
 		
 		
-		public ObjectFxTemporaryEffectInstance(int id, global::evtedor.battle.entities.EffectState fx, global::evtedor.battle.entities.IEventHandler handler) {
+		public ObjectFxTemporaryEffectInstance(int id, global::evtedor.battle.EffectState fx, global::evtedor.battle.IEventHandler handler) {
 			global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance.__hx_ctor_evtedor_battle_effects_ObjectFxTemporaryEffectInstance(this, id, fx, handler);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_effects_ObjectFxTemporaryEffectInstance(global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance __hx_this, int id, global::evtedor.battle.entities.EffectState fx, global::evtedor.battle.entities.IEventHandler handler) {
+		protected static void __hx_ctor_evtedor_battle_effects_ObjectFxTemporaryEffectInstance(global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance __hx_this, int id, global::evtedor.battle.EffectState fx, global::evtedor.battle.IEventHandler handler) {
 			__hx_this.id = id;
 			__hx_this.fx = fx;
 			__hx_this.handler = handler;
@@ -25,9 +25,9 @@ namespace evtedor.battle.effects {
 		
 		public int id;
 		
-		public global::evtedor.battle.entities.EffectState fx;
+		public global::evtedor.battle.EffectState fx;
 		
-		public global::evtedor.battle.entities.IEventHandler handler;
+		public global::evtedor.battle.IEventHandler handler;
 		
 		/// <summary>
 		/// The end time is kept even without a handler, so the effect still expires on schedule.
@@ -75,14 +75,14 @@ namespace evtedor.battle.effects {
 			switch (hash) {
 				case 1171632074:
 				{
-					this.handler = global::haxe.lang.Runtime.safeCast<global::evtedor.battle.entities.IEventHandler>(value);
+					this.handler = global::haxe.lang.Runtime.safeCast<global::evtedor.battle.IEventHandler>(value);
 					return value;
 				}
 				
 				
 				case 22866:
 				{
-					this.fx = ((global::evtedor.battle.entities.EffectState) (((int) (value) )) );
+					this.fx = ((global::evtedor.battle.EffectState) (((int) (value) )) );
 					return value;
 				}
 				
@@ -126,7 +126,7 @@ namespace evtedor.battle.effects {
 				
 				case 22866:
 				{
-					return ((global::evtedor.battle.entities.EffectState) (((int) (this.fx) )) );
+					return ((global::evtedor.battle.EffectState) (((int) (this.fx) )) );
 				}
 				
 				

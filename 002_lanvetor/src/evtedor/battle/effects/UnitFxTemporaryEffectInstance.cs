@@ -10,12 +10,12 @@ namespace evtedor.battle.effects {
 		}
 		
 		
-		public UnitFxTemporaryEffectInstance(int id, global::evtedor.battle.entities.EffectState fx, global::evtedor.battle.entities.IEventHandler handler) {
+		public UnitFxTemporaryEffectInstance(int id, global::evtedor.battle.EffectState fx, global::evtedor.battle.IEventHandler handler) {
 			global::evtedor.battle.effects.UnitFxTemporaryEffectInstance.__hx_ctor_evtedor_battle_effects_UnitFxTemporaryEffectInstance(this, id, fx, handler);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_effects_UnitFxTemporaryEffectInstance(global::evtedor.battle.effects.UnitFxTemporaryEffectInstance __hx_this, int id, global::evtedor.battle.entities.EffectState fx, global::evtedor.battle.entities.IEventHandler handler) {
+		protected static void __hx_ctor_evtedor_battle_effects_UnitFxTemporaryEffectInstance(global::evtedor.battle.effects.UnitFxTemporaryEffectInstance __hx_this, int id, global::evtedor.battle.EffectState fx, global::evtedor.battle.IEventHandler handler) {
 			__hx_this.id = id;
 			__hx_this.fx = fx;
 			__hx_this.handler = handler;
@@ -24,9 +24,9 @@ namespace evtedor.battle.effects {
 		
 		public int id;
 		
-		public global::evtedor.battle.entities.EffectState fx;
+		public global::evtedor.battle.EffectState fx;
 		
-		public global::evtedor.battle.entities.IEventHandler handler;
+		public global::evtedor.battle.IEventHandler handler;
 		
 		/// <summary>
 		/// The end time is stored even when there is no handler, so the scheduler can still expire
@@ -81,14 +81,14 @@ namespace evtedor.battle.effects {
 			switch (hash) {
 				case 1171632074:
 				{
-					this.handler = global::haxe.lang.Runtime.safeCast<global::evtedor.battle.entities.IEventHandler>(value);
+					this.handler = global::haxe.lang.Runtime.safeCast<global::evtedor.battle.IEventHandler>(value);
 					return value;
 				}
 				
 				
 				case 22866:
 				{
-					this.fx = ((global::evtedor.battle.entities.EffectState) (((int) (value) )) );
+					this.fx = ((global::evtedor.battle.EffectState) (((int) (value) )) );
 					return value;
 				}
 				
@@ -132,7 +132,7 @@ namespace evtedor.battle.effects {
 				
 				case 22866:
 				{
-					return ((global::evtedor.battle.entities.EffectState) (((int) (this.fx) )) );
+					return ((global::evtedor.battle.EffectState) (((int) (this.fx) )) );
 				}
 				
 				

@@ -5,7 +5,7 @@ namespace evtedor.battle.entities {
 	/// Destructible map object. Damage is reduced by armour, the building can get a one-time shield
 	/// that holds health at 1, and its destruction grants energy and damages the headquarters.
 	/// </summary>
-	public class Building : global::evtedor.battle.entities.Obstacle, global::haxe.lang.IHxObject, global::evtedor.battle.entities.ArmorEffectHandler, global::evtedor.battle.effects.EffectReceiver, global::evtedor.battle.effects.EffectFactory, global::evtedor.battle.entities.Target {
+	public class Building : global::evtedor.battle.entities.Obstacle, global::haxe.lang.IHxObject, global::evtedor.battle.ArmorEffectHandler, global::evtedor.battle.effects.EffectReceiver, global::evtedor.battle.effects.EffectFactory, global::evtedor.battle.entities.Target {
 		public Building(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
 		
@@ -25,7 +25,7 @@ namespace evtedor.battle.entities {
 			__hx_this.shieldExpired = false;
 			__hx_this.shieldActivated = false;
 			__hx_this.shieldDuration = 0;
-			__hx_this.armor = new global::evtedor.battle.entities.BuildingArmor();
+			__hx_this.armor = new global::evtedor.battle.BuildingArmor();
 			global::evtedor.battle.entities.Obstacle.__hx_ctor_evtedor_battle_entities_Obstacle(__hx_this, def, state, id);
 			__hx_this.extId = state.id;
 			__hx_this.health = state.health;
@@ -33,7 +33,7 @@ namespace evtedor.battle.entities {
 			// because the armorBonus and armorPenalty callbacks dereference eventHandler without a
 			// null check.
 			if (global::evtedor.battle.State.instance.eventHandler != null) {
-				__hx_this.armor.handler = ((global::evtedor.battle.entities.ArmorEffectHandler) (__hx_this) );
+				__hx_this.armor.handler = ((global::evtedor.battle.ArmorEffectHandler) (__hx_this) );
 			}
 			
 		}
@@ -43,7 +43,7 @@ namespace evtedor.battle.entities {
 		
 		public int health;
 		
-		public global::evtedor.battle.entities.BuildingArmor armor;
+		public global::evtedor.battle.BuildingArmor armor;
 		
 		public int shieldDuration;
 		
@@ -65,13 +65,13 @@ namespace evtedor.battle.entities {
 			switch (type) {
 				case 1:
 				{
-					return ((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array<object>(new object[]{((global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance) (new global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance(this.id, global::evtedor.battle.entities.EffectState.Freeze, global::evtedor.battle.State.instance.eventHandler)) )}))) );
+					return ((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array<object>(new object[]{((global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance) (new global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance(this.id, global::evtedor.battle.EffectState.Freeze, global::evtedor.battle.State.instance.eventHandler)) )}))) );
 				}
 				
 				
 				case 2:
 				{
-					return ((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.TemporaryEffectApplier(((global::evtedor.battle.effects.EffectApplier) (new global::evtedor.battle.entities.ArmorBoostApplier(100, ((global::evtedor.battle.entities.Armor) (this.armor) ))) ))) );
+					return ((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.TemporaryEffectApplier(((global::evtedor.battle.effects.EffectApplier) (new global::evtedor.battle.ArmorBoostApplier(100, ((global::evtedor.battle.Armor) (this.armor) ))) ))) );
 				}
 				
 				
@@ -113,13 +113,13 @@ namespace evtedor.battle.entities {
 				}
 				
 				if (this.armor.actionArmor > 0) {
-					global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.ActionArmor);
+					global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.ActionArmor);
 				}
 				
 				// A positive shieldDuration means the one-time shield is still available, so the
 				// view shows it in its ready state from the start.
 				if (this.shieldDuration > 0) {
-					global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.BuildingShield);
+					global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.BuildingShield);
 				}
 				
 			}
@@ -168,7 +168,7 @@ namespace evtedor.battle.entities {
 							}
 							
 							this.effects.addEffect(1, duration);
-							global::evtedor.battle.entities.ArmorPenaltyApplier penalty = new global::evtedor.battle.entities.ArmorPenaltyApplier(global::evtedor.battle.State.instance.freezeArmorReduction, ((global::evtedor.battle.entities.Armor) (this.armor) ));
+							global::evtedor.battle.ArmorPenaltyApplier penalty = new global::evtedor.battle.ArmorPenaltyApplier(global::evtedor.battle.State.instance.freezeArmorReduction, ((global::evtedor.battle.Armor) (this.armor) ));
 							global::evtedor.battle.effects._SimpleStackableEffects.SimpleStackableEffectFactory_Impl_.applyEffect(global::evtedor.battle.State.instance.scheduler, penalty, duration);
 							break;
 						}
@@ -228,7 +228,7 @@ namespace evtedor.battle.entities {
 		
 		public virtual void enterBurn() {
 			if (global::evtedor.battle.State.instance.eventHandler != null) {
-				global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.Burn);
+				global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.Burn);
 			}
 			
 		}
@@ -236,7 +236,7 @@ namespace evtedor.battle.entities {
 		
 		public virtual void leaveBurn() {
 			if (global::evtedor.battle.State.instance.eventHandler != null) {
-				global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.Burn);
+				global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.Burn);
 			}
 			
 		}
@@ -248,7 +248,7 @@ namespace evtedor.battle.entities {
 		/// 100.
 		/// </summary>
 		public int takeDamage(int damage, int sourceId, global::evtedor.battle.entities.Target sourceEntity) {
-			global::evtedor.battle.entities.BuildingArmor armor = this.armor;
+			global::evtedor.battle.BuildingArmor armor = this.armor;
 			int sourceModifier;
 			if (armor.damageSourceModifiers == null) {
 				sourceModifier = 0;
@@ -277,7 +277,7 @@ namespace evtedor.battle.entities {
 		/// at 100 again. Example: 90 armour plus 30 action armour gives 100, so no damage is taken.
 		/// </summary>
 		public int takeDamageFromAction(int damage, int sourceId) {
-			global::evtedor.battle.entities.BuildingArmor armor = this.armor;
+			global::evtedor.battle.BuildingArmor armor = this.armor;
 			int sourceModifier;
 			if (armor.damageSourceModifiers == null) {
 				sourceModifier = 0;
@@ -321,7 +321,7 @@ namespace evtedor.battle.entities {
 				this.shieldExpired = true;
 				this.shieldExpireTime = -1;
 				if (global::evtedor.battle.State.instance.eventHandler != null) {
-					global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.BuildingShieldActive);
+					global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.BuildingShieldActive);
 				}
 				
 			}
@@ -351,8 +351,8 @@ namespace evtedor.battle.entities {
 					this.shieldExpireTime = global::evtedor.battle.State.instance.time + this.shieldDuration;
 					this.health = 1;
 					if (global::evtedor.battle.State.instance.eventHandler != null) {
-						global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.BuildingShield);
-						global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.BuildingShieldActive);
+						global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.BuildingShield);
+						global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.BuildingShieldActive);
 					}
 					
 				}
@@ -397,22 +397,22 @@ namespace evtedor.battle.entities {
 		
 		
 		public virtual void armorBonusGained() {
-			global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.ArmorIncrease);
+			global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.ArmorIncrease);
 		}
 		
 		
 		public virtual void armorBonusLost() {
-			global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.ArmorIncrease);
+			global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.ArmorIncrease);
 		}
 		
 		
 		public virtual void armorPenaltyGained() {
-			global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.entities.EffectState.ArmorDecrease);
+			global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.ArmorDecrease);
 		}
 		
 		
 		public virtual void armorPenaltyLost() {
-			global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.entities.EffectState.ArmorDecrease);
+			global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.ArmorDecrease);
 		}
 		
 		
@@ -509,7 +509,7 @@ namespace evtedor.battle.entities {
 				
 				case 629911167:
 				{
-					this.armor = ((global::evtedor.battle.entities.BuildingArmor) (((global::evtedor.battle.entities.BuildingArmor) (value)) ));
+					this.armor = ((global::evtedor.battle.BuildingArmor) (((global::evtedor.battle.BuildingArmor) (value)) ));
 					return value;
 				}
 				

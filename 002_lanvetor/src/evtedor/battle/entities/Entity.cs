@@ -39,7 +39,7 @@ namespace evtedor.battle.entities {
 		}
 		
 		
-		public virtual void addFlare(global::evtedor.battle.entities.Flare flare) {
+		public virtual void addFlare(global::evtedor.battle.Flare flare) {
 			if (this.flares == null) {
 				this.flares = new global::haxe.root.Array<object>();
 			}
@@ -51,7 +51,7 @@ namespace evtedor.battle.entities {
 		/// <summary>
 		/// Only valid after addFlare, because flares is null until the first flare is added.
 		/// </summary>
-		public virtual void removeFlare(global::evtedor.battle.entities.Flare flare) {
+		public virtual void removeFlare(global::evtedor.battle.Flare flare) {
 			this.flares.@remove(flare);
 		}
 		
@@ -66,7 +66,7 @@ namespace evtedor.battle.entities {
 				this.flares = new global::haxe.root.Array<object>();
 				int index = 0;
 				while (index < oldFlares.length) {
-					global::evtedor.battle.entities.Flare flare = ((global::evtedor.battle.entities.Flare) (oldFlares[index]) );
+					global::evtedor.battle.Flare flare = ((global::evtedor.battle.Flare) (oldFlares[index]) );
 					 ++ index;
 					flare.abort();
 				}
@@ -256,14 +256,14 @@ namespace evtedor.battle.entities {
 				
 				case 12587498:
 				{
-					this.removeFlare(((global::evtedor.battle.entities.Flare) (dynargs[0]) ));
+					this.removeFlare(((global::evtedor.battle.Flare) (dynargs[0]) ));
 					break;
 				}
 				
 				
 				case 2078890733:
 				{
-					this.addFlare(((global::evtedor.battle.entities.Flare) (dynargs[0]) ));
+					this.addFlare(((global::evtedor.battle.Flare) (dynargs[0]) ));
 					break;
 				}
 				

@@ -9,7 +9,7 @@ namespace evtedor.battle.entities {
 	public class MapObject : global::evtedor.battle.entities.Entity {
 		public MapObject(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
-		public MapObject(global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState state, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
+		public MapObject(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState state, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
 			unchecked {
 				global::evtedor.battle.entities.MapObject.__hx_ctor_evtedor_battle_entities_MapObject(this, def, state, id);
 			}
@@ -19,7 +19,7 @@ namespace evtedor.battle.entities {
 		/// Converts the tile position from the state into a centred position and two bounding
 		/// boxes. It also reports the new object to the event handler when one is set.
 		/// </summary>
-		protected static void __hx_ctor_evtedor_battle_entities_MapObject(global::evtedor.battle.entities.MapObject __hx_this, global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState state, int id) {
+		protected static void __hx_ctor_evtedor_battle_entities_MapObject(global::evtedor.battle.entities.MapObject __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState state, int id) {
 			unchecked {
 				global::evtedor.battle.entities.Entity.__hx_ctor_evtedor_battle_entities_Entity(__hx_this, id);
 				__hx_this.def = def;
@@ -45,18 +45,18 @@ namespace evtedor.battle.entities {
 				__hx_this.minY = __hx_this.extMinY + 4;
 				__hx_this.maxX = __hx_this.extMaxX - 4;
 				__hx_this.maxY = __hx_this.extMaxY - 4;
-				__hx_this.stats = new global::evtedor.battle.entities.MapObjectStats();
-				if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.commons.EventHandler) )) {
+				__hx_this.stats = new global::evtedor.battle.MapObjectStats();
+				if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) )) {
 					// The event position is the outer minimum corner turned back into tiles. For
 					// example, extMinX 24 gives 3.0.
-					global::evtedor.battle.State.instance.eventHandler.ObjectCreate(def.defId, id, __hx_this.level, __hx_this.stateId, new global::evtedor.battle.commons.Vec2f((( __hx_this.extMinX / ((double)(8) )) ), (( __hx_this.extMinY / ((double)(8) )) )));
+					global::evtedor.battle.State.instance.eventHandler.ObjectCreate(def.defId, id, __hx_this.level, __hx_this.stateId, new global::evtedor.battle.Vec2f((( __hx_this.extMinX / ((double)(8) )) ), (( __hx_this.extMinY / ((double)(8) )) )));
 				}
 				
 			}
 		}
 		
 		
-		public global::evtedor.battle.entities.MapObjectDef def;
+		public global::evtedor.battle.MapObjectDef def;
 		
 		public int size;
 		
@@ -80,7 +80,7 @@ namespace evtedor.battle.entities {
 		
 		public int extMaxY;
 		
-		public global::evtedor.battle.entities.MapObjectStats stats;
+		public global::evtedor.battle.MapObjectStats stats;
 		
 		/// <summary>
 		/// Applies the level bonus from the definition to the stats. Call it after construction and
@@ -186,7 +186,7 @@ namespace evtedor.battle.entities {
 				switch (hash) {
 					case 67859999:
 					{
-						this.stats = ((global::evtedor.battle.entities.MapObjectStats) (value) );
+						this.stats = ((global::evtedor.battle.MapObjectStats) (value) );
 						return value;
 					}
 					
@@ -270,7 +270,7 @@ namespace evtedor.battle.entities {
 					
 					case 4995525:
 					{
-						this.def = ((global::evtedor.battle.entities.MapObjectDef) (value) );
+						this.def = ((global::evtedor.battle.MapObjectDef) (value) );
 						return value;
 					}
 					

@@ -4334,7 +4334,7 @@ namespace evtedor.battle.entities
 
 		public evtedor.battle.entities.Entity target;
 
-		public evtedor.battle.entities.Flare targetFlare;
+		public evtedor.battle.Flare targetFlare;
 
 		public bool forceTarget;
 

@@ -29,18 +29,18 @@ namespace evtedor.battle.skills{
 		/// A named ability that is missing from mods.abils is skipped without error, so a wrong key
 		/// has no effect.
 		/// </summary>
-		public override   void applyAttacker(int squadId, int power, global::evtedor.battle.entities.AttackerMods mods) {
+		public override   void applyAttacker(int squadId, int power, global::evtedor.battle.AttackerMods mods) {
 			if (( this.abil == null )) {
 				// The values are walked through the dynamic iterator protocol, with hasNext and
 				// next called by name and hash.
 				object iterator = new global::haxe.ds._StringMap.StringMapValueIterator(mods.abils);
 				while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(iterator, "hasNext", 407283053, ((object[]) (null) )))) {
-					this.mod(((global::evtedor.battle.entities.AbilStats) (global::haxe.lang.Runtime.callField(iterator, "next", 1224901875, ((object[]) (null) ))) ), power);
+					this.mod(((global::evtedor.battle.AbilStats) (global::haxe.lang.Runtime.callField(iterator, "next", 1224901875, ((object[]) (null) ))) ), power);
 				}
 				
 			}
 			else {
-				global::evtedor.battle.entities.AbilStats a = ((global::evtedor.battle.entities.AbilStats) (mods.abils.@get(this.abil)) );
+				global::evtedor.battle.AbilStats a = ((global::evtedor.battle.AbilStats) (mods.abils.@get(this.abil)) );
 				if (( a != null )) {
 					this.mod(a, power);
 				}
@@ -53,7 +53,7 @@ namespace evtedor.battle.skills{
 		/// <summary>
 		/// Does nothing here, so a bare AbilBoost changes no stats.
 		/// </summary>
-		public virtual   void mod(global::evtedor.battle.entities.AbilStats stats, int power) {
+		public virtual   void mod(global::evtedor.battle.AbilStats stats, int power) {
 		}
 		
 		
@@ -123,7 +123,7 @@ namespace evtedor.battle.skills{
 				
 				case 5445314:
 				{
-					this.mod(((global::evtedor.battle.entities.AbilStats) (dynargs[0]) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ));
+					this.mod(((global::evtedor.battle.AbilStats) (dynargs[0]) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ));
 					break;
 				}
 				

@@ -20,7 +20,7 @@ namespace evtedor.battle.skills{
 		/// The power is added as given, so whether it lengthens or shortens the cooldown depends on
 		/// its sign.
 		/// </summary>
-		public override   void mod(global::evtedor.battle.entities.AbilStats stats, int power) {
+		public override   void mod(global::evtedor.battle.AbilStats stats, int power) {
 			stats.boost.cooldown += power;
 		}
 		

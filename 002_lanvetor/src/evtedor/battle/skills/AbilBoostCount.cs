@@ -20,7 +20,7 @@ namespace evtedor.battle.skills{
 		/// Adds to the existing value, so stacked skills sum, and nothing here checks for a
 		/// negative result.
 		/// </summary>
-		public override   void mod(global::evtedor.battle.entities.AbilStats stats, int power) {
+		public override   void mod(global::evtedor.battle.AbilStats stats, int power) {
 			stats.boost.count += power;
 		}
 		

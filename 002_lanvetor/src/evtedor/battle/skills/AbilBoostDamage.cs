@@ -19,7 +19,7 @@ namespace evtedor.battle.skills{
 		/// <summary>
 		/// Adds rather than overwrites, so several damage skills on the same ability stack.
 		/// </summary>
-		public override   void mod(global::evtedor.battle.entities.AbilStats stats, int power) {
+		public override   void mod(global::evtedor.battle.AbilStats stats, int power) {
 			stats.boost.damage += power;
 		}
 		

@@ -20,7 +20,7 @@ namespace evtedor.battle.skills{
 		/// Adds to the existing value, so repeated applications stack and a negative power shortens
 		/// the duration.
 		/// </summary>
-		public override   void mod(global::evtedor.battle.entities.AbilStats stats, int power) {
+		public override   void mod(global::evtedor.battle.AbilStats stats, int power) {
 			stats.boost.duration += power;
 		}
 		

@@ -1,6 +1,5 @@
 using System;
 using evtedor.battle.entities;
-using evtedor.battle.utils;
 namespace evtedor.battle.skills{
 	/// <summary>
 	/// Base for building stat boosts, applied either to every matching object or only within a
@@ -93,7 +92,7 @@ namespace evtedor.battle.skills{
 		/// <summary>
 		/// Does nothing here, so a bare BuildingBoost changes no stats.
 		/// </summary>
-		public virtual   void mod(global::evtedor.battle.entities.MapObjectStatsBoost boost, int power) {
+		public virtual   void mod(global::evtedor.battle.MapObjectStatsBoost boost, int power) {
 		}
 		
 		
@@ -203,7 +202,7 @@ namespace evtedor.battle.skills{
 				
 				case 5445314:
 				{
-					this.mod(((global::evtedor.battle.entities.MapObjectStatsBoost) (dynargs[0]) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ));
+					this.mod(((global::evtedor.battle.MapObjectStatsBoost) (dynargs[0]) ), ((int) (global::haxe.lang.Runtime.toInt(dynargs[1])) ));
 					break;
 				}
 				

@@ -20,7 +20,7 @@ namespace evtedor.battle.skills{
 		/// shotDelay, period and burstReload all receive the same amount, so they stay in step with
 		/// each other.
 		/// </summary>
-		public override   void mod(global::evtedor.battle.entities.MapObjectStatsBoost boost, int power) {
+		public override   void mod(global::evtedor.battle.MapObjectStatsBoost boost, int power) {
 			boost.shotDelay += power;
 			boost.period += power;
 			boost.burstReload += power;

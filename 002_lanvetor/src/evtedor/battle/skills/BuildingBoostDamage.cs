@@ -19,7 +19,7 @@ namespace evtedor.battle.skills{
 		/// <summary>
 		/// Adds to the existing value, so several damage boosts on the same object sum.
 		/// </summary>
-		public override   void mod(global::evtedor.battle.entities.MapObjectStatsBoost boost, int power) {
+		public override   void mod(global::evtedor.battle.MapObjectStatsBoost boost, int power) {
 			boost.damage += power;
 		}
 		

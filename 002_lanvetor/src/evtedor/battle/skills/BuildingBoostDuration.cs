@@ -20,7 +20,7 @@ namespace evtedor.battle.skills{
 		/// Adds to the existing value, so stacked boosts sum and a negative power shortens the
 		/// duration.
 		/// </summary>
-		public override   void mod(global::evtedor.battle.entities.MapObjectStatsBoost boost, int power) {
+		public override   void mod(global::evtedor.battle.MapObjectStatsBoost boost, int power) {
 			boost.duration += power;
 		}
 		

@@ -19,7 +19,7 @@ namespace evtedor.battle.skills{
 		/// <summary>
 		/// Stacks additively with other penalties already on the boost.
 		/// </summary>
-		public override   void mod(global::evtedor.battle.entities.MapObjectStatsBoost boost, int power) {
+		public override   void mod(global::evtedor.battle.MapObjectStatsBoost boost, int power) {
 			boost.energyGainPenalty += power;
 		}
 		

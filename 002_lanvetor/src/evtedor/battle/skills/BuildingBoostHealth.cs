@@ -19,7 +19,7 @@ namespace evtedor.battle.skills{
 		/// <summary>
 		/// Adds to the existing value, so overlapping global and local boosts both count.
 		/// </summary>
-		public override   void mod(global::evtedor.battle.entities.MapObjectStatsBoost boost, int power) {
+		public override   void mod(global::evtedor.battle.MapObjectStatsBoost boost, int power) {
 			boost.health += power;
 		}
 		

@@ -53,7 +53,7 @@ namespace evtedor.battle.skills{
 					// Uses a strict comparison, so a building exactly on the radius is not
 					// affected.
 					if (( dist < this.testRangeSq )) {
-						global::evtedor.battle.entities.BuildingArmor armor = itemBuilding.armor;
+						global::evtedor.battle.BuildingArmor armor = itemBuilding.armor;
 						int modifier = ((int) (this.power) );
 						// The modifier map is created lazily on first use.
 						if (( armor.damageSourceModifiers == null )) {

@@ -28,7 +28,7 @@ namespace evtedor.battle.skills{
 		/// An unknown actionId makes this a no-op and leaves no error.
 		/// </summary>
 		public override   void applyDefender(int posX, int posY, int radius, int power) {
-			global::evtedor.battle.entities.ActionDef action = ((global::evtedor.battle.entities.ActionDef) (((global::haxe.ds.StringMap) (((object) (global::evtedor.battle.State.@instance.defs.actions) ))).@get(this.actionId)) );
+			global::evtedor.battle.ActionDef action = ((global::evtedor.battle.ActionDef) (((global::haxe.ds.StringMap) (((object) (global::evtedor.battle.State.@instance.defs.actions) ))).@get(this.actionId)) );
 			if (( action != null )) {
 				this.apply(posX, posY, radius, power, action.damageSource);
 			}

@@ -28,7 +28,7 @@ namespace evtedor.battle.skills{
 		/// An unknown unitId makes this a no-op. Only the unit def's damage source is used.
 		/// </summary>
 		public override   void applyDefender(int posX, int posY, int radius, int power) {
-			global::evtedor.battle.entities.UnitDef unitDef = ((global::evtedor.battle.entities.UnitDef) (((global::haxe.ds.StringMap) (((object) (global::evtedor.battle.State.@instance.defs.units) ))).@get(this.unitId)) );
+			global::evtedor.battle.UnitDef unitDef = ((global::evtedor.battle.UnitDef) (((global::haxe.ds.StringMap) (((object) (global::evtedor.battle.State.@instance.defs.units) ))).@get(this.unitId)) );
 			if (( unitDef != null )) {
 				this.apply(posX, posY, radius, power, unitDef.damageSource);
 			}

@@ -21,7 +21,7 @@ namespace evtedor.battle.skills{
 		/// Clamps at 100, so 95 plus a power of 10 gives 100. A negative power can still drive the
 		/// value below zero.
 		/// </summary>
-		public override   void mod(global::evtedor.battle.entities.UnitStats stats, int power) {
+		public override   void mod(global::evtedor.battle.UnitStats stats, int power) {
 			int a = stats.mineArmour + power;
 			stats.mineArmour = ((  (( a < 100 )) ? (a) : (100) ));
 		}

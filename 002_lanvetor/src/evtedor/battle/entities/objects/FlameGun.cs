@@ -10,13 +10,13 @@ namespace evtedor.battle.entities.objects {
 		public FlameGun(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public FlameGun(global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
+		public FlameGun(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
 			unchecked {
 				global::evtedor.battle.entities.objects.FlameGun.__hx_ctor_evtedor_battle_entities_objects_FlameGun(this, def, desc, id);
 			}
 		}
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_FlameGun(global::evtedor.battle.entities.objects.FlameGun __hx_this, global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState desc, int id) {
+		protected static void __hx_ctor_evtedor_battle_entities_objects_FlameGun(global::evtedor.battle.entities.objects.FlameGun __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) {
 			unchecked {
 				global::evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__hx_this, def, desc, id);
 			}
@@ -38,7 +38,7 @@ namespace evtedor.battle.entities.objects {
 			// example, a distance of 200 at speed 400 gives 500. A speed of zero throws on integer
 			// division.
 			int delay = (int) (( ((int) (global::System.Math.Sqrt((( ( ( dx * dx ) + ( dy * dy ) ) )))) ) * 1000 ) / projectileSpeed);
-			if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.commons.EventHandler) )) {
+			if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) )) {
 				global::evtedor.battle.State.instance.eventHandler.ObjectShotOn(this.id, target1.id, delay);
 			}
 			

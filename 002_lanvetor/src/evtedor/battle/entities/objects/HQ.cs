@@ -5,19 +5,19 @@ namespace evtedor.battle.entities.objects {
 	/// The headquarters. Only one may exist per battle, and it registers itself in the shared
 	/// state.
 	/// </summary>
-	public class HQ : global::evtedor.battle.entities.objects.Building {
+	public class HQ : global::evtedor.battle.entities.Building {
 		public HQ(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public HQ(global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
+		public HQ(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
 			unchecked {
 				global::evtedor.battle.entities.objects.HQ.__hx_ctor_evtedor_battle_entities_objects_HQ(this, def, desc, id);
 			}
 		}
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_HQ(global::evtedor.battle.entities.objects.HQ __hx_this, global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState desc, int id) {
+		protected static void __hx_ctor_evtedor_battle_entities_objects_HQ(global::evtedor.battle.entities.objects.HQ __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) {
 			unchecked {
-				global::evtedor.battle.entities.objects.Building.__hx_ctor_evtedor_battle_entities_Building(__hx_this, def, desc, id);
+				global::evtedor.battle.entities.Building.__hx_ctor_evtedor_battle_entities_Building(__hx_this, def, desc, id);
 				global::evtedor.battle.State _gthis = global::evtedor.battle.State.instance;
 				// A second HQ throws, so the state must be reset between battles.
 				if (( _gthis.hq != default(global::evtedor.battle.entities.Entity) )) {

@@ -10,13 +10,13 @@ namespace evtedor.battle.entities.objects {
 		public LaserGun(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public LaserGun(global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
+		public LaserGun(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
 			unchecked {
 				global::evtedor.battle.entities.objects.LaserGun.__hx_ctor_evtedor_battle_entities_objects_LaserGun(this, def, desc, id);
 			}
 		}
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_LaserGun(global::evtedor.battle.entities.objects.LaserGun __hx_this, global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState desc, int id) {
+		protected static void __hx_ctor_evtedor_battle_entities_objects_LaserGun(global::evtedor.battle.entities.objects.LaserGun __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) {
 			unchecked {
 				global::evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__hx_this, def, desc, id);
 			}
@@ -37,9 +37,9 @@ namespace evtedor.battle.entities.objects {
 			dy = ( dy * this.def.damageDist );
 			dx /= len;
 			dy /= len;
-			global::evtedor.battle.commons.Vec2 end = new global::evtedor.battle.commons.Vec2(( dx + startX ), ( dy + startY ));
-			if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.commons.EventHandler) )) {
-				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.id, new global::evtedor.battle.commons.Vec2f(( ((double) (end.x) ) / ((double) (8) ) ), ( ((double) (end.y) ) / ((double) (8) ) )), 0);
+			global::evtedor.battle.Vec2 end = new global::evtedor.battle.Vec2(( dx + startX ), ( dy + startY ));
+			if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) )) {
+				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.id, new global::evtedor.battle.Vec2f(( ((double) (end.x) ) / ((double) (8) ) ), ( ((double) (end.y) ) / ((double) (8) ) )), 0);
 			}
 			
 			int damageRangeSq = this.def.damageRangeSq;
@@ -67,8 +67,8 @@ namespace evtedor.battle.entities.objects {
 			dy1 /= len;
 			int sx = ( dx1 + startX );
 			int sy = ( dy1 + startY );
-			if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.commons.EventHandler) )) {
-				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.id, new global::evtedor.battle.commons.Vec2f(( ((double) (sx) ) / ((double) (8) ) ), ( ((double) (sy) ) / ((double) (8) ) )), 0);
+			if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) )) {
+				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.id, new global::evtedor.battle.Vec2f(( ((double) (sx) ) / ((double) (8) ) ), ( ((double) (sy) ) / ((double) (8) ) )), 0);
 			}
 			
 		}

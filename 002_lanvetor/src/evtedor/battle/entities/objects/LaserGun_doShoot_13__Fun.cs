@@ -6,7 +6,7 @@ namespace evtedor.battle.entities.objects {
 	/// is within range.
 	/// </summary>
 	public class LaserGun_doShoot_13__Fun : global::haxe.lang.Function {
-		public LaserGun_doShoot_13__Fun(int[] totalAppliedDamage, global::evtedor.battle.commons.Vec2 hitPos, int damageRangeSq, int damage, global::evtedor.battle.entities.objects.LaserGun _gthis) : base(1, 0) {
+		public LaserGun_doShoot_13__Fun(int[] totalAppliedDamage, global::evtedor.battle.Vec2 hitPos, int damageRangeSq, int damage, global::evtedor.battle.entities.objects.LaserGun _gthis) : base(1, 0) {
 			unchecked {
 				this.totalAppliedDamage = totalAppliedDamage;
 				this.hitPos = hitPos;
@@ -18,7 +18,7 @@ namespace evtedor.battle.entities.objects {
 		
 		public int[] totalAppliedDamage;
 		
-		public global::evtedor.battle.commons.Vec2 hitPos;
+		public global::evtedor.battle.Vec2 hitPos;
 		
 		public int damageRangeSq;
 		
@@ -29,13 +29,13 @@ namespace evtedor.battle.entities.objects {
 		public override object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
 			unchecked {
 				global::evtedor.battle.entities.Unit other = ( ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? (((global::evtedor.battle.entities.Unit) (((object) (((double) (__fn_float1) )) )) )) : (((global::evtedor.battle.entities.Unit) (__fn_dyn1) )) );
-				global::evtedor.battle.commons.Vec2 start = new global::evtedor.battle.commons.Vec2(this._gthis.posX, this._gthis.posY);
+				global::evtedor.battle.Vec2 start = new global::evtedor.battle.Vec2(this._gthis.posX, this._gthis.posY);
 				int dirX = ( start.x - this.hitPos.x );
 				int dirY = ( start.y - this.hitPos.y );
 				// t is the projection of the unit onto the direction from the end point back to
 				// the start. A value of zero or less means the end point is the nearest.
 				int t = ( ( ( dirX * ( other.posX - this.hitPos.x ) ) ) + ( ( dirY * ( other.posY - this.hitPos.y ) ) ) );
-				global::evtedor.battle.commons.Vec2 closest = default(global::evtedor.battle.commons.Vec2);
+				global::evtedor.battle.Vec2 closest = default(global::evtedor.battle.Vec2);
 				if (( t <= 0 )) {
 					closest = this.hitPos;
 				}
@@ -43,7 +43,7 @@ namespace evtedor.battle.entities.objects {
 					int len = ( ( ( dirX * dirX ) + ( dirY * dirY ) ) );
 					// When t is at least the squared length, the start is the nearest point.
 					// Otherwise the point is interpolated with integer division.
-					closest = ( ( len <= t ) ? (start) : (new global::evtedor.battle.commons.Vec2(( ( ( ( this.hitPos.x * ( len - t ) ) ) + ( ( start.x * t ) ) ) / len ), ( ( ( ( this.hitPos.y * ( len - t ) ) ) + ( ( start.y * t ) ) ) / len ))) );
+					closest = ( ( len <= t ) ? (start) : (new global::evtedor.battle.Vec2(( ( ( ( this.hitPos.x * ( len - t ) ) ) + ( ( start.x * t ) ) ) / len ), ( ( ( ( this.hitPos.y * ( len - t ) ) ) + ( ( start.y * t ) ) ) / len ))) );
 				}
 				
 				int dx = ( closest.x - other.posX );

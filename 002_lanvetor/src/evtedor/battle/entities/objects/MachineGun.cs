@@ -10,13 +10,13 @@ namespace evtedor.battle.entities.objects {
 		public MachineGun(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public MachineGun(global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
+		public MachineGun(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
 			unchecked {
 				global::evtedor.battle.entities.objects.MachineGun.__hx_ctor_evtedor_battle_entities_objects_MachineGun(this, def, desc, id);
 			}
 		}
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_MachineGun(global::evtedor.battle.entities.objects.MachineGun __hx_this, global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState desc, int id) {
+		protected static void __hx_ctor_evtedor_battle_entities_objects_MachineGun(global::evtedor.battle.entities.objects.MachineGun __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) {
 			unchecked {
 				global::evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__hx_this, def, desc, id);
 			}
@@ -49,9 +49,9 @@ namespace evtedor.battle.entities.objects {
 			// The table covers only 0..180. Angles above that use sin(360 - a) negated.
 			if (( i1 > 180 )) {
 				i2 = ( 360 - i );
-				a = ( - (global::evtedor.battle.commons.MathUtils.sinTable[i2]) );
+				a = ( - (global::evtedor.battle.MathUtils.sinTable[i2]) );
 			} else {
-				a = global::evtedor.battle.commons.MathUtils.sinTable[i2];
+				a = global::evtedor.battle.MathUtils.sinTable[i2];
 			}
 			
 			int sin_i = a;
@@ -63,9 +63,9 @@ namespace evtedor.battle.entities.objects {
 			int i5 = i3;
 			if (( i4 > 180 )) {
 				i5 = ( 360 - i3 );
-				a1 = ( - (global::evtedor.battle.commons.MathUtils.sinTable[i5]) );
+				a1 = ( - (global::evtedor.battle.MathUtils.sinTable[i5]) );
 			} else {
-				a1 = global::evtedor.battle.commons.MathUtils.sinTable[i5];
+				a1 = global::evtedor.battle.MathUtils.sinTable[i5];
 			}
 			
 			int sin_i_90 = a1;
@@ -86,14 +86,14 @@ namespace evtedor.battle.entities.objects {
 			int delay = (int) (( ((int) (global::System.Math.Sqrt((double) ( ( ( dx1 * dx1 ) + ( dy1 * dy1 ) ) ))) ) * 1000 ) / projectileSpeed);
 			global::evtedor.battle.entities.Unit target1 = unitHit[0];
 			if (( unitHit[0] != default(global::evtedor.battle.entities.Unit) )) {
-				if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.commons.EventHandler) )) {
+				if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) )) {
 					global::evtedor.battle.State.instance.eventHandler.ObjectShotOn(this.id, target1.id, delay);
 				}
 				
 				global::evtedor.battle.State.instance.scheduler.addTimeout(( global::evtedor.battle.State.instance.time + delay ), ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.MachineGun_doShoot_28__Fun(unitHit, damage, _gthis)) ));
 			}
-			 else if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.commons.EventHandler) )) {
-				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.id, new global::evtedor.battle.commons.Vec2f(( ((double) (offsetX) ) / ((double) (8) ) ), ( ((double) (offsetY) ) / ((double) (8) ) )), delay);
+			 else if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) )) {
+				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.id, new global::evtedor.battle.Vec2f(( ((double) (offsetX) ) / ((double) (8) ) ), ( ((double) (offsetY) ) / ((double) (8) ) )), delay);
 			}
 			
 		}

@@ -10,13 +10,13 @@ namespace evtedor.battle.entities.objects {
 		public Mine(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public Mine(global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState state, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
+		public Mine(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState state, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
 			unchecked {
 				global::evtedor.battle.entities.objects.Mine.__hx_ctor_evtedor_battle_entities_objects_Mine(this, def, state, id);
 			}
 		}
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_Mine(global::evtedor.battle.entities.objects.Mine __hx_this, global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState state, int id) {
+		protected static void __hx_ctor_evtedor_battle_entities_objects_Mine(global::evtedor.battle.entities.objects.Mine __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState state, int id) {
 			unchecked {
 				global::evtedor.battle.entities.MapObject.__hx_ctor_evtedor_battle_entities_MapObject(__hx_this, def, state, id);
 				__hx_this.extId = state.id;
@@ -46,7 +46,7 @@ namespace evtedor.battle.entities.objects {
 				base.init();
 				// A mine that was already triggered is reported destroyed as soon as it is
 				// initialised.
-				if (( ( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.commons.EventHandler) ) && this.triggered )) {
+				if (( ( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) ) && this.triggered )) {
 					global::evtedor.battle.State.instance.eventHandler.ObjectDestroy(this.id);
 				}
 				
@@ -68,7 +68,7 @@ namespace evtedor.battle.entities.objects {
 					
 					case 1:
 					{
-						return new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{(((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance(this.id, global::evtedor.battle.effects.EffectState.Freeze, global::evtedor.battle.State.instance.eventHandler)) )), (((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.StunEffectInstance(this.stun)) ))}));
+						return new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{(((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance(this.id, global::evtedor.battle.EffectState.Freeze, global::evtedor.battle.State.instance.eventHandler)) )), (((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.StunEffectInstance(this.stun)) ))}));
 					}
 					
 					
@@ -155,7 +155,7 @@ namespace evtedor.battle.entities.objects {
 				}
 				
 				this.triggered = true;
-				if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.commons.EventHandler) )) {
+				if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) )) {
 					global::evtedor.battle.State.instance.eventHandler.ObjectTarget(this.id, - 1);
 				}
 				

@@ -19,7 +19,7 @@ namespace evtedor.battle.entities.objects {
 			unchecked {
 				int explodeRangeSq = this._gthis.def.damageRangeSq;
 				global::evtedor.battle.State.instance.attackers.query(this._gthis.posX, this._gthis.posY, explodeRangeSq, ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.Mine_trigger_98__Fun(explodeRangeSq, this._gthis)) ), null);
-				if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.commons.EventHandler) )) {
+				if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) )) {
 					global::evtedor.battle.State.instance.eventHandler.ObjectDestroy(this._gthis.id);
 				}
 				

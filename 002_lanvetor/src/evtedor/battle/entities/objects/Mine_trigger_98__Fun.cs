@@ -25,7 +25,7 @@ namespace evtedor.battle.entities.objects {
 				if (( ( ( dx * dx ) + ( dy * dy ) ) < this.explodeRangeSq )) {
 					// For example, damage 200 with mineArmour 25 gives 150. An armour over 100
 					// gives negative damage.
-					unit.takeDamage(((int) ((( ((double) (this._gthis.stats.damage) ) * ( ( ( ((double) ((100 - unit.stats.mineArmour)) ) / ((double) (100) ) ) ) ))) )), default(int), default(global::evtedor.battle.entities.Entity));
+					unit.takeDamage(((int) ((( ((double) (this._gthis.stats.damage) ) * ( ( ( ((double) ((100 - unit.stats.mineArmour)) ) / ((double) (100) ) ) ) ))) )), default(int), default(global::evtedor.battle.entities.Target));
 				}
 				
 				return ((double) (this.explodeRangeSq) );

@@ -10,13 +10,13 @@ namespace evtedor.battle.entities.objects {
 		public Mortar(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public Mortar(global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
+		public Mortar(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
 			unchecked {
 				global::evtedor.battle.entities.objects.Mortar.__hx_ctor_evtedor_battle_entities_objects_Mortar(this, def, desc, id);
 			}
 		}
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_Mortar(global::evtedor.battle.entities.objects.Mortar __hx_this, global::evtedor.battle.entities.MapObjectDef def, global::evtedor.battle.model.ObjectState desc, int id) {
+		protected static void __hx_ctor_evtedor_battle_entities_objects_Mortar(global::evtedor.battle.entities.objects.Mortar __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) {
 			unchecked {
 				global::evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__hx_this, def, desc, id);
 			}
@@ -33,8 +33,8 @@ namespace evtedor.battle.entities.objects {
 			int dy = ( this.posY - targetY );
 			// For example, a distance of 300 at speed 150 gives 2000 ms. A speed of zero throws.
 			int delay = (int) (( ((int) (global::System.Math.Sqrt((double) ( ( ( dx * dx ) + ( dy * dy ) ) ))) ) * 1000 ) / projectileSpeed);
-			if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.commons.EventHandler) )) {
-				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.id, new global::evtedor.battle.commons.Vec2f(( ((double) (targetX) ) / ((double) (8) ) ), ( ((double) (targetY) ) / ((double) (8) ) )), delay);
+			if (( global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler) )) {
+				global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.id, new global::evtedor.battle.Vec2f(( ((double) (targetX) ) / ((double) (8) ) ), ( ((double) (targetY) ) / ((double) (8) ) )), delay);
 			}
 			
 			// The target's coordinates are captured now, so units that move away before impact

@@ -25,7 +25,7 @@ namespace evtedor.battle.entities.objects {
 				int dx = ( this._gthis.posX - unit.posX );
 				int dy = ( this._gthis.posY - unit.posY );
 				if (( ( ( dx * dx ) + ( dy * dy ) ) < this.explodeRangeSq )) {
-					unit.takeDamage(((int) ((( ((double) (this._gthis.stats.damage) ) * ( ( ( ((double) (( 100 - unit.stats.mortarArmour )) ) / ((double) (100) ) ) ) ))) )), default(int), default(global::evtedor.battle.entities.Entity));
+					unit.takeDamage(((int) ((( ((double) (this._gthis.stats.damage) ) * ( ( ( ((double) (( 100 - unit.stats.mortarArmour )) ) / ((double) (100) ) ) ) ))) )), default(int), default(global::evtedor.battle.entities.Target));
 				}
 				
 				return ((double) (this.explodeRangeSq) );

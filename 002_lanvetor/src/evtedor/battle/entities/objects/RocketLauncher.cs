@@ -10,7 +10,7 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public RocketLauncher(evtedor.battle.entities.objects.MapObjectDef def, evtedor.battle.entities.objects.ObjectState desc, int id) : base(((EmptyObject) (EmptyObject.EMPTY) )) {
+		public RocketLauncher(evtedor.battle.MapObjectDef def, evtedor.battle.ObjectState desc, int id) : base(((EmptyObject) (EmptyObject.EMPTY) )) {
 			unchecked {
 				evtedor.battle.entities.objects.RocketLauncher.__hx_ctor_evtedor_battle_entities_objects_RocketLauncher(this, def, desc, id);
 			}
@@ -18,7 +18,7 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_RocketLauncher(evtedor.battle.entities.objects.RocketLauncher __temp_me138, evtedor.battle.entities.objects.MapObjectDef def, evtedor.battle.entities.objects.ObjectState desc, int id) {
+		protected static void __hx_ctor_evtedor_battle_entities_objects_RocketLauncher(evtedor.battle.entities.objects.RocketLauncher __temp_me138, evtedor.battle.MapObjectDef def, evtedor.battle.ObjectState desc, int id) {
 			unchecked {
 				evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__temp_me138, def, desc, id);
 			}
@@ -54,10 +54,10 @@ namespace evtedor.battle.entities.objects {
 				int aimErrorRatio;
 				if ((_g2 > 180)) {
 					_g2 = 360 - (_g2);
-					aimErrorRatio = ( - ( ((int) (evtedor.battle.entities.MathUtils.sinTable[_g2]) )) );
+					aimErrorRatio = ( - ( ((int) (evtedor.battle.MathUtils.sinTable[_g2]) )) );
 				}
 				else {
-					aimErrorRatio = ((int) (evtedor.battle.entities.MathUtils.sinTable[_g2]) );
+					aimErrorRatio = ((int) (evtedor.battle.MathUtils.sinTable[_g2]) );
 				}
 				
 				// Adding 90 degrees turns the sine lookup into the cosine, giving the offset's
@@ -70,10 +70,10 @@ namespace evtedor.battle.entities.objects {
 				int aimErrorRatio_ratio;
 				if ((_g21 > 180)) {
 					_g21 = 360 - (_g21);
-					aimErrorRatio_ratio = ( - ( ((int) (evtedor.battle.entities.MathUtils.sinTable[_g21]) )) );
+					aimErrorRatio_ratio = ( - ( ((int) (evtedor.battle.MathUtils.sinTable[_g21]) )) );
 				}
 				else {
-					aimErrorRatio_ratio = ((int) (evtedor.battle.entities.MathUtils.sinTable[_g21]) );
+					aimErrorRatio_ratio = ((int) (evtedor.battle.MathUtils.sinTable[_g21]) );
 				}
 				
 				int hitPosOffset_y = 0;

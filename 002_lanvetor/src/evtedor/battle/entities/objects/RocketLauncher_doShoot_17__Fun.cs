@@ -25,7 +25,7 @@ namespace evtedor.battle.entities.objects {
 			if (((dx * dx) + (dy * dy)) <= this.damageRangeSq) {
 				int[] d_obj_1 = this.totalAppliedDamage;
 				// Values are summed through the shared one-element array.
-				d_obj_1[0] += ((evtedor.battle.entities.Unit) (unit) ).takeDamage(this.damage, 0, ((evtedor.battle.entities.IDamageDealer) (this._gthis) ));
+				d_obj_1[0] += ((evtedor.battle.entities.Unit) (unit) ).takeDamage(this.damage, 0, ((evtedor.battle.entities.Target) (this._gthis) ));
 			}
 			
 			return ((double) (this.damageRangeSq) );

@@ -11,7 +11,7 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public TeslaGun(evtedor.battle.entities.objects.MapObjectDef def, evtedor.battle.entities.objects.ObjectState desc, int id) : base(((EmptyObject) (EmptyObject.EMPTY) )) {
+		public TeslaGun(evtedor.battle.MapObjectDef def, evtedor.battle.ObjectState desc, int id) : base(((EmptyObject) (EmptyObject.EMPTY) )) {
 			unchecked {
 				evtedor.battle.entities.objects.TeslaGun.__hx_ctor_evtedor_battle_entities_objects_TeslaGun(this, def, desc, id);
 			}
@@ -19,7 +19,7 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_TeslaGun(evtedor.battle.entities.objects.TeslaGun __temp_me140, evtedor.battle.entities.objects.MapObjectDef def, evtedor.battle.entities.objects.ObjectState desc, int id) {
+		protected static void __hx_ctor_evtedor_battle_entities_objects_TeslaGun(evtedor.battle.entities.objects.TeslaGun __temp_me140, evtedor.battle.MapObjectDef def, evtedor.battle.ObjectState desc, int id) {
 			unchecked {
 				evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(__temp_me140, def, desc, id);
 			}

@@ -28,7 +28,7 @@ namespace evtedor.battle.entities.objects {
 					evtedor.battle.entities.Unit unit = ((evtedor.battle.entities.Unit) (units.__get(_g11)) );
 					 ++ _g11;
 					((evtedor.battle.entities.Unit) (unit) ).applyEffect(evtedor.battle.effects.Effect.Temporary(3, this._gthis.stats.duration));
-					totalAppliedDamage += ((evtedor.battle.entities.Unit) (unit) ).takeDamage(this.damage, 0, ((evtedor.battle.entities.IDamageDealer) (this._gthis) ));
+					totalAppliedDamage += ((evtedor.battle.entities.Unit) (unit) ).takeDamage(this.damage, 0, ((evtedor.battle.entities.Target) (this._gthis) ));
 				}
 				
 				// Called only after every collected unit is processed, with the summed damage

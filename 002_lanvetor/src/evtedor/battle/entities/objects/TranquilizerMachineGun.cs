@@ -10,7 +10,7 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public TranquilizerMachineGun(evtedor.battle.entities.objects.MapObjectDef def, evtedor.battle.entities.objects.ObjectState desc, int id) : base(((EmptyObject) (EmptyObject.EMPTY) )) {
+		public TranquilizerMachineGun(evtedor.battle.MapObjectDef def, evtedor.battle.ObjectState desc, int id) : base(((EmptyObject) (EmptyObject.EMPTY) )) {
 			unchecked {
 				evtedor.battle.entities.objects.TranquilizerMachineGun.__hx_ctor_evtedor_battle_entities_objects_TranquilizerMachineGun(this, def, desc, id);
 			}
@@ -18,7 +18,7 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_entities_objects_TranquilizerMachineGun(evtedor.battle.entities.objects.TranquilizerMachineGun __temp_me139, evtedor.battle.entities.objects.MapObjectDef def, evtedor.battle.entities.objects.ObjectState desc, int id) {
+		protected static void __hx_ctor_evtedor_battle_entities_objects_TranquilizerMachineGun(evtedor.battle.entities.objects.TranquilizerMachineGun __temp_me139, evtedor.battle.MapObjectDef def, evtedor.battle.ObjectState desc, int id) {
 			unchecked {
 				evtedor.battle.entities.objects.MachineGun.__hx_ctor_evtedor_battle_entities_objects_MachineGun(__temp_me139, def, desc, id);
 			}

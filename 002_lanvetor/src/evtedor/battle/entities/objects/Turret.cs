@@ -5,11 +5,11 @@ namespace evtedor.battle.entities.objects {
 	/// targetSearchPeriod, ATTACK fires through the Shooter until the target is lost, and
 	/// ATTACK_WAIT keeps scanning until attackWaitEnd and then drops to IDLE.
 	/// </summary>
-	public class Turret : global::evtedor.battle.entities.objects.Building, global::haxe.lang.IHxObject, global::evtedor.battle.components.Stunnable, global::ShotResultHandler, global::ShotHandler {
+	public class Turret : global::evtedor.battle.entities.Building, global::haxe.lang.IHxObject, global::evtedor.battle.components.Stunnable, global::evtedor.battle.ShotResultHandler, global::evtedor.battle.ShotHandler {
 		public Turret(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public Turret(global::MapObjectDef def, global::ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
+		public Turret(global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) : base(global::haxe.lang.EmptyObject.EMPTY) {
 			unchecked {
 				global::evtedor.battle.entities.objects.Turret.__hx_ctor_evtedor_battle_entities_objects_Turret(this, def, desc, id);
 			}
@@ -20,11 +20,11 @@ namespace evtedor.battle.entities.objects {
 		/// Counters are zeroed before the base constructor runs, so anything Building does during
 		/// construction sees zero heal and zero attack-decrease state.
 		/// </summary>
-		protected static void __hx_ctor_evtedor_battle_entities_objects_Turret(global::evtedor.battle.entities.objects.Turret __hx_this, global::MapObjectDef def, global::ObjectState desc, int id) {
+		protected static void __hx_ctor_evtedor_battle_entities_objects_Turret(global::evtedor.battle.entities.objects.Turret __hx_this, global::evtedor.battle.MapObjectDef def, global::evtedor.battle.ObjectState desc, int id) {
 			unchecked {
 				__hx_this.hitHealPercent = 0;
 				__hx_this.attackDecreaseCount = 0;
-				global::evtedor.battle.entities.objects.Building.__hx_ctor_evtedor_battle_entities_Building(__hx_this, def, desc, id);
+				global::evtedor.battle.entities.Building.__hx_ctor_evtedor_battle_entities_Building(__hx_this, def, desc, id);
 				__hx_this.state = global::evtedor.battle.entities.objects.TurretState.IDLE;
 				// Any stored state other than "idle" pins the turret with forceIdle, and update()
 				// then returns before the state switch every tick.
@@ -33,11 +33,11 @@ namespace evtedor.battle.entities.objects {
 				// Advances the shared linear congruential generator; the result always falls in
 				// [0, 233280). Every turret built consumes one step, so the creation order changes
 				// all later random picks.
-				global::State.instance.random = (global::State.instance.random * 9301 + 49297 & 134217727) % 233280;
+				global::evtedor.battle.State.instance.random = (global::evtedor.battle.State.instance.random * 9301 + 49297 & 134217727) % 233280;
 				// Staggers the first scan by a random fraction of targetSearchPeriod. For example,
 				// with random 116640 and a period of 1000 the first scan comes 500 time units
 				// after now.
-				__hx_this.nextScan = global::State.instance.time + global::State.instance.random * def.targetSearchPeriod / 233280;
+				__hx_this.nextScan = global::evtedor.battle.State.instance.time + global::evtedor.battle.State.instance.random * def.targetSearchPeriod / 233280;
 			}
 		}
 		
@@ -46,7 +46,7 @@ namespace evtedor.battle.entities.objects {
 		
 		public int nextScan;
 		
-		public global::Unit target;
+		public global::evtedor.battle.entities.Unit target;
 		
 		public bool forceIdle;
 		
@@ -54,15 +54,15 @@ namespace evtedor.battle.entities.objects {
 		
 		public global::haxe.root.Array attackBoost;
 		
-		public global::DamageAttackSlow damageAttackSlow;
+		public global::evtedor.battle.DamageAttackSlow damageAttackSlow;
 		
-		public global::DamageMissChance damageMissChance;
+		public global::evtedor.battle.DamageMissChance damageMissChance;
 		
 		public int attackDecreaseCount;
 		
 		public int hitHealPercent;
 		
-		public global::Shooter shooter;
+		public global::evtedor.battle.Shooter shooter;
 		
 		public global::evtedor.battle.components.Stun stun;
 		
@@ -81,7 +81,7 @@ namespace evtedor.battle.entities.objects {
 					
 					case 1:
 					{
-						return new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance(this.id, global::EffectState.Freeze, global::State.instance.eventHandler)) ), ((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.StunEffectInstance(this.stun)) )}));
+						return new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance(this.id, global::evtedor.battle.EffectState.Freeze, global::evtedor.battle.State.instance.eventHandler)) ), ((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.StunEffectInstance(this.stun)) )}));
 					}
 					
 					
@@ -101,12 +101,12 @@ namespace evtedor.battle.entities.objects {
 				base.init();
 				// The burst length is read from the level definition for the current level, so
 				// def.levels must hold an entry for this.level before init runs.
-				this.shooter = new global::Shooter(new global::ShooterStats(this.stats.shotDelay, this.stats.period, ((global::MapObjectLevelDef) (((global::haxe.ds.IntMap) ((object) (this.def.levels)) ).@get(this.level)) ).burstLength, this.stats.burstReload), ((global::ShotHandler) (this) ));
+				this.shooter = new global::evtedor.battle.Shooter(new global::evtedor.battle.ShooterStats(this.stats.shotDelay, this.stats.period, ((global::evtedor.battle.MapObjectLevelDef) (((global::haxe.ds.IntMap) ((object) (this.def.levels)) ).@get(this.level)) ).burstLength, this.stats.burstReload), ((global::evtedor.battle.ShotHandler) (this) ));
 				this.stun = new global::evtedor.battle.components.Stun(((global::evtedor.battle.components.Stunnable) (this) ));
 				// The AttackIncrease visual state is announced only when boosts exist at init; an
 				// empty or null attackBoost shows nothing.
-				if (((global::State.instance.eventHandler != default(global::GameEventHandler)) && ! object.ReferenceEquals(this.attackBoost, default(global::haxe.root.Array)) ) && ((this.attackBoost.length > 0) )) {
-					global::State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.AttackIncrease);
+				if (((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler)) && ! object.ReferenceEquals(this.attackBoost, default(global::haxe.root.Array)) ) && ((this.attackBoost.length > 0) )) {
+					global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.AttackIncrease);
 				}
 				
 			}
@@ -120,7 +120,7 @@ namespace evtedor.battle.entities.objects {
 				// equals the current time is left in this same tick. Clearing endTime to 0 makes
 				// leaveStun fire only once.
 				global::evtedor.battle.components.Stun _this = this.stun;
-				if ((_this.endTime > global::State.instance.time) || (_this.hadler == null)) {
+				if ((_this.endTime > global::evtedor.battle.State.instance.time) || (_this.hadler == null)) {
 				}
 				else {
 					if ((_this.endTime != 0)) {
@@ -132,18 +132,18 @@ namespace evtedor.battle.entities.objects {
 				
 				// A dead, force-idled or stunned turret skips effect expiry as well as state work,
 				// so slow and miss-chance effects only expire while the turret is active.
-				if ((this.forceIdle || (this.health <= 0)) || (this.stun.endTime > global::State.instance.time)) {
+				if ((this.forceIdle || (this.health <= 0)) || (this.stun.endTime > global::evtedor.battle.State.instance.time)) {
 					return;
 				}
 				
 				// update() returns true only when the active slow changed, and the shot speed and
 				// the indicator are recomputed only then.
-				if ((this.damageAttackSlow != null) && this.damageAttackSlow.update(global::State.instance.time)) {
+				if ((this.damageAttackSlow != null) && this.damageAttackSlow.update(global::evtedor.battle.State.instance.time)) {
 					this.recalculateShotSpeedup();
 					this.recalculateAttackDecrease();
 				}
 				
-				if ((this.damageMissChance != null) && this.damageMissChance.update(global::State.instance.time)) {
+				if ((this.damageMissChance != null) && this.damageMissChance.update(global::evtedor.battle.State.instance.time)) {
 					this.recalculateMissChance();
 				}
 				
@@ -186,17 +186,17 @@ namespace evtedor.battle.entities.objects {
 				this.state = global::evtedor.battle.entities.objects.TurretState.IDLE;
 				// The untarget event (-1) goes out only when a target was actually held, which
 				// avoids duplicate events.
-				if (this.target != default(global::Unit)) {
-					if (global::State.instance.eventHandler != default(global::GameEventHandler)) {
-						global::State.instance.eventHandler.ObjectTarget(this.id, -1);
+				if (this.target != default(global::evtedor.battle.entities.Unit)) {
+					if (global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler)) {
+						global::evtedor.battle.State.instance.eventHandler.ObjectTarget(this.id, -1);
 					}
 					
-					this.target = default(global::Unit);
+					this.target = default(global::evtedor.battle.entities.Unit);
 				}
 				
 				// Setting nextScan to now lets the next updateIdle scan at once rather than
 				// waiting a full period.
-				this.nextScan = global::State.instance.time;
+				this.nextScan = global::evtedor.battle.State.instance.time;
 			}
 		}
 		
@@ -206,14 +206,14 @@ namespace evtedor.battle.entities.objects {
 		/// null when there is none. The one-element arrays let the query callback change these
 		/// values.
 		/// </summary>
-		public virtual global::Unit closestTarget() {
+		public virtual global::evtedor.battle.entities.Unit closestTarget() {
 			unchecked {
 				global::evtedor.battle.entities.objects.Turret _gthis = this;
-				global::Unit[] bestObj = new global::Unit[]{default(global::Unit)};
+				global::evtedor.battle.entities.Unit[] bestObj = new global::evtedor.battle.entities.Unit[]{default(global::evtedor.battle.entities.Unit)};
 				int[] searchRangeSq = new int[]{this.def.rangeMaxSq};
 				int[] bestValSq = new int[]{searchRangeSq[0]};
 				int minRangeSq = this.def.rangeMinSq;
-				global::State.instance.attackers.query(this.posX, this.posY, searchRangeSq[0], ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.Turret_closestTarget_184__Fun(searchRangeSq, minRangeSq, bestValSq, bestObj, _gthis)) ), null);
+				global::evtedor.battle.State.instance.attackers.query(this.posX, this.posY, searchRangeSq[0], ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.Turret_closestTarget_184__Fun(searchRangeSq, minRangeSq, bestValSq, bestObj, _gthis)) ), null);
 				return bestObj[0];
 			}
 		}
@@ -223,21 +223,21 @@ namespace evtedor.battle.entities.objects {
 		/// Keeps up to four best candidates, then picks at random among those whose weighted value
 		/// is within targetThreshold of the best.
 		/// </summary>
-		public virtual global::Unit thresholdTarget() {
+		public virtual global::evtedor.battle.entities.Unit thresholdTarget() {
 			unchecked {
 				global::evtedor.battle.entities.objects.Turret _gthis = this;
 				const int max = 4;
 				int[] found = new int[]{0};
 				int[] searchRangeSq = new int[]{this.def.rangeMaxSq};
-				global::Unit[] bestObj = new global::Unit[4];
+				global::evtedor.battle.entities.Unit[] bestObj = new global::evtedor.battle.entities.Unit[4];
 				int[] bestValSq = new int[4];
 				for (int i = 0; ( i < 4 ); ++i) {
-					bestObj[i] = default(global::Unit);
+					bestObj[i] = default(global::evtedor.battle.entities.Unit);
 					bestValSq[i] = searchRangeSq[0];
 				}
 				
 				int minRangeSq = this.def.rangeMinSq;
-				global::State.instance.attackers.query(this.posX, this.posY, searchRangeSq[0], ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.Turret_thresholdTarget_217__Fun(searchRangeSq, minRangeSq, found, bestValSq, bestObj, _gthis)) ), null);
+				global::evtedor.battle.State.instance.attackers.query(this.posX, this.posY, searchRangeSq[0], ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.Turret_thresholdTarget_217__Fun(searchRangeSq, minRangeSq, found, bestValSq, bestObj, _gthis)) ), null);
 				// found counts every insertion, including ones later pushed out, so it is capped
 				// at the four slots.
 				if (max < found[0]) {
@@ -245,7 +245,7 @@ namespace evtedor.battle.entities.objects {
 				}
 				
 				if (found[0] <= 0) {
-					return default(global::Unit);
+					return default(global::evtedor.battle.entities.Unit);
 				}
 				
 				// Example: best value 400 and targetThreshold 5 give threshold (20+5)=25, so
@@ -257,27 +257,27 @@ namespace evtedor.battle.entities.objects {
 					found[0]--;
 				}
 				
-				global::State.instance.random = (global::State.instance.random * 9301 + 49297 & 134217727) % 233280;
+				global::evtedor.battle.State.instance.random = (global::evtedor.battle.State.instance.random * 9301 + 49297 & 134217727) % 233280;
 				// random < 233280 makes the index fall in [0, found). Example: random 116640 with
 				// found 3 gives index 1.
-				return bestObj[global::State.instance.random * found[0] / 233280];
+				return bestObj[global::evtedor.battle.State.instance.random * found[0] / 233280];
 			}
 		}
 		
 		
 		public virtual void updateIdle() {
 			unchecked {
-				if ((this.nextScan > global::State.instance.time)) {
+				if ((this.nextScan > global::evtedor.battle.State.instance.time)) {
 					return;
 				}
 				
-				this.nextScan = global::State.instance.time + this.def.targetSearchPeriod;
+				this.nextScan = global::evtedor.battle.State.instance.time + this.def.targetSearchPeriod;
 				// A positive targetThreshold switches from the closest-target pick to the random
 				// pick among near candidates.
 				this.target = ( (( this.def.targetThreshold > 0 )) ? (this.thresholdTarget()) : (this.closestTarget()) );
-				if ((this.target != default(global::Unit))) {
-					if ((global::State.instance.eventHandler != default(global::GameEventHandler))) {
-						global::State.instance.eventHandler.ObjectTarget(this.id, this.target.id);
+				if ((this.target != default(global::evtedor.battle.entities.Unit))) {
+					if ((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler))) {
+						global::evtedor.battle.State.instance.eventHandler.ObjectTarget(this.id, this.target.id);
 					}
 					
 					this.enterAttack();
@@ -292,19 +292,19 @@ namespace evtedor.battle.entities.objects {
 				this.state = global::evtedor.battle.entities.objects.TurretState.ATTACK;
 				// While attacking, nextScan is reused as the retarget timer with
 				// targetUpdatePeriod.
-				this.nextScan = global::State.instance.time + this.def.targetUpdatePeriod;
-				this.shooter.startAttacking(global::State.instance.time);
+				this.nextScan = global::evtedor.battle.State.instance.time + this.def.targetUpdatePeriod;
+				this.shooter.startAttacking(global::evtedor.battle.State.instance.time);
 				if ((this.attackBoost != default(global::haxe.root.Array))) {
 					int _g = 0;
 					global::haxe.root.Array _g1 = this.attackBoost;
 					while ((_g < _g1.length)) {
-						((global::AttackBoostInstance) (_g1.__get(_g++)) ).start(global::State.instance.time);
+						((global::evtedor.battle.entities.objects.AttackBoostInstance) (_g1.__get(_g++)) ).start(global::evtedor.battle.State.instance.time);
 					}
 					
 				}
 				
-				if (((global::State.instance.eventHandler != default(global::GameEventHandler)) && (this.hitHealPercent > 0) )) {
-					global::State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.HitHeal);
+				if (((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler)) && (this.hitHealPercent > 0) )) {
+					global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.HitHeal);
 				}
 				
 			}
@@ -314,10 +314,10 @@ namespace evtedor.battle.entities.objects {
 		public virtual void applyDamageAttackSlow(int id, int percent, int duration) {
 			unchecked {
 				if ((this.damageAttackSlow == null)) {
-					this.damageAttackSlow = new global::DamageAttackSlow();
+					this.damageAttackSlow = new global::evtedor.battle.DamageAttackSlow();
 				}
 				
-				if (this.damageAttackSlow.apply(global::State.instance.time, id, percent, duration)) {
+				if (this.damageAttackSlow.apply(global::evtedor.battle.State.instance.time, id, percent, duration)) {
 					this.recalculateShotSpeedup();
 					this.recalculateAttackDecrease();
 				}
@@ -337,7 +337,7 @@ namespace evtedor.battle.entities.objects {
 					penalty = ( 100 - this.damageAttackSlow.shotSpeedupPenalty );
 				}
 				
-				this.shooter.changeShotSpeedup(penalty, global::State.instance.time);
+				this.shooter.changeShotSpeedup(penalty, global::evtedor.battle.State.instance.time);
 			}
 		}
 		
@@ -350,12 +350,12 @@ namespace evtedor.battle.entities.objects {
 				int currentCount = ( (this.damageAttackSlow != null && this.damageAttackSlow.shotSpeedupPenalty > 0) ? 1 : 0 );
 				if ((currentCount != previousCount)) {
 					this.attackDecreaseCount = currentCount;
-					if ((global::State.instance.eventHandler != default(global::GameEventHandler))) {
+					if ((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler))) {
 						if ((previousCount == 0) && (currentCount > 0)) {
-							global::State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.AttackDecrease);
+							global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.AttackDecrease);
 						}
 						else if ((previousCount > 0) && (currentCount == 0)) {
-							global::State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.AttackDecrease);
+							global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.AttackDecrease);
 						}
 						
 					}
@@ -404,7 +404,7 @@ namespace evtedor.battle.entities.objects {
 							case 0:
 							{
 								if ((this.effects == default(global::evtedor.battle.effects.TemporaryEffects))) {
-									this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), global::State.instance.scheduler);
+									this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), global::evtedor.battle.State.instance.scheduler);
 								}
 								
 								this.effects.addEffect(0, @object.duration);
@@ -417,9 +417,9 @@ namespace evtedor.battle.entities.objects {
 								// For freeze, duration is applied both to the armor penalty and to
 								// the temporary effect of type 1 that drives the stun.
 								int rangeToApply = @object.duration;
-								global::evtedor.battle.effects._SimpleStackableEffects.SimpleStackableEffectFactory_Impl_.applyEffect(global::State.instance.scheduler, ((global::ArmorPenaltyApplier) (new global::ArmorPenaltyApplier(global::State.instance.freezeArmorReduction, ((global::Armor) (this.armor) ))) ), rangeToApply);
+								global::evtedor.battle.effects._SimpleStackableEffects.SimpleStackableEffectFactory_Impl_.applyEffect(global::evtedor.battle.State.instance.scheduler, ((global::evtedor.battle.ArmorPenaltyApplier) (new global::evtedor.battle.ArmorPenaltyApplier(global::evtedor.battle.State.instance.freezeArmorReduction, ((global::evtedor.battle.Armor) (this.armor) ))) ), rangeToApply);
 								if ((this.effects == default(global::evtedor.battle.effects.TemporaryEffects))) {
-									this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), global::State.instance.scheduler);
+									this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), global::evtedor.battle.State.instance.scheduler);
 								}
 								
 								this.effects.addEffect(1, rangeToApply);
@@ -430,7 +430,7 @@ namespace evtedor.battle.entities.objects {
 							case 2:
 							{
 								if ((this.effects == default(global::evtedor.battle.effects.TemporaryEffects))) {
-									this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), global::State.instance.scheduler);
+									this.effects = new global::evtedor.battle.effects.TemporaryEffects(((global::evtedor.battle.effects.EffectFactory) (this) ), global::evtedor.battle.State.instance.scheduler);
 								}
 								
 								this.effects.addEffect(2, @object.duration);
@@ -460,10 +460,10 @@ namespace evtedor.battle.entities.objects {
 		public virtual void applyDamageMissChance(int id, int percent, int duration) {
 			unchecked {
 				if ((this.damageMissChance == null)) {
-					this.damageMissChance = new global::DamageMissChance();
+					this.damageMissChance = new global::evtedor.battle.DamageMissChance();
 				}
 				
-				if (this.damageMissChance.apply(global::State.instance.time, id, percent, duration)) {
+				if (this.damageMissChance.apply(global::evtedor.battle.State.instance.time, id, percent, duration)) {
 					this.recalculateMissChance();
 				}
 				
@@ -482,12 +482,12 @@ namespace evtedor.battle.entities.objects {
 				// size changes.
 				int previousChance = this.shooter.missChance;
 				this.shooter.missChance = chance;
-				if ((global::State.instance.eventHandler != default(global::GameEventHandler))) {
+				if ((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler))) {
 					if ((previousChance <= 0) && (chance > 0)) {
-						global::State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.MissChance);
+						global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.MissChance);
 					}
 					else if ((previousChance > 0) && (chance <= 0)) {
-						global::State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.MissChance);
+						global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.MissChance);
 					}
 					
 				}
@@ -500,8 +500,8 @@ namespace evtedor.battle.entities.objects {
 			unchecked {
 				// Losing the target ends the HitHeal indicator that enterAttack started.
 				if ( ! (this.validateTarget()) ) {
-					if (((global::State.instance.eventHandler != default(global::GameEventHandler)) && (this.hitHealPercent > 0) )) {
-						global::State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.HitHeal);
+					if (((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler)) && (this.hitHealPercent > 0) )) {
+						global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.HitHeal);
 					}
 					
 					// A positive attackWaitTime keeps the turret scanning briefly before it goes
@@ -520,20 +520,20 @@ namespace evtedor.battle.entities.objects {
 					int _g = 0;
 					global::haxe.root.Array _g1 = this.attackBoost;
 					while ((_g < _g1.length)) {
-						((global::AttackBoostInstance) (_g1.__get(_g++)) ).update(global::State.instance.time);
+						((global::evtedor.battle.entities.objects.AttackBoostInstance) (_g1.__get(_g++)) ).update(global::evtedor.battle.State.instance.time);
 					}
 					
 				}
 				
-				this.shooter.update(global::State.instance.time);
+				this.shooter.update(global::evtedor.battle.State.instance.time);
 			}
 		}
 		
 		
 		public virtual void burstStarted() {
 			unchecked {
-				if ((global::State.instance.eventHandler != default(global::GameEventHandler))) {
-					global::State.instance.eventHandler.ObjectFireStart(this.id);
+				if ((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler))) {
+					global::evtedor.battle.State.instance.eventHandler.ObjectFireStart(this.id);
 				}
 				
 			}
@@ -542,8 +542,8 @@ namespace evtedor.battle.entities.objects {
 		
 		public virtual void burstEnded() {
 			unchecked {
-				if ((global::State.instance.eventHandler != default(global::GameEventHandler))) {
-					global::State.instance.eventHandler.ObjectFireEnd(this.id);
+				if ((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler))) {
+					global::evtedor.battle.State.instance.eventHandler.ObjectFireEnd(this.id);
 				}
 				
 			}
@@ -565,7 +565,7 @@ namespace evtedor.battle.entities.objects {
 			unchecked {
 				int damage1 = damage;
 				global::evtedor.battle.entities.objects.Turret _gthis = this;
-				global::Unit target = this.target;
+				global::evtedor.battle.entities.Unit target = this.target;
 				int startX = this.posX;
 				int startY = this.posY;
 				int projectileSpeed = this.def.projectileSpeed;
@@ -577,11 +577,11 @@ namespace evtedor.battle.entities.objects {
 				// must be nonzero.
 				int distance = ((int) (System.Math.Floor(System.Math.Sqrt(((double) (distanceSq) )))) ) * 1000;
 				int duration = distance / projectileSpeed;
-				if ((global::State.instance.eventHandler != default(global::GameEventHandler))) {
-					global::State.instance.eventHandler.ObjectShotOn(this.id, target.id, duration);
+				if ((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler))) {
+					global::evtedor.battle.State.instance.eventHandler.ObjectShotOn(this.id, target.id, duration);
 				}
 				
-				global::State.instance.scheduler.addTimeout(( global::State.instance.time + duration ), ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.Turret_doShoot_403__Fun(target, damage1, _gthis)) ));
+				global::evtedor.battle.State.instance.scheduler.addTimeout(( global::evtedor.battle.State.instance.time + duration ), ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.Turret_doShoot_403__Fun(target, damage1, _gthis)) ));
 			}
 		}
 		
@@ -589,7 +589,7 @@ namespace evtedor.battle.entities.objects {
 		public virtual void miss() {
 			unchecked {
 				global::evtedor.battle.entities.objects.Turret _gthis = this;
-				global::Unit target = this.target;
+				global::evtedor.battle.entities.Unit target = this.target;
 				int startX = this.posX;
 				int startY = this.posY;
 				int projectileSpeed = this.def.projectileSpeed;
@@ -598,12 +598,12 @@ namespace evtedor.battle.entities.objects {
 				int distanceSq = deltaX * deltaX + deltaY * deltaY;
 				int distance = ((int) (System.Math.Floor(System.Math.Sqrt(((double) (distanceSq) )))) ) * 1000;
 				int duration = distance / projectileSpeed;
-				int delay = global::State.instance.time + duration;
-				if ((global::State.instance.eventHandler != default(global::GameEventHandler))) {
+				int delay = global::evtedor.battle.State.instance.time + duration;
+				if ((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler))) {
 					// Positions are divided by 8 to get the point sent to the event handler.
-					global::Vec2f missPoint = new global::Vec2f(((double) (target.posX) ) / 8, ((double) (target.posY) ) / 8);
-					global::State.instance.eventHandler.ObjectShotAt(this.id, missPoint, duration);
-					global::State.instance.scheduler.addTimeout(delay, ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.Turret_miss_412__Fun(missPoint, _gthis)) ));
+					global::evtedor.battle.Vec2f missPoint = new global::evtedor.battle.Vec2f(((double) (target.posX) ) / 8, ((double) (target.posY) ) / 8);
+					global::evtedor.battle.State.instance.eventHandler.ObjectShotAt(this.id, missPoint, duration);
+					global::evtedor.battle.State.instance.scheduler.addTimeout(delay, ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.Turret_miss_412__Fun(missPoint, _gthis)) ));
 				}
 				else {
 					// With no event handler a shared no-op timeout is still scheduled, so the
@@ -614,7 +614,7 @@ namespace evtedor.battle.entities.objects {
 						global::evtedor.battle.entities.objects.Turret_miss_416__Fun.__hx_current = noop;
 					}
 					
-					global::State.instance.scheduler.addTimeout(delay, ((global::haxe.lang.Function) (noop) ));
+					global::evtedor.battle.State.instance.scheduler.addTimeout(delay, ((global::haxe.lang.Function) (noop) ));
 				}
 				
 			}
@@ -636,23 +636,23 @@ namespace evtedor.battle.entities.objects {
 		public virtual void enterAttackWait() {
 			unchecked {
 				this.state = global::evtedor.battle.entities.objects.TurretState.ATTACK_WAIT;
-				if ((this.target != default(global::Unit))) {
-					if ((global::State.instance.eventHandler != default(global::GameEventHandler))) {
-						global::State.instance.eventHandler.ObjectTarget(this.id, -1);
+				if ((this.target != default(global::evtedor.battle.entities.Unit))) {
+					if ((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler))) {
+						global::evtedor.battle.State.instance.eventHandler.ObjectTarget(this.id, -1);
 					}
 					
-					this.target = default(global::Unit);
+					this.target = default(global::evtedor.battle.entities.Unit);
 				}
 				
-				this.nextScan = global::State.instance.time;
-				this.attackWaitEnd = global::State.instance.time + this.def.attackWaitTime;
+				this.nextScan = global::evtedor.battle.State.instance.time;
+				this.attackWaitEnd = global::evtedor.battle.State.instance.time + this.def.attackWaitTime;
 			}
 		}
 		
 		
 		public virtual void updateAttackWait() {
 			unchecked {
-				if ((global::State.instance.time >= this.attackWaitEnd)) {
+				if ((global::evtedor.battle.State.instance.time >= this.attackWaitEnd)) {
 					this.enterIdle();
 				}
 				else {
@@ -665,18 +665,18 @@ namespace evtedor.battle.entities.objects {
 		
 		public virtual void updateTarget() {
 			unchecked {
-				if ((this.nextScan > global::State.instance.time)) {
+				if ((this.nextScan > global::evtedor.battle.State.instance.time)) {
 					return;
 				}
 				
-				this.nextScan = global::State.instance.time + this.def.targetUpdatePeriod;
-				global::Unit newTarget = ( (( this.def.targetThreshold > 0 )) ? (this.thresholdTarget()) : (this.closestTarget()) );
+				this.nextScan = global::evtedor.battle.State.instance.time + this.def.targetUpdatePeriod;
+				global::evtedor.battle.entities.Unit newTarget = ( (( this.def.targetThreshold > 0 )) ? (this.thresholdTarget()) : (this.closestTarget()) );
 				// The target only changes when a different unit is found; a failed scan keeps the
 				// current one.
-				if (((newTarget != default(global::Unit)) && ! (object.ReferenceEquals(this.target, newTarget))) ) {
+				if (((newTarget != default(global::evtedor.battle.entities.Unit)) && ! (object.ReferenceEquals(this.target, newTarget))) ) {
 					this.target = newTarget;
-					if ((global::State.instance.eventHandler != default(global::GameEventHandler))) {
-						global::State.instance.eventHandler.ObjectTarget(this.id, this.target.id);
+					if ((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler))) {
+						global::evtedor.battle.State.instance.eventHandler.ObjectTarget(this.id, this.target.id);
 					}
 					
 				}
@@ -720,7 +720,7 @@ namespace evtedor.battle.entities.objects {
 					int _g = 0;
 					global::haxe.root.Array _g1 = this.attackBoost;
 					while ((_g < _g1.length)) {
-						global::AttackBoostInstance boost = ((global::AttackBoostInstance) (_g1.__get(_g++)) );
+						global::evtedor.battle.entities.objects.AttackBoostInstance boost = ((global::evtedor.battle.entities.objects.AttackBoostInstance) (_g1.__get(_g++)) );
 						total = ( total + boost.getAddedDamage(baseDamage) );
 					}
 					
@@ -783,8 +783,8 @@ namespace evtedor.battle.entities.objects {
 				// A stun drops the target; leaveStun resets the shot timer so no shot fires
 				// immediately on recovery.
 				this.enterIdle();
-				if ((global::State.instance.eventHandler != default(global::GameEventHandler))) {
-					global::State.instance.eventHandler.ObjectEnterEffectState(this.id, global::EffectState.Stun);
+				if ((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler))) {
+					global::evtedor.battle.State.instance.eventHandler.ObjectEnterEffectState(this.id, global::evtedor.battle.EffectState.Stun);
 				}
 				
 			}
@@ -793,9 +793,9 @@ namespace evtedor.battle.entities.objects {
 		
 		public virtual void leaveStun() {
 			unchecked {
-				this.shooter.resetNextShot(global::State.instance.time);
-				if ((global::State.instance.eventHandler != default(global::GameEventHandler))) {
-					global::State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::EffectState.Stun);
+				this.shooter.resetNextShot(global::evtedor.battle.State.instance.time);
+				if ((global::evtedor.battle.State.instance.eventHandler != default(global::evtedor.battle.IEventHandler))) {
+					global::evtedor.battle.State.instance.eventHandler.ObjectLeaveEffectState(this.id, global::evtedor.battle.EffectState.Stun);
 				}
 				
 			}
@@ -856,7 +856,7 @@ namespace evtedor.battle.entities.objects {
 					
 					case 1987268620:
 					{
-						this.shooter = ((global::Shooter) (value) );
+						this.shooter = ((global::evtedor.battle.Shooter) (value) );
 						return value;
 					}
 					
@@ -877,14 +877,14 @@ namespace evtedor.battle.entities.objects {
 					
 					case 115855199:
 					{
-						this.damageMissChance = ((global::DamageMissChance) (value) );
+						this.damageMissChance = ((global::evtedor.battle.DamageMissChance) (value) );
 						return value;
 					}
 					
 					
 					case 1557569336:
 					{
-						this.damageAttackSlow = ((global::DamageAttackSlow) (value) );
+						this.damageAttackSlow = ((global::evtedor.battle.DamageAttackSlow) (value) );
 						return value;
 					}
 					
@@ -912,7 +912,7 @@ namespace evtedor.battle.entities.objects {
 					
 					case 116192081:
 					{
-						this.target = ((global::Unit) (value) );
+						this.target = ((global::evtedor.battle.entities.Unit) (value) );
 						return value;
 					}
 					

@@ -3,7 +3,7 @@ namespace evtedor.battle.entities.objects {
 	/// Query callback for closestTarget. Its return value is the shrinking squared search radius.
 	/// </summary>
 	public class Turret_closestTarget_184__Fun : global::haxe.lang.Function {
-		public Turret_closestTarget_184__Fun(int[] searchRangeSq, int minRangeSq, int[] bestValSq, global::Unit[] bestObj, global::evtedor.battle.entities.objects.Turret _gthis) : base(1, 1) {
+		public Turret_closestTarget_184__Fun(int[] searchRangeSq, int minRangeSq, int[] bestValSq, global::evtedor.battle.entities.Unit[] bestObj, global::evtedor.battle.entities.objects.Turret _gthis) : base(1, 1) {
 			unchecked {
 				this.searchRangeSq = searchRangeSq;
 				this.minRangeSq = minRangeSq;
@@ -14,7 +14,7 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public global::Unit[] bestObj;
+		public global::evtedor.battle.entities.Unit[] bestObj;
 		
 		public int[] bestValSq;
 		
@@ -26,7 +26,7 @@ namespace evtedor.battle.entities.objects {
 		
 		public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
 			unchecked {
-				global::Unit obj = __fn_dyn1 == global::haxe.lang.Runtime.undefined ? ((global::Unit) ((object) ((double) (__fn_float1) )) ) : ((global::Unit) (__fn_dyn1) );
+				global::evtedor.battle.entities.Unit obj = __fn_dyn1 == global::haxe.lang.Runtime.undefined ? ((global::evtedor.battle.entities.Unit) ((object) ((double) (__fn_float1) )) ) : ((global::evtedor.battle.entities.Unit) (__fn_dyn1) );
 				if ((obj.smokeCount > 0)) {
 					return ((double) (this.searchRangeSq[0]) );
 				}
@@ -41,7 +41,7 @@ namespace evtedor.battle.entities.objects {
 				// Higher priority shrinks the value; for example distanceSq 400 with priority 200
 				// gives 400*100/200*100/200=100. Priority must be nonzero.
 				int val = distanceSq * 100 / obj.def.priority * 100 / obj.def.priority;
-				if ((object.ReferenceEquals(this.bestObj[0], default(global::Unit)) || ( val <= this.bestValSq[0] ))) {
+				if ((object.ReferenceEquals(this.bestObj[0], default(global::evtedor.battle.entities.Unit)) || ( val <= this.bestValSq[0] ))) {
 					this.bestValSq[0] = val;
 					this.bestObj[0] = obj;
 				}

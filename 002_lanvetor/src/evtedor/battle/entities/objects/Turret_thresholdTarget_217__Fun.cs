@@ -4,7 +4,7 @@ namespace evtedor.battle.entities.objects {
 	/// insertion step.
 	/// </summary>
 	public class Turret_thresholdTarget_217__Fun : global::haxe.lang.Function {
-		public Turret_thresholdTarget_217__Fun(int[] searchRangeSq, int minRangeSq, int[] found, int[] bestValSq, global::Unit[] bestObj, global::evtedor.battle.entities.objects.Turret _gthis) : base(1, 1) {
+		public Turret_thresholdTarget_217__Fun(int[] searchRangeSq, int minRangeSq, int[] found, int[] bestValSq, global::evtedor.battle.entities.Unit[] bestObj, global::evtedor.battle.entities.objects.Turret _gthis) : base(1, 1) {
 			unchecked {
 				this.searchRangeSq = searchRangeSq;
 				this.minRangeSq = minRangeSq;
@@ -16,7 +16,7 @@ namespace evtedor.battle.entities.objects {
 		}
 		
 		
-		public global::Unit[] bestObj;
+		public global::evtedor.battle.entities.Unit[] bestObj;
 		
 		public int[] bestValSq;
 		
@@ -30,7 +30,7 @@ namespace evtedor.battle.entities.objects {
 		
 		public override double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
 			unchecked {
-				global::Unit obj = __fn_dyn1 == global::haxe.lang.Runtime.undefined ? ((global::Unit) ((object) ((double) (__fn_float1) )) ) : ((global::Unit) (__fn_dyn1) );
+				global::evtedor.battle.entities.Unit obj = __fn_dyn1 == global::haxe.lang.Runtime.undefined ? ((global::evtedor.battle.entities.Unit) ((object) ((double) (__fn_float1) )) ) : ((global::evtedor.battle.entities.Unit) (__fn_dyn1) );
 				if ((obj.smokeCount > 0)) {
 					return ((double) (this.searchRangeSq[0]) );
 				}
@@ -46,14 +46,14 @@ namespace evtedor.battle.entities.objects {
 				int val = distanceSq * 100 / obj.def.priority * 100 / obj.def.priority;
 				// The candidate is rejected when all four slots are full and it is worse than the
 				// worst of them.
-				if (( !(object.ReferenceEquals(this.bestObj[j], default(global::Unit))) && ( val > this.bestValSq[j] ) )) {
+				if (( !(object.ReferenceEquals(this.bestObj[j], default(global::evtedor.battle.entities.Unit))) && ( val > this.bestValSq[j] ) )) {
 					return ((double) (this.searchRangeSq[0]) );
 				}
 				
 				this.found[0]++;
 				// Equal values stop the shift, so among ties the earlier insertion keeps the lower
 				// index.
-				while (((j != 0) && (( object.ReferenceEquals(this.bestObj[( j - 1 )], default(global::Unit)) || ( val < this.bestValSq[( j - 1 )] ) ) ))) {
+				while (((j != 0) && (( object.ReferenceEquals(this.bestObj[( j - 1 )], default(global::evtedor.battle.entities.Unit)) || ( val < this.bestValSq[( j - 1 )] ) ) ))) {
 					this.bestValSq[j] = this.bestValSq[( j - 1 )];
 					this.bestObj[j] = this.bestObj[( j - 1 )];
 					j--;

@@ -5,11 +5,11 @@ namespace evtedor.battle.entities.units{
 		public Medic(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public Medic(global::evtedor.battle.units.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.entities.UnitStats stats, int savedHealth): base(global::haxe.lang.EmptyObject.EMPTY) {
+		public Medic(global::evtedor.battle.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.UnitStats stats, int savedHealth): base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.battle.entities.units.Medic.__hx_ctor_evtedor_battle_entities_units_Medic(this, def, posX, posY, squad, id, stats, savedHealth);
 		}
 		
-		protected static void __hx_ctor_evtedor_battle_entities_units_Medic(global::evtedor.battle.entities.units.Medic __hx_this, global::evtedor.battle.units.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.entities.UnitStats stats, int savedHealth) {
+		protected static void __hx_ctor_evtedor_battle_entities_units_Medic(global::evtedor.battle.entities.units.Medic __hx_this, global::evtedor.battle.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.UnitStats stats, int savedHealth) {
 			global::evtedor.battle.entities.Unit.__hx_ctor_evtedor_battle_entities_Unit(__hx_this, def, posX, posY, squad, id, stats, savedHealth);
 		}
 		
@@ -20,7 +20,7 @@ namespace evtedor.battle.entities.units{
 		/// </summary>
 		public override   void update() {
 			base.update();
-			if (((( ( ( ((( this.target == default(object) )) || ((object) (this.state) == (object) global::evtedor.battle.entities.UnitState.INACTIVE) ) || ((object) (this.state) == (object) global::evtedor.battle.entities.UnitState.IDLE) ) || ((object) (this.state) == (object) global::evtedor.battle.entities.UnitState.RETREATED) ) || this.retreating )))) {
+			if (((( ( ( ((( this.target == default(object) )) || ((object) (this.state) == (object) global::evtedor.battle.UnitState.INACTIVE) ) || ((object) (this.state) == (object) global::evtedor.battle.UnitState.IDLE) ) || ((object) (this.state) == (object) global::evtedor.battle.UnitState.RETREATED) ) || this.retreating )))) {
 				return;
 			}
 			
@@ -29,7 +29,7 @@ namespace evtedor.battle.entities.units{
 			// Same side is tested by both squads being null or both non-null, not by comparing the
 			// squads themselves.
 			if (((( o != default(object) ) && ( ( ((( o.squad == default(object) )) == ((( this.squad == default(object) )))) ) && ( o.health >= o.stats.health ) )))) {
-				this.enterApproach(default(global::evtedor.battle.entities.attacks.Attack));
+				this.enterApproach(default(global::evtedor.battle.entities.Entity));
 				return;
 			}
 			

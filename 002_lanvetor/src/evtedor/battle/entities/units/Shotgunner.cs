@@ -5,11 +5,11 @@ namespace evtedor.battle.entities.units{
 		public Shotgunner(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public Shotgunner(global::evtedor.battle.units.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.entities.UnitStats stats, int savedHealth): base(global::haxe.lang.EmptyObject.EMPTY) {
+		public Shotgunner(global::evtedor.battle.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.UnitStats stats, int savedHealth): base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.battle.entities.units.Shotgunner.__hx_ctor_evtedor_battle_entities_units_Shotgunner(this, def, posX, posY, squad, id, stats, savedHealth);
 		}
 		
-		protected static void __hx_ctor_evtedor_battle_entities_units_Shotgunner(global::evtedor.battle.entities.units.Shotgunner __hx_this, global::evtedor.battle.units.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.entities.UnitStats stats, int savedHealth) {
+		protected static void __hx_ctor_evtedor_battle_entities_units_Shotgunner(global::evtedor.battle.entities.units.Shotgunner __hx_this, global::evtedor.battle.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.UnitStats stats, int savedHealth) {
 			global::evtedor.battle.entities.Unit.__hx_ctor_evtedor_battle_entities_Unit(__hx_this, def, posX, posY, squad, id, stats, savedHealth);
 		}
 		
@@ -18,7 +18,7 @@ namespace evtedor.battle.entities.units{
 		/// Adds units inside the cone polygon to affectedTargets. The node filter prunes tree nodes
 		/// whose boxes miss the cone.
 		/// </summary>
-		public virtual   void damageUnits(global::evtedor.battle.maps.UnitCollection units, global::evtedor.battle.Vec2 hitPos, global::haxe.root.Array cone, int damageDistSq, global::haxe.root.Array affectedTargets) {
+		public virtual   void damageUnits(global::evtedor.battle.UnitCollection units, global::evtedor.battle.Vec2 hitPos, global::haxe.root.Array cone, int damageDistSq, global::haxe.root.Array affectedTargets) {
 			units.query(hitPos.x, hitPos.y, damageDistSq, new global::evtedor.battle.entities.units.Shotgunner_damageUnits_8__Fun(damageDistSq, cone, affectedTargets), new global::evtedor.battle.entities.units.Shotgunner_damageUnits_13__Fun(cone));
 		}
 		
@@ -141,7 +141,7 @@ namespace evtedor.battle.entities.units{
 			switch (hash) {
 				case 121853568:
 				{
-					this.damageUnits(((global::evtedor.battle.maps.UnitCollection) (dynargs[0]) ), ((global::evtedor.battle.Vec2) (dynargs[1]) ), ((global::haxe.root.Array) (dynargs[2]) ), global::haxe.lang.Runtime.toInt(dynargs[3]), ((global::haxe.root.Array) (dynargs[4]) ));
+					this.damageUnits(((global::evtedor.battle.UnitCollection) (dynargs[0]) ), ((global::evtedor.battle.Vec2) (dynargs[1]) ), ((global::haxe.root.Array) (dynargs[2]) ), global::haxe.lang.Runtime.toInt(dynargs[3]), ((global::haxe.root.Array) (dynargs[4]) ));
 					break;
 				}
 				
@@ -198,7 +198,7 @@ namespace evtedor.battle.entities.units{
 		}
 		
 		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
-			global::evtedor.battle.maps.BVHNode node = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (((global::evtedor.battle.maps.BVHNode) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.maps.BVHNode) (__fn_dyn1) )) );
+			global::evtedor.battle.BVHNode node = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (((global::evtedor.battle.BVHNode) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.BVHNode) (__fn_dyn1) )) );
 			return global::evtedor.battle.MathUtils.intersectRectPoly(node.minX, node.minY, node.maxX, node.maxY, this.cone);
 		}
 		
@@ -218,8 +218,8 @@ namespace evtedor.battle.entities.units{
 		}
 		
 		public override   double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
-			global::evtedor.battle.maps.MapObject otherObject = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (((global::evtedor.battle.maps.MapObject) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.maps.MapObject) (__fn_dyn1) )) );
-			global::evtedor.battle.maps.Building building = ( ((object) (otherObject) ) as global::evtedor.battle.maps.Building );
+			global::evtedor.battle.entities.MapObject otherObject = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (((global::evtedor.battle.entities.MapObject) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.entities.MapObject) (__fn_dyn1) )) );
+			global::evtedor.battle.entities.Building building = ( ((object) (otherObject) ) as global::evtedor.battle.entities.Building );
 			if (((( building == default(object) ) || ( building.health <= 0 )))) {
 				return ((double) (this.damageDistSq) );
 			}
@@ -240,7 +240,7 @@ namespace evtedor.battle.entities.units{
 		}
 		
 		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1) {
-			global::evtedor.battle.maps.BVHNode node1 = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (((global::evtedor.battle.maps.BVHNode) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.maps.BVHNode) (__fn_dyn1) )) );
+			global::evtedor.battle.BVHNode node1 = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (((global::evtedor.battle.BVHNode) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.BVHNode) (__fn_dyn1) )) );
 			return global::evtedor.battle.MathUtils.intersectRectPoly(node1.minX, node1.minY, node1.maxX, node1.maxY, this.cone);
 		}
 		
@@ -267,7 +267,7 @@ namespace evtedor.battle.entities.units{
 		
 		public override   object __hx_invoke0_o() {
 			global::haxe.root.Array affectedTargets = new global::haxe.root.Array();
-			global::evtedor.battle.maps.UnitCollection targets = default(global::evtedor.battle.maps.UnitCollection);
+			global::evtedor.battle.UnitCollection targets = default(global::evtedor.battle.UnitCollection);
 			if (( this._gthis.squad == default(object) )) {
 				targets = global::evtedor.battle.State.instance.attackers;
 			}

@@ -5,11 +5,11 @@ namespace evtedor.battle.entities.units{
 		public Tank(global::haxe.lang.EmptyObject empty) : base(global::haxe.lang.EmptyObject.EMPTY) {
 		}
 		
-		public Tank(global::evtedor.battle.units.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.entities.UnitStats stats, int savedHealth): base(global::haxe.lang.EmptyObject.EMPTY) {
+		public Tank(global::evtedor.battle.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.UnitStats stats, int savedHealth): base(global::haxe.lang.EmptyObject.EMPTY) {
 			global::evtedor.battle.entities.units.Tank.__hx_ctor_evtedor_battle_entities_units_Tank(this, def, posX, posY, squad, id, stats, savedHealth);
 		}
 		
-		protected static void __hx_ctor_evtedor_battle_entities_units_Tank(global::evtedor.battle.entities.units.Tank __hx_this, global::evtedor.battle.units.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.entities.UnitStats stats, int savedHealth) {
+		protected static void __hx_ctor_evtedor_battle_entities_units_Tank(global::evtedor.battle.entities.units.Tank __hx_this, global::evtedor.battle.UnitDef def, int posX, int posY, global::evtedor.battle.Squad squad, int id, global::evtedor.battle.UnitStats stats, int savedHealth) {
 			global::evtedor.battle.entities.Unit.__hx_ctor_evtedor_battle_entities_Unit(__hx_this, def, posX, posY, squad, id, stats, savedHealth);
 		}
 		
@@ -18,7 +18,7 @@ namespace evtedor.battle.entities.units{
 		/// Collects live, active units within damageRangeSq of the hit point, including the
 		/// boundary. The same unit may be added twice if two collections contain it.
 		/// </summary>
-		public virtual   void damageUnits(global::evtedor.battle.maps.UnitCollection units, global::evtedor.battle.Vec2 hitPos, int damageRangeSq, global::haxe.root.Array targets) {
+		public virtual   void damageUnits(global::evtedor.battle.UnitCollection units, global::evtedor.battle.Vec2 hitPos, int damageRangeSq, global::haxe.root.Array targets) {
 			units.query(hitPos.x, hitPos.y, damageRangeSq, new global::evtedor.battle.entities.units.Tank_damageUnits_8__Fun(targets, hitPos, damageRangeSq), default(global::haxe.lang.Function));
 		}
 		
@@ -103,7 +103,7 @@ namespace evtedor.battle.entities.units{
 			switch (hash) {
 				case 121853568:
 				{
-					this.damageUnits(((global::evtedor.battle.maps.UnitCollection) (dynargs[0]) ), ((global::evtedor.battle.Vec2) (dynargs[1]) ), global::haxe.lang.Runtime.toInt(dynargs[2]), ((global::haxe.root.Array) (dynargs[3]) ));
+					this.damageUnits(((global::evtedor.battle.UnitCollection) (dynargs[0]) ), ((global::evtedor.battle.Vec2) (dynargs[1]) ), global::haxe.lang.Runtime.toInt(dynargs[2]), ((global::haxe.root.Array) (dynargs[3]) ));
 					break;
 				}
 				
@@ -138,7 +138,7 @@ namespace evtedor.battle.entities.units{
 		
 		public override   double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
 			global::evtedor.battle.entities.Unit unit = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (((global::evtedor.battle.entities.Unit) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.entities.Unit) (__fn_dyn1) )) );
-			if (((( unit.health > 0 ) && ( (object) (unit.state) != (object) global::evtedor.battle.entities.UnitState.INACTIVE )))) {
+			if (((( unit.health > 0 ) && ( (object) (unit.state) != (object) global::evtedor.battle.UnitState.INACTIVE )))) {
 				int dX = ( unit.posX - this.hitPos.x );
 				int dY = ( unit.posY - this.hitPos.y );
 				if (( ( ( (( dX * dX )) + (( dY * dY )) ) ) <= this.damageRangeSq )) {
@@ -167,8 +167,8 @@ namespace evtedor.battle.entities.units{
 		}
 		
 		public override   double __hx_invoke1_f(double __fn_float1, object __fn_dyn1) {
-			global::evtedor.battle.maps.MapObject otherObject = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (((global::evtedor.battle.maps.MapObject) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.maps.MapObject) (__fn_dyn1) )) );
-			global::evtedor.battle.maps.Building building = ( ((object) (otherObject) ) as global::evtedor.battle.maps.Building );
+			global::evtedor.battle.entities.MapObject otherObject = ( (( __fn_dyn1 == global::haxe.lang.Runtime.undefined )) ? (((global::evtedor.battle.entities.MapObject) (((object) (__fn_float1) )) )) : (((global::evtedor.battle.entities.MapObject) (__fn_dyn1) )) );
+			global::evtedor.battle.entities.Building building = ( ((object) (otherObject) ) as global::evtedor.battle.entities.Building );
 			if (((( building == default(object) ) || ( building.health <= 0 )))) {
 				return ((double) (this.damageRangeSq) );
 			}
@@ -222,7 +222,7 @@ namespace evtedor.battle.entities.units{
 		}
 		
 		public override   object __hx_invoke0_o() {
-			global::evtedor.battle.maps.UnitCollection targets = global::evtedor.battle.State.instance.attackers;
+			global::evtedor.battle.UnitCollection targets = global::evtedor.battle.State.instance.attackers;
 			global::haxe.root.Array affectedtargets = new global::haxe.root.Array();
 			if (( this._gthis.squad != default(object) )) {
 				int range = this._gthis.def.damageRangeSq;
