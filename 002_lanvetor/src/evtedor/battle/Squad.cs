@@ -29,7 +29,7 @@ namespace evtedor.battle{
 				#line 108 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 				__hx_this.initialHeroHealth = -1;
 				#line 108 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
-				__hx_this.initialUnitHealths = default(global::haxe.root.Array);
+				__hx_this.initialUnitHealths = default(global::haxe.root.Array<object>);
 				#line 105 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 				__hx_this.heroHealth = -1;
 				#line 99 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
@@ -141,7 +141,7 @@ namespace evtedor.battle{
 						}
 					}
 					#line 158 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
-					__hx_this.initialUnitHealths = new global::haxe.root.Array();
+					__hx_this.initialUnitHealths = new global::haxe.root.Array<object>();
 					#line 159 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 					{
 						#line 159 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
@@ -168,7 +168,7 @@ namespace evtedor.battle{
 				}
 				else {
 					#line 166 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
-					__hx_this.initialUnitHealths = new global::haxe.root.Array();
+					__hx_this.initialUnitHealths = new global::haxe.root.Array<object>();
 					#line 167 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 					{
 						#line 167 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
@@ -253,7 +253,7 @@ namespace evtedor.battle{
 		
 		public global::haxe.IMap unitHealthes;
 		
-		public global::haxe.root.Array initialUnitHealths;
+		public global::haxe.root.Array<object> initialUnitHealths;
 		
 		public int initialHeroHealth;
 		
@@ -1408,7 +1408,7 @@ namespace evtedor.battle{
 					case 397861903:
 					{
 						#line 136 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
-						this.initialUnitHealths = ((global::haxe.root.Array) (value) );
+						this.initialUnitHealths = ((global::haxe.root.Array<object>) (value) );
 						return value;
 					}
 					

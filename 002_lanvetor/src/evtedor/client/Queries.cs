@@ -5,9 +5,7 @@ using haxe.lang;
 using haxe.root;
 using evtedor;
 using evtedor.client;
-using evtedor.config;
 using evtedor.core;
-using evtedor.model;
 using evtedor.modules;
 using evtedor.modules.analytics;
 
@@ -18,7 +16,7 @@ namespace evtedor.client{
         /// Caches module query objects once, so the Context's modules must already be built when
         /// Queries is constructed.
         /// </summary>
-        public Queries(evtedor.client.Context context)
+        public Queries(global::evtedor.Context context)
         {
             this.context = context;
             this.mapLayout = context.modules.mapLayouts.mapLayoutQuerires;
@@ -1403,7 +1401,7 @@ namespace evtedor.client{
         }
         
         
-        public evtedor.client.Context context;
+        public global::evtedor.Context context;
         
         public evtedor.modules.maplayouts.MapLayoutQuerires mapLayout;
         

@@ -68,7 +68,7 @@ namespace evtedor.battle.entities.objects {
 					
 					case 1:
 					{
-						return new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array(new object[]{(((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance(this.id, global::evtedor.battle.EffectState.Freeze, global::evtedor.battle.State.instance.eventHandler)) )), (((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.StunEffectInstance(this.stun)) ))}));
+						return new global::evtedor.battle.effects.TemporaryEffectContainerInstance(new global::haxe.root.Array<object>(new object[]{(((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.ObjectFxTemporaryEffectInstance(this.id, global::evtedor.battle.EffectState.Freeze, global::evtedor.battle.State.instance.eventHandler)) )), (((global::evtedor.battle.effects.TemporaryEffectInstance) (new global::evtedor.battle.effects.StunEffectInstance(this.stun)) ))}));
 					}
 					
 					
