@@ -94,10 +94,10 @@ namespace evtedor.battle {
 		/// <summary>
 		/// Where the segment from (x0, y0) to (x1, y1) first enters the rectangle, as the fraction
 		/// dt / dr of the segment: HitResult.inside when it starts in the rectangle, HitResult.failed
-		/// when it misses.
+		/// when it misses. Running along or touching the border is no hit.
 		/// </summary>
 		public static global::evtedor.battle.HitResult intersectSegmentRect(int x0, int y0, int x1, int y1, int minX, int minY, int maxX, int maxY) {
-			if (( ( ( ( x0 >= minX ) && ( x0 <= maxX ) ) && ( y0 >= minY ) ) && ( y0 <= maxY ) )) {
+			if (( ( ( ( x0 > minX ) && ( x0 < maxX ) ) && ( y0 > minY ) ) && ( y0 < maxY ) )) {
 				return global::evtedor.battle.HitResult.inside;
 			}
 			
@@ -110,7 +110,7 @@ namespace evtedor.battle {
 			int axis = 0;
 			while (( axis < 2 )) {
 				if (( delta[axis] == 0 )) {
-					if (( ( from[axis] < lo[axis] ) || ( from[axis] > hi[axis] ) )) {
+					if (( ( from[axis] <= lo[axis] ) || ( from[axis] >= hi[axis] ) )) {
 						return global::evtedor.battle.HitResult.@failed;
 					}
 					
@@ -125,7 +125,7 @@ namespace evtedor.battle {
 				++ axis;
 			}
 			
-			if (( enter > exit )) {
+			if (( enter >= exit )) {
 				return global::evtedor.battle.HitResult.@failed;
 			}
 			

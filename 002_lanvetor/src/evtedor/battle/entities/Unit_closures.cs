@@ -401,8 +401,7 @@ namespace evtedor.battle.entities
 
 	/// <summary>
 	/// Raycast callback of the path finding: keeps the map object whose box the way to the goal
-	/// enters first. Destroyed buildings no longer block. It never stops the raycast, so every
-	/// object on the way is seen.
+	/// enters first. It never stops the raycast, so every object on the way is seen.
 	/// </summary>
 	public class Unit_updateSubGoal_561__Fun : haxe.lang.Function
 	{
@@ -419,7 +418,8 @@ namespace evtedor.battle.entities
 		{
 			MapObject obj = (MapObject)((__fn_dyn1 == haxe.lang.Runtime.undefined) ? (object)__fn_float1 : __fn_dyn1);
 			Building b = obj as Building;
-			if (b != null && b.health <= 0)
+			// The unit's own target and destroyed buildings never stand in the way.
+			if ((object)obj == (object)this.owner.target || (b != null && b.health <= 0))
 			{
 				return false;
 			}
