@@ -148,5 +148,85 @@ namespace Evtedor.Tests
 				state.done();
 			}
 		}
+			[Fact]
+		public void BattleWithNoActionIsLostWhenTheClockRunsOut()
+		{
+			State state = State.init(MakeDefs(), MakeInitState(2), new RecordingHandler());
+			try
+			{
+				ProcessResult result = RunToEnd(state);
+
+				// With no action the clock starts at MAX_START_DELAY, and the battle is lost
+				// MAX_DURATION later; the result follows after the end delay.
+				Assert.False(result.victory);
+				Assert.Equal(Defs.MAX_START_DELAY + Defs.MAX_DURATION + 500, result.end);
+				Assert.Equal(1000, state.hq.health);
+			}
+			finally
+			{
+				state.done();
+			}
+		}
+
+		[Fact]
+		public void DeployWithoutEnoughEnergyThrowsAndLeavesTheSquadOut()
+		{
+			Defs defs = MakeDefs();
+			((UnitDef) defs.units.get("rifleman")).deployCost = 6000;
+			State state = State.init(defs, MakeInitState(2), new RecordingHandler());
+			try
+			{
+				// Two riflemen at 6000 each cost more than the 10000 of energy.
+				Assert.ThrowsAny<System.Exception>(() => state.execute("deploy", 15, 1, 1));
+				Assert.False(((Squad) state.squads.__get(0)).deployed);
+				Assert.Equal(100, state.getEnergy());
+			}
+			finally
+			{
+				state.done();
+			}
+		}
+
+		[Fact]
+		public void SchedulerRunsDueTimeoutsInTimeThenInsertionOrder()
+		{
+			List<string> ran = new List<string>();
+			Scheduler scheduler = new Scheduler();
+			scheduler.addTimeout(200, new System.Action(() => ran.Add("b")));
+			scheduler.addTimeout(100, new System.Action(() =>
+			{
+				ran.Add("a");
+				// Added while running and already due: it runs in the same update.
+				scheduler.addTimeout(150, new System.Action(() => ran.Add("a2")));
+			}));
+			scheduler.addTimeout(200, new System.Action(() => ran.Add("c")));
+			TimeoutEvent cleared = scheduler.addTimeout(150, new System.Action(() => ran.Add("x")));
+			scheduler.addTimeout(300, new System.Action(() => ran.Add("d")));
+			scheduler.clearTimeout(cleared);
+
+			scheduler.update(200);
+
+			Assert.Equal(new[] { "a", "a2", "b", "c" }, ran);
+		}
+
+		[Fact]
+		public void UnitBoostChangesItsOwnSquadOrEverySquadWhenGlobal()
+		{
+			Defs defs = MakeDefs();
+			AttackerMods mods = new AttackerMods();
+			mods.squads = new[] { new SquadStats(), new SquadStats() };
+			foreach (SquadStats s in mods.squads)
+			{
+				s.unit = new UnitStats("rifleman", (UnitDef) defs.units.get("rifleman"));
+			}
+
+			new evtedor.battle.skills.UnitBoostDamage().applyAttacker(1, 20, mods);
+			new evtedor.battle.skills.UnitBoostHealth { @global = true, unitId = "tank" }.applyAttacker(0, 30, mods);
+			new evtedor.battle.skills.UnitBoostHealth { @global = true }.applyAttacker(-1, 10, mods);
+
+			// Bonuses are percent, resolved when the unit stats are initialised.
+			Assert.Equal(new[] { 0, 20 }, new[] { mods.squads[0].unit.damage, mods.squads[1].unit.damage });
+			Assert.Equal(new[] { 10, 10 }, new[] { mods.squads[0].unit.health, mods.squads[1].unit.health });
+		}
 	}
 }
