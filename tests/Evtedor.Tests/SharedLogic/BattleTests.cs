@@ -169,6 +169,37 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void BattleIsLostWhenATurretWipesOutTheOnlySquad()
+		{
+			Defs defs = MakeDefs();
+			IntMap levels = new IntMap();
+			levels.set(1, new MapObjectLevelDef { health = 50, damage = 20 });
+			MapObjectDef turret = new MapObjectDef { battleType = "Turret", size = 2, levels = levels, rangeMax = 80, shotDelay = 300, period = 400, projectileSpeed = 1500, targetSearchPeriod = 500 };
+			turret.init("turret", defs);
+			defs.objects.set("turret", turret);
+			InitState init = MakeInitState(3);
+			init.objects.push(new ObjectState(6, "turret", 1, "idle", 14, 10, 10000));
+			RecordingHandler handler = new RecordingHandler();
+			State state = State.init(defs, init, handler);
+			try
+			{
+				state.execute("deploy", 15, 1, 1);
+				ProcessResult result = RunToEnd(state);
+
+				// Each turret hit (2000) kills a rifleman (1000); the last death ends the battle.
+				Assert.False(result.victory);
+				Assert.Equal(3, handler.Events.FindAll(e => e.StartsWith("UnitDestroy")).Count);
+				Assert.Contains(handler.Events, e => e.StartsWith("ObjectShotOn"));
+				Assert.Equal(1000, state.hq.health);
+				Assert.True(result.end < Defs.MAX_START_DELAY);
+			}
+			finally
+			{
+				state.done();
+			}
+		}
+
+		[Fact]
 		public void DeployWithoutEnoughEnergyThrowsAndLeavesTheSquadOut()
 		{
 			Defs defs = MakeDefs();
