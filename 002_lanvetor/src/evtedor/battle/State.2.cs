@@ -804,6 +804,20 @@ namespace evtedor.battle{
 		}
 		
 		
+		/// <summary>
+		/// Adds another boost into this one, field by field, as boosts from several sources add up.
+		/// </summary>
+		public virtual void merge(global::evtedor.battle.MapObjectStatsBoost other) {
+			this.health += other.health;
+			this.damage += other.damage;
+			this.shotDelay += other.shotDelay;
+			this.period += other.period;
+			this.burstReload += other.burstReload;
+			this.duration += other.duration;
+			this.energyGainPenalty += other.energyGainPenalty;
+		}
+		
+		
 		public override double __hx_setField_f(string field, int hash, double value, bool handleProperties) {
 			switch (hash) {
 				case 119712226:
