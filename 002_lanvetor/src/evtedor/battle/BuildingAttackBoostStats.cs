@@ -23,5 +23,12 @@ namespace evtedor.battle {
 		
 		public int maxStack;
 		
+		
+		public override void __hx_getFields(global::haxe.root.Array<object> baseArr) {
+			baseArr.push("maxStack");
+			baseArr.push("percent");
+			base.__hx_getFields(baseArr);
+		}
+		
 	}
 }

@@ -24,5 +24,11 @@ namespace evtedor.battle.skills{
 		}
 		
 		
+		public override void __hx_getFields(global::haxe.root.Array<object> baseArr) {
+			baseArr.push("effects");
+			base.__hx_getFields(baseArr);
+		}
+		
+		
 	}
 }

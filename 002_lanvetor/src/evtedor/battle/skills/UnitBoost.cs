@@ -121,5 +121,13 @@ namespace evtedor.battle.skills{
 		}
 		
 		
+		public override void __hx_getFields(global::haxe.root.Array<object> baseArr) {
+			baseArr.push("hero");
+			baseArr.push("global");
+			baseArr.push("unitId");
+			base.__hx_getFields(baseArr);
+		}
+		
+		
 	}
 }
