@@ -17,6 +17,7 @@ namespace Evtedor.Chat
         ping,
         pong,
         post,
+        reply,
         subscribe,
         unsubscribe
     }
