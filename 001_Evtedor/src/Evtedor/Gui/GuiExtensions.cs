@@ -1,5 +1,6 @@
 using Evtedor.Gui;
 using Elravan.Gui;
+using UnityEngine;
 
 namespace Evtedor.Gui
 {
@@ -50,6 +51,18 @@ namespace Evtedor.Gui
         public static bool IsPersistent(this GuiManager.DisplayVO vo)
         {
             return vo.DisplayMode == DisplayMode.Persistent;
+        }
+
+        public static void ApplyAnchorsState(this RectTransform rect, RectTransformAnchorsState state)
+        {
+            rect.anchorMin = new Vector2(rect.anchorMin.x, state.PivotY);
+            rect.anchorMax = new Vector2(rect.anchorMax.x, state.PivotY);
+            rect.pivot = new Vector2(state.PivotX, state.PivotY);
+        }
+
+        public static void ResetAnchoredPosition(this RectTransform rect)
+        {
+            rect.anchoredPosition = Vector2.zero;
         }
     }
 }

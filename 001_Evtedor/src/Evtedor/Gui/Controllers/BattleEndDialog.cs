@@ -21,6 +21,7 @@ using lanvetor.evtedor.gameData;
 using lanvetor.evtedor.modules.battleModule;
 using UnityEngine;
 using UnityEngine.UI;
+using ClanBattleData = Evtedor.Battle.Initialization.ClanBattleData;
 
 namespace Evtedor.Gui.Controllers
 {

@@ -315,7 +315,7 @@ namespace Evtedor.Gui.Controllers
                 // the right of the one before.
                 transform.localPosition = new Vector3((transform.sizeDelta.x + buttonSpacing) * i, 0);
                 lastElement = groupGameObject.GetComponent<ScreenBattleGroup>();
-                lastElement.Init(squad, Common.Factories.IconFactory.CreateForUnit(squad.unitsDef.defId,squad.unitsLevel, _logic).SmallIcon, smallIcon);
+                lastElement.Init(squad, new UnitDefInfoProvider(squad.unitsDef.defId, squad.unitsLevel, _logic).SmallIcon, smallIcon);
                 lastElement.SetMode("deploy");
                 lastElement.SelectAll += SelectAllGroups;
                 _activeGroups.Add(lastElement);

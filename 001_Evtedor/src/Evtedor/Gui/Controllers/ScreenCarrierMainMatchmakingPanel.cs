@@ -11,6 +11,7 @@ using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.defData;
 using UnityEngine;
 using UnityEngine.UI;
+using TimeProvider = Elravan.Common.TimeProvider;
 
 namespace Evtedor.Gui.Controllers
 {

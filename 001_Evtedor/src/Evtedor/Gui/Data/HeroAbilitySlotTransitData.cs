@@ -1,7 +1,7 @@
 namespace Evtedor.Gui.Data
 {
     using Evtedor.Gui.Controllers.Elements;
-    using Evtedor.Gui.Controllers.Elements.AbilitiesSlot;
+    using static Evtedor.Gui.Controllers.Elements.AbilitiesSlot;
 
     /// <summary>
     /// Carries an ability item together with the hero and slot it belongs to, so the receiving

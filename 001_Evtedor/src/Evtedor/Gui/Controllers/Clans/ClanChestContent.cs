@@ -14,7 +14,7 @@ using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;
 using Evtedor.Social;
-using Evtedor.Statistic.LogicListener;
+using static Evtedor.Statistic.LogicListener;
 using Evtedor.Tutorial;
 using lanvetor;
 using lanvetor.evtedor.clanData;

@@ -8,7 +8,7 @@ using Evtedor.Clans.Data;
 using Evtedor.Extension;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers.Clans;
-using Evtedor.Models.ClanInfoManager;
+using static Evtedor.Models.ClanInfoManager;
 using Evtedor.Common;
 using Evtedor.Server;
 using Evtedor.Services.ModelServices;

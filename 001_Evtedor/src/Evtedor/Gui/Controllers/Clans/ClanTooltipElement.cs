@@ -8,7 +8,7 @@ using Evtedor.SharedLogic;
 using Evtedor.Gui.Data;
 using Elravan.Auth;
 using Elravan.Locale;
-using Evtedor.Models.ClanInfoManager;
+using static Evtedor.Models.ClanInfoManager;
 using lanvetor.evtedor.clanData;
 using Elravan.Server;
 using UnityEngine.UI;

@@ -4,7 +4,7 @@ using Elravan.Locale;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;
-using Evtedor.Statistic.LogicListener;
+using static Evtedor.Statistic.LogicListener;
 using Evtedor.Utils.GuiEffect;
 using lanvetor.evtedor.defData;
 using UnityEngine;
