@@ -10,7 +10,6 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.MapLayouts;
 using Evtedor.Gui.Data;
 using Evtedor.Gui.Data.Heroes;
-using Evtedor.Gui.Data.Literals;
 using Elravan.Locale;
 using Evtedor.Services.ModelServices.Logger;
 using Evtedor.Services.ViewServices;

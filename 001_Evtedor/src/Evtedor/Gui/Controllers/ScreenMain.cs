@@ -31,6 +31,7 @@ using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using Elravan.Locale;
 using Elravan.Log;
+using Tooltips = Evtedor.Gui.Controllers.Elements.Tooltips;
 
 namespace Evtedor.Gui.Controllers
 {

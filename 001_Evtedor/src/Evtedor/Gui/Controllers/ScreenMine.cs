@@ -12,6 +12,7 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Heroes.Select;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Data.Heroes;
+using MineUpgrades = lanvetor.evtedor.gameData.MineUpgrades;
 
 namespace Evtedor.Gui.Controllers
 {

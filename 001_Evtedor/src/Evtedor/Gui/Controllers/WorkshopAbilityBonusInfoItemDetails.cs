@@ -11,6 +11,7 @@ using LocaleDictionary = Evtedor.Locales.LocaleDictionary;
 
 using UnityEngine;
 using UnityEngine.UI;
+using Evtedor.Gui.Data;
 
 namespace Evtedor.Gui.Controllers
 {

@@ -194,6 +194,11 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
 			if (Select != null) Select(data);
 		}
 
+		protected override HeroBoostConsumableData GetScrollEntry(string defId)
+		{
+			return _entries.FirstOrDefault(entry => entry.DefId == defId);
+		}
+
 	    private void OnDestroy()
 	    {
 	        RemoveListeners();
