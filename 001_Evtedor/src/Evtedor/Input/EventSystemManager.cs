@@ -25,8 +25,8 @@ namespace Evtedor.Input
 
         private void Awake()
         {
-            var extendedInputModule = gameObject.GetComponent<EvtedorTouchInputModule>();
-            extendedInputModule = extendedInputModule ?? gameObject.AddComponent<EvtedorTouchInputModule>();
+            var extendedInputModule = gameObject.GetComponent<EvtedorStandaloneInputModule>();
+            extendedInputModule = extendedInputModule ?? gameObject.AddComponent<EvtedorStandaloneInputModule>();
             _inputModule = extendedInputModule;
 
             if (_eventSystem == null) {

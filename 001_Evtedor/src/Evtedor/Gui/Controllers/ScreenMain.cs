@@ -17,8 +17,6 @@ using Evtedor.Gui.Controllers.BattleReports;
 using Evtedor.Gui.Controllers.Clans.Headhunting;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Heroes.Select;
-using Evtedor.Gui.Controllers.Heroes.View;
-using Evtedor.Gui.Controllers.Heroes.View.SkillRestoreDialog;
 using Evtedor.Gui.Controllers.Inbox;
 using Evtedor.Gui.Controllers.PreviewScreens;
 using Evtedor.Models;

@@ -10,6 +10,7 @@ using lanvetor;
 using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.gameData;
 using Elravan.Locale;
+using Evtedor.Models;
 
 namespace Evtedor.Gui.Controllers.Heroes.Select
 {

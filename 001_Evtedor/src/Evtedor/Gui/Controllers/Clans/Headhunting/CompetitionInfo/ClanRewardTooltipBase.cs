@@ -88,7 +88,7 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 					var abilityElement = _abilityItemPrefab.gameObject.InstantiateInParent<WorkshopAbilitiesCardElement>(_secondRewardRow, false);
 					var abilityData = Logic.Defs.heroAbilityCards[ability.defId];
 					abilityElement.SetCommonEnvironment(Logic);
-					abilityElement.Init(new Data.WorkshopAbilitiesCardData(ability.defId, ability.level, ability.count, abilityData.abilityType, Logic, false, false, false));
+					abilityElement.Init(new Evtedor.Data.WorkshopAbilitiesCardData(ability.defId, ability.level, ability.count, abilityData.abilityType, Logic, false, false, false));
 					itemCount++;
 				}
 			}
