@@ -89,11 +89,6 @@ namespace haxe.lang
 		public virtual void __hx_getFields(Array<string> baseArr)
 		{
 		}
-
-		public override string ToString()
-		{
-			return Runtime.toString(this);
-		}
 	}
 
 	/// <summary>Anonymous object: its fields are kept by hash, the names live in FieldLookup.</summary>
@@ -385,11 +380,6 @@ namespace haxe.lang
 		public virtual string toString()
 		{
 			return getTag();
-		}
-
-		public override string ToString()
-		{
-			return toString();
 		}
 
 		public static string paramsToString(string tag, object[] @params)
