@@ -1,51 +1,99 @@
-// Replaces the Haxe runtime's Array (haxe.root): the untyped Array and the typed Array<T>, which
-// derives from it so that values pass between the two forms.
+// Replaces the Haxe runtime's Array (haxe.root). The generated code writes both the untyped Array
+// and the typed Array<T>, makes untyped ones with "new Array(...)" and casts values to
+// Array<object>. In Haxe these are one type, so Array is the interface of every Array<T> and
+// "new Array(...)" makes an Array<object> (its COM class, which only the compiler uses here).
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.InteropServices;
 using haxe.lang;
 
 namespace haxe.root
 {
-	public class Array : HxObject, IEnumerable
+	[ComImport, Guid("7C0D5A3E-2B61-4F0A-9E1D-3A8B6C4D2E10"), CoClass(typeof(Array<object>))]
+	public interface Array : IEnumerable
 	{
-		public object[] __a;
-		public int length;
+		object[] __a { get; }
+		int length { get; }
+		object this[int index] { get; set; }
+		object __get(int index);
+		object __unsafe_get(int index);
+		object __set(int index, object value);
+		int push(object x);
+		object pop();
+		object shift();
+		void unshift(object x);
+		void insert(int pos, object x);
+		bool remove(object x);
+		int indexOf(object x, object fromIndex);
+		string join(string sep);
+		Array concat(Array a);
+		Array copy();
+		Array slice(int pos, object end);
+		Array splice(int pos, int len);
+		void sort(Function f);
+		Array filter(Function f);
+		Array map(Function f);
+		object iterator();
+		string toString();
+	}
 
-		public Array(params object[] native)
+	public class Array<T> : HxObject, Array
+	{
+		private object[] _a;
+
+		public Array(params T[] native)
 		{
-			__a = new object[System.Math.Max(native.Length, 4)];
-			System.Array.Copy(native, __a, native.Length);
+			_a = new object[System.Math.Max(native.Length, 4)];
+			System.Array.Copy(native, _a, native.Length);
 			length = native.Length;
 		}
 
-		public object this[int index]
+		public object[] __a
+		{
+			get { return _a; }
+		}
+
+		public int length { get; private set; }
+
+		public T this[int index]
 		{
 			get { return __get(index); }
 			set { __set(index, value); }
 		}
 
-		public object __get(int index)
+		object Array.this[int index]
 		{
-			return index >= 0 && index < length ? __a[index] : null;
+			get { return __get(index); }
+			set { __set(index, value); }
+		}
+
+		public T __get(int index)
+		{
+			return Runtime.genericCast<T>(index >= 0 && index < length ? _a[index] : null);
+		}
+
+		object Array.__get(int index)
+		{
+			return __get(index);
 		}
 
 		public object __unsafe_get(int index)
 		{
-			return __a[index];
+			return _a[index];
 		}
 
 		public object __set(int index, object value)
 		{
-			if (index >= __a.Length)
+			if (index >= _a.Length)
 			{
-				System.Array.Resize(ref __a, System.Math.Max(index + 1, __a.Length * 2));
+				System.Array.Resize(ref _a, System.Math.Max(index + 1, _a.Length * 2));
 			}
 			if (index >= length)
 			{
 				length = index + 1;
 			}
-			return __a[index] = value;
+			return _a[index] = value;
 		}
 
 		public int push(object x)
@@ -60,8 +108,8 @@ namespace haxe.root
 			{
 				return null;
 			}
-			object x = __a[--length];
-			__a[length] = null;
+			object x = _a[--length];
+			_a[length] = null;
 			return x;
 		}
 
@@ -79,8 +127,8 @@ namespace haxe.root
 		{
 			pos = pos < 0 ? System.Math.Max(length + pos + 1, 0) : System.Math.Min(pos, length);
 			push(null);
-			System.Array.Copy(__a, pos, __a, pos + 1, length - pos - 1);
-			__a[pos] = x;
+			System.Array.Copy(_a, pos, _a, pos + 1, length - pos - 1);
+			_a[pos] = x;
 		}
 
 		public bool remove(object x)
@@ -100,7 +148,7 @@ namespace haxe.root
 			int i = fromIndex is Null<int> n ? (n.hasValue ? n.@value : 0) : fromIndex == null ? 0 : Runtime.toInt(fromIndex);
 			for (i = i < 0 ? System.Math.Max(length + i, 0) : i; i < length; i++)
 			{
-				if (Runtime.eq(__a[i], x))
+				if (Runtime.eq(_a[i], x))
 				{
 					return i;
 				}
@@ -115,7 +163,7 @@ namespace haxe.root
 
 		public Array concat(Array a)
 		{
-			return new Array<object>(Items().Concat(a.Items()).ToArray());
+			return new Array<object>(Items().Concat(a.Cast<object>()).ToArray());
 		}
 
 		public Array copy()
@@ -136,8 +184,8 @@ namespace haxe.root
 			pos = pos < 0 ? System.Math.Max(length + pos, 0) : System.Math.Min(pos, length);
 			len = System.Math.Max(System.Math.Min(len, length - pos), 0);
 			Array removed = new Array<object>(Items().Skip(pos).Take(len).ToArray());
-			System.Array.Copy(__a, pos + len, __a, pos, length - pos - len);
-			System.Array.Clear(__a, length - len, len);
+			System.Array.Copy(_a, pos + len, _a, pos, length - pos - len);
+			System.Array.Clear(_a, length - len, len);
 			length -= len;
 			return removed;
 		}
@@ -146,7 +194,7 @@ namespace haxe.root
 		public void sort(Function f)
 		{
 			object[] sorted = Items().OrderBy(x => x, Comparer<object>.Create((a, b) => Runtime.toInt(f.__hx_invoke2_o(0, a, 0, b)))).ToArray();
-			System.Array.Copy(sorted, __a, length);
+			System.Array.Copy(sorted, _a, length);
 		}
 
 		public Array filter(Function f)
@@ -169,36 +217,14 @@ namespace haxe.root
 			return "[" + join(",") + "]";
 		}
 
-		internal IEnumerable<object> Items()
+		private IEnumerable<object> Items()
 		{
-			return __a.Take(length);
+			return _a.Take(length);
 		}
 
 		public IEnumerator GetEnumerator()
 		{
 			return Items().ToList().GetEnumerator();
-		}
-	}
-
-	public class Array<T> : Array
-	{
-		public Array() : base()
-		{
-		}
-
-		public Array(T[] native) : base(native.Cast<object>().ToArray())
-		{
-		}
-
-		public new T this[int index]
-		{
-			get { return __get(index); }
-			set { __set(index, value); }
-		}
-
-		public new T __get(int index)
-		{
-			return Runtime.genericCast<T>(base.__get(index));
 		}
 
 		/// <summary>Haxe lets an untyped array (Reflect.fields, parsed data) be read as a typed one.</summary>

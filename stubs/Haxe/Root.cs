@@ -60,7 +60,7 @@ namespace haxe.root
 
 		public static object callMethod(object o, object func, Array args)
 		{
-			return ((Function) func).__hx_invokeDynamic(args.Items().ToArray());
+			return ((Function) func).__hx_invokeDynamic(args.Cast<object>().ToArray());
 		}
 	}
 
@@ -274,7 +274,7 @@ namespace haxe.root
 			/// <summary>The field names in ordinal order, so every visit follows the same order.</summary>
 			public static Array<object> orderedKeys(object o)
 			{
-				return new Array<object>(Reflect.fields(o).Items().OrderBy(k => (string) k, StringComparer.Ordinal).ToArray());
+				return new Array<object>(Reflect.fields(o).Cast<object>().OrderBy(k => (string) k, StringComparer.Ordinal).ToArray());
 			}
 
 			public static object make(string key, object value)

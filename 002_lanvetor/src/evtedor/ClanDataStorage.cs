@@ -1,5 +1,4 @@
 using haxe.lang;
-using haxe.@extern;
 using haxe.root;
 
 namespace evtedor {
@@ -48,7 +47,7 @@ namespace evtedor {
 		/// Records only the new value and the path; oldValue is not kept. Changes are appended in
 		/// call order, so repeated sets on one path stay as separate entries.
 		/// </summary>
-		public override   void addSetChange(global::haxe.root.Array<object> path, object newValue, object oldValue){
+		public override   void addSetChange(global::haxe.root.Array path, object newValue, object oldValue){
 			global::haxe.root.Array<object> changes = ((global::haxe.root.Array<object>) (this.changes) );
 			changes.push(new global::haxe.lang.DynamicObject(new int[]{834174833, 1246881189}, new object[]{newValue, path}, new int[]{}, new double[]{}));
 		}
@@ -58,7 +57,7 @@ namespace evtedor {
 		/// A delete entry carries only the path, with no value field, which tells it apart from a
 		/// set entry.
 		/// </summary>
-		public override   void addDeleteChange(global::haxe.root.Array<object> path, object oldValue){
+		public override   void addDeleteChange(global::haxe.root.Array path, object oldValue){
 			global::haxe.root.Array<object> changes = ((global::haxe.root.Array<object>) (this.changes) );
 			changes.push(new global::haxe.lang.DynamicObject(new int[]{1246881189}, new object[]{path}, new int[]{}, new double[]{}));
 		}
