@@ -9,12 +9,12 @@ namespace evtedor.battle {
 		}
 		
 		
-		public ProcessResult(int time, bool victory, double damageDealt, int remainingEnergy, global::haxe.ds.StringMap<global::evtedor.battle.actions.Action> actions, global::haxe.root.Array<object> squads, bool killSquadsOnLose, global::evtedor.battle.ObjectCollection objects, global::haxe.ds.StringMap<global::evtedor.battle.entities.Unit> defenderHeroes) {
+		public ProcessResult(int time, bool victory, double damageDealt, int remainingEnergy, global::haxe.ds.StringMap actions, global::haxe.root.Array<object> squads, bool killSquadsOnLose, global::evtedor.battle.ObjectCollection objects, global::haxe.ds.StringMap defenderHeroes) {
 			global::evtedor.battle.ProcessResult.__hx_ctor_evtedor_battle_ProcessResult(this, time, victory, damageDealt, remainingEnergy, actions, squads, killSquadsOnLose, objects, defenderHeroes);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_ProcessResult(global::evtedor.battle.ProcessResult __hx_this, int time, bool victory, double damageDealt, int remainingEnergy, global::haxe.ds.StringMap<global::evtedor.battle.actions.Action> actions, global::haxe.root.Array<object> squads, bool killSquadsOnLose, global::evtedor.battle.ObjectCollection objects, global::haxe.ds.StringMap<global::evtedor.battle.entities.Unit> defenderHeroes) {
+		protected static void __hx_ctor_evtedor_battle_ProcessResult(global::evtedor.battle.ProcessResult __hx_this, int time, bool victory, double damageDealt, int remainingEnergy, global::haxe.ds.StringMap actions, global::haxe.root.Array<object> squads, bool killSquadsOnLose, global::evtedor.battle.ObjectCollection objects, global::haxe.ds.StringMap defenderHeroes) {
 			__hx_this.end = time;
 			__hx_this.victory = victory;
 			__hx_this.damageDealt = damageDealt;
@@ -26,7 +26,7 @@ namespace evtedor.battle {
 		}
 		
 		
-		public virtual void setupActionCastCount(global::haxe.ds.StringMap<global::evtedor.battle.actions.Action> actions) {
+		public virtual void setupActionCastCount(global::haxe.ds.StringMap actions) {
 			global::haxe.ds.StringMap<int> o = new global::haxe.ds.StringMap<int>();
 			object key = actions.keys();
 			while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(key, "hasNext", 407283053, default(object[])))) {
@@ -59,7 +59,7 @@ namespace evtedor.battle {
 					sr.deployed = ( s.deployed && ( s.deployedDone == s.totalCount ) );
 					sr.replayIconId = s.unitsDef.replayIconId;
 					sr.initialHeroHealth = s.initialHeroHealth;
-					sr.initialUnitHealths = s.initialUnitHealths;
+					sr.initialUnitHealths = ((global::haxe.root.Array<object>) (s.initialUnitHealths));
 					// A lost battle with killSquadsOnLose wipes deployed squads: hero health 0 and
 					// one zero entry per initial unit, all units counted as lost.
 					if (( ( ( !(victory) && killSquadsOnLose ) && sr.deployed ) )) {
@@ -153,7 +153,7 @@ namespace evtedor.battle {
 		/// Stored for every defender hero, damaged or not, on the same 0..10000 scale as building
 		/// damage; a stats health of 0 would divide by zero.
 		/// </summary>
-		public virtual void setupDefenderHeroDamage(global::haxe.ds.StringMap<global::evtedor.battle.entities.Unit> defenderHeroes) {
+		public virtual void setupDefenderHeroDamage(global::haxe.ds.StringMap defenderHeroes) {
 			this.defenderHeroHealth = new global::haxe.ds.StringMap<int>();
 			object key = defenderHeroes.keys();
 			while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(key, "hasNext", 407283053, default(object[])))) {

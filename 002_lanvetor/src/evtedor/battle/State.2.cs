@@ -129,7 +129,7 @@ namespace evtedor.battle{
 			// The result records time, victory, damage, energy, actions, squads, the lose-kill
 			// flag, objects and defender heroes as they stand when this runs. Anything that
 			// changes after this point is not in the result.
-			this._gthis.result = new ProcessResult(this._gthis.time, this.victory, this.damageDealt, this._gthis.getEnergy(), this._gthis.actions, this._gthis.squads, this._gthis.killSquadsOnLose, this._gthis.objects, this._gthis.defenderHeroes);
+			this._gthis.result = new ProcessResult(this._gthis.time, this.victory, this.damageDealt, this._gthis.getEnergy(), this._gthis.actions, ((global::haxe.root.Array<object>) (this._gthis.squads)), this._gthis.killSquadsOnLose, this._gthis.objects, this._gthis.defenderHeroes);
 			// BattleEnd is raised only after result is set, so a handler can read the finished
 			// result.
 			if ((this._gthis.eventHandler != null)) {
