@@ -75,6 +75,11 @@ namespace haxe.ds
 		{
 			return new _IntMap.IntMapKeyIterator(this);
 		}
+
+		public object iterator()
+		{
+			return new _IntMap.IntMapValueIterator(this);
+		}
 	}
 
 	public class IntMap<T> : IntMap
