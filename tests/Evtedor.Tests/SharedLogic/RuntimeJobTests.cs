@@ -1,5 +1,6 @@
 using evtedor.battle;
 using evtedor.core;
+using evtedor.modules;
 using haxe;
 using haxe.ds;
 using haxe.lang;
@@ -12,6 +13,25 @@ namespace Evtedor.Tests
 	/// <summary>The shared logic's jobs that rest on the Haxe runtime replacement.</summary>
 	public class RuntimeJobTests
 	{
+		/// <summary>A mission is drawn as MissionsModule draws it: RandomModule keeps its seed in the
+		/// player's state and the weights come from the definitions through the module's closure.</summary>
+		[Fact]
+		public void RandomModuleDrawsByWeightAndStoresItsSeed()
+		{
+			TransactionManager transaction = new TransactionManager();
+			DataStorage storage = new DataStorage(transaction);
+			storage.setData(Json.parse("{\"self\":{\"randomSeed\":0}}"));
+			RandomModule random = new RandomModule(storage);
+			object defs = Json.parse("{\"m1\":{\"weight\":2},\"m2\":{\"weight\":3}}");
+			Array ids = new Array(new object[] { "m1", "m2" });
+
+			// Seed 0 draws 49297/233280 (target 1 of 5) and then 165494/233280 (target 3 of 5).
+			Assert.Equal("m1", random.weightedRandom(ids, new MissionsModule_selectRandomMission_91__Fun(defs)));
+			Assert.Equal("m2", random.weightedRandom(ids, new MissionsModule_selectRandomMission_91__Fun(defs)));
+			Assert.Equal(165494.0, Runtime.toDouble(Reflect.field(Reflect.field(storage.data, "self"), "randomSeed")));
+			Assert.Equal(2, transaction.commit().length);
+		}
+
 		/// <summary>A battle's start state as the server writes it and the client reads it back.</summary>
 		private static InitState MakeInitState()
 		{
