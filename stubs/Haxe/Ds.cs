@@ -19,7 +19,7 @@ namespace haxe
 
 namespace haxe.ds
 {
-	/// <summary>Map keyed by K; keys are visited in insertion order.</summary>
+	/// <summary>Map keyed by K, reached typed by the generated code and untyped through IMap.</summary>
 	public abstract class HxMap<K> : HxObject, IMap
 	{
 		internal readonly Dictionary<K, object> _map = new Dictionary<K, object>();
