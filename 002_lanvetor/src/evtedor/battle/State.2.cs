@@ -129,7 +129,7 @@ namespace evtedor.battle{
 			// The result records time, victory, damage, energy, actions, squads, the lose-kill
 			// flag, objects and defender heroes as they stand when this runs. Anything that
 			// changes after this point is not in the result.
-			this._gthis.result = new ProcessResult(this._gthis.time, this.victory, this.damageDealt, this._gthis.getEnergy(), this._gthis.actions, ((global::haxe.root.Array<object>) (this._gthis.squads)), this._gthis.killSquadsOnLose, this._gthis.objects, this._gthis.defenderHeroes);
+			this._gthis.result = new ProcessResult(this._gthis.time, this.victory, this.damageDealt, this._gthis.getEnergy(), this._gthis.actions, this._gthis.squads, this._gthis.killSquadsOnLose, this._gthis.objects, this._gthis.defenderHeroes);
 			// BattleEnd is raised only after result is set, so a handler can read the finished
 			// result.
 			if ((this._gthis.eventHandler != null)) {
@@ -801,6 +801,20 @@ namespace evtedor.battle{
 			__hx_this.shotDelay = 0;
 			__hx_this.damage = 0;
 			__hx_this.health = 0;
+		}
+		
+		
+		/// <summary>
+		/// Adds another boost into this one, field by field, as boosts from several sources add up.
+		/// </summary>
+		public virtual void merge(global::evtedor.battle.MapObjectStatsBoost other) {
+			this.health += other.health;
+			this.damage += other.damage;
+			this.shotDelay += other.shotDelay;
+			this.period += other.period;
+			this.burstReload += other.burstReload;
+			this.duration += other.duration;
+			this.energyGainPenalty += other.energyGainPenalty;
 		}
 		
 		

@@ -158,7 +158,7 @@ namespace evtedor.battle.entities
 				case 1:
 				{
 					// Freeze effect
-					return new evtedor.battle.effects.TemporaryEffectContainerInstance(new Array(new object[]{new evtedor.battle.effects.UnitFxTemporaryEffectInstance(this.id, EffectState.Freeze, State.instance.eventHandler), new evtedor.battle.effects.StunEffectInstance(this.stun)}));
+					return new evtedor.battle.effects.TemporaryEffectContainerInstance(new Array<object>(new object[]{new evtedor.battle.effects.UnitFxTemporaryEffectInstance(this.id, EffectState.Freeze, State.instance.eventHandler), new evtedor.battle.effects.StunEffectInstance(this.stun)}));
 				}
 
 				case 2:
@@ -170,7 +170,7 @@ namespace evtedor.battle.entities
 				case 3:
 				{
 					// Shock effect
-					return new evtedor.battle.effects.TemporaryEffectContainerInstance(new Array(new object[]{new evtedor.battle.effects.UnitFxTemporaryEffectInstance(this.id, EffectState.Shock, State.instance.eventHandler), new evtedor.battle.effects.StunEffectInstance(this.stun)}));
+					return new evtedor.battle.effects.TemporaryEffectContainerInstance(new Array<object>(new object[]{new evtedor.battle.effects.UnitFxTemporaryEffectInstance(this.id, EffectState.Shock, State.instance.eventHandler), new evtedor.battle.effects.StunEffectInstance(this.stun)}));
 				}
 
 				default:
@@ -4334,7 +4334,7 @@ namespace evtedor.battle.entities
 
 		public evtedor.battle.entities.Entity target;
 
-		public evtedor.battle.entities.Flare targetFlare;
+		public evtedor.battle.Flare targetFlare;
 
 		public bool forceTarget;
 

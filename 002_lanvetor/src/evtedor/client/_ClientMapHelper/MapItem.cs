@@ -35,6 +35,7 @@ namespace evtedor.client._ClientMapHelper {
 		public int maxX;
 		
 		public int maxY;
+		public int posX { get { return ( this.minX + this.maxX ) / 2; } }  public int posY { get { return ( this.minY + this.maxY ) / 2; } }
 		
 		/// <summary>
 		/// Squared distance from a point (battle units) to the square; 0 inside it.
