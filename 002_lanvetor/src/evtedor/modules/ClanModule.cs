@@ -41,7 +41,7 @@ namespace evtedor.modules {
         public virtual global::evtedor.modules.player.LevelProvider getLevelProvider() {
             unchecked {
                 if (this.levelProvider == null) {
-                    global::evtedor.modules.player.DefBasedLevelProvider _this = new global::evtedor.modules.player.DefBasedLevelProvider(((global::haxe.root.Array) (this.context.defs._get(new global::haxe.root.Array(new object[]{"clanLevels"}))) ));
+                    global::evtedor.modules.player.DefBasedLevelProvider _this = new global::evtedor.modules.player.DefBasedLevelProvider(((global::haxe.root.Array<object>) (this.context.defs._get(new global::haxe.root.Array(new object[]{"clanLevels"}))) ));
                     this.levelProvider = _this;
                 }
                 

@@ -156,7 +156,7 @@ namespace evtedor.modules.battleresult {
 			{
 				int maxLoosings = this.getMaxLoosings();
 				int loosingCount = (int) ( this.getLoosingCount(time) + 1 );
-				global::haxe.Log.trace.__hx_invoke2_o(((double) (0) ), ((object) ((((object) ((((object) ((((object) ("Current loosing count = ") ) + global::haxe.lang.Runtime.toString(((object) (loosingCount) )))) ) + ((object) (" | Max loosing count = ") ))) ) + global::haxe.lang.Runtime.toString(((object) (maxLoosings) ))) ) ), ((double) (0) ), new global::haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{((string) (@"isPlayerHadEnough") ), ((string) (@"evtedor.modules.battleresult.ApplyBattleResultModule") ), ((string) (@"ApplyBattleResultModule.hx") )}, new int[]{1981972957}, new double[]{((double) (72) )}));
+				global::haxe.Log.trace.__hx_invoke2_o(((double) (0) ), ((object) ((((object) ((((object) ((((object) ("Current loosing count = ") ) + global::haxe.lang.Runtime.toString(((object) (loosingCount) )))) ) + " | Max loosing count = ")) ) + global::haxe.lang.Runtime.toString(((object) (maxLoosings) ))) ) ), ((double) (0) ), new global::haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{((string) (@"isPlayerHadEnough") ), ((string) (@"evtedor.modules.battleresult.ApplyBattleResultModule") ), ((string) (@"ApplyBattleResultModule.hx") )}, new int[]{1981972957}, new double[]{((double) (72) )}));
 				return ( loosingCount > maxLoosings );
 			}
 		}
