@@ -1,5 +1,4 @@
 using haxe.lang;
-using haxe.@extern;
 using haxe.root;
 
 namespace evtedor {

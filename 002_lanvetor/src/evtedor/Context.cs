@@ -95,7 +95,7 @@ namespace evtedor {
 			#line 68 "src/evtedor/Context.hx"
 			this.defs.setData(defData);
 			#line 69 "src/evtedor/Context.hx"
-			this.serviceProcessor.setServices(serviceResults);
+			this.serviceProcessor.setServices(((global::haxe.root.Array<object>) (serviceResults)));
 			}
 		}
 		
@@ -119,7 +119,7 @@ namespace evtedor {
 		public void addServices(global::haxe.root.Array serviceResults) {
 			unchecked {
 			#line 81 "src/evtedor/Context.hx"
-			this.serviceProcessor.addServices(serviceResults);
+			this.serviceProcessor.addServices(((global::haxe.root.Array<object>) (serviceResults)));
 			}
 		}
 		

@@ -244,7 +244,7 @@ namespace evtedor.modules {
 					#line 129 "src/evtedor/modules/BlackMarketModule.hx"
 					// A whole call is priced at one tier multiplied by count. itemsSold rises by
 					// only one per call, whatever the count.
-					this.player.spendReputation(global::evtedor.ResourceTools.mul(reputationCost, count), reason, spendReal);
+					this.player.spendReputation(global::evtedor.ResourceTools.mul(reputationCost, count), ((global::evtedor.ResourceChangeReason) (reason) ), spendReal);
 					#line 131 "src/evtedor/modules/BlackMarketModule.hx"
 					object resourceCost = lotDefinition;
 					{
@@ -290,7 +290,7 @@ namespace evtedor.modules {
 							#line 170 "src/evtedor/modules/BlackMarketModule.hx"
 							object consumableReason = global::evtedor.ResourceChangeReason.BlackMarketBuying(id);
 							#line 172 "src/evtedor/modules/BlackMarketModule.hx"
-							this.consumables.addOneConsumable(global::haxe.lang.Runtime.toString(consumableId), count, consumableReason);
+							this.consumables.addOneConsumable(global::haxe.lang.Runtime.toString(consumableId), count, ((global::evtedor.ResourceChangeReason) (consumableReason) ));
 							#line 172 "src/evtedor/modules/BlackMarketModule.hx"
 							break;
 						}

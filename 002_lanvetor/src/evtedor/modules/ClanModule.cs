@@ -41,7 +41,7 @@ namespace evtedor.modules {
         public virtual global::evtedor.modules.player.LevelProvider getLevelProvider() {
             unchecked {
                 if (this.levelProvider == null) {
-                    global::evtedor.modules.player.DefBasedLevelProvider _this = new global::evtedor.modules.player.DefBasedLevelProvider(((global::haxe.root.Array) (this.context.defs._get(new global::haxe.root.Array(new object[]{"clanLevels"}))) ));
+                    global::evtedor.modules.player.DefBasedLevelProvider _this = new global::evtedor.modules.player.DefBasedLevelProvider(((global::haxe.root.Array<object>) (this.context.defs._get(new global::haxe.root.Array(new object[]{"clanLevels"}))) ));
                     this.levelProvider = _this;
                 }
                 
@@ -374,7 +374,7 @@ namespace evtedor.modules {
                 
                 this.context.modules.player.spendResources(recruit, ((object) (global::evtedor.ResourceChangeReason.ClanSquadRecruit(unitId)) ), ((object) (spendReal) ), default(object));
                 if ((oldSquadUnitsCost != null)) {
-                    this.context.modules.player.addResources(oldSquadUnitsCost, ((object) (global::evtedor.ResourceChangeReason.ClanSquadRecruit(unitId)) ));
+                    this.context.modules.player.addResources(oldSquadUnitsCost, global::evtedor.ResourceChangeReason.ClanSquadRecruit(unitId));
                 }
                 
                 global::haxe.root.Array path = new global::haxe.root.Array(new object[]{"self", "clanWarSquads", global::haxe.root.Std.@string(((object) (attackId) )), global::haxe.root.Std.@string(((object) (squadId) )), "units"});

@@ -874,9 +874,9 @@ namespace evtedor.modules {
 			}
 			
 			if (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(this.critter, "noLoss", 390916804, true))) {
-				object it = ev.result.squads.iterator();
+				object it = ev.result.squads.keys();
 				while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(it, "hasNext", 407283053, null))) {
-					global::evtedor.battle.SquadResult squad = ((global::evtedor.battle.SquadResult) (global::haxe.lang.Runtime.callField(it, "next", 1224901875, null)) );
+					global::evtedor.battle.SquadResult squad = ev.result.squads.@get(global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.callField(it, "next", 1224901875, null)));
 					if (squad.losses != null && squad.losses.units > 0) {
 						return global::evtedor.modules.ConditionResult.None;
 					}
@@ -897,9 +897,9 @@ namespace evtedor.modules {
 		/// True when a hero of any squad of the result died in the battle.
 		/// </summary>
 		public static bool heroLost(global::evtedor.battle.ProcessResult result) {
-			object it = result.squads.iterator();
+			object it = result.squads.keys();
 			while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(it, "hasNext", 407283053, null))) {
-				global::evtedor.battle.SquadResult squad = ((global::evtedor.battle.SquadResult) (global::haxe.lang.Runtime.callField(it, "next", 1224901875, null)) );
+				global::evtedor.battle.SquadResult squad = result.squads.@get(global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.callField(it, "next", 1224901875, null)));
 				if (squad.losses != null && squad.losses.hero != null) {
 					return true;
 				}

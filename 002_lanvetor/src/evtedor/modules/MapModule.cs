@@ -714,7 +714,7 @@ namespace evtedor.modules {
 				#line 211 "src/evtedor/modules/MapModule.hx"
 				// Only coords are written, and only after every check has passed, so a failed move
 				// leaves the map as it was.
-				mapStorage._set(new global::haxe.root.Array(new object[]{((object) ("items") ), ((object) (global::haxe.root.Std.@string(((object) (itemId) ))) ), ((object) ("coords") )}), ((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{120, 121}, new double[]{x, y})) ));
+				mapStorage._set(new global::haxe.root.Array<object>(new object[]{((object) ("items") ), ((object) (global::haxe.root.Std.@string(((object) (itemId) ))) ), ((object) ("coords") )}), ((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{120, 121}, new double[]{x, y})) ));
 			}
 			#line default
 		}
@@ -864,9 +864,9 @@ namespace evtedor.modules {
 				#line 251 "src/evtedor/modules/MapModule.hx"
 				// Both positions are written only after all checks pass, so the swap is all or
 				// nothing.
-				mapStorage._set(new global::haxe.root.Array(new object[]{((object) ("items") ), ((object) (global::haxe.root.Std.@string(((object) (itemId1) ))) ), ((object) ("coords") )}), ((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{120, 121}, new double[]{x1, y1})) ));
+				mapStorage._set(new global::haxe.root.Array<object>(new object[]{((object) ("items") ), ((object) (global::haxe.root.Std.@string(((object) (itemId1) ))) ), ((object) ("coords") )}), ((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{120, 121}, new double[]{x1, y1})) ));
 				#line 252 "src/evtedor/modules/MapModule.hx"
-				mapStorage._set(new global::haxe.root.Array(new object[]{((object) ("items") ), ((object) (global::haxe.root.Std.@string(((object) (itemId2) ))) ), ((object) ("coords") )}), ((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{120, 121}, new double[]{x2, y2})) ));
+				mapStorage._set(new global::haxe.root.Array<object>(new object[]{((object) ("items") ), ((object) (global::haxe.root.Std.@string(((object) (itemId2) ))) ), ((object) ("coords") )}), ((object) (new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{120, 121}, new double[]{x2, y2})) ));
 			}
 			#line default
 		}

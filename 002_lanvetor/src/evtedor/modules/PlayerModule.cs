@@ -320,9 +320,9 @@ namespace evtedor.modules
         }
 
 
-        public virtual void spendResources(object resources, global::evtedor.ResourceChangeReason reason, object spendReal, string clanwarId)
+        public virtual void spendResources(object resources, object reason, object spendReal, object clanwarId)
         {
-            object stat = this.createResourceChangeStat(reason);
+            object stat = this.createResourceChangeStat(((global::evtedor.ResourceChangeReason) (reason) ));
             // missingResources is null when everything is covered, so the purchase branch runs
             // only for a real shortfall.
             object missingResources = this.haveResources(resources);
@@ -357,7 +357,7 @@ namespace evtedor.modules
                         object gold = this.createResourceChangeStat(global::evtedor.ResourceChangeReason.PurchaseByGold(resName));
                         if (( clanwarId != null ))
                         {
-                            global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.setClanWarId(gold, clanwarId);
+                            global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.setClanWarId(gold, global::haxe.lang.Runtime.toString(clanwarId));
                         }
 
                         global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.spendResource(gold, "real", global::haxe.lang.Runtime.toInt(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(cost, "perResource", 444797643, true), resName)));
@@ -386,7 +386,7 @@ namespace evtedor.modules
             this.doRemoveResources(resources, stat, null);
             if (( clanwarId != null ))
             {
-                global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.setClanWarId(stat, clanwarId);
+                global::evtedor.modules.stats._ResourceChangeStat.ResourceChangeStat_Impl_.setClanWarId(stat, global::haxe.lang.Runtime.toString(clanwarId));
             }
 
             global::evtedor.core.TransactionManager this2 = this.context.modules.transaction;

@@ -156,7 +156,7 @@ namespace evtedor.modules.battleresult {
 			{
 				int maxLoosings = this.getMaxLoosings();
 				int loosingCount = (int) ( this.getLoosingCount(time) + 1 );
-				global::haxe.Log.trace.__hx_invoke2_o(((double) (0) ), ((object) ((((object) ((((object) ((((object) ("Current loosing count = ") ) + global::haxe.lang.Runtime.toString(((object) (loosingCount) )))) ) + ((object) (" | Max loosing count = ") ))) ) + global::haxe.lang.Runtime.toString(((object) (maxLoosings) ))) ) ), ((double) (0) ), new global::haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{((string) (@"isPlayerHadEnough") ), ((string) (@"evtedor.modules.battleresult.ApplyBattleResultModule") ), ((string) (@"ApplyBattleResultModule.hx") )}, new int[]{1981972957}, new double[]{((double) (72) )}));
+				global::haxe.Log.trace.__hx_invoke2_o(((double) (0) ), ((object) ((((object) ((((object) ((((object) ("Current loosing count = ") ) + global::haxe.lang.Runtime.toString(((object) (loosingCount) )))) ) + " | Max loosing count = ")) ) + global::haxe.lang.Runtime.toString(((object) (maxLoosings) ))) ) ), ((double) (0) ), new global::haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{((string) (@"isPlayerHadEnough") ), ((string) (@"evtedor.modules.battleresult.ApplyBattleResultModule") ), ((string) (@"ApplyBattleResultModule.hx") )}, new int[]{1981972957}, new double[]{((double) (72) )}));
 				return ( loosingCount > maxLoosings );
 			}
 		}
@@ -175,7 +175,7 @@ namespace evtedor.modules.battleresult {
 				double windowFirstElemTime = 0;
 				int count = 0;
 				bool cont = false;
-				global::haxe.root.Array<object> arr1 = this.battleReports.getReports();
+				global::haxe.root.Array<object> arr1 = ((global::haxe.root.Array<object>) (this.battleReports.getReports()));
 				int l = arr1.length;
 				while (( (l--) > 0 )) {
 					object item = arr1.__get(l);
@@ -250,7 +250,7 @@ namespace evtedor.modules.battleresult {
 				ApplyBattleResultModule it = this;
 				int maxHeroTombs = ((int) (global::haxe.lang.Runtime.toInt(this.defs._get(new global::haxe.root.Array<object>(new object[]{((string) (@"commonVariables") ), ((string) (@"maxHeroTombs") )})))) );
 				object selfData = null;
-				global::haxe.lang.DynamicObject storageData = this.storage.data;
+				global::haxe.lang.DynamicObject storageData = ((global::haxe.lang.DynamicObject) (this.storage.data));
 				object storageDataObject = ((object) (storageData) );
 				if (( storageDataObject != null )) {
 					selfData = global::haxe.lang.Runtime.getField(storageDataObject, @"self", 1280347020, true);
@@ -270,7 +270,7 @@ namespace evtedor.modules.battleresult {
 				
 				int heroTombsGenerated = ( (( generatedValue != null )) ? (global::haxe.lang.Runtime.toInt(generatedValue)) : (((int) (0) )) );
 				object resetSelfData = null;
-				global::haxe.lang.DynamicObject resetStorageData = this.storage.data;
+				global::haxe.lang.DynamicObject resetStorageData = ((global::haxe.lang.DynamicObject) (this.storage.data));
 				object resetStorageDataObject = ((object) (resetStorageData) );
 				if (( resetStorageDataObject != null )) {
 					resetSelfData = global::haxe.lang.Runtime.getField(resetStorageDataObject, @"self", 1280347020, true);
@@ -292,7 +292,7 @@ namespace evtedor.modules.battleresult {
 				// since a missing reset time counts as 0.
 				if (( time >= ( (( resetTimeValue != null )) ? (global::haxe.lang.Runtime.toDouble(resetTimeValue)) : (((double) (0) )) ) )) {
 					object tzSelfData = null;
-					global::haxe.lang.DynamicObject tzStorageData = this.storage.data;
+					global::haxe.lang.DynamicObject tzStorageData = ((global::haxe.lang.DynamicObject) (this.storage.data));
 					object tzStorageDataObject = ((object) (tzStorageData) );
 					if (( tzStorageDataObject != null )) {
 						tzSelfData = global::haxe.lang.Runtime.getField(tzStorageDataObject, @"self", 1280347020, true);
@@ -325,7 +325,7 @@ namespace evtedor.modules.battleresult {
 				
 				global::haxe.root.Array<object> generatedTombArray = new global::haxe.root.Array<object>(new object[]{});
 				object mapData = null;
-				global::haxe.lang.DynamicObject mapStorageData = this.storage.data;
+				global::haxe.lang.DynamicObject mapStorageData = ((global::haxe.lang.DynamicObject) (this.storage.data));
 				object mapStorageDataObject = ((object) (mapStorageData) );
 				if (( mapStorageDataObject != null )) {
 					mapData = global::haxe.lang.Runtime.getField(mapStorageDataObject, @"map", 5442204, true);

@@ -231,7 +231,7 @@ namespace evtedor.modules.heroes {
             }
 
             var dropControl = new global::evtedor.modules.heroskills.sessiondrop.ItemSkillDropControl(context.storage,
-                ((global::haxe.root.Array) (filteredWeights)), ((int) (heroId)));
+                ((global::haxe.root.Array<object>) (filteredWeights)), ((int) (heroId)));
             // Skills already dropped for this hero are removed after the restriction filters have
             // run.
             filteredWeights = ((global::haxe.root.Array) (dropControl.availableWithoutDropped()));

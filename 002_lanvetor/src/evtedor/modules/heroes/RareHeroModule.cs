@@ -174,7 +174,7 @@ namespace evtedor.modules.heroes {
 				skillsTable = skillsTable.filter(new global::haxe.lang.Closure(((global::evtedor.modules.heroskills.restrictions.RareskillRestriction) (f)), "resolved", 212892664));
 			}
 
-			global::evtedor.modules.heroskills.sessiondrop.RareSkillDropControl heroSkillDropControl = new global::evtedor.modules.heroskills.sessiondrop.RareSkillDropControl(this.context.storage, skillsTable, heroId);
+			global::evtedor.modules.heroskills.sessiondrop.RareSkillDropControl heroSkillDropControl = new global::evtedor.modules.heroskills.sessiondrop.RareSkillDropControl(this.context.storage, ((global::haxe.root.Array<object>) (skillsTable)), heroId);
 			global::haxe.root.Array availableSkills = heroSkillDropControl.availableWithoutDropped();
 			global::evtedor.modules.heroes._RareHeroModule.RareSkillsRandom skillsRandom = new global::evtedor.modules.heroes._RareHeroModule.RareSkillsRandom(this.context.storage, heroId);
 			global::evtedor.modules.heroes.RareHeroModule_getRandomRareSkill_134__Fun weightOf = global::evtedor.modules.heroes.RareHeroModule_getRandomRareSkill_134__Fun.__hx_current ?? (global::evtedor.modules.heroes.RareHeroModule_getRandomRareSkill_134__Fun.__hx_current = new global::evtedor.modules.heroes.RareHeroModule_getRandomRareSkill_134__Fun());

@@ -159,7 +159,7 @@ namespace evtedor.modules.offerGenerators {
 		/// offer unchanged.
 		/// </summary>
 		public virtual void generateOneHeroOffer(global::haxe.root.Array<object> allBuffingHeroes, object tier, string paymentStatus, double time, double duration) {
-			global::haxe.root.Array<object> buffingHeroes = this.chooseHeroForOffer(allBuffingHeroes);
+			global::haxe.root.Array<object> buffingHeroes = ((global::haxe.root.Array<object>) (this.chooseHeroForOffer(allBuffingHeroes)));
 			object offer = this.tryCreateOfferForHeroes(buffingHeroes, false, tier, "local1", paymentStatus, time, duration);
 			if ((offer == null)) {
 				return;

@@ -115,7 +115,7 @@ namespace evtedor.modules.offerGenerators {
 			if ((consumablesReward != default(object))) {
 				global::haxe.lang.Runtime.setField(inventoryReward, "heroBoostConsumables", 758636583, new global::haxe.root.Array<object>(new object[]{consumablesReward}));
 			}
-			global::haxe.root.Array<object> chestRewards = this.createChestReward(((int)((budget * ((1.0 - medalCoefficient))))));
+			global::haxe.root.Array<object> chestRewards = ((global::haxe.root.Array<object>) (this.createChestReward(((int)((budget * ((1.0 - medalCoefficient))))))));
 			if ((chestRewards != default(global::haxe.root.Array<object>))) {
 				global::haxe.lang.Runtime.setField(inventoryReward, "chests", 974865042, chestRewards);
 			}

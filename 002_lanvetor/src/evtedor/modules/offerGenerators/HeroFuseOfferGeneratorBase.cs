@@ -82,7 +82,7 @@ namespace evtedor.modules.offerGenerators {
 			object reward = new global::haxe.lang.DynamicObject(new int[]{758636583}, new object[]{packList}, new int[0], new double[]{});
 			// Consumables sit in the same list as the materials, while chests go in a separate
 			// field.
-			global::haxe.root.Array<object> chests = this.createChestReward(( budget - coefficientBudget ));
+			global::haxe.root.Array<object> chests = ((global::haxe.root.Array<object>) (this.createChestReward(( budget - coefficientBudget ))));
 			if ((chests != default(global::haxe.root.Array<object>))) {
 				global::haxe.lang.Runtime.setField(reward, "chests", 974865042, chests);
 			}

@@ -31,7 +31,7 @@ namespace evtedor.modules.player
 		protected static void __hx_ctor_evtedor_modules_player_PlayerLevelProvider(global::evtedor.modules.player.PlayerLevelProvider __hx_this, global::evtedor.core.DataStorage storage, global::haxe.root.Array levels)
 		{
 			__hx_this.storage = storage;
-			global::evtedor.modules.player.DefBasedLevelProvider.__hx_ctor_evtedor_modules_player_DefBasedLevelProvider(__hx_this, levels);
+			global::evtedor.modules.player.DefBasedLevelProvider.__hx_ctor_evtedor_modules_player_DefBasedLevelProvider(__hx_this, ((global::haxe.root.Array<object>) (levels)));
 		}
 		#line default
 		public virtual int getCurrentLevel()

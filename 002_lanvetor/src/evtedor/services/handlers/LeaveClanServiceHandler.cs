@@ -96,7 +96,7 @@ namespace evtedor.services.handlers
                 int heroExtra = _gthis.context.modules.mapStorage.getMapItemsCount("heroPlace") - _gthis.context.modules.mapStorage.getMapItemLimit("heroPlace");
                 if (heroExtra > 0)
                 {
-                    removedHeroIds = _gthis.context.modules.heroes.moveRedundantHeroesToStorage(global::haxe.lang.Runtime.getField_f(data, "time", 1291635725, true), heroExtra);
+                    removedHeroIds = ((global::haxe.root.Array<object>) (_gthis.context.modules.heroes.moveRedundantHeroesToStorage(global::haxe.lang.Runtime.getField_f(data, "time", 1291635725, true), heroExtra)));
                 }
 
                 _gthis.context.modules.transaction.changes.push(global::evtedor.core.Change.ClientEvent(global::evtedor.client.ClientEvent.ClanRemoved(rejoinCooldown, removedHeroIds)));
