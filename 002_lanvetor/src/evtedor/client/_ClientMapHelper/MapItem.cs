@@ -1,7 +1,7 @@
 namespace evtedor.client._ClientMapHelper {
 	/// <summary>
 	/// A map item as the client's battle map helper holds it: its id and its square in battle
-	/// units (8 per map cell), and its centre.
+	/// units (8 per map cell).
 	/// </summary>
 	public class MapItem : global::haxe.lang.HxObject {
 		
@@ -21,8 +21,6 @@ namespace evtedor.client._ClientMapHelper {
 			__hx_this.minY = y * 8;
 			__hx_this.maxX = ( x + size ) * 8;
 			__hx_this.maxY = ( y + size ) * 8;
-			__hx_this.posX = ( __hx_this.minX + __hx_this.maxX ) / 2;
-			__hx_this.posY = ( __hx_this.minY + __hx_this.maxY ) / 2;
 		}
 		
 		
@@ -37,10 +35,7 @@ namespace evtedor.client._ClientMapHelper {
 		public int maxX;
 		
 		public int maxY;
-		
-		public int posX;
-		
-		public int posY;
+		public int posX { get { return ( this.minX + this.maxX ) / 2; } }  public int posY { get { return ( this.minY + this.maxY ) / 2; } }
 		
 		/// <summary>
 		/// Squared distance from a point (battle units) to the square; 0 inside it.
