@@ -201,10 +201,10 @@ namespace evtedor.modules.heroes {
 		/// <summary>
 		/// The hero id of self.squads[squadId], or -1 when the squad has no hero.
 		/// </summary>
-		public virtual int getHeroOfSquad(string squadId) {
+		public virtual int getHeroOfSquad(int squadId) {
 			object self = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
 			object squads = ( self != null ) ? global::haxe.lang.Runtime.getField(self, "squads", 1492251769, true) : null;
-			object squad = ( squads != null ) ? global::haxe.root.Reflect.field(squads, squadId) : null;
+			object squad = ( squads != null ) ? global::haxe.root.Reflect.field(squads, global::haxe.root.Std.@string(squadId)) : null;
 			object heroId = ( squad != null ) ? global::haxe.lang.Runtime.getField(squad, "heroId", 138734197, true) : null;
 			return ( heroId != null ) ? global::haxe.lang.Runtime.toInt(heroId) : -1;
 		}
