@@ -9,12 +9,12 @@ namespace evtedor.battle {
 		}
 		
 		
-		public ProcessResult(int time, bool victory, double damageDealt, int remainingEnergy, global::haxe.ds.StringMap<global::evtedor.battle.actions.Action> actions, global::haxe.root.Array<object> squads, bool killSquadsOnLose, global::evtedor.battle.ObjectCollection objects, global::haxe.ds.StringMap<global::evtedor.battle.entities.Unit> defenderHeroes) {
+		public ProcessResult(int time, bool victory, double damageDealt, int remainingEnergy, global::haxe.ds.StringMap actions, global::haxe.root.Array squads, bool killSquadsOnLose, global::evtedor.battle.ObjectCollection objects, global::haxe.ds.StringMap defenderHeroes) {
 			global::evtedor.battle.ProcessResult.__hx_ctor_evtedor_battle_ProcessResult(this, time, victory, damageDealt, remainingEnergy, actions, squads, killSquadsOnLose, objects, defenderHeroes);
 		}
 		
 		
-		protected static void __hx_ctor_evtedor_battle_ProcessResult(global::evtedor.battle.ProcessResult __hx_this, int time, bool victory, double damageDealt, int remainingEnergy, global::haxe.ds.StringMap<global::evtedor.battle.actions.Action> actions, global::haxe.root.Array<object> squads, bool killSquadsOnLose, global::evtedor.battle.ObjectCollection objects, global::haxe.ds.StringMap<global::evtedor.battle.entities.Unit> defenderHeroes) {
+		protected static void __hx_ctor_evtedor_battle_ProcessResult(global::evtedor.battle.ProcessResult __hx_this, int time, bool victory, double damageDealt, int remainingEnergy, global::haxe.ds.StringMap actions, global::haxe.root.Array squads, bool killSquadsOnLose, global::evtedor.battle.ObjectCollection objects, global::haxe.ds.StringMap defenderHeroes) {
 			__hx_this.end = time;
 			__hx_this.victory = victory;
 			__hx_this.damageDealt = damageDealt;
@@ -26,8 +26,8 @@ namespace evtedor.battle {
 		}
 		
 		
-		public virtual void setupActionCastCount(global::haxe.ds.StringMap<global::evtedor.battle.actions.Action> actions) {
-			global::haxe.ds.StringMap<int> o = new global::haxe.ds.StringMap<int>();
+		public virtual void setupActionCastCount(global::haxe.ds.StringMap actions) {
+			global::haxe.ds.StringMap<global::haxe.ds.IntMap> o = new global::haxe.ds.StringMap<global::haxe.ds.IntMap>();
 			object key = actions.keys();
 			while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(key, "hasNext", 407283053, default(object[])))) {
 				string k = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.callField(key, "next", 1224901875, default(object[])));
@@ -42,7 +42,7 @@ namespace evtedor.battle {
 		/// Squads with a negative extId are skipped and appear nowhere in the result. A squad
 		/// counts as deployed only if every member finished deploying.
 		/// </summary>
-		public virtual void setupSquadResults(global::haxe.root.Array<object> battleSquads, bool victory, bool killSquadsOnLose) {
+		public virtual void setupSquadResults(global::haxe.root.Array battleSquads, bool victory, bool killSquadsOnLose) {
 			this.squads = new global::haxe.ds.IntMap<global::evtedor.battle.SquadResult>();
 			this.heroesTaken = 0;
 			{
@@ -153,7 +153,7 @@ namespace evtedor.battle {
 		/// Stored for every defender hero, damaged or not, on the same 0..10000 scale as building
 		/// damage; a stats health of 0 would divide by zero.
 		/// </summary>
-		public virtual void setupDefenderHeroDamage(global::haxe.ds.StringMap<global::evtedor.battle.entities.Unit> defenderHeroes) {
+		public virtual void setupDefenderHeroDamage(global::haxe.ds.StringMap defenderHeroes) {
 			this.defenderHeroHealth = new global::haxe.ds.StringMap<int>();
 			object key = defenderHeroes.keys();
 			while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(key, "hasNext", 407283053, default(object[])))) {
@@ -226,7 +226,7 @@ namespace evtedor.battle {
 			switch (hash) {
 				case 502415098:
 				{
-					this.actionCastCount = ((global::haxe.ds.StringMap<int>) (value) );
+					this.actionCastCount = ((global::haxe.ds.StringMap<global::haxe.ds.IntMap>) (value) );
 					return value;
 				}
 				
@@ -452,7 +452,7 @@ namespace evtedor.battle {
 				
 				case 410328297:
 				{
-					this.setupDefenderHeroDamage(((global::haxe.ds.StringMap<global::evtedor.battle.entities.Unit>) (dynargs[0]) ));
+					this.setupDefenderHeroDamage(((global::haxe.ds.StringMap) (dynargs[0]) ));
 					break;
 				}
 				
@@ -466,14 +466,14 @@ namespace evtedor.battle {
 				
 				case 2081849209:
 				{
-					this.setupSquadResults(((global::haxe.root.Array<object>) (dynargs[0]) ), global::haxe.lang.Runtime.toBool(dynargs[1]), global::haxe.lang.Runtime.toBool(dynargs[2]));
+					this.setupSquadResults(((global::haxe.root.Array) (dynargs[0]) ), global::haxe.lang.Runtime.toBool(dynargs[1]), global::haxe.lang.Runtime.toBool(dynargs[2]));
 					break;
 				}
 				
 				
 				case 1336306941:
 				{
-					this.setupActionCastCount(((global::haxe.ds.StringMap<global::evtedor.battle.actions.Action>) (dynargs[0]) ));
+					this.setupActionCastCount(((global::haxe.ds.StringMap) (dynargs[0]) ));
 					break;
 				}
 				
@@ -504,7 +504,7 @@ namespace evtedor.battle {
 		}
 		
 		
-		public global::haxe.ds.StringMap<int> actionCastCount;
+		public global::haxe.ds.StringMap<global::haxe.ds.IntMap> actionCastCount;
 		
 		public int remainingEnergy;
 		
