@@ -10,6 +10,9 @@ namespace lanvetor.evtedor.defData {
 			if (global::haxe.root.Reflect.hasField(value, "heroPart")) {
 				this._heroPart = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "heroPart", 1472908557, true));
 			}
+			if (global::haxe.root.Reflect.hasField(value, "consumable")) {
+				this._consumable = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "consumable", 1612784803, true));
+			}
 		}
 
 		public string chest { get { return this._get_chest(); } }
@@ -26,6 +29,14 @@ namespace lanvetor.evtedor.defData {
 
 		protected string _get_heroPart() {
 			return this._heroPart;
+		}
+
+		public string consumable { get { return this._get_consumable(); } }
+
+		protected string _consumable;
+
+		protected string _get_consumable() {
+			return this._consumable;
 		}
 	}
 }

@@ -8,6 +8,8 @@ namespace lanvetor.evtedor.defData {
 			this._buyCost = new global::lanvetor.DispatchingDictionary<string, int, int>(k => k, v => global::haxe.lang.Runtime.toInt(v), global::haxe.lang.Runtime.getField(value, "buyCost", 185780403, true));
 			this._duration = ((double) (global::haxe.lang.Runtime.getField_f(value, "duration", 344854356, true)) );
 			this._name = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "name", 1224700491, true));
+			this._desc = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "desc", 1114005073, true));
+			this._icon = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "icon", 1169352569, true));
 		}
 
 		public string type { get { return this._get_type(); } }
@@ -40,6 +42,22 @@ namespace lanvetor.evtedor.defData {
 
 		protected string _get_name() {
 			return this._name;
+		}
+
+		public string desc { get { return this._get_desc(); } }
+
+		protected string _desc;
+
+		protected string _get_desc() {
+			return this._desc;
+		}
+
+		public string icon { get { return this._get_icon(); } }
+
+		protected string _icon;
+
+		protected string _get_icon() {
+			return this._icon;
 		}
 	}
 }

@@ -33,6 +33,10 @@ namespace lanvetor.evtedor.defData {
 				for (int i = 0; i < group.length; i++) categories[i] = new ChestRewardCategory(group[i]);
 				return categories;
 			}, global::haxe.lang.Runtime.getField(value, "rewardCategories", 2097871659, true));
+			this._prefabId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "prefabId", 1744026495, true));
+			if (global::haxe.root.Reflect.hasField(value, "uiOrder")) {
+				this._uiOrder = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "uiOrder", 1159104922, true));
+			}
 		}
 
 		public string name { get { return this._get_name(); } }
@@ -121,6 +125,22 @@ namespace lanvetor.evtedor.defData {
 
 		protected global::System.Collections.Generic.Dictionary<string, ChestRewardCategory[]> _get_rewardCategories() {
 			return this._rewardCategories;
+		}
+
+		public string prefabId { get { return this._get_prefabId(); } }
+
+		protected string _prefabId;
+
+		protected string _get_prefabId() {
+			return this._prefabId;
+		}
+
+		public global::System.Nullable<int> uiOrder { get { return this._get_uiOrder(); } }
+
+		protected global::System.Nullable<int> _uiOrder;
+
+		protected global::System.Nullable<int> _get_uiOrder() {
+			return this._uiOrder;
 		}
 	}
 }

@@ -1,12 +1,13 @@
 namespace lanvetor.evtedor.defData {
 	/// <summary>
-	/// The npc base of a chain cell; playerName is the shown owner name, when set.
+	/// The npc base of a chain cell: the map it is built from and, when set, the shown owner name.
 	/// </summary>
 	public class NpcChainCell_npc {
 		public NpcChainCell_npc(object value) {
 			if (global::haxe.root.Reflect.hasField(value, "playerName")) {
 				this._playerName = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "playerName", 734088780, true));
 			}
+			this._mapId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "mapId", 52439447, true));
 		}
 
 		public string playerName { get { return this._get_playerName(); } }
@@ -15,6 +16,14 @@ namespace lanvetor.evtedor.defData {
 
 		protected string _get_playerName() {
 			return this._playerName;
+		}
+
+		public string mapId { get { return this._get_mapId(); } }
+
+		protected string _mapId;
+
+		protected string _get_mapId() {
+			return this._mapId;
 		}
 	}
 }

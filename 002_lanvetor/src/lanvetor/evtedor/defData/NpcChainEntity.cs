@@ -21,6 +21,10 @@ namespace lanvetor.evtedor.defData {
 			if (global::haxe.root.Reflect.hasField(value, "levels")) {
 				this._levels = new global::lanvetor.DispatchingDictionary<string, string, string>(k => k, v => global::haxe.lang.Runtime.toString(v), global::haxe.lang.Runtime.getField(value, "levels", 609205871, true));
 			}
+			this._iconUrl = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "iconUrl", 1444097398, true));
+			if (global::haxe.root.Reflect.hasField(value, "chainSetDesc")) {
+				this._chainSetDesc = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "chainSetDesc", 294077458, true));
+			}
 		}
 
 		public string name { get { return this._get_name(); } }
@@ -85,6 +89,22 @@ namespace lanvetor.evtedor.defData {
 
 		protected global::System.Collections.Generic.Dictionary<string, string> _get_levels() {
 			return this._levels;
+		}
+
+		public string iconUrl { get { return this._get_iconUrl(); } }
+
+		protected string _iconUrl;
+
+		protected string _get_iconUrl() {
+			return this._iconUrl;
+		}
+
+		public string chainSetDesc { get { return this._get_chainSetDesc(); } }
+
+		protected string _chainSetDesc;
+
+		protected string _get_chainSetDesc() {
+			return this._chainSetDesc;
 		}
 	}
 }

@@ -6,6 +6,7 @@ namespace lanvetor.evtedor.defData {
 		public ProductValueDef(object value) {
 			this._reward = new ProductValueDef_reward(global::haxe.lang.Runtime.getField(value, "reward", 186260335, true));
 			this._usdPrice = ((double) (global::haxe.lang.Runtime.getField_f(value, "usdPrice", 698045539, true)) );
+			this._icon = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "icon", 1169352569, true));
 		}
 
 		public ProductValueDef_reward reward { get { return this._get_reward(); } }
@@ -22,6 +23,14 @@ namespace lanvetor.evtedor.defData {
 
 		protected double _get_usdPrice() {
 			return this._usdPrice;
+		}
+
+		public string icon { get { return this._get_icon(); } }
+
+		protected string _icon;
+
+		protected string _get_icon() {
+			return this._icon;
 		}
 	}
 }
