@@ -3,7 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Assets.Scripts.Evtedor.Audio;
+using Elravan.Common.Resources;
 using Elravan.Log;
+using Elravan.Resources;
 using Evtedor.Audio;
 using Evtedor.Utils;
 using UnityEngine;
@@ -11,20 +13,19 @@ using UnityEngine;
 namespace Elravan.Audio
 {
     /// <summary>
-    /// Plays sounds by name on a pool of speakers. Clips come from Resources/Audio: a bundle is a
-    /// folder there, loaded and unloaded whole, and a sound named "folder/clip" belongs to the
-    /// bundle "folder". The mute status of each tag set is kept in the preferences.
+    /// Plays sounds by name on a pool of speakers. Clips are assets of the resource storage's
+    /// bundles, loaded and unloaded a bundle at a time. The mute status of each tag set is kept in
+    /// the preferences.
     /// </summary>
     public class AudioSystem : MonoBehaviour
     {
-        private const string _audioFolder = "Audio/";
         private const float _fadeoutTime = 1f;
 
         private static AudioSystem _instance;
 
         private readonly List<AudioSpeaker> _speakers = new List<AudioSpeaker>();
-        private readonly Dictionary<string, AudioClip> _clips = new Dictionary<string, AudioClip>();
-        private readonly Dictionary<string, List<string>> _bundles = new Dictionary<string, List<string>>();
+        private readonly Dictionary<string, IResource<AudioClip>> _clips = new Dictionary<string, IResource<AudioClip>>();
+        private readonly Dictionary<string, string[]> _bundles = new Dictionary<string, string[]>();
         private Dictionary<AudioTags, MuteStatus> _muteStatuses;
 
         public static AudioSystem Instance
@@ -46,61 +47,49 @@ namespace Elravan.Audio
             return sound.ToString();
         }
 
-        /// <summary>
-        /// Null for a sound that is in no loaded bundle and names none.
-        /// </summary>
         public string GetAudioBundleName(string sound)
         {
-            var slash = sound.LastIndexOf('/');
-            if (slash > 0)
-            {
-                return sound.Substring(0, slash);
-            }
-            return _bundles.Where(b => b.Value.Contains(sound)).Select(b => b.Key).FirstOrDefault();
+            return ResourceStorage.Instance.GetBundleByResourceName(sound);
         }
 
         /// <summary>
-        /// Calls back with the names of the bundle's sounds; each is known both by its own name and
-        /// as "bundle/name".
+        /// Calls back with the names of the bundle's sounds once it is loaded.
         /// </summary>
         public void LoadBundle(string bundle, Action<List<string>> onLoaded)
         {
-            var names = new List<string>();
-            foreach (var clip in UnityEngine.Resources.LoadAll<AudioClip>(_audioFolder + bundle))
+            ResourceStorage.Instance.LoadBundle(bundle, name =>
             {
-                _clips[clip.name] = clip;
-                _clips[bundle + "/" + clip.name] = clip;
-                names.Add(clip.name);
-            }
-            _bundles[bundle] = names;
-            onLoaded(names);
+                var sounds = ResourceStorage.Instance.GetBundleResourcesList(name);
+                _bundles[name] = sounds;
+                foreach (var sound in sounds.Where(s => !_clips.ContainsKey(s)))
+                {
+                    _clips[sound] = ResourceStorage.Instance.Get<AudioClip>(sound);
+                }
+                onLoaded(sounds.ToList());
+            }, null);
         }
 
         public void UnloadBundle(string bundle)
         {
-            List<string> names;
-            if (!_bundles.TryGetValue(bundle, out names))
+            string[] sounds;
+            if (_bundles.TryGetValue(bundle, out sounds))
             {
-                return;
+                _bundles.Remove(bundle);
+                foreach (var sound in sounds)
+                {
+                    Unload(sound);
+                }
             }
-            _bundles.Remove(bundle);
-            foreach (var name in names)
-            {
-                Unload(bundle + "/" + name);
-                Unload(name);
-            }
+            ResourceStorage.Instance.UnLoadBundle(bundle);
         }
 
         public void Unload(string name)
         {
-            AudioClip clip;
+            IResource<AudioClip> clip;
             if (name != null && _clips.TryGetValue(name, out clip))
             {
                 _clips.Remove(name);
-                if (!_clips.ContainsValue(clip))
-                {
-                    UnityEngine.Resources.UnloadAsset(clip);
-                }
+                clip.Dispose();
             }
         }
 
@@ -112,31 +101,25 @@ namespace Elravan.Audio
         public void PlaySound(string name, AudioTags tags = AudioTags.Sound, bool loop = false, bool mute = false,
             AudioPriority priority = AudioPriority.Default, bool unloadOnClean = false, Action<string> onFinish = null)
         {
-            AudioClip clip;
-            if (!_clips.TryGetValue(name, out clip))
+            IResource<AudioClip> clip;
+            if (!_clips.TryGetValue(name, out clip) || clip.Asset == null)
             {
                 Tracer.LogWarning("Sound " + name + " is not loaded", TagType.Sound);
                 return;
             }
-            Play(clip, name, tags, loop, mute, priority, unloadOnClean, onFinish);
+            Play(clip.Asset, name, tags, loop, mute, priority, unloadOnClean, onFinish);
         }
 
         /// <summary>
-        /// Loads the sound on its own when no bundle has it; onFinish gets its name once it ends or
-        /// is stopped.
+        /// Takes the sound from the resource storage when no loaded bundle has it; onFinish gets
+        /// its name once it ends or is stopped.
         /// </summary>
         public void LoadAndPlaySound(string name, AudioTags tags, bool loop, bool mute, AudioPriority priority,
             bool unloadOnClean, Action<string> onFinish = null)
         {
             if (!_clips.ContainsKey(name))
             {
-                var clip = UnityEngine.Resources.Load<AudioClip>(_audioFolder + name);
-                if (clip == null)
-                {
-                    Tracer.LogWarning("No sound " + name, TagType.Sound);
-                    return;
-                }
-                _clips[name] = clip;
+                _clips[name] = ResourceStorage.Instance.Get<AudioClip>(name);
             }
             PlaySound(name, tags, loop, mute, priority, unloadOnClean, onFinish);
         }

@@ -15,24 +15,11 @@ namespace Elravan.Configuration
         }
 
         /// <summary>
-        /// Named after the platform, for example Config/config_android.
+        /// Config/config_android on Android, Config/config_editor elsewhere.
         /// </summary>
         public static string GetPlatformDependentConfigResourcePath()
         {
-            return _configFolder + "config_" + PlatformName();
-        }
-
-        private static string PlatformName()
-        {
-            switch (Application.platform)
-            {
-                case RuntimePlatform.Android:
-                    return "android";
-                case RuntimePlatform.IPhonePlayer:
-                    return "ios";
-                default:
-                    return "editor";
-            }
+            return _configFolder + (Application.platform == RuntimePlatform.Android ? "config_android" : "config_editor");
         }
     }
 }

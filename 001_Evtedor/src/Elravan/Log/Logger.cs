@@ -60,7 +60,7 @@ namespace Elravan.Log
         /// </summary>
         public string CompressLogs()
         {
-            var path = Path.Combine(Application.temporaryCachePath, "logs.gz");
+            var path = Path.Combine(Application.persistentDataPath, "logs.gz");
             lock (_lock)
             {
                 if (_writer != null)

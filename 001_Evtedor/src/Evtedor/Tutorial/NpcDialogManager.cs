@@ -1,4 +1,5 @@
 using System;
+using Elravan.Common.Timers;
 using Elravan.Log;
 using Evtedor.Gui.Controllers;
 using UnityEngine;

@@ -1,3 +1,4 @@
+using Elravan.Common.Timers;
 using Evtedor.Gui.Controllers.Elements.Tooltips;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Services.ModelServices;

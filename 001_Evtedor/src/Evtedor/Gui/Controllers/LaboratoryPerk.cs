@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Elravan.Common.Timers;
 using Elravan.Locale;
 using Elravan.Resources;
 using Elravan.Resources.UnityResources;

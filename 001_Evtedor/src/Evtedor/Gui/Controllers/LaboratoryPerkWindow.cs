@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan;
 using Elravan.Common.Resources;
+using Elravan.Common.Timers;
 using Elravan.Locale;
 using Elravan.Log;
 using Elravan.Resources;

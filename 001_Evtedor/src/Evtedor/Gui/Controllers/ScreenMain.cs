@@ -1,4 +1,5 @@
 using System;
+using Elravan.Common.Timers;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Elravan.Common.Resources;
+using Elravan.Common.Timers;
 using Elravan.Resources;
 using Elravan.Evtedor.Services;
 using Elravan.Evtedor.Resources;

@@ -15,7 +15,6 @@ using Elravan.Common.Resources;
 using Elravan.Locale;
 using Elravan.Log;
 using Elravan.Resources;
-using Elravan.Timers;
 using lanvetor.evtedor.defData;
 using UnityEngine;
 using UnityEngine.UI;
