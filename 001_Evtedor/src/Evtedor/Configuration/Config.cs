@@ -76,7 +76,7 @@ namespace Evtedor.Configuration
 			{
 				_version = value;
 				// The setter is private, so this log runs only when the value is read from JSON.
-				Log.Logger.Instance.Highlight("Build version : " + _version);
+				Logger.Instance.Highlight("Build version : " + _version);
 			}
 		}
 
@@ -90,7 +90,7 @@ namespace Evtedor.Configuration
 			set
 			{
 				_defsVersion = value;
-				Log.Logger.Instance.Highlight("Defs version : " + _defsVersion);
+				Logger.Instance.Highlight("Defs version : " + _defsVersion);
 			}
 		}
 

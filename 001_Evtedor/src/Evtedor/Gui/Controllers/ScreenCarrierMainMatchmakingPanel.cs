@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Elravan.Common;
-using Elravan.Locale;
+using Locale = Elravan.Locale;
 using Elravan.Utils.Gui;
 using Evtedor.Clan;
 using Evtedor.Clans.Data;

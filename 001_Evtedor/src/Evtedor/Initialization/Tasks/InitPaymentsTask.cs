@@ -1,7 +1,6 @@
 using System;
 using Elravan.Common;
 using Elravan.Payments;
-using Elravan.Services;
 
 namespace Evtedor.Initialization.Tasks
 {

@@ -7,6 +7,7 @@ using Evtedor.Utils.GuiEffect;
 using UnityEngine;
 using UnityEngine.UI;
 using Elravan.Server.Interfaces;
+using Locale = Elravan.Locale;
 
 namespace Evtedor.Gui.Controllers.Clans
 {

@@ -2,7 +2,7 @@ using System;
 using Elravan.Common;
 using Elravan.Gui;
 using Evtedor.Services.ContentServices;
-using Elravan.Locale;
+using Locale = Elravan.Locale;
 using Evtedor.Services.ViewServices;
 using Elravan.Resources;
 using Evtedor.SharedLogic;
