@@ -1,3 +1,5 @@
+// System.TimeProvider has the same name, and files import both System and Elravan.Common.
+global using TimeProvider = Elravan.Common.TimeProvider;
 using System;
 
 namespace Elravan.Common

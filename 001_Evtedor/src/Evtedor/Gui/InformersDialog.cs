@@ -2,7 +2,6 @@ using System;
 using Evtedor.Services.ViewServices;
 using Elravan.Utils;
 using Evtedor.Utils;
-using Elravan.Logger;
 
 namespace Evtedor.Gui {
 	using System.Linq.Expressions;

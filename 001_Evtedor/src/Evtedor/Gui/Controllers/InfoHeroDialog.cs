@@ -6,7 +6,6 @@ using JetBrains.Annotations;
 using Elravan.Common;
 using Elravan.Gui;
 using Locale = Elravan.Locale;
-using Elravan.Logger;
 using Elravan.Server;
 using Evtedor;
 using Evtedor.Common;

@@ -5,7 +5,6 @@ using JsonFx.Json;
 using Elravan.Configuration;
 using Elravan.Gui;
 using Elravan.Locale;
-using Elravan.Logger;
 using Elravan.Utils;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.ItemActionDialog;

@@ -4,7 +4,6 @@ using System.Linq;
 using Elravan.Authentication;
 using Elravan.Common;
 using Elravan.Locale;
-using Elravan.Logger.Client;
 using Evtedor.Efects;
 using Evtedor.HeroAbilities;
 using Evtedor.Utils;

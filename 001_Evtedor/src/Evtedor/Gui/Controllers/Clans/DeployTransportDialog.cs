@@ -1,7 +1,6 @@
 using System.Linq;
 using Elravan.Common.Resources;
 using Elravan.Gui;
-using Elravan.Logger;
 using Elravan.Resources;
 using Elravan.SharedLogic;
 using Evtedor.Battle.Visualization;

@@ -3,7 +3,6 @@ namespace Evtedor.Gui.Controllers.Elements
     using Common.Net.API.GetData;
     using Gui;
     using Elravan.Log;
-    using Elravan.Logger;
     using Elravan.Locale;
     using Elravan.Resources;
     using Evtedor.Extension;

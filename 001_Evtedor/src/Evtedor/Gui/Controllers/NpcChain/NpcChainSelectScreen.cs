@@ -3,7 +3,6 @@ using UnityEngine;
 using Evtedor.Configuration;
 using Evtedor.Configuration.Context;
 using Elravan.Locale;
-using Elravan.Logger;
 using Elravan.Utils;
 using Evtedor.Models;
 using Evtedor.Gui.Controllers.NewBoostCase;
