@@ -37,12 +37,16 @@ namespace Elravan.Log
         {
             MaxLogFiles = 5;
             MaxLogFileSize = 1024;
-            Application.logMessageReceived += OnLogMessage;
             StartNewSession();
         }
 
+        /// <summary>
+        /// Also takes up logging again after Dispose.
+        /// </summary>
         public void StartNewSession()
         {
+            Application.logMessageReceived -= OnLogMessage;
+            Application.logMessageReceived += OnLogMessage;
             lock (_lock)
             {
                 OpenNewFile();
@@ -87,10 +91,6 @@ namespace Elravan.Log
             lock (_lock)
             {
                 CloseFile();
-            }
-            if (_instance == this)
-            {
-                _instance = null;
             }
         }
 
