@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using UnityEngine;
 
 namespace Elravan.Common
 {
@@ -54,6 +55,10 @@ namespace Elravan.Common
             {
                 disposable.Dispose();
             }
+            foreach (var component in instances.OfType<Component>())
+            {
+                UnityEngine.Object.Destroy(component);
+            }
 
             foreach (var registration in _registrations.Where(r => IsInstantiatedAtRegister(r.Value)).ToList())
             {
@@ -74,7 +79,21 @@ namespace Elravan.Common
             }
 
             var implementation = _registrations.First(r => r.Key == key).Value;
-            instance = Activator.CreateInstance(implementation, true);
+            var monoObject = (CreateMonoObjectAttribute) Attribute.GetCustomAttribute(implementation, typeof(CreateMonoObjectAttribute));
+            if (monoObject != null)
+            {
+                // Services naming the same object share it.
+                var gameObject = GameObject.Find(monoObject.Name) ?? new GameObject(monoObject.Name);
+                if (monoObject.DontDestroyOnLoad)
+                {
+                    UnityEngine.Object.DontDestroyOnLoad(gameObject);
+                }
+                instance = gameObject.AddComponent(implementation);
+            }
+            else
+            {
+                instance = Activator.CreateInstance(implementation, true);
+            }
             _instances[key] = instance;
 
             var dependent = instance as IContainerDependent;

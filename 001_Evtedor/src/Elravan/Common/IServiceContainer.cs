@@ -36,4 +36,21 @@ namespace Elravan.Common
     public class InstantiateAtRegisterAttribute : Attribute
     {
     }
+
+    /// <summary>
+    /// A MonoBehaviour implementation is created as a component of the game object with this
+    /// name, made when there is none, which survives scene loads when asked.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class, Inherited = false)]
+    public class CreateMonoObjectAttribute : Attribute
+    {
+        public CreateMonoObjectAttribute(string name, bool dontDestroyOnLoad)
+        {
+            Name = name;
+            DontDestroyOnLoad = dontDestroyOnLoad;
+        }
+
+        public string Name { get; private set; }
+        public bool DontDestroyOnLoad { get; private set; }
+    }
 }
