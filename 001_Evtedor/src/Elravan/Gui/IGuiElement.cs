@@ -11,7 +11,8 @@ namespace Elravan.Gui
         Screen,
         DialogAddFront,
         DialogCloseOthers,
-        Component
+        Component,
+        None
     }
     
     /// <summary>
