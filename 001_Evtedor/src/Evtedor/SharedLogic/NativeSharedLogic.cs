@@ -34,7 +34,7 @@ namespace Evtedor.SharedLogic
 {
     internal class NativeSharedLogic : ServiceBase, ISharedLogic
     {
-        public class LogicLogger : Logger
+        public class LogicLogger : evtedor.core.Logger
         {
             private readonly TagType _tag;
 
