@@ -9,5 +9,10 @@ namespace Elravan.Locale
         {
             return Locale.TryGet(key, args);
         }
+
+        public static string Localize(this string key, params object[] args)
+        {
+            return Locale.TryGet(key, args);
+        }
     }
 }
