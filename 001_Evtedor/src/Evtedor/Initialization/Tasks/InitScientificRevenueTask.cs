@@ -1,6 +1,5 @@
 using System;
 using Elravan.Common;
-using Elravan.Services;
 using Evtedor.Services.ModelServices;
 
 namespace Evtedor.Initialization.Tasks
