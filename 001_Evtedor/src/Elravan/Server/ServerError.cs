@@ -17,6 +17,7 @@ namespace Elravan.Server
 		OdinInvalidSession,
 		AccountInDefenseMode,
 		UnderAttack,
-		PeaceEnded
+		PeaceEnded,
+		BillingOrderProductCollision
 	}
 }
