@@ -71,7 +71,7 @@ namespace Elravan.Server
 					_jsonParsed = true;
 					try
 					{
-						_jsonBody = JsonReader.Deserialize(ResponseBody) as Dictionary<string, object>;
+						_jsonBody = JsonReader.Deserialize<object>(ResponseBody) as Dictionary<string, object>;
 					}
 					catch (Exception)
 					{

@@ -18,7 +18,7 @@ namespace Elravan.SharedLogic
 		TQueries Queries { get; }
 		TDefs Defs { get; }
 		TData Data { get; }
-		TimeProvider TimeProvider { get; }
+		Elravan.Common.TimeProvider TimeProvider { get; }
 
 		string GetBuildId();
 		/// <summary>

@@ -39,7 +39,7 @@ namespace Elravan.Network.WebRequestBridge.Unity
 				_runner = runner;
 			}
 
-			public override float Progress { get { return _www != null ? _www.progress : 0f; } }
+			public override float Progress { get { return _www != null && _www.isDone ? 1f : 0f; } }
 
 			public override void Send(Action<WebRequestBase> done)
 			{
