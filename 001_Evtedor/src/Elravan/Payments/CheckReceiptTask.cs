@@ -7,8 +7,8 @@ namespace Elravan.Payments
     using Elravan.Network;
     using Elravan.Server;
 
-    using Evtedor.Configuration;
-    using Evtedor.SharedLogic;
+    using global::Evtedor.Configuration;
+    using global::Evtedor.SharedLogic;
 
     using lanvetor;
     using lanvetor.evtedor.gameData;

@@ -1,7 +1,7 @@
 namespace Elravan.Payments.Android
 {
-    using Evtedor.SharedLogic;
-    using Evtedor.Services.ModelServices;
+    using global::Evtedor.SharedLogic;
+    using global::Evtedor.Services.ModelServices;
 
     /// <summary>
     /// Passes Android purchase data to the revenue analytics service; non-tracked payments finish
