@@ -26,7 +26,6 @@ namespace Elravan.Server
 		private int _autoSendingLocks;
 		private float _lastSendTime;
 		private bool _disposed;
-		private bool _starting;
 
 		public ProcessingQueue(int batchSize, string userId, string authKey, float interval)
 		{
@@ -119,7 +118,7 @@ namespace Elravan.Server
 		/// </summary>
 		public void ExecuteCommand(string name, haxe.root.Array args, Action<object> callback, Action<string, haxe.root.Array, Action<object>> execute)
 		{
-			if (_current == null)
+			if (_current == null && _tasks.Count == 0)
 			{
 				execute(name, args, callback);
 				return;
@@ -166,36 +165,32 @@ namespace Elravan.Server
 			_listener = null;
 		}
 
+		/// <summary>
+		/// Tasks start on the frame after they were queued or the one before them ended, so the
+		/// handlers their senders attach run before the queue goes on.
+		/// </summary>
 		private void Update()
 		{
 			if (_autoSendingLocks == 0 && _batch.Count > 0 && Time.unscaledTime - _lastSendTime >= _interval)
 				SendBatch(false);
+			if (_current == null && _tasks.Count > 0)
+				StartNext();
 		}
 
 		private void Enqueue(IProcessingTask task)
 		{
-			if (_disposed)
-				return;
-			_tasks.Enqueue(task);
-			if (_current == null)
-				StartNext();
+			if (!_disposed)
+				_tasks.Enqueue(task);
 		}
 
 		private void StartNext()
 		{
-			_starting = true;
-			while (_current == null && _tasks.Count > 0 && !_disposed)
-			{
-				_current = _tasks.Dequeue();
-				_current.Complete += OnTaskComplete;
-				_current.Error += OnTaskError;
-				if (_current is SwitchTask && SwitchRoomTaskStarted != null)
-					SwitchRoomTaskStarted(_current);
-				_current.Start();
-			}
-			_starting = false;
-			if (_current == null && QueueComplete != null && !_disposed)
-				QueueComplete();
+			_current = _tasks.Dequeue();
+			_current.Complete += OnTaskComplete;
+			_current.Error += OnTaskError;
+			if (_current is SwitchTask && SwitchRoomTaskStarted != null)
+				SwitchRoomTaskStarted(_current);
+			_current.Start();
 		}
 
 		private void OnTaskComplete(IProcessingTask task)
@@ -231,8 +226,8 @@ namespace Elravan.Server
 			if (_current != task)
 				return;
 			_current = null;
-			if (!_starting)
-				StartNext();
+			if (_tasks.Count == 0 && QueueComplete != null && !_disposed)
+				QueueComplete();
 		}
 
 		private class AutoSendingToken : IDisposable
