@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Elravan.Network.Requests;
+using Elravan.Network;
 using Elravan.Resources;
 using Evtedor.Configuration;
 using System.Text;
