@@ -157,6 +157,7 @@ namespace Elravan.Server
 			UpdateProvider.Instance.UnSubscribeUpdate(Update);
 			if (_current != null)
 			{
+				((IQueuedTask) _current).Ended = null;
 				_current.Clear();
 				_current.Stop();
 			}
@@ -186,39 +187,31 @@ namespace Elravan.Server
 		private void StartNext()
 		{
 			_current = _tasks.Dequeue();
-			_current.Complete += OnTaskComplete;
-			_current.Error += OnTaskError;
+			((IQueuedTask) _current).Ended = OnTaskEnded;
 			if (_current is SwitchTask && SwitchRoomTaskStarted != null)
 				SwitchRoomTaskStarted(_current);
 			_current.Start();
 		}
 
-		private void OnTaskComplete(IProcessingTask task)
+		private void OnTaskEnded(IProcessingTask task, bool success)
 		{
-			Finish(task);
-			if (task is SendBatchTask && BatchTaskComplete != null)
-				BatchTaskComplete(task);
-			if (task is SwitchTask && SwitchRoomTaskComplete != null)
-				SwitchRoomTaskComplete(task);
-			Next(task);
-		}
-
-		private void OnTaskError(IProcessingTask task)
-		{
-			Finish(task);
-			Tracer.LogWarning("Processing task failed: " + task.GetType().Name + " " + (task.Result != null ? task.Result.Error + " " + task.Result.Message : string.Empty), TagType.Network);
-			if (ProcessingTaskError != null)
-				ProcessingTaskError(task);
-			Next(task);
-		}
-
-		private void Finish(IProcessingTask task)
-		{
-			task.Complete -= OnTaskComplete;
-			task.Error -= OnTaskError;
 			var serverTask = task as ServerTask;
 			if (serverTask != null && serverTask.Response != null && _listener != null)
 				_listener.ProcessingAction(serverTask.UrlType);
+			if (success)
+			{
+				if (task is SendBatchTask && BatchTaskComplete != null)
+					BatchTaskComplete(task);
+				if (task is SwitchTask && SwitchRoomTaskComplete != null)
+					SwitchRoomTaskComplete(task);
+			}
+			else
+			{
+				Tracer.LogWarning("Processing task failed: " + task.GetType().Name + " " + (task.Result != null ? task.Result.Error + " " + task.Result.Message : string.Empty), TagType.Network);
+				if (ProcessingTaskError != null)
+					ProcessingTaskError(task);
+			}
+			Next(task);
 		}
 
 		private void Next(IProcessingTask task)
@@ -248,7 +241,15 @@ namespace Elravan.Server
 			}
 		}
 
-		private class GenericTask : IProcessingTask
+		/// <summary>
+		/// A task of the queue tells it of its end through Ended, before its own handlers run.
+		/// </summary>
+		internal interface IQueuedTask
+		{
+			Action<IProcessingTask, bool> Ended { get; set; }
+		}
+
+		private class GenericTask : IProcessingTask, IQueuedTask
 		{
 			private readonly Action<Action> _work;
 
@@ -259,6 +260,7 @@ namespace Elravan.Server
 
 			public Action<IProcessingTask> Complete { get; set; }
 			public Action<IProcessingTask> Error { get; set; }
+			public Action<IProcessingTask, bool> Ended { get; set; }
 			public Dictionary<string, object> Response { get { return null; } }
 			public Result.RequestResult Result { get { return null; } }
 
@@ -266,6 +268,8 @@ namespace Elravan.Server
 			{
 				_work(() =>
 				{
+					if (Ended != null)
+						Ended(this, true);
 					if (Complete != null)
 						Complete(this);
 				});

@@ -27,6 +27,7 @@ namespace Elravan.Server
 				base.Start();
 				return;
 			}
+			End(true);
 			if (Complete != null)
 				Complete(this);
 		}

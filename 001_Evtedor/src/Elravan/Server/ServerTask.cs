@@ -9,7 +9,7 @@ namespace Elravan.Server
 	/// A processing task that posts its fields, with the queue's user, key and session, to one
 	/// server address.
 	/// </summary>
-	public abstract class ServerTask : IProcessingTask
+	public abstract class ServerTask : IProcessingTask, ProcessingQueue.IQueuedTask
 	{
 		private readonly ProcessingQueue _queue;
 		private readonly string _name;
@@ -24,11 +24,22 @@ namespace Elravan.Server
 
 		public Action<IProcessingTask> Complete { get; set; }
 		public Action<IProcessingTask> Error { get; set; }
+		Action<IProcessingTask, bool> ProcessingQueue.IQueuedTask.Ended { get; set; }
 		public UrlType UrlType { get; private set; }
 		public Dictionary<string, object> Response { get; private set; }
 		public RequestResult Result { get; private set; }
 
 		protected abstract void AddFields(List<IHttpField> fields);
+
+		/// <summary>
+		/// Tells the queue first; Clear leaves this link in place, so the queue goes on.
+		/// </summary>
+		protected void End(bool success)
+		{
+			var ended = ((ProcessingQueue.IQueuedTask) this).Ended;
+			if (ended != null)
+				ended(this, success);
+		}
 
 		public virtual void Start()
 		{
@@ -61,6 +72,7 @@ namespace Elravan.Server
 		private void OnComplete(HttpRequest request)
 		{
 			Response = request.JsonBody;
+			End(true);
 			if (Complete != null)
 				Complete(this);
 		}
@@ -69,6 +81,7 @@ namespace Elravan.Server
 		{
 			Response = request.JsonBody;
 			Result = RequestResult.FromResponse(Response);
+			End(false);
 			if (Error != null)
 				Error(this);
 		}
