@@ -167,8 +167,8 @@ namespace Elravan.Server
 		}
 
 		/// <summary>
-		/// Tasks start on the frame after they were queued or the one before them ended, so the
-		/// handlers their senders attach run before the queue goes on.
+		/// Waiting tasks start on the frame after they were queued or the one before them ended, so
+		/// the handlers their senders attach run before the queue goes on.
 		/// </summary>
 		private void Update()
 		{
@@ -178,10 +178,18 @@ namespace Elravan.Server
 				StartNext();
 		}
 
+		/// <summary>
+		/// A request into an idle queue goes out at once (its answer cannot come before its
+		/// sender's handlers are attached); anything else waits for the next frame.
+		/// </summary>
 		private void Enqueue(IProcessingTask task)
 		{
-			if (!_disposed)
-				_tasks.Enqueue(task);
+			if (_disposed)
+				return;
+			_tasks.Enqueue(task);
+			var batch = task as SendBatchTask;
+			if (_current == null && _tasks.Count == 1 && task is ServerTask && (batch == null || batch.SendsRequest))
+				StartNext();
 		}
 
 		private void StartNext()

@@ -20,9 +20,11 @@ namespace Elravan.Server
 			_force = force;
 		}
 
+		internal bool SendsRequest { get { return _items.Count > 0 || _force; } }
+
 		public override void Start()
 		{
-			if (_items.Count > 0 || _force)
+			if (SendsRequest)
 			{
 				base.Start();
 				return;
