@@ -32,9 +32,17 @@ namespace Elravan.Network.WebRequestBridge
 			BundleRequestTimeout = 120;
 		}
 
+		/// <summary>
+		/// A backend this build does not hold (e.g. UniWeb) gives the Unity one.
+		/// </summary>
 		public static void Init(string factoryType, CacheProvider cache = null, Action<string, string, LogType> logCallback = null)
 		{
-			var type = Type.GetType(string.IsNullOrEmpty(factoryType) ? DefaultFactory : factoryType, true);
+			var type = string.IsNullOrEmpty(factoryType) ? null : Type.GetType(factoryType);
+			if (type == null)
+			{
+				Tracer.LogWarning("Web request factory " + factoryType + " is not in this build, using " + DefaultFactory, TagType.Network);
+				type = Type.GetType(DefaultFactory, true);
+			}
 			Instance = (WebRequestFactory) Activator.CreateInstance(type);
 			_cache = cache;
 			_logCallback = logCallback;
