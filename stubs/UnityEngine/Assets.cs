@@ -140,7 +140,6 @@ namespace UnityEngine
 
         public bool HasProperty(string name) => _properties.ContainsKey(name);
         public void SetFloat(string name, float value) => _properties[name] = value;
-        public float GetFloat(string name) => _properties.TryGetValue(name, out var v) && v is float f ? f : 0f;
         public void SetColor(string name, Color value) => _properties[name] = value;
         public Color GetColor(string name) => _properties.TryGetValue(name, out var v) && v is Color c ? c : Color.white;
         public void SetTexture(string name, Texture value) => _properties[name] = value;
@@ -262,16 +261,6 @@ namespace UnityEngine
             return new Ray(transform.TransformPoint(new Vector3(position.x - Screen.width / 2f, position.y - Screen.height / 2f)), transform.forward);
         }
 
-        public void Render()
-        {
-        }
-    }
-
-    public enum RenderMode
-    {
-        ScreenSpaceOverlay,
-        ScreenSpaceCamera,
-        WorldSpace
     }
 
     public class Canvas : Behaviour
@@ -615,8 +604,6 @@ namespace UnityEngine
     public struct Touch
     {
         public Vector2 position;
-        public Vector2 deltaPosition;
-        public int fingerId;
     }
 
     /// <summary>The headless device: no touches, the mouse rests at the origin and never presses.</summary>

@@ -284,8 +284,6 @@ namespace UnityEngine
                 using (var response = await _client.SendAsync(request))
                 {
                     _bytes = await response.Content.ReadAsByteArrayAsync();
-                    responseHeaders = response.Headers.Concat(response.Content.Headers)
-                        .ToDictionary(h => h.Key.ToUpperInvariant(), h => string.Join(", ", h.Value));
                     if (!response.IsSuccessStatusCode) error = (int) response.StatusCode + " " + response.ReasonPhrase;
                 }
             }
@@ -300,7 +298,6 @@ namespace UnityEngine
         public string error { get; private set; }
         public byte[] bytes => _bytes;
         public string text => Encoding.UTF8.GetString(_bytes);
-        public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
 
         public void Dispose()
         {

@@ -26,7 +26,6 @@ namespace UnityEngine.UI
             set { _material = value; }
         }
 
-        public bool raycastTarget { get; set; } = true;
         public virtual Texture mainTexture => null;
         public RectTransform rectTransform => (RectTransform) transform;
         public Canvas canvas => GetComponentInParent<Canvas>();
@@ -52,12 +51,6 @@ namespace UnityEngine.UI
         public virtual void GraphicUpdateComplete()
         {
         }
-    }
-
-    public enum FontStyle
-    {
-        Normal,
-        Bold
     }
 
     public class Text : Graphic, ILayoutElement
@@ -447,7 +440,6 @@ namespace UnityEngine.UI
         public RectTransform handleRect;
         public float minValue;
         public float maxValue = 1f;
-        public bool wholeNumbers;
         public SliderEvent onValueChanged = new SliderEvent();
 
         public float value
@@ -455,7 +447,7 @@ namespace UnityEngine.UI
             get { return _value; }
             set
             {
-                var v = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue);
+                var v = Mathf.Clamp(value, minValue, maxValue);
                 if (v == _value) return;
                 _value = v;
                 onValueChanged.Invoke(v);
@@ -650,7 +642,7 @@ namespace UnityEngine.UI
             PreferredSize
         }
 
-        public FitMode horizontalFit, verticalFit;
+        public FitMode horizontalFit;
     }
 
     public static class LayoutRebuilder
