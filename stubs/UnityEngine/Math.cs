@@ -561,7 +561,13 @@ namespace UnityEngine
     {
         private static System.Random _random = new System.Random();
 
-        private static float Range(float min, float max) => min + (max - min) * (float) _random.NextDouble();
+        public static float value => (float) _random.NextDouble();
+
+        /// <summary>A float in [min, max].</summary>
+        public static float Range(float min, float max) => min + (max - min) * value;
+
+        /// <summary>An int in [min, max).</summary>
+        public static int Range(int min, int max) => max > min ? _random.Next(min, max) : min;
 
         public static Vector3 insideUnitSphere
         {
