@@ -138,14 +138,21 @@ namespace UnityEngine
             PlayerLoop.Refresh(gameObject);
         }
 
-        /// <summary>Finds a descendant by a path of child names split by '/'.</summary>
+        /// <summary>Finds a descendant by a path of child names split by '/'. A placeholder object
+        /// makes the placeholder children asked of it.</summary>
         public Transform Find(string path)
         {
             var t = this;
             foreach (var part in path.Split('/'))
             {
-                t = t._children.Find(c => c.name == part);
-                if (t == null) return null;
+                var child = t._children.Find(c => c.name == part);
+                if (child == null && t.gameObject._placeholder)
+                {
+                    child = Placeholders.Make(part, false).transform;
+                    child.SetParent(t, false);
+                }
+                if (child == null) return null;
+                t = child;
             }
             return t;
         }

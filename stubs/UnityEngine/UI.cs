@@ -9,7 +9,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Graphic : MonoBehaviour
+    public abstract class Graphic : MonoBehaviour
     {
         [SerializeField] private Color _color = Color.white;
         [SerializeField] private Material _material;
@@ -246,7 +246,8 @@ namespace UnityEngine.UI
 
         protected virtual void Awake()
         {
-            if (_targetGraphic == null) _targetGraphic = GetComponent<Graphic>();
+            // A placeholder button is given the Image a real one has.
+            if (_targetGraphic == null) _targetGraphic = gameObject._placeholder ? GetComponent<Image>() : gameObject.Find<Graphic>();
         }
 
         protected virtual void Start()
