@@ -616,6 +616,12 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => false;
         public static bool GetMouseButtonDown(int button) => false;
         public static bool GetMouseButtonUp(int button) => false;
+        public static bool GetKeyDown(KeyCode key) => false;
+    }
+
+    public enum KeyCode
+    {
+        Escape = 27
     }
 
     public static class TouchScreenKeyboard
@@ -644,6 +650,12 @@ namespace UnityEngine
         public static void Box(Rect position, string text)
         {
         }
+    }
+
+    public static class GUIUtility
+    {
+        /// <summary>The clipboard of this process.</summary>
+        public static string systemCopyBuffer { get; set; } = "";
     }
 
     public sealed class GUILayoutOption

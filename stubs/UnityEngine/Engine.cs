@@ -42,6 +42,7 @@ namespace UnityEngine
 
     public enum RuntimePlatform
     {
+        IPhonePlayer = 8,
         Android = 11
     }
 
@@ -66,6 +67,20 @@ namespace UnityEngine
             get
             {
                 var path = Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") ?? Path.Combine(AppContext.BaseDirectory, "persistent");
+                Directory.CreateDirectory(path);
+                return path;
+            }
+        }
+
+        /// <summary>The app was not started from a link.</summary>
+        public static string absoluteURL => "";
+
+        /// <summary>"cache" beside persistentDataPath.</summary>
+        public static string temporaryCachePath
+        {
+            get
+            {
+                var path = Path.Combine(Path.GetDirectoryName(persistentDataPath.TrimEnd(Path.DirectorySeparatorChar)) ?? "", "cache");
                 Directory.CreateDirectory(path);
                 return path;
             }
@@ -209,6 +224,15 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The text assets in a folder; no other kind of asset is there.</summary>
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            var dir = Path.Combine(Root, path);
+            if (!typeof(T).IsAssignableFrom(typeof(TextAsset)) || !Directory.Exists(dir)) return new T[0];
+            return Directory.GetFiles(dir).Where(f => !f.EndsWith(".meta"))
+                .Select(f => (T) Load(Path.Combine(path, Path.GetFileNameWithoutExtension(f)), typeof(T))).ToArray();
+        }
+
         public static T Load<T>(string path) where T : Object
         {
             return (T) Load(path, typeof(T));
@@ -219,8 +243,9 @@ namespace UnityEngine
             return Load(path, typeof(Object));
         }
 
-        /// <summary>A file at the path (any extension) is a TextAsset; anything else that is asked for
-        /// is a blank placeholder of the asked type, the same one on each load.</summary>
+        /// <summary>A file at the path (any extension) is a TextAsset; a missing prefab, component or
+        /// art asset is a blank placeholder of the asked type, the same one on each load; a missing text
+        /// or data asset (ScriptableObject) is null.</summary>
         public static Object Load(string path, Type type)
         {
             var key = type.Name + ":" + path;
@@ -237,7 +262,7 @@ namespace UnityEngine
                 var prefab = Placeholders.Make(name, false);
                 asset = type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
             }
-            else if (!type.IsAbstract && type != typeof(Object) && type != typeof(TextAsset))
+            else if (!type.IsAbstract && type != typeof(Object) && type != typeof(TextAsset) && !typeof(ScriptableObject).IsAssignableFrom(type))
             {
                 asset = (Object) Activator.CreateInstance(type, true);
                 asset.name = name;
@@ -284,6 +309,8 @@ namespace UnityEngine
                 using (var response = await _client.SendAsync(request))
                 {
                     _bytes = await response.Content.ReadAsByteArrayAsync();
+                    responseHeaders = response.Headers.Concat(response.Content.Headers)
+                        .ToDictionary(h => h.Key.ToUpperInvariant(), h => string.Join(", ", h.Value));
                     if (!response.IsSuccessStatusCode) error = (int) response.StatusCode + " " + response.ReasonPhrase;
                 }
             }
@@ -294,9 +321,13 @@ namespace UnityEngine
         }
 
         public bool isDone => _task.IsCompleted;
+        public float progress => isDone ? 1f : 0f;
         public override bool keepWaiting => !isDone;
         public string error { get; private set; }
         public byte[] bytes => _bytes;
+
+        /// <summary>Header names in upper case.</summary>
+        public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
         public string text => Encoding.UTF8.GetString(_bytes);
 
         public void Dispose()

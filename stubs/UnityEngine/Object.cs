@@ -429,6 +429,10 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
+        public static T CreateInstance<T>() where T : ScriptableObject
+        {
+            return (T) Activator.CreateInstance(typeof(T), true);
+        }
     }
 
     public class YieldInstruction
