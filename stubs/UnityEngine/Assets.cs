@@ -271,8 +271,10 @@ namespace UnityEngine
         public float scaleFactor { get; set; } = 1f;
         public bool isRootCanvas => transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null;
 
+        /// <summary>Runs the pending graphic rebuild now.</summary>
         public static void ForceUpdateCanvases()
         {
+            UI.CanvasUpdateRegistry.PerformUpdate();
         }
     }
 

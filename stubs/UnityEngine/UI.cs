@@ -68,6 +68,7 @@ namespace UnityEngine.UI
                 value = value ?? "";
                 if (_text == value) return;
                 _text = value;
+                _generator = null;
                 _layoutChanged?.Invoke();
             }
         }
@@ -77,12 +78,13 @@ namespace UnityEngine.UI
         public TextAnchor alignment { get; set; }
         public int resizeTextMaxSize { get; set; } = 40;
 
-        /// <summary>The lines of the current text laid out in the current rect.</summary>
+        /// <summary>The lines of the text laid out in the rect, made again after the text changes.</summary>
         public TextGenerator cachedTextGenerator
         {
             get
             {
-                _generator = _generator ?? new TextGenerator();
+                if (_generator != null) return _generator;
+                _generator = new TextGenerator();
                 _generator.PopulateWithErrors(text, GetGenerationSettings(rectTransform.rect.size), gameObject);
                 return _generator;
             }
@@ -663,12 +665,36 @@ namespace UnityEngine.UI
     {
     }
 
+    /// <summary>Graphics registered for a rebuild hear GraphicUpdateComplete once, after LateUpdate.</summary>
     public static class CanvasUpdateRegistry
     {
-        public static bool IsRebuildingGraphics() => false;
+        private static readonly List<Graphic> _graphics = new List<Graphic>();
+        private static bool _rebuilding;
 
-        public static void RegisterCanvasElementForGraphicRebuild(object element)
+        public static bool IsRebuildingGraphics() => _rebuilding;
+
+        public static void RegisterCanvasElementForGraphicRebuild(Graphic element)
         {
+            if (!_graphics.Contains(element)) _graphics.Add(element);
+        }
+
+        internal static void PerformUpdate()
+        {
+            _rebuilding = true;
+            var graphics = _graphics.ToArray();
+            _graphics.Clear();
+            foreach (var g in graphics.Where(g => g))
+            {
+                try
+                {
+                    g.GraphicUpdateComplete();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
+            _rebuilding = false;
         }
     }
 }

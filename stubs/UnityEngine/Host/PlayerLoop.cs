@@ -1,6 +1,7 @@
 // Stand-in for Unity's player loop: the host program (stubs/Player) drives frames of a fixed time
 // step. Each frame: Start for new behaviours, FixedUpdate, Update, coroutines, repeating invokes,
-// LateUpdate, end-of-frame coroutines, then destruction of destroyed objects and a pending scene load.
+// LateUpdate, the graphic rebuild, end-of-frame coroutines, then destruction of destroyed objects
+// and a pending scene load.
 // MonoBehaviour messages are found by name through reflection, as Unity does.
 using System;
 using System.Collections;
@@ -263,6 +264,7 @@ namespace UnityEngine.Host
             }
             _repeats.RemoveAll(r => !r.Target);
             foreach (var b in ActiveBehaviours().Where(b => b._started)) Send(b, "LateUpdate");
+            UI.CanvasUpdateRegistry.PerformUpdate();
             ResumeCoroutines(true);
             foreach (var d in _destroys.Where(d => d.Item2 <= Time.time).ToArray())
             {
