@@ -32,6 +32,13 @@ namespace UnityEngine.Host
         /// <summary>Seconds of game time each frame advances.</summary>
         public static float FrameStep = 1f / 30f;
 
+        /// <summary>Keeps frames in step with the clock (a frame waits until its step has passed), so
+        /// game-time timeouts match the time real work such as web requests takes. Off: as fast as possible.</summary>
+        public static bool Paced = true;
+
+        private static readonly System.Diagnostics.Stopwatch _clock = System.Diagnostics.Stopwatch.StartNew();
+        private static double _nextFrameAt;
+
         /// <summary>Builds the start scene; SceneManager.LoadScene calls it again after clearing the scene.</summary>
         public static Action StartScene;
 
@@ -248,6 +255,12 @@ namespace UnityEngine.Host
         /// <summary>Runs one frame.</summary>
         public static void Frame()
         {
+            if (Paced)
+            {
+                var wait = _nextFrameAt - _clock.Elapsed.TotalSeconds;
+                if (wait > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
+                _nextFrameAt = Math.Max(_nextFrameAt, _clock.Elapsed.TotalSeconds - FrameStep) + FrameStep;
+            }
             Time.Advance(FrameStep);
             foreach (var b in ActiveBehaviours().Where(b => !b._started))
             {
