@@ -734,15 +734,11 @@ namespace UnityEngine
         {
         }
 
-        public T Call<T>(string methodName, params object[] args) => default(T);
-
         public T CallStatic<T>(string methodName, params object[] args) => default(T);
 
         public void CallStatic(string methodName, params object[] args)
         {
         }
-
-        public T GetStatic<T>(string fieldName) => default(T);
 
         public void Dispose()
         {
