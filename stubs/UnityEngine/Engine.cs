@@ -99,10 +99,27 @@ namespace UnityEngine
             PlayerLoop.QuitRequested = true;
         }
 
+        [ThreadStatic] private static bool _dispatching;
+
+        /// <summary>Writes the message and tells the handlers; a message logged by a handler, or an
+        /// exception a handler throws, is written only, as the engine does not hand it back to the caller.</summary>
         internal static void Log(string condition, string stackTrace, LogType type)
         {
             Console.Error.WriteLine("[" + type + "] " + condition);
-            logMessageReceived?.Invoke(condition, stackTrace, type);
+            if (_dispatching) return;
+            _dispatching = true;
+            try
+            {
+                logMessageReceived?.Invoke(condition, stackTrace, type);
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("[Exception] " + e);
+            }
+            finally
+            {
+                _dispatching = false;
+            }
         }
     }
 
