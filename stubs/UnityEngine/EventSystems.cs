@@ -174,11 +174,22 @@ namespace UnityEngine.EventSystems
                 : target.GetComponents<T>().Where(h => !(h is Behaviour b) || b.isActiveAndEnabled);
         }
 
-        /// <summary>Calls the function on each active handler of type T on the target; tells whether there was one.</summary>
+        /// <summary>Calls the function on each active handler of type T on the target, logging what a
+        /// handler throws; tells whether there was a handler.</summary>
         public static bool Execute<T>(GameObject target, BaseEventData eventData, EventFunction<T> functor) where T : IEventSystemHandler
         {
             var handlers = Handlers<T>(target).ToArray();
-            foreach (var handler in handlers) functor(handler, eventData);
+            foreach (var handler in handlers)
+            {
+                try
+                {
+                    functor(handler, eventData);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
             return handlers.Length > 0;
         }
 
