@@ -55,7 +55,14 @@ namespace UnityEngine.Host
         {
             var field = Find(path)?.GetComponentsInChildren<InputField>().FirstOrDefault();
             if (field == null) return "no input field at " + path;
-            field.Type(text);
+            try
+            {
+                field.Type(text);
+            }
+            catch (System.Exception e)
+            {
+                Debug.LogException(e);
+            }
             return "typed into " + PathOf(field.gameObject);
         }
 
