@@ -279,10 +279,9 @@ namespace UnityEngine
                 var prefab = Placeholders.Make(name, false);
                 asset = type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
             }
-            else if (!type.IsAbstract && type != typeof(Object) && type != typeof(TextAsset) && !typeof(ScriptableObject).IsAssignableFrom(type))
+            else if (!typeof(ScriptableObject).IsAssignableFrom(type))
             {
-                asset = (Object) Activator.CreateInstance(type, true);
-                asset.name = name;
+                asset = Placeholders.Asset(type, name);
             }
             return _loaded[key] = asset;
         }
