@@ -45,6 +45,13 @@ namespace UnityEngine.Host
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
 
+        /// <summary>A blank scene object standing for one the scene would hold: it gives any component
+        /// asked of it, with blank objects in the component's serialized reference fields.</summary>
+        public static GameObject MakePlaceholder(string name)
+        {
+            return Placeholders.Make(name, true);
+        }
+
         internal static void Register(GameObject go)
         {
             _objects.Add(go);
