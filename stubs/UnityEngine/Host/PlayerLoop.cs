@@ -1,6 +1,7 @@
 // Stand-in for Unity's player loop: the host program (stubs/Player) drives frames of a fixed time
 // step. Each frame: Start for new behaviours, FixedUpdate, Update, coroutines, repeating invokes,
-// LateUpdate, end-of-frame coroutines, then destruction of destroyed objects and a pending scene load.
+// LateUpdate, the graphic rebuild, end-of-frame coroutines, then destruction of destroyed objects
+// and a pending scene load.
 // MonoBehaviour messages are found by name through reflection, as Unity does.
 using System;
 using System.Collections;
@@ -31,11 +32,25 @@ namespace UnityEngine.Host
         /// <summary>Seconds of game time each frame advances.</summary>
         public static float FrameStep = 1f / 30f;
 
+        /// <summary>Keeps frames in step with the clock (a frame waits until its step has passed), so
+        /// game-time timeouts match the time real work such as web requests takes. Off: as fast as possible.</summary>
+        public static bool Paced = true;
+
+        private static readonly System.Diagnostics.Stopwatch _clock = System.Diagnostics.Stopwatch.StartNew();
+        private static double _nextFrameAt;
+
         /// <summary>Builds the start scene; SceneManager.LoadScene calls it again after clearing the scene.</summary>
         public static Action StartScene;
 
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
+
+        /// <summary>A blank scene object standing for one the scene would hold: it gives any component
+        /// asked of it, with blank objects in the component's serialized reference fields.</summary>
+        public static GameObject MakePlaceholder(string name)
+        {
+            return Placeholders.Make(name, true);
+        }
 
         internal static void Register(GameObject go)
         {
@@ -247,6 +262,12 @@ namespace UnityEngine.Host
         /// <summary>Runs one frame.</summary>
         public static void Frame()
         {
+            if (Paced)
+            {
+                var wait = _nextFrameAt - _clock.Elapsed.TotalSeconds;
+                if (wait > 0) System.Threading.Thread.Sleep(TimeSpan.FromSeconds(wait));
+                _nextFrameAt = Math.Max(_nextFrameAt, _clock.Elapsed.TotalSeconds - FrameStep) + FrameStep;
+            }
             Time.Advance(FrameStep);
             foreach (var b in ActiveBehaviours().Where(b => !b._started))
             {
@@ -263,6 +284,7 @@ namespace UnityEngine.Host
             }
             _repeats.RemoveAll(r => !r.Target);
             foreach (var b in ActiveBehaviours().Where(b => b._started)) Send(b, "LateUpdate");
+            UI.CanvasUpdateRegistry.PerformUpdate();
             ResumeCoroutines(true);
             foreach (var d in _destroys.Where(d => d.Item2 <= Time.time).ToArray())
             {
