@@ -140,7 +140,6 @@ namespace UnityEngine
 
         public bool HasProperty(string name) => _properties.ContainsKey(name);
         public void SetFloat(string name, float value) => _properties[name] = value;
-        public float GetFloat(string name) => _properties.TryGetValue(name, out var v) && v is float f ? f : 0f;
         public void SetColor(string name, Color value) => _properties[name] = value;
         public Color GetColor(string name) => _properties.TryGetValue(name, out var v) && v is Color c ? c : Color.white;
         public void SetTexture(string name, Texture value) => _properties[name] = value;
@@ -262,16 +261,6 @@ namespace UnityEngine
             return new Ray(transform.TransformPoint(new Vector3(position.x - Screen.width / 2f, position.y - Screen.height / 2f)), transform.forward);
         }
 
-        public void Render()
-        {
-        }
-    }
-
-    public enum RenderMode
-    {
-        ScreenSpaceOverlay,
-        ScreenSpaceCamera,
-        WorldSpace
     }
 
     public class Canvas : Behaviour
@@ -282,8 +271,10 @@ namespace UnityEngine
         public float scaleFactor { get; set; } = 1f;
         public bool isRootCanvas => transform.parent == null || transform.parent.GetComponentInParent<Canvas>() == null;
 
+        /// <summary>Runs the pending graphic rebuild now.</summary>
         public static void ForceUpdateCanvases()
         {
+            UI.CanvasUpdateRegistry.PerformUpdate();
         }
     }
 
@@ -615,8 +606,6 @@ namespace UnityEngine
     public struct Touch
     {
         public Vector2 position;
-        public Vector2 deltaPosition;
-        public int fingerId;
     }
 
     /// <summary>The headless device: no touches, the mouse rests at the origin and never presses.</summary>
@@ -629,6 +618,12 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => false;
         public static bool GetMouseButtonDown(int button) => false;
         public static bool GetMouseButtonUp(int button) => false;
+        public static bool GetKeyDown(KeyCode key) => false;
+    }
+
+    public enum KeyCode
+    {
+        Escape = 27
     }
 
     public static class TouchScreenKeyboard
@@ -657,6 +652,12 @@ namespace UnityEngine
         public static void Box(Rect position, string text)
         {
         }
+    }
+
+    public static class GUIUtility
+    {
+        /// <summary>The clipboard of this process.</summary>
+        public static string systemCopyBuffer { get; set; } = "";
     }
 
     public sealed class GUILayoutOption
@@ -733,15 +734,11 @@ namespace UnityEngine
         {
         }
 
-        public T Call<T>(string methodName, params object[] args) => default(T);
-
         public T CallStatic<T>(string methodName, params object[] args) => default(T);
 
         public void CallStatic(string methodName, params object[] args)
         {
         }
-
-        public T GetStatic<T>(string fieldName) => default(T);
 
         public void Dispose()
         {

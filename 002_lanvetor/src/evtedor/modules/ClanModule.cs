@@ -374,7 +374,7 @@ namespace evtedor.modules {
                 
                 this.context.modules.player.spendResources(recruit, ((object) (global::evtedor.ResourceChangeReason.ClanSquadRecruit(unitId)) ), ((object) (spendReal) ), default(object));
                 if ((oldSquadUnitsCost != null)) {
-                    this.context.modules.player.addResources(oldSquadUnitsCost, ((object) (global::evtedor.ResourceChangeReason.ClanSquadRecruit(unitId)) ));
+                    this.context.modules.player.addResources(oldSquadUnitsCost, global::evtedor.ResourceChangeReason.ClanSquadRecruit(unitId));
                 }
                 
                 global::haxe.root.Array path = new global::haxe.root.Array(new object[]{"self", "clanWarSquads", global::haxe.root.Std.@string(((object) (attackId) )), global::haxe.root.Std.@string(((object) (squadId) )), "units"});

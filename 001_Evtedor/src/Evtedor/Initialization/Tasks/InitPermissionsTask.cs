@@ -2,7 +2,6 @@ using System;
 using Elravan.Locale;
 using Elravan.Locale.Tool;
 using Elravan.Log;
-using Elravan.Services;
 using Evtedor.Configuration;
 using Evtedor.Tools;
 using Evtedor.Utils;

@@ -2,7 +2,6 @@ using System;
 using Facebook.Unity;
 using JsonFx.Json;
 using Elravan.Log;
-using Elravan.Services;
 using Evtedor.Services.ModelServices;
 using Evtedor.Social;
 using UnityEngine;

@@ -1,6 +1,6 @@
 using System;
 using Elravan.Resources;
-using Elravan.Locale;
+using Locale = Elravan.Locale;
 using Evtedor.Gui.Data;
 using Evtedor.SharedLogic;
 using Evtedor.Tutorial;
