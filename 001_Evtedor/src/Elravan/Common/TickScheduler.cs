@@ -7,7 +7,8 @@ using UnityEngine;
 namespace Elravan.Common
 {
     /// <summary>
-    /// Runs its events from Unity's Update, in order of their times.
+    /// Runs its events from Unity's Update, in order of their times. It lives in the scene, so a
+    /// scene load destroys it with its events.
     /// </summary>
     public class TickScheduler : MonoBehaviour, ITickScheduler
     {
@@ -18,7 +19,6 @@ namespace Elravan.Common
         public static ITickScheduler Create(TimeProvider timeProvider)
         {
             var scheduler = new GameObject("TickScheduler").AddComponent<TickScheduler>();
-            DontDestroyOnLoad(scheduler.gameObject);
             scheduler.Init(timeProvider);
             return scheduler;
         }
