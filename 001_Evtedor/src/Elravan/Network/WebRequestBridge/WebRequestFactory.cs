@@ -33,11 +33,11 @@ namespace Elravan.Network.WebRequestBridge
 		}
 
 		/// <summary>
-		/// A backend this build does not hold (e.g. UniWeb) gives the Unity one.
+		/// No name, or a backend this build does not hold (e.g. UniWeb), gives the Unity one.
 		/// </summary>
 		public static void Init(string factoryType, CacheProvider cache = null, Action<string, string, LogType> logCallback = null)
 		{
-			var type = string.IsNullOrEmpty(factoryType) ? null : Type.GetType(factoryType);
+			var type = Type.GetType(string.IsNullOrEmpty(factoryType) ? DefaultFactory : factoryType);
 			if (type == null)
 			{
 				Tracer.LogWarning("Web request factory " + factoryType + " is not in this build, using " + DefaultFactory, TagType.Network);
