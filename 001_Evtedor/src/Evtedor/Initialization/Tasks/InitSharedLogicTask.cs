@@ -1,6 +1,5 @@
 using System;
 using Elravan.Common;
-using Evtedor.Initialization.Processings;
 using Evtedor.SharedLogic;
 
 namespace Evtedor.Initialization.Tasks
