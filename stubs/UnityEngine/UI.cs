@@ -9,7 +9,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Graphic : MonoBehaviour
+    public abstract class Graphic : MonoBehaviour
     {
         [SerializeField] private Color _color = Color.white;
         [SerializeField] private Material _material;
@@ -26,7 +26,6 @@ namespace UnityEngine.UI
             set { _material = value; }
         }
 
-        public bool raycastTarget { get; set; } = true;
         public virtual Texture mainTexture => null;
         public RectTransform rectTransform => (RectTransform) transform;
         public Canvas canvas => GetComponentInParent<Canvas>();
@@ -54,12 +53,6 @@ namespace UnityEngine.UI
         }
     }
 
-    public enum FontStyle
-    {
-        Normal,
-        Bold
-    }
-
     public class Text : Graphic, ILayoutElement
     {
         [SerializeField] private string _text = "";
@@ -75,6 +68,7 @@ namespace UnityEngine.UI
                 value = value ?? "";
                 if (_text == value) return;
                 _text = value;
+                _generator = null;
                 _layoutChanged?.Invoke();
             }
         }
@@ -84,12 +78,13 @@ namespace UnityEngine.UI
         public TextAnchor alignment { get; set; }
         public int resizeTextMaxSize { get; set; } = 40;
 
-        /// <summary>The lines of the current text laid out in the current rect.</summary>
+        /// <summary>The lines of the text laid out in the rect, made again after the text changes.</summary>
         public TextGenerator cachedTextGenerator
         {
             get
             {
-                _generator = _generator ?? new TextGenerator();
+                if (_generator != null) return _generator;
+                _generator = new TextGenerator();
                 _generator.PopulateWithErrors(text, GetGenerationSettings(rectTransform.rect.size), gameObject);
                 return _generator;
             }
@@ -253,7 +248,8 @@ namespace UnityEngine.UI
 
         protected virtual void Awake()
         {
-            if (_targetGraphic == null) _targetGraphic = GetComponent<Graphic>();
+            // A placeholder button is given the Image a real one has.
+            if (_targetGraphic == null) _targetGraphic = gameObject._placeholder ? GetComponent<Image>() : gameObject.Find<Graphic>();
         }
 
         protected virtual void Start()
@@ -447,7 +443,6 @@ namespace UnityEngine.UI
         public RectTransform handleRect;
         public float minValue;
         public float maxValue = 1f;
-        public bool wholeNumbers;
         public SliderEvent onValueChanged = new SliderEvent();
 
         public float value
@@ -455,7 +450,7 @@ namespace UnityEngine.UI
             get { return _value; }
             set
             {
-                var v = Mathf.Clamp(wholeNumbers ? Mathf.Round(value) : value, minValue, maxValue);
+                var v = Mathf.Clamp(value, minValue, maxValue);
                 if (v == _value) return;
                 _value = v;
                 onValueChanged.Invoke(v);
@@ -650,7 +645,7 @@ namespace UnityEngine.UI
             PreferredSize
         }
 
-        public FitMode horizontalFit, verticalFit;
+        public FitMode horizontalFit;
     }
 
     public static class LayoutRebuilder
@@ -670,12 +665,36 @@ namespace UnityEngine.UI
     {
     }
 
+    /// <summary>Graphics registered for a rebuild hear GraphicUpdateComplete once, after LateUpdate.</summary>
     public static class CanvasUpdateRegistry
     {
-        public static bool IsRebuildingGraphics() => false;
+        private static readonly List<Graphic> _graphics = new List<Graphic>();
+        private static bool _rebuilding;
 
-        public static void RegisterCanvasElementForGraphicRebuild(object element)
+        public static bool IsRebuildingGraphics() => _rebuilding;
+
+        public static void RegisterCanvasElementForGraphicRebuild(Graphic element)
         {
+            if (!_graphics.Contains(element)) _graphics.Add(element);
+        }
+
+        internal static void PerformUpdate()
+        {
+            _rebuilding = true;
+            var graphics = _graphics.ToArray();
+            _graphics.Clear();
+            foreach (var g in graphics.Where(g => g))
+            {
+                try
+                {
+                    g.GraphicUpdateComplete();
+                }
+                catch (Exception e)
+                {
+                    Debug.LogException(e);
+                }
+            }
+            _rebuilding = false;
         }
     }
 }

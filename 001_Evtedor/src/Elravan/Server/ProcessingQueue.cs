@@ -26,7 +26,6 @@ namespace Elravan.Server
 		private int _autoSendingLocks;
 		private float _lastSendTime;
 		private bool _disposed;
-		private bool _starting;
 
 		public ProcessingQueue(int batchSize, string userId, string authKey, float interval)
 		{
@@ -119,7 +118,7 @@ namespace Elravan.Server
 		/// </summary>
 		public void ExecuteCommand(string name, haxe.root.Array args, Action<object> callback, Action<string, haxe.root.Array, Action<object>> execute)
 		{
-			if (_current == null)
+			if (_current == null && _tasks.Count == 0)
 			{
 				execute(name, args, callback);
 				return;
@@ -158,6 +157,7 @@ namespace Elravan.Server
 			UpdateProvider.Instance.UnSubscribeUpdate(Update);
 			if (_current != null)
 			{
+				((IQueuedTask) _current).Ended = null;
 				_current.Clear();
 				_current.Stop();
 			}
@@ -166,64 +166,60 @@ namespace Elravan.Server
 			_listener = null;
 		}
 
+		/// <summary>
+		/// Waiting tasks start on the frame after they were queued or the one before them ended, so
+		/// the handlers their senders attach run before the queue goes on.
+		/// </summary>
 		private void Update()
 		{
 			if (_autoSendingLocks == 0 && _batch.Count > 0 && Time.unscaledTime - _lastSendTime >= _interval)
 				SendBatch(false);
+			if (_current == null && _tasks.Count > 0)
+				StartNext();
 		}
 
+		/// <summary>
+		/// A request into an idle queue goes out at once (its answer cannot come before its
+		/// sender's handlers are attached); anything else waits for the next frame.
+		/// </summary>
 		private void Enqueue(IProcessingTask task)
 		{
 			if (_disposed)
 				return;
 			_tasks.Enqueue(task);
-			if (_current == null)
+			var batch = task as SendBatchTask;
+			if (_current == null && _tasks.Count == 1 && task is ServerTask && (batch == null || batch.SendsRequest))
 				StartNext();
 		}
 
 		private void StartNext()
 		{
-			_starting = true;
-			while (_current == null && _tasks.Count > 0 && !_disposed)
-			{
-				_current = _tasks.Dequeue();
-				_current.Complete += OnTaskComplete;
-				_current.Error += OnTaskError;
-				if (_current is SwitchTask && SwitchRoomTaskStarted != null)
-					SwitchRoomTaskStarted(_current);
-				_current.Start();
-			}
-			_starting = false;
-			if (_current == null && QueueComplete != null && !_disposed)
-				QueueComplete();
+			_current = _tasks.Dequeue();
+			((IQueuedTask) _current).Ended = OnTaskEnded;
+			if (_current is SwitchTask && SwitchRoomTaskStarted != null)
+				SwitchRoomTaskStarted(_current);
+			_current.Start();
 		}
 
-		private void OnTaskComplete(IProcessingTask task)
+		private void OnTaskEnded(IProcessingTask task, bool success)
 		{
-			Finish(task);
-			if (task is SendBatchTask && BatchTaskComplete != null)
-				BatchTaskComplete(task);
-			if (task is SwitchTask && SwitchRoomTaskComplete != null)
-				SwitchRoomTaskComplete(task);
-			Next(task);
-		}
-
-		private void OnTaskError(IProcessingTask task)
-		{
-			Finish(task);
-			Tracer.LogWarning("Processing task failed: " + task.GetType().Name + " " + (task.Result != null ? task.Result.Error + " " + task.Result.Message : string.Empty), TagType.Network);
-			if (ProcessingTaskError != null)
-				ProcessingTaskError(task);
-			Next(task);
-		}
-
-		private void Finish(IProcessingTask task)
-		{
-			task.Complete -= OnTaskComplete;
-			task.Error -= OnTaskError;
 			var serverTask = task as ServerTask;
 			if (serverTask != null && serverTask.Response != null && _listener != null)
 				_listener.ProcessingAction(serverTask.UrlType);
+			if (success)
+			{
+				if (task is SendBatchTask && BatchTaskComplete != null)
+					BatchTaskComplete(task);
+				if (task is SwitchTask && SwitchRoomTaskComplete != null)
+					SwitchRoomTaskComplete(task);
+			}
+			else
+			{
+				Tracer.LogWarning("Processing task failed: " + task.GetType().Name + " " + (task.Result != null ? task.Result.Error + " " + task.Result.Message : string.Empty), TagType.Network);
+				if (ProcessingTaskError != null)
+					ProcessingTaskError(task);
+			}
+			Next(task);
 		}
 
 		private void Next(IProcessingTask task)
@@ -231,8 +227,8 @@ namespace Elravan.Server
 			if (_current != task)
 				return;
 			_current = null;
-			if (!_starting)
-				StartNext();
+			if (_tasks.Count == 0 && QueueComplete != null && !_disposed)
+				QueueComplete();
 		}
 
 		private class AutoSendingToken : IDisposable
@@ -253,7 +249,15 @@ namespace Elravan.Server
 			}
 		}
 
-		private class GenericTask : IProcessingTask
+		/// <summary>
+		/// A task of the queue tells it of its end through Ended, before its own handlers run.
+		/// </summary>
+		internal interface IQueuedTask
+		{
+			Action<IProcessingTask, bool> Ended { get; set; }
+		}
+
+		private class GenericTask : IProcessingTask, IQueuedTask
 		{
 			private readonly Action<Action> _work;
 
@@ -264,6 +268,7 @@ namespace Elravan.Server
 
 			public Action<IProcessingTask> Complete { get; set; }
 			public Action<IProcessingTask> Error { get; set; }
+			public Action<IProcessingTask, bool> Ended { get; set; }
 			public Dictionary<string, object> Response { get { return null; } }
 			public Result.RequestResult Result { get { return null; } }
 
@@ -271,6 +276,8 @@ namespace Elravan.Server
 			{
 				_work(() =>
 				{
+					if (Ended != null)
+						Ended(this, true);
 					if (Complete != null)
 						Complete(this);
 				});

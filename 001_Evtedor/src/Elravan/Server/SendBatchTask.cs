@@ -20,13 +20,16 @@ namespace Elravan.Server
 			_force = force;
 		}
 
+		internal bool SendsRequest { get { return _items.Count > 0 || _force; } }
+
 		public override void Start()
 		{
-			if (_items.Count > 0 || _force)
+			if (SendsRequest)
 			{
 				base.Start();
 				return;
 			}
+			End(true);
 			if (Complete != null)
 				Complete(this);
 		}

@@ -5,7 +5,7 @@ using System.Linq;
 using JetBrains.Annotations;
 using Elravan.Common;
 using Elravan.Gui;
-using Elravan.Locale;
+using Locale = Elravan.Locale;
 using Elravan.Server;
 using Evtedor;
 using Evtedor.Common;

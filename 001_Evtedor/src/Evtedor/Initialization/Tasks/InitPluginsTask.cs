@@ -5,7 +5,7 @@ using Elravan.Native;
 using Elravan.Native.Dialogs;
 using Elravan.Native.Purchase;
 using Elravan.Payments;
-using Elravan.Services;
+using Elravan.Common;
 using Evtedor.Configuration;
 using Elravan.Native.DeviceInfo;
 using Evtedor.Utils;

@@ -1,7 +1,5 @@
 using System;
 using Elravan.Common;
-using Elravan.Services;
-using Evtedor.Initialization.Processings;
 using Evtedor.SharedLogic;
 
 namespace Evtedor.Initialization.Tasks

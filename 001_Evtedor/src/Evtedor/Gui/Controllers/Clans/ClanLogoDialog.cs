@@ -6,6 +6,7 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Utils.GuiEffect;
 using UnityEngine;
 using UnityEngine.UI;
+using Locale = Elravan.Locale;
 
 namespace Evtedor.Gui.Controllers.Clans
 {

@@ -1,7 +1,7 @@
 using System;
 using Elravan.Common;
 using Elravan.Gui;
-using Elravan.Locale;
+using Locale = Elravan.Locale;
 using Evtedor.Services.ViewServices;
 using Elravan.Resources;
 using Evtedor.SharedLogic;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common;
 using Elravan.Gui;
-using Elravan.Locale;
+using Locale = Elravan.Locale;
 using Evtedor.Gui.Carousel;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Heroes.Info;
