@@ -62,7 +62,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
         public void ApplySkin()
         {
             // The null second argument passes no callback for the command result.
-            Commands.SetActiveBaseSkin(_baseSkinId, null);
+            Logic.Commands.SetActiveBaseSkin(_baseSkinId, null);
         }
 
         public void Init(string baseSkinId, BackButtonType type)
