@@ -10,6 +10,8 @@ using Evtedor.Gui.Controllers;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.defData;
+using UnitDef = lanvetor.evtedor.defData.UnitDef;
+using HeroAbilityEffect = lanvetor.evtedor.defData.HeroAbilityEffect;
 
 public static class DefTools
 {
