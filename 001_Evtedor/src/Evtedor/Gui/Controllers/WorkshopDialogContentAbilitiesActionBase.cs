@@ -17,6 +17,7 @@ using lanvetor.evtedor.gameData;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using Evtedor.Gui.Data;
 
 namespace Evtedor.Gui.Controllers
 {

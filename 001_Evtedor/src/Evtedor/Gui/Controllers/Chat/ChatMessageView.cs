@@ -2,6 +2,7 @@ using Evtedor.Chat;
 using Evtedor.Utils;
 using UnityEngine;
 using UnityEngine.UI;
+using Elravan.Common;
 
 namespace Evtedor.Gui.Controllers.Chat
 {

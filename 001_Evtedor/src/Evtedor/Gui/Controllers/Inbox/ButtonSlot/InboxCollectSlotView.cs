@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Elravan.Common;
 
 namespace Evtedor.Gui.Controllers.Inbox.ButtonSlot
 {
