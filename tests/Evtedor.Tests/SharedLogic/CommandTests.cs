@@ -37,6 +37,13 @@ namespace Evtedor.Tests
 			}
 		}
 
+		private class Logger : evtedor.core.Logger
+		{
+			public void trace(string msg)
+			{
+			}
+		}
+
 		private const string Defs = "{\"mapItems\":{\"barracks\":{\"levels\":["
 			+ "{\"upgrade\":{\"cost\":{\"gold\":100},\"duration\":60000,\"restriction\":RESTRICTION},\"states\":{\"upgrade\":{}}},"
 			+ "{\"states\":{}}]}}}";
@@ -152,6 +159,35 @@ namespace Evtedor.Tests
 
 			Assert.Equal(5, Runtime.toInt(Runtime.getField(Assert.Single(restrictions.Calls)[0], "playerLevel", 2034350691, true)));
 			Assert.Empty(_spend.Calls);
+		}
+
+		/// <summary>
+		/// The same upgrade run as the client's NativeSharedLogic runs a command: a Context made with
+		/// a logger, init with the world state and definitions parsed from JSON, then execute with
+		/// the next command id; the client reads hash, changesDescription, changes and result.
+		/// </summary>
+		[Fact]
+		public void StartMapItemUpgradeRunsThroughTheContextAsTheClientExecutesIt()
+		{
+			Context context = new Context(new Logger());
+			context.init(haxe.Json.parse("{\"self\":{\"userId\":\"u1\",\"primaryMap\":\"m1\",\"options\":{\"lastCommandId\":4,\"lastCommandTime\":500},"
+				+ "\"player\":{\"resources\":{\"gold\":250}},\"heroes\":{}},"
+				+ "\"map\":{\"id\":\"m1\",\"owner\":\"u1\",\"builders\":1,\"items\":{\"1\":{\"itemId\":1,\"defId\":\"barracks\",\"level\":0,"
+				+ "\"coords\":{\"x\":2,\"y\":3},\"state\":{\"stateId\":\"idle\",\"startTime\":0,\"endTime\":0}}}}}"),
+				haxe.Json.parse(Defs.Replace("RESTRICTION", "null")), new Array());
+
+			object result = context.execute(5, 1000, "startMapItemUpgrade", new Array(new object[]{1, false, false}));
+
+			object state = Reflect(context.storage.data, "map", "items", "1", "state");
+			Assert.Equal("upgrade", Runtime.toString(Reflect(state, "stateId")));
+			Assert.Equal(61000.0, Runtime.toDouble(Reflect(state, "endTime")));
+			Assert.Equal(150, Runtime.toInt(Reflect(context.storage.data, "self", "player", "resources", "gold")));
+			Assert.Equal(5, context.getLastCommandId());
+			string description = Runtime.toString(haxe.root.Reflect.field(result, "changesDescription"));
+			Assert.Equal(evtedor.Utils.hash(description), Runtime.toInt(haxe.root.Reflect.field(result, "hash")));
+			Assert.Contains("gold", description);
+			Assert.True(((Array)haxe.root.Reflect.field(result, "changes")).length > 0);
+			Assert.Null(haxe.root.Reflect.field(result, "result"));
 		}
 	}
 }
