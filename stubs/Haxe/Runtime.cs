@@ -185,6 +185,15 @@ namespace haxe.lang
 			{
 				return v == null && t.IsValueType ? Activator.CreateInstance(t) : v;
 			}
+			if (t.IsArray && v is haxe.root.Array a)
+			{
+				System.Array native = System.Array.CreateInstance(t.GetElementType(), a.length);
+				for (int i = 0; i < a.length; i++)
+				{
+					native.SetValue(convert(a.__a[i], t.GetElementType()), i);
+				}
+				return native;
+			}
 			if (t == typeof(int))
 			{
 				return toInt(v);
@@ -264,7 +273,7 @@ namespace haxe.lang
 		{
 			switch (o)
 			{
-				case null: return "null";
+				case null: return null;
 				case string s: return s;
 				case bool b: return b ? "true" : "false";
 				case double d:
@@ -278,7 +287,7 @@ namespace haxe.lang
 
 		public static string concat(object a, object b)
 		{
-			return toString(a) + toString(b);
+			return haxe.root.Std.@string(a) + haxe.root.Std.@string(b);
 		}
 
 		public static object plus(object a, object b)

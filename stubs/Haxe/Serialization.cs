@@ -209,6 +209,9 @@ namespace haxe
 					string encoded = Convert.ToBase64String(bytes.b).TrimEnd('=').Replace('+', '%').Replace('/', ':');
 					b.Append('s').Append(encoded.Length).Append(':').Append(encoded);
 					return;
+				case System.Array native:
+					Items(native.Cast<object>(), 'a');
+					return;
 			}
 			bool custom = Reflect.hasField(v, "hxSerialize");
 			b.Append(custom ? 'C' : 'c');
@@ -440,7 +443,7 @@ namespace haxe
 
 			public override object __hx_invoke2_o(double f1, object v, double f2, object infos)
 			{
-				Console.WriteLine(Runtime.toString(Reflect.field(infos, "fileName")) + ":" + Runtime.toString(Reflect.field(infos, "lineNumber")) + ": " + Runtime.toString(v));
+				Console.WriteLine(Runtime.toString(Reflect.field(infos, "fileName")) + ":" + Runtime.toString(Reflect.field(infos, "lineNumber")) + ": " + Std.@string(v));
 				return null;
 			}
 		}

@@ -174,7 +174,7 @@ namespace Evtedor.Tests
 				+ "\"player\":{\"resources\":{\"gold\":250}},\"heroes\":{}},"
 				+ "\"map\":{\"id\":\"m1\",\"owner\":\"u1\",\"builders\":1,\"items\":{\"1\":{\"itemId\":1,\"defId\":\"barracks\",\"level\":0,"
 				+ "\"coords\":{\"x\":2,\"y\":3},\"state\":{\"stateId\":\"idle\",\"startTime\":0,\"endTime\":0}}}}}"),
-				haxe.Json.parse(Defs.Replace("RESTRICTION", "null")), new Array());
+				haxe.Json.parse("{\"playerLevelsTable\":[{\"exp\":0}]," + Defs.Substring(1).Replace("RESTRICTION", "null")), new Array());
 
 			object result = context.execute(5, 1000, "startMapItemUpgrade", new Array(new object[]{1, false, false}));
 
