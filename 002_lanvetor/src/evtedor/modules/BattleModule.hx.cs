@@ -254,6 +254,12 @@ namespace evtedor.modules {
 			}
 			
 			state.update(duration);
+			if (state.getResult() == null) {
+				// The client ends a battle when its result is in; one that has none yet at that
+				// time runs on to its own end (the battle mode's time limit).
+				state.update(int.MaxValue);
+			}
+			
 			state.done();
 			return state.getResult();
 		}
@@ -377,7 +383,7 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// Each hero's share of the battle reward: its rewardIncrease skill effects, summed by
+		/// Each placed hero's share of the battle reward: its rewardIncrease skill effects, summed by
 		/// fusion count and slot level as HeroSkillsModule computes skill power. Heroes without
 		/// such an effect are left out.
 		/// </summary>
@@ -388,6 +394,12 @@ namespace evtedor.modules {
 			for (int i = 0; i < ids.length; i++) {
 				string id = global::haxe.lang.Runtime.toString(ids.__get(i));
 				object hero = field(heroes, id);
+				// Only heroes placed on the player's own base count, as in
+				// PlayerModule.getHeroesResourceIncreaseMultiplier.
+				if (global::haxe.lang.Runtime.toString(field(hero, "mapId")) == null || global::haxe.lang.Runtime.toString(field(hero, "mapId")) != global::haxe.lang.Runtime.toString(this.data("self", "primaryMap"))) {
+					continue;
+				}
+				
 				double[] multiplier = new double[]{0};
 				this.context.modules.heroSkills.iterSkillEffects(hero, new global::evtedor.modules.BattleModule_getHeroesMultipliers_Fun(multiplier, hero), new global::evtedor.modules.BattleModule_getHeroesMultipliers_Fun(multiplier, hero));
 				if (multiplier[0] != 0) {
