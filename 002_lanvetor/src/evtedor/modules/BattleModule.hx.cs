@@ -75,7 +75,7 @@ namespace evtedor.modules {
 			}
 			
 			object mapItems = this.data("map", "items");
-			string location = global::haxe.lang.Runtime.toString(this.def("globalMap", "cells", cellId, "location"));
+			string location = this.context.modules.map.getLocationId(cellId);
 			this.startBattle(time, new global::haxe.lang.DynamicObject(new int[]{75664925}, new object[]{cellId}, new int[0], new double[0]), location,
 				new global::evtedor.modules.BattleModule_startCellBattle_122__Fun(mapItems, this.context), new global::evtedor.modules.BattleModule_startCellBattle_123__Fun(mapItems, this.context));
 			this.context.modules.tutorial.battleStart();
@@ -89,7 +89,7 @@ namespace evtedor.modules {
 			}
 			
 			object mapItems = this.data("map", "items");
-			string location = global::haxe.lang.Runtime.toString(this.data("map", "location"));
+			string location = this.context.modules.map.getLocationId(null);
 			this.startBattle(time, new global::haxe.lang.DynamicObject(new int[0], new object[0], new int[]{868125447}, new double[]{battleReportId}), location,
 				new global::evtedor.modules.BattleModule_startBattleReportBattle_144__Fun_0(mapItems, this.context), new global::evtedor.modules.BattleModule_startBattleReportBattle_144__Fun(mapItems, this.context));
 		}
@@ -99,7 +99,8 @@ namespace evtedor.modules {
 			// Throws when the district is missing or already done.
 			this.context.modules.clanWarFirstPeriod.getCurrentDistrictReward(districtId);
 			object mapItems = this.data("map", "items");
-			string location = global::haxe.lang.Runtime.toString(this.data("map", "location"));
+			// The district's pending battle keeps the map and location it was rolled with.
+			string location = global::haxe.lang.Runtime.toString(this.data("self", "clanWarFirstPeriod", "districts", global::haxe.root.Std.@string(districtId), "state", "pending", "position", "location"));
 			this.startBattle(time, new global::haxe.lang.DynamicObject(new int[0], new object[0], new int[]{988155775}, new double[]{districtId}), location,
 				new global::evtedor.modules.BattleModule_startClanWarFirstPeriodBattle_166__Fun_0(mapItems, this.context), new global::evtedor.modules.BattleModule_startClanWarFirstPeriodBattle_166__Fun(mapItems, this.context));
 		}
@@ -111,7 +112,7 @@ namespace evtedor.modules {
 		/// </summary>
 		public virtual void startNpcChainBattle(double time, string eventId, string cellId, bool spendReal) {
 			object mapItems = this.data("map", "items");
-			string location = global::haxe.lang.Runtime.toString(this.data("map", "location"));
+			string location = this.context.modules.map.getLocationId(null);
 			global::evtedor.battle.Defs defs = global::evtedor.BattleConverter.convertDefsForNpcChain(this.context, time, eventId, location);
 			object squads = this.data("self", "npcChains", eventId, "squads");
 			global::evtedor.battle.InitState state = global::evtedor.BattleConverter.doConvertState(this.context, time, mapItems, global::evtedor.BattleConverter.getAvailableActions(this.context, eventId),
