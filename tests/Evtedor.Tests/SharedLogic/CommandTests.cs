@@ -186,7 +186,17 @@ namespace Evtedor.Tests
 			string description = Runtime.toString(haxe.root.Reflect.field(result, "changesDescription"));
 			Assert.Equal(evtedor.Utils.hash(description), Runtime.toInt(haxe.root.Reflect.field(result, "hash")));
 			Assert.Contains("gold", description);
-			Assert.True(((Array)haxe.root.Reflect.field(result, "changes")).length > 0);
+			// The client dispatches each Set change by its path into its data view.
+			Array changes = (Array)haxe.root.Reflect.field(result, "changes");
+			Change_Set gold = null;
+			for (int i = 0; i < changes.length; i++)
+			{
+				if (changes[i] is Change_Set set && set.path.join(".") == "self.player.resources.gold")
+				{
+					gold = set;
+				}
+			}
+			Assert.Equal(150, Runtime.toInt(Assert.IsType<Change_Set>(gold).newValue));
 			Assert.Null(haxe.root.Reflect.field(result, "result"));
 		}
 	}

@@ -44,7 +44,8 @@ namespace evtedor.modules {
 		
 		
 		/// <summary>
-		/// A cell battle needs an open cell that the player does not hold and no battle in progress;
+		/// A cell battle needs an open cell with an enemy on it (an npc, or a player other than
+		/// self; mission cells carry the player's id and an npc) and no battle in progress;
 		/// the informers base can only be attacked while its final battle is on.
 		/// </summary>
 		public virtual object canStartCellBattle(double time, string cellId, bool spendReal) {
@@ -57,7 +58,7 @@ namespace evtedor.modules {
 			else if (this.data("self", "currentBattle") != null) {
 				reason = "battleInProgress";
 			}
-			else if (global::haxe.lang.Runtime.toString(field(cell, "playerId")) == global::haxe.lang.Runtime.toString(this.data("self", "userId"))) {
+			else if (field(cell, "npcMapId") == null && global::haxe.lang.Runtime.toString(field(cell, "playerId")) == global::haxe.lang.Runtime.toString(this.data("self", "userId"))) {
 				reason = "ownCell";
 			}
 			else if (this.context.modules.informers.isInformersBaseCell(cellDef) && !this.context.modules.informers.canStartFinalBattle(time)) {
