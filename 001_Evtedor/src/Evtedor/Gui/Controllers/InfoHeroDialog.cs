@@ -5,7 +5,11 @@ using System.Linq;
 using JetBrains.Annotations;
 using Elravan.Common;
 using Elravan.Gui;
+<<<<<<< HEAD
 using Locale = Elravan.Locale;
+=======
+using Elravan.Locale;
+>>>>>>> gui
 using Elravan.Server;
 using Evtedor;
 using Evtedor.Common;
@@ -24,7 +28,6 @@ using lanvetor.evtedor.client.queries;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using evtedor.modules.perks;
-using evtedor.states;
 
 namespace Evtedor.Gui.Controllers {
     [Resource ("Gui/InfoHeroDialog")]

@@ -1,8 +1,12 @@
 using System;
 using System.Linq;
 using Elravan.Common;
+<<<<<<< HEAD
 using Locale = Elravan.Locale;
 using Elravan.Utils.Gui;
+=======
+using Elravan.Locale;
+>>>>>>> gui
 using Evtedor.Clan;
 using Evtedor.Clans.Data;
 using Evtedor.Gui;
@@ -12,6 +16,7 @@ using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.defData;
 using UnityEngine;
 using UnityEngine.UI;
+using TimeProvider = Elravan.Common.TimeProvider;
 
 namespace Evtedor.Gui.Controllers
 {

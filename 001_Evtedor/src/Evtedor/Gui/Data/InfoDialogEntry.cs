@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Elravan.Authentication;
 using Elravan.Common;
 using Elravan.Locale;
+<<<<<<< HEAD
 using Evtedor.Efects;
+=======
+>>>>>>> gui
 using Evtedor.HeroAbilities;
 using Evtedor.Utils;
 using RSG;

@@ -6,8 +6,11 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Utils.GuiEffect;
 using UnityEngine;
 using UnityEngine.UI;
+<<<<<<< HEAD
 using Elravan.Server.Interfaces;
 using Locale = Elravan.Locale;
+=======
+>>>>>>> gui
 
 namespace Evtedor.Gui.Controllers.Clans
 {

@@ -1,8 +1,12 @@
 using System;
 using Elravan.Common;
 using Elravan.Gui;
+<<<<<<< HEAD
 using Evtedor.Services.ContentServices;
 using Locale = Elravan.Locale;
+=======
+using Elravan.Locale;
+>>>>>>> gui
 using Evtedor.Services.ViewServices;
 using Elravan.Resources;
 using Evtedor.SharedLogic;

@@ -2,8 +2,6 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Models;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
-using Evtedor.Utils.Milestones;
-using lanvetor.evtedor.bundleData.milestones;
 using lanvetor.evtedor.defData;
 using UnityEngine;
 using UnityEngine.UI;
@@ -90,7 +88,7 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 					var abilityElement = _abilityItemPrefab.gameObject.InstantiateInParent<WorkshopAbilitiesCardElement>(_secondRewardRow, false);
 					var abilityData = Logic.Defs.heroAbilityCards[ability.defId];
 					abilityElement.SetCommonEnvironment(Logic);
-					abilityElement.Init(new Data.WorkshopAbilitiesCardData(ability.defId, ability.level, ability.count, abilityData.abilityType, Logic, false, false, false));
+					abilityElement.Init(new Evtedor.Data.WorkshopAbilitiesCardData(ability.defId, ability.level, ability.count, abilityData.abilityType, Logic, false, false, false));
 					itemCount++;
 				}
 			}
