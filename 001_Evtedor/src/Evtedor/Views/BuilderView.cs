@@ -329,9 +329,9 @@ namespace Evtedor.Views
 
             if (_target != null)
             {
-                // The work animation loops unless the player is in a location state with this
+                // The work sound is muted unless the player is in a location state with this
                 // target selected.
-                _animator.PlayAnimation(AnimationType.Work, loop: !GameStateTools.IsLocation(GameStateManager.GameState) || EventProvider.Selected != _target);
+                _animator.PlayAnimation(AnimationType.Work, muteSound: !GameStateTools.IsLocation(GameStateManager.GameState) || EventProvider.Selected != _target);
 
                 StartCoroutine(OnWorkComplete());
             }

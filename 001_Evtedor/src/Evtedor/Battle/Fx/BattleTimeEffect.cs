@@ -139,7 +139,7 @@ namespace Evtedor.Battle.Fx {
 
 		protected virtual void OnEffectStarted() {
 			if (_cameraShake) {
-				Common.CameraManager.Instance.ActiveCamera.GetComponent<Fx.CameraShake>().BeginShake();
+				Common.CameraManager.Instance.ActiveCamera.GetComponent<Evtedor.Fx.CameraShake>().BeginShake();
 			}
 			if (_progressEffect != null) {
 				_progressEffect.gameObject.SetActive(true);

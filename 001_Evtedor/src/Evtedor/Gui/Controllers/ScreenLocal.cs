@@ -6,7 +6,7 @@ namespace Evtedor.Gui.Controllers {
 	using Elravan.Log;
 	using Evtedor.Models;
 	using Evtedor.Extension;
-	using Evtedor.Unit;
+	using Evtedor.Common;
 	using Elravan.Common;
 	using Evtedor.Gui.Data;
 	using Evtedor.Resources;

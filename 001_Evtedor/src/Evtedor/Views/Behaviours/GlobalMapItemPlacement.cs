@@ -217,7 +217,7 @@ namespace Evtedor.Views.Behaviours
             });
         }
 
-        public void ShowHeroCellPopup(SharedLogic.ISharedLogic logic, HeroCellPopup.HeroCellRewardType rewardType, string restrictionMessage, int x, int y, System.Collections.Generic.List<HeroPartsCell.HeroPartsCellAvailableRewardData> available, System.Collections.Generic.KeyValuePair<string, int>? main, PlayerResources price, System.Action callback)
+        public void ShowHeroCellPopup(SharedLogic.ISharedLogic logic, HeroCellPopup.HeroCellRewardType rewardType, string restrictionMessage, int x, int y, System.Collections.Generic.List<GlobalMap.HeroPartsCell.HeroPartsCellAvailableRewardData> available, System.Collections.Generic.KeyValuePair<string, int>? main, PlayerResources price, System.Action callback)
         {
             if (_cellPopup != null)
                 _cellPopup.HidePopup();

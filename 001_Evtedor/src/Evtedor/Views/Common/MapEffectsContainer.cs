@@ -10,7 +10,6 @@ using UnityEngine;
 using Elravan.Common.Resources;
 using Elravan.Resources;
 using Evtedor.Views.Behaviours;
-using Effects = Evtedor.Fx.Effects;
 
 namespace Evtedor.Views.Common
 {
