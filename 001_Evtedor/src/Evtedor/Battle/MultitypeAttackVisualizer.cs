@@ -1,5 +1,4 @@
 using Elravan.Log;
-using Evtedor.UI.Battle;
 using System.Linq;
 using UnityEngine;
 

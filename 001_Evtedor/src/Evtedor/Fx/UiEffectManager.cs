@@ -6,7 +6,6 @@ using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Services.ViewServices;
-using Evtedor.UI.Gui;
 using lanvetor.evtedor.gameData;
 using UnityEngine;
 

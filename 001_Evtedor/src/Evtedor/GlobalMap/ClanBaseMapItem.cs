@@ -1,4 +1,3 @@
-using Elravan.Clan;
 using Elravan.Common;
 using Evtedor.Services.ModelServices;
 using Elravan.Log;

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using Elravan.Locale;
-using Elravan.Location;
 using Evtedor.Common;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Models;
-using Evtedor.Resources;
 using Evtedor.Services.ModelServices;
 using Evtedor.Utils;
 using Evtedor.Views.Behaviours;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Elravan.Locale;
-using Elravan.Location;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Services.ModelServices;
 using Evtedor.Utils;

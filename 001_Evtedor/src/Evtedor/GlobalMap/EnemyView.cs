@@ -5,7 +5,6 @@ using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;
 using Elravan.Common;
-using Evtedor.Events;
 using Evtedor.Views.Behaviours;
 using UnityEngine;
 using UnityEngine.Events;

@@ -4,7 +4,6 @@ using UnityEngine.Events;
 using UnityEngine;
 using Elravan.Common;
 using Evtedor.Common;
-using Evtedor.GlobalMap.Missions;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Canvases;
 using Evtedor.Models;
@@ -12,10 +11,8 @@ using Evtedor.Services.ModelServices;
 using Evtedor.Utils;
 using Evtedor.Views.Common;
 using Evtedor.Views.Behaviours;
-using lanvetor.core.defData;
 using lanvetor.evtedor.defData;
 using UnityEngine.EventSystems;
-using Evtedor.SharedLogic.Commands;
 using Elravan.Locale;
 
 namespace Evtedor.GlobalMap {

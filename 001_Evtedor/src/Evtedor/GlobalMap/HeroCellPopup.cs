@@ -9,7 +9,6 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Locales;
 using Evtedor.Models;
 using Evtedor.SharedLogic;
-using Evtedor.SharedLogic.Defs;
 using Evtedor.Tutorial;
 using Evtedor.Utils;
 using Evtedor.Views.Behaviours;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Evtedor.Views.Behaviours;
-using Evtedor.Views.Utils;
 using UnityEngine;
 using UnityEngine.Events;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Elravan.Locale;
 using Evtedor.Models;
-using Evtedor.Models.ClanModels;
 using Evtedor.Views.Behaviours;
 using lanvetor.evtedor.defData;
 using UnityEngine;

@@ -1,8 +1,6 @@
 using JetBrains.Annotations;
 using Evtedor.Common;
-using Evtedor.Content.GlobalMap.Ui.Cameras;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.Gui.Controllers.GlobalMapItems;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.defData;

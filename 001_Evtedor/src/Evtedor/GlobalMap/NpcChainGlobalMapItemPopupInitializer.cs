@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Evtedor.MapItems;
 using Evtedor.Models;
 using Evtedor.Services.ModelServices;
 using Evtedor.Tutorial;

@@ -10,8 +10,8 @@ namespace Evtedor.GlobalMap
     /// <summary>
     /// Each appearance type loads its own prefab; both variants share this script.
     /// </summary>
-    [Resource("Gui/GlobalMap/RowRewardElementView", RewardElementView.Type.Row)]
-    [Resource("Gui/GlobalMap/BoxRewardElementView", RewardElementView.Type.Box)]
+    [Resource("Gui/GlobalMap/RowRewardElementView", (int) RewardElementView.Type.Row)]
+    [Resource("Gui/GlobalMap/BoxRewardElementView", (int) RewardElementView.Type.Box)]
     public class RewardElementView : GuiView<RewardAppearanceViewModel>
     {
         [SerializeField]

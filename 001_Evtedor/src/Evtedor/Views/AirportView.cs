@@ -6,23 +6,18 @@ using System.Linq;
 using UnityEngine;
 
 using Elravan.Common;
-using Elravan.GeometryExplorer;
 using Elravan.Locale;
 using Elravan.Log;
 
 using Evtedor;
 using Evtedor.Battle.Visualization;
 using Evtedor.Common;
-using Evtedor.Designer;
 using Evtedor.Fx;
 
 using Evtedor.Gui.Controllers;
-using Evtedor.Locale;
-using Evtedor.Logic.Modifier;
 using Evtedor.Models;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
-using Evtedor.TouchDispatcher;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;
 

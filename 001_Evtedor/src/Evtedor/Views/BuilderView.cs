@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Evtedor.Battle.Visualization;
 using Evtedor.Models;
-using Evtedor.Models.Builders;
 using Evtedor.Utils;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;

@@ -5,7 +5,7 @@ using Elravan.Log;
 using Evtedor.Fx;
 using UnityEngine;
 
-namespace Evtedor.Views {
+namespace Evtedor.Views.Behaviours {
     /// <summary>
     /// Pooled effects, at most one per owner transform and effect type; a new effect of the same
     /// type releases the old one back to its pool.

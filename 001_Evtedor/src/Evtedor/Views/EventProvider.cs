@@ -10,7 +10,7 @@ using Evtedor.Input;
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-namespace Evtedor.Views {
+namespace Evtedor.Views.Behaviours {
     /// <summary>
     /// Base for tappable map items: sets up the event trigger and tracks one selected item shared
     /// by all instances.

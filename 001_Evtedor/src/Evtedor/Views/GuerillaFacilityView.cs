@@ -4,11 +4,9 @@ using Evtedor.Models;
 using Evtedor.Services.ViewServices;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Upgrade;
-using Evtedor.Gui.Controllers.Shop;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;
 using System.Collections.Generic;
-using Evtedor.Consts;
 
 namespace Evtedor.Views
 {

@@ -1,12 +1,10 @@
 using UnityEngine.Events;
-using Evtedor.Consts;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Models;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Upgrade;
 using Elravan.Gui;
-using Evtedor.Gui.Controllers.Shop;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;
 namespace Evtedor.Views

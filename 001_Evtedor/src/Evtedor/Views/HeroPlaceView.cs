@@ -7,7 +7,6 @@ using Elravan.Locale;
 using Assets.Scripts.Evtedor.Views;
 using Evtedor.Battle.Visualization;
 using Evtedor.Common;
-using Evtedor.Consts;
 using Evtedor.Fx;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Clans;

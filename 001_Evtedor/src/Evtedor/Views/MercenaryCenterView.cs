@@ -9,7 +9,6 @@ using Elravan.Locale;
 
 using Evtedor.Gui.Controllers;
 using Evtedor.Models;
-using Evtedor.Resources;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Tools;

@@ -3,8 +3,6 @@ using Evtedor.Extension;
 using Evtedor.Fx;
 using Evtedor.Gui.Controllers;
 using Evtedor.Models;
-using Evtedor.Models.UpgradeRequirements;
-using Evtedor.Resources;
 using Evtedor.Tools;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;

@@ -5,19 +5,14 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using Elravan.ResourceSystem;
 
 using Evtedor.Fx;
 using Evtedor.Battle.Visualization;
 using Evtedor.Models;
 using Evtedor.Services.ConfigurationServices;
-using Evtedor.Services.ModelServices.Inventory;
 using Evtedor.Services.ViewServices;
 using Evtedor.Views.Common;
-using Evtedor.Resources;
-using Evtedor.Services.PopupServices;
 using Evtedor.Tools;
-using Evtedor.Tools.ObjectPool;
 using Evtedor.Common;
 using Evtedor.Views.Behaviours;
 

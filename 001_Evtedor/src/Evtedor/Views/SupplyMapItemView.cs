@@ -1,4 +1,5 @@
 using Evtedor.Models;
+using Evtedor.Views.Common;
 
 namespace Evtedor.Views
 {

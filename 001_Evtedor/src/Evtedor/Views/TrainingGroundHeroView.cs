@@ -6,7 +6,6 @@ using UnityEngine;
 using Elravan.Locale;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Heroes.Select;
-using Evtedor.Gui.Controllers.Panels;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Views.Behaviours;

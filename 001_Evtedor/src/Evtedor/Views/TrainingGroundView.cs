@@ -8,7 +8,6 @@ using Elravan.Resources;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Data.Locations;
-using Evtedor.Gui.Controllers.Panels;
 using Evtedor.Services.ModelServices;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;

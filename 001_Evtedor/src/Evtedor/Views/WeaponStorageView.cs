@@ -3,8 +3,6 @@ using Elravan.Common;
 using Evtedor.Fx;
 using Evtedor.Gui;
 using Evtedor.Gui.Canvases;
-using Evtedor.Gui.Controllers.Data;
-using Evtedor.Gui.Controllers.Panels;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Views.Behaviours;

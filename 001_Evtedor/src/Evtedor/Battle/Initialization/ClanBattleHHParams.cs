@@ -5,8 +5,6 @@ using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;
 using Evtedor.Statistic;
-using Evtedor.Statistic.Models;
-using Evtedor.StaticData;
 
 namespace Evtedor.Battle.Initialization
 {

@@ -1,17 +1,12 @@
 using Elravan.Auth;
 using Elravan.Common;
 using Elravan.Gui;
-using Evtedor.Common.LevelData.Data;
-using Evtedor.EventSystems.Events.Battle;
 using Evtedor.Gui.Controllers;
-using Evtedor.Gui.Controllers.Popups.Equals;
 using Evtedor.Gui.Controllers.PreviewScreens;
 using Evtedor.Initialization;
-using Evtedor.Network.Exceptions;
 using Evtedor.Server;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;
-using Evtedor.SharedLogic.Extensions;
 using Evtedor.Initialization.Tasks;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,6 @@ using Evtedor.SharedLogic;
 using Evtedor.GlobalMap;
 using Evtedor.Common;
 using Elravan.SharedLogic;
-using Elravan.SharedLogic.Command;
 
 namespace Evtedor.Battle.Initialization
 {

@@ -2,7 +2,6 @@ using UnityEngine;
 using Elravan.Log;
 using System;
 using System.Collections.Generic;
-using Evtedor.Resources;
 
 namespace Evtedor.Battle.Visualization
 {

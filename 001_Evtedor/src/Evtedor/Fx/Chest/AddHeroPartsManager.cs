@@ -2,7 +2,6 @@ using Evtedor.SharedLogic;
 using Evtedor.Services.ViewServices;
 using Evtedor.Services.ModelServices;
 using lanvetor.evtedor.gameData;
-using Evtedor.Gui.Data.SideMenu;
 using Evtedor.Gui.Data;
 
 namespace Evtedor.Fx.Chest

@@ -8,7 +8,6 @@ using Evtedor.Gui.Controllers.Clans;
 using Evtedor.GlobalMap;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
-using SharedLogic;
 using lanvetor.evtedor.gameData;
 using UnityEngine;
 using UnityEngine.Events;

@@ -1,9 +1,7 @@
 using Evtedor.Common;
 using Evtedor.Gui.Controllers;
-using Evtedor.Logic;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
-using SharedLogic;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using UnityEngine;

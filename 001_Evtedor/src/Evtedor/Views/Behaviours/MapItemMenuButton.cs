@@ -1,6 +1,5 @@
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
-using Evtedor.Gui.Effects;
 using Evtedor.Tutorial;
 using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;

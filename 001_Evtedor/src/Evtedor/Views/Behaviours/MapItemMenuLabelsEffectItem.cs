@@ -1,6 +1,5 @@
 using Elravan.Common.Resources;
 using Elravan.Locale;
-using Evtedor.FightMatch.Core;
 using Evtedor.Gui.Controllers;
 using Evtedor.Utils;
 using UnityEngine;

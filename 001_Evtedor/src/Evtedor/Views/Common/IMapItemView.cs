@@ -6,7 +6,6 @@ using Elravan.Gui;
 using Evtedor.Common;
 using Evtedor.Models;
 using Evtedor.Services.ModelServices;
-using Elravan.GuiAnimation;
 using Evtedor.Services.ViewServices;
 using UnityEngine;
 using Evtedor.Views.Common;

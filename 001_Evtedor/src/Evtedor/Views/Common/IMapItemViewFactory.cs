@@ -1,7 +1,6 @@
 using UnityEngine;
 using Evtedor.Common;
 using Evtedor.Models;
-using Evtedor.Views.Models;
 
 namespace Evtedor.Views.Common
 {

@@ -1,6 +1,5 @@
 using Evtedor.Common;
 using Evtedor.Models;
-using Evtedor.Views.Models;
 
 namespace Evtedor.Views.Common
 {

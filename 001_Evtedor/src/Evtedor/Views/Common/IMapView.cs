@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Common;
-using Elravan.GuiAnimation;
 using Evtedor.Common;
 using Evtedor.Models;
 using Evtedor.Views.Behaviours;
-using Evtedor.Views.Models;
 using UnityEngine;
 using lanvetor.evtedor.gameData;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Elravan.Common.Resources;
 using Evtedor.Common;
 using Evtedor.Models;
-using Evtedor.Models.Common;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Views.Behaviours;

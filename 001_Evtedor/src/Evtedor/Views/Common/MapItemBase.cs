@@ -1,10 +1,6 @@
-using Elravan.Gui.Input;
-using Evtedor.Achievements;
 using System;
 using Evtedor.Common;
 using Evtedor.Input;
-using Evtedor.Resources;
-using Evtedor.Resources.Delegates;
 using Evtedor.Utils;
 using Evtedor.Views.Behaviours;
 using UnityEngine;
@@ -18,16 +14,13 @@ using Elravan.Resources;
 
 using Elravan.Audio;
 using Evtedor.Common.Tasks;
-using Evtedor.Views.One;
 
 using lanvetor.evtedor.defData;
 
-using Elravan.Utils.Extensions;
 using Elravan.EventSystems;
 using Elravan.Utils;
 using Evtedor.Fx;
 using Evtedor.Gui.Canvases;
-using Evtedor.Menu.MenuButtons;
 
 namespace Evtedor.Views.Common {
     public abstract class MapItemBase : MapEffectsContainer, IEffectDataProvider {

@@ -17,7 +17,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Assets.Scripts.Evtedor.Tutorial;
-using Evtedor.ServerRequests;
 using Evtedor.Utils;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -741,6 +740,11 @@ namespace Evtedor.Views.Common
                 "demolish_button", "cancel_button", "demolish_button",
                 Elravan.Locale.Locale.TryGet(_model.MapItemDef.name));
             dialog.OnYesCallback += OnRemoveExpiringItemConfirmed;
+        }
+
+        protected virtual void OnRemoveExpiringItemConfirmed()
+        {
+            _model.RemoveExpiringMapItem();
         }
 
         protected IEnumerator DoAfterGrabAnimation(string resourceType, int value, Action callbackAction, bool disposeInCallback = true)

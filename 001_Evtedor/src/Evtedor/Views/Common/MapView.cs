@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Evtedor.Services.ViewServices;
-using Evtedor.Services.LogicServices;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using Elravan.Common;
@@ -14,10 +13,8 @@ using Elravan.Resources;
 using Elravan.Locale;
 
 using System.Linq;
-using Evtedor.ServerOperations;
 using Assets.Scripts.Evtedor.Views;
 using Evtedor.Views.Behaviours;
-using Evtedor.Views.Map;
 
 namespace Evtedor.Views.Common {
   public class MapView : ServiceBase, IViewService, IMapView {

@@ -24,7 +24,7 @@ namespace Evtedor.Views.Common
 
         protected override string PrefabName { get { return _pickupPrefabName; } }
 
-        public PickupsManager(IGuiManager guiManager, IDataCenter dataCenter, ISharedLogic sharedLogic, ITickScheduler tickScheduler, EffectsController effectsController)
+        public PickupsManager(IGuiManager guiManager, IDataCenter dataCenter, ISharedLogic sharedLogic, ITickScheduler tickScheduler, Behaviours.EffectsController effectsController)
             : base(dataCenter, effectsController)
         {
             _guiManager = guiManager;

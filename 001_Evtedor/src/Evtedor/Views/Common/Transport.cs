@@ -4,7 +4,6 @@ using System.Linq;
 using Elravan.Common.Resources;
 using Evtedor.Fx;
 using Evtedor.Models;
-using Evtedor.Models.Comparers;
 using Evtedor.Services.ModelServices;
 using Evtedor.Views.Behaviours;
 using UnityEngine;

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Evtedor.Battle;
-using Evtedor.Defs;
 using Evtedor.Fx;
 using Evtedor.Models;
 using Evtedor.Models.ClanBase;
-using Evtedor.Models.MapState;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Utils;
@@ -12,7 +10,6 @@ using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;
 using UnityEngine;
 using lanvetor.evtedor.client.queries;
-using lanvetor.evtedor.defs;
 using lanvetor.evtedor.defData;
 
 namespace Evtedor.Views.Preview
