@@ -16,6 +16,7 @@ using lanvetor.evtedor.battleReport;
 using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
+using Locale = Elravan.Locale;
 
 namespace Evtedor.Models
 {

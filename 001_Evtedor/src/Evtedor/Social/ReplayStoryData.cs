@@ -15,7 +15,6 @@ using Elravan.Common;
 using Elravan.Locale;
 using Elravan.Log;
 using Elravan.Resources.Data;
-using Elravan.Services;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using lanvetor.evtedor.battleReport;

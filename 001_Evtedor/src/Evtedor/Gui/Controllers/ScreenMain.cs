@@ -1,9 +1,10 @@
 using System;
+using Elravan.Common.Timers;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
-using Elravan;
+using Elravan.Common;
 using UnityEngine.UI;
 using Assets.Scripts.Evtedor.Gui.Controllers.Elements;
 using Evtedor;

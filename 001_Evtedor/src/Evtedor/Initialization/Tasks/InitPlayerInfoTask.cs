@@ -1,7 +1,6 @@
 using System;
 using Elravan.Common;
 using Elravan.Payments;
-using Elravan.Services;
 using Evtedor.Social;
 
 namespace Evtedor.Initialization.Tasks

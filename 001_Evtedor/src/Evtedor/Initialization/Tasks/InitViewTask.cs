@@ -6,7 +6,7 @@ using Evtedor.Gui;
 using Evtedor.Gui.Canvases;
 using Evtedor.Services.ModelServices;
 using UnityEngine;
-using Elravan.Services;
+using Elravan.Common;
 
 namespace Evtedor.Initialization.Tasks
 {
