@@ -3,7 +3,6 @@ using UnityEngine;
 using Elravan.Log;
 using UnityEngine.EventSystems;
 using Elravan.Debugging.DebugInfo;
-using Evtedor.UI;
 
 namespace Evtedor.Common
 {
