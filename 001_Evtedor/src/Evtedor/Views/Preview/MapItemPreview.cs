@@ -5,7 +5,7 @@ using Elravan.Common;
 using Elravan.Log;
 using Evtedor.Fx;
 using Evtedor.Models;
-using Evtedor.Models.MapHeroEffectManager;
+using static Evtedor.Models.MapHeroEffectManager;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Utils;

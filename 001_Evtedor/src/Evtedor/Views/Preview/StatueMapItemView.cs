@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using Evtedor.Models.ClanBase;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;
-using lanvetor.evtedor.battle;
-using evtedor.data;
+using Evtedor.Models;
 
 namespace Evtedor.Views.Preview
 {
