@@ -5,11 +5,7 @@ using System.Linq;
 using JetBrains.Annotations;
 using Elravan.Common;
 using Elravan.Gui;
-<<<<<<< HEAD
 using Locale = Elravan.Locale;
-=======
-using Elravan.Locale;
->>>>>>> gui
 using Elravan.Server;
 using Evtedor;
 using Evtedor.Common;

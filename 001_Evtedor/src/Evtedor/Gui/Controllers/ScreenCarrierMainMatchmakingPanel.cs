@@ -1,12 +1,7 @@
 using System;
 using System.Linq;
 using Elravan.Common;
-<<<<<<< HEAD
 using Locale = Elravan.Locale;
-using Elravan.Utils.Gui;
-=======
-using Elravan.Locale;
->>>>>>> gui
 using Evtedor.Clan;
 using Evtedor.Clans.Data;
 using Evtedor.Gui;

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common;
 using Elravan.Locale;
-<<<<<<< HEAD
-using Evtedor.Efects;
-=======
->>>>>>> gui
 using Evtedor.HeroAbilities;
 using Evtedor.Utils;
 using RSG;
