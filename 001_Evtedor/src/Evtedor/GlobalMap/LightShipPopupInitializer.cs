@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Evtedor.Views.Behaviours;
-using Evtedor.Models.ClanInfoManager;
+using static Evtedor.Models.ClanInfoManager;
 using UnityEngine;
 using UnityEngine.Events;
 

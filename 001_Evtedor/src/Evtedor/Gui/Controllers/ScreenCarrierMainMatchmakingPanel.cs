@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Elravan.Common;
 using Locale = Elravan.Locale;
-using Elravan.Utils.Gui;
 using Evtedor.Clan;
 using Evtedor.Clans.Data;
 using Evtedor.Gui;
@@ -12,6 +11,7 @@ using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.defData;
 using UnityEngine;
 using UnityEngine.UI;
+using TimeProvider = Elravan.Common.TimeProvider;
 
 namespace Evtedor.Gui.Controllers
 {

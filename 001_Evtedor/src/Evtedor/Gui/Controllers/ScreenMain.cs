@@ -11,9 +11,6 @@ using Evtedor;
 using Evtedor.Ads;
 using Evtedor.Clan;
 using Evtedor.Common;
-using Evtedor.DialogsPreconditions;
-using Evtedor.DialogsPreconditions.Preconditions;
-using Evtedor.DialogsPreconditions.Preconditions.ScreenPreconditions;
 using Evtedor.Extension;
 using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
@@ -21,16 +18,9 @@ using Evtedor.Gui.Controllers.BattleReports;
 using Evtedor.Gui.Controllers.Clans.Headhunting;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Heroes.Select;
-using Evtedor.Gui.Controllers.Heroes.View;
-using Evtedor.Gui.Controllers.Heroes.View.SkillRestoreDialog;
 using Evtedor.Gui.Controllers.Inbox;
-using Evtedor.Gui.Controllers.Mine.Location;
 using Evtedor.Gui.Controllers.PreviewScreens;
-using Evtedor.Gui.Controllers.Screens.GlobalMap.HeadhunterDialog;
-using Evtedor.Gui.Controllers.Tutorial;
-using Evtedor.Localization.ServerDefs;
 using Evtedor.Models;
-using Evtedor.Presenters;
 using Evtedor.Services.ModelServices;
 using Evtedor.Utils.GuiEffect;
 using Evtedor.Utils;
@@ -40,10 +30,7 @@ using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using Elravan.Locale;
 using Elravan.Log;
-using Evtedor.Gui.Controllers.Screens;
-using Evtedor.Screens.ClanArmy.ClanDonationList.Presenter;
-using Evtedor.Services.UI;
-using Evtedor.SharedLogic.ClanArmy;
+using Tooltips = Evtedor.Gui.Controllers.Elements.Tooltips;
 
 namespace Evtedor.Gui.Controllers
 {

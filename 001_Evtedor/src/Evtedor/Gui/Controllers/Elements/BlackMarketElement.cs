@@ -1,6 +1,5 @@
 namespace Evtedor.Gui.Controllers.Elements
 {
-    using Common.Net.API.GetData;
     using Gui;
     using Elravan.Log;
     using Elravan.Locale;
@@ -8,7 +7,6 @@ namespace Evtedor.Gui.Controllers.Elements
     using Evtedor.Extension;
     using Evtedor.Gui.Controllers.Elements.Tooltips;
     using Evtedor.SharedLogic;
-    using Evtedor.SharedLogic.RTData;
     using Evtedor.Tutorial;
     using Evtedor.Utils;
     using Evtedor.Utils.GuiEffect;
