@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using Evtedor.Battle.Visualization;
 using Evtedor.Models;
-using Evtedor.Models.Builders;
 using Evtedor.Utils;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;
@@ -329,9 +328,9 @@ namespace Evtedor.Views
 
             if (_target != null)
             {
-                // The work animation loops unless the player is in a location state with this
+                // The work sound is muted unless the player is in a location state with this
                 // target selected.
-                _animator.PlayAnimation(AnimationType.Work, loop: !GameStateTools.IsLocation(GameStateManager.GameState) || EventProvider.Selected != _target);
+                _animator.PlayAnimation(AnimationType.Work, muteSound: !GameStateTools.IsLocation(GameStateManager.GameState) || EventProvider.Selected != _target);
 
                 StartCoroutine(OnWorkComplete());
             }

@@ -24,7 +24,6 @@ using lanvetor.evtedor.client.queries;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using evtedor.modules.perks;
-using evtedor.states;
 
 namespace Evtedor.Gui.Controllers {
     [Resource ("Gui/InfoHeroDialog")]
