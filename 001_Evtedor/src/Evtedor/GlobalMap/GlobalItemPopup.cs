@@ -5,6 +5,7 @@ using Evtedor.Gui;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Utils;
+using Evtedor.SharedLogic;
 using Evtedor.Views.Behaviours;
 using UnityEngine;
 using UnityEngine.Events;
