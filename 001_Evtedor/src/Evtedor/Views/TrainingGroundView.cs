@@ -9,6 +9,7 @@ using Evtedor.Gui;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Data.Locations;
 using Evtedor.Services.ModelServices;
+using Evtedor.Services.ViewServices;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;
 using Evtedor.Models;

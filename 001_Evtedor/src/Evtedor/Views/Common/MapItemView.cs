@@ -22,6 +22,7 @@ using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using Color = UnityEngine.Color;
 using Material = UnityEngine.Material;
+using evtedor.battle;
 
 namespace Evtedor.Views.Common
 {
