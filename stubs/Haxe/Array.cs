@@ -158,7 +158,7 @@ namespace haxe.root
 
 		public string join(string sep)
 		{
-			return string.Join(sep, Items().Select(Runtime.toString));
+			return string.Join(sep, Items().Select(Std.@string));
 		}
 
 		public Array concat(Array a)

@@ -159,7 +159,7 @@ namespace haxe.lang
 			for (int i = 0; i < names.length; i++)
 			{
 				string name = (string) names.__a[i];
-				sb.Append(i == 0 ? "" : ", ").Append(name).Append(" : ").Append(Runtime.toString(Reflect.field(this, name)));
+				sb.Append(i == 0 ? "" : ", ").Append(name).Append(" : ").Append(Std.@string(Reflect.field(this, name)));
 			}
 			return sb.Append(" }").ToString();
 		}
@@ -387,7 +387,7 @@ namespace haxe.lang
 			StringBuilder sb = new StringBuilder(tag).Append('(');
 			for (int i = 0; i < @params.Length; i++)
 			{
-				sb.Append(i == 0 ? "" : ",").Append(Runtime.toString(@params[i]));
+				sb.Append(i == 0 ? "" : ",").Append(Std.@string(@params[i]));
 			}
 			return sb.Append(')').ToString();
 		}
@@ -408,7 +408,7 @@ namespace haxe.lang
 	{
 		public readonly object obj;
 
-		public HaxeException(object obj) : base(Runtime.toString(obj))
+		public HaxeException(object obj) : base(Std.@string(obj))
 		{
 			this.obj = obj;
 		}

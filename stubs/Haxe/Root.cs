@@ -68,7 +68,7 @@ namespace haxe.root
 	{
 		public static string @string(object s)
 		{
-			return Runtime.toString(s);
+			return s == null ? "null" : Runtime.toString(s);
 		}
 
 		/// <summary>Reads a leading decimal or 0x hexadecimal integer; null when there is none.</summary>

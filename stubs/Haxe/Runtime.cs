@@ -259,12 +259,13 @@ namespace haxe.lang
 			return o != null && (o is bool b ? b : toDouble(o) != 0);
 		}
 
-		/// <summary>Haxe's Std.string: doubles in shortest form ("3", "0.5"), objects by their toString.</summary>
+		/// <summary>A dynamic value as a string: null stays null, doubles come in shortest form ("3",
+		/// "0.5"), objects by their toString. Std.string writes null as "null".</summary>
 		public static string toString(object o)
 		{
 			switch (o)
 			{
-				case null: return "null";
+				case null: return null;
 				case string s: return s;
 				case bool b: return b ? "true" : "false";
 				case double d:
@@ -278,7 +279,7 @@ namespace haxe.lang
 
 		public static string concat(object a, object b)
 		{
-			return toString(a) + toString(b);
+			return Std.@string(a) + Std.@string(b);
 		}
 
 		public static object plus(object a, object b)

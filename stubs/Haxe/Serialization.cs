@@ -440,7 +440,7 @@ namespace haxe
 
 			public override object __hx_invoke2_o(double f1, object v, double f2, object infos)
 			{
-				Console.WriteLine(Runtime.toString(Reflect.field(infos, "fileName")) + ":" + Runtime.toString(Reflect.field(infos, "lineNumber")) + ": " + Runtime.toString(v));
+				Console.WriteLine(Std.@string(Reflect.field(infos, "fileName")) + ":" + Std.@string(Reflect.field(infos, "lineNumber")) + ": " + Std.@string(v));
 				return null;
 			}
 		}

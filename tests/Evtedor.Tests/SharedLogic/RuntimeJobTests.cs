@@ -42,7 +42,15 @@ namespace Evtedor.Tests
 			state.killSquadsOnLose = true;
 			state.actions = new StringMap();
 			state.actions.set("artillery", new DynamicObject(new int[] { 23515 }, new object[] { "u1" }, new int[] { 1919096196 }, new double[] { 3 }));
-			state.objects = new Array<object>(new object[] { "hq", null, null, 2.5, Change.Set(new Array(new object[] { "self", "gold" }), 10, null) });
+			// A unit definition writes itself (hxSerialize), as the battle definitions do.
+			UnitDef tank = new UnitDef();
+			tank.type = "unit";
+			tank.defId = "tank";
+			tank.speed = 12;
+			tank.abilityEffects = new Array();
+			tank.levels = new IntMap();
+			tank.levels.set(1, new DynamicObject(new int[] { 23515 }, new object[] { "t1" }, new int[0], new double[0]));
+			state.objects = new Array<object>(new object[] { "hq", null, null, 2.5, Change.Set(new Array(new object[] { "self", "gold" }), 10, null), tank });
 			state.heroes = new Array();
 			state.squads = new Array(1, "x");
 			state.defenderPerks = new StringMap();
@@ -65,9 +73,13 @@ namespace Evtedor.Tests
 			Assert.Equal("u1", Reflect.field(back.actions.get("artillery"), "id"));
 			Assert.Equal(2, back.actionCastCount.get("artillery"));
 			Array<object> objects = (Array<object>) back.objects;
-			Assert.Equal(5, objects.length);
+			Assert.Equal(6, objects.length);
 			Assert.Null(objects[2]);
 			Assert.Equal("Set([self,gold],10,null)", Runtime.toString(objects[4]));
+			UnitDef tank = (UnitDef) objects[5];
+			Assert.Equal("tank", tank.defId);
+			Assert.Equal(12, tank.speed);
+			Assert.Equal("t1", Reflect.field(tank.levels.get(1), "id"));
 			Assert.Equal(text, OrderedSerializer.run(back));
 			// The plain Serializer (the client's replay) writes what the same Unserializer reads.
 			Assert.Equal(text, OrderedSerializer.run(Unserializer.run(Serializer.run(MakeInitState()))));
