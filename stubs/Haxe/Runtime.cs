@@ -185,6 +185,15 @@ namespace haxe.lang
 			{
 				return v == null && t.IsValueType ? Activator.CreateInstance(t) : v;
 			}
+			if (t.IsArray && v is haxe.root.Array a)
+			{
+				System.Array native = System.Array.CreateInstance(t.GetElementType(), a.length);
+				for (int i = 0; i < a.length; i++)
+				{
+					native.SetValue(convert(a.__a[i], t.GetElementType()), i);
+				}
+				return native;
+			}
 			if (t == typeof(int))
 			{
 				return toInt(v);
@@ -259,8 +268,7 @@ namespace haxe.lang
 			return o != null && (o is bool b ? b : toDouble(o) != 0);
 		}
 
-		/// <summary>A dynamic value as a string: null stays null, doubles come in shortest form ("3",
-		/// "0.5"), objects by their toString. Std.string writes null as "null".</summary>
+		/// <summary>Haxe's Std.string: doubles in shortest form ("3", "0.5"), objects by their toString.</summary>
 		public static string toString(object o)
 		{
 			switch (o)
@@ -279,7 +287,7 @@ namespace haxe.lang
 
 		public static string concat(object a, object b)
 		{
-			return Std.@string(a) + Std.@string(b);
+			return haxe.root.Std.@string(a) + haxe.root.Std.@string(b);
 		}
 
 		public static object plus(object a, object b)

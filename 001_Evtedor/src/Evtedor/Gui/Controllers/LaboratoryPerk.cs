@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Elravan.Common.Timers;
 using Elravan.Locale;
 using Elravan.Resources;
-using Elravan.Resources.UnityResources;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Utils;
 using UnityEngine;

@@ -4,14 +4,13 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-using Elravan.Android;
-using Evtedor.ResourceManager;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Data.Heroes;
 using lanvetor;
 using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.gameData;
 using Elravan.Locale;
+using Evtedor.Models;
 
 namespace Evtedor.Gui.Controllers.Heroes.Select
 {
@@ -194,6 +193,11 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
 		private void OnItemSelected(HeroBoostConsumableData data)
 		{
 			if (Select != null) Select(data);
+		}
+
+		protected override HeroBoostConsumableData GetScrollEntry(string defId)
+		{
+			return _entries.FirstOrDefault(entry => entry.DefId == defId);
 		}
 
 	    private void OnDestroy()
