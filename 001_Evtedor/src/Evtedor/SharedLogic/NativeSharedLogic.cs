@@ -182,7 +182,7 @@ namespace Evtedor.SharedLogic
 		    // example, an offset of 10,800,000 ms (3 hours) stays 10,800,000, and a 5.5-hour
 		    // offset of 19,800,000 ms rounds half to even to 6 hours, giving 21,600,000. Non-hour
 		    // zones therefore lose their fractional part.
-		    var timeZone = (int) Math.Round(diffInMs/(60*60*1000))*(60*60*1000);
+		    var timeZone = (int) System.Math.Round(diffInMs/(60*60*1000))*(60*60*1000);
             Commands.SessionStart(timeZone, () =>
 		    {
                 if (DataInited != null)
