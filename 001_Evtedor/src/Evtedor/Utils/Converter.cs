@@ -38,7 +38,7 @@ namespace Evtedor.Utils
         /// In parts it shows the two largest non-zero ones, or all with allParts; without
         /// withSeconds the seconds show only under a minute.
         /// </summary>
-        public static string MsToFormatedString(long ms, bool digital = true, bool withSeconds = true, bool allParts = false)
+        public static string MsToFormatedString(this long ms, bool digital = true, bool withSeconds = true, bool allParts = false)
         {
             var span = TimeSpan.FromMilliseconds(Math.Max(0, ms));
             if (digital)
@@ -59,6 +59,11 @@ namespace Evtedor.Utils
             if (!allParts && parts.Count > 2)
                 parts.RemoveRange(2, parts.Count - 2);
             return string.Join(" ", parts.ToArray());
+        }
+
+        public static string MsToFormatedString(this int ms, bool digital = true, bool withSeconds = true, bool allParts = false)
+        {
+            return MsToFormatedString((long)ms, digital, withSeconds, allParts);
         }
 
         /// <summary>

@@ -89,7 +89,7 @@ namespace Evtedor.Utils
             return (percent >= 0 ? "+" : "") + percent + "%";
         }
 
-        public static string ToRoman(int value)
+        public static string ToRoman(this int value)
         {
             var result = new StringBuilder();
             for (int i = 0; i < RomanValues.Length; i++)
