@@ -26,6 +26,7 @@ using UnityEngine.UI;
 
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
+using DisplayMode = Elravan.Gui.DisplayMode;
 
 namespace Evtedor.Gui.Controllers
 {

@@ -13,6 +13,7 @@ namespace Evtedor.Gui.Controllers
     using UnityEngine;
     using UnityEngine.UI;
     using Utils;
+    using Utils.GuiEffect;
     using Elements;
     using Gui.Data;
     using lanvetor.evtedor.defData;

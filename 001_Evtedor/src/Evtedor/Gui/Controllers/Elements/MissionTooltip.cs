@@ -17,6 +17,7 @@ using lanvetor.evtedor.gameData;
 using UnityEngine;
 using UnityEngine.UI;
 using Evtedor.Tutorial;
+using DisplayMode = Elravan.Gui.DisplayMode;
 
 namespace Evtedor.Gui.Controllers.Elements
 {

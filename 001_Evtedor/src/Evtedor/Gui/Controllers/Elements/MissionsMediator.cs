@@ -10,6 +10,7 @@ using Evtedor.Tutorial;
 using lanvetor;
 using lanvetor.evtedor.gameData;
 using UnityEngine;
+using DisplayMode = Elravan.Gui.DisplayMode;
 
 namespace Evtedor.Gui.Controllers.Elements
 {
