@@ -10,6 +10,8 @@ using Elravan.Resources;
 using Elravan.Common;
 using Elravan.Locale;
 using Evtedor.Tools;
+using Evtedor.Services.ModelServices;
+using Evtedor.Services.ViewServices;
 
 namespace Evtedor.Gui.Controllers.Clans.Headhunting
 {

@@ -5,6 +5,7 @@ using Elravan.Log;
 using Evtedor.Models;
 using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.defData;
+using Evtedor.Services.ModelServices;
 
 namespace Evtedor.Gui.Controllers.Clans.Headhunting
 {

@@ -3,6 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Evtedor.SharedLogic;
 using Elravan.Log;
+using Evtedor.Services.ViewServices;
 
 namespace Evtedor.Gui.Controllers.Clans.Headhunting
 {

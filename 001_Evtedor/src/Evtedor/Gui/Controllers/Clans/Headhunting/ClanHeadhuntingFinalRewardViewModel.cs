@@ -3,6 +3,7 @@ using Elravan.Log;
 using Elravan.Locale;
 using Evtedor.Models;
 using lanvetor.evtedor.clanData;
+using Evtedor.Services.ModelServices;
 
 namespace Evtedor.Gui.Controllers.Clans.Headhunting
 {

@@ -4,6 +4,7 @@ using Evtedor.Models;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
+using Evtedor.Services.ModelServices;
 
 namespace Evtedor.Gui.Controllers.Elements.Upgrade
 {
