@@ -40,6 +40,12 @@ namespace lanvetor.evtedor.gameData{
 		
 		protected global::lanvetor.DispatchingDictionary<int, global::lanvetor.evtedor.gameData.Squad, global::lanvetor.evtedor.gameData.Squad> _squads;
 		
+		/// <summary>
+		/// The state of a running event: the rules keep 0 before it starts, 1 while it runs and 3
+		/// while it is locked.
+		/// </summary>
+		public const int ON = 1;
+		
 		protected int _state;
 		
 		protected int _streakCount;
