@@ -256,6 +256,11 @@ namespace UnityEngine
             return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
         }
 
+        public Vector3 ViewportToScreenPoint(Vector3 position)
+        {
+            return new Vector3(position.x * Screen.width, position.y * Screen.height, position.z);
+        }
+
         public Ray ScreenPointToRay(Vector3 position)
         {
             return new Ray(transform.TransformPoint(new Vector3(position.x - Screen.width / 2f, position.y - Screen.height / 2f)), transform.forward);
