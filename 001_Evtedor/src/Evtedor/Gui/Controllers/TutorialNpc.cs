@@ -1,3 +1,4 @@
+using Elravan.Common.Timers;
 using UnityEngine;
 
 namespace Evtedor.Gui.Controllers
