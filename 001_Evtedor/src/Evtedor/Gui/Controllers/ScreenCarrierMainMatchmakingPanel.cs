@@ -11,7 +11,6 @@ using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.defData;
 using UnityEngine;
 using UnityEngine.UI;
-using TimeProvider = Elravan.Common.TimeProvider;
 
 namespace Evtedor.Gui.Controllers
 {

@@ -9,7 +9,6 @@ using Elravan.Common;
 using Evtedor.Utils;
 using Evtedor.Services.ModelServices;
 using Evtedor.Gui.Controllers.Clans;
-using TimeProvider = Elravan.Common.TimeProvider;
 
 
 namespace Evtedor.Gui.Controllers

@@ -14,7 +14,6 @@ using Elravan.Log;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using Elravan.Locale;
-using TimeProvider = Elravan.Common.TimeProvider;
 
 namespace Evtedor.Gui.Controllers.Clans.Headhunting
 {
