@@ -120,7 +120,7 @@ namespace Evtedor.Battle
         }
 
         public BattleEffect CreateBattleEffect(BattleEffectType type, Vector3 position, State state, Dictionary<int, MapItem> mapItems,
-            Dictionary<int, UnitView> units, haxe.root.Array args, evtedor.battle.actions.Action def)
+            Dictionary<int, UnitView> units, haxe.root.Array args, evtedor.battle.actions.Action def = null)
         {
             var prefabId = GetEffectPrefab(type);
             if (string.IsNullOrEmpty(prefabId))
@@ -212,7 +212,7 @@ namespace Evtedor.Battle
         }
 
         private void Prepare(BattleEffect effect, Vector3 position, State state, Dictionary<int, MapItem> mapItems,
-            Dictionary<int, UnitView> units, haxe.root.Array args, evtedor.battle.actions.Action def)
+            Dictionary<int, UnitView> units, haxe.root.Array args, evtedor.battle.actions.Action def = null)
         {
             effect.transform.position = position;
             effect.SetLocation(_locationId);

@@ -219,7 +219,7 @@ namespace Evtedor.Battle
             }
             else if (action.Name == "deploy")
             {
-                if (result == BattleActionClickResult.Ok)
+                if (result == BattleActionClickResult.Success)
                 {
                     bool allDeployed = true;
 
@@ -245,7 +245,7 @@ namespace Evtedor.Battle
 
             // Touch feedback only for touchable actions that succeeded and have a tap position.
             // The boost range is passed to the touch effect.
-            if (action.Touchable && result == BattleActionClickResult.Ok)
+            if (action.Touchable && result == BattleActionClickResult.Success)
             {
                 if (action.Coords != null)
                 {
@@ -423,7 +423,7 @@ namespace Evtedor.Battle
             // Obstacles go under a separate parent; everything else, including a null def, goes
             // under the battle parent.
             GameObjectManager.Instance.MoveToParent(def != null && def.battleType == "Obstacle"
-                ? GoType.BattleObstacle
+                ? GoType.Obstacles
                 : GoType.Battle,
                 buildingObject.transform);
 

@@ -108,6 +108,33 @@ namespace Evtedor.Fx
         protected abstract void OnControllerInited(TController controller);
 
 
+        /// <summary>
+        /// Ends the effect once: the modal is closed, the loaded controller object destroyed, the
+        /// effect camera switched off, and Complete raised. The modal's own close comes back here
+        /// and finds the effect already ended.
+        /// </summary>
+        private void Close()
+        {
+            if (_modal == null)
+            {
+                return;
+            }
+            _guiManager.TopChanged -= OnGuiManagerTopChanged;
+            var modal = _modal;
+            _modal = null;
+            _guiManager.Close(modal);
+            if (_controller != null)
+            {
+                UnityEngine.Object.Destroy(_controller.gameObject);
+                _controller = null;
+            }
+            CameraManager.Instance.UiEffectCamera.gameObject.SetActive(false);
+            if (Complete != null)
+            {
+                Complete();
+            }
+        }
+
         private void OnGuiManagerTopChanged(IGuiView newTop)
         {
             if (!ReferenceEquals(newTop, _modal))

@@ -38,7 +38,7 @@ namespace Evtedor.GlobalMap
                 progress = 0f;
             }
             else if (_clanData.map.items[1].damageState != null) {
-                progress = _clanData.map.items[1].damageState.startPercent / 10000f;
+                progress = (float)_clanData.map.items[1].damageState.startPercent / 10000f;
             }
             _menuManager.AddProgressBar(progress);
         }

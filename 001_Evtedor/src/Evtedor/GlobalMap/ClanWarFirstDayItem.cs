@@ -57,7 +57,7 @@ namespace Evtedor.GlobalMap
             } else {
                 int basesCount = defs.clanWarFirstPeriodBases.levels[levelIndex].difficulties[districtData.difficulty].numBases;
                 int curBase = districtData.state.pending.winCount;
-                int mapId = districtData.state.pending.currentMap.mapId;
+                string mapId = districtData.state.pending.currentMap.mapId;
                 int maxLevel = defs.npcBases[mapId].level;
                 view.InitPending(diffValues, basesCount, curBase,maxLevel);
             }

@@ -57,8 +57,8 @@ namespace Evtedor.GlobalMap
 
             var attackCost = PlayerResources.Create(cellDef.cost);
 
-            // A reward with parts is shown as Duet, one without as Solo.
-            view.Init(_logic, _item.Reward.heroCellReward.parts != null ? HeroCellPopup.HeroCellRewardType.Duet : HeroCellPopup.HeroCellRewardType.Solo, halloweenRewardTuples, extraAngryCatParts, attackCost, null, entries, HeroCellPopup.HeroCellPopUpType.Ready, _dataCenter.PlayerModel.AttackCost);
+            // A reward with parts is shown as hero parts, one without as abilities.
+            view.Init(_logic, _item.Reward.heroCellReward.parts != null ? HeroCellPopup.HeroCellRewardType.HeroParts : HeroCellPopup.HeroCellRewardType.Abilities, halloweenRewardTuples, extraAngryCatParts, attackCost, null, entries, HeroCellPopup.HeroCellPopUpType.Ready, _dataCenter.PlayerModel.AttackCost);
 
             if (_item.IsEverTakeover)
             {
@@ -68,7 +68,7 @@ namespace Evtedor.GlobalMap
                 // seconds.
                 var secondsToExpire = (long)expireDateTime.Value - this._logic.TimeProvider.GetTime();
 
-                view.SetCooldownTimer((long)secondsToExpire);
+                view.SetCooldownTimer((long)secondsToExpire, 0);
             }
         }
     }

@@ -270,7 +270,7 @@ namespace Evtedor.GlobalMap {
 
                 var globalItemBubble = _menuManager.GetBubble();
                 globalItemBubble.InitHeroPartsCellBubble(heroCellReward.heroCellReward.parts != null
-                        ? GlobalItemBubble.RewardType.Parts
+                        ? GlobalItemBubble.RewardType.HeroParts
                         : GlobalItemBubble.RewardType.Abilities,
                         partIcon,
                         false,

@@ -319,6 +319,16 @@ namespace Evtedor.GlobalMap
             });
         }
 
+        /// <summary>
+        /// The player's own perk bonus to a mine's production of resType, the one the shared logic
+        /// adds when the mine produces.
+        /// </summary>
+        public float GetMineProducePerksValue(string resType)
+        {
+            return (float) _dataCenter.PerkManager.GetSelfPerkProvider()
+                .getValue(evtedor.modules.perks.PerkProviderBase.getMineProduceEffectId(resType));
+        }
+
         public bool IsStorageFilledForTribute(string resType, int value)
         {
             return _logic.Queries.IsStorageFilledFor(resType, value);

@@ -619,7 +619,7 @@ namespace Evtedor.GlobalMap
                 {
                     GlobalMapCellDef cellDef = _dataCenter.Defs.globalMap.cells[cellId];
                     RestrictionFlags unsatisfiedFlags;
-                    if (!_dataCenter.RestrictionManager.IsRestrictionSatisfied(cellDef.fogRestriction, out unsatisfiedFlags) && (unsatisfiedFlags & RestrictionFlags.HeadquarterLevel) > 0)
+                    if (!_dataCenter.RestrictionManager.IsRestrictionSatisfied(cellDef.fogRestriction, out unsatisfiedFlags) && (unsatisfiedFlags & RestrictionFlags.BuildingsLevel) > 0)
                     {
                         // The alert shows the first headquarters level value from the fog
                         // restriction plus one.
@@ -707,7 +707,7 @@ namespace Evtedor.GlobalMap
 
                 string mapItemError = null;
                 RestrictionFlags unsatisfiedFlags;
-                if (!_dataCenter.RestrictionManager.IsRestrictionSatisfied(cellHeroDef.fogRestriction, out unsatisfiedFlags) && (unsatisfiedFlags & RestrictionFlags.HeadquarterLevel) > 0)
+                if (!_dataCenter.RestrictionManager.IsRestrictionSatisfied(cellHeroDef.fogRestriction, out unsatisfiedFlags) && (unsatisfiedFlags & RestrictionFlags.BuildingsLevel) > 0)
                 {
                     mapItemError = Locale.TryGet("cell_locked_by_headquarters", cellHeroDef.fogRestriction.mapItems.Values.First() + 1);
                 }
@@ -722,8 +722,8 @@ namespace Evtedor.GlobalMap
                 var dataList = _mapModel.GetAvailableDataForHeroCellReward(rewardDef, out matchingPart, cellId);
  
                 _cellPlacement.ShowHeroCellPopup(_logic, (rewardDef.parts != null ? 
-                    HeroCellPopup.HeroCellRewardType.PartsReward : 
-                    HeroCellPopup.HeroCellRewardType.HeroReward), 
+                    HeroCellPopup.HeroCellRewardType.HeroParts : 
+                    HeroCellPopup.HeroCellRewardType.Abilities), 
                         mapItemError, 
 						coords.x,
 						coords.y,

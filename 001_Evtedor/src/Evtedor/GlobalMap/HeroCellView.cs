@@ -142,7 +142,7 @@ namespace Evtedor.GlobalMap
             // there is no cooldown.
             var timeLeft = endTime > 0d ? (long)(endTime - _logic.TimeProvider.GetTime()) : -1;
             bubble.InitHeroPartsCellBubble(
-                (cell.Reward.heroCellReward.parts != null ? GlobalItemBubble.RewardType.HeroParts : GlobalItemBubble.RewardType.HeroAbilities),
+                (cell.Reward.heroCellReward.parts != null ? GlobalItemBubble.RewardType.HeroParts : GlobalItemBubble.RewardType.Abilities),
                 spriteId, 
                 (timeLeft > 0),
                 GetCallbacksMap()

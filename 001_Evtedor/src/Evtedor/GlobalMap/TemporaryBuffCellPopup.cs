@@ -38,7 +38,7 @@ namespace Evtedor.GlobalMap
             var viewModel = viewModelFactory.CreateViewModel<TemporaryBuffCellPopupSelectedHeroViewModel>();
             viewModel.RewardData = cell.RewardConsumable;
             viewModel.HeroId = isOnCooldown ? null : cell.SelectedHeroDefId;
-            _selectedHero.SetViewModel(viewModel);
+            ((IView) _selectedHero).SetViewModel(viewModel);
         }
 
         /// <summary>

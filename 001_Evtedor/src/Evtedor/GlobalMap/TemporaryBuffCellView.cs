@@ -71,7 +71,7 @@ namespace Evtedor.GlobalMap
             var boostId = _logic.Defs.heroBoostConsumables[_cell.RewardConsumable.id].icon;
             var bubble = _menuManager.GetBubble();
             bubble.InitTemporaryBuffAvailable(boostId, GetCallbacksMap());
-            bubble.SetRevealTimer(_cell.AvailableIn);
+            bubble.SetRevealTimer(_cell.AvailableIn, 0);
         }
     }
 }

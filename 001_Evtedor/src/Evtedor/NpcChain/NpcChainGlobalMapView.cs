@@ -206,8 +206,8 @@ namespace Evtedor.NpcChain
                 Transform currentCellPosition = _npcChainItems[i].transform.parent;
                 foreach (var cellId in currentCell.unlocks)
                 {
-                    Transform closeCellPosition = _npcChainItems[int.Parse(cellId)].transform.parent; 
-                    bool isGraphDone = _sharedLogic.Queries.NpcChain.IsCellComplete(_chainSlotId, cellId);
+                    Transform closeCellPosition = _npcChainItems[cellId].transform.parent; 
+                    bool isGraphDone = _sharedLogic.Queries.NpcChain.IsCellComplete(_chainSlotId, cellId.ToString());
                     pathPoints.Add(closeCellPosition.position);
                     doneGraphList.Add(isGraphDone);
                 }

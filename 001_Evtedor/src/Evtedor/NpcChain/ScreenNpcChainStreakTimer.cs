@@ -61,7 +61,7 @@ namespace Evtedor.NpcChain
 				Dispose();
 				return;
 			}
-			_timeProgressBar.StartTick((long)(time - _logic.TimeProvider.GetTime()));
+			_timeProgressBar.StartTick((long)(time - _logic.TimeProvider.GetTime()), 0);
 			// Replaces any earlier scheduled tick so a changed expiry time leaves only one pending
 			// Dispose.
 			DisposeTick();

@@ -43,11 +43,11 @@ namespace Evtedor.Views {
 
             // Subscriptions are never removed here, so Init must run only once per view or the
             // tooltip refresh and the collect coroutine would fire more than once.
-            Model.ContractsCountChange += c => {
+            _model.ContractsCountChange += c => {
                 UpdateTooltip();
             };
 
-            Model.CollectReward += () => { 
+            _model.CollectReward += () => { 
                 StartCoroutine(Collect()); 
             };
         }

@@ -73,7 +73,7 @@ namespace Evtedor.Views
 
 			gameObject.name = HEROPLACE_NAME_PREFIX + trainingGroundId;
 			// Each new hero is loaded with a freshly created mesh.
-			_heroLoader = new HeroLoader(dataCenter, _heroContainer, recreateHeroMesh:true);
+			_heroLoader = new HeroLoader(dataCenter, _heroContainer, checkChild:false);
 			
 			_menuManager.Init(commonSettings, DynamicCanvas.Instance, gameObject.transform);
 			_menuManager.SetTopGuiAnchor(_topGuiAnchor);
@@ -393,7 +393,7 @@ namespace Evtedor.Views
 				(int)duration,
 				elapsed,
 				"hero",
-				runDown: true);
+				expireDurationProgress: true);
 		}
 
 		/// <summary>

@@ -50,7 +50,7 @@ namespace Evtedor.Views
 		
 		/// <summary>
 		/// The craft button appears only in the "idle" and "crafting" states. While a speed-up
-		/// discount is offered outside the tutorial, it is added as CraftDisabled instead.
+		/// discount is offered outside the tutorial, it is added as CraftDiscount instead.
 		/// </summary>
 		private void AddCraftButton(IDictionary<CanvasButtonType, UnityAction> buttons)
 		{
@@ -60,7 +60,7 @@ namespace Evtedor.Views
 			CanvasButtonType type;
             if (_model.IsSpeedUpDiscountAvailable && !_dataCenter.Tutorial.IsTutorActive)
 			{
-				type = CanvasButtonType.CraftDisabled;
+				type = CanvasButtonType.CraftDiscount;
 			}
 			else
 			{

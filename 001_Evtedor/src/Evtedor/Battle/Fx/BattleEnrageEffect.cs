@@ -61,7 +61,7 @@ namespace Evtedor.Battle.Fx
             base.Init(state, args, def);
             // The range comes in centimetres, so 250 becomes 2.5 units and _sqrSize becomes 6.25.
             // Squared distances avoid a square root on each check.
-            float range = Def.getRealRange() / 100.0f;//cm
+            float range = (float)Def.getRealRange() / 100.0f;//cm
             _enragePeriod = Def.period / 1000.0f;
             _sqrSize = range * range;
         }

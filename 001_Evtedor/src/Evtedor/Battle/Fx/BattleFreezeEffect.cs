@@ -22,7 +22,7 @@ namespace Evtedor.Battle.Fx
 		public override void Init(State state, Array args, Action def)
 		{
 			base.Init(state, args, def);
-			float range = Def.getRealRange() / 100.0f;//cm
+			float range = (float)Def.getRealRange() / 100.0f;//cm
 			var main = _particleSystem.main;
 			// Particle size is the diameter: a range of 300 cm gives 3 units and a size of 6.
 			main.startSizeMultiplier = range * 2.0f;

@@ -52,7 +52,7 @@ namespace Evtedor.Battle.Fx
             base.Init(state, args, def);
             // Centimetres to units: a range of 400 gives 4 and _sqrSize 16, compared against
             // squared distance.
-            float range = Def.getRealRange() / 100.0f;//cm
+            float range = (float)Def.getRealRange() / 100.0f;//cm
             _healPeriod = Def.period / 1000.0f;
             _sqrSize = range*range;
         }

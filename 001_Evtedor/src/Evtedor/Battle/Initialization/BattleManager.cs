@@ -38,6 +38,7 @@ using DynamicObject = haxe.lang.DynamicObject;
 using Serializer = haxe.Serializer;
 using Unserializer = haxe.Unserializer;
 using IntMapKeyIterator = haxe.ds._IntMap.IntMapKeyIterator;
+using Squad = evtedor.battle.Squad;
 
 namespace Evtedor.Battle.Initialization
 {
@@ -357,7 +358,7 @@ namespace Evtedor.Battle.Initialization
 			// released in EndBattle or OnBatchComplete.
 			_loadLocationTask.Complete += _ => _globalTicksPauseToken = _logic.GlobalTicks.Pause();
 
-			_initBattleTask = new InitBattleTask(_logic, dataProvider, loadMapItemPrefabsTask, effectManagerTask);
+			_initBattleTask = new InitBattleTask(_logic, dataProvider, loadMapItemPrefabsTask, effectManagerTask, null);
 			_queue.Add(_initBattleTask);
 
 			var loadAudioTask = new LoadAudioTask(EvtedorAudioBundleLoader.Bundle.AudioBattle);
@@ -1032,7 +1033,7 @@ namespace Evtedor.Battle.Initialization
 			}
 			else
 			{
-				dialog.InitDefeat(losses, heroLosses, _chainMapCellId != null ? _dataCenter.NpcChainsModel.GetLastOpenedNpcChainSlotSquadModel().Squads : _dataCenter.SquadsModel.Squads, canRevolt);
+				dialog.InitDefeat(losses, heroLosses, _chainMapCellId != null ? _dataCenter.NpcChainsModel.GetLastOpenedNpcChainSlotSquadModel().Squads : _dataCenter.SquadsModel.Squads, canRevolt, true);
 			}
 		}
 

@@ -13,7 +13,6 @@ using Evtedor.Statistic;
 using Evtedor.Statistic.Events;
 using UnityEngine;
 using hxce = haxe.root;
-using ed = lanvetor.evtedor.emoteData;
 
 using lanvetor.evtedor.gameData;
 
@@ -93,7 +92,7 @@ namespace Evtedor.Battle.Initialization
 				return;
 			}
 
-			var task = _logic.Switch(mapId);
+			var task = _logic.Switch(mapId, false);
 			task.Complete += OnClanMemberSwitchComplete;
 		}
 

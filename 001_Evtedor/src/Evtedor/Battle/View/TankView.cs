@@ -108,7 +108,7 @@ namespace Evtedor.Battle.View
 			if (retreat == false)
 			{
 				var concreteEffect =
-					_effectManager.CreateBattleEffect(BattleEffectType.DestroyMine,
+					_effectManager.CreateBattleEffect(BattleEffectType.TankDestroyed,
 														gameObject.transform.position,
 														global::evtedor.battle.State.instance,
 														null, new System.Collections.Generic.Dictionary<int, UnitView>() { { UnitId, this } },

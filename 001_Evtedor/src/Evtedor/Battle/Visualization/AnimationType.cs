@@ -26,6 +26,8 @@ namespace Evtedor.Battle.Visualization
         Leaving,
         Healing,
         Hide,
-        Popup
+        Popup,
+        // Same value as Idle, the zero a view starts in; the unit view checks for it by this name.
+        Unknown = Idle
     }
 }

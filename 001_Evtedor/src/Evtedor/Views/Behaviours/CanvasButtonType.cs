@@ -47,6 +47,7 @@ namespace Evtedor.Views.Behaviours
         Reset,
         SpeedUpAd,
         SpeedUpDiscount,
-        CraftDiscount
+        CraftDiscount,
+        ShowTooltip
 	}
 }

@@ -376,7 +376,7 @@ namespace Evtedor.Views.Common
 
             if (IsThisSelected)
             {
-                SetLocationMode(IsValidPos ? LocationMode.Selected : LocationMode.NonValid);
+                SetLocationMode(IsValidPos ? LocationMode.Normal : LocationMode.Moving);
             }
 
             base.OnPointerUp(eventData);

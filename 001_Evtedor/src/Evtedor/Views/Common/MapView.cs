@@ -458,7 +458,7 @@ namespace Evtedor.Views.Common {
       var go = GameObject.Instantiate(prefab) as GameObject;
 
       // Obstacles are placed under their own container, apart from the other world objects.
-      var worldPart = model is Models.ObstacleModel ? GoType.ObstacleContainer : GoType.World;
+      var worldPart = model is Models.ObstacleModel ? GoType.Obstacles : GoType.Location;
       GameObjectManager.Instance.MoveToParent(worldPart, go.transform);
 
       go.name = model.DefId + "-" + model.ItemId;

@@ -180,9 +180,9 @@ namespace Evtedor.Views.Common
         protected IEnumerable<IEnumerable<string>> GetSortedTribute()
         {
             var tributeResources = TributeResources;
-            // Sorted by each group's first resource with PlayerResources.Instance, which fixes the
+            // Sorted by each group's first resource in the player resource order, which fixes the
             // vehicle order; First throws on an empty group.
-            var sortedResources = tributeResources.OrderBy(l => l.First(), PlayerResources.Instance);
+            var sortedResources = tributeResources.OrderBy(l => l.First(), Comparers.PlayerResources);
             return sortedResources;
         }
 
