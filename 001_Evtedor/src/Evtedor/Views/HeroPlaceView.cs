@@ -277,10 +277,10 @@ namespace Evtedor.Views
 
             var selection = BoostHeroDialog.DialogTab.Boost;
 
-            // If boosting is not possible, the dialog opens on Fusion when fusion is available,
-            // and otherwise on NextLevel.
+            // If boosting is not possible, the dialog opens on Fuse when fusion is available,
+            // and otherwise stays on Boost.
             if(!_model.Hero.CanBoost(out neededHeroLevel))
-				selection = _model.Hero.CanFuse() ? BoostHeroDialog.DialogTab.Fusion : BoostHeroDialog.DialogTab.NextLevel;
+				selection = _model.Hero.CanFuse() ? BoostHeroDialog.DialogTab.Fuse : BoostHeroDialog.DialogTab.Boost;
             var dialog = BoostHeroDialog.TryCreate(_dataCenter, _guiManager);
 
             if(dialog != null)

@@ -319,7 +319,7 @@ namespace Evtedor.Views
 			}
 			else
 			{
-				var dialog = BoostHeroDialog.TryCreate(_dataCenter, _guiManager, isBoostedInfo:false);
+				var dialog = BoostHeroDialog.TryCreate(_dataCenter, _guiManager, false);
 				if (dialog != null)
 					dialog.Init(_hero.Id);
 			}
