@@ -12,7 +12,6 @@ using Evtedor.Extension;
 using Evtedor.Fx;
 using Evtedor.Gui.Controllers;
 using Evtedor.Models;
-using Evtedor.Services.ConfigurationServices;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Tools;

@@ -2,7 +2,6 @@ using Evtedor.Battle.Visualization;
 using Evtedor.Fx;
 using Evtedor.Gui.Controllers;
 using Evtedor.Models;
-using Evtedor.Services.ConfigurationServices;
 using Evtedor.Services.ModelServices;
 using Evtedor.Tools;
 using Evtedor.Views.Behaviours;

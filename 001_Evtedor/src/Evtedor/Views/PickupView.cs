@@ -9,14 +9,12 @@ using UnityEngine;
 using Evtedor.Fx;
 using Evtedor.Battle.Visualization;
 using Evtedor.Models;
-using Evtedor.Services.ConfigurationServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Views.Common;
 using Evtedor.Tools;
 using Evtedor.Common;
 using Evtedor.Views.Behaviours;
 
-using Settings = Evtedor.Services.ConfigurationServices.Settings;
 
 namespace Evtedor.Views
 {
