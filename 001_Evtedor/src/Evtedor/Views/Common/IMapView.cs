@@ -22,7 +22,9 @@ namespace Evtedor.Views.Common
     {
         Buying,
         Moving,
-        Normal
+        Normal,
+        /// <summary>An item held over a position where it cannot be placed.</summary>
+        Prohibited
     }
 
     /// <summary>

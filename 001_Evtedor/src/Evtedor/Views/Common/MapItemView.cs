@@ -376,7 +376,7 @@ namespace Evtedor.Views.Common
 
             if (IsThisSelected)
             {
-                SetLocationMode(IsValidPos ? LocationMode.Normal : LocationMode.Moving);
+                SetLocationMode(IsValidPos ? LocationMode.Normal : LocationMode.Prohibited);
             }
 
             base.OnPointerUp(eventData);
