@@ -1,7 +1,6 @@
 using System;
 using Elravan.Common;
 using Elravan.Log;
-using Evtedor.Gui.Controllers.FlurryAnalytics;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.SharedLogic;
 using Test.StateTools;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
+using lanvetor;
 using Evtedor.SharedLogic;
 using Elravan.Common;
 using Evtedor.Fx.Chest;

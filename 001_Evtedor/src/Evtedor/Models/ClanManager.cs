@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Elravan.Common;
-using Elravan.Date;
 using Elravan.Server;
 using Evtedor.Clan;
 using Evtedor.Common;

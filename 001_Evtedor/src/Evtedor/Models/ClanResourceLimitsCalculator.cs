@@ -1,7 +1,6 @@
 using Elravan.Log;
 using evtedor.modules.perks;
 using Evtedor.Extension;
-using Evtedor.Resources;
 using Evtedor.Services;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;

@@ -5,7 +5,6 @@ using Evtedor.Services;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.gameData;
 using Elravan.Common;
-using Elravan.Extension;
 using Elravan.Log;
 
 namespace Evtedor.Models

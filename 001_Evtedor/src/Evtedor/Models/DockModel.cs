@@ -1,6 +1,5 @@
 using Elravan.Common;
 using Elravan.Log;
-using Evtedor.Resources;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.defData;

@@ -13,6 +13,7 @@ namespace Evtedor.Models
     using Services.ModelServices;
     using Services.ModelServices.Events;
     using lanvetor.evtedor.clanData;
+    using lanvetor.evtedor.gameData;
     using lanvetor.evtedor.defData;
 
     public class HeadhuntingModel : ModelBase

@@ -4,16 +4,11 @@ namespace Evtedor.Models
 	using Elravan.Locale;
 	using Elravan.Notifications;
 	using Elravan.SharedLogic;
-	using Evtedor.Billing;
 	using Evtedor.Extension;
 	using Evtedor.Gui.Controllers;
 	using Evtedor.Gui.Data;
-	using Evtedor.Managers;
-	using Evtedor.Main;
-	using Evtedor.Net;
 	using Evtedor.Services.ModelServices;
 	using Evtedor.SharedLogic;
-	using Evtedor.SharedLogic.ControllerLogic;
 	using Evtedor.Statistic;
 	using Evtedor.Utils;
 	using lanvetor;

@@ -3,7 +3,6 @@ namespace Evtedor.Models
 	using Evtedor.Gui;
 	using Evtedor.Gui.Data;
 	using Evtedor.Gui.Data.Heroes;
-	using Evtedor.Models.HeroBreeder;
 	using System;
 	using System.Collections.Generic;
 	using UnityEngine;

@@ -1,4 +1,3 @@
-using Evtedor.Base.Models;
 using System;
 
 namespace Evtedor.Models

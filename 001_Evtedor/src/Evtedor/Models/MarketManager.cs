@@ -1,7 +1,6 @@
 using JsonFx.Json;
 using Elravan.Log;
 using Elravan.Payments;
-using Evtedor.Base.Models;
 using Evtedor.Gui.Controllers;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;

@@ -1,17 +1,12 @@
 using Elravan.Common;
-using Evtedor.Base.Models;
-using Evtedor.Base.Models.MapItemModalVariations;
 using Evtedor.Gui.Controllers;
-using Evtedor.Gui.Views.Widgets;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using RSG;
-using lanvetor.DefData;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using System;
 using System.Collections.Generic;
-using lanvetor.evtedor.battle;
 
 namespace Evtedor.Models
 {

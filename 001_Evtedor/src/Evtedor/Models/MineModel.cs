@@ -1,5 +1,4 @@
 using Elravan.Common;
-using Evtedor.Base.Models;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.defData;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Assets.Scripts.Controllers.SkillsController;
 using Elravan.Common;
 using lanvetor;
 using lanvetor.evtedor.defData;

@@ -1,6 +1,5 @@
 using Elravan.Common;
 using Elravan.SharedLogic;
-using Evtedor.Logic.Scope.Static.DefGO;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using lanvetor;

@@ -4,7 +4,6 @@ using System.Linq;
 using Elravan.Auth;
 using Elravan.Locale;
 using Elravan.Evtedor.Resources;
-using Evtedor.ClientLogic;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using lanvetor;

@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using Evtedor.Common.Location;
-using Evtedor.Services.LocalPrefsService;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using EvtedorApi = lanvetor.evtedor;

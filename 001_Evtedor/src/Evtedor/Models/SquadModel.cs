@@ -1,5 +1,4 @@
 using System;
-using Evtedor.UI.Battle;
 using lanvetor.evtedor.gameData;
 
 namespace Evtedor.Models

@@ -1,7 +1,5 @@
-using SharedLogic;
 using Elravan.Common;
 using Evtedor.SharedLogic;
-using Evtedor.UI.Utils;
 using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;

@@ -1,7 +1,6 @@
 using Evtedor.Common;
 using Evtedor.Gui;
 using Evtedor.SharedLogic;
-using Evtedor.UI;
 using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;

@@ -5,14 +5,11 @@ namespace Evtedor.Models.Headhunting
     using Elravan.Log;
     using Elravan.Server;
     using Elravan.SharedLogic;
-    using Evtedor.Billing;
-    using Evtedor.Main;
     using Evtedor.Models;
     using Evtedor.ServcieContainer;
     using Evtedor.Services.ModelServices;
     using Evtedor.Services.ModelServices.Events;
     using Evtedor.SharedLogic;
-    using Evtedor.SharedLogic.Jobs;
     using Evtedor.Utils;
     using lanvetor;
     using lanvetor.evtedor.clanData;

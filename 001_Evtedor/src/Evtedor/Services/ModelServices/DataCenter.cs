@@ -7,7 +7,6 @@ using Evtedor;
 using Evtedor.Chat;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers.ChestInfo;
-using Evtedor.Headhunting;
 using Evtedor.Models;
 using Evtedor.NpcChain;
 using Evtedor.Perks;
@@ -21,7 +20,6 @@ using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using Evtedor.Views.Common;
-using lanvetor.evtedor.proxy.slcratedata;
 
 namespace Evtedor.Services.ModelServices
 {

@@ -9,9 +9,7 @@ using Evtedor.Statistic;
 using Evtedor.Tutorial;
 using Evtedor.Views;
 using Evtedor.Views.Common;
-using Evtedor.Views.Maps;
 using Evtedor.Chat;
-using Evtedor.CommonComponents;
 using Evtedor.Gui.Controllers.ChestInfo;
 using Evtedor.NpcChain;
 

@@ -1,4 +1,5 @@
 using Evtedor.Tutorial;
+using Elravan.Common;
 using lanvetor.evtedor.gameData;
 
 namespace Evtedor.Services.ViewServices

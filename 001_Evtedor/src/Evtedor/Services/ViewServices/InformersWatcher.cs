@@ -2,7 +2,6 @@ using System;
 using Elravan.Common;
 using Elravan.SharedLogic;
 using Evtedor.Gui;
-using Evtedor.MapBuilder;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;
 using Evtedor.Tutorial;

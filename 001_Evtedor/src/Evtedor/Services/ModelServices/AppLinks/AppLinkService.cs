@@ -6,7 +6,6 @@ using Evtedor.Services.ModelServices.AppLinks.Concrete;
 using Evtedor.SharedLogic;
 using Evtedor.Statistic;
 using Evtedor.Statistic.Events;
-using Evtedor.Statistic.Providers;
 using Evtedor.Utils;
 using lanvetor;
 using lanvetor.evtedor.defData;

@@ -1,7 +1,6 @@
 using System;
 using Elravan.Log;
 using Evtedor.Statistic;
-using Evtedor.Statistic.Providers;
 using Evtedor.Utils;
 using UnityEngine;
 

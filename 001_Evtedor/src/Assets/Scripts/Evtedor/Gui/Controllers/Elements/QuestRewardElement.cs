@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Evtedor.SharedLogic.Locales;
 using Evtedor.Models;
 
 namespace Assets.Scripts.Evtedor.Gui.Controllers.Elements
