@@ -5,7 +5,6 @@ using Elravan.Log;
 using Evtedor;
 using Evtedor.Common;
 using Evtedor.Configuration;
-using Evtedor.Gui.Controllers.Prefabs;
 using Evtedor.Services.ViewServices;
 using Evtedor.Statistic;
 using Evtedor.Statistic.Events;

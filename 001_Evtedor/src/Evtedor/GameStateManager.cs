@@ -11,11 +11,9 @@ using Elravan.Configuration;
 using Elravan.Gui;
 using Elravan.Locale;
 using Elravan.Log;
-using Elravan.Renderer;
 using Elravan.Resources;
 using Elravan.Server;
 using Elravan.Social;
-using Elravan.Tools;
 using Elravan.Notifications;
 using Elravan.Utils;
 using Evtedor.Ads;
@@ -35,13 +33,11 @@ using Evtedor.Initialization.Tasks;
 using Evtedor.Models;
 using Evtedor.Server;
 using Evtedor.SharedLogic;
-using Evtedor.Specifications;
 using Evtedor.Statistic;
 using Evtedor.Statistic.Events;
 using Evtedor.Tools;
 using Evtedor.Extension;
 using Evtedor.Views.Common;
-using Evtedor.Locations;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Assets.Scripts.Evtedor.Statistic.Events;
@@ -485,7 +481,7 @@ namespace Evtedor
         {
             _guiManager.CloseAllDialogs();
 
-            ScreenClanPreviewViewModel.PreInit(clanData.id, backType: LocalScreenBackButton.GetFromGameState());
+            ScreenClanPreviewViewModel.PreInit(clanData.id, null, backType: LocalScreenBackButton.GetFromGameState());
 
             _dataCenter.ClanGlobalMapView.Clear();
 
@@ -515,7 +511,7 @@ namespace Evtedor
 
         public static void OpenNpcChainGlobalMap(string chainEventId = "", Action cb = null)
         {
-            ScreenNpcChain.SetBackType(GameState.IsGlobalMap() ? BackButtonType.Global : BackButtonType.Home);
+            ScreenNpcChain.SetBackType(GameState.IsGlobalMap() ? BackButtonType.GlobalMap : BackButtonType.Home);
 
             if(cb != null) AddOnSwitchCompleteCallback(cb);
             MapItemBase.ClearSelection();
@@ -571,7 +567,7 @@ namespace Evtedor
 
         public static void OpenClanGlobalMap()
         {
-            ScreenWar.SetBackType(GameState == GameState.OurCarrier ? BackButtonType.Peace : BackButtonType.Home);
+            ScreenWar.SetBackType(GameState == GameState.OurCarrier ? BackButtonType.Carrier : BackButtonType.Home);
             // Without a clan at war there is no clan map, so the player is sent home.
             if (_sharedLogic.Clan == null || _sharedLogic.Clan.war == null)
             {
@@ -797,7 +793,7 @@ namespace Evtedor
             battle.Error += (BattleManagerErrorArgs args) =>
             {
                 var dialog = _guiManager.ShowDialog<SimpleDialog>();
-                dialog.InitOkDialog("lockErrorCaption", args.ErrorMessage ?? "noService");
+                dialog.InitOkDialog("lockErrorCaption", args.ErrorMessage ?? "noService", "ok_button");
                 dialog.OnOkCallback += ReturnHome;
             };
             battle.BattleCanceled += UninitBattleManager;

@@ -13,7 +13,6 @@ using Evtedor;
 using Evtedor.Common;
 using Evtedor.Gui;
 using Evtedor.Models;
-using Evtedor.Network;
 using Evtedor.Tools;
 using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;
@@ -262,9 +261,9 @@ namespace Evtedor
 
 			private void OnTopChanged(IGuiView view)
 			{
-				if (_previewRenderer != null && GameStateManager.GameState != GameStateIds.Menu)
+				if (_previewRenderer != null && GameStateManager.GameState != GameState.None)
 				{
-					// Outside the menu, the 3D preview is shown only while this dialog is the top
+					// Once the game has started, the 3D preview is shown only while this dialog is the top
 					// view, so it does not draw over other windows.
 					_previewRenderer.gameObject.SetActive(ReferenceEquals(view, this));
 				}

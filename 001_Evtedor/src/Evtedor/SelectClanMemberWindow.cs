@@ -14,7 +14,6 @@ using Evtedor.Common;
 using Evtedor.Gui.Carousel;
 using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Models;
-using Evtedor.Network;
 using Evtedor.Social;
 using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;

@@ -68,7 +68,7 @@ namespace Evtedor
                     AcceptedVersion = accepted,
                     CurrentVersion = version,
                 };
-            var view = viewFactory.CreateView<TermsOfUseView>(viewModel);
+            var view = viewFactory.CreateView<TermsOfUseView>(viewModel, null);
             view.transform.SetParent(FindObjectOfType<StaticCanvas>().transform);
             var rect = view.RectTransform();
             rect.localPosition = Vector3.zero;

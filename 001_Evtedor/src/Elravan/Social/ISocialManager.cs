@@ -19,7 +19,7 @@ namespace Elravan.Social
 		void Init();
 		void Uninit();
 		void SetAutoLoginCancelled(SocialPlatform platform, bool value);
-		void Login(SocialPlatform platform, bool allowUiLogin);
+		void Login(SocialPlatform platform, bool allowUiLogin = true);
 		void Logout(SocialPlatform platform);
 		void InviteFriends(SocialPlatform platform);
 		bool IsLoggedIn(SocialPlatform platform);

@@ -15,9 +15,6 @@ namespace Evtedor.Ads
     using Elravan.Server;
     using Evtedor.Gui;
     using Evtedor.Gui.Gui;
-    using Evtedor.Gui.Views;
-    using Evtedor.Gui.Widgets;
-    using Evtedor.Resources;
     using Evtedor.SharedLogic;
     using Evtedor.Statistic;
     using Evtedor.Statistic.Events;
@@ -27,12 +24,9 @@ namespace Evtedor.Ads
     using Services.ViewServices;
 
     using lanvetor;
-    using lanvetor.evtedor.common;
     using lanvetor.evtedor.defData;
-    using lanvetor.evtedor.gameCommandData;
     using lanvetor.evtedor.gameData;
     using lanvetor.evtedor.prizeReward;
-    using lanvetor.evtedor.serverCommand;
 
     using UnityEngine;
 

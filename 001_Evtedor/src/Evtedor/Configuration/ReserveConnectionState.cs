@@ -6,6 +6,7 @@ namespace Evtedor.Configuration
     public enum ReserveConnectionState
     {
         None,
+        Normal = None,
         TryUseReserve,
         ReserveSuccess,
         ReserveFailed,

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Server;
-using ElravanModule;
 using Evtedor;
 using Evtedor.Gui;
 using Evtedor.Services.ModelServices;

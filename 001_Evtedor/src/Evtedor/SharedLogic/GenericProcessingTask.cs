@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Elravan.Common;
 using Elravan.Server;
 using Elravan.Server.Result;
-using Elravan.Server.Token;
 
 
 namespace Evtedor.SharedLogic

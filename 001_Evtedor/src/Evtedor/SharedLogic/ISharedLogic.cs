@@ -9,11 +9,6 @@ using Evtedor.Server;
 using Evtedor.Utils;
 
 using evtedor.battle.skills;
-using evtedor.clans;
-using evtedor.perks;
-using evtedor.stats;
-using evtedor.user;
-using evtedor.common;
 using evtedor.scientificRevenue;
 using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.gameData;

@@ -6,7 +6,6 @@ using System.Linq;
 using Elravan.Log;
 using Elravan.SharedLogic;
 using JsonFx.Json;
-using Elravan.UI;
 using Elravan.Core;
 using Elravan.Utils;
 using Evtedor.Services.ModelServices;
@@ -142,6 +141,23 @@ namespace Evtedor.SharedLogic
         private void OnQueueComplete()
         {
             Common.UiLockController.Lock(this, false);
+        }
+
+        /// <summary>
+        /// The defs of the version and groups loaded last are not parsed again.
+        /// </summary>
+        public void SetDefs(string defs, string[] groups)
+        {
+            int version;
+            int.TryParse(Configuration.Config.Instance.DefsVersion, out version);
+            if (version == _lastDefVersionLoaded && groups.SequenceEqual(_lastGroupsLoaded))
+                return;
+
+            _defData = _context.getPatchedDefs(Json.parse(defs), groups);
+            _context.setDefs(_defData);
+            Defs = new DefData(_defData);
+            _lastDefVersionLoaded = version;
+            _lastGroupsLoaded = groups;
         }
 
         public void InitState(string stateJson, string servicesJson, string platform, Action callback)

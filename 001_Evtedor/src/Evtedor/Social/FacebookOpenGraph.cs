@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Elravan.Log;
 using Elravan.Social;
 using Elravan.Utils;
-using Evtedor.GameData;
 
 using UnityEngine;
 

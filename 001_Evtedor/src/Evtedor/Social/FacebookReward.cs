@@ -1,12 +1,10 @@
 using System;
 using Elravan.Social;
 using Elravan.SharedLogic;
-using Evtedor.GameData;
 using Evtedor.SharedLogic;
 using lanvetor;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
-using lanvetor.evtedor.propChanges;
 namespace Evtedor.Social
 {
     public class FacebookReward : IDisposable

@@ -782,7 +782,7 @@ namespace Evtedor.Social
                         false);
 
                 // Log cleanup is queued ahead of the player info request.
-                ratingRequest.Add(new IRatingServerCommandTaskWrapper(_logic.ServerCommands.TryToCleanLogs(clanId)));
+                ratingRequest.Add(new IRatingServerCommandTaskWrapper(_logic.ServerCommands.TryToCleanLogs(clanId, null)));
                 ratingRequest.Add(playerInfoRequest);
                 ratingRequest.Start();
 

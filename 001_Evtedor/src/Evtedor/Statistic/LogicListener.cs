@@ -243,7 +243,7 @@ namespace Evtedor.Statistic
             ScreenLocal screenLocal = _guiManager.TryGet<ScreenLocal>();
             if (screenLocal != null)
             {
-                screenLocal.HighlightHeroesButton();
+                screenLocal.HighlightHeroesButton(true);
             }
         }
 

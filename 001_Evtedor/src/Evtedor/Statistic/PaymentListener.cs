@@ -89,7 +89,7 @@ namespace Evtedor.Statistic {
 			var item = _paymentManager.InAppItems.FirstOrDefault(i => i.ProductId == productId);
 
 			var currency = "USD";
-			var price = prodValue.usdPrice;
+			var price = (int)prodValue.usdPrice;
 			
 			// Falls back to the USD price from defs when the store item is missing or has no
 			// currency; the store price is truncated to int, so 4.99 becomes 4.

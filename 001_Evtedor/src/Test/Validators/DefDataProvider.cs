@@ -1,4 +1,3 @@
-using Evtedor.SharedLogic.NativeSharedLogic;
 using lanvetor.evtedor.defData;
 
 namespace Test.Validators

@@ -188,6 +188,7 @@ namespace Evtedor.Initialization.Tasks
 					continue;
 
 				Region = _request.ResponseHeaders [key];
+				Evtedor.Statistic.Events.ClientInfo.CountryCode = Region;
 				Tracer.Log ("Region parsed from status header: " + Region, TagType.Network);
 				break;
 			}

@@ -5,7 +5,6 @@ using JsonFx.Json;
 using Elravan.Common;
 using Elravan.Log;
 using Elravan.Server;
-using Evtedor.GameLogic.Cities;
 using Evtedor.GameLogic.Commands.CityCommands;
 using Evtedor.SharedLogic;
 using Evtedor.Statistic.Events;

@@ -1,9 +1,7 @@
 using System;
 using Elravan.Auth;
-using Elravan.EditorShared;
 using Elravan.Native;
 using Elravan.Native.Dialogs;
-using Elravan.Native.Purchase;
 using Elravan.Payments;
 using Elravan.Common;
 using Evtedor.Configuration;

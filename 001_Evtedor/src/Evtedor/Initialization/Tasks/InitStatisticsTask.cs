@@ -3,7 +3,6 @@ using Elravan.Log;
 using Evtedor.Configuration;
 using Evtedor.Statistic;
 using Evtedor.Statistic.Events;
-using Evtedor.Statistic.StatisticProviders;
 using Evtedor.Utils;
 
 namespace Evtedor.Initialization.Tasks

@@ -7,7 +7,6 @@ using Elravan.SharedLogic;
 using Evtedor.Gui.Controllers;
 using Evtedor.Services.ViewServices;
 using lanvetor.evtedor.gameData;
-using lanvetor.evtedor.offers;
 using UnityEngine;
 
 namespace Evtedor.Initialization.Tasks

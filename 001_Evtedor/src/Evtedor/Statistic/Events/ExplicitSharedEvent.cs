@@ -1,5 +1,5 @@
 using JsonFx.Json;
-using Evtedor.Social.FacebookOpenGraph;
+using static Evtedor.Social.FacebookOpenGraph;
 
 namespace Evtedor.Statistic.Events
 {

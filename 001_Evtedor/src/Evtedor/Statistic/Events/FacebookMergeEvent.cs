@@ -1,5 +1,4 @@
 using DeltaDNA;
-using Evtedor.Localization;
 using Evtedor.SharedLogic;
 
 namespace Evtedor.Statistic.Events

@@ -1,5 +1,4 @@
 using JsonFx.Json;
-using Evtedor.Networking.Common;
 using lanvetor.evtedor.gameData;
 
 namespace Evtedor.Statistic.Events

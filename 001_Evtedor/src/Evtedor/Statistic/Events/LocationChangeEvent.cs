@@ -1,9 +1,7 @@
 using System;
-using SharedLogic;
 using Elravan.Native.DeviceInfo;
 using Elravan.Log;
 using Evtedor.Extension;
-using Evtedor.Factories;
 using Evtedor.Statistic.Events;
 using Evtedor.Utils;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using DeltaDNA;
 using Evtedor.Extension;
-using Evtedor.Network.Commands;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.defData;
 

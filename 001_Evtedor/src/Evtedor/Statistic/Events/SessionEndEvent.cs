@@ -1,5 +1,4 @@
 using JsonFx.Json;
-using Evtedor.Factories;
 using Evtedor.Utils;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using DeltaDNA;
-using Evtedor.Factories;
 using Evtedor.Utils;
 using UnityEngine;
 using JsonFx.Json;

@@ -2,7 +2,6 @@ using System.Linq;
 using DeltaDNA;
 using JsonFx.Json;
 using Evtedor.Extension;
-using Evtedor.Factories;
 using Evtedor.Utils;
 using UnityEngine;
 using Evtedor.SharedLogic;

@@ -1,11 +1,9 @@
 using UnityEngine;
 
-using Elravan.Evtedor.Maps;
 using Elravan.Common;
 using Elravan;
 
 using Evtedor.Models;
-using Evtedor.Services.ContentServices;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Views;
