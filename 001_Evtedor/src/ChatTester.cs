@@ -18,7 +18,7 @@ public class ChatTester : MonoBehaviour
     {
         if (GUI.Button(new Rect(100, 100, 100, 100), "Connect"))
         {
-            _room.Connect("10.0.1.54", 3050, "userName", "AUTH_KEY_PLACEHOLDER", "RU", "2", "2", "2");
+            _room.Connect(Evtedor.Configuration.Config.Instance.ChatHosts[0], Evtedor.Configuration.Config.Instance.ChatPort, "userName", "AUTH_KEY_PLACEHOLDER", "RU", "2", "2", "2");
         }
 
         if (GUI.Button(new Rect(100, 200, 100, 100), "Disconnect"))
