@@ -114,4 +114,43 @@ namespace Evtedor
             task.Error -= OnTaskError;
         }
     }
+    public static class TaskQueueExtensions
+    {
+        /// <summary>
+        /// Adds a task that calls start with a callback and completes when start calls it back.
+        /// </summary>
+        public static void AddCallbackTask(this TaskQueue<ICommonTask> queue, Action<Action> start)
+        {
+            queue.Add(new CallbackTask(start));
+        }
+
+        private class CallbackTask : ICommonTask
+        {
+            private readonly Action<Action> _start;
+            private bool _stopped;
+
+            public CallbackTask(Action<Action> start)
+            {
+                _start = start;
+            }
+
+            public Action<ICommonTask> Complete { get; set; }
+            public Action<ICommonTask> Error { get; set; }
+
+            public void Start()
+            {
+                _stopped = false;
+                _start(() =>
+                {
+                    if (!_stopped && Complete != null)
+                        Complete(this);
+                });
+            }
+
+            public void Stop()
+            {
+                _stopped = true;
+            }
+        }
+    }
 }

@@ -12,7 +12,7 @@ namespace Evtedor.Ads
         private Action onAdChanged;
         private AdsManager.AdPlacements placement;
 
-		public AdWatcher (AdsManager.AdPlacements placement, Action onAdChanged)
+		public AdWatcher (AdsManager.AdPlacements placement, Action onAdChanged = null)
 		{
 			this.onAdChanged = onAdChanged;
             this.placement = placement;

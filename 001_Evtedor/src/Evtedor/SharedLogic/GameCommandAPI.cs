@@ -39,7 +39,7 @@ namespace Evtedor.SharedLogic
 			IGuiManager guiManager,
 			IDataCenter dataCenter,
 			string chestId, 
-			Action<OpenChestTask> callback)
+			Action<OpenChestTask> callback = null)
 		{
 			ClaimFreeChest(
 				delegate
