@@ -195,7 +195,7 @@ namespace lanvetor
 		
 		
 		
-		public virtual void StartTutorialStage(string stageId, bool force, Action _callback = null)
+		public virtual void StartTutorialStage(string stageId, bool force = false, Action _callback = null)
 		{
 			executor("startTutorialStage", new haxe.root.Array(new object[]{stageId, force}), new Action<object>(new CommandAPI_StartTutorialStage_70__Fun(_callback).Delegate));
 		}
