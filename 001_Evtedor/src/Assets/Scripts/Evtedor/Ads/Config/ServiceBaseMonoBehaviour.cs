@@ -4,21 +4,12 @@ using UnityEngine;
 namespace Assets.Scripts.Evtedor.Ads.Config
 {
     /// <summary>
-<<<<<<< HEAD
-    /// ServiceBase for services that live on a scene object (the ad providers): keeps the container
-    /// and resolves other services from it.
-=======
     /// ServiceBase for services that live on a GameObject (the container adds them as components):
     /// keeps the container and resolves other services from it.
->>>>>>> main
     /// </summary>
     public abstract class ServiceBaseMonoBehaviour : MonoBehaviour, IServiceBase
     {
         private IServiceContainer _container;
-<<<<<<< HEAD
-        private bool _disposed;
-=======
->>>>>>> main
 
         public void SetContainer(IServiceContainer container)
         {
@@ -40,19 +31,8 @@ namespace Assets.Scripts.Evtedor.Ads.Config
             return _container.Use<T>();
         }
 
-<<<<<<< HEAD
-        /// <summary>
-        /// Repeated calls do nothing.
-        /// </summary>
         public void Dispose()
         {
-            if (_disposed)
-                return;
-            _disposed = true;
-=======
-        public void Dispose()
-        {
->>>>>>> main
             OnDispose();
         }
 
