@@ -1,4 +1,5 @@
 using Elravan.Common;
+using Evtedor.Extension;
 using Evtedor.Models.MapItemTickStateStrategies;
 using Evtedor.Services.ModelServices;
 using Evtedor.SharedLogic;

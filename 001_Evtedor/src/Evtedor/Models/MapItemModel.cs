@@ -252,7 +252,7 @@ namespace Evtedor.Models {
 			_tickingStateStrategy.Abort();
 		}
 
-		public void SpeedUp(Action callback) {
+		public void SpeedUp(Action callback = null) {
 			if (_tickingStateStrategy == null) {
 				if (callback != null) {
 					callback();
@@ -794,7 +794,7 @@ namespace Evtedor.Models {
 			}
 		}
 
-		public virtual void Upgrade(bool instantly, bool spendReal, Action callback) {
+		public virtual void Upgrade(bool instantly, bool spendReal, Action callback = null) {
 			// save data before change level
 			Int32 prevLevel = Level;
 

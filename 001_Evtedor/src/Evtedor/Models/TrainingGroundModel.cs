@@ -99,6 +99,15 @@ namespace Evtedor.Models
             return CalculateCapacity() / unit.requiredSpace;
         }
 
+        /// <summary>
+        /// The level's capacity plus the training ground capacity perk, counted as the shared logic
+        /// counts it.
+        /// </summary>
+        private int CalculateCapacity()
+        {
+            return LevelDef.capacity + (int)GetPerkProvider().getValue("TrainingGroundCapacity");
+        }
+
         public int CalculateUnitCount()
         {
             if (_squad == null)

@@ -80,11 +80,11 @@ namespace Evtedor.Tools
             // If the ray misses the ground, GetValueOrDefault yields the zero vector, so the
             // search starts from the map origin.
             Vector2 pos = CameraManager.Instance.GetGroundCollision(new Vector2(Screen.width / 2f, Screen.height / 2f))
-                .GetValueOrDefault().ToVector2();
+                .GetValueOrDefault().Vector3ToVector2();
             Vector2 freePos;
             bool isValidPos = dataCenter.MapModel.TryGetNearestFreeRect(pos, def.size, out freePos);
             GameObject tool = GameObject.Instantiate(buildPrefab);
-            tool.transform.position = freePos.ToVector3();
+            tool.transform.position = freePos.Vector2ToVector3();
             CameraManager.Instance.SetLookPoint(tool.transform.position);
             T buytool = tool.AddComponent<T>();
             buytool.Init(defId, def, isValidPos, dataCenter, logic, guiManager);
@@ -165,7 +165,7 @@ namespace Evtedor.Tools
         {
             MineDef mine = _def as MineDef;
             int mineLevel = mine != null ? _dataCenter.ResearchModel.GetMineLevel(_defId) : 0;
-            _mapItemLocation.ProcessPurchasing(_def.GetBuildCost(mineLevel), _def.buildDuration.HasValue, _guiManager, (enough, hasBuilders) => Accept(!enough, transform.position.ToVector2()), _def.materialBuildCost);
+            _mapItemLocation.ProcessPurchasing(_def.GetBuildCost(mineLevel), _def.buildDuration.HasValue, _guiManager, (enough, hasBuilders) => Accept(!enough, transform.position.Vector3ToVector2()), _def.materialBuildCost);
         }
 
         public void OnCanceled()

@@ -276,7 +276,7 @@ namespace Evtedor.Tools
                     // unchanged.
                     if (_startPos != null)
                     {
-                        _curPos = newPos.ToVector2();
+                        _curPos = newPos.Vector3ToVector2();
                         SetValidPos(_dataCenter.MapModel.IsVacantPlace((int)_curPos.x, (int)_curPos.y, _def.size, _startPos.Value));
                         SetLocationMode(Evtedor.Views.Common.LocationMode.Moving);
                     }
@@ -297,7 +297,7 @@ namespace Evtedor.Tools
                             // 12) becomes (9.5, 0, 11.5).
                             newPos = _tgView.HeroPlace.position - new Vector3(0.5f, 0.0f, 0.5f);
                         }
-                        _curPos = newPos.ToVector2();
+                        _curPos = newPos.Vector3ToVector2();
                         // Valid only over a training ground that has no hero yet.
                         SetValidPos(_tgView != null && !_tgView.HasHero);
                         SetLocationMode(Evtedor.Views.Common.LocationMode.Normal);

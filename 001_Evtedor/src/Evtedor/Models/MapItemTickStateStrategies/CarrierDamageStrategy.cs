@@ -22,7 +22,7 @@ namespace Evtedor.Models.MapItemTickStateStrategies
 
             // The total length comes from the damage state's own start and end times. The duration
             // passed in is not used.
-            _duration = _model.DamageState.endTime - _model.DamageState.startTime;
+            _duration = (long)(_model.DamageState.endTime - _model.DamageState.startTime);
         }
 
 
@@ -89,7 +89,7 @@ namespace Evtedor.Models.MapItemTickStateStrategies
         public long GetRemainingTime()
         {
             // Read live on each call, so it follows any change to the model's damage end time.
-            return _model.DamageState.endTime - _logic.TimeProvider.GetTime();
+            return (long)_model.DamageState.endTime - _logic.TimeProvider.GetTime();
         }
 
         public long GetDuration()

@@ -24,7 +24,7 @@ namespace Evtedor.Models.MapItemTickStateStrategies
             _logic = logic;
             _scheduler = scheduler;
 
-            _duration = _model.DamageState.endTime - _model.DamageState.startTime;
+            _duration = (long)(_model.DamageState.endTime - _model.DamageState.startTime);
             // Scheduled once, at construction. A later change to the end time does not move this
             // tick.
             _tickEvent = _scheduler.AddAt(_model.DamageState.endTime, OnTick);
@@ -100,7 +100,7 @@ namespace Evtedor.Models.MapItemTickStateStrategies
 
         public long GetRemainingTime()
         {
-            return _model.DamageState.endTime - _logic.TimeProvider.GetTime();
+            return (long)_model.DamageState.endTime - _logic.TimeProvider.GetTime();
         }
 
         public long GetDuration()

@@ -75,7 +75,7 @@ namespace Evtedor.Models.MapItemTickStateStrategies
         {
             // This needs the clan and its current war stage to be present while the cooldown is
             // shown.
-            return _logic.Clan.war.stage.endTime - _logic.TimeProvider.GetTime();
+            return (long)_logic.Clan.war.stage.endTime - _logic.TimeProvider.GetTime();
         }
 
         public long GetDuration()

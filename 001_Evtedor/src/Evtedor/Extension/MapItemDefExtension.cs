@@ -1,0 +1,57 @@
+using Elravan.Locale;
+using Evtedor.Models;
+using lanvetor.evtedor.clanData;
+using lanvetor.evtedor.defData;
+using lanvetor.evtedor.gameData;
+
+namespace Evtedor.Extension
+{
+    /// <summary>
+    /// What the client reads off map item defs and states.
+    /// </summary>
+    public static class MapItemDefExtension
+    {
+        public static MapItemLevelDef GetLevelDef(this MapItemDef def, int level)
+        {
+            return def.levels[level];
+        }
+
+        /// <summary>
+        /// Items of battle type "None" take no part in battle (the battle converter skips them).
+        /// </summary>
+        public static bool IsBattle(this MapItemDef def)
+        {
+            return def.battleType != "None";
+        }
+
+        public static string GetFormattedName(this MapItemDef def)
+        {
+            return Locale.TryGet(def.name);
+        }
+
+        /// <summary>
+        /// Mines cost what their level asks; other items cost the def's build cost.
+        /// </summary>
+        public static PlayerResources GetBuildCost(this MapItemDef def, int level)
+        {
+            var mineDef = def as MineDef;
+            var mineLevelDef = mineDef != null ? mineDef.levels[level] as MineLevelDef : null;
+            return PlayerResources.Create(mineLevelDef != null ? mineLevelDef.buildCost : def.buildCost);
+        }
+
+        public static bool IsBuilding(this MapItemState state)
+        {
+            return state.stateId == MapModel.BuildingStateId;
+        }
+
+        public static bool IsUpgrading(this MapItemState state)
+        {
+            return state.stateId == MapModel.UpgradeStateId;
+        }
+
+        public static bool IsFirstPeriod(this ClanWarData war)
+        {
+            return war.stage.id == ClanManager.WAR_STAGES[0];
+        }
+    }
+}
