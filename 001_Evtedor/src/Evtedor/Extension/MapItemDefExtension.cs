@@ -41,17 +41,17 @@ namespace Evtedor.Extension
 
         public static bool IsBuilding(this MapItemState state)
         {
-            return state.stateId == MapModel.BuildingStateId;
+            return state.stateId == "building";
         }
 
         public static bool IsUpgrading(this MapItemState state)
         {
-            return state.stateId == MapModel.UpgradeStateId;
+            return state.stateId == "upgrade";
         }
 
         public static bool IsFirstPeriod(this ClanWarData war)
         {
-            return war.stage.id == ClanManager.WAR_STAGES[0];
+            return war.stage.id == "firstPeriod";
         }
     }
 }
