@@ -103,7 +103,7 @@ namespace Evtedor.Data
         {
             // A card counts only if it is in AbilitiesTutorialCards and is at level 0. The list is
             // converted again on every call.
-            return HaxeHelper.ToList(ReservedDefId.AbilitiesTutorialCards).IndexOf(this.DefId) > -1
+            return HaxeHelper.ToList<string>(ReservedDefId.AbilitiesTutorialCards).IndexOf(this.DefId) > -1
                 && this.Level == 0;
         }
 	}

@@ -20,6 +20,14 @@ namespace Evtedor.Extension
             return def.type == "medal";
         }
 
+        /// <summary>
+        /// A material won in clan wars, which is crafted only while the clan is at war.
+        /// </summary>
+        public static bool IsClanMaterial(this HeroBoostConsumableDef def)
+        {
+            return def.IsSpecialMatirial() == SpecialMatirials.ClanWarMaterial;
+        }
+
         public static SpecialMatirials IsSpecialMatirial(this HeroBoostConsumableDef def)
         {
             switch (def.type)

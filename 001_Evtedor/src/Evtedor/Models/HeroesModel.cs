@@ -10,6 +10,7 @@ using Evtedor.Gui.Data.Heroes;
 using Elravan.Locale;
 using Evtedor.SharedLogic;
 using lanvetor.evtedor.modules.npcChains;
+using npcChainQueries = lanvetor.evtedor.modules.npcChains.npcChainQueries;
 using lanvetor.evtedor.client.queries;
 
 namespace Evtedor.Models

@@ -138,6 +138,31 @@ namespace Evtedor.Models
         /// Indexes levels by the current research level, which throws if that level has no entry;
         /// returns 0 when nothing is upgrading.
         /// </summary>
+        /// <summary>
+        /// The Try* calls act on whatever unit, action or mine is upgrading, and do nothing when
+        /// none is.
+        /// </summary>
+        public void TrySpeedUpUpgrade()
+        {
+            GetUpgradingDef((id, def) => _logic.Commands.SpeedUpUnitUpgrade(id),
+                (id, def) => _logic.Commands.SpeedUpActionUpgrade(id),
+                (id, def) => _logic.Commands.SpeedUpMineUpgrade(id));
+        }
+
+        public void TryAbortUpgrade()
+        {
+            GetUpgradingDef((id, def) => _logic.Commands.AbortUnitUpgrade(id),
+                (id, def) => _logic.Commands.AbortActionUpgrade(id),
+                (id, def) => _logic.Commands.AbortMineUpgrade(id));
+        }
+
+        public void TryFinishUpgrade()
+        {
+            GetUpgradingDef((id, def) => _logic.Commands.FinishUnitUpgrade(id),
+                (id, def) => _logic.Commands.FinishActionUpgrade(id),
+                (id, def) => _logic.Commands.FinishMineUpgrade(id));
+        }
+
         public int GetUpgradeItemDuration()
         {
             EvtedorApi.defData.UpgradeDef upgradeDef = null;

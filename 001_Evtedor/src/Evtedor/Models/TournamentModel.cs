@@ -150,7 +150,7 @@ namespace Evtedor.Models
 			// batch completes or fails.
 			if (State == TournamentState.InProgress && _logic.TimeProvider.GetTime() >= _season.endTime && !_endServiceSended)
 			{
-				var batch = _logic.Commands.TickTournamentEnd();
+				var batch = _logic.Commands.TickTournamentEnd(null);
 				_endServiceSended = true;
 				Action<IProcessingTask> cl = (IProcessingTask _)=>
 				   {

@@ -335,7 +335,7 @@ namespace Evtedor.Models
 			// display is shown right after the collect command is sent.
 			if (!UiLockController.Locked && State.stateId == "ready")
 			{
-				_sharedLogic.ServerCommands.CollectCraft(ItemId);
+				_sharedLogic.ServerCommands.CollectCraft(ItemId, false);
 				ShowBoostConsumablesRewardCollected(guiManager);
 			}
 		}

@@ -36,7 +36,7 @@ namespace Evtedor.Models.Headhunting
     {
       // The tick is cleared before sending, so it fires at most once per battle.
       DisposeTick();
-      _logic.ServerCommands.FinishIncompleteClanHhBattle(_member.userId);
+      _logic.ServerCommands.FinishIncompleteClanHhBattle(_member.userId, false);
     }
 
     private void DisposeTick()
