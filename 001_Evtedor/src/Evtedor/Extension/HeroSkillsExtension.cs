@@ -9,6 +9,20 @@ namespace Evtedor.Extension
     /// </summary>
     public static class HeroSkillsExtension
     {
+        /// <summary>
+        /// A skill's type tells where it works: in attacks, in the defense of the base, or for the
+        /// clan (on carrier maps).
+        /// </summary>
+        public static bool IsAttack(this lanvetor.evtedor.defData.HeroSkillDef def)
+        {
+            return def.type == "attack";
+        }
+
+        public static bool IsClan(this lanvetor.evtedor.defData.HeroSkillDef def)
+        {
+            return def.type == "clan";
+        }
+
         public static string GetSkillDescription(this string skillId, int level, bool slotSkill, ISharedLogic logic)
         {
             var def = logic.Defs.heroSkills[skillId];

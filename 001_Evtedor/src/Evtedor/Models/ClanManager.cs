@@ -869,7 +869,7 @@ namespace Evtedor.Models
                     _dataCenter.PlayerModel.GetResource("real"));
             }
             SpeedupDialog.Show(_guiManager,
-                Locale.Locale.TryGet("speedup_dialog_title"), details, speedupCost, null, speedUp);
+                Locale.Locale.TryGet("speedup_dialog_title"), details, speedupCost, null, speedUp, null, null);
         }
 
         #endregion

@@ -226,7 +226,7 @@ namespace Evtedor.Models
             for (int i = 0; i < skillDef.effects.Length; ++i)
             {
                 var effect = skillDef.effects[i];
-                if (DefTools.IsRangedBuildingBoost(effect))
+                if (DefTools.IsRangedBuildingBoost(effect, true))
                 {
                     yield return new Elravan.Common.Pair<int, HeroSkillEffectDef>(i, effect);
                 }

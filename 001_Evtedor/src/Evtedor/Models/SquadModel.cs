@@ -14,7 +14,7 @@ namespace Evtedor.Models
 		public int? heroId;
 		private HeroesModel _heroes;
 
-		public SquadModel(HeroesModel heroes, Squad squad, int id, Action<SquadModel> onChange)
+		public SquadModel(HeroesModel heroes, Squad squad, int id, Action<SquadModel> onChange = null)
 		{
 			_heroes = heroes;
 
