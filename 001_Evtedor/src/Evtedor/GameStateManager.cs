@@ -352,7 +352,7 @@ namespace Evtedor
             MusicSystem.Instance.PlayJingle(AudioLibrary.Jingle_start);
             MusicSystem.Instance.PlayMusic(AudioLibrary.Music_base);
 
-            _guiManager.DisableBackButtonProcessing();
+            _guiManager.DisableBackButtonProcessing(false);
 
             ResourceSaleDialog.TryToShowForcedDialog(_sharedLogic, _dataCenter, _guiManager);
             OfferDialog.TryToShowForcedDialog(_sharedLogic, _dataCenter, _guiManager);
@@ -1669,9 +1669,9 @@ namespace Evtedor
 
             HttpRequest.SetCommonHandler(null);
 
-            // destroyOld is false so the existing loading screen, if any, stays up across the
-            // scene load. This line needs _guiManager to be non-null.
-            _guiManager.ShowScreen<ScreenLoading>(destroyOld: false);
+            // The loading screen stays up across the scene load. This line needs _guiManager to be
+            // non-null.
+            _guiManager.ShowScreen<ScreenLoading>();
             Locale.Uninit();
 
             UncaughtExceptionManager.Uninit();

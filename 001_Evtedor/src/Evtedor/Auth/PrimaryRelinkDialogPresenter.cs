@@ -46,9 +46,7 @@ namespace Evtedor.Auth
             {
                 // A newer client version is needed for the other account, so no progress choice is
                 // offered; closing cancels.
-                var dialog = _guiManager.ShowDialog<SimpleDialog>(
-                    withHolder:false,
-                    withSnowflakes:false);
+                var dialog = _guiManager.ShowDialog<SimpleDialog>();
 
                 dialog.InitOkDialogWithArgs("auth_updated_version_required_title",
                                             "auth_updated_version_required_desc",
