@@ -1,0 +1,75 @@
+// Stand-in for the host (the Unity player): starts the game server stand-in on 127.0.0.1, points
+// the client at it, builds the start scene and runs the player loop, frame after frame. The user's
+// input comes as commands on standard input, one a line, run between frames:
+//   click <hierarchy path>   tap the object (a button) at that path
+//   type <path> <text>       type the text into the input field at that path
+//   frames <n>               let n frames run before the next command
+//   print                    the game state and the shown UI with its texts
+//   quit                     quit the application (also at the end of the input)
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.Host;
+
+namespace Player
+{
+	public static class Program
+	{
+		public static void Main(string[] args)
+		{
+			using (var server = new GameServer.GameServer().Start())
+			{
+				StartScene.PointClientAt(server.BaseUrl);
+				Console.WriteLine("game server stand-in at " + server.BaseUrl);
+				var input = new BlockingCollection<string>();
+				new Thread(() =>
+				{
+					string line;
+					while ((line = Console.ReadLine()) != null)
+						input.Add(line);
+					input.Add("quit");
+				}) { IsBackground = true }.Start();
+
+				PlayerLoop.StartScene = StartScene.Build;
+				StartScene.Build();
+				while (!PlayerLoop.QuitRequested)
+				{
+					PlayerLoop.Frame();
+					if (input.TryTake(out var line))
+						Run(line.Trim());
+				}
+			}
+		}
+
+		private static void Run(string line)
+		{
+			var parts = line.Split(new[] { ' ' }, 2);
+			var rest = parts.Length > 1 ? parts[1].Trim() : "";
+			switch (parts[0])
+			{
+				case "":
+					return;
+				case "click":
+					Console.WriteLine(Ui.Click(rest));
+					return;
+				case "type":
+					var pathAndText = rest.Split(new[] { ' ' }, 2);
+					Console.WriteLine(Ui.Type(pathAndText[0], pathAndText.Length > 1 ? pathAndText[1] : ""));
+					return;
+				case "frames":
+					PlayerLoop.RunFrames(int.TryParse(rest, out var count) ? count : 1);
+					Console.WriteLine("frame " + Time.frameCount);
+					return;
+				case "print":
+					Console.WriteLine("game state: " + StartScene.GameState);
+					Console.Write(Ui.Describe());
+					return;
+				case "quit":
+					Application.Quit();
+					return;
+			}
+			Console.WriteLine("commands: click <path> | type <path> <text> | frames <n> | print | quit");
+		}
+	}
+}

@@ -1,0 +1,79 @@
+// Stand-in for the host's part of Unity: the start scene, built in code (no scene file). It holds
+// the object with Evtedor.Core and FpsMeter, and a blank placeholder, holding the component asked of
+// it, for each other scene object the client looks up (Core._globalMap, the canvases, the cameras,
+// the event system). It also points the client at the game server stand-in through the client's
+// own config override, persistentDataPath/config.json.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using Evtedor.Utils;
+using UnityEngine;
+using UnityEngine.Host;
+
+namespace Player
+{
+	public static class StartScene
+	{
+		/// <summary>The scene objects the client finds by type (FindObjectOfType, Instance set in Awake).</summary>
+		private static readonly string[] SceneObjects =
+		{
+			"Evtedor.Gui.Canvases.StaticCanvas",
+			"Evtedor.Gui.Canvases.DynamicCanvas",
+			"Evtedor.Gui.Canvases.TopCanvas",
+			"Evtedor.Common.CameraManager",
+			"UnityEngine.EventSystems.EventSystem"
+		};
+
+		/// <summary>Scene types are found by name, as the scene names them: some are not in the build yet.</summary>
+		private static Type Find(string name)
+		{
+			return typeof(FpsMeter).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType(name);
+		}
+
+		/// <summary>Builds the scene; set as the scene the engine reloads.</summary>
+		public static void Build()
+		{
+			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
+			foreach (var name in SceneObjects)
+			{
+				var type = Find(name);
+				if (type != null)
+					PlayerLoop.MakePlaceholder(type.Name).AddComponent(type);
+			}
+			var core = new GameObject("Core");
+			core.AddComponent<FpsMeter>();
+			var coreType = Find("Evtedor.Core");
+			if (coreType == null)
+			{
+				Debug.LogError("Evtedor.Core is not in the build: nothing starts");
+				return;
+			}
+			var component = core.AddComponent(coreType);
+			coreType.GetField("_globalMap", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, globalMap);
+		}
+
+		/// <summary>Sets the server and CDN addresses in the client's config override, keeping its other settings.</summary>
+		public static void PointClientAt(string baseUrl)
+		{
+			var path = Path.Combine(Application.persistentDataPath, "config.json");
+			var config = File.Exists(path) ? JsonNode.Parse(File.ReadAllText(path)).AsObject() : new JsonObject();
+			foreach (var key in new[] { "baseUrl", "baseUrlReserve" })
+				config[key] = baseUrl;
+			foreach (var key in new[] { "cdnUrl", "cdnUrlReserve" })
+				config[key] = baseUrl + "cdn/";
+			File.WriteAllText(path, config.ToJsonString());
+		}
+
+		/// <summary>GameStateManager.GameState, once the start chain is in the build.</summary>
+		public static string GameState
+		{
+			get
+			{
+				var property = Find("Evtedor.GameStateManager")?.GetProperty("GameState", BindingFlags.Static | BindingFlags.Public);
+				return property == null ? "(GameStateManager not in the build)" : property.GetValue(null).ToString();
+			}
+		}
+	}
+}
