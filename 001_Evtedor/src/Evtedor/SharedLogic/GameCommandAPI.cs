@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Elravan.Server;
-using ElravanModule;
 using Evtedor;
 using Evtedor.Gui;
 using Evtedor.Services.ModelServices;
@@ -40,7 +39,7 @@ namespace Evtedor.SharedLogic
 			IGuiManager guiManager,
 			IDataCenter dataCenter,
 			string chestId, 
-			Action<OpenChestTask> callback)
+			Action<OpenChestTask> callback = null)
 		{
 			ClaimFreeChest(
 				delegate
