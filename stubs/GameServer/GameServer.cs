@@ -123,6 +123,8 @@ namespace GameServer
 			{
 				case "status":
 					return Data("status.json");
+				case "nrc_terms_id.txt":
+					return Data("terms.json"); // the version of the terms of use and privacy policy
 				case "register":
 					if (string.IsNullOrEmpty(f["key"]))
 						return Error("CommonError", "no key");
