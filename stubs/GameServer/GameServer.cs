@@ -1,10 +1,9 @@
 // Stand-in for the game server: plain, one player, state in memory. It answers, over HTTP on
 // 127.0.0.1, the routes its status answer gives the client (status, register, links, init, batch,
 // server commands), the terms version and the CDN files (manifest, definitions, locale, blank
-// bundles). Its data is
-// read from data/ (copied beside the program as GameServerData/). The commands the client sends in
-// its batches are run on the server's own copy of the state with the shared logic
-// (evtedor.Context), as the client runs them, so the state the server keeps follows the client's.
+// bundles). Its data is read from data/ (copied beside the program as GameServerData/). The
+// commands the client sends in its batches are run on the server's own copy of the state with the
+// shared logic (evtedor.Context), as the client runs them, so the state it keeps follows the client's.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
