@@ -8,6 +8,7 @@
 //   quit                     quit the application (also at the end of the input)
 using System;
 using System.Collections.Concurrent;
+using System.IO;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.Host;
@@ -18,6 +19,10 @@ namespace Player
 	{
 		public static void Main(string[] args)
 		{
+			// The server stand-in keeps no player from an earlier run, so the device starts blank too
+			// (PlayerPrefs, config override), unless a folder is given.
+			if (Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") == null)
+				Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-").FullName);
 			using (var server = new GameServer.GameServer().Start())
 			{
 				StartScene.PointClientAt(server.BaseUrl);
