@@ -39,7 +39,7 @@ public class ClanHHResetEnemyScenario : ScenarioBase<ClanHHResetEnemyScenarioVM>
             yield break;
         }
 
-        if (_simpleDialog.Result != GuiController.DialogResult.Yes) {
+        if (_simpleDialog.Result != DialogResult.OK) {
             yield break;
         }
 
@@ -59,7 +59,7 @@ public class ClanHHResetEnemyScenario : ScenarioBase<ClanHHResetEnemyScenarioVM>
         _simpleDialog.InitOkDialog("not_enough_resources_title", "clan_res_and_builders_not_enough", "goto_button");
         yield return new SimpleScenarioStep<SimpleDialog>(StepCondition.ViewClosed);
 
-        if (_simpleDialog.Result != GuiController.DialogResult.Yes) {
+        if (_simpleDialog.Result != DialogResult.OK) {
             yield break;
         }
 

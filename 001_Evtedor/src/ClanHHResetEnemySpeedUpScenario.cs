@@ -44,7 +44,7 @@ public class ClanHHResetEnemySpeedUpScenario : ScenarioBase<ClanHHResetEnemySpee
                 yield break;
             }
 
-            if (_simpleDialog.Result != GuiController.DialogResult.Yes) {
+            if (_simpleDialog.Result != DialogResult.OK) {
                 yield break;
             }
         }
@@ -65,7 +65,7 @@ public class ClanHHResetEnemySpeedUpScenario : ScenarioBase<ClanHHResetEnemySpee
         _simpleDialog.InitOkDialog("not_enougth_real_dialog_label", "not_enougth_real_dialog_question", "enter_shop_button");
         yield return new SimpleScenarioStep<SimpleDialog>(StepCondition.ViewClosed);
 
-        if (_simpleDialog.Result != GuiController.DialogResult.Yes) {
+        if (_simpleDialog.Result != DialogResult.OK) {
             yield break;
         }
 

@@ -27,8 +27,8 @@ public class ContractItemTooltip : MonoBehaviour
         // Owner is set before activation, because FixedUpdate reads it.
         Owner = elem;
         gameObject.SetActive(true);
-        ReplaceLayout.SetActive(elem.Contract.State == Evtedor.ContractStateType.Ready);
-        TickingLayout.SetActive(elem.Contract.State != Evtedor.ContractStateType.Ready);
+        ReplaceLayout.SetActive(elem.Contract.State == Evtedor.Models.ContractStateId.Ready);
+        TickingLayout.SetActive(elem.Contract.State != Evtedor.Models.ContractStateId.Ready);
         UpdatePosition();
     }
 
@@ -57,7 +57,7 @@ public class ContractItemTooltip : MonoBehaviour
     private void UpdateTime()
     {
         // The countdown text is refreshed only while the slot is Empty.
-        if (Owner.Contract.State == Evtedor.ContractStateType.Empty)
+        if (Owner.Contract.State == Evtedor.Models.ContractStateId.Empty)
         {
             _timeLeftText.text =
                 Converter.MsToFormatedString(Owner.Contract.RemaningTime, false, false, false);

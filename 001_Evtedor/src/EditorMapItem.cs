@@ -1,5 +1,5 @@
 using UnityEngine;
-using Evtedor.SharedLogic.NativeSharedLogic;
+using Evtedor.SharedLogic;
 
 	/// <summary>
 	/// Clicking a child in the Scene view selects this object.

@@ -1,5 +1,5 @@
 using evtedor.client;
-using Evtedor.SharedLogic.NativeSharedLogic;
+using Evtedor.SharedLogic;
 using UnityEngine;
 
 	/// <summary>

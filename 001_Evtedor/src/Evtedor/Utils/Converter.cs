@@ -28,7 +28,7 @@ namespace Evtedor.Utils
         /// <summary>
         /// 0xRRGGBB, opaque.
         /// </summary>
-        public static Color HexToColor(int hex)
+        public static Color HexToColor(this int hex)
         {
             return new Color(((hex >> 16) & 0xFF) / 255f, ((hex >> 8) & 0xFF) / 255f, (hex & 0xFF) / 255f, 1f);
         }
@@ -64,6 +64,19 @@ namespace Evtedor.Utils
         public static string MsToFormatedString(this int ms, bool digital = true, bool withSeconds = true, bool allParts = false)
         {
             return MsToFormatedString((long)ms, digital, withSeconds, allParts);
+        }
+
+        /// <summary>
+        /// The shared logic keeps times as doubles of whole milliseconds.
+        /// </summary>
+        public static string MsToFormatedString(this double ms, bool digital = true, bool withSeconds = true, bool allParts = false)
+        {
+            return MsToFormatedString((long)ms, digital, withSeconds, allParts);
+        }
+
+        public static string MsToFormatedStringShort(double ms)
+        {
+            return MsToFormatedStringShort((long)ms);
         }
 
         /// <summary>

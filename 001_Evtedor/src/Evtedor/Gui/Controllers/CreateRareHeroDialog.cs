@@ -11,7 +11,6 @@ using Evtedor.Gui.Controllers.MapLayouts;
 using Evtedor.Gui.Data;
 using Evtedor.Gui.Data.Heroes;
 using Elravan.Locale;
-using Evtedor.Services.ModelServices.Logger;
 using Evtedor.Services.ViewServices;
 using evtedor.client;
 using lanvetor.evtedor.client.queries;
@@ -20,8 +19,6 @@ using Evtedor.Statistic;
 using Evtedor.Statistic.Events;
 using Evtedor.Utils;
 using UnityEngine.EventSystems;
-using BoostOffer = evtedor.client.BoostOffer;
-using Logger = Evtedor.Services.ModelServices.Logger.Logger;
 using lanvetor.evtedor.gameData;
 using lanvetor.evtedor.defData;
 

@@ -22,7 +22,7 @@ namespace Evtedor.Gui.Controllers
         /// The title is shown only through this overload; the other Init leaves its state
         /// unchanged.
         /// </summary>
-        public void Init(string title, List<Data.ButtonCallbackEntry> datas, bool withSeparator = false)
+        public void Init(string title, List<Evtedor.Gui.Data.ButtonCallbackEntry> datas, bool withSeparator = false)
         {
             _title.text = title;
             _title.gameObject.SetActive(true);
@@ -30,7 +30,7 @@ namespace Evtedor.Gui.Controllers
             Init(datas);
         }
 
-        public void Init(List<Data.ButtonCallbackEntry> datas)
+        public void Init(List<Evtedor.Gui.Data.ButtonCallbackEntry> datas)
         {
             // Old buttons are destroyed first so repeated Init calls replace the list rather than
             // append to it.

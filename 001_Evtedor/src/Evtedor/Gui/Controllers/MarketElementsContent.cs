@@ -18,7 +18,6 @@ using lanvetor.evtedor.gameData;
 using Elravan.SharedLogic;
 using Evtedor.SharedLogic;
 using Evtedor.Common;
-using PositionData = Evtedor.Models.Map.PositionData;
 
 namespace Evtedor.Gui.Controllers
 {

@@ -12,7 +12,6 @@ using Elravan.Resources;
 using Elravan.Utils;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Locales;
-using Evtedor.Services.DeviceInfo;
 using Evtedor.Services.ViewServices;
 using Evtedor.Social;
 using Evtedor.Social.SocialButtonClickHandlers;

@@ -8,7 +8,6 @@ using UnityEngine.UI;
 using lanvetor.evtedor.gameData;
 using lanvetor.evtedor.defData;
 
-using Fd = lanvetor.evtedor.globals.FormulaData;
 
 using Evtedor.Models;
 using Evtedor.Utils;

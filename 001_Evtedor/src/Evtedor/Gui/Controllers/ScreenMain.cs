@@ -28,6 +28,7 @@ using Evtedor.Views.Common;
 using lanvetor.evtedor.clanData;
 using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
+using lanvetor;
 using Elravan.Locale;
 using Elravan.Log;
 using Tooltips = Evtedor.Gui.Controllers.Elements.Tooltips;

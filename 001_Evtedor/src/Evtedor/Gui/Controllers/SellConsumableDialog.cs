@@ -16,6 +16,7 @@ using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;
 using UnityEngine;
 using UnityEngine.UI;
+using lanvetor.evtedor.defData;
 using Object = UnityEngine.Object;
 
 namespace Evtedor.Gui.Controllers {

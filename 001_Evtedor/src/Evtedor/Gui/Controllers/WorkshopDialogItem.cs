@@ -15,7 +15,7 @@ namespace Evtedor.Gui.Controllers
     using Utils;
     using Utils.GuiEffect;
     using Elements;
-    using Gui.Data;
+    using Evtedor.Gui.Data;
     using lanvetor.evtedor.defData;
 
     public class WorkshopDialogItem : MonoBehaviour

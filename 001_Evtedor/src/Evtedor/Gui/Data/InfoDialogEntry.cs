@@ -179,6 +179,12 @@ namespace Evtedor.Gui.Data
         {
             protected readonly ActionDef _def;
 
+            public InfoDialogActionEntry(ActionDef def, string defId, int level, SharedLogic.ISharedLogic logic,
+                PerkManager perkManager) : base(defId, def.name, level, def.desc, def.prefabId, logic, perkManager)
+            {
+                _def = def;
+            }
+
             public static InfoDialogEntry Create(ActionDef def, string defId, int level, SharedLogic.ISharedLogic logic,
                 PerkManager perkManager)
             {
@@ -469,6 +475,12 @@ namespace Evtedor.Gui.Data
         {
             private MineDef _def;
 
+            public InfoDialogMineEntry(MineDef def, string defId, int level, SharedLogic.ISharedLogic logic,
+                PerkManager perkManager) : base(defId, def.name, level, def.desc, def.levels[level].states["idle"].prefabId, logic, perkManager)
+            {
+                _def = def;
+            }
+
             public override List<ItemDetailsEntry> GetDetails(bool showIncrease, bool showBonus)
             {
                 var result = new List<ItemDetailsEntry>();
@@ -536,7 +548,7 @@ namespace Evtedor.Gui.Data
                 {
                     float percent = 0f;
                     var damagePerks = Evtedor.Perks.PerkSource.GetPerksWithParam(DefId,
-                        out percent,
+                        ref percent,
                         iPerksProvider.getAttackerUnitDamagePerk)
                         .Select(kvp => new Pair<string, float>(kvp.Key, kvp.Value * damage))
                         .ToList();
@@ -547,7 +559,7 @@ namespace Evtedor.Gui.Data
 
                     float percent2 = 0f;
                     var healingPerks = Evtedor.Perks.PerkSource.GetPerksWithParam(DefId,
-                        out percent2,
+                        ref percent2,
                         iPerksProvider.getAttackerUnitHealPerk)
                         .Select(kvp => new Pair<string, float>(kvp.Key, kvp.Value * healing))
                         .ToList();
@@ -1033,6 +1045,14 @@ namespace Evtedor.Gui.Data
             protected readonly Dictionary<string, float> _skillHealthIncreases;
             protected UnitDef _def;
 
+            public InfoDialogUnitEntry(UnitDef def, string defId, int level, int squadId, SharedLogic.ISharedLogic logic,
+                PerkManager perkManager) : base(defId, def.name, level, def.desc, def.prefabId, logic, perkManager)
+            {
+                _def = def;
+                _skillDamageIncreases = GetSkillStatIncrease(logic, "damage", squadId);
+                _skillHealthIncreases = GetSkillStatIncrease(logic, "health", squadId);
+            }
+
             public static InfoDialogEntry Create(UnitDef def, string defId, int level, int squadId, SharedLogic.ISharedLogic logic, PerkManager perkManager)
             {
                 // Any unit whose current level heals at all gets the nurse layout.
@@ -1061,7 +1081,7 @@ namespace Evtedor.Gui.Data
 
                 float percent = 0f;
                 List<Pair<string, float>> percentPerks = Evtedor.Perks.PerkSource.GetPerksWithParam(DefId,
-                        out percent,
+                        ref percent,
                         iPerksProvider.getAttackerUnitHealthPerk);
                 List<Pair<string, float>> damagePerks = (percentPerks == null) ? null :
                     percentPerks.Select(inc => new Pair<string, float>(inc.Key, inc.Value * val))
@@ -1115,7 +1135,7 @@ namespace Evtedor.Gui.Data
                 float percent = 0f;
 
                 var percentPerks = Evtedor.Perks.PerkSource.GetPerksWithParam(DefId,
-                        out percent,
+                        ref percent,
                         iPerksProvider.getAttackerUnitDamagePerk);
                 if (!showIncrease || (num != null && num > 0 || percent > 0f))
                 {

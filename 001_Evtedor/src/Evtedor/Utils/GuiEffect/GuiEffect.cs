@@ -19,7 +19,7 @@ namespace Evtedor.Utils.GuiEffect
 		/// <summary>
 		/// Texts are desaturated only with withText; graphics under a SkipDesaturate stay as they are.
 		/// </summary>
-		public static void Desaturate(GameObject go, object token, bool withText = false, Material material = null)
+		public static void Desaturate(this GameObject go, object token, bool withText = false, Material material = null)
 		{
 			if (material == null)
 			{
@@ -43,7 +43,12 @@ namespace Evtedor.Utils.GuiEffect
 				Reset(go, token);
 		}
 
-		public static void GrayEffect(GameObject go, object token)
+		public static void DesaturateEnable(this GameObject go, bool enable, object token)
+		{
+			DesaturateEnable(enable, go, token);
+		}
+
+		public static void GrayEffect(this GameObject go, object token)
 		{
 			foreach (var graphic in go.GetComponentsInChildren<Graphic>(true))
 				State(graphic).Add(token, null, GrayColor);
@@ -62,7 +67,7 @@ namespace Evtedor.Utils.GuiEffect
 		/// <summary>
 		/// Takes off every effect the token put on the object and its children.
 		/// </summary>
-		public static void Reset(GameObject go, object token)
+		public static void Reset(this GameObject go, object token)
 		{
 			foreach (var state in go.GetComponentsInChildren<GuiEffectState>(true))
 				state.Remove(token);

@@ -8,7 +8,6 @@ using Elravan.Evtedor.Resources;
 using Evtedor.Services.ViewServices;
 using Evtedor.Utils;
 using Evtedor.Utils.GuiEffect;
-using Slot = Evtedor.Services.ViewServices.Slot;
 using UnityEngine;
 using UnityEngine.UI;
 using Formatter = Evtedor.Utils.Formatter;

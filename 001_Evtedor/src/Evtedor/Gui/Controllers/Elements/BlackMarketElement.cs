@@ -1,6 +1,6 @@
 namespace Evtedor.Gui.Controllers.Elements
 {
-    using Gui;
+    using Evtedor.Gui;
     using Elravan.Log;
     using Elravan.Locale;
     using Elravan.Resources;

@@ -159,8 +159,8 @@ namespace Evtedor.Gui.Controllers.Elements
             // very important not to forget collect reward for finished contract before speed up :(
             _airportModel.InvokeCollectRewardEventForFinishedContract();
 
-            var empty = Contract.State == ContractStateType.Empty ||
-                        Contract.State == ContractStateType.Replacing;
+            var empty = Contract.State == ContractStateId.Empty ||
+                        Contract.State == ContractStateId.Replacing;
             var speedableContract = empty ? Contract : _airportModel.getProcessingContractModel();
             if(speedableContract == null)
                 speedableContract = _airportModel.getNoContractModel();
@@ -170,7 +170,7 @@ namespace Evtedor.Gui.Controllers.Elements
             // of a contract.
             if (string.IsNullOrEmpty(speedableContract.ContractType))
             {
-                text = speedableContract.State == ContractStateType.Replacing ?
+                text = speedableContract.State == ContractStateId.Replacing ?
                     "speed_up_replacing_contract_slot_question" : "speed_up_contract_slot_question";
                 name = Locale.TryGet("contact_slot_" + speedableContract.SlotId);
             }
@@ -188,7 +188,7 @@ namespace Evtedor.Gui.Controllers.Elements
                                                     // that call may change it. The owning dialog is
                                                     // closed only when a running contract was sped up.
                                                     var processing = speedableContract.State ==
-                                                                     ContractStateType.Processing;
+                                                                     ContractStateId.Processing;
                                                     speedableContract.SpeedUpContract();
                                                     if (processing)
                                                     {
@@ -233,7 +233,7 @@ namespace Evtedor.Gui.Controllers.Elements
                 _speedupDialog.Close();
                 _speedupDialog = null;
             }
-            if (Contract.State == ContractStateType.Empty && skipEmptyState)
+            if (Contract.State == ContractStateId.Empty && skipEmptyState)
             {
                 this.gameObject.SetActive(false);
                 return;
@@ -245,12 +245,12 @@ namespace Evtedor.Gui.Controllers.Elements
             // Old reward items are removed so repeated updates don't stack duplicates.
             ClearRewards();
 
-            var canSpeedup = Contract.State == ContractStateType.Processing ||
-                             Contract.State == ContractStateType.Empty ||
-                             Contract.State == ContractStateType.Replacing;
-            var showStart = Contract.State == ContractStateType.Ready;
-            var empty = Contract.State == ContractStateType.Empty ||
-                        Contract.State == ContractStateType.Replacing;
+            var canSpeedup = Contract.State == ContractStateId.Processing ||
+                             Contract.State == ContractStateId.Empty ||
+                             Contract.State == ContractStateId.Replacing;
+            var showStart = Contract.State == ContractStateId.Ready;
+            var empty = Contract.State == ContractStateId.Empty ||
+                        Contract.State == ContractStateId.Replacing;
 
             _slotId.text = Contract.SlotId.ToString();
 
@@ -276,10 +276,10 @@ namespace Evtedor.Gui.Controllers.Elements
 
             // Only a Processing contract runs the progress timer. Ready and other non-finished
             // states show the total duration as static text.
-            if (!empty && Contract.State != ContractStateType.Finished)
+            if (!empty && Contract.State != ContractStateId.Finished)
             {
                 _timerObject.gameObject.SetActive(true);
-                if (Contract.State == ContractStateType.Processing)
+                if (Contract.State == ContractStateId.Processing)
                 {
                     _timerObject.StartTick(Contract.Duration, _airportModel.GetElapsedStateTime());
                 }
@@ -295,11 +295,11 @@ namespace Evtedor.Gui.Controllers.Elements
             // This must come after the speed-up button is shown or hidden, because it reads that
             // button's activeInHierarchy.
             _startButtonBlocked.gameObject.SetActive(!showStart && !empty
-                                                                   && Contract.State != ContractStateType.Finished
+                                                                   && Contract.State != ContractStateId.Finished
                                                                    && !_speedUpButton.gameObject.activeInHierarchy);
             _startButton.interactable = showStart;
 
-            _collectRewardButton.gameObject.SetActive(Contract.State == ContractStateType.Finished);
+            _collectRewardButton.gameObject.SetActive(Contract.State == ContractStateId.Finished);
 
             LayoutElement layout = GetComponent<LayoutElement>();
             // Empty and replacing slots use the shorter height of 100; other slots use 120.
@@ -386,9 +386,9 @@ namespace Evtedor.Gui.Controllers.Elements
         /// </summary>
         private void updateSpeedUpCost()
         {
-            var canSpeedup = Contract.State == ContractStateType.Processing ||
-                 Contract.State == ContractStateType.Empty ||
-                 Contract.State == ContractStateType.Replacing;
+            var canSpeedup = Contract.State == ContractStateId.Processing ||
+                 Contract.State == ContractStateId.Empty ||
+                 Contract.State == ContractStateId.Replacing;
 
             if (canSpeedup)
             {
@@ -400,8 +400,8 @@ namespace Evtedor.Gui.Controllers.Elements
         {
             switch (Contract.State)
             {
-                case ContractStateType.Empty:
-                case ContractStateType.Replacing:
+                case ContractStateId.Empty:
+                case ContractStateId.Replacing:
                     _timerObject.gameObject.SetActive(false);
                     // Time until EndTime, in milliseconds, shown only for empty or replacing
                     // slots.

@@ -10,7 +10,6 @@ using Evtedor.SharedLogic;
 using lanvetor;
 using lanvetor.evtedor.defData;
 using UnityEngine;
-using Time = lanvetor.evtedor.gameData.Time;
 
 namespace Evtedor.Gui.Controllers.Elements
 {
