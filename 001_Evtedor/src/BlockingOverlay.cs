@@ -29,7 +29,7 @@ public class BlockingOverlay : GuiController
         return Show(guiManager, Locale.TryGet("blocking_overlay_connecting"));
     }
 
-    public static BlockingOverlay Show(IGuiManager guiManager, string text)
+    public static BlockingOverlay Show(IGuiManager guiManager, string text = null)
     {
         // The overlay is created once and reused. Later calls only update its caption.
         if (_blockingOverlay == null)

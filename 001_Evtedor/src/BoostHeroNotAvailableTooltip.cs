@@ -18,7 +18,7 @@ public class BoostHeroNotAvailableTooltip : MonoBehaviour
     /// With no action the button is hidden. The description is shown only when it is non-empty;
     /// otherwise it keeps its previous state.
     /// </summary>
-    public void Init(string header, Action buttonAction, string description = null)
+    public void Init(string header, Action buttonAction = null, string description = null)
     {
         if (buttonAction == null && _button != null)
         {

@@ -15,7 +15,7 @@ using HeroAbilityEffect = lanvetor.evtedor.defData.HeroAbilityEffect;
 
 public static class DefTools
 {
-    public static int CalculateSkillPowerForView(this ISharedLogic logic, string skillId, int fusionCounter, int effectIndex)
+    public static int CalculateSkillPowerForView(this ISharedLogic logic, string skillId, int fusionCounter, int effectIndex = 0)
     {
         double calcValue = logic.Queries.CalculateSkillPower(skillId, fusionCounter, effectIndex);
         HeroSkillEffectDef effect = logic.Defs.heroSkills[skillId].effects[effectIndex];
@@ -168,7 +168,7 @@ public static class DefTools
     /// Same formula with period as one full cycle, computed in double, so nothing is truncated
     /// before the float result.
     /// </summary>
-    public static float CalculateDPS(int damage, int period, MapObjectStatsBoost stats)
+    public static float CalculateDPS(int damage, int period, MapObjectStatsBoost stats = null)
     {
         double boostDamage = 0;
         double boostPeriod = 0;

@@ -22,13 +22,13 @@ public static class GameObjectExtensions
         return InstantiateInParent(prefab.gameObject, parent, worldPositionStays);
     }
 
-    public static T InstantiateInParent<T>(this GameObject prefab, Object parent, bool worldPositionStays = false) where T : Object
+    public static T InstantiateInParent<T>(this GameObject prefab, Object parent = null, bool worldPositionStays = false) where T : Object
     {
         var copy = InstantiateInParent(prefab, parent, worldPositionStays);
         return copy as T ?? copy.GetComponent<T>();
     }
 
-    public static T InstantiateInParent<T>(this Component prefab, Object parent, bool worldPositionStays = false) where T : Object
+    public static T InstantiateInParent<T>(this Component prefab, Object parent = null, bool worldPositionStays = false) where T : Object
     {
         return InstantiateInParent<T>(prefab.gameObject, parent, worldPositionStays);
     }

@@ -28,6 +28,30 @@ namespace Evtedor.Extension
             return def.IsSpecialMatirial() == SpecialMatirials.ClanWarMaterial;
         }
 
+        /// <summary>
+        /// A material used to fuse heroes (medals boost them).
+        /// </summary>
+        public static bool IsMaterial(this HeroBoostConsumableDef def)
+        {
+            return def.type == "material";
+        }
+
+        /// <summary>
+        /// A material won in clan headhunting, which is crafted only while the headhunting is on.
+        /// </summary>
+        public static bool IsClanHhConsumable(this HeroBoostConsumableDef def)
+        {
+            return def.IsSpecialMatirial() == SpecialMatirials.ClanHhMaterial;
+        }
+
+        /// <summary>
+        /// Only expertise cards carry expertise points.
+        /// </summary>
+        public static bool IsExpertiseCard(this HeroBoostConsumableDef def)
+        {
+            return def.expertisePoints != null;
+        }
+
         public static SpecialMatirials IsSpecialMatirial(this HeroBoostConsumableDef def)
         {
             switch (def.type)

@@ -23,7 +23,7 @@ namespace Evtedor.Extension
             return def.type == "clan";
         }
 
-        public static string GetSkillDescription(this string skillId, int level, bool slotSkill, ISharedLogic logic)
+        public static string GetSkillDescription(this string skillId, int level, bool slotSkill = false, ISharedLogic logic = null)
         {
             var def = logic.Defs.heroSkills[skillId];
             if (def.effects.Length == 0)

@@ -49,9 +49,35 @@ namespace Evtedor.Extension
             return state.stateId == "upgrade";
         }
 
+        public static bool IsCrafting(this MapItemState state)
+        {
+            return state.stateId == MapModel.CraftingStateId;
+        }
+
         public static bool IsFirstPeriod(this ClanWarData war)
         {
             return war.stage.id == "firstPeriod";
+        }
+
+        public static bool IsSecondPeriod(this ClanWarData war)
+        {
+            return war.stage.id == "secondPeriod";
+        }
+
+        public static bool IsWarMember(this ClanWarData war, string userId)
+        {
+            return war.members != null && war.members.ContainsKey(userId);
+        }
+
+        /// <summary>
+        /// The end of the current stage plus the durations of the stages after it.
+        /// </summary>
+        public static double GetWarEndTime(this ClanWarData war, ClanWarDef def)
+        {
+            var end = war.stage.endTime;
+            for (var i = ClanManager.WAR_STAGES.IndexOf(war.stage.id) + 1; i < ClanManager.WAR_STAGES.Count; ++i)
+                end += def.stageDurations[ClanManager.WAR_STAGES[i]];
+            return end;
         }
     }
 }

@@ -57,7 +57,7 @@ namespace Evtedor.Gui
         /// 0) and offsetMin (60, 30), while false gives the opposite signs. Existing offsets are
         /// overwritten, and other devices are left untouched.
         /// </summary>
-        public static void ResizeRectBySafeArea(this RectTransform rectTransform, bool compressed)
+        public static void ResizeRectBySafeArea(this RectTransform rectTransform, bool compressed = false)
         {
             if (!IsSafeArea()) return;
 

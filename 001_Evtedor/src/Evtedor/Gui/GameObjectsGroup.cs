@@ -17,6 +17,10 @@ namespace Evtedor.Gui
             _gameObjects = gameObjects;
         }
 
+        public GameObjectsGroup(params GameObject[] gameObjects) : this((IEnumerable<GameObject>)gameObjects)
+        {
+        }
+
         /// <summary>
         /// Each object becomes active exactly when the predicate returns true for it.
         /// </summary>

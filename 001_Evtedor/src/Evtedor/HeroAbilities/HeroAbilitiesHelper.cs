@@ -104,7 +104,7 @@ namespace Evtedor.HeroAbilities {
 		/// Pairs each localized description line with its formatted value. Extra values beyond the
 		/// description list are dropped.
 		/// </summary>
-		public static List<Pair<string, string>> GetHeroAbilityEffectDescriptions(ISharedLogic logic, string effectId, bool mutatorMode) {
+		public static List<Pair<string, string>> GetHeroAbilityEffectDescriptions(ISharedLogic logic, string effectId, bool mutatorMode = false) {
 			List<Pair<string, string>> effectWithDesc = new List<Pair<string, string>>();
 			List<Pair<int, string>> effectAllParams = GetHeroAbilityEffectValues( logic, effectId, mutatorMode );
 			var descList = logic.Defs.heroAbilityEffects[effectId].desc;

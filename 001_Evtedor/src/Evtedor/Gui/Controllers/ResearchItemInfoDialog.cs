@@ -49,7 +49,7 @@ namespace Evtedor.Gui.Controllers
 		/// <summary>
 		/// Subscribes to TopChanged here; the subscription is removed only in OnDispose.
 		/// </summary>
-		public void Init(InfoDialogEntry entry, Action backCallback, bool showBonus)
+		public void Init(InfoDialogEntry entry, Action backCallback = null, bool showBonus = false)
 		{
 			_guiManager.TopChanged += OnTopChanged;
 			_prevDialogCallback = backCallback;
@@ -58,7 +58,7 @@ namespace Evtedor.Gui.Controllers
 			// The displayed level is one-based: an entry with Level 0 shows as level 1.
 			_levelLabel.text = Locale.TryGet("formated_level", level + 1).ToUpperInvariant();
 			_description.text = Locale.TryGet(entry.Desc);
-			InitializeDetails(entry.GetDetails(applyUpgrade: false, showBonus));
+			InitializeDetails(entry.GetDetails(false, showBonus));
 			InitializePreview(entry);
 		}
 

@@ -150,7 +150,7 @@ namespace Evtedor.Gui.Controllers
 			{
 				SetupPrice();
 			}
-			InitializeDetails(entry.GetDetails(applyUpgrade: true, showBonus: false));
+			InitializeDetails(entry.GetDetails(true, false));
 			InitializePreview(entry);
 		}
 

@@ -55,7 +55,7 @@ namespace Evtedor.Gui.Controllers {
         const float _buttonDelay = 3.0f;
         const string _blockedButtonTimerPattern = "({0})";
 
-        public void InitOkDialog( string title, string text, string okText, bool withSendLog = false ) {
+        public void InitOkDialog( string title, string text, string okText = null, bool withSendLog = false ) {
             // The send-log button is only allowed when a view model exists and device info is
             // available. Otherwise the request is ignored.
             if ( ContainsViewModel && _canSendLog) {
@@ -98,11 +98,11 @@ namespace Evtedor.Gui.Controllers {
             _onFinish = onFinish;
         }
 
-        public void InitYesNoDialog( string title, string text, string yesText, string noText ) {
+        public void InitYesNoDialog( string title, string text, string yesText = null, string noText = null ) {
             InitYesNoDialogWithArgs( title, text, yesText, noText );
         }
 
-        public void InitYesNoDialogWithArgs( string title, string text, string yesText, string noText,
+        public void InitYesNoDialogWithArgs( string title, string text, string yesText = null, string noText = null,
             params object[] args ) {
             if ( _type != SimpleDialogType.None ) {
                 throw new Exception( "SimpleDialog already inited like " + _type );

@@ -15,7 +15,7 @@ namespace Evtedor.Gui.Controllers
 {
     public static class SpeedupDialog
     {
-		public static SimpleDialog Show(IGuiManager guiManager, StringsEntry stringsEntry, PlayerResources cost, Action speedUpCallback, ButtonEntry buttonEntry, Action buttonCallback)
+		public static SimpleDialog Show(IGuiManager guiManager, StringsEntry stringsEntry, PlayerResources cost, Action speedUpCallback, ButtonEntry buttonEntry = null, Action buttonCallback = null)
         {
 			// Resolves the object name to localized text before delegating; passes no ad watcher,
 			// so this path never offers the ad button.

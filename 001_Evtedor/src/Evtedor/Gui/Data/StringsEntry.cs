@@ -9,7 +9,7 @@ namespace Evtedor.Gui.Data
         /// <summary>
         /// The name argument is stored as ObjectName. None of the values change after construction.
         /// </summary>
-        public StringsEntry(string title, string text, string name)
+        public StringsEntry(string title, string text, string name = null)
         {
             Title = title;
             Text = text;

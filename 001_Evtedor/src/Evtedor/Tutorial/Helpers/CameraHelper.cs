@@ -223,6 +223,27 @@ namespace Evtedor.Tutorial.Helpers
         }
 
         /// <summary>
+        /// The map point (cameraX, 0, cameraY); false with zero when either key is absent or
+        /// cannot be parsed. Only a parse failure is logged.
+        /// </summary>
+        private bool TryExtractCoords(Dictionary<string, string> additionalParams, out Vector3 coords)
+        {
+            coords = Vector3.zero;
+            if (additionalParams == null || !additionalParams.ContainsKey(_cameraXKey) || !additionalParams.ContainsKey(_cameraYKey))
+                return false;
+
+            float x, y;
+            if (!float.TryParse(additionalParams[_cameraXKey], out x) || !float.TryParse(additionalParams[_cameraYKey], out y))
+            {
+                Tracer.LogError("Can't parse camera coords: " + additionalParams[_cameraXKey] + ", " + additionalParams[_cameraYKey], TagType.TUTORIAL);
+                return false;
+            }
+
+            coords = new Vector3(x, 0f, y);
+            return true;
+        }
+
+        /// <summary>
         /// Returns false with 0 when the key is absent or cannot be parsed. Only a parse failure is
         /// logged, so callers fall back to the default duration of 0.12 seconds.
         /// </summary>

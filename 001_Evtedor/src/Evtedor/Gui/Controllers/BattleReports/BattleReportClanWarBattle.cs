@@ -8,6 +8,7 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.SharedLogic;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
+using Evtedor.Extension;
 using Evtedor.Utils;
 using Evtedor.Views.Behaviours;
 using UnityEngine;

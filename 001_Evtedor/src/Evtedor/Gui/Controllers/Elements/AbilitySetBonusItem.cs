@@ -18,7 +18,7 @@ namespace Evtedor.Gui.Controllers.Elements
 
 		private IResource<Sprite> _loader;
 
-		public void Init(ISharedLogic logic, string id, int rank, Action<AbilityBonusTooltip> onTooltipCreated)
+		public void Init(ISharedLogic logic, string id, int rank, Action<AbilityBonusTooltip> onTooltipCreated = null)
 		{
 			var def = logic.Defs.heroAbilitySetBonuses[id];
 			LoadIcon(def.icon);

@@ -58,7 +58,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			public bool UsePrevStarAsEmpty;
 		}
 
-		public override void Init(int value, TextAnchor alignment, Vector2? starImageSize = null)
+		public override void Init(int value, TextAnchor alignment = TextAnchor.MiddleCenter, Vector2? starImageSize = null)
 		{
 			_fusionValue = value;
 			int len = 0;

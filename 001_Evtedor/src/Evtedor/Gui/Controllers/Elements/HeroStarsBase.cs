@@ -7,7 +7,7 @@ namespace Evtedor.Gui.Controllers.Elements
 	/// </summary>
 	public abstract class HeroStarsBase : MonoBehaviour
 	{
-		public abstract void Init(int value, TextAnchor alignment, Vector2? starImageSize = null);
+		public abstract void Init(int value, TextAnchor alignment = TextAnchor.MiddleCenter, Vector2? starImageSize = null);
 
 		public abstract void Clear();
 	}

@@ -16,7 +16,7 @@ namespace Evtedor.Gui.Controllers.Elements
 
 		private List<Image> _stars = new List<Image>();
 
-		public override void Init(int value, TextAnchor alignment, Vector2? starImageSize = null)
+		public override void Init(int value, TextAnchor alignment = TextAnchor.MiddleCenter, Vector2? starImageSize = null)
 		{
 			HorizontalLayoutGroup hlg = gameObject.GetComponent<HorizontalLayoutGroup>() ?? gameObject.AddComponent<HorizontalLayoutGroup>();
 			hlg.childForceExpandWidth = false;

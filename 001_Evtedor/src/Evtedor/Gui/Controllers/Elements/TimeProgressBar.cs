@@ -25,7 +25,7 @@ namespace Evtedor.Gui.Controllers.Elements
         /// <summary>
         /// Both are in milliseconds, since UpdateProgress adds seconds times 1000.
         /// </summary>
-        public void StartTick(long totalTime, long elapsed)
+        public void StartTick(long totalTime, long elapsed = 0)
         {
             _totalTime = totalTime;
             _initialElapsedTime = elapsed;
