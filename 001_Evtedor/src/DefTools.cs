@@ -35,7 +35,7 @@ public static class DefTools
 
     public static int CalculateDPS(this UnitDef def, int level, Evtedor.UnitDefInfoProvider infoProvider = null)
     {
-        LevelUnitDef lvlInfo = def.levels[level];
+        lanvetor.evtedor.defData.UnitLevelDef lvlInfo = def.levels[level];
 
         // this value can be calculated with ability boosts
         // in this case 'calculatedValue' is greater then 'lvlInfo.damage'
@@ -52,7 +52,7 @@ public static class DefTools
 
     public static int CalculateHPS(this UnitDef def, int level, Evtedor.UnitDefInfoProvider infoProvider = null)
     {
-        LevelUnitDef lvlInfo = def.levels[level];
+        lanvetor.evtedor.defData.UnitLevelDef lvlInfo = def.levels[level];
 
         // this value can be calculated with ability boosts
         // in this case 'calculatedValue' is greater then 'lvlInfo.heal'

@@ -232,6 +232,41 @@ public abstract partial class View<T> : MonoBehaviour, IView where T : class, IV
     }
 
     /// <summary>
+    /// Unbinds the old view model, binds the view to the new one and pushes its values; with
+    /// setForChildren the child views without a view model get one created by it.
+    /// </summary>
+    public void SetViewModel(IViewModel viewModel, bool setForChildren = true)
+    {
+        ReleaseOldViewModel();
+        _viewModel = viewModel as T;
+        if (_viewModel == null)
+            return;
+
+        var observable = _viewModel as ViewModelBase;
+        if (observable != null)
+        {
+            observable.OnPropertyChanged += ViewModelOnPropertyChanged;
+            observable.OnListChanged += ViewModelOnListChanged;
+        }
+        PrepareBindings();
+        RefreshBindings();
+        if (setForChildren)
+            FillForCurrentTransform(transform);
+    }
+
+    private void ReleaseOldViewModel()
+    {
+        var observable = _viewModel as ViewModelBase;
+        if (observable != null)
+        {
+            observable.OnPropertyChanged -= ViewModelOnPropertyChanged;
+            observable.OnListChanged -= ViewModelOnListChanged;
+        }
+        _propertyBindings.Clear();
+        _listBindings.Clear();
+    }
+
+    /// <summary>
     /// A view model of another type becomes null through the as cast.
     /// </summary>
     void IView.SetViewModel(IViewModel viewModel, bool initiatedManualy)

@@ -14,7 +14,6 @@ namespace Evtedor.Ads
     using Elravan.Resources;
     using Elravan.Server;
     using Evtedor.Gui;
-    using Evtedor.Gui.Gui;
     using Evtedor.SharedLogic;
     using Evtedor.Statistic;
     using Evtedor.Statistic.Events;

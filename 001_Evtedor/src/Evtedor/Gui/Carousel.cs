@@ -37,12 +37,12 @@ namespace Evtedor.Gui
         /// <summary>
         /// Shows the data, scrolled to the entry at index, then calls onFilled.
         /// </summary>
-        public void Init(IEnumerable<T> data, Action onFilled = null, int index = 0)
+        public void Init(IEnumerable<T> data, Action onFilled = null, int? index = 0)
         {
             ClearItems();
             Fill(data);
             if (index > 0 && index < _items.Count)
-                _scroller.ScrollTo(_items[index].Rect);
+                _scroller.ScrollTo(_items[index.Value].Rect);
             if (onFilled != null)
                 onFilled();
         }

@@ -103,7 +103,7 @@ namespace Evtedor.Models
         /// The level's capacity plus the training ground capacity perk, counted as the shared logic
         /// counts it.
         /// </summary>
-        private int CalculateCapacity()
+        public int CalculateCapacity()
         {
             return LevelDef.capacity + (int)GetPerkProvider().getValue("TrainingGroundCapacity");
         }

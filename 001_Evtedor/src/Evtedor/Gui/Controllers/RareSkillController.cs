@@ -152,10 +152,10 @@ namespace Evtedor.Gui.Controllers
     {
       SimpleDialog simpleDialog = _guiManager.ShowDialog<SimpleDialog>();
       simpleDialog.InitYesNoDialog("reset_rare_skill_title", Locale.TryGet("reset_rare_skill_question"), "yes_button", "no_button");
-      simpleDialog.OnYesCallback = (Action)Delegate.Combine(simpleDialog.OnYesCallback, (Action)delegate
+      simpleDialog.OnYesCallback += delegate
       {
         _logic.Commands.ClearNotAppliedRareSkillData(_heroId, UpdateContent);
-      });
+      };
     }
 
     public void ApplyNewRareSkill()

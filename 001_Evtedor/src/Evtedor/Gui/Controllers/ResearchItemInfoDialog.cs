@@ -138,7 +138,7 @@ namespace Evtedor.Gui.Controllers
 		/// </summary>
 		private void OnTopChanged(IGuiView view)
 		{
-			if (!(_previewRenderer == null) && GameStateManager.GameState != GameState.Home)
+			if (!(_previewRenderer == null) && GameStateManager.GameState != GameState.Location)
 			{
 				_previewRenderer.gameObject.SetActive(object.ReferenceEquals(view, this));
 			}

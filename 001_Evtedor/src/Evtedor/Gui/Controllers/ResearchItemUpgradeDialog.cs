@@ -314,7 +314,7 @@ namespace Evtedor.Gui.Controllers
 
 		private void OnTopChanged(IGuiView view)
 		{
-			if (!(_previewRenderer == null) && GameStateManager.GameState != GameState.Home)
+			if (!(_previewRenderer == null) && GameStateManager.GameState != GameState.Location)
 			{
 				_previewRenderer.gameObject.SetActive(object.ReferenceEquals(view, this));
 			}

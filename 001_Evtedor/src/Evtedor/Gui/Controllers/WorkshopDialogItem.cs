@@ -15,7 +15,7 @@ namespace Evtedor.Gui.Controllers
     using Utils;
     using Utils.GuiEffect;
     using Elements;
-    using Evtedor.Gui.Data;
+    using Gui.Data;
     using lanvetor.evtedor.defData;
 
     public class WorkshopDialogItem : MonoBehaviour

@@ -80,7 +80,7 @@ namespace Evtedor.Tutorial.Helpers
         /// </summary>
         void OnActionExecuted(BattleAction battleAction, BattleActionClickResult result, int i)
         {
-            if (result == BattleActionClickResult.Valid)
+            if (result == BattleActionClickResult.Success)
                 HideBattleArrow(string.Empty, null);
         }
 
@@ -389,7 +389,7 @@ namespace Evtedor.Tutorial.Helpers
         {
             // An empty awaited name accepts any valid action. Otherwise only the action with that
             // name completes the step.
-            if (result == BattleActionClickResult.Valid
+            if (result == BattleActionClickResult.Success
                 && (string.IsNullOrEmpty(_awaitingBattleAction) || _awaitingBattleAction == battleAction.Name))
             {
                 if (State.instance != null)

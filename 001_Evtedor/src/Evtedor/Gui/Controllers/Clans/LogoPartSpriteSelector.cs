@@ -50,11 +50,11 @@ namespace Evtedor.Gui.Controllers.Clans
 
         private void DescreteScroll(int direction)
         {
-            var position = _frame.transform.AsRectTransform().anchoredPosition;
+            var position = _frame.transform.RectTransform().anchoredPosition;
             // Snaps to a whole multiple of the item width; with width 100 at x = 130, left gives
             // 200 and right gives 0.
             var shift = _itemWidth*Mathf.RoundToInt((position.x + Mathf.Sign(direction)*_itemWidth)/_itemWidth);
-            _frame.transform.AsRectTransform().anchoredPosition = new Vector2(shift, position.y);
+            _frame.transform.RectTransform().anchoredPosition = new Vector2(shift, position.y);
         }
     }
 }

@@ -1,6 +1,6 @@
 namespace Evtedor.Gui.Controllers.Elements
 {
-    using Evtedor.Gui;
+    using Gui;
     using Elravan.Log;
     using Elravan.Locale;
     using Elravan.Resources;

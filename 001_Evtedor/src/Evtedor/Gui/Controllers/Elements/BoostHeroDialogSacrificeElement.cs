@@ -1,8 +1,8 @@
 namespace Evtedor.Gui.Controllers.Elements
 {
     using System;
-    using Evtedor.Gui;
-    using Evtedor.Gui.Controllers.Heroes;
+    using Gui;
+    using Gui.Controllers.Heroes;
     using Elravan.Locale;
     using Elravan.Resources;
     using Evtedor.Extension;

@@ -367,6 +367,31 @@ namespace Evtedor.Gui.Data.MapItemDetails
 			protected abstract float CalculateDPS(V levelDef, MapObjectStatsBoost skillModifiers = null);
 
 			protected abstract string GetDpsHint(V levelDef, float bonus);
+
+			/// <summary>
+			/// The damage per second row. The heroes' and the clan's boosts make its bonus, with
+			/// each hero's share as a fraction of the plain value.
+			/// </summary>
+			protected ItemDetailsEntry GetDpsDetails(V levelDef, List<KeyValuePair<string, MapObjectStatsBoost>> affectingHeroStats, MapObjectStatsBoost clanStats)
+			{
+				float dps = CalculateDPS(levelDef);
+				var boosts = affectingHeroStats.Select(kvp => kvp.Value).ToList();
+				if (clanStats != null)
+					boosts.Add(clanStats);
+				float bonus = CalculateDPS(levelDef, DefTools.MergeHeroBoosts(boosts, _logic.Defs)) - dps;
+
+				SkillIncreaseData increaseData = null;
+				if (bonus > 0 && dps > 0)
+				{
+					var heroBonuses = new HeroSkillBonusCollection(dps, Formatter.SmartRound);
+					heroBonuses.Add(affectingHeroStats
+						.Select(kvp => new Pair<string, float>(kvp.Key, CalculateDPS(levelDef, DefTools.MergeHeroBoosts(new[] { kvp.Value }, _logic.Defs)) / dps - 1f))
+						.Where(p => p.Value > 0));
+					increaseData = new SkillIncreaseData(Formatter.SmartRound(bonus), null, heroBonuses, Formatter.SmartRound);
+				}
+
+				return new ItemDetailsEntry(Locale.Locale.TryGet("damage_per_second"), "damage", Formatter.SplitNumber((long)dps), GetDpsHint(levelDef, bonus), increaseData);
+			}
 		}
 
 		class DockDetails : MapItemDetails<DockLevelDef>

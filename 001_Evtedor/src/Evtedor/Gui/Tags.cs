@@ -1,6 +1,6 @@
 using Elravan.Log;
 
-namespace Evtedor.Gui.Gui
+namespace Evtedor.Gui
 {
     /// <summary>
     /// The game's log areas, as the Tracer's tag bits.
