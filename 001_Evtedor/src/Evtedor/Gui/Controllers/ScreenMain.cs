@@ -327,7 +327,7 @@ namespace Evtedor.Gui.Controllers
         /// button is disabled so the preview cannot open the local player's level tooltip.
         /// </summary>
         public void SetPreviewMode(bool isPreview, string userName,
-            int? level, int? rating)
+            int? level, int? rating = null)
         {
             InitName(isPreview ? userName : _dataCenter.PlayerModel.Name);
             if (!isPreview)

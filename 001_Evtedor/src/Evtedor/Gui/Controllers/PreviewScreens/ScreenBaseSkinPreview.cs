@@ -27,6 +27,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
         /// </summary>
         private bool SkinAvailable
         {
+            get { return ViewModel.SkinAvailable; }
             set
             {
                 _applySkinButton.gameObject.SetActive(value);
@@ -36,6 +37,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
         
         private string SkinName
         {
+            get { return ViewModel.SkinName; }
             // Throws if the bound name is null, so the view model must be inited before bindings
             // refresh.
             set { _skinName.text = value.ToUpperInvariant(); }
@@ -43,11 +45,13 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
 
         private string Requirements
         {
+            get { return ViewModel.Requirements; }
             set { _requirementsText.text = value; }
         }
         
         private BackButtonType BackType
         {
+            get { return ViewModel.BackType; }
             set
             {
                 // Here the home button also reopens the achievements dialog on its skins tab, on

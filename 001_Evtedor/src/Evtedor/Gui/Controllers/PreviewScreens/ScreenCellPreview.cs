@@ -10,6 +10,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
     {
         private BackButtonType BackType
         {
+            get { return ViewModel.BackType; }
             set { _homeButton.Init(value); }
         }
         

@@ -20,6 +20,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
 
         private BackButtonType BackType
         {
+            get { return ViewModel.BackType; }
             set { _homeButton.Init(value); }
         }
 

@@ -50,11 +50,13 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
 
         private BackButtonType BackType
         {
+            get { return ViewModel.BackType; }
             set { _homeButton.Init(value); }
         }
         
         private bool UnitsAndAttackVisible
         {
+            get { return ViewModel.UnitsAndAttackVisible; }
             set
             {
                 _unitsContainer.gameObject.SetActive(value);
@@ -64,6 +66,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
 
         private bool AttackAvailable
         {
+            get { return ViewModel.AttackAvailable; }
             set
             {
                 if (value)
@@ -81,11 +84,13 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
 
         private bool NoAttacksLeft
         {
+            get { return ViewModel.NoAttacksLeft; }
             set { _noAttacksLeftLabel.gameObject.SetActive(value); }
         }
 
         private bool AttackUnavailableWarning
         {
+            get { return ViewModel.AttackUnavailableWarning; }
             set { _attackUnavailableText.SetActive(value); }
         }
 
@@ -102,6 +107,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
 
         private int EmptySquadSlots
         {
+            get { return ViewModel.EmptySquadSlots; }
             set
             {
                 // Old placeholder buttons are destroyed before new ones are made, so the count

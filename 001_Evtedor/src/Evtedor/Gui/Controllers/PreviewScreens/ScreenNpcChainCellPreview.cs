@@ -40,6 +40,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
 
         private bool EventStarted
         {
+            get { return ViewModel.EventStarted; }
             set
             {
                 // Only visible squad buttons are touched; once the event has started they stop
@@ -50,15 +51,18 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
 
         private bool AttackAvailable
         {
+            get { return ViewModel.AttackAvailable; }
             set { _attackButton.gameObject.SetActive(value); }
         }
         private BackButtonType BackType
         {
+            get { return ViewModel.BackType; }
             set { _homeButton.Init(value); }
         }
 
         private bool NpcControllerkAvailable
         {
+            get { return ViewModel.NpcControllerkAvailable; }
             set { _npcButtonsController.gameObject.SetActive(value); }
         }
 
@@ -68,6 +72,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
         /// </summary>
         private bool NeedCloseAll
         {
+            get { return ViewModel.NeedCloseAll; }
             set
             {
                 GuiManager.CloseAllDialogs();

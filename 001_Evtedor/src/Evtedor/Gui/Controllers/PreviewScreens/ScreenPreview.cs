@@ -28,20 +28,23 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
 
         private List<GameObject> _units = new List<GameObject>();
 
-        string UnitsTitle { set { _unitsHeader.text = value; } }
+        string UnitsTitle { get { return ViewModel.UnitsTitle; } set { _unitsHeader.text = value; } }
 
         int AttackPriceText
         {
+            get { return ViewModel.AttackPrice; }
             set { _attackPriceLabel.text = Formatter.SplitNumber(value); }
         }
 
         List<RewardAppearanceViewModel> Rewards
         {
+            get { return ViewModel.Rewards; }
             set { DrawRewards(value); }
         }
 
         List<SquadElementParams> Units
         {
+            get { return ViewModel.Units; }
             set { DrawUnits(value); }
         }
 
@@ -49,10 +52,11 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
         /// Only a true value enables the component; false never disables it, which is what
         /// OnDispose relies on to decide whether preview mode was set.
         /// </summary>
-        bool IsInited { set { if (!value) return;enabled = true; } }
+        bool IsInited { get { return ViewModel.IsInited; } set { if (!value) return;enabled = true; } }
 
         EnemyScoutParams EnemyParams
         {
+            get { return ViewModel.EnemyParams; }
             // The main screen's preview header is switched on only if that screen exists.
             set { GuiManager.TryGet<ScreenMain>(screen => screen.SetPreviewMode(true, value.Name, value.Level, value.Rating)); }
         }

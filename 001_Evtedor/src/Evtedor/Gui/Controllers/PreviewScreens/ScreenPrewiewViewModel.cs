@@ -46,7 +46,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
         /// Raises IsInited before the data is set, then raises every dependent property, because
         /// Rewards and Units are computed on each read and the bindings need a nudge.
         /// </summary>
-        public void Init(string enemyName, int? enemyLevel, int? enemyRating, BattleRewardAtStake reward)
+        public void Init(string enemyName, int? enemyLevel, int? enemyRating, BattleRewardAtStake reward = null)
         {
             IsInited = true;
             PropertyChanged(() => IsInited);

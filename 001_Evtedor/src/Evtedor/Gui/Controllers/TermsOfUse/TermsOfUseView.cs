@@ -34,16 +34,19 @@ namespace Evtedor.Gui.Controllers.TermsOfUse
 		/// </summary>
 		private bool CanChangeTermsAgreement
 		{
+			get { return ViewModel.CanChangeTermsAgreement; }
 			set { _termsToggleObject.SetActive(value); }
 		}
 
 		private bool CanChangePrivacyAgreement
 		{
+			get { return ViewModel.CanChangePrivacyAgreement; }
 			set { _privacyToggleObject.SetActive(value); }
 		}
 
 		private bool CanChangeCookiesAgreement
 		{
+			get { return ViewModel.CanChangeCookiesAgreement; }
 			set { _cookiesToggleObject.SetActive(value); }
 		}
 
@@ -53,6 +56,7 @@ namespace Evtedor.Gui.Controllers.TermsOfUse
 		/// </summary>
 		private bool CanProceed
 		{
+			get { return ViewModel.CanProceed; }
 			set
 			{
 				_proceedButton.Lock(!value, this);
@@ -62,36 +66,43 @@ namespace Evtedor.Gui.Controllers.TermsOfUse
 
 		public bool IsUpdated
 		{
+			get { return ViewModel.IsUpdated; }
 			set { _updatedText.gameObject.SetActive(value); }
 		}
 
 		public string TitleText
 		{
+			get { return ViewModel.TitleText; }
 			set { _titleText.text = value; }
 		}
 
 		public string TermsText
 		{
+			get { return ViewModel.TermsText; }
 			set { _termsText.text = value; }
 		}
 
 		public string PrivacyText
 		{
+			get { return ViewModel.PrivacyText; }
 			set { _privacyText.text = value; }
 		}
 
 		public string CookiesText
 		{
+			get { return ViewModel.CookiesText; }
 			set { _cookiesText.text = value; }
 		}
 
 		public string AcceptText
 		{
+			get { return ViewModel.AcceptText; }
 			set { _acceptText.text = value; }
 		}
 
 		public string UpdatedText
 		{
+			get { return ViewModel.UpdatedText; }
 			set { _updatedText.text = value; }
 		}
 

@@ -53,11 +53,13 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting
         /// </summary>
         private bool IsActive
         {
+            get { return ViewModel.IsActive; }
             set { GuiEffect.DesaturateEnable(!value, _rewardDescription, this); }
         }
 
         private string StatueIcon
         {
+            get { return ViewModel.StatueIcon; }
             // An unknown icon key leaves the spinner showing, because OnIconLoaded is never
             // called.
             set
@@ -72,7 +74,7 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting
             }
         }
 
-        private string PlacesText { set { _conditionText.text = Locale.TryGet("clan_headhunting_final_reward_places", value); } }
+        private string PlacesText { get { return ViewModel.PlacesText; } set { _conditionText.text = Locale.TryGet("clan_headhunting_final_reward_places", value); } }
 
         /// <summary>
         /// The bound value is ignored: UpdateClanReward reads everything again from the view model,
@@ -80,6 +82,7 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting
         /// </summary>
         private bool IsClanRewardCollected
         {
+            get { return ViewModel.IsClanRewardCollected; }
             set { UpdateClanReward(); }
         }
 
@@ -89,11 +92,13 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting
         /// </summary>
         private bool IsRewardReady
         {
+            get { return ViewModel.IsRewardReady; }
             set { UpdateTakeRewardButton(); }
         }
 
         private bool IsStatueCollected
         {
+            get { return ViewModel.IsStatueCollected; }
             set { _statueStamp.SetActive(value); }
         }
 

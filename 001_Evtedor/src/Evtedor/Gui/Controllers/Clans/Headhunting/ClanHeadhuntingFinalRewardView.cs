@@ -24,9 +24,9 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting
         [SerializeField]
         private SpecialButton _backButton;
 
-        private string StateMessage { set { _stateText.text = value; } }
+        private string StateMessage { get { return ViewModel.StateMessage; } set { _stateText.text = value; } }
 
-        private bool ShowStateSpinner { set { _stateSpinner.SetActive(value); } }
+        private bool ShowStateSpinner { get { return ViewModel.ShowStateSpinner; } set { _stateSpinner.SetActive(value); } }
 
         private void OnCloseClicked()
         {

@@ -58,13 +58,13 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting
             OnHuntingBoardBtnClicked();
         }
 
-        private TimeProvider TimeProvider { set { _currentDayTimer.Init(value); } }
+        private TimeProvider TimeProvider { get { return ViewModel.TimeProvider; } set { _currentDayTimer.Init(value); } }
 
-        private long CurrentDayEndTime { set { _currentDayTimer.SetEndTime(value); } }
+        private long CurrentDayEndTime { get { return ViewModel.CurrentDayEndTime; } set { _currentDayTimer.SetEndTime(value); } }
 
-        private string ExpiredDays { set { _expiredDaysText.text = value; } }
+        private string ExpiredDays { get { return ViewModel.ExpiredDays; } set { _expiredDaysText.text = value; } }
 
-        private bool IsResultCalculating { set { _calculatingIndicator.SetActive(value); } }
+        private bool IsResultCalculating { get { return ViewModel.IsResultCalculating; } set { _calculatingIndicator.SetActive(value); } }
 
         /// <summary>
         /// Each tab handler sets all three buttons and all three panels, so the order of clicks
@@ -114,6 +114,6 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting
             this.Bind(() => IsResultCalculating, vm => vm.IsResultCalculating);
         }
 
-        public bool EventEnabled { set { _currentDayTimer.gameObject.SetActive(value); } }
+        public bool EventEnabled { get { return ViewModel.EventEnabled; } set { _currentDayTimer.gameObject.SetActive(value); } }
     }
 }

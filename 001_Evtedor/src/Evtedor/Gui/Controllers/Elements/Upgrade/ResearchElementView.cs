@@ -67,17 +67,20 @@ namespace Evtedor.Gui.Controllers.Elements.Upgrade
 
 		private String IconSpriteName
 		{
+			get { return ViewModel.IconSpriteName; }
 			set { _icon.sprite = Elravan.Resources.ResourceStorage.Instance.Get<Sprite>(value).Asset; }
 		}
 
 		private Int32 Level
 		{
+			get { return ViewModel.Level; }
 			// Levels are stored zero-based and shown one-based, e.g. 0 shows as "1".
 			set { _level.text = (value + 1).ToString(); }
 		}
 
 		private Boolean IsDisabled
 		{
+			get { return ViewModel.IsDisabled; }
 			set
 			{
 				// One flag swaps the price and upgrade icon for the reason text and greys the icon
@@ -92,11 +95,13 @@ namespace Evtedor.Gui.Controllers.Elements.Upgrade
 
 		private String DeactivationReasonText
 		{
+			get { return ViewModel.DeactivationReasonText; }
 			set { _description.text = value; }
 		}
 
 		private PlayerResources UpgradeCost
 		{
+			get { return ViewModel.UpgradeCost; }
 			set
 			{
 				// A null cost clears the text rather than showing a stale price.
@@ -111,6 +116,7 @@ namespace Evtedor.Gui.Controllers.Elements.Upgrade
 
 		private PlayerResources DiscountedUpgradeCost
 		{
+			get { return ViewModel.DiscountedUpgradeCost; }
 			set
 			{
 				if (value == null)
@@ -124,16 +130,19 @@ namespace Evtedor.Gui.Controllers.Elements.Upgrade
 
 		private Boolean IsDiscountedResourcesEnough
 		{
+			get { return ViewModel.IsDiscountedResourcesEnough; }
 			set { _price.color = value ? _enoughColor : _notEnoughColor; }
 		}
 		private Boolean IsDiscounted
 		{
+			get { return ViewModel.IsDiscounted; }
 			// The old price is only shown when a discount applies.
 			set { _oldPrice.gameObject.SetActive(value); }
 		}
 
 		private Int32 DiscountPercent
 		{
+			get { return ViewModel.DiscountPercent; }
 			set
 			{
 				// The label is hidden at zero or below, though its text is still updated.
@@ -145,6 +154,7 @@ namespace Evtedor.Gui.Controllers.Elements.Upgrade
 
 		private Boolean IsAbilitiesMutated
 		{
+			get { return ViewModel.IsAbilitiesMutated; }
 			set { _mutatorFrame.SetActive(value); }
 		}
 		#endregion

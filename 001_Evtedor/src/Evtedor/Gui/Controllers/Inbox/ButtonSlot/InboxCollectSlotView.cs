@@ -53,6 +53,7 @@ namespace Evtedor.Gui.Controllers.Inbox.ButtonSlot
 
         private bool CanCollect
         {
+            get { return ViewModel.CanCollect; }
             set { _collectButton.interactable = value; }
         }
 
