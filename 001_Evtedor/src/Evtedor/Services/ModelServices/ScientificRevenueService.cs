@@ -9,6 +9,7 @@ namespace Evtedor.Services.ModelServices
 	using System.Linq;
 	using Evtedor.Statistic;
 	using JsonFx.Json;
+	using SharedLogic;
 	using lanvetor.evtedor.defData;
 	using lanvetor.evtedor.gameData;
 	using UnityEngine;
