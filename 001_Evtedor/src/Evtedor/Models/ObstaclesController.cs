@@ -199,6 +199,34 @@ namespace Evtedor.Models
         }
 
         /// <summary>
+        /// Finds the vacant size square nearest to (x, y), searching outward ring by ring; false,
+        /// with rectPos at (x, y), when the map has none.
+        /// </summary>
+        public bool GetNearestFreeRect(int x, int y, int size, out UnityEngine.Vector2 rectPos)
+        {
+            rectPos = new UnityEngine.Vector2(x, y);
+            for (int radius = 0; radius < Math.Max(_mapWidth, _mapHeight); radius++)
+            {
+                var found = false;
+                var bestDistance = float.MaxValue;
+                for (int dx = -radius; dx <= radius; dx++)
+                {
+                    for (int dy = -radius; dy <= radius; dy++)
+                    {
+                        if (Math.Max(Math.Abs(dx), Math.Abs(dy)) != radius || dx * dx + dy * dy >= bestDistance || !IsVacantPlace(x + dx, y + dy, size, (UnityEngine.Vector2?)null))
+                            continue;
+                        found = true;
+                        bestDistance = dx * dx + dy * dy;
+                        rectPos = new UnityEngine.Vector2(x + dx, y + dy);
+                    }
+                }
+                if (found)
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
         /// With originalCoords set, an item that is being moved may overlap its own current cells;
         /// any other occupied cell inside the size square rejects the spot.
         /// </summary>

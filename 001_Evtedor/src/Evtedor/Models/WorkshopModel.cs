@@ -349,7 +349,7 @@ namespace Evtedor.Models
 				{
 					SpeedUp();
 					ShowBoostConsumablesRewardCollected(guiManager);
-				});
+				}, null, null);
 
             if(dialog != null && onShopEnteredCallback != null)
                 dialog.OnShopEntered += onShopEnteredCallback;
