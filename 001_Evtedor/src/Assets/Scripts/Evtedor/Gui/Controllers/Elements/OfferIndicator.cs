@@ -53,7 +53,7 @@ namespace Assets.Scripts.Evtedor.Gui.Controllers.Elements
         {
             // Passing a null name skips the loader branch, so only the countdown is set up before
             // the sprite is applied directly.
-            Init(null, endTime, timeProvider);
+            Init((string)null, endTime, timeProvider);
             SetIcon(icon);
         }
 
