@@ -11,7 +11,7 @@ public static class ReflectUtils
     /// Nulls every class-typed instance field, including private fields of base classes. Fields of
     /// interface or struct type are left as they are.
     /// </summary>
-    public static void Null(object obj)
+    public static void Null(this object obj)
     {
         if (obj == null)
         {

@@ -39,6 +39,14 @@ namespace Evtedor.Extension
             return PlayerResources.Create(mineLevelDef != null ? mineLevelDef.buildCost : def.buildCost);
         }
 
+        /// <summary>
+        /// Every defence that shoots (towers, flame guns, rocket launchers...) is a TowerDef.
+        /// </summary>
+        public static bool IsTurret(this MapItemDef def)
+        {
+            return def is TowerDef;
+        }
+
         public static bool IsBuilding(this MapItemState state)
         {
             return state.stateId == "building";
@@ -52,6 +60,11 @@ namespace Evtedor.Extension
         public static bool IsCrafting(this MapItemState state)
         {
             return state.stateId == MapModel.CraftingStateId;
+        }
+
+        public static bool IsTraining(this MapItemState state)
+        {
+            return state.stateId == MapModel.TrainingStateId;
         }
 
         public static bool IsFirstPeriod(this ClanWarData war)
@@ -72,11 +85,11 @@ namespace Evtedor.Extension
         /// <summary>
         /// The end of the current stage plus the durations of the stages after it.
         /// </summary>
-        public static double GetWarEndTime(this ClanWarData war, ClanWarDef def)
+        public static long GetWarEndTime(this ClanWarData war, ClanWarDef def)
         {
-            var end = war.stage.endTime;
+            var end = (long)war.stage.endTime;
             for (var i = ClanManager.WAR_STAGES.IndexOf(war.stage.id) + 1; i < ClanManager.WAR_STAGES.Count; ++i)
-                end += def.stageDurations[ClanManager.WAR_STAGES[i]];
+                end += (long)def.stageDurations[ClanManager.WAR_STAGES[i]];
             return end;
         }
     }

@@ -11,7 +11,7 @@ namespace Evtedor.Gui
 	/// <summary>
 	/// Opens a chest or shows chest or pack results, signalling Complete when the effect ends.
 	/// </summary>
-	public class OpenChestTask : IBattleEndRewardAnimationTask
+	public class OpenChestTask : IBattleEndRewardAnimationTask, IContainerDependent
 	{
 		public Action<IBattleEndRewardAnimationTask> Complete    { get; set; }
 		public Action<IBattleEndRewardAnimationTask> Error       { get; set; }

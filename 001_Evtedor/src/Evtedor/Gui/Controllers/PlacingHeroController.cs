@@ -95,7 +95,7 @@ namespace Evtedor.Gui.Controllers
 			} 
 			else if (targetHeroActionData.CellId != null)
 			{
-				max = sharedLogic.Defs.globalMap.cells[targetHeroActionData.CellId].heroLimit;
+				max = ((GlobalMapCellMineDef)sharedLogic.Defs.globalMap.cells[targetHeroActionData.CellId]).heroLimit;
 			}
 			else if (isCarrier)
 			{

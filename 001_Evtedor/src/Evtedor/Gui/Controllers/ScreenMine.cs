@@ -59,7 +59,7 @@ namespace Evtedor.Gui.Controllers
                 return;
             
             var cell = _dataCenter.GlobalMapModel.GetOpenCell(_cellId);
-            var cellDef = _logic.Defs.globalMap.cells[_cellId] as GlobalMapCellMineDef;
+            var cellDef = _logic.Defs.globalMap.cells[_cellId] as lanvetor.evtedor.defData.GlobalMapCellMineDef;
             _nameText.text = cell.Name;
             _heroLimit = cellDef.heroLimit;
             var mapLevel = _logic.Queries.GetMineLevel();

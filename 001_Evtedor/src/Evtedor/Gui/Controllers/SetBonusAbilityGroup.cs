@@ -84,7 +84,7 @@ namespace Evtedor.Gui.Controllers
 
                     if (btnAction != null)
                     {
-                        expTooltip.InitGreenButton(new Data.ButtonCallbackEntry(btnText, btnAction), true);
+                        expTooltip.InitGreenButton(new Gui.Data.ButtonCallbackEntry(btnText, btnAction), true);
                     }
                 };
             }

@@ -6,6 +6,7 @@ namespace Evtedor.Gui.Controllers
     using System.Linq;
     using Elravan.Evtedor.Resources;
     using Elravan.SharedLogic;
+    using Elements;
     using Evtedor.SharedLogic;
     using lanvetor.evtedor.defData;
     using lanvetor.evtedor.gameData;

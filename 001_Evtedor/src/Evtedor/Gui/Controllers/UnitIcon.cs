@@ -19,7 +19,7 @@ namespace Evtedor.Gui.Controllers
         /// <summary>
         /// A null handler hides the info button and keeps any handler set before.
         /// </summary>
-        public void Init(string icon, bool hasMutator, Action iconClickHandler)
+        public void Init(string icon, bool hasMutator, Action iconClickHandler = null)
         {
             if (iconClickHandler == null)
             {

@@ -415,7 +415,7 @@ namespace Evtedor.Gui.Controllers
                 {
                     openChestManager.ShowChestResult(new lanvetor.evtedor.gameData.OpenChestResult[]
                     {
-                        new lanvetor.evtedor.gameData.OpenChestResult(new Data.CollectHeroBoostConsumableResult(prize.choice.heroBoostConsumable.id, prize.choice.heroBoostConsumable.count))
+                        new lanvetor.evtedor.gameData.OpenChestResult(new Gui.Data.CollectHeroBoostConsumableResult(prize.choice.heroBoostConsumable.id, prize.choice.heroBoostConsumable.count))
                     });
                 }
 

@@ -64,7 +64,7 @@ public class VideoOfferReward : MonoBehaviour
 
             var iconPath = sharedLogic.Defs.heroes[prize.choice.heroParts.id].smallIcon;
             _heroPartIcon.SetIcon(iconPath, prize.choice.heroParts.count);
-            _heroPartIcon.transform.AsRect().anchoredPosition = Vector2.zero;
+            _heroPartIcon.transform.RectTransform().anchoredPosition = Vector2.zero;
         }
         else if (prize.choice.resource != null)
         {

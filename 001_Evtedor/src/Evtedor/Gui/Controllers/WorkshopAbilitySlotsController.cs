@@ -90,7 +90,7 @@ namespace Evtedor.Gui.Controllers
             SelectFreeSlot();
         }
 
-        public void RemoveAllItemsFromSlots(bool setDefaultFrame, bool suppressCallbacks = false)
+        public void RemoveAllItemsFromSlots(bool setDefaultFrame = true, bool suppressCallbacks = false)
         {
             // While this flag is set, OnItemRemoved exits early, so clearing many slots raises no
             // SlotItemChanged per slot.

@@ -57,7 +57,7 @@ namespace Evtedor.Utils.GuiEffect
 		/// <summary>
 		/// On the object's own graphic, or with withChildren on every graphic under it.
 		/// </summary>
-		public static void SetCustomMaterial(GameObject go, object token, Material material, bool withChildren = false)
+		public static void SetCustomMaterial(this GameObject go, object token, Material material, bool withChildren = false)
 		{
 			var graphics = withChildren ? go.GetComponentsInChildren<Graphic>(true) : go.GetComponents<Graphic>();
 			foreach (var graphic in graphics)

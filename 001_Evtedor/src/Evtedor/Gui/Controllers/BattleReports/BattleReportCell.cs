@@ -40,7 +40,7 @@ namespace Evtedor.Gui.Controllers.BattleReports
 		{
 			get
 			{
-				return base.RectTransform();
+				return this.RectTransform();
 			}
 		}
 

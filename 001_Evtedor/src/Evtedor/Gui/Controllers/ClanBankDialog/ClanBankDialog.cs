@@ -18,6 +18,18 @@ public class ClanBankDialog : GuiController {
 
 	private GameObjectsGroup _group;
 
+    /// <summary>
+    /// Starts the donate reset timer, whose state the donate title follows, and opens the donate
+    /// tab.
+    /// </summary>
+    public void Init()
+    {
+        _group = new GameObjectsGroup(_donateContent.gameObject, _donateLogContent.gameObject, _speedupLogContent.gameObject);
+        _resetTimer.OnEnabled += OnDonateTimerChanged;
+        _resetTimer.Init(_logic, _dataCenter.ClanManager);
+        _tabsManager.Init();
+    }
+
     [EventHandler]
     private void OnDonateTab()
     {

@@ -23,7 +23,7 @@ namespace Evtedor.Gui.Controllers.Clans
 		/// Indices beyond the def arrays are logged rather than thrown; the part then gets a null
 		/// sprite name and a white colour.
 		/// </summary>
-		public void Init(ClanLogo origLogo, ClanDef clanDef, bool setNativeSize)
+		public void Init(ClanLogo origLogo, ClanDef clanDef, bool setNativeSize = true)
 		{
 			var logo = origLogo;
 

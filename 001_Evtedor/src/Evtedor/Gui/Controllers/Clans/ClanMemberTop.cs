@@ -175,8 +175,8 @@ namespace Evtedor.Gui.Controllers.Clans
 				lanvetor.evtedor.clanData.ClanMember clanMember = _sharedLogic.Clan.members[(member.PlayerData.UserId)];
 				// Missing counters count as 0, so members without activity sort to the bottom.
 				topMember.DonateExp = clanMember.donateCount != null ? (long)_sharedLogic.Queries.ClanDonateResourcesToExp (clanMember.donateCount) : 0;
-				topMember.SpeedUpValue = clanMember.speedupCount.HasValue ? clanMember.speedupCount.Value : 0;
-				topMember.ClanWarDamage = clanMember.damageCount.HasValue ? clanMember.damageCount.Value : 0;
+				topMember.SpeedUpValue = clanMember.speedupCount.HasValue ? (long)clanMember.speedupCount.Value : 0;
+				topMember.ClanWarDamage = clanMember.damageCount.HasValue ? (long)clanMember.damageCount.Value : 0;
 
 				// Keying by user id keeps one entry per user when the load returns duplicates.
 				topPlayers[member.PlayerData.UserId] = topMember;

@@ -102,7 +102,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			_countText.color = _notAvailableColor;
 		}
 
-        public void InitSpeedUp(string speedUpAmt, int speedUpCnt, float showDelay)
+        public void InitSpeedUp(string speedUpAmt, int speedUpCnt, float showDelay = 0f)
         {
             _icon.gameObject.SetActive(false);
             _iconSpeedup.gameObject.SetActive(true);

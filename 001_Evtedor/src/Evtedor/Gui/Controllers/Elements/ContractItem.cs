@@ -181,7 +181,7 @@ namespace Evtedor.Gui.Controllers.Elements
             }
 
             _speedupDialog = SpeedupDialog.Show(_guiManager,
-                                                new Data.StringsEntry("speed_up_dialog_label", text, name),
+                                                new Gui.Data.StringsEntry("speed_up_dialog_label", text, name),
                                                 speedableContract.GetSpeedUpCost(), () =>
                                                 {
                                                     // The state is read before SpeedUpContract because

@@ -34,6 +34,14 @@ namespace Evtedor.Gui.Controllers.Elements
             UpdateProgress();
         }
 
+        /// <summary>
+        /// The shared logic keeps times as doubles of whole milliseconds.
+        /// </summary>
+        public void StartTick(double totalTime, double elapsed = 0)
+        {
+            StartTick((long)totalTime, (long)elapsed);
+        }
+
         private void UpdateProgress()
         {
             long totatlElapsed = _initialElapsedTime + (long) ((Time.time - _startSyncTime)*1000f);
