@@ -34,6 +34,15 @@ namespace Evtedor.Utils
         }
 
         /// <summary>
+        /// "#RRGGBBAA", as rich text color tags take it.
+        /// </summary>
+        public static string ColorToHex(this Color color)
+        {
+            Color32 c = color;
+            return string.Format("#{0:X2}{1:X2}{2:X2}{3:X2}", c.r, c.g, c.b, c.a);
+        }
+
+        /// <summary>
         /// A duration in milliseconds, digital ("1:02:03", "02:03") or in parts ("1d 2h", "5m 3s").
         /// In parts it shows the two largest non-zero ones, or all with allParts; without
         /// withSeconds the seconds show only under a minute.

@@ -300,19 +300,19 @@ namespace Evtedor.Gui.Controllers {
                 }
 
             } else if(_heroActionData != null && _heroActionData.Type == HeroActionType.Squad) {
-                float abilityAttackMultiplier = GetAbilityBonus(stats.health, false);
+                float abilityAttackHealthMultiplier = GetAbilityBonus(stats.health, false);
                 float heroAttackPerkBonus = 0;
                 var heroAttackHealthPerk = PerkSource.GetPerks(ref heroAttackPerkBonus, perkProvider.getHeroAttackHealthPerk);
                 heroAttackPerkBonus *= stats.health;
 
-                float perkBonus = heroAttackPerkBonus + abilityAttackMultiplier;
+                float perkBonus = heroAttackPerkBonus + abilityAttackHealthMultiplier;
 
                 if(perkBonus > 0) {
                     List<Pair<string, float>> incPerks = null;
                     if (heroAttackHealthPerk != null) {
                         incPerks = heroAttackHealthPerk.Select(inc => new Pair<string, float>(inc.Key, inc.Value * stats.health)).ToList();
                     }
-                    healthInc = new HeroSkillIncreaseData(Formatter.SmartRound(perkBonus), 0, abilityAttackMultiplier, incPerks);
+                    healthInc = new HeroSkillIncreaseData(Formatter.SmartRound(perkBonus), 0, abilityAttackHealthMultiplier, incPerks);
                 }
             }
             
@@ -966,7 +966,7 @@ namespace Evtedor.Gui.Controllers {
 
             if (_previewRenderer != null)
             {
-                if (GameStateManager.GameState != GameState.Preview)
+                if (GameStateManager.GameState != GameState.MapPreview)
                     _previewRenderer.transform.position = new Vector3(_previewOriginalPos.x, _previewOriginalPos.y + (ReferenceEquals(view, this) ? 0 : additionalYPos), _previewOriginalPos.z);
             }
         }

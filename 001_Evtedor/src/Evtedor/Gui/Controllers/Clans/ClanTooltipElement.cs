@@ -299,7 +299,7 @@ namespace Evtedor.Gui.Controllers.Clans
 			}
 			else if (errorCode == "MinLevel" || errorCode == "MinRating" || errorCode == "MaxMembers")
 			{
-				_dataCenter.ClanManager.GetClanInfo(_logic.Clan.id, false, (ClanInfo info) =>
+				_dataCenter.ClanManager.GetClanInfo(_logic.Clan.id, false, (Evtedor.Models.ClanInfoManager.ClanInfo info) =>
 				                    {
 					_guiManager.TryGet<ClanInfoDialog>((ClanInfoDialog d) =>
 						{

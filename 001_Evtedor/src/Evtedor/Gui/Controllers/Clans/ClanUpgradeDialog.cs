@@ -370,8 +370,8 @@ namespace Evtedor.Gui.Controllers.Clans
         private void OnTopChanged(IGuiView view)
         {
             // The 3D preview is hidden while another view is on top, so it does not draw over that
-            // view; this is skipped during StartUp.
-            if (_previewRenderer != null && GameStateManager.GameState != GameState.StartUp)
+            // view; this is skipped during None (before the game starts).
+            if (_previewRenderer != null && GameStateManager.GameState != GameState.None)
             {
                 _previewRenderer.gameObject.SetActive(ReferenceEquals(view, this));
             }

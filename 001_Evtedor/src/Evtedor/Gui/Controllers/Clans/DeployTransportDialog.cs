@@ -119,9 +119,9 @@ namespace Evtedor.Gui.Controllers.Clans {
 		}
 
 		private void OnTopChanged(IGuiView view) {
-			// While the game world is shown the preview is left as it is; otherwise it is visible
+			// While the home location is shown the preview is left as it is; otherwise it is visible
 			// only while this dialog is the top view.
-			if (_previewRenderer != null && GameStateManager.GameState != GameState.ShowGameWorld) {
+			if (_previewRenderer != null && GameStateManager.GameState != GameState.Location) {
 				_previewRenderer.gameObject.SetActive(ReferenceEquals(view, this));
 			}
 		}

@@ -381,7 +381,7 @@ namespace Evtedor.Gui.Controllers.Elements
             {
                 // Skills with effects get their power value inserted into the description,
                 // coloured with the "skill_glow" colour.
-                skillDesc = Locale.TryGet(heroSkillDef.desc, "<color=" + _colorsMap.GetColor("skill_glow").ToHex() + ">" + DefTools.CalculateSkillPowerForView(_logic, heroDef.skillId, _hero.Data.fusionCounter, 0).ToString() + "</color>"); 
+                skillDesc = Locale.TryGet(heroSkillDef.desc, "<color=" + _colorsMap.GetColor("skill_glow").ColorToHex() + ">" + DefTools.CalculateSkillPowerForView(_logic, heroDef.skillId, _hero.Data.fusionCounter, 0).ToString() + "</color>"); 
             }
             else
             {

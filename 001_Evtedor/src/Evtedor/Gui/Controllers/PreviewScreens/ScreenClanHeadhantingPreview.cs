@@ -28,6 +28,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
         /// A null value shows nothing, so only real messages raise an alert.
         /// </summary>
         private string AlertMessage{
+            get { return ViewModel.AllertMessage; }
             set{
                 if(value != null){
                     this.Use<IGuiManager>().ShowAlert(value);
@@ -36,6 +37,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
         }
 
         private bool ClosePreview{
+            get { return ViewModel.ClosePreview; }
             set{
                 if(value){
                     // When the player closes the error dialog, the game returns home.
@@ -52,6 +54,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
         /// Returns home at once with no dialog, used when the player leaves the clan.
         /// </summary>
         private bool ClanExit{
+            get { return ViewModel.ClanExit; }
             set{
                 if(value){
                     GameStateManager.ReturnHome();
