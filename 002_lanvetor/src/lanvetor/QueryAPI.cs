@@ -867,7 +867,7 @@ namespace lanvetor
 		/// The C# name keeps the spelling of the Haxe method it forwards to. Both must stay in step
 		/// when renaming.
 		/// </summary>
-		public virtual int GeHeroSkillMaxLevel(string skillId, int effectIndex)
+		public virtual int GeHeroSkillMaxLevel(string skillId, int effectIndex = 0)
 		{
 			int result = default(int);
 

@@ -109,7 +109,7 @@ public class QueryAPI_heroes{
 
 
 
-	public virtual bool CheckRareHero(string defId, bool checkExistance){
+	public virtual bool CheckRareHero(string defId, bool checkExistance = false){
 		bool result = default(bool);
 		try {
 			queries.context.storage.writeLock = true;

@@ -57,6 +57,16 @@ namespace Evtedor.Extension
             return state.stateId == "upgrade";
         }
 
+        public static bool IsIdle(this MapItemState state)
+        {
+            return state.stateId == MapModel.IdleStateId;
+        }
+
+        public static bool IsExpired(this MapItemState state)
+        {
+            return state.stateId == MapModel.ExpiredStateId;
+        }
+
         public static bool IsCrafting(this MapItemState state)
         {
             return state.stateId == MapModel.CraftingStateId;
