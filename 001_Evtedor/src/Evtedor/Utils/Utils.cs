@@ -27,7 +27,7 @@ namespace Evtedor.Utils {
             return default(T);
         }
 
-        public static T GetByIndexOrLast<T>(T[] collection, Int32 index) {
+        public static T GetByIndexOrLast<T>(this T[] collection, Int32 index) {
             // Indices past the end clamp to the last element. For example, length 3 and index 5
             // give element 2. A negative index or an empty array throws.
             return collection[index < collection.Length ? index : collection.Length - 1];

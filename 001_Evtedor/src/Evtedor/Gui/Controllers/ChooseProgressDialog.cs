@@ -85,7 +85,7 @@ public class ChooseProgressDialog : GuiController {
     /// </summary>
     void InitCommon() {
         List<int> levelsXp = new List<int> { 0 };
-        var levelsXpData = _logic.Defs.playerLevelsTable.CastObjects<ExpLevelDef>();
+        var levelsXpData = _logic.Defs.playerLevelsTable;
         foreach (var playerLevelXp in levelsXpData) {
             levelsXp.Add(playerLevelXp.exp);
         }
