@@ -488,6 +488,26 @@ namespace Evtedor.Gui.Controllers.Clans
 			}
 		}
 
+		/// <summary>
+		/// Shows the requests group with each requester's info and message, then loads the
+		/// members below it.
+		/// </summary>
+		private void OnRequestersLoaded(HttpRequest task)
+		{
+			var clan = (ClanData)_clan;
+			var requests = new Dictionary<string, ClanRequesterData>();
+			foreach (var info in _infoRequest.PlayerInfos)
+			{
+				ClanJoinRequest request;
+				clan.requests.TryGetValue(info.Key, out request);
+				requests[info.Key] = new ClanRequesterData(new PlayerGameData(info.Key, info.Value), request != null ? request.message : null);
+			}
+			_infoRequest = null;
+			_requestsGroup.gameObject.SetActive(true);
+			_requestsGroup.Init(requests, _dataCenter.ClanManager, OnVisitMember);
+			LoadMembers(!IsOwnClan || _forceUpdateMembers);
+		}
+
 		private void OnRequestersError(HttpRequest task)
 		{
 			_infoRequest = null;
