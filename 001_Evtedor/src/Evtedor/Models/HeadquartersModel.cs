@@ -33,6 +33,18 @@ namespace Evtedor.Models
 			sharedLogic.Data.self.levelsChanged += OnLevelsChanged;
 		}
 		
+		// Upgrade restrictions can name other items' levels, so a new levels table rechecks them.
+		private void OnLevelsChanged(DispatchingDictionary<string, int, int?> levels)
+		{
+			CheckUpgradeStatusChanged();
+		}
+
+		public override void Dispose()
+		{
+			_sharedLogic.Data.self.levelsChanged -= OnLevelsChanged;
+			base.Dispose();
+		}
+
 		public override List<ItemDetailsEntry> GetDetailsInfo(bool upgrade)
 		{
 			List<ItemDetailsEntry> list = base.GetDetailsInfo(upgrade);

@@ -311,7 +311,7 @@ namespace Evtedor.Models
         {
             // Clamps to the last fusion level, unlike DeadDuration, which indexes heroFuses
             // directly.
-            HeroFuseLevelDef fusion = Utils.Utils.GetByIndexOrLast(this._dataCenter.Defs.heroFuses, this.Data.fusionCounter);
+            HeroFuseLevelDef fusion = Utils.GetByIndexOrLast(this._dataCenter.Defs.heroFuses, this.Data.fusionCounter);
             return fusion.effectRadius;
         }
 

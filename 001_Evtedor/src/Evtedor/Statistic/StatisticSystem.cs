@@ -630,11 +630,11 @@ namespace Evtedor.Statistic
 
         /// <summary>
         /// Returns null before Setup or after Uninit, so callers must check the result before
-        /// setting fields.
+        /// setting fields. isBaseParamsRequired false leaves out the player fields, as skipLogicdata does.
         /// </summary>
-        public static T CreateEvent<T>(bool skipLogicdata = false) where T : TrackEventRequest, new()
+        public static T CreateEvent<T>(bool skipLogicdata = false, bool isBaseParamsRequired = true) where T : TrackEventRequest, new()
         {
-            return _factory != null ? _factory.CreateEvent<T>(skipLogicdata) : null;
+            return _factory != null ? _factory.CreateEvent<T>(skipLogicdata || !isBaseParamsRequired) : null;
         }
 
 

@@ -12,18 +12,18 @@ namespace Evtedor.Statistic.Events
         public bool IsClanBase { get; set; }
 
         [JsonName("base_level")]
-        public int BaseLevel { get; set; }
+        public uint BaseLevel { get; set; }
 
         [JsonName("base_defence_value")]
-        public int BaseDefenseValue { get; set; }
+        public uint BaseDefenseValue { get; set; }
 
         [JsonName("hero_def")]
         public string DefId { get; set; }
 
         [JsonName("hero_level")]
-        public int HeroLevel { get; set; }
+        public uint HeroLevel { get; set; }
 
         [JsonName("hero_fusion")]
-        public int FusionCount { get; set; }
+        public uint FusionCount { get; set; }
     }
 }

@@ -101,7 +101,7 @@ namespace Assets.Scripts.Evtedor.Gui
 
             if (_missionState != null)
             {
-                _npcDialogs.ShowChooseOneDialog(dialogChoice, _missionState,null,0.5f, 0.5f, ChooseReputation);
+                _npcDialogs.ShowChooseOneDialog(dialogChoice, _missionState,null,0.5f, 0.5f, ChooseReputation, 0.5f);
             }
             else
             {
