@@ -49,7 +49,7 @@ public class AvailableAttacksProgressBar : MonoBehaviour
 		var isSentToAttack = deploys != null && index < deploys.Count;
 		if (isSentToAttack)
 		{
-			return deploys[index] == ClanDeployState.PENDING ? "greenCell" : "redCell";
+			return deploys[index] == ClanDeployState.Success ? "greenCell" : "redCell";
 		}
 
 		var isAvailable = index < available;

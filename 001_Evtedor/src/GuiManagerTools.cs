@@ -65,7 +65,7 @@ internal static class GuiManagerTools
                                            "hero_death_speedup_text",
                                            cost,
                                            Elravan.Locale.Locale.TryGet(hero.Def.name),
-                                           onConfirm);
+                                           onConfirm, null, null);
     }
 
     public static void ShowGui(
@@ -235,7 +235,7 @@ internal static class GuiManagerTools
               HeroComparer = new global::Evtedor.Gui.Controllers.Heroes.Select.RareHeroComparer(dataCenter,heroDisabler),
               HeroSelectTitle = "rare_heroes",
               HeroSelectText = "choose_rare_hero",
-          }, false, true, disabler: HeroDisablerAdapterUtils.GetOldfasionDisabler(heroDisabler));
+          }, false, true, null, true, heroDisabler: HeroDisablerAdapterUtils.GetOldfasionDisabler(heroDisabler));
         dialog.DefSelect +=
             defId =>
             {

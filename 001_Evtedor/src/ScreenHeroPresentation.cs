@@ -112,7 +112,7 @@ public class ScreenHeroPresentation : GuiController
     int GetPreviewHeroExpertisePoints(HeroBoostData boostData)
     {
         HeroFuseLevelDef[] heroFuseLevels = _logic.Defs.heroFuses;
-        ExpertiseDef expertiseSettings = _logic.Defs.expertiseSettings;
+        ExpertiseSettings expertiseSettings = _logic.Defs.expertiseSettings;
 
         // Without boost data the preview shows expertise level for zero points.
         if (boostData == null)
@@ -439,7 +439,7 @@ public class ScreenHeroPresentation : GuiController
             tooltip.OnTooltipCreated += t =>
             {
                 var tooltipBehaviour = t.GetTooltipBehaviour<ExpertiseSlotTooltip>();
-                tooltipBehaviour.Init(_logic, i1, slot.State, slot.SlotType, slot.SlotItem);
+                tooltipBehaviour.Init(_logic, i1, slot.State, slot.SlotType, slot.SlotItem, null);
             };
         }
     }
@@ -469,7 +469,7 @@ public class ScreenHeroPresentation : GuiController
             {
                 // The spinner stays visible until the preview renderer reports the model loaded.
                 _spinner.SetActive(!previewRenderer.IsLoaded);
-                previewRenderer.Show();
+                previewRenderer.Show(true);
             }
         );
     }

@@ -471,18 +471,25 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, object> _parameters = new Dictionary<string, object>();
         private string _state;
+        private readonly Dictionary<int, string> _stateNames = new Dictionary<int, string>();
 
         public float speed { get; set; } = 1f;
         public int layerCount => 1;
         public bool IsInTransition(int layerIndex) => false;
         public void CrossFade(string stateName, float transitionDuration) => _state = stateName;
+        // A hash names a state that GetCurrentAnimatorStateInfo reported before.
+        public void CrossFade(int stateHashName, float transitionDuration) => _state = _stateNames.TryGetValue(stateHashName, out var name) ? name : _state;
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) => new AnimatorClipInfo[0];
 
         public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => _state = stateName;
         public void SetBool(string name, bool value) => _parameters[name] = value;
         public bool GetBool(string name) => _parameters.TryGetValue(name, out var v) && (bool) v;
         public void SetFloat(string name, float value) => _parameters[name] = value;
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo {_name = _state, normalizedTime = 1f};
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            if (_state != null) _stateNames[_state.GetHashCode()] = _state;
+            return new AnimatorStateInfo {_name = _state, normalizedTime = 1f};
+        }
     }
 
     [Serializable]

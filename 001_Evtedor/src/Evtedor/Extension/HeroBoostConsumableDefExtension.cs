@@ -52,6 +52,22 @@ namespace Evtedor.Extension
             return def.expertisePoints != null;
         }
 
+        /// <summary>
+        /// A blueprint spent to build a transient (guerilla) map item.
+        /// </summary>
+        public static bool IsTransientBuildingBlueprint(this HeroBoostConsumableDef def)
+        {
+            return def.type == "transientBuildingBlueprint";
+        }
+
+        /// <summary>
+        /// The locale key that describes the consumable among the battle end rewards.
+        /// </summary>
+        public static string BattleEndDescription(this HeroBoostConsumableDef def)
+        {
+            return def.desc;
+        }
+
         public static SpecialMatirials IsSpecialMatirial(this HeroBoostConsumableDef def)
         {
             switch (def.type)

@@ -438,7 +438,7 @@ namespace Evtedor.Gui.Controllers
             {
                 if (animated)
                 {
-                    _expProgress.SetValueAnimated(hero.exp, exp);
+                    _expProgress.SetValueAnimated(hero.exp, exp, 0.5f);
                 }
                 else
                 {

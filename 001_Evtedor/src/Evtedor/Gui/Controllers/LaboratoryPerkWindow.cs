@@ -227,7 +227,7 @@ namespace Evtedor.Gui.Controllers
                 // Only active children are removed. An inactive child, such as a template, stays
                 // in the container.
                 _priceContainer.transform.RemoveAllChildren(go => go.activeSelf);
-                _durationText.text = Converter.MsToFormatedString(nextGradeInfoDef.researchTime, shortFormat: false);
+                _durationText.text = Converter.MsToFormatedString(nextGradeInfoDef.researchTime, digital: false, allParts: true);
                 var cost = ClanResources.Create(nextGradeInfoDef.cost); 
 
                 foreach (var resource in cost.GetDataSorted())

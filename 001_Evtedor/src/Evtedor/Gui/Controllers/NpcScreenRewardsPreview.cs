@@ -239,7 +239,7 @@ namespace Evtedor.Gui.Controllers
 			var element = _chestlikeItem.gameObject.InstantiateInParent<RewardElement>(_specialRewardPreviewContainer);
 			// Heroes show their count as stars instead of a number on the element.
 			if (countAsStars)
-				element.Init(iconId);
+				element.Init(iconId, null);
 			else
 				element.Init(iconId, count);
 			element.ShowIconBackground(showBackground);

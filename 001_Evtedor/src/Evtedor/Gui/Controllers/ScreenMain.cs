@@ -1458,7 +1458,7 @@ namespace Evtedor.Gui.Controllers
         {
             ScreenPlayerMarket screen = _guiManager.TryGetOrCreate<ScreenPlayerMarket>();
             SetupMarketScreenCloseCallback(screen);
-            screen.Init(MarketType.Premium, DefTools.GetPurchasableInAppDefId(_logic, ModelUse<IScientificRevenueService>()));
+            screen.Init(MarketType.Premium, DefTools.GetPurchasableInAppDefId(_logic, ViewModel.ModelUse<IScientificRevenueService>()));
         }
 
         public void OnSaleClicked(OfferIndicator source)

@@ -147,7 +147,7 @@ namespace Evtedor.Gui.Controllers
         }
 
         public void OnAddClick() {
-            _guiManager.TryGetOrCreate<NpcChainUnitsDialog>(DisplayMode.DialogAddFront, additive: true)
+            _guiManager.TryGetOrCreate<NpcChainUnitsDialog>(DisplayMode.DialogAddFront, clearSelection: false)
                 .Init((() => {
                     _guiManager
                         .ShowScreen<ScreenNpcChain>(
@@ -250,7 +250,7 @@ namespace Evtedor.Gui.Controllers
             var cellId = _logic.Queries.NpcChain.GetCurrentCellId(_eventId);
             var pos = _dataCenter.NpcChainGlobalMapView.GetItemPosition(int.Parse(cellId));
             CameraManager.Instance.SetLookPoint(pos);
-            _dataCenter.NpcChainGlobalMapView.HighlightItem(int.Parse(cellId));
+            _dataCenter.NpcChainGlobalMapView.HighlightItem(int.Parse(cellId), true);
             _hintsController.UpdateHints(_dataCenter, _logic);
         }
 

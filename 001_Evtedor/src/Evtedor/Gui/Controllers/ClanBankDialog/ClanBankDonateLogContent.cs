@@ -96,7 +96,7 @@ namespace Evtedor.Gui.Controllers.ClanBankDialog
                 var DamageElementData = new DonateHistoryData(memberData);
                 // Stores the age of the entry, not its timestamp: now 10000 minus log time 7000
                 // gives 3000.
-                DamageElementData.SetValues(_logic.TimeProvider.GetTime() - log.time, GetResources(log));
+                DamageElementData.SetValues(_logic.TimeProvider.GetTime() - (long)log.time, GetResources(log));
                 historyData.Add(DamageElementData);
 
             }

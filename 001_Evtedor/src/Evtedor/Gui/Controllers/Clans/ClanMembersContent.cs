@@ -96,7 +96,7 @@ namespace Evtedor.Gui.Controllers.Clans
             }
             else if (_logic.Data.self.clanId == null && _clan.members.ContainsKey(_logic.Data.self.userId))
             {
-                GameStateManager.SendBatch(forceSend: true);
+                GameStateManager.SendBatch(force: true);
             }
 
 			_dataCenter = dataCenter;
@@ -253,7 +253,7 @@ namespace Evtedor.Gui.Controllers.Clans
 						{
 							joinCallback = OnClanJoinClicked;
 						}
-						_requestForm.InitButton(joinCallback, _clan.open ? "clan_join" : "clan_send_request");
+						_requestForm.InitButton(joinCallback, _clan.open ? "clan_join" : "clan_send_request", "default");
 					}
 				}
                 LoadMembers(!IsOwnClan || _forceUpdateMembers);
@@ -419,7 +419,7 @@ namespace Evtedor.Gui.Controllers.Clans
 				_requestForm.Init(_clan.open, IsRequestSent, GetUnavailableJoinReason());
 				// After a withdraw, the button sends a request straight away. The dock and
 				// cooldown checks in OnClanJoinClicked are not repeated.
-				_requestForm.InitButton(OnClanJoinConfirmed, "clan_send_request");
+				_requestForm.InitButton(OnClanJoinConfirmed, "clan_send_request", "default");
 			}
 		}
 
@@ -603,7 +603,7 @@ namespace Evtedor.Gui.Controllers.Clans
 				// CanRemoveCarrierHeroes.
 				if (_clan.war != null && !_clan.war.IsFirstPeriod() &&
 					_clan.heroes != null && _clan.heroes.ContainsKey(userId) &&
-					!newRole.CanRemoveCarrierHeroes())
+					!newRole.CanRemoveCarrierHeroes(false))
 				{
 					var dialog = _guiManager.ShowDialog<SimpleDialog>();
 					dialog.InitOkDialog("clan_change_role_title", "clan_change_role_unavailable_war",

@@ -376,9 +376,9 @@ namespace Evtedor.Gui.Controllers.Heroes
                                      CloseAll();
                                      // The whole screen is closed before the hero info dialog
                                      // opens, so the two are not shown at once.
-                                     _guiManager.ShowDialog<InfoHeroDialog>().Init(_heroId, _logic.Data.self.heroes.Values, true, false, warPlaceId: null, isWorkshop: true);
+                                     _guiManager.ShowDialog<InfoHeroDialog>().Init(_heroId, _logic.Data.self.heroes.Values, true, false, replacingHeroId: null, scrollToAbilities: true);
                                  });
-                             }), showButton: true);
+                             }), enabled: true);
                 }
 
                 SetLastClickedItem(slot);
@@ -424,7 +424,7 @@ namespace Evtedor.Gui.Controllers.Heroes
                                                 {
                                                     _guiManager.ShowAlert(Locale.Locale.TryGet(slotItem.State == AbilitiesSlot.SlotState.Blocked ? "hero_abilities_select_slot_msg" : "abilities_invalid_slot_type_warning"));
                                                 }
-                                            }), showButton: validSlotType);
+                                            }), enabled: validSlotType);
                                             SetLastClickedItem(element);
                                             UpdateBonuses();
                                         };
