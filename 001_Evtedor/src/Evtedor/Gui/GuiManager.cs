@@ -136,12 +136,12 @@ namespace Evtedor.Gui
         
         #region display
 
-        public T ShowScreen<T>(bool clearSelection, IViewModel viewModel, Enum condition) where T : IGuiView
+        public T ShowScreen<T>(bool clearSelection, IViewModel viewModel, Enum condition, bool overlaysAll = false) where T : IGuiView
         {
-            return (T)ShowScreenInner(typeof(T), clearSelection, viewModel, condition);
+            return (T)ShowScreenInner(typeof(T), clearSelection, viewModel, condition, overlaysAll);
         }
 
-        private IGuiView ShowScreenInner(Type screenType, bool clearSelection, IViewModel viewModel, Enum condition)
+        private IGuiView ShowScreenInner(Type screenType, bool clearSelection, IViewModel viewModel, Enum condition, bool overlaysAll = false)
         {
             PrepareShow(screenType.Name, DisplayMode.Screen, clearSelection);
 
@@ -151,17 +151,21 @@ namespace Evtedor.Gui
 
             var view = (IGuiView)Use<IViewFactory>().CreateView(screenType, viewModel, condition);
 
-            AddScreenToStack(InitView(view, DisplayMode.Screen), view);
+            // A screen that overlays all is pushed on top, above the persistent one.
+            if (overlaysAll)
+                AddGuiToStack(InitView(view, DisplayMode.Screen));
+            else
+                AddScreenToStack(InitView(view, DisplayMode.Screen), view);
 
             return ShowUi(view);
         }
 
-        public T ShowDialog<T>(bool clearSelection, bool closeOthers, IViewModel viewModel, Enum condition) where T : IGuiView
+        public T ShowDialog<T>(bool clearSelection, bool closeOthers, IViewModel viewModel, Enum condition, bool visibleMap = false, bool bringToFront = false, bool playSound = true, bool shouldShowAlert = false) where T : IGuiView
         {
-            return (T)ShowDialogInner(typeof(T), clearSelection, closeOthers ? DisplayMode.DialogCloseOthers : DisplayMode.DialogAddFront, viewModel, condition);
+            return (T)ShowDialogInner(typeof(T), clearSelection, closeOthers ? DisplayMode.DialogCloseOthers : DisplayMode.DialogAddFront, viewModel, condition, visibleMap, bringToFront, playSound, shouldShowAlert);
         }
 
-        private IGuiView ShowDialogInner(Type dialogType, bool clearSelection, DisplayMode mode, IViewModel viewModel, Enum condition)
+        private IGuiView ShowDialogInner(Type dialogType, bool clearSelection, DisplayMode mode, IViewModel viewModel, Enum condition, bool visibleMap = false, bool bringToFront = false, bool playSound = true, bool shouldShowAlert = false)
         {
             PrepareShow(dialogType.Name, mode, clearSelection);
 
@@ -169,9 +173,11 @@ namespace Evtedor.Gui
             // top one again. The query is consumed here, before CloseInStack changes the list.
             var dialogs = from dialog in _guiStack where dialog.IsDialog() select dialog;
 
+            // An alert is shown over the open dialogs, which stay visible.
             foreach (var dialog in dialogs)
             {
-                dialog.View.Hide(true);
+                if (!shouldShowAlert)
+                    dialog.View.Hide(true);
             }
 
             if (mode == DisplayMode.DialogCloseOthers)
@@ -185,16 +191,19 @@ namespace Evtedor.Gui
             // placed relative to this dialog.
             AddGuiToStack(InitView(view, mode));
 
-            CreateModal();
+            // With visibleMap no dimming layer is made, so the map stays visible.
+            if (!visibleMap)
+                CreateModal();
 
-            if (mode == DisplayMode.DialogCloseOthers)
+            if (mode == DisplayMode.DialogCloseOthers || bringToFront)
             {
                 view.ResetSortingOrder();
             }
-            UpdateModal();
+            if (!visibleMap)
+                UpdateModal();
             // The sound is played only once audio bundles are loaded, so a dialog opened before
             // that is shown silently.
-            if (EvtedorAudioBundleLoader.Instance.HasLoadedBundles())
+            if (playSound && EvtedorAudioBundleLoader.Instance.HasLoadedBundles())
                 AudioSystem.Instance.PlaySound(AudioLibrary.Sound_open_window);
 
             return ShowUi(view);

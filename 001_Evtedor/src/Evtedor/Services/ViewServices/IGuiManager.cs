@@ -39,8 +39,13 @@ namespace Evtedor.Services.ViewServices
         /// Returns the view in the given display mode. condition and parent are optional.
         /// </summary>
         T TryGetOrCreate<T>(DisplayMode mode = DisplayMode.DialogAddFront, bool clearSelection = true, Enum condition = null, Transform parent = null) where T : class, IGuiView;
-        T ShowScreen<T>(bool clearSelection = true, IViewModel viewModel = null, Enum condition = null) where T : IGuiView;
-        T ShowDialog<T>(bool clearSelection = true, bool closeOthers = false, IViewModel viewModel = null, Enum condition = null) where T : IGuiView;
+        T ShowScreen<T>(bool clearSelection = true, IViewModel viewModel = null, Enum condition = null, bool overlaysAll = false) where T : IGuiView;
+        /// <summary>
+        /// visibleMap: no dimming layer, the map stays visible. bringToFront: drawn above the static
+        /// canvas. playSound: the open sound. shouldShowAlert: shown as an alert over the open
+        /// dialogs, which stay visible.
+        /// </summary>
+        T ShowDialog<T>(bool clearSelection = true, bool closeOthers = false, IViewModel viewModel = null, Enum condition = null, bool visibleMap = false, bool bringToFront = false, bool playSound = true, bool shouldShowAlert = false) where T : IGuiView;
         T ShowPersistent<T>(bool clearSelection = true, IViewModel viewModel = null, Enum condition = null) where T : IGuiView;
         T ShowComponent<T>(Transform parent, IViewModel viewModel = null, Enum condition = null) where T : IGuiView;
 
