@@ -52,6 +52,22 @@ namespace Evtedor.Extension
             return def.expertisePoints != null;
         }
 
+        /// <summary>
+        /// A blueprint of a transient building, sold at the guerilla facility.
+        /// </summary>
+        public static bool IsTransientBuildingBlueprint(this HeroBoostConsumableDef def)
+        {
+            return def.type == "transientBuildingBlueprint";
+        }
+
+        /// <summary>
+        /// The locale key shown for the consumable at battle end: its description.
+        /// </summary>
+        public static string BattleEndDescription(this HeroBoostConsumableDef def)
+        {
+            return def.desc;
+        }
+
         public static SpecialMatirials IsSpecialMatirial(this HeroBoostConsumableDef def)
         {
             switch (def.type)

@@ -1130,6 +1130,14 @@ namespace Evtedor.Models
             return result;
         }
 
+        /// <summary>
+        /// The factory's hourly output per resource at its current level.
+        /// </summary>
+        public Dictionary<string, int> GetFactoryAmmoRate()
+        {
+            return ((ClanFactoryLevelDef)(object)_sharedLogic.Defs.mapItems[FactoryDefId].levels[ClanFactoryLevel]).rate;
+        }
+
         public void SpeedUpFactoryAmmoWithoutOverhead(int count)
         {
             _sharedLogic.ServerCommands.SpeedUpFactoryWithoutOverhead(ClanFactoryItemId, count);

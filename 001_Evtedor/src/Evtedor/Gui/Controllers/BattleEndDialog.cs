@@ -323,7 +323,7 @@ namespace Evtedor.Gui.Controllers
             }
 
             MusicSystem.Instance.PlayJingle(AudioLibrary.Jingle_win);
-            MusicSystem.Instance.PlayMusic();
+            MusicSystem.Instance.Resume();
 
             InitAdButton(true, losses, heroLosses);
 
@@ -448,7 +448,7 @@ namespace Evtedor.Gui.Controllers
                     _npcChainContainerRight);
             element.InitPoints(_guiManager, _logic, _dataCenter, id, (float)rewardMultiplier,
                 _dataCenter.NpcChainsModel.LastOpenedNpcChainEventId, points.ToString(),
-                show: !string.IsNullOrEmpty(id), onClaimed: () => { _showWarningMessage = true; });
+                recieved: !string.IsNullOrEmpty(id), onRewardLostCallback: () => { _showWarningMessage = true; });
         }
 
         private void CreateStreakMilestoneRewards(string receivedRewardId)
@@ -467,11 +467,11 @@ namespace Evtedor.Gui.Controllers
                 .ToString();
             element.InitStreak(_logic, _dataCenter, receivedRewardId,
                 _dataCenter.NpcChainsModel.LastOpenedNpcChainEventId, streakCount, streakClaimed,
-                onClaimed: () => { _showWarningMessage = true; });
+                onRewardLostCallback: () => { _showWarningMessage = true; });
             // The countdown is shown only for a streak that has not been claimed yet.
             if (!streakClaimed)
             {
-                element.ShowTimer(_dataCenter.NpcChainsModel.ChainData[_dataCenter.NpcChainsModel.LastOpenedNpcChainEventId].streakExpires - _logic.TimeProvider.GetTime());
+                element.ShowTimer((long)(_dataCenter.NpcChainsModel.ChainData[_dataCenter.NpcChainsModel.LastOpenedNpcChainEventId].streakExpires - _logic.TimeProvider.GetTime()));
             }
         }
 
@@ -526,7 +526,7 @@ namespace Evtedor.Gui.Controllers
             _defeatText.gameObject.SetActive(true);
 
             MusicSystem.Instance.PlayJingle(AudioLibrary.Jingle_loose);
-            MusicSystem.Instance.PlayMusic();
+            MusicSystem.Instance.Resume();
 
             if (initAd)
             {

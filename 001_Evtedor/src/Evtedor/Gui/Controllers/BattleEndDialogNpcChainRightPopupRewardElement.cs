@@ -184,7 +184,7 @@ namespace Evtedor.Gui.Controllers
 				false, true, onRewardLostCallback, checkResourceCapacity);
 		}
 
-		public void ShowTimer(long total, long elapsed)
+		public void ShowTimer(long total, long elapsed = 0)
 		{
 			_timerContainer.gameObject.SetActive(true);
 			_timeLeftValue.StartTick(total, elapsed);

@@ -319,8 +319,9 @@ namespace Evtedor.Gui.Controllers
                                 _currentSquadHero),
 							HeroActionTypeSelector = HeroActionSelector
 						},
-						allowChains: allowChains,
-						heroSelectDisabler: HeroSelectDisabler);
+						false, true, null,
+						onPrimaryMap: allowChains,
+						heroDisabler: HeroSelectDisabler);
 
 			dialog.HeroSelect += heroId =>
 				{

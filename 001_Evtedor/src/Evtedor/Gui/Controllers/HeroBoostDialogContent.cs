@@ -138,7 +138,7 @@ namespace Evtedor.Gui.Controllers
             {
                 var heroAction = _dataCenter.HeroesModel.GetHeroAction(heroId);
                 if (heroAction != null && heroAction.Type == HeroActionType.Carrier 
-                    && !_dataCenter.ClanManager.GetSelfMapRestriction().CanRemoveCarrierHeroes())
+                    && !_dataCenter.ClanManager.GetSelfMapRestriction().CanRemoveCarrierHeroes(true))
                 {
                     // war target
                     var heroModel = _dataCenter.HeroesModel.GetHero(heroId);

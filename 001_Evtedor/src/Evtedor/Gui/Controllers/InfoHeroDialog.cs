@@ -459,7 +459,7 @@ namespace Evtedor.Gui.Controllers {
                     {
                         var skillDef = _logic.Defs.heroSkills[hero.skillSlots[i].skillId];
 
-                        string skillDesc = HeroSkillsExtension.GetSkillDescription(hero.skillSlots[i].skillId, hero.skillSlots[i].level, showPerc:true, _logic:_logic);
+                        string skillDesc = HeroSkillsExtension.GetSkillDescription(hero.skillSlots[i].skillId, hero.skillSlots[i].level, slotSkill: true, logic: _logic);
 
                         _skillSlots[i].SetLayout(skillDesc, hero.skillSlots[i].level, _logic.Queries.GeHeroSkillMaxLevel(hero.skillSlots[i].skillId), skillDef.type);
 
@@ -777,7 +777,7 @@ namespace Evtedor.Gui.Controllers {
                 heroAction.Type = HeroActionType.Carrier;
             }
             
-            PlacingHeroController.PlaceHero(_logic, _dataCenter, _guiManager, _heroId, _heroActionData, heroAction, completedCallback: () => _guiManager.CloseAllDialogs());
+            PlacingHeroController.PlaceHero(_logic, _dataCenter, _guiManager, _heroId, _heroActionData, heroAction, null, onClose: () => _guiManager.CloseAllDialogs());
         }
 
         public void LeftClicked()

@@ -210,7 +210,7 @@ namespace Evtedor.Gui.Controllers
 			if (!_dataCenter.PlayerModel.IsResourcesEnough(cost, out deficit))
 			{
 				cost -= deficit;
-				cost += PlayerResources.Create(_logic.Queries.GetResourcesCost(deficit.GetData()));
+				cost += PlayerResources.Create(_logic.Queries.GetResourcesCost(deficit.GetData(), "building"));
 			}
 			var e = StatisticSystem.CreateEvent<BuildingPurchaseEvent>();
 			e.BuildingName = data.DefId;

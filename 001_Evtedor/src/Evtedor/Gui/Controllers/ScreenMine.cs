@@ -172,7 +172,7 @@ namespace Evtedor.Gui.Controllers
             data.ReplacingHeroId = heroId;
             data.ShowAddHero = false;
             _guiManager.ShowScreen<ScreenHeroSelect>()
-                .Init(data, filter: _dataCenter.HeroesModel.LockedInChainHeroDisabler);
+                .Init(data, false, true, null, false, _dataCenter.HeroesModel.LockedInChainHeroDisabler);
         }
         
         public void OnMapButtonClicked()

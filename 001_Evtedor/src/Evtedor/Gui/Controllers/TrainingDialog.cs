@@ -6,6 +6,7 @@ using Evtedor.Extension;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.Heroes.Select;
 using Evtedor.Gui.Data.Heroes;
+using Evtedor.Gui.Data;
 using Evtedor.Models;
 using Evtedor.Tools;
 using Evtedor.Utils;
@@ -481,7 +482,7 @@ namespace Evtedor.Gui.Controllers
         {
             // Remaining time is rounded up to whole seconds, so 1200 ms shows as 2000 ms and the
             // timer never reads zero early.
-            var timeLeft = Mathf.CeilToInt(((_trainingGround.State.endTime - _logic.TimeProvider.GetTime()) / 1000f)) * 1000;
+            var timeLeft = Mathf.CeilToInt((float)((_trainingGround.State.endTime - _logic.TimeProvider.GetTime()) / 1000f)) * 1000;
             _trainingTimer.Init(_spriteMap.GetSprite("time"), Converter.MsToFormatedString(timeLeft));
             return _trainingGround.GetTrainingSpeedUpCost();
         }

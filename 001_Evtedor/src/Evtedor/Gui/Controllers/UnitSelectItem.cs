@@ -84,7 +84,7 @@ namespace Evtedor.Gui.Controllers
 				count	-= trainingGround.CalculateUnitCount();
 			}
 			var provider = new UnitDefInfoProvider(unitDefId, 0, logic);
-			InitCommon(guiManager, dataCenter, unitDefId, trainingGround.CalculateUnitRecruitCost(unitDefId), count, provider);
+			InitCommon(guiManager, dataCenter, unitDefId, trainingGround.CalculateUnitRecruitCost(unitDefId, false), count, provider);
 
 			var unitLevel			= _dataCenter.ResearchModel.GetUnitLevel(unitDefId);
 			// Cast to long before multiplying so a large count times a millisecond duration does

@@ -211,7 +211,7 @@ namespace Evtedor.Gui.Controllers.Clans
             var newLevelItems = newItemsModel != null ? newItemsModel.GetNewLevelItems() : null;
             if (newLevelItems != null && newLevelItems.Count > 0)
             {
-                _newItemsBlock.Init(newLevelItems);
+                _newItemsBlock.Init(newLevelItems, false);
             }
             else
             {
@@ -282,12 +282,12 @@ namespace Evtedor.Gui.Controllers.Clans
         public void OnUpgradeClicked()
         {
             var upgradeCost = GetUpgradeCost();
-            var spendTool = new ResourceSpendTool(upgradeCost, _guiManager, ClanResources.Create(_logic.Clan.resources));
+            var spendTool = new ResourceSpendTool(upgradeCost, _guiManager, ClanResources.Create(_logic.Clan.resources), null);
             // A failed validation opens an explanation dialog. In both cases this dialog closes at
             // the end.
             if (spendTool.Validate(true, _dataCenter.MapModel))
             {
-                _model.Upgrade();
+                _model.Upgrade(false, false, null);
             }
             else
             {

@@ -134,7 +134,7 @@ namespace Evtedor.Gui.Controllers.Elements
 				{
 					AbilityBonusTooltip tooltipBehaviour = t.GetTooltipBehaviour<AbilityBonusTooltip>();
 					tooltipBehaviour.Init(logic, bonusId, rank, true, false, true);
-					tooltipBehaviour.InitButton(new ButtonCallbackEntry(Elravan.Locale.Locale.TryGet("goto_button"), gotoMarket), enabled: false);
+					tooltipBehaviour.InitButton(new ButtonCallbackEntry(Elravan.Locale.Locale.TryGet("goto_button"), gotoMarket), desaturate: true);
 				};
 			}
 			else

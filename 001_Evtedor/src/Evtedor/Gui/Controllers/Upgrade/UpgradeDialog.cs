@@ -129,7 +129,7 @@ namespace Evtedor.Gui.Controllers.Upgrade
             if (nextLevelDef.upgrade != null)
             {
                 restriction = nextLevelDef.upgrade.restriction;
-                duration = nextLevelDef.upgrade.duration;
+                duration = (long)nextLevelDef.upgrade.duration;
             }
 
             var isRestrictedWithPlayerLevel = _model.IsUpgrageRestrictedWithPlayerLevel();
@@ -560,7 +560,7 @@ namespace Evtedor.Gui.Controllers.Upgrade
                 SpeedupDialog.Show(_guiManager,
                                    new StringsEntry("speed_up_dialog_label", "upgrade_speed_up_dialog_question", headquartersModel.MapItemDef.name),
                                    headquartersModel.TickingStateInfo.GetSpeedUpCost(),
-                                   () => headquartersModel.SpeedUp());
+                                   () => headquartersModel.SpeedUp(null));
                 _guiManager.Close(this);
             }
             else
@@ -588,7 +588,7 @@ namespace Evtedor.Gui.Controllers.Upgrade
         private void OnTopChanged(IGuiView view)
         {
             // Hides the 3D preview while another view is on top; this is skipped in visiting mode.
-            if (_previewRenderer != null && GameStateManager.GameState != GameStateManager.State.VisitingMode)
+            if (_previewRenderer != null && GameStateManager.GameState != GameState.MapPreview)
             {
                 _previewRenderer.gameObject.SetActive(object.ReferenceEquals(view, this));
             }
