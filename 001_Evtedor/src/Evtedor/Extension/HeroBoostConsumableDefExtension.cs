@@ -52,6 +52,35 @@ namespace Evtedor.Extension
             return def.expertisePoints != null;
         }
 
+        /// <summary>
+        /// A blueprint of a transient building, sold in the guerilla facility market.
+        /// </summary>
+        public static bool IsTransientBuildingBlueprint(this HeroBoostConsumableDef def)
+        {
+            return def.type == "transientBuildingBlueprint";
+        }
+
+        /// <summary>
+        /// A token spent on the wheel lottery.
+        /// </summary>
+        public static bool IsLotteryToken(this HeroBoostConsumableDef def)
+        {
+            return def.type == "lotteryToken";
+        }
+
+        public static bool IsHeroAbilityCard(this HeroBoostConsumableDef def)
+        {
+            return def.type == "heroAbilityCard";
+        }
+
+        /// <summary>
+        /// A die spent in the workshop's abilities tab.
+        /// </summary>
+        public static bool IsAbilityDice(this HeroBoostConsumableDef def)
+        {
+            return def.type == "abilityDice";
+        }
+
         public static SpecialMatirials IsSpecialMatirial(this HeroBoostConsumableDef def)
         {
             switch (def.type)

@@ -13,6 +13,19 @@ namespace Evtedor.HeroAbilities
             return Formatter.SplitNumber(value);
         }
 
+        /// <summary>
+        /// A unit's speed and attack range in its info, shown as the hero's are.
+        /// </summary>
+        public static string SpeedToString(this int speed)
+        {
+            return GetMoveSpeedDescription(speed);
+        }
+
+        public static string AttackRangeToString(this int range)
+        {
+            return GetMoveSpeedDescription(range);
+        }
+
         public static string GetSquadPosition(double squadSpeedPercent)
         {
             return Formatter.PercentTo(squadSpeedPercent, 100);

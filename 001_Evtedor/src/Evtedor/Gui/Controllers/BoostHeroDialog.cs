@@ -310,7 +310,7 @@ public class BoostHeroDialog : HeroSelectionDialog {
         },
         HeroComparer   = _content.GetHeroComparer(),
         HeroSelectText = "boost_hero_dialog_choose_hero",
-      }, false, true, disabler: _content.GetHeroDisabler().GetOldfasionDisabler());
+      }, false, true, null, true, _content.GetHeroDisabler().GetOldfasionDisabler());
 			
       dialog.HeroSelect += heroId => {
         dialog.Close();

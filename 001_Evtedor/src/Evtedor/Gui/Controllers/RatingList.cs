@@ -93,7 +93,7 @@ namespace Evtedor.Gui.Controllers
             // Disposes the previous invite setup first, so calling Init again does not keep the
             // old handler.
             _facebookButton.Dispose();
-            _facebookButton.InitInvite(_sharedLogic, new FacebookInviteHandler(logic: _sharedLogic, auth: _authManager, guiManager: _guiManager, onResult: null));
+            _facebookButton.InitInvite(_sharedLogic, new FacebookInviteHandler(logic: _sharedLogic, authManager: _authManager, guiManager: _guiManager, additionalClickAction: null));
             _disconnectedFacebookText.text = Locale.TryGet("connect_facebook_reason");
 
             // Platforms other than these three keep whatever text the prefab had.

@@ -70,7 +70,7 @@ namespace Evtedor.Gui.Controllers {
 
 			_loadingText.text	= Locale.ContainsKey(_loadingLabel) ? Locale.TryGet(_loadingLabel) : string.Empty;
 			_isFirstSession		= Evtedor.Utils.Preferences.IsFirstSession;
-			DeviceSafeAreaProvider.ResizeRectBySafeArea(_backgroundImage, logErrors:false);
+			DeviceSafeAreaProvider.ResizeRectBySafeArea(_backgroundImage);
 			InitCurInfoText();
 		}
 

@@ -63,7 +63,7 @@ namespace Evtedor.Gui.Controllers
                             {
                                 // A false enough flag is sent as true, so a shortage is passed on
                                 // to RecruitUnits.
-                                trainingGround.RecruitUnits(unitDefId, !enough);
+                                trainingGround.RecruitUnits(unitDefId, !enough, false);
                                 Back();
                             };
                         }
@@ -74,7 +74,7 @@ namespace Evtedor.Gui.Controllers
                     }
                     else
                     {
-                        trainingGround.RecruitUnits(unitDefId, !enough);
+                        trainingGround.RecruitUnits(unitDefId, !enough, false);
                         Back();
                     }
                 };

@@ -303,8 +303,8 @@ namespace Evtedor.Gui.Controllers
 				                                              HeroSelectText = Locale.TryGet("workshop_bonus_hero_screen_desc"),
 				                                              HeroComparer = new HeroBonusSetComparer(_dataCenter, disabler)
 				                                          },
-				                                          disablerAdapter: HeroDisablerAdapterUtils.GetOldfasionDisabler(disabler),
-				                                          heroCardClickedAction: (item, hero) =>
+				                                          false, true, null, true, HeroDisablerAdapterUtils.GetOldfasionDisabler(disabler),
+				                                          clickDisabledHeroCallback: (item, hero) =>
 																				 {
 																						ShowChangeHeroAbilitiesModalDialog(item, hero, availableBonusInfo.Abilities.Count);
 																				 }
@@ -401,12 +401,12 @@ namespace Evtedor.Gui.Controllers
 						_guiManager.ShowDialog<InfoHeroDialog>()
 										.Init(hero.Id, 
 											  _logic.Data.self.heroes.Values, 
-											  forceShowConsumables: true);
+											  scrollToAbilities: true);
 					}
 					else
 					{
 						var selectDialog = _guiManager.ShowDialog<HeroAbilitySelectionDialog>();
-						selectDialog.Init(hero.Id);
+						selectDialog.Init(hero.Id, 0);
 						// The selection card is refreshed whether the dialog closes or goes back.
 						Action reinitSelectedHero = item.Reinit;
 						selectDialog.OnClose += reinitSelectedHero;

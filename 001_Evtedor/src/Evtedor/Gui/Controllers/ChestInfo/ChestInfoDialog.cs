@@ -123,7 +123,7 @@ namespace Evtedor.Gui.Controllers.ChestInfo
                 : null;
 
             // Full price of a pack bought one by one, used for the non-sale pack discount.
-            int buyCost = _chestDef.buyCost["real"] * _chestDef.packAmount;
+            int buyCost = _chestDef.buyCost["real"] * (int)_chestDef.packAmount;
             int packCost = _chestDef.packCost["real"];
 
             if (_chestSale != null)
@@ -391,7 +391,7 @@ namespace Evtedor.Gui.Controllers.ChestInfo
         {
             var cost = PlayerResources.Create(_chestSale != null ? _chestSale.packCost : _chestDef.packCost);
             // Pack size follows the sale as well, so the opening queue matches what was bought.
-            int packAmount = _chestSale != null ? _chestSale.packAmount : _chestDef.packAmount;
+            int packAmount = _chestSale != null ? _chestSale.packAmount : (int)_chestDef.packAmount;
             string message = Locale.TryGet("buy_chest_pack_dialog_question", _chestDef.name.TryGet(), packAmount,
                 cost["real"]);
 

@@ -739,7 +739,7 @@ namespace Evtedor.Gui.Controllers.Clans
 					CloseClanInfoDialog();
 					dialog.OnYesCallback += () =>
 					{
-						_dataCenter.ClanManager.RemoveClan();
+						_dataCenter.ClanManager.RemoveClan(null);
 					};
 				}
 				else

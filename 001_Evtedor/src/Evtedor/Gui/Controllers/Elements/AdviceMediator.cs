@@ -2,6 +2,7 @@ using Evtedor.Models;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.SharedLogic;
+using lanvetor.evtedor.defData;
 using lanvetor.evtedor.gameData;
 using UnityEngine;
 using UnityEngine.UI;

@@ -11,7 +11,7 @@ using UnityEngine.UI;
 
 namespace Evtedor.Gui.Controllers.PreviewScreens
 {
-    public interface IScreenPreview
+    public interface IScreenPreview : Evtedor.Common.IGuiView
     {
     }
 

@@ -59,7 +59,7 @@ namespace Evtedor.Gui.Controllers.Heroes.Info
                 string bonusId = hab.id;
                 int bonusRank = hab.rank;
 
-                instance.Init(logic, bonusId, bonusRank, t => t.Init(logic, bonusId, bonusRank, isOwnHero));
+                instance.Init(logic, bonusId, bonusRank, t => t.Init(logic, bonusId, bonusRank, isOwnHero, false, true));
                 _items.Add(instance);
             }
         }

@@ -9,7 +9,7 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
     {
         void Clear();
         void Init();
-        void ShowItem(string element, bool highlight, Action cb);
+        void ShowItem(string element, bool highlight = true, Action cb = null);
         void TryAnimate(bool isDialogOpened);
         void LockScroll(bool value);
     }

@@ -431,11 +431,7 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
                     textKey = "heroes_select_goto_workshop_dialog_text";
                     handler = () =>
                         TransitHandler.GoToWorkshop<ScreenHeroSelect>(_dataCenter, _guiManager,
-                            consumableDefId, 
-                            _logic.Queries.GetClanConsumableDefId() == consumableDefId
-                                ? WorkshopDialog.WorkshopTabs.ClanMaterial
-                                : WorkshopDialog.WorkshopTabs.Materials
-                        );
+                            consumableDefId, WorkshopDialog.WorkshopTabs.Craft);
                 }
             }
             if (consumableDef.IsTransientBuildingBlueprint()) {
@@ -490,7 +486,7 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
                 }
                 handler = () => {
                     Close();
-                    _guiManager.ShowDialog<Gui.Controllers.Clans.ClanInfoDialog>().Init(_logic.Clan, tabType: 4);
+                    _guiManager.ShowDialog<Gui.Controllers.Clans.ClanInfoDialog>().Init(_logic.Clan, tab: 4);
                 };
             }
             if (consumableDef.IsHeroAbilityCard()) {

@@ -1,0 +1,10 @@
+namespace Evtedor.Gui.Controllers.Options
+{
+    /// <summary>
+    /// The tester-only window the options dialog opens from its test button; what it shows comes
+    /// from its prefab.
+    /// </summary>
+    public class TestsView : GuiController
+    {
+    }
+}
