@@ -68,6 +68,27 @@ namespace Evtedor.Extension
             return def.desc;
         }
 
+        /// <summary>
+        /// A token spent on the wheel lottery.
+        /// </summary>
+        public static bool IsLotteryToken(this HeroBoostConsumableDef def)
+        {
+            return def.type == "lotteryToken";
+        }
+
+        public static bool IsHeroAbilityCard(this HeroBoostConsumableDef def)
+        {
+            return def.type == "heroAbilityCard";
+        }
+
+        /// <summary>
+        /// A die spent in the workshop's abilities tab.
+        /// </summary>
+        public static bool IsAbilityDice(this HeroBoostConsumableDef def)
+        {
+            return def.type == "abilityDice";
+        }
+
         public static SpecialMatirials IsSpecialMatirial(this HeroBoostConsumableDef def)
         {
             switch (def.type)
