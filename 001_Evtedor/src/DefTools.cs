@@ -148,7 +148,7 @@ public static class DefTools
     /// damage and 25% period gives period 800 - 200 = 600 and 1000 * 1500 * 2 / 600 / 100 = 50.
     /// 1000 * boosted damage * 100 * burst must fit in an int.
     /// </summary>
-    public static int CalculateDPS(int damage, int burst, int burstRate, int burstReload, MapObjectStatsBoost stats)
+    public static int CalculateDPS(int damage, int burst, int burstRate, int burstReload, MapObjectStatsBoost stats = null)
     {
         int boostDamage = 0;
         int boostPeriod = 0;

@@ -371,6 +371,14 @@ namespace UnityEngine
         public static int GetQualityLevel() => 2;
     }
 
+    /// <summary>
+    /// Quality levels as GetQualityLevel counts them; Fastest is level 0.
+    /// </summary>
+    public enum QualityLevel
+    {
+        Fastest = 0,
+    }
+
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute
     {

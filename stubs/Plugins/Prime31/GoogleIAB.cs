@@ -112,8 +112,10 @@ namespace Prime31
         internal GooglePurchase(string sku)
         {
             productId = sku;
+            orderId = Guid.NewGuid().ToString("N");
             originalJson = JsonConvert.SerializeObject(new Dictionary<string, object>
             {
+                { "orderId", orderId },
                 { "productId", sku },
                 { "purchaseToken", Guid.NewGuid().ToString("N") },
                 { "purchaseTime", DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() },
@@ -122,6 +124,8 @@ namespace Prime31
         }
 
         public string productId { get; private set; }
+
+        public string orderId { get; private set; }
 
         public string originalJson { get; private set; }
 

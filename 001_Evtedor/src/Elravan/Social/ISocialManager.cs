@@ -30,6 +30,6 @@ namespace Elravan.Social
 		bool CheckPermission(SocialPlatform platform, string permissionId);
 		IEnumerable<SocialUserData> GetFriendsData(SocialPlatform platform);
 		void ReportAchievement(string id, uint level, float progress);
-		void ShowAchievementsUi(SocialPlatform platform, Action cb);
+		void ShowAchievementsUi(SocialPlatform platform, Action cb = null);
 	}
 }

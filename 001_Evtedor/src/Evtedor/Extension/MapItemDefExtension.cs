@@ -40,6 +40,20 @@ namespace Evtedor.Extension
         }
 
         /// <summary>
+        /// What the clan pays, from clan resources, to build the item or to raise it from the given level.
+        /// </summary>
+        public static PlayerResources GetClanBuildCost(this MapItemDef def)
+        {
+            return PlayerResources.Create(def.buildCost);
+        }
+
+        public static PlayerResources GetClanUpgradeCost(this MapItemDef def, int level)
+        {
+            var upgrade = def.levels[level].upgrade;
+            return PlayerResources.Create(upgrade != null ? upgrade.cost : null);
+        }
+
+        /// <summary>
         /// Every defence that shoots (towers, flame guns, rocket launchers...) is a TowerDef.
         /// </summary>
         public static bool IsTurret(this MapItemDef def)

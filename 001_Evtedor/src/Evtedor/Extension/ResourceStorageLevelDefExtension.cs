@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using Elravan.Common;
 using Evtedor.SharedLogic;
 using evtedor.modules.perks;
 using lanvetor.evtedor.defData;
@@ -16,6 +18,26 @@ namespace Evtedor.Extension
                 ? 1.0 + perkProvider.getValue(PerkProviderBase.getResourceTypeEffectId("Store", resourceType))
                 : 1.0;
             return (int)System.Math.Floor(levelDef.capacity[resourceType] * modifier + 0.5);
+        }
+
+        /// <summary>
+        /// The capacity the level def gives, without perks; 0 for a resource it does not store.
+        /// </summary>
+        public static int GetBaseCapacity(this ResourceStorageLevelDef levelDef, string resourceType)
+        {
+            int capacity;
+            levelDef.capacity.TryGetValue(resourceType, out capacity);
+            return capacity;
+        }
+
+        /// <summary>
+        /// The storage perk's share of GetCapacity, keyed by the perk's effect id, for the tooltip.
+        /// </summary>
+        public static List<Pair<string, float>> GetCapacityPerks(this ResourceStorageLevelDef levelDef, string resourceType, ISharedLogic logic, string defId, IPerksProvider perkProvider)
+        {
+            var effectId = PerkProviderBase.getResourceTypeEffectId("Store", resourceType);
+            var value = logic.Queries.Perks.IsStoragePerkable(defId) ? perkProvider.getValue(effectId) : 0.0;
+            return new List<Pair<string, float>> { new Pair<string, float>(effectId, (float)(levelDef.GetBaseCapacity(resourceType) * value)) };
         }
     }
 }

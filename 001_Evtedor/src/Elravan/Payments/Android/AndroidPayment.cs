@@ -6,6 +6,7 @@ using Evtedor.SharedLogic;
 using Evtedor.Statistic;
 using Evtedor.Configuration;
 using Evtedor.Services.ModelServices;
+using Evtedor;
 
 #if UNITY_ANDROID && !UNITY_IPHONE
 

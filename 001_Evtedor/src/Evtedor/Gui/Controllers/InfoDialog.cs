@@ -70,7 +70,7 @@ namespace Evtedor.Gui.Controllers
             {
                 _filledStatus = resStorageModel.GetFilledStatus();
             }
-            Init(model.MapItemDef, model.Level, model.GetDetailsInfo());
+            Init(model.MapItemDef, model.Level, model.GetDetailsInfo(false));
         }
 
         public virtual void Init(MapItemDef mapItemDef, int level, List<ItemDetailsEntry> entries)

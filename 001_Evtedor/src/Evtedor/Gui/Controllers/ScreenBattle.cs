@@ -456,7 +456,7 @@ namespace Evtedor.Gui.Controllers
         {
             foreach (var item in _actionsMap)
             {
-                int cost = State.instance.getActionCost(item.Value);
+                int cost = State.instance.getActionCost(item.Value, -1);
                 item.Key.SetCost(cost);
                 item.Key.Enable = cost <= State.instance.getEnergy();
             }

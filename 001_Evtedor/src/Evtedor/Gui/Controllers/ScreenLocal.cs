@@ -308,7 +308,7 @@ namespace Evtedor.Gui.Controllers {
 				MapId = _logic.Data.map.id
 			};
 
-			_guiManager.ShowScreen<ScreenHeroSelect>().Init(actionData, true, true, enabledProvider: _dataCenter.HeroesModel.LockedInChainHeroDisabler);
+			_guiManager.ShowScreen<ScreenHeroSelect>().Init(actionData, true, true, null, _dataCenter.MapModel.IsPrimaryOwnedMap(), _dataCenter.HeroesModel.LockedInChainHeroDisabler);
 		}
 
 		private void ShowClanChestEffect() {

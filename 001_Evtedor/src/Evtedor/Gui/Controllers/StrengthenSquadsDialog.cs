@@ -130,7 +130,7 @@ namespace Evtedor.Gui.Controllers
         {
             // The spend tool decides whether resources suffice and reports that to onDone; a
             // shortfall still proceeds, with the missing part paid by the command.
-            Tools.ResourceSpendTool.Process(_costs.ToArray(), false, _guiManager, _dataCenter.PlayerModel.GetResourcesCost, null, _dataCenter.PlayerModel.Resources, onDone);
+            Tools.ResourceSpendTool.Process(_costs.ToArray(), false, _guiManager, _dataCenter.PlayerModel.GetResourcesCost, null, _dataCenter.PlayerModel.Resources, onDone, false);
         }
 
         private void ProcessStrengthenSquads(bool resourcesEnough, bool hasFreeBuilders)

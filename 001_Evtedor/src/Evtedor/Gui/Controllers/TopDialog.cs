@@ -375,7 +375,7 @@ namespace Evtedor.Gui.Controllers
 				return;
 			}
 
-			_ratingBlock.InitRatingList(globalTop, ratingInTopDialog: true);
+			_ratingBlock.InitRatingList(globalTop, showRatingChanges: true);
 		}
 
 		private void OnRegionalTopLoaded(List<PlayerGameData> regionalTop)
@@ -386,7 +386,7 @@ namespace Evtedor.Gui.Controllers
 			if (_tabsManager.SelectedTab != _topTabIndex || _regionalTopSelected == false || _ratingBlock == null) {
 				return;
 			}
-			_ratingBlock.InitRatingList(regionalTop, ratingInTopDialog: true);
+			_ratingBlock.InitRatingList(regionalTop, showRatingChanges: true);
 		}
 
 		private void InitFacebookStatus()

@@ -222,7 +222,7 @@ namespace Evtedor.Gui.Controllers.Clans
 			if (_showPlaceChanging) 
 			{
 				_placeChange.gameObject.SetActive(true);
-				_placeChange.Init(data.PlayerData.TopPlacementChange, isTop: false, isOnlyNewInTop: data.PlayerData.NewInTop);
+				_placeChange.Init(data.PlayerData.TopPlacementChange, showSign: false, isNew: data.PlayerData.NewInTop);
 			}
 			else
 			{

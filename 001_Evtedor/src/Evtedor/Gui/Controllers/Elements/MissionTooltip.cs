@@ -341,7 +341,7 @@ namespace Evtedor.Gui.Controllers.Elements
                 var dialog = BoostHeroDialog.TryCreate(_dataCenter, _guiManager, false);
                 if (dialog != null)
                 {
-                    dialog.Init(tab: tab);
+                    dialog.Init(null, tab);
                 }
             });
         }

@@ -508,6 +508,18 @@ namespace Evtedor.Gui.Data.MapItemDetails
 				return details;
 			}
 
+			/// <summary>
+			/// The info view lists the level's capacity and rate rows; clan stats boost no
+			/// resource generation, so they add nothing here.
+			/// </summary>
+			private void AddDetailsInfo(List<ItemDetailsEntry> infos, ResGeneratorLevelDef levelDef, MapObjectStatsBoost clanStats)
+			{
+				foreach (var cap in levelDef.capacity)
+					infos.Add(new ItemDetailsEntry(Locale.Locale.TryGet("generator_capacity"), cap.Key, Formatter.SplitNumber(cap.Value), Locale.Locale.TryGet("tooltip_generator_capacity")));
+				foreach (var rate in levelDef.rate)
+					infos.Add(new ItemDetailsEntry(string.Format(Locale.Locale.TryGet("formatted_rate"), Locale.Locale.TryGet(rate.Key)), rate.Key, Formatter.SplitNumber(rate.Value), Locale.Locale.TryGet("tooltip_resource_rate")));
+			}
+
 			private void AddNextLevelDetailsInfo(List<ItemDetailsEntry> infos, ResGeneratorLevelDef levelDef, ResGeneratorLevelDef nextLevelDef)
 			{
 				// Capacity rows follow the next level's resources; a resource missing now counts

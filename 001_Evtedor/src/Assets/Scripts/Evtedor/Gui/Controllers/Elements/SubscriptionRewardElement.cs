@@ -25,7 +25,7 @@ namespace Assets.Scripts.Evtedor.Gui.Controllers.Elements
         private Text _counter;
         private IResource<Sprite> _res;
 
-        public void Init(string assetName, bool showBack, bool showUnique, string counterText, Action infoCallback)
+        public void Init(string assetName, bool showBack, bool showUnique, string counterText, Action infoCallback = null)
         {
             _back.enabled = showBack;
 
