@@ -43,7 +43,7 @@ namespace Evtedor.Gui.Controllers
 			InitProgress(data);
 			// The multiplier comes from the stored reward data, not the current difficulty.
 			_milestoneItem.Init(_logic, _spritesMap, data.reward, (float)data.rewardMultiplier, false,
-				grayOutActive: false, onResourceLostWarning: ShowResourceLostWarning, showInNpcChainTop: true);
+				onResourceWillBeLostCallback: ShowResourceLostWarning);
 
 			// Collecting starts as soon as the dialog opens; the take button only plays effects
 			// and closes.

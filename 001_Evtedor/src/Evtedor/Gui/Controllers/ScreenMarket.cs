@@ -107,7 +107,7 @@ namespace Evtedor.Gui.Controllers
             if (_curTabType != tabType)
                 Init(tabType);
 
-            _curContent.ShowItem(itemName, instaClose: true);
+            _curContent.ShowItem(itemName);
             _curContent.TryAnimate(_isDialogOpened);
         }
 
@@ -234,7 +234,7 @@ namespace Evtedor.Gui.Controllers
 
         public void ShowItem(string element)
         {
-            _curContent.ShowItem(element, instaClose: true);
+            _curContent.ShowItem(element);
         }
 
         protected override void OnOpened()

@@ -20,7 +20,7 @@ namespace Evtedor.Gui.Controllers.NpcChain
 				_placeBackground.sprite = _spritesMap["recievedLabelBack"];
 
 			// Tier items never gray out and always use the leaderboard layout.
-			this.Init(logic, _spritesMap, defId, resourceRewardMultiplier, recieved, grayOutActive: false, showInNpcChainTop: true);
+			this.Init(logic, _spritesMap, defId, resourceRewardMultiplier, recieved);
 		}
 	}
 }
