@@ -172,6 +172,7 @@ namespace GameServer
 				var self = haxe.root.Reflect.field(state, "self");
 				haxe.root.Reflect.setField(self, "userId", _userId);
 				haxe.root.Reflect.setField(self, "registerDate", (double) DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "owner", _userId);
 				_context.init(state, defs, new haxe.root.Array<object>(new object[0]));
 			}
 			_sessionId = _random.Next(1, int.MaxValue).ToString();

@@ -105,7 +105,7 @@ namespace UnityEngine
         /// exception a handler throws, is written only, as the engine does not hand it back to the caller.</summary>
         internal static void Log(string condition, string stackTrace, LogType type)
         {
-            Console.Error.WriteLine("[" + type + "] " + condition);
+            Console.Error.WriteLine("[" + type + "] " + condition + (type == LogType.Exception ? "\n" + stackTrace : ""));
             if (_dispatching) return;
             _dispatching = true;
             try
