@@ -64,6 +64,7 @@ namespace Player
 			foreach (var key in new[] { "cdnUrl", "cdnUrlReserve" })
 				config[key] = baseUrl + "cdn/";
 			File.WriteAllText(path, config.ToJsonString());
+			Environment.SetEnvironmentVariable("EVTEDOR_TERMS_ID_URL", baseUrl + "nrc_terms_id.txt");
 		}
 
 		/// <summary>GameStateManager.GameState, once the start chain is in the build.</summary>

@@ -7,7 +7,8 @@ namespace Evtedor.Gui.Controllers.TermsOfUse
 {
     public class TermsIdLoader : MonoBehaviour
     {
-        private const string TermsIdUrl = "http://elravan.com/nrc_terms_id.txt";
+        // The setting EVTEDOR_TERMS_ID_URL points the loader at another host (the Player's server stand-in).
+        private static readonly string TermsIdUrl = System.Environment.GetEnvironmentVariable("EVTEDOR_TERMS_ID_URL") ?? "http://elravan.com/nrc_terms_id.txt";
 
         private const float LoadingTimeout = 2.0f;
 
