@@ -1,9 +1,10 @@
 // Stand-in for the host's part of Unity: the start scene, built in code (no scene file). It holds
 // the object with Evtedor.Core and FpsMeter, and a blank placeholder, holding the component asked of
 // it, for each other scene object the client looks up (Core._globalMap, the canvases, the cameras,
-// the event system). It also points the client at the game server stand-in through the client's
+// the event system), the camera manager holding one game camera per camera type. It also points the client at the game server stand-in through the client's
 // own config override, persistentDataPath/config.json.
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -23,6 +24,8 @@ namespace Player
 			"Evtedor.Gui.Canvases.DynamicCanvas",
 			"Evtedor.Gui.Canvases.TopCanvas",
 			"Evtedor.Common.CameraManager",
+			"Evtedor.GameObjectManager",
+			"Elravan.Notifications.LocalNotificationManager",
 			"UnityEngine.EventSystems.EventSystem"
 		};
 
@@ -39,8 +42,12 @@ namespace Player
 			foreach (var name in SceneObjects)
 			{
 				var type = Find(name);
-				if (type != null)
-					PlayerLoop.MakePlaceholder(type.Name).AddComponent(type);
+				if (type == null) continue;
+				var sceneObject = PlayerLoop.MakePlaceholder(type.Name);
+				sceneObject.SetActive(false);
+				var sceneComponent = sceneObject.AddComponent(type);
+				if (type.Name == "CameraManager") AddCameras(sceneComponent);
+				sceneObject.SetActive(true);
 			}
 			var core = new GameObject("Core");
 			core.AddComponent<FpsMeter>();
@@ -52,6 +59,22 @@ namespace Player
 			}
 			var component = core.AddComponent(coreType);
 			coreType.GetField("_globalMap", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, globalMap);
+		}
+
+		/// <summary>The scene's game cameras, one per camera type, in CameraManager._cameraList before its Awake.</summary>
+		private static void AddCameras(Component manager)
+		{
+			var list = (IList) manager.GetType().GetField("_cameraList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager);
+			var pairType = list.GetType().GetGenericArguments()[0];
+			foreach (var cameraType in Enum.GetValues(Find("Evtedor.Common.CameraType")))
+			{
+				var camera = PlayerLoop.MakePlaceholder(cameraType.ToString() + "Camera");
+				camera.transform.SetParent(manager.transform, false);
+				var pair = Activator.CreateInstance(pairType);
+				pairType.GetField("GameCamera").SetValue(pair, camera.AddComponent(Find("Evtedor.Common.GameCamera")));
+				pairType.GetField("CameraType").SetValue(pair, cameraType);
+				list.Add(pair);
+			}
 		}
 
 		/// <summary>Sets the server and CDN addresses in the client's config override, keeping its other settings.</summary>

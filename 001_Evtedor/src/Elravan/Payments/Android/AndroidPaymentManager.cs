@@ -27,13 +27,13 @@ namespace Elravan.Payments.Android
 
         public override void Init()
         {
+            base.Init();
+
             // Every product id in the catalogue is queried, so the inventory query returns prices
             // and unconsumed purchases only for these ids.
             _skuIds = _logic.Defs.products.Keys.ToList();
 
             Tracer.Log("Init IAB, count = " + _skuIds.Count + "\n" + JsonFx.Json.JsonWriter.Serialize(_skuIds));
-            
-            base.Init();
 
             // Handlers are attached before GoogleIAB.init so the billing supported or not
             // supported result cannot be missed.
