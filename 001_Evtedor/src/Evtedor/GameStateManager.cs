@@ -266,6 +266,8 @@ namespace Evtedor
         public static void SetGuiManager(IGuiManager mgr)
         {
             _guiManager = mgr;
+            // The GUI views are placed under the scene's static canvas.
+            _guiManager.SetRoot(StaticCanvas.Instance.transform);
             HttpRequest.SetCommonHandler(new ServerDialogHandler(_guiManager));
         }
 
