@@ -364,6 +364,8 @@ namespace Evtedor
             _processingQueueWatcher = go.AddComponent<ProcessingQueueWatcher>();
             _processingQueueWatcher.Init(_processingQueue, _guiManager, Config.Instance.UiLockTimeout);
 
+            // The home base's screens replace the loading screen.
+            GuiManagerTools.ShowGui(_guiManager, _dataCenter);
             ScreenMain screenMain = _guiManager.TryGet<ScreenMain>();
             if (screenMain != null) screenMain.OnInitializerDone();
 
