@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
+using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Utils;
 using UnityEngine;
 using UnityEngine.Host;
@@ -38,6 +39,8 @@ namespace Player
 		/// <summary>Builds the scene; set as the scene the engine reloads.</summary>
 		public static void Build()
 		{
+			// The bars of the missing prefabs (the home screen's resources) are value bars that write their amounts.
+			PlayerLoop.PlaceholderHolds(typeof(ProgresBase), typeof(ProgressValue));
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			foreach (var name in SceneObjects)
 			{

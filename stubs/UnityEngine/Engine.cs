@@ -161,15 +161,18 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         private static Dictionary<string, JsonElement> _values;
+        private static string _valuesPath;
 
         private static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
 
+        /// <summary>The values of the file under the current persistentDataPath.</summary>
         private static Dictionary<string, JsonElement> Values
         {
             get
             {
-                if (_values == null)
+                if (_values == null || _valuesPath != FilePath)
                 {
+                    _valuesPath = FilePath;
                     _values = File.Exists(FilePath)
                         ? JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(FilePath))
                         : new Dictionary<string, JsonElement>();

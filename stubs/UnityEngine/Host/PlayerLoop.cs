@@ -52,6 +52,13 @@ namespace UnityEngine.Host
             return Placeholders.Make(name, true);
         }
 
+        /// <summary>Tells which component a missing prefab holds where its field names a base class
+        /// (a blank object otherwise holds the field's own type).</summary>
+        public static void PlaceholderHolds(Type fieldType, Type component)
+        {
+            Placeholders.Kinds[fieldType] = component;
+        }
+
         internal static void Register(GameObject go)
         {
             _objects.Add(go);
