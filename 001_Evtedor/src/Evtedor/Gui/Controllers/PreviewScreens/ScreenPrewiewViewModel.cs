@@ -199,9 +199,7 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
         }
 
         protected virtual bool UseDeadHeroes { get { return false; } }
-        // Only a won cell battle earns rating (the battle module rates by cell), so a preview
-        // without a cell has none; ScreenCellPreviewViewModel asks for its cell's rating.
-        protected virtual int GetWinRating() { return 0; }
+        protected virtual int GetWinRating() { return Logic.Queries.GetWinRating(null); }
         /// <summary>
         /// A null total means there is nothing to subtract from.
         /// </summary>
