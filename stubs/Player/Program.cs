@@ -3,6 +3,7 @@
 // input comes as commands on standard input, one a line, run between frames:
 //   click <hierarchy path>   tap the object (a button) at that path
 //   type <path> <text>       type the text into the input field at that path
+//   send <path> <method> [arg ...]  call the handler a missing prefab's button would call on that object
 //   frames <n>               let n frames run before the next command
 //   print                    the game state and the shown UI with its texts
 //   quit                     quit the application (also at the end of the input)
@@ -62,6 +63,10 @@ namespace Player
 					var pathAndText = rest.Split(new[] { ' ' }, 2);
 					Console.WriteLine(Ui.Type(pathAndText[0], pathAndText.Length > 1 ? pathAndText[1] : ""));
 					return;
+				case "send":
+					var send = rest.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+					Console.WriteLine(send.Length < 2 ? "send <path> <method> [arg ...]" : Ui.Send(send[0], send[1], send.Length > 2 ? send[2] : ""));
+					return;
 				case "frames":
 					PlayerLoop.RunFrames(int.TryParse(rest, out var count) ? count : 1);
 					Console.WriteLine("frame " + Time.frameCount);
@@ -74,7 +79,7 @@ namespace Player
 					Application.Quit();
 					return;
 			}
-			Console.WriteLine("commands: click <path> | type <path> <text> | frames <n> | print | quit");
+			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | frames <n> | print | quit");
 		}
 	}
 }

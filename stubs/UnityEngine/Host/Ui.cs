@@ -1,9 +1,13 @@
 // Stand-in for the user's hands and eyes on Unity's UI: the host program finds shown objects by
 // their hierarchy path, clicks them (pointer down, up and click to the object's handlers, as a tap
-// would), types into input fields, and describes the shown UI with its texts.
+// would), types into input fields, calls the handler a missing prefab's button would call, and
+// describes the shown UI with its texts and the world objects that answer a tap.
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -66,6 +70,40 @@ namespace UnityEngine.Host
             return "typed into " + PathOf(field.gameObject);
         }
 
+        /// <summary>Calls the public method of that name on a component of the shown object at the path, as
+        /// the button a prefab wires to it would; the arguments (words, or "quoted text") are read into
+        /// the parameter types: number, text, bool, enum name. Tells what it called, or why it could not.</summary>
+        public static string Send(string path, string method, string arguments = "")
+        {
+            var go = Find(path);
+            if (go == null) return "not found: " + path;
+            var words = Regex.Matches(arguments ?? "", "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
+            foreach (var component in go.GetComponents<Component>())
+            {
+                var target = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(m => m.Name == method
+                    && words.Length <= m.GetParameters().Length && m.GetParameters().Skip(words.Length).All(p => p.IsOptional));
+                if (target == null) continue;
+                var name = component.GetType().Name + "." + method + "(" + string.Join(", ", words) + ")";
+                try
+                {
+                    target.Invoke(component, target.GetParameters().Select((p, i) => i >= words.Length ? p.DefaultValue
+                        : p.ParameterType.IsEnum ? System.Enum.Parse(p.ParameterType, words[i], true)
+                        : System.Convert.ChangeType(words[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray());
+                }
+                catch (TargetInvocationException e)
+                {
+                    Debug.LogException(e.InnerException);
+                    return name + " threw " + e.InnerException.GetType().Name + ": " + e.InnerException.Message;
+                }
+                catch (System.Exception e) when (e is System.FormatException || e is System.ArgumentException || e is System.InvalidCastException)
+                {
+                    return "cannot read the arguments of " + name + ": " + e.Message;
+                }
+                return "called " + name + " on " + PathOf(go);
+            }
+            return "no method " + method + " taking " + words.Length + " argument(s) on " + PathOf(go);
+        }
+
         /// <summary>One line per shown UI element: its path, kind, state and text.</summary>
         public static string Describe()
         {
@@ -78,6 +116,8 @@ namespace UnityEngine.Host
                 if (go.Find<Toggle>() is Toggle toggle) parts.Add(toggle.isOn ? "[toggle on]" : "[toggle off]");
                 if (go.Find<InputField>() is InputField input) parts.Add("[input] \"" + input.text + "\"");
                 if (go.Find<Slider>() is Slider slider) parts.Add("[slider " + slider.value + "]");
+                if (go.Find<Selectable>() == null && go.GetComponentInParent<Canvas>() == null
+                    && go.GetComponents<Component>().Any(c => c is IPointerClickHandler || c is IPointerDownHandler)) parts.Add("[tap]");
                 if (text != null && text.enabled && text.text.Trim().Length > 0 && go.GetComponentInParent<InputField>() == null) parts.Add("\"" + text.text.Replace("\n", "\\n") + "\"");
                 if (parts.Count > 0) sb.AppendLine(PathOf(go) + " " + string.Join(" ", parts));
             }

@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using UnityEngine;
 using UnityEngine.Host;
 using Xunit;
 
@@ -19,31 +16,12 @@ namespace Evtedor.Tests
 	[Collection("start")]
 	public class StartTests
 	{
-		private static void StartAndAcceptTerms(string serverUrl)
-		{
-			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-test-").FullName);
-			Player.StartScene.PointClientAt(serverUrl);
-			PlayerLoop.StartScene = Player.StartScene.Build;
-			if (UnityEngine.Object.FindObjectOfType<Core>() != null)
-			{
-				GameStateManager.ReloadApp("next test");
-				PlayerLoop.Frame();
-			}
-			else
-			{
-				Player.StartScene.Build();
-			}
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("TermsDialog(Clone)/_proceedButton") != null, 300));
-			foreach (var toggle in new[] { "_termsToggleObject", "_privacyToggleObject", "_cookiesToggleObject", "_proceedButton" })
-				Assert.StartsWith("clicked", Ui.Click("TermsDialog(Clone)/" + toggle));
-		}
-
 		[Fact]
 		public void StartReachesTheHomeBaseWithTheResourcesOfTheWorldState()
 		{
 			using (var server = new GameServer.GameServer().Start())
 			{
-				StartAndAcceptTerms(server.BaseUrl);
+				GameSession.StartAndAcceptTerms(server.BaseUrl);
 				Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
 				PlayerLoop.RunFrames(30);
 				var shown = Ui.Describe();
@@ -59,7 +37,7 @@ namespace Evtedor.Tests
 			string closedUrl;
 			using (var server = new GameServer.GameServer().Start())
 				closedUrl = server.BaseUrl;
-			StartAndAcceptTerms(closedUrl);
+			GameSession.StartAndAcceptTerms(closedUrl);
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("TopCanvas/SimpleDialog(Clone)") != null, 3000));
 			Assert.Contains("TopCanvas/SimpleDialog(Clone)/_commonBlock/_label \"Something went wrong. Error code: 110000-GS\"", Ui.Describe());
 			Assert.NotEqual(GameState.Location, GameStateManager.GameState);

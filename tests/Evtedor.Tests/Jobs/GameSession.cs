@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Host;
+using Xunit;
+
+namespace Evtedor.Tests
+{
+	/// <summary>
+	/// The start as the Player runs it, shared by the tests of a class: the game server stand-in, a blank
+	/// device pointed at it through the client's config override, the terms accepted on their screen and
+	/// the loading tasks, up to the home base. A later start reloads the app as the client does.
+	/// </summary>
+	public class GameSession : IDisposable
+	{
+		public GameServer.GameServer Server { get; }
+
+		public GameSession()
+		{
+			Server = new GameServer.GameServer().Start();
+			StartAndAcceptTerms(Server.BaseUrl);
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
+			PlayerLoop.RunFrames(30);
+		}
+
+		public static void StartAndAcceptTerms(string serverUrl)
+		{
+			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-test-").FullName);
+			Player.StartScene.PointClientAt(serverUrl);
+			PlayerLoop.StartScene = Player.StartScene.Build;
+			if (UnityEngine.Object.FindObjectOfType<Core>() != null)
+			{
+				GameStateManager.ReloadApp("next test");
+				PlayerLoop.Frame();
+			}
+			else
+			{
+				Player.StartScene.Build();
+			}
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("TermsDialog(Clone)/_proceedButton") != null, 300));
+			foreach (var toggle in new[] { "_termsToggleObject", "_privacyToggleObject", "_cookiesToggleObject", "_proceedButton" })
+				Assert.StartsWith("clicked", Ui.Click("TermsDialog(Clone)/" + toggle));
+		}
+
+		/// <summary>The Player's `send`, then a few frames for what it opens.</summary>
+		public string Send(string path, string method, string arguments = "")
+		{
+			var answer = Ui.Send(path, method, arguments);
+			PlayerLoop.RunFrames(10);
+			return answer;
+		}
+
+		public void Dispose()
+		{
+			Server.Dispose();
+		}
+	}
+}
