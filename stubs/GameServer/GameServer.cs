@@ -1,4 +1,4 @@
-// Stand-in for the game server: plain, one player, state in memory. It answers, over HTTP on
+// Stand-in for the game server: plain, state in memory, one player a registered device. It answers, over HTTP on
 // 127.0.0.1, the routes its status answer gives the client (status, register, links, init, batch,
 // server commands), the terms version and the CDN files (manifest, definitions, locale, blank
 // bundles). Its data is read from data/ (copied beside the program as GameServerData/). The
@@ -17,18 +17,26 @@ using System.Web;
 
 namespace GameServer
 {
-	public class GameServer : IDisposable
+	public partial class GameServer : IDisposable
 	{
 		private readonly object _lock = new object();
 		private readonly string _dataDir;
 		private readonly HttpListener _listener = new HttpListener();
-		private readonly Dictionary<string, string> _links = new Dictionary<string, string>();
+		/// <summary>The users by id, in the order they registered; each device registers its own.</summary>
+		private readonly Dictionary<string, User> _users = new Dictionary<string, User>();
+		/// <summary>The owner of each link: (link code, id on that platform) to user id.</summary>
+		private readonly Dictionary<(string, string), string> _links = new Dictionary<(string, string), string>();
 		private readonly Random _random = new Random();
-		private evtedor.Context _context;
-		private int _users;
-		private string _userId;
-		private string _authKey;
-		private string _sessionId;
+
+		/// <summary>A player: its auth key, its links, its current session and its state (after its first init).</summary>
+		private class User
+		{
+			public string Id;
+			public string AuthKey;
+			public string SessionId;
+			public evtedor.Context Context;
+			public readonly Dictionary<string, string> Links = new Dictionary<string, string>();
+		}
 
 		public GameServer(string dataDir = null)
 		{
@@ -128,32 +136,31 @@ namespace GameServer
 				case "register":
 					if (string.IsNullOrEmpty(f["key"]))
 						return Error("CommonError", "no key");
-					_userId = (++_users).ToString();
-					_authKey = Guid.NewGuid().ToString("N");
-					_links["ODIN"] = f["key"];
-					_context = null;
-					return Json(new Dictionary<string, object> { { "userId", _userId }, { "authKey", _authKey } });
+					var user = new User { Id = (_users.Count + 1).ToString(), AuthKey = Guid.NewGuid().ToString("N") };
+					_users[user.Id] = user;
+					Link(user, "ODIN", f["key"]);
+					return Json(new Dictionary<string, object> { { "userId", user.Id }, { "authKey", user.AuthKey } });
 				case "checkLink":
-					return _links.TryGetValue(f["linkCode"] ?? "", out var owner) && owner == f["linkId"]
-						? Json(new Dictionary<string, object> { { "userId", _userId }, { "authKey", _authKey }, { "links", _links } })
+					return _links.TryGetValue((f["linkCode"] ?? "", f["linkId"] ?? ""), out var ownerId)
+						? Json(new Dictionary<string, object> { { "userId", ownerId }, { "authKey", _users[ownerId].AuthKey }, { "links", _users[ownerId].Links } })
 						: "{}";
 			}
-			if (_userId == null || f["userId"] != _userId || f["authKey"] != _authKey)
+			if (!_users.TryGetValue(f["userId"] ?? "", out var player) || f["authKey"] != player.AuthKey)
 				return Error("OdinUserNotFound", "unknown user " + f["userId"]);
 			switch (path)
 			{
 				case "createLink":
-					_links[f["linkCode"]] = f["linkId"];
+					Link(player, f["linkCode"], f["linkId"]);
 					return "{}";
 				case "init":
-					return Init();
+					return Init(player);
 			}
-			if (f["sessionId"] != _sessionId)
+			if (f["sessionId"] != player.SessionId)
 				return Error("OdinInvalidSession", "session " + f["sessionId"] + " is not the current one");
 			switch (path)
 			{
 				case "batch":
-					return Batch(f["batch"]);
+					return Batch(player, f["batch"]);
 				case "execute":
 					// No clans or other players here: a server command changes nothing.
 					return "{}";
@@ -161,27 +168,33 @@ namespace GameServer
 			return null;
 		}
 
-		/// <summary>Opens a session; the first one loads a new player's state from data/state.json.</summary>
-		private string Init()
+		private void Link(User user, string linkCode, string linkId)
 		{
-			if (_context == null)
+			_links[(linkCode, linkId)] = user.Id;
+			user.Links[linkCode] = linkId;
+		}
+
+		/// <summary>Opens a session; the first one loads a new player's state from data/state.json.</summary>
+		private string Init(User user)
+		{
+			if (user.Context == null)
 			{
-				_context = new evtedor.Context(new TraceLogger());
-				var defs = _context.getPatchedDefs(haxe.Json.parse(Data("defs.json")), new string[0]);
+				user.Context = new evtedor.Context(new TraceLogger());
+				var defs = user.Context.getPatchedDefs(haxe.Json.parse(Data("defs.json")), new string[0]);
 				var state = haxe.Json.parse(Data("state.json"));
 				var self = haxe.root.Reflect.field(state, "self");
-				haxe.root.Reflect.setField(self, "userId", _userId);
+				haxe.root.Reflect.setField(self, "userId", user.Id);
 				haxe.root.Reflect.setField(self, "registerDate", (double) DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
-				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "owner", _userId);
-				_context.init(state, defs, new haxe.root.Array<object>(new object[0]));
+				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "owner", user.Id);
+				user.Context.init(state, defs, new haxe.root.Array<object>(new object[0]));
 			}
-			_sessionId = _random.Next(1, int.MaxValue).ToString();
-			return "{\"state\":" + haxe.Json.stringify(_context.storage.data) + ",\"sessionId\":\"" + _sessionId
+			user.SessionId = _random.Next(1, int.MaxValue).ToString();
+			return "{\"state\":" + haxe.Json.stringify(user.Context.storage.data) + ",\"sessionId\":\"" + user.SessionId
 				+ "\",\"time\":" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + ",\"services\":[]}";
 		}
 
 		/// <summary>Runs the client's commands in order; the client's hash of each one's changes must match the server's.</summary>
-		private string Batch(string batch)
+		private string Batch(User user, string batch)
 		{
 			var items = JsonSerializer.Deserialize<BatchItem[]>(batch ?? "[]", new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
 			foreach (var item in items)
@@ -189,7 +202,7 @@ namespace GameServer
 				object result;
 				try
 				{
-					result = _context.execute(item.Id, item.Time, item.Name, (haxe.root.Array) haxe.Json.parse(item.Args));
+					result = user.Context.execute(item.Id, item.Time, item.Name, (haxe.root.Array) haxe.Json.parse(item.Args));
 				}
 				catch (Exception e)
 				{
@@ -201,6 +214,13 @@ namespace GameServer
 						+ haxe.root.Reflect.field(result, "changesDescription"));
 			}
 			return "{}";
+		}
+
+		/// <summary>The state the server keeps for a user (the last registered one by default), as JSON.</summary>
+		public string StateJson(string userId = null)
+		{
+			lock (_lock)
+				return haxe.Json.stringify(_users[userId ?? _users.Count.ToString()].Context.storage.data);
 		}
 
 		private string Data(string name)
