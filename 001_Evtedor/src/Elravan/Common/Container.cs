@@ -42,9 +42,13 @@ namespace Elravan.Common
             return (T) Resolve(key);
         }
 
+        /// <summary>
+        /// The services of that type made so far; none is made here (the ads manager finds only the
+        /// providers it created among them).
+        /// </summary>
         public IEnumerable<T> UseMany<T>() where T : class
         {
-            return _registrations.Where(r => typeof(T).IsAssignableFrom(r.Value)).Select(r => (T) Resolve(r.Key)).ToList();
+            return _registrations.Where(r => typeof(T).IsAssignableFrom(r.Value) && _instances.ContainsKey(r.Key)).Select(r => (T) _instances[r.Key]).ToList();
         }
 
         public void UnRegisterAll()
