@@ -41,6 +41,8 @@ namespace Player
 		{
 			// The bars of the missing prefabs (the home screen's resources) are value bars that write their amounts.
 			PlayerLoop.PlaceholderHolds(typeof(ProgresBase), typeof(ProgressValue));
+			// A location's grid is a child of the location's prefab: hiding the grid leaves the location (its sporting boat) shown.
+			PlayerLoop.PlaceholderChildHolds(typeof(Evtedor.Views.Common.Grid));
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			foreach (var name in SceneObjects)
 			{

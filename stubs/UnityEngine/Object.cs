@@ -249,7 +249,11 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false)
         {
             var found = GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-            return found == null && _placeholder ? GetComponent<T>() : found;
+            if (found != null || !_placeholder) return found;
+            if (!Placeholders.OnChildren.Contains(typeof(T))) return GetComponent<T>();
+            var child = Placeholders.Make(typeof(T).Name, false);
+            child.transform.SetParent(transform, false);
+            return child.GetComponent<T>();
         }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)

@@ -59,6 +59,13 @@ namespace UnityEngine.Host
             Placeholders.Kinds[fieldType] = component;
         }
 
+        /// <summary>Tells that a missing prefab holds a component of this type on a child of its own: asked
+        /// among its children, a blank one is made on a blank child (its object's state is not the prefab's).</summary>
+        public static void PlaceholderChildHolds(Type component)
+        {
+            Placeholders.OnChildren.Add(component);
+        }
+
         internal static void Register(GameObject go)
         {
             _objects.Add(go);
