@@ -160,10 +160,10 @@ namespace GameServer
 			switch (path)
 			{
 				case "batch":
-					return Batch(player, f["batch"]);
+					return WithVideoReward(player, Batch(player, f["batch"]));
 				case "execute":
-					// No clans or other players here: a server command changes nothing.
-					return "{}";
+					// No clans or other players here: but for the lottery (Lottery.cs), a server command changes nothing.
+					return LotteryCommand(player, f) ?? "{}";
 			}
 			return null;
 		}
