@@ -91,7 +91,7 @@ namespace GameServer
 			try
 			{
 				lock (_lock)
-					answer = Answer(path, fields);
+					answer = Answer(path, fields, body);
 				if (answer == null)
 				{
 					status = 404;
@@ -112,7 +112,7 @@ namespace GameServer
 		}
 
 		/// <summary>The answer to a route, null for none.</summary>
-		private string Answer(string path, NameValueCollection f)
+		private string Answer(string path, NameValueCollection f, string body)
 		{
 			if (path.StartsWith("cdn/"))
 			{
@@ -144,6 +144,14 @@ namespace GameServer
 					return _links.TryGetValue((f["linkCode"] ?? "", f["linkId"] ?? ""), out var ownerId)
 						? Json(new Dictionary<string, object> { { "userId", ownerId }, { "authKey", _users[ownerId].AuthKey }, { "links", _users[ownerId].Links } })
 						: "{}";
+				case "playerInfo":
+					return PlayerInfo(f);
+				case "linkUsers":
+					return LinkUsers(f);
+				case "stat":
+					return Stat(body);
+				case "errorLog":
+					return ErrorLogFrom(f, body);
 			}
 			if (!_users.TryGetValue(f["userId"] ?? "", out var player) || f["authKey"] != player.AuthKey)
 				return Error("OdinUserNotFound", "unknown user " + f["userId"]);
@@ -154,6 +162,8 @@ namespace GameServer
 					return "{}";
 				case "init":
 					return Init(player);
+				case "privateInfo":
+					return PrivateInfo(player);
 			}
 			if (f["sessionId"] != player.SessionId)
 				return Error("OdinInvalidSession", "session " + f["sessionId"] + " is not the current one");

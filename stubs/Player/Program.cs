@@ -5,6 +5,7 @@
 //   type <path> <text>       type the text into the input field at that path
 //   send <path> <method> [arg ...]  call the handler a missing prefab's button would call on that object
 //   frames <n>               let n frames run before the next command
+//   device                   start the app on a second device: a blank persistent data path, same server
 //   print                    the game state and the shown UI with its texts
 //   quit                     quit the application (also at the end of the input)
 using System;
@@ -18,6 +19,8 @@ namespace Player
 {
 	public static class Program
 	{
+		private static GameServer.GameServer _server;
+
 		public static void Main(string[] args)
 		{
 			// The server stand-in keeps no player from an earlier run, so the device starts blank too
@@ -26,6 +29,7 @@ namespace Player
 				Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-").FullName);
 			using (var server = new GameServer.GameServer().Start())
 			{
+				_server = server;
 				StartScene.PointClientAt(server.BaseUrl);
 				Console.WriteLine("game server stand-in at " + server.BaseUrl);
 				var input = new BlockingCollection<string>();
@@ -71,6 +75,12 @@ namespace Player
 					PlayerLoop.RunFrames(int.TryParse(rest, out var count) ? count : 1);
 					Console.WriteLine("frame " + Time.frameCount);
 					return;
+				case "device":
+					Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-").FullName);
+					StartScene.PointClientAt(_server.BaseUrl);
+					Evtedor.GameStateManager.ReloadApp("started on another device");
+					Console.WriteLine("device " + Application.persistentDataPath);
+					return;
 				case "print":
 					Console.WriteLine("game state: " + StartScene.GameState);
 					Console.Write(Ui.Describe());
@@ -79,7 +89,7 @@ namespace Player
 					Application.Quit();
 					return;
 			}
-			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | frames <n> | print | quit");
+			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | frames <n> | device | print | quit");
 		}
 	}
 }

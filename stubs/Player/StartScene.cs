@@ -80,7 +80,10 @@ namespace Player
 			}
 		}
 
-		/// <summary>Sets the server and CDN addresses in the client's config override, keeping its other settings.</summary>
+		/// <summary>
+		/// Sets the server, CDN, internal statistics and error log addresses in the client's config
+		/// override, keeping its other settings.
+		/// </summary>
 		public static void PointClientAt(string baseUrl)
 		{
 			var path = Path.Combine(Application.persistentDataPath, "config.json");
@@ -89,6 +92,8 @@ namespace Player
 				config[key] = baseUrl;
 			foreach (var key in new[] { "cdnUrl", "cdnUrlReserve" })
 				config[key] = baseUrl + "cdn/";
+			config["internalStatUrl"] = baseUrl + "stat";
+			config["errorLogUrl"] = baseUrl + "errorLog";
 			File.WriteAllText(path, config.ToJsonString());
 			Environment.SetEnvironmentVariable("EVTEDOR_TERMS_ID_URL", baseUrl + "nrc_terms_id.txt");
 		}

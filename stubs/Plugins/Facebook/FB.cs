@@ -2,10 +2,11 @@
 // graph calls and app events. Nothing goes to Facebook; answers come on the next frame. The user is
 // signed out until a login. A login succeeds when the setting EVTEDOR_FB_USER_ID (environment
 // variable) names the Facebook user of this machine, who grants the permissions asked for; without
-// it the user cancels. Graph calls answer for the signed-in user from what the stand-in knows: the
-// id, the name (EVTEDOR_FB_USER_NAME), the granted permissions, and no friends. The app was not
-// opened from a link, and the invite dialog, having no friends to offer, can only be cancelled.
-// App events are not sent.
+// it the user cancels. The session stays on the device that signed in (its persistent data path),
+// as the SDK keeps its token on the device: another device starts signed out. Graph calls answer
+// for the signed-in user from what the stand-in knows: the id, the name (EVTEDOR_FB_USER_NAME), the
+// granted permissions, and no friends. The app was not opened from a link, and the invite dialog,
+// having no friends to offer, can only be cancelled. App events are not sent.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -97,10 +98,22 @@ namespace Facebook.Unity
             TokenString = Guid.NewGuid().ToString("N");
         }
 
+        private static AccessToken _current;
+        private string _device;
+
         /// <summary>
-        /// Null while signed out.
+        /// Null while signed out on this device.
         /// </summary>
-        public static AccessToken CurrentAccessToken { get; internal set; }
+        public static AccessToken CurrentAccessToken
+        {
+            get { return _current != null && _current._device == UnityEngine.Application.persistentDataPath ? _current : null; }
+            internal set
+            {
+                _current = value;
+                if (value != null)
+                    value._device = UnityEngine.Application.persistentDataPath;
+            }
+        }
 
         public string UserId { get; private set; }
 

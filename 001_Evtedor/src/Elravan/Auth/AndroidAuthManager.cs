@@ -13,8 +13,10 @@ namespace Elravan.Auth
 {
 	/// <summary>
 	/// Signs in with the stored account, or registers a new one under the device's ODIN key.
-	/// Social accounts are linked to the current account; one already linked to another account
-	/// lets the player choose which one to keep, and a change of account reloads the game.
+	/// Social accounts are linked to the current account once the player signs in to them; one
+	/// already linked to another account lets the player choose which one to keep (the Facebook
+	/// relink dialogs for Facebook, the Google ones for Google), and a change of account reloads
+	/// the game.
 	/// </summary>
 	public class AndroidAuthManager : ServiceBase, IAuthManager
 	{
@@ -43,6 +45,13 @@ namespace Elravan.Auth
 			_uiFactory = uiFactory;
 			_appReloader = appReloader;
 			_sendRegisteredEvent = sendRegisteredEvent;
+			_socialManager.LoggedIn += OnSocialLoggedIn;
+		}
+
+		private void OnSocialLoggedIn(SocialPlatform platform)
+		{
+			if (IsLinkable(platform) && _socialManager.IsLoggedIn(platform))
+				AuthorizationCoroutine.Create(this);
 		}
 
 		public void InitialAuth()
@@ -83,7 +92,7 @@ namespace Elravan.Auth
 				var linkCode = LinkCodes.Get(platform);
 				var linkId = _socialManager.GetId(platform);
 				if (linkId != null && AuthData.GetLink(linkCode) != linkId)
-					CheckLink(linkCode, linkId, allowUi);
+					CheckLink(platform, linkCode, linkId, allowUi);
 			}
 		}
 
@@ -101,7 +110,7 @@ namespace Elravan.Auth
 		/// <summary>
 		/// The answer is the account that owns the link, or an empty object when none does.
 		/// </summary>
-		private void CheckLink(string linkCode, string linkId, bool allowUi)
+		private void CheckLink(SocialPlatform platform, string linkCode, string linkId, bool allowUi)
 		{
 			Send(UrlType.CheckLink, "Check link", new List<IHttpField>
 			{
@@ -111,36 +120,48 @@ namespace Elravan.Auth
 			{
 				var owner = JsonReader.Deserialize<AuthData>(request.ResponseBody);
 				if (owner == null || string.IsNullOrEmpty(owner.UserId))
-					CreateLink(linkCode, linkId);
+					CreateLink(platform, linkCode, linkId);
 				else if (owner.UserId != AuthData.UserId && allowUi)
-					_uiFactory.CreatePrimarySelector().Show(AuthData, owner, selected => OnConflictResolved(selected, linkCode, linkId));
+					CreateRelink(linkCode).Show(AuthData, owner, selected => OnConflictResolved(selected, linkCode, linkId));
 			}, OnRequestError);
 		}
 
+		private ILinkConflictResolver CreateRelink(string linkCode)
+		{
+			return linkCode == LinkCodes.Get(SocialPlatform.Facebook) ? _uiFactory.CreatePrimaryRelink() : _uiFactory.CreateSecondaryRelink();
+		}
+
+		/// <summary>
+		/// Keeping the current account leaves the link with the other one.
+		/// </summary>
 		private void OnConflictResolved(AuthData selected, string linkCode, string linkId)
 		{
-			if (selected.UserId == AuthData.UserId)
+			if (selected == null || selected.UserId == AuthData.UserId)
 				return;
 			selected.Links[linkCode] = linkId;
 			Save(selected);
 			_appReloader.ReloadApp();
 		}
 
-		private void CreateLink(string linkCode, string linkId)
+		/// <summary>
+		/// The link key is the platform's proof of the sign-in (access token or server auth code).
+		/// </summary>
+		private void CreateLink(SocialPlatform platform, string linkCode, string linkId)
 		{
-			Send(UrlType.CreateLink, "Create link", new List<IHttpField>
+			_socialManager.GetAccessToken(platform, token => Send(UrlType.CreateLink, "Create link", new List<IHttpField>
 			{
 				new HttpVariable("userId", AuthData.UserId),
 				new HttpVariable("authKey", AuthData.AuthKey),
 				new HttpVariable("linkCode", linkCode),
-				new HttpVariable("linkId", linkId)
+				new HttpVariable("linkId", linkId),
+				new HttpVariable("linkKey", token)
 			}, request =>
 			{
 				AuthData.Links[linkCode] = linkId;
 				Save(AuthData);
 				if (AccountLinked != null)
 					AccountLinked(linkCode);
-			}, OnRequestError);
+			}, OnRequestError));
 		}
 
 		private void Save(AuthData data)

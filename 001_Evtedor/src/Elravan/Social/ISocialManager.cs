@@ -26,6 +26,10 @@ namespace Elravan.Social
 		string GetId(SocialPlatform platform);
 		string GetUserName(SocialPlatform platform);
 		string GetUserPicture(SocialPlatform platform);
+		/// <summary>
+		/// The proof of the sign-in for the game server: the access token, or a server auth code.
+		/// </summary>
+		void GetAccessToken(SocialPlatform platform, Action<object> onComplete);
 		void RequestPermission(SocialPlatform platform, string permissionId, Action<bool> onComplete);
 		bool CheckPermission(SocialPlatform platform, string permissionId);
 		IEnumerable<SocialUserData> GetFriendsData(SocialPlatform platform);

@@ -2,6 +2,7 @@ using System;
 using Elravan.Common;
 using Elravan.Server;
 using Evtedor.SharedLogic;
+using Evtedor.Statistic;
 
 namespace Evtedor.Initialization.Tasks
 {
@@ -93,6 +94,7 @@ namespace Evtedor.Initialization.Tasks
                 // state being initialised.
                 _dataCenterTask.DataCenter.AfterSharedLogicInited();
             }
+            StatisticSystem.InitWithData(_sharedLogicTask.Logic, _dataCenterTask != null ? _dataCenterTask.DataCenter : null, _getWorldTask.AbGroup);
             if (Complete != null)
             {
                 Complete(this);
