@@ -95,7 +95,8 @@ namespace GameServer
 		/// <summary>Keeps an internal statistics event (the JSON body).</summary>
 		private string Stat(string body)
 		{
-			JsonDocument.Parse(body).Dispose();
+			using (var json = JsonDocument.Parse(body))
+				Console.Error.WriteLine("[GameServer] statistics event kept: " + json.RootElement.GetProperty("eventName"));
 			_stats.Add(body);
 			return "{}";
 		}
@@ -106,6 +107,7 @@ namespace GameServer
 			using (var gzip = new GZipStream(new MemoryStream(Convert.FromBase64String(body)), CompressionMode.Decompress))
 			using (var reader = new StreamReader(gzip, Encoding.UTF8))
 				_errorLogs.Add(new ErrorLog { UserId = f["userId"], Text = reader.ReadToEnd() });
+			Console.Error.WriteLine("[GameServer] error log kept (user " + f["userId"] + ", " + _errorLogs[_errorLogs.Count - 1].Text.Length + " characters)");
 			return "{}";
 		}
 	}

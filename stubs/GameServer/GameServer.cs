@@ -158,6 +158,8 @@ namespace GameServer
 			switch (path)
 			{
 				case "createLink":
+					if (string.IsNullOrEmpty(f["linkKey"]))
+						return Error("CommonError", "no link key: the sign-in on " + f["linkCode"] + " is not proved");
 					Link(player, f["linkCode"], f["linkId"]);
 					return "{}";
 				case "init":

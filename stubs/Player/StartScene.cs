@@ -82,7 +82,7 @@ namespace Player
 
 		/// <summary>
 		/// Sets the server, CDN, internal statistics and error log addresses in the client's config
-		/// override, keeping its other settings.
+		/// override, and turns statistics on, keeping its other settings.
 		/// </summary>
 		public static void PointClientAt(string baseUrl)
 		{
@@ -94,6 +94,9 @@ namespace Player
 				config[key] = baseUrl + "cdn/";
 			config["internalStatUrl"] = baseUrl + "stat";
 			config["errorLogUrl"] = baseUrl + "errorLog";
+			// Statistics on, with the DeltaDNA environment key of this machine's DeltaDNA stand-in.
+			config["statisticsDisabled"] = false;
+			config["ddnaKey"] = "stand-in";
 			File.WriteAllText(path, config.ToJsonString());
 			Environment.SetEnvironmentVariable("EVTEDOR_TERMS_ID_URL", baseUrl + "nrc_terms_id.txt");
 		}

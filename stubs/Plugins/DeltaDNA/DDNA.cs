@@ -1,5 +1,6 @@
-// Stand-in for the DeltaDNA SDK (DeltaDNA: DDNA, GameEvent, Params, Product, Configuration):
-// events are recorded and nothing is sent. Upload hands the recorded events to no collect server and
+// Stand-in for the DeltaDNA SDK (DeltaDNA: DDNA, GameEvent, Params, Product, Configuration): once
+// started with an environment key, events are recorded and nothing is sent; without a key the SDK
+// does not start and records nothing. Upload hands the recorded events to no collect server and
 // drops them. This machine has no push service: registering for push notifications fails, so no
 // registration id comes and no notification arrives.
 using System;
@@ -21,6 +22,7 @@ namespace DeltaDNA
     public class DDNA : Singleton<DDNA>
     {
         private readonly List<GameEvent> _recorded = new List<GameEvent>();
+        private bool _started;
 
         public DDNA()
         {
@@ -33,14 +35,22 @@ namespace DeltaDNA
 
         public AndroidNotifications AndroidNotifications { get; private set; }
 
+        /// <summary>The events recorded since the last upload.</summary>
+        internal List<GameEvent> Recorded
+        {
+            get { return _recorded; }
+        }
+
         public void StartSDK(Configuration configuration, string userID)
         {
+            _started = !string.IsNullOrEmpty(configuration.environmentKeyDev);
             UserID = userID;
         }
 
         public void RecordEvent(GameEvent gameEvent)
         {
-            _recorded.Add(gameEvent);
+            if (_started)
+                _recorded.Add(gameEvent);
         }
 
         public void Upload()

@@ -5,14 +5,16 @@ using Elravan.Auth;
 using Elravan.Log;
 using Elravan.Social;
 using Evtedor.Statistic;
+using Fabric.Crashlytics;
 using JsonFx.Json;
 using UnityEngine;
 
 namespace Elravan.Common
 {
     /// <summary>
-    /// Keeps the session info in PlayerPrefs and writes a crash report when an exception ends the
-    /// process; the next start sends that report if the app was not paused before it died.
+    /// Keeps the session info in PlayerPrefs and, when an exception ends the process, logs a crash
+    /// report for Crashlytics and writes it; the next start logs that report as an error (so the
+    /// log goes to the error log address) if the app was not paused before it died.
     /// </summary>
     public static class UncaughtExceptionManager
     {
@@ -124,7 +126,7 @@ namespace Elravan.Common
             File.Delete(CrashReportPath);
             if (!PausedBeforeExitCached)
             {
-                Tracer.LogWarning("Previous session crashed:\n" + report, TagType.Critical);
+                Tracer.LogError("Previous session crashed:\n" + report, TagType.Critical);
                 StatisticSystem.CrashEvent(report);
             }
         }
@@ -143,8 +145,10 @@ namespace Elravan.Common
         private static void OnUnhandledException(object sender, UnhandledExceptionEventArgs args)
         {
             _currentSessionInfo.ErrorId = args.ExceptionObject.GetType().Name;
-            File.WriteAllText(CrashReportPath, string.Format("{0}\nsession: {1}\n{2}",
-                args.ExceptionObject, JsonWriter.Serialize(_currentSessionInfo), DateTime.UtcNow.ToString("o")));
+            var report = string.Format("{0}\nsession: {1}\n{2}",
+                args.ExceptionObject, JsonWriter.Serialize(_currentSessionInfo), DateTime.UtcNow.ToString("o"));
+            Crashlytics.Log(report);
+            File.WriteAllText(CrashReportPath, report);
             SaveSessionInfo();
         }
     }
