@@ -136,7 +136,7 @@ namespace Elravan.Auth
 		/// </summary>
 		private void OnConflictResolved(AuthData selected, string linkCode, string linkId)
 		{
-			if (selected == null || selected.UserId == AuthData.UserId)
+			if (selected.UserId == AuthData.UserId)
 				return;
 			selected.Links[linkCode] = linkId;
 			Save(selected);
