@@ -34,12 +34,12 @@ public class StateImporter
     }
 
     /// <summary>
-    /// Fetches a clan's state from the local clan API and returns its "result" as indented JSON.
+    /// Fetches a clan's state from the clan API at the game server's address and returns its "result" as indented JSON.
     /// </summary>
     public IPromise<string> GetClanState(string clanId)
     {
         var requestBody = @"{""method"":""download""}";
-        return PromiseNetworking.PostData("http://localhost:8080/schema_api/1/clans/" + clanId, requestBody).Then(s => {
+        return PromiseNetworking.PostData(Evtedor.Configuration.Config.Instance.ActiveBaseUrl + "/schema_api/1/clans/" + clanId, requestBody).Then(s => {
             var result = JsonReader.Deserialize<Dictionary<string, object>>(s);
 
             return SerializeJson(result["result"]);
@@ -55,7 +55,7 @@ public class StateImporter
     public IPromise LoadClanState(string clanId, string state)
     {
         var requestBody = @"{""method"":""upload"", ""params"":{""state"":" + state + "}} ";
-        return PromiseNetworking.PostData("http://localhost:8080/schema_api/1/clans/" + clanId, requestBody).Then((s) =>
+        return PromiseNetworking.PostData(Evtedor.Configuration.Config.Instance.ActiveBaseUrl + "/schema_api/1/clans/" + clanId, requestBody).Then((s) =>
         {
             return Promise.Resolved();
         }).Catch(e =>

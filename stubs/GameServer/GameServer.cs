@@ -86,6 +86,8 @@ namespace GameServer
 				body = reader.ReadToEnd();
 			var fields = HttpUtility.ParseQueryString(http.Request.Url.Query);
 			fields.Add(HttpUtility.ParseQueryString(body));
+			if (http.Request.ContentType != null && http.Request.ContentType.StartsWith("application/json"))
+				fields["json"] = body;
 			int status = 200;
 			string answer;
 			try
@@ -127,6 +129,8 @@ namespace GameServer
 				}
 				return "";
 			}
+			if (path.StartsWith("schema_api/1/clans/"))
+				return ClanSchema(path.Substring("schema_api/1/clans/".Length), f["json"]);
 			switch (path)
 			{
 				case "status":
@@ -144,12 +148,17 @@ namespace GameServer
 					return _links.TryGetValue((f["linkCode"] ?? "", f["linkId"] ?? ""), out var ownerId)
 						? Json(new Dictionary<string, object> { { "userId", ownerId }, { "authKey", _users[ownerId].AuthKey }, { "links", _users[ownerId].Links } })
 						: "{}";
+				case "link_users":
+					return LinkUsers(f);
+				case "admin/support/devtools":
+					return DevTools(f["json"]);
 			}
 			if (!_users.TryGetValue(f["userId"] ?? "", out var player) || f["authKey"] != player.AuthKey)
 				return Error("OdinUserNotFound", "unknown user " + f["userId"]);
 			switch (path)
 			{
 				case "createLink":
+				case "create_link":
 					Link(player, f["linkCode"], f["linkId"]);
 					return "{}";
 				case "init":

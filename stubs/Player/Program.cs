@@ -6,6 +6,7 @@
 //   send <path> <method> [arg ...]  call the handler a missing prefab's button would call on that object
 //   frames <n>               let n frames run before the next command
 //   print                    the game state and the shown UI with its texts
+//   states <what> [...]      the editor's state tools (see Editor.States)
 //   quit                     quit the application (also at the end of the input)
 using System;
 using System.Collections.Concurrent;
@@ -75,11 +76,14 @@ namespace Player
 					Console.WriteLine("game state: " + StartScene.GameState);
 					Console.Write(Ui.Describe());
 					return;
+				case "states":
+					Console.WriteLine(Editor.States(rest));
+					return;
 				case "quit":
 					Application.Quit();
 					return;
 			}
-			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | frames <n> | print | quit");
+			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | frames <n> | print | states <what> | quit");
 		}
 	}
 }

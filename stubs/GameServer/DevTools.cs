@@ -1,0 +1,78 @@
+// Stand-in for the game server's developer routes, the ones the editor's state tools call
+// (UserProvider, StateImporter): the users that own links (link_users), a link made for a user
+// (create_link, as createLink), the admin devtools (a player's state read or replaced, its auth data)
+// and the clan schema API (a clan's state downloaded or uploaded). They answer from the users the
+// server holds; a replaced state is the one the player's next init gets.
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Text.Json;
+
+namespace GameServer
+{
+	public partial class GameServer
+	{
+		/// <summary>The clans' states the tools uploaded, by clan id, as JSON.</summary>
+		private readonly Dictionary<string, string> _clanStates = new Dictionary<string, string>();
+
+		/// <summary>link_users: for each link asked ({"ODIN":["key"]}), the user that owns it: {"ODIN":{"key":"userId"}}; {} for none.</summary>
+		private string LinkUsers(NameValueCollection f)
+		{
+			var owners = new Dictionary<string, Dictionary<string, string>>();
+			foreach (var code in JsonSerializer.Deserialize<Dictionary<string, string[]>>(f["links"] ?? "{}"))
+				foreach (var id in code.Value.Where(id => _links.ContainsKey((code.Key, id))))
+				{
+					if (!owners.ContainsKey(code.Key))
+						owners[code.Key] = new Dictionary<string, string>();
+					owners[code.Key][id] = _links[(code.Key, id)];
+				}
+			return Json(owners);
+		}
+
+		/// <summary>admin/support/devtools: {"method":"exec","params":{"methodId":..,"params":{"userId":..,..}}}.</summary>
+		private string DevTools(string json)
+		{
+			var call = JsonDocument.Parse(json ?? "{}").RootElement.GetProperty("params");
+			var args = call.GetProperty("params");
+			if (!_users.TryGetValue(args.GetProperty("userId").ToString(), out var user))
+				return Error("OdinUserNotFound", "unknown user " + args.GetProperty("userId"));
+			switch (call.GetProperty("methodId").GetString())
+			{
+				case "editState":
+					// An empty state asks for the current one; a player who never opened a session gets a new player's state.
+					if (user.Context == null)
+						Init(user);
+					var state = args.GetProperty("state");
+					if (state.EnumerateObject().Any())
+						SetState(user, state.GetRawText());
+					return "{\"params\":{\"state\":" + haxe.Json.stringify(user.Context.storage.data) + "}}";
+				case "downloadAuthData":
+					return Json(new Dictionary<string, object> { { "userId", user.Id }, { "authKey", user.AuthKey }, { "links", user.Links } });
+			}
+			return Error("CommonError", "no devtools method " + call.GetProperty("methodId"));
+		}
+
+		/// <summary>Runs the user's state from the given JSON on, as its first init does with a new player's.</summary>
+		private void SetState(User user, string json)
+		{
+			user.Context = new evtedor.Context(new TraceLogger());
+			var defs = user.Context.getPatchedDefs(haxe.Json.parse(Data("defs.json")), new string[0]);
+			user.Context.init(haxe.Json.parse(json), defs, new haxe.root.Array<object>(new object[0]));
+		}
+
+		/// <summary>schema_api/1/clans/{id}: {"method":"download"} answers {"result": state}; {"method":"upload","params":{"state":..}} keeps it.</summary>
+		private string ClanSchema(string clanId, string json)
+		{
+			var request = JsonDocument.Parse(json ?? "{}").RootElement;
+			switch (request.GetProperty("method").GetString())
+			{
+				case "download":
+					return _clanStates.TryGetValue(clanId, out var state) ? "{\"result\":" + state + "}" : Error("CommonError", "no clan " + clanId);
+				case "upload":
+					_clanStates[clanId] = request.GetProperty("params").GetProperty("state").GetRawText();
+					return "{}";
+			}
+			return Error("CommonError", "no clan method " + request.GetProperty("method"));
+		}
+	}
+}
