@@ -85,10 +85,9 @@ public class StatesHelper
 				      stateProcessor.addLinkToGlobalMap(targetUserId, mapId);
 				      string newState = stateProcessor.getState();
 
-				      // The owner's state is overwritten with the merged result.
-				      stateImporter.LoadState(ownerUserId, newState);
-					  Tracer.Log("    Global map updated. ", TagType.Session);
-					  return Promise.Resolved();
+				      // The owner's state is overwritten with the merged result; the chain ends once it is.
+				      return stateImporter.LoadState(ownerUserId, newState)
+					      .Then(() => { Tracer.Log("    Global map updated. ", TagType.Session); return Promise.Resolved(); });
 			      });
 	}
 
@@ -111,9 +110,8 @@ public class StatesHelper
 				      stateProcessor.addNpcLinksToGlobalMap(npcBaseName);
 				      string newState = stateProcessor.getState();
 
-				      stateImporter.LoadState(ownerUserId, newState);
-				      Tracer.Log("    Global map updated. ", TagType.Session);
-				      return Promise.Resolved();
+				      return stateImporter.LoadState(ownerUserId, newState)
+					      .Then(() => { Tracer.Log("    Global map updated. ", TagType.Session); return Promise.Resolved(); });
 			      });
 	}
 

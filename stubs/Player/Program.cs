@@ -6,10 +6,15 @@
 //   send <path> <method> [arg ...]  call the handler a missing prefab's button would call on that object
 //   frames <n>               let n frames run before the next command
 //   print                    the game state and the shown UI with its texts
+//   touch [<x> <y>]          hold a finger on the screen at that point (none: lift it)
+//   add <component> [<path>] the editor's Add Component, to the object at the path or a new one
+//   set <path> <field> <value>  the editor's Inspector: a component's field changed, then its OnValidate
+//   scenario <type>          the game's scenario service starts the scenario of that type
 //   states <what> [...]      the editor's state tools (see Editor.States)
 //   quit                     quit the application (also at the end of the input)
 using System;
 using System.Collections.Concurrent;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -76,6 +81,20 @@ namespace Player
 					Console.WriteLine("game state: " + StartScene.GameState);
 					Console.Write(Ui.Describe());
 					return;
+				case "touch":
+					var point = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					Console.WriteLine(point.Length == 2 && float.TryParse(point[0], NumberStyles.Float, CultureInfo.InvariantCulture, out var x)
+						&& float.TryParse(point[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var y) ? Ui.Touch(new Vector2(x, y)) : Ui.Touch(null));
+					return;
+				case "add":
+					Console.WriteLine(Editor.Add(rest));
+					return;
+				case "set":
+					Console.WriteLine(Editor.Set(rest));
+					return;
+				case "scenario":
+					Console.WriteLine(Editor.Scenario(rest));
+					return;
 				case "states":
 					Console.WriteLine(Editor.States(rest));
 					return;
@@ -83,7 +102,7 @@ namespace Player
 					Application.Quit();
 					return;
 			}
-			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | frames <n> | print | states <what> | quit");
+			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | frames <n> | print | touch [<x> <y>] | add <component> [<path>] | set <path> <field> <value> | scenario <type> | states <what> | quit");
 		}
 	}
 }

@@ -1,7 +1,8 @@
 // Stand-in for the host's part of Unity: the start scene, built in code (no scene file). It holds
 // the object with Evtedor.Core and FpsMeter, and a blank placeholder, holding the component asked of
 // it, for each other scene object the client looks up (Core._globalMap, the canvases, the cameras,
-// the event system), the camera manager holding one game camera per camera type. It also points the client at the game server stand-in through the client's
+// the event system), the camera manager holding one game camera per camera type, the canvases
+// rendered through the UI camera. It also points the client at the game server stand-in through the client's
 // own config override, persistentDataPath/config.json.
 using System;
 using System.Collections;
@@ -42,6 +43,7 @@ namespace Player
 			// The bars of the missing prefabs (the home screen's resources) are value bars that write their amounts.
 			PlayerLoop.PlaceholderHolds(typeof(ProgresBase), typeof(ProgressValue));
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
+			var uiCamera = PlayerLoop.MakePlaceholder("UICamera").AddComponent<Camera>();
 			foreach (var name in SceneObjects)
 			{
 				var type = Find(name);
@@ -49,6 +51,7 @@ namespace Player
 				var sceneObject = PlayerLoop.MakePlaceholder(type.Name);
 				sceneObject.SetActive(false);
 				var sceneComponent = sceneObject.AddComponent(type);
+				if (type.Name.EndsWith("Canvas")) sceneObject.GetComponent<Canvas>().worldCamera = uiCamera;
 				if (type.Name == "CameraManager") AddCameras(sceneComponent);
 				sceneObject.SetActive(true);
 			}

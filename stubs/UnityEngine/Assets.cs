@@ -3,6 +3,7 @@
 // mouse never presses, and Android Java calls do nothing.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -620,13 +621,17 @@ namespace UnityEngine
         public Vector2 position;
     }
 
-    /// <summary>The headless device: no touches, the mouse rests at the origin and never presses.</summary>
+    /// <summary>The headless device: the mouse rests where the host's finger last was (the origin at first) and
+    /// never presses; a finger the host holds down (Host.Ui.Touch) is the one touch.</summary>
     public static class Input
     {
-        public static Vector3 mousePosition => Vector3.zero;
+        internal static Touch[] _touches = new Touch[0];
+        internal static Vector3 _mousePosition;
+
+        public static Vector3 mousePosition => _mousePosition;
         public static Vector2 mouseScrollDelta => Vector2.zero;
-        public static int touchCount => 0;
-        public static Touch[] touches => new Touch[0];
+        public static int touchCount => _touches.Length;
+        public static Touch[] touches => (Touch[]) _touches.Clone();
         public static bool GetMouseButton(int button) => false;
         public static bool GetMouseButtonDown(int button) => false;
         public static bool GetMouseButtonUp(int button) => false;
@@ -643,26 +648,55 @@ namespace UnityEngine
         public static bool visible => false;
     }
 
-    /// <summary>Immediate-mode GUI draws nothing; no button is ever pressed.</summary>
+    /// <summary>Immediate-mode GUI as state: the player loop calls OnGUI once a frame and keeps what each
+    /// behaviour drew (labels, boxes, buttons, GL lines) until the next frame's OnGUI, for the host to
+    /// describe. A button the host pressed (Host.Ui.Click on "object path/button text") answers true once.</summary>
     public static class GUI
     {
+        internal sealed class Drawn
+        {
+            public Behaviour Owner;
+            public string Kind, Text;
+        }
+
+        internal static readonly List<Drawn> _drawn = new List<Drawn>();
+        internal static Behaviour _owner;
+        /// <summary>The pressed button: its owner's object and its text.</summary>
+        internal static Tuple<GameObject, string> _pressed;
+
         public static Color color { get; set; } = Color.white;
-        public static bool Button(Rect position, string text) => false;
+
+        internal static void Draw(string kind, string text)
+        {
+            if (_owner != null) _drawn.Add(new Drawn {Owner = _owner, Kind = color == Color.white ? kind : kind + " " + color, Text = text});
+        }
+
+        public static bool Button(Rect position, string text)
+        {
+            Draw("button", text);
+            if (_owner == null || _pressed == null || _pressed.Item1 != _owner.gameObject || _pressed.Item2 != text) return false;
+            _pressed = null;
+            return true;
+        }
 
         public static void Label(Rect position, string text)
         {
+            Draw("label", text);
         }
 
         public static void Label(Rect position, string text, GUIStyle style)
         {
+            Draw("label", text);
         }
 
         public static void Box(Rect position, GUIContent content)
         {
+            Draw("box", content.text);
         }
 
         public static void Box(Rect position, string text)
         {
+            Draw("box", text);
         }
     }
 
@@ -678,7 +712,7 @@ namespace UnityEngine
 
     public static class GUILayout
     {
-        public static bool Button(string text, params GUILayoutOption[] options) => false;
+        public static bool Button(string text, params GUILayoutOption[] options) => GUI.Button(new Rect(), text);
         public static GUILayoutOption MinWidth(float minWidth) => new GUILayoutOption();
         public static GUILayoutOption MinHeight(float minHeight) => new GUILayoutOption();
 
@@ -687,6 +721,7 @@ namespace UnityEngine
         }
     }
 
+    [Serializable]
     public class GUIStyle
     {
         public int fontSize { get; set; }
@@ -694,13 +729,16 @@ namespace UnityEngine
 
     public class GUIContent
     {
+        public string text = "";
         public static GUIContent none => new GUIContent();
     }
 
-    /// <summary>Low-level drawing draws nothing.</summary>
+    /// <summary>Low-level drawing: lines drawn in an OnGUI are kept with what it drew (GUI): their count
+    /// and the first ones' vertex pairs in the coordinates given; other drawing draws nothing.</summary>
     public static class GL
     {
         public const int LINES = 1;
+        private static readonly List<Vector3> _vertices = new List<Vector3>();
 
         public static void PushMatrix()
         {
@@ -714,12 +752,26 @@ namespace UnityEngine
         {
         }
 
+        public static void LoadPixelMatrix()
+        {
+        }
+
         public static void Begin(int mode)
         {
+            _vertices.Clear();
         }
 
         public static void End()
         {
+            var lines = new List<string>();
+            for (var i = 0; i + 1 < _vertices.Count; i += 2) lines.Add(Point(_vertices[i]) + "-" + Point(_vertices[i + 1]));
+            if (lines.Count > 0) GUI.Draw("lines", lines.Count + ": " + string.Join(" ", lines.Take(4)) + (lines.Count > 4 ? " ..." : ""));
+            _vertices.Clear();
+        }
+
+        private static string Point(Vector3 v)
+        {
+            return "(" + v.x.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + "," + v.y.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + ")";
         }
 
         public static void Color(Color c)
@@ -728,6 +780,7 @@ namespace UnityEngine
 
         public static void Vertex(Vector3 v)
         {
+            _vertices.Add(v);
         }
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop: the host program (stubs/Player) drives frames of a fixed time
 // step. Each frame: Start for new behaviours, FixedUpdate, Update, coroutines, repeating invokes,
-// LateUpdate, the graphic rebuild, end-of-frame coroutines, then destruction of destroyed objects
+// LateUpdate, the graphic rebuild, OnGUI, end-of-frame coroutines, then destruction of destroyed objects
 // and a pending scene load.
 // MonoBehaviour messages are found by name through reflection, as Unity does.
 using System;
@@ -292,6 +292,13 @@ namespace UnityEngine.Host
             _repeats.RemoveAll(r => !r.Target);
             foreach (var b in ActiveBehaviours().Where(b => b._started)) Send(b, "LateUpdate");
             UI.CanvasUpdateRegistry.PerformUpdate();
+            GUI._drawn.Clear();
+            foreach (var b in ActiveBehaviours().Where(b => b._started))
+            {
+                GUI._owner = b;
+                Send(b, "OnGUI");
+            }
+            GUI._owner = null;
             ResumeCoroutines(true);
             foreach (var d in _destroys.Where(d => d.Item2 <= Time.time).ToArray())
             {

@@ -1,7 +1,9 @@
 // Stand-in for the user's hands and eyes on Unity's UI: the host program finds shown objects by
 // their hierarchy path, clicks them (pointer down, up and click to the object's handlers, as a tap
-// would), types into input fields, calls the handler a missing prefab's button would call, and
-// describes the shown UI with its texts and the world objects that answer a tap.
+// would) or the buttons an OnGUI drew, holds a finger on the screen, types into input fields, calls
+// the handler a missing prefab's button would call, and describes the shown UI with its texts, the
+// world objects that answer a tap and what the OnGUIs drew.
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -41,7 +43,7 @@ namespace UnityEngine.Host
         public static string Click(string path)
         {
             var go = Find(path);
-            if (go == null) return "not found: " + path;
+            if (go == null) return PressGuiButton(path);
             var data = new PointerEventData(EventSystem.current) {pointerCurrentRaycast = new RaycastResult {gameObject = go}};
             data.pointerPressRaycast = data.pointerCurrentRaycast;
             ExecuteEvents.Execute<IPointerDownHandler>(ExecuteEvents.GetEventHandler<IPointerDownHandler>(go), data, (h, e) => h.OnPointerDown((PointerEventData) e));
@@ -52,6 +54,23 @@ namespace UnityEngine.Host
             if (selectable != null && !selectable.IsInteractable()) return "not interactable: " + PathOf(target);
             ExecuteEvents.Execute<IPointerClickHandler>(target, data, (h, e) => h.OnPointerClick((PointerEventData) e));
             return "clicked " + PathOf(target);
+        }
+
+        /// <summary>Presses the button an OnGUI drew ("object path/button text"); its OnGUI sees it in the next frame.</summary>
+        private static string PressGuiButton(string path)
+        {
+            var button = GUI._drawn.FirstOrDefault(d => d.Kind == "button" && (PathOf(d.Owner.gameObject) + "/" + d.Text == path.Trim('/') || (PathOf(d.Owner.gameObject) + "/" + d.Text).EndsWith("/" + path.Trim('/'))));
+            if (button == null) return "not found: " + path;
+            GUI._pressed = Tuple.Create(button.Owner.gameObject, button.Text);
+            return "pressed " + PathOf(button.Owner.gameObject) + "/" + button.Text;
+        }
+
+        /// <summary>Holds a finger down at the screen point (the mouse goes there too), or, with none, lifts it.</summary>
+        public static string Touch(Vector2? point)
+        {
+            Input._touches = point.HasValue ? new[] {new Touch {position = point.Value}} : new Touch[0];
+            if (point.HasValue) Input._mousePosition = point.Value;
+            return point.HasValue ? "touching " + point.Value : "lifted";
         }
 
         /// <summary>Types the text into the input field at the path, as a user finishing an edit.</summary>
@@ -121,6 +140,8 @@ namespace UnityEngine.Host
                 if (text != null && text.enabled && text.text.Trim().Length > 0 && go.GetComponentInParent<InputField>() == null) parts.Add("\"" + text.text.Replace("\n", "\\n") + "\"");
                 if (parts.Count > 0) sb.AppendLine(PathOf(go) + " " + string.Join(" ", parts));
             }
+            foreach (var drawn in GUI._drawn.Where(d => d.Owner && IsShown(d.Owner.gameObject)))
+                sb.AppendLine(PathOf(drawn.Owner.gameObject) + " [gui " + drawn.Kind + "] \"" + drawn.Text.Replace("\n", "\\n") + "\"");
             return sb.ToString();
         }
 

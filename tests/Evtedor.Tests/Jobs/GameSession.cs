@@ -15,17 +15,24 @@ namespace Evtedor.Tests
 	{
 		public GameServer.GameServer Server { get; }
 
-		public GameSession()
+		public GameSession() : this(null)
+		{
+		}
+
+		/// <summary>A start on a device whose config override holds these settings (JSON) besides the server's address.</summary>
+		protected GameSession(string config)
 		{
 			Server = new GameServer.GameServer().Start();
-			StartAndAcceptTerms(Server.BaseUrl);
+			StartAndAcceptTerms(Server.BaseUrl, config);
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
 			PlayerLoop.RunFrames(30);
 		}
 
-		public static void StartAndAcceptTerms(string serverUrl)
+		public static void StartAndAcceptTerms(string serverUrl, string config = null)
 		{
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-test-").FullName);
+			if (config != null)
+				File.WriteAllText(Path.Combine(Application.persistentDataPath, "config.json"), config);
 			Player.StartScene.PointClientAt(serverUrl);
 			PlayerLoop.StartScene = Player.StartScene.Build;
 			if (UnityEngine.Object.FindObjectOfType<Core>() != null)

@@ -1,11 +1,12 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace Evtedor.Utils
 {
     /// <summary>
-    /// Screen-space debug marks of the current frame, kept for the renderer to draw and dropped at
-    /// the end of the frame. Instance makes its scene object on first use.
+    /// Screen-space debug marks of the current frame, drawn as lines and dropped at the end of the
+    /// frame. Instance makes its scene object on first use.
     /// </summary>
     public class DebugDrawer : MonoBehaviour
     {
@@ -33,9 +34,35 @@ namespace Evtedor.Utils
             _lines.Add(new KeyValuePair<Vector2, Vector2>(position - new Vector2(size, -size), position + new Vector2(size, -size)));
         }
 
-        private void LateUpdate()
+        private void Awake()
         {
-            _lines.Clear();
+            StartCoroutine(DropAtEndOfFrame());
+        }
+
+        /// <summary>
+        /// Draws the marks as screen-space lines.
+        /// </summary>
+        private void OnGUI()
+        {
+            GL.PushMatrix();
+            GL.LoadPixelMatrix();
+            GL.Begin(GL.LINES);
+            foreach (var line in _lines)
+            {
+                GL.Vertex(line.Key);
+                GL.Vertex(line.Value);
+            }
+            GL.End();
+            GL.PopMatrix();
+        }
+
+        private IEnumerator DropAtEndOfFrame()
+        {
+            while (true)
+            {
+                yield return new WaitForEndOfFrame();
+                _lines.Clear();
+            }
         }
     }
 }
