@@ -78,7 +78,7 @@ namespace Player
 		public static string Add(string command)
 		{
 			var words = command.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
-			var type = words.Length == 0 ? null : AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
+			var type = words.Length == 0 ? null : new[] { typeof(Evtedor.Core).Assembly, typeof(GameObject).Assembly }.SelectMany(a => a.GetTypes())
 				.FirstOrDefault(t => typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && (t.Name == words[0] || t.FullName == words[0]));
 			if (type == null)
 				return "no component type " + (words.Length == 0 ? "given" : words[0]);

@@ -1,6 +1,6 @@
 // Stand-in for Unity's art, rendering, animation, audio, physics and device input: blank objects
-// that keep what is set on them. Nothing is drawn or played, no ray hits anything, the headless
-// mouse never presses, and Android Java calls do nothing.
+// that keep what is set on them. Nothing is drawn or played (what OnGUI draws is kept as state), no
+// ray hits anything, the headless mouse never presses, and Android Java calls do nothing.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -59,7 +59,9 @@ namespace UnityEngine.Host
         /// <summary>Presses the button an OnGUI drew ("object path/button text"); its OnGUI sees it in the next frame.</summary>
         private static string PressGuiButton(string path)
         {
-            var button = GUI._drawn.FirstOrDefault(d => d.Kind == "button" && (PathOf(d.Owner.gameObject) + "/" + d.Text == path.Trim('/') || (PathOf(d.Owner.gameObject) + "/" + d.Text).EndsWith("/" + path.Trim('/'))));
+            path = path.Trim('/');
+            var button = GUI._drawn.Where(d => d.Kind == "button" && d.Owner).Select(d => Tuple.Create(d, PathOf(d.Owner.gameObject) + "/" + d.Text))
+                .FirstOrDefault(b => b.Item2 == path || b.Item2.EndsWith("/" + path))?.Item1;
             if (button == null) return "not found: " + path;
             GUI._pressed = Tuple.Create(button.Owner.gameObject, button.Text);
             return "pressed " + PathOf(button.Owner.gameObject) + "/" + button.Text;
@@ -141,7 +143,7 @@ namespace UnityEngine.Host
                 if (parts.Count > 0) sb.AppendLine(PathOf(go) + " " + string.Join(" ", parts));
             }
             foreach (var drawn in GUI._drawn.Where(d => d.Owner && IsShown(d.Owner.gameObject)))
-                sb.AppendLine(PathOf(drawn.Owner.gameObject) + " [gui " + drawn.Kind + "] \"" + drawn.Text.Replace("\n", "\\n") + "\"");
+                sb.AppendLine(PathOf(drawn.Owner.gameObject) + " [gui " + drawn.Kind + "] \"" + (drawn.Text ?? "").Replace("\n", "\\n") + "\"");
             return sb.ToString();
         }
 
