@@ -33,7 +33,8 @@ namespace Evtedor.Tests
 			Assert.Equal("clicked StaticCanvas/OptionsDialog(Clone)/_testButton", Ui.Click("OptionsDialog(Clone)/_testButton"));
 			PlayerLoop.RunFrames(5);
 			Assert.NotNull(Ui.Find("TestsView(Clone)"));
-			_game.Send("OptionsDialog(Clone)", "OnClose");
+			_game.Send("TestsView(Clone)", "Close");
+			Assert.StartsWith("called OptionsDialog.OnClose()", _game.Send("OptionsDialog(Clone)", "OnClose"));
 
 			Editor.Add("DrawTouches");
 			Ui.Touch(new Vector2(100, 200));
