@@ -58,12 +58,13 @@ namespace GameServer
 			return Json(ids.Where(id => _users.ContainsKey(id)).Distinct().ToDictionary(id => id, id => (object) Info(_users[id])));
 		}
 
-		/// <summary>For each platform code of "links" ({code: [social ids]}), the game user that owns each linked id.</summary>
+		/// <summary>For each platform code of "links" ({code: [social ids]}), the game user that owns each linked id;
+		/// a code none of whose ids is linked is left out ({} for none, which the state tools' UserProvider reads).</summary>
 		private string LinkUsers(NameValueCollection f)
 		{
 			var asked = JsonSerializer.Deserialize<Dictionary<string, string[]>>(f["links"] ?? "{}");
 			var answer = new Dictionary<string, Dictionary<string, string>>();
-			foreach (var code in asked)
+			foreach (var code in asked.Where(code => code.Value.Any(id => _links.ContainsKey((code.Key, id)))))
 				answer[code.Key] = code.Value.Where(id => _links.ContainsKey((code.Key, id))).Distinct()
 					.ToDictionary(id => id, id => _links[(code.Key, id)]);
 			return Json(answer);
