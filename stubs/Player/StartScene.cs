@@ -50,6 +50,8 @@ namespace Player
 				sceneObject.SetActive(false);
 				var sceneComponent = sceneObject.AddComponent(type);
 				if (type.Name == "CameraManager") AddCameras(sceneComponent);
+				// The scene's event system also holds the client's EventSystemManager (its input module).
+				if (type.Name == "EventSystem") sceneObject.AddComponent(Find("Evtedor.Input.EventSystemManager"));
 				sceneObject.SetActive(true);
 			}
 			var core = new GameObject("Core");

@@ -108,6 +108,8 @@ namespace Evtedor.Services.ModelServices
 			Chat.OnSystemMessageReceived += () => logic.PingServer();
 
 			BattleReportsManager.OnInitializerDone();
+
+			Tutorial.Init();
 		}
 
 		/// <summary>
