@@ -2,9 +2,11 @@
 // the client at it, builds the start scene and runs the player loop, frame after frame. The user's
 // input comes as commands on standard input, one a line, run between frames:
 //   click <hierarchy path>   tap the object (a button) at that path
+//   tap                      touch the screen (Input.touches) for one frame
 //   type <path> <text>       type the text into the input field at that path
 //   send <path> <method> [arg ...]  call the handler a missing prefab's button would call on that object
 //   frames <n>               let n frames run before the next command
+//   pause | resume           the device sends the app to the background, or brings it back (OnApplicationPause)
 //   print                    the game state and the shown UI with its texts
 //   quit                     quit the application (also at the end of the input)
 using System;
@@ -59,6 +61,9 @@ namespace Player
 				case "click":
 					Console.WriteLine(Ui.Click(rest));
 					return;
+				case "tap":
+					Console.WriteLine(Ui.Tap());
+					return;
 				case "type":
 					var pathAndText = rest.Split(new[] { ' ' }, 2);
 					Console.WriteLine(Ui.Type(pathAndText[0], pathAndText.Length > 1 ? pathAndText[1] : ""));
@@ -71,6 +76,11 @@ namespace Player
 					PlayerLoop.RunFrames(int.TryParse(rest, out var count) ? count : 1);
 					Console.WriteLine("frame " + Time.frameCount);
 					return;
+				case "pause":
+				case "resume":
+					PlayerLoop.Broadcast("OnApplicationPause", parts[0] == "pause");
+					Console.WriteLine(parts[0] == "pause" ? "the app is in the background" : "the app is back");
+					return;
 				case "print":
 					Console.WriteLine("game state: " + StartScene.GameState);
 					Console.Write(Ui.Describe());
@@ -79,7 +89,7 @@ namespace Player
 					Application.Quit();
 					return;
 			}
-			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | frames <n> | print | quit");
+			Console.WriteLine("commands: click <path> | tap | type <path> <text> | send <path> <method> [arg ...] | frames <n> | pause | resume | print | quit");
 		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for Unity's art, rendering, animation, audio, physics and device input: blank objects
 // that keep what is set on them. Nothing is drawn or played, no ray hits anything, the headless
-// mouse never presses, and Android Java calls do nothing.
+// mouse never presses, and Android Java calls are only written to the log.
 using System;
 using System.Collections.Generic;
 
@@ -620,13 +620,16 @@ namespace UnityEngine
         public Vector2 position;
     }
 
-    /// <summary>The headless device: no touches, the mouse rests at the origin and never presses.</summary>
+    /// <summary>The headless device: the mouse rests at the origin and never presses; the screen is
+    /// touched only in a frame the host taps (UnityEngine.Host.Ui.Tap), at its origin.</summary>
     public static class Input
     {
+        internal static Touch[] _touches = new Touch[0];
+
         public static Vector3 mousePosition => Vector3.zero;
         public static Vector2 mouseScrollDelta => Vector2.zero;
-        public static int touchCount => 0;
-        public static Touch[] touches => new Touch[0];
+        public static int touchCount => _touches.Length;
+        public static Touch[] touches => _touches;
         public static bool GetMouseButton(int button) => false;
         public static bool GetMouseButtonDown(int button) => false;
         public static bool GetMouseButtonUp(int button) => false;
@@ -735,25 +738,42 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>There is no Java VM here: calls do nothing and return defaults.</summary>
+    /// <summary>There is no Java VM here: as a device stand-in, each call (class, method, arguments) is
+    /// written to the log (Debug.Log, "[AndroidJava] ..."), does nothing and returns the default.</summary>
     public class AndroidJavaObject : IDisposable
     {
+        private readonly string _className;
+
         public AndroidJavaObject(string className, params object[] args)
         {
+            _className = className;
+            if (GetType() == typeof(AndroidJavaObject)) Write("new " + className, args);
         }
 
         public void Call(string methodName, params object[] args)
         {
+            Write(_className + "." + methodName, args);
         }
 
-        public T CallStatic<T>(string methodName, params object[] args) => default(T);
+        public T CallStatic<T>(string methodName, params object[] args)
+        {
+            Write(_className + "." + methodName, args);
+            return default(T);
+        }
 
         public void CallStatic(string methodName, params object[] args)
         {
+            Write(_className + "." + methodName, args);
         }
 
         public void Dispose()
         {
+        }
+
+        private static void Write(string call, object[] args)
+        {
+            Debug.Log("[AndroidJava] " + call + "(" + string.Join(", ", Array.ConvertAll(args ?? new object[0],
+                a => a is string ? "\"" + a + "\"" : Convert.ToString(a, System.Globalization.CultureInfo.InvariantCulture))) + ")");
         }
     }
 

@@ -390,9 +390,19 @@ namespace UnityEngine.UI
         public LineType lineType { get; set; }
         public bool isFocused { get; private set; }
 
+        /// <summary>A field of a missing prefab gets a blank text of its own the first time it is asked for.</summary>
         public Text textComponent
         {
-            get { return _textComponent; }
+            get
+            {
+                if (_textComponent == null)
+                {
+                    _textComponent = new GameObject("Text").AddComponent<Text>();
+                    _textComponent.transform.SetParent(transform, false);
+                    _textComponent.text = _text;
+                }
+                return _textComponent;
+            }
             set { _textComponent = value; }
         }
 

@@ -371,6 +371,9 @@ namespace Evtedor
 
             LocationChangeEvent.ResetFpsMeter();
 
+            if (LocalNotificationManager.Instance != null)
+                LocalNotificationManager.Instance.Init(_sharedLogic, _dataCenter, _guiManager);
+
             _container.Use<IAdsManager>();
 
             TryShowLastPinnedMessage();

@@ -298,6 +298,7 @@ namespace UnityEngine.Host
                 _destroys.Remove(d);
                 DestroyNow(d.Item1);
             }
+            Input._touches = new Touch[0];
             if (_sceneLoadPending)
             {
                 _sceneLoadPending = false;

@@ -54,6 +54,14 @@ namespace UnityEngine.Host
             return "clicked " + PathOf(target);
         }
 
+        /// <summary>Touches the screen (not an object) for the next frame, as a tap on the screen is seen by
+        /// code that reads Input.touches.</summary>
+        public static string Tap()
+        {
+            Input._touches = new[] {new Touch()};
+            return "tapped the screen";
+        }
+
         /// <summary>Types the text into the input field at the path, as a user finishing an edit.</summary>
         public static string Type(string path, string text)
         {
