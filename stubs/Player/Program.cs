@@ -7,6 +7,7 @@
 //   send <path> <method> [arg ...]  call the handler a missing prefab's button would call on that object
 //   frames <n>               let n frames run before the next command
 //   pause | resume           the device sends the app to the background, or brings it back (OnApplicationPause)
+//   restart                  the user closes the app and opens it again on this device (a new session)
 //   print                    the game state and the shown UI with its texts
 //   quit                     quit the application (also at the end of the input)
 using System;
@@ -81,6 +82,9 @@ namespace Player
 					PlayerLoop.Broadcast("OnApplicationPause", parts[0] == "pause");
 					Console.WriteLine(parts[0] == "pause" ? "the app is in the background" : "the app is back");
 					return;
+				case "restart":
+					Console.WriteLine(StartScene.Restart());
+					return;
 				case "print":
 					Console.WriteLine("game state: " + StartScene.GameState);
 					Console.Write(Ui.Describe());
@@ -89,7 +93,7 @@ namespace Player
 					Application.Quit();
 					return;
 			}
-			Console.WriteLine("commands: click <path> | tap | type <path> <text> | send <path> <method> [arg ...] | frames <n> | pause | resume | print | quit");
+			Console.WriteLine("commands: click <path> | tap | type <path> <text> | send <path> <method> [arg ...] | frames <n> | pause | resume | restart | print | quit");
 		}
 	}
 }

@@ -95,6 +95,16 @@ namespace Player
 			Environment.SetEnvironmentVariable("EVTEDOR_TERMS_ID_URL", baseUrl + "nrc_terms_id.txt");
 		}
 
+		/// <summary>The app closed and opened again in this process, on the same device and server: the client's own
+		/// reload (GameStateManager.ReloadApp) tears the session down and the start scene is built again.</summary>
+		public static string Restart()
+		{
+			var reload = Find("Evtedor.GameStateManager")?.GetMethod("ReloadApp", new[] { typeof(string) });
+			if (reload == null) return "GameStateManager.ReloadApp is not in the build";
+			reload.Invoke(null, new object[] { "the app was closed and opened again" });
+			return "the app starts again";
+		}
+
 		/// <summary>GameStateManager.GameState, once the start chain is in the build.</summary>
 		public static string GameState
 		{

@@ -120,7 +120,9 @@ namespace Evtedor.Initialization.Tasks
                 _totalSize += _bundlesSize[bundleName];
             }
 
-            foreach (var bundleName in _toLoad)
+            // Over a copy, as in LoadShared: a bundle the cache holds is loaded at once, and
+            // BundlesLoaded removes it from _toLoad during the loop.
+            foreach (var bundleName in new List<string>(_toLoad))
             {
                 ResourceStorage.Instance.LoadBundle(bundleName, BundlesLoaded, OnBundleLoadingProgressChanged);
             }
