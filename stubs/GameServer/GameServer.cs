@@ -123,7 +123,8 @@ namespace GameServer
 					case "defs.1.json":
 						return Data("defs.json");
 					case "locale.json":
-						return Data("locale.json");
+						// The English strings only: a client in another language keeps the strings its build ships.
+						return string.IsNullOrEmpty(f["lang"]) || f["lang"] == "en" ? Data("locale.json") : null;
 				}
 				return "";
 			}
@@ -140,6 +141,10 @@ namespace GameServer
 					_users[user.Id] = user;
 					Link(user, "ODIN", f["key"]);
 					return Json(new Dictionary<string, object> { { "userId", user.Id }, { "authKey", user.AuthKey } });
+				case "zdTicketFields":
+					return Data("zdesk.json");
+				case "zdesk/requests":
+					return SupportTicket(f);
 				case "checkLink":
 					return _links.TryGetValue((f["linkCode"] ?? "", f["linkId"] ?? ""), out var ownerId)
 						? Json(new Dictionary<string, object> { { "userId", ownerId }, { "authKey", _users[ownerId].AuthKey }, { "links", _users[ownerId].Links } })

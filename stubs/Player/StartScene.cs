@@ -82,7 +82,7 @@ namespace Player
 			}
 		}
 
-		/// <summary>Sets the server and CDN addresses in the client's config override, keeping its other settings.</summary>
+		/// <summary>Sets the server, CDN and support (Zendesk) addresses in the client's config override, keeping its other settings.</summary>
 		public static void PointClientAt(string baseUrl)
 		{
 			var path = Path.Combine(Application.persistentDataPath, "config.json");
@@ -91,6 +91,7 @@ namespace Player
 				config[key] = baseUrl;
 			foreach (var key in new[] { "cdnUrl", "cdnUrlReserve" })
 				config[key] = baseUrl + "cdn/";
+			config["zdeskUrl"] = baseUrl + "zdesk/requests";
 			File.WriteAllText(path, config.ToJsonString());
 			Environment.SetEnvironmentVariable("EVTEDOR_TERMS_ID_URL", baseUrl + "nrc_terms_id.txt");
 		}

@@ -29,12 +29,14 @@ namespace UnityEngine.Host
             return go.activeInHierarchy && go.GetComponentsInParent<CanvasGroup>().All(g => g.alpha > 0f);
         }
 
-        /// <summary>The first shown object whose path is the given path or ends with it (whole names).</summary>
+        /// <summary>The first shown object whose path is the given path or ends with it (whole names); a path
+        /// ending in #n names the n-th of the objects it fits (items of a list share one path).</summary>
         public static GameObject Find(string path)
         {
-            path = path.Trim('/');
+            var nth = Regex.Match(path, "#(\\d+)$");
+            path = (nth.Success ? path.Substring(0, nth.Index) : path).Trim('/');
             return PlayerLoop.SceneObjects().Where(IsShown)
-                .FirstOrDefault(g => PathOf(g) == path || PathOf(g).EndsWith("/" + path));
+                .Where(g => PathOf(g) == path || PathOf(g).EndsWith("/" + path)).Skip(nth.Success ? int.Parse(nth.Groups[1].Value) - 1 : 0).FirstOrDefault();
         }
 
         /// <summary>Taps the object: pointer down, up and click go to the handlers on it or its parents. Tells what happened.</summary>

@@ -8,5 +8,9 @@ namespace Elravan.Network
 		string GetUrl(UrlType urlType);
 		string Version { get; }
 		string Platform { get; }
+		/// <summary>
+		/// The current language's shortcut (Config.Lang, set by InitLocalesTask).
+		/// </summary>
+		string Lang { get; }
 	}
 }

@@ -96,6 +96,8 @@ namespace Elravan.Server
 			var fields = GenerateRequestFields() ?? new List<IHttpField>();
 			fields.Add(new HttpVariable("platform", _helper.Platform));
 			fields.Add(new HttpVariable("version", _helper.Version));
+			if (!string.IsNullOrEmpty(_helper.Lang))
+				fields.Add(new HttpVariable("lang", _helper.Lang));
 			if (_version != 0)
 				fields.Add(new HttpVariable("v", _version));
 			var query = string.Join("&", fields.Select(f => Uri.EscapeDataString(f.Name) + "=" + Uri.EscapeDataString(f.Value ?? string.Empty)).ToArray());
