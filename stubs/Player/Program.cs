@@ -2,10 +2,13 @@
 // the client at it, builds the start scene and runs the player loop, frame after frame. The user's
 // input comes as commands on standard input, one a line, run between frames:
 //   click <hierarchy path>   tap the object (a button) at that path
+//   tap                      touch the screen (Input.touches) for one frame
 //   type <path> <text>       type the text into the input field at that path
 //   send <path> <method> [arg ...]  call the handler a missing prefab's button would call on that object
 //   frames <n>               let n frames run before the next command
 //   device                   start the app on a second device: a blank persistent data path, same server
+//   pause | resume           the device sends the app to the background, or brings it back (OnApplicationPause)
+//   restart                  the user closes the app and opens it again on this device (a new session)
 //   print                    the game state and the shown UI with its texts
 //   touch [<x> <y>]          hold a finger on the screen at that point (none: lift it)
 //   add <component> [<path>] the editor's Add Component, to the object at the path or a new one
@@ -69,6 +72,9 @@ namespace Player
 				case "click":
 					Console.WriteLine(Ui.Click(rest));
 					return;
+				case "tap":
+					Console.WriteLine(Ui.Tap());
+					return;
 				case "type":
 					var pathAndText = rest.Split(new[] { ' ' }, 2);
 					Console.WriteLine(Ui.Type(pathAndText[0], pathAndText.Length > 1 ? pathAndText[1] : ""));
@@ -86,6 +92,14 @@ namespace Player
 					StartScene.PointClientAt(_server.BaseUrl);
 					Evtedor.GameStateManager.ReloadApp("started on another device");
 					Console.WriteLine("device " + Application.persistentDataPath);
+					return;
+				case "pause":
+				case "resume":
+					PlayerLoop.Broadcast("OnApplicationPause", parts[0] == "pause");
+					Console.WriteLine(parts[0] == "pause" ? "the app is in the background" : "the app is back");
+					return;
+				case "restart":
+					Console.WriteLine(StartScene.Restart());
 					return;
 				case "print":
 					Console.WriteLine("game state: " + StartScene.GameState);
@@ -112,7 +126,7 @@ namespace Player
 					Application.Quit();
 					return;
 			}
-			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | frames <n> | device | print | touch [<x> <y>] | add <component> [<path>] | set <path> <field> <value> | scenario <type> | states <what> | quit");
+			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | frames <n> | device | tap | pause | resume | restart | print | touch [<x> <y>] | add <component> [<path>] | set <path> <field> <value> | scenario <type> | states <what> | quit");
 		}
 	}
 }

@@ -55,6 +55,8 @@ namespace Player
 				var sceneComponent = sceneObject.AddComponent(type);
 				if (type.Name.EndsWith("Canvas")) sceneObject.GetComponent<Canvas>().worldCamera = uiCamera;
 				if (type.Name == "CameraManager") AddCameras(sceneComponent);
+				// The scene's event system also holds the client's EventSystemManager (its input module).
+				if (type.Name == "EventSystem") sceneObject.AddComponent(Find("Evtedor.Input.EventSystemManager"));
 				sceneObject.SetActive(true);
 			}
 			var core = new GameObject("Core");
@@ -86,7 +88,7 @@ namespace Player
 		}
 
 		/// <summary>
-		/// Sets the server, CDN, internal statistics and error log addresses in the client's config
+		/// Sets the server, CDN, internal statistics, error log and support (Zendesk) addresses in the client's config
 		/// override, and turns statistics on, keeping its other settings.
 		/// </summary>
 		public static void PointClientAt(string baseUrl)
@@ -102,8 +104,19 @@ namespace Player
 			// Statistics on, with the DeltaDNA environment key of this machine's DeltaDNA stand-in.
 			config["statisticsDisabled"] = false;
 			config["ddnaKey"] = "stand-in";
+			config["zdeskUrl"] = baseUrl + "zdesk/requests";
 			File.WriteAllText(path, config.ToJsonString());
 			Environment.SetEnvironmentVariable("EVTEDOR_TERMS_ID_URL", baseUrl + "nrc_terms_id.txt");
+		}
+
+		/// <summary>The app closed and opened again in this process, on the same device and server: the client's own
+		/// reload (GameStateManager.ReloadApp) tears the session down and the start scene is built again.</summary>
+		public static string Restart()
+		{
+			var reload = Find("Evtedor.GameStateManager")?.GetMethod("ReloadApp", new[] { typeof(string) });
+			if (reload == null) return "GameStateManager.ReloadApp is not in the build";
+			reload.Invoke(null, new object[] { "the app was closed and opened again" });
+			return "the app starts again";
 		}
 
 		/// <summary>GameStateManager.GameState, once the start chain is in the build.</summary>

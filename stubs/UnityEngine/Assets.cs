@@ -1,6 +1,6 @@
 // Stand-in for Unity's art, rendering, animation, audio, physics and device input: blank objects
 // that keep what is set on them. Nothing is drawn or played (what OnGUI draws is kept as state), no
-// ray hits anything, the headless mouse never presses, and Android Java calls do nothing.
+// ray hits anything, the headless mouse never presses, and Android Java calls are only written to the log.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -788,25 +788,42 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>There is no Java VM here: calls do nothing and return defaults.</summary>
+    /// <summary>There is no Java VM here: as a device stand-in, each call (class, method, arguments) is
+    /// written to the log (Debug.Log, "[AndroidJava] ..."), does nothing and returns the default.</summary>
     public class AndroidJavaObject : IDisposable
     {
+        private readonly string _className;
+
         public AndroidJavaObject(string className, params object[] args)
         {
+            _className = className;
+            if (GetType() == typeof(AndroidJavaObject)) Write("new " + className, args);
         }
 
         public void Call(string methodName, params object[] args)
         {
+            Write(_className + "." + methodName, args);
         }
 
-        public T CallStatic<T>(string methodName, params object[] args) => default(T);
+        public T CallStatic<T>(string methodName, params object[] args)
+        {
+            Write(_className + "." + methodName, args);
+            return default(T);
+        }
 
         public void CallStatic(string methodName, params object[] args)
         {
+            Write(_className + "." + methodName, args);
         }
 
         public void Dispose()
         {
+        }
+
+        private static void Write(string call, object[] args)
+        {
+            Debug.Log("[AndroidJava] " + call + "(" + string.Join(", ", Array.ConvertAll(args ?? new object[0],
+                a => a is string ? "\"" + a + "\"" : Convert.ToString(a, System.Globalization.CultureInfo.InvariantCulture))) + ")");
         }
     }
 

@@ -371,6 +371,9 @@ namespace Evtedor
 
             LocationChangeEvent.ResetFpsMeter();
 
+            if (LocalNotificationManager.Instance != null)
+                LocalNotificationManager.Instance.Init(_sharedLogic, _dataCenter, _guiManager);
+
             _container.Use<IAdsManager>();
 
             TryShowLastPinnedMessage();
@@ -1610,6 +1613,14 @@ namespace Evtedor
             GameState = GameState.None;
 
             Tracer.Log("ReloadApp, reason " + reason);
+
+            // A reload asked for without the error dialog (a relink, a language change) also ends
+            // what listens for it: a running tutorial stage unlocks the buttons it locked.
+            if (ReloadAppRequest != null)
+            {
+                ReloadAppRequest();
+                ReloadAppRequest = null;
+            }
 
             UncaughtExceptionManager.PausedBeforeExit = true;
 
