@@ -1,7 +1,8 @@
 // Stand-in for the host's part of Unity: the start scene, built in code (no scene file). It holds
 // the object with Evtedor.Core and FpsMeter, and a blank placeholder, holding the component asked of
 // it, for each other scene object the client looks up (Core._globalMap, the canvases, the cameras,
-// the event system), the camera manager holding one game camera per camera type. It also points the client at the game server stand-in through the client's
+// the event system), the camera manager holding one game camera per camera type, and the global
+// map's level (the places of its cells). It also points the client at the game server stand-in through the client's
 // own config override, persistentDataPath/config.json.
 using System;
 using System.Collections;
@@ -9,7 +10,10 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
+using Evtedor.GlobalMap;
+using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Views.Behaviours;
 using Evtedor.Utils;
 using UnityEngine;
 using UnityEngine.Host;
@@ -41,7 +45,14 @@ namespace Player
 		{
 			// The bars of the missing prefabs (the home screen's resources) are value bars that write their amounts.
 			PlayerLoop.PlaceholderHolds(typeof(ProgresBase), typeof(ProgressValue));
+			// The global map's items hold their settings (the bubble) for the map.
+			PlayerLoop.PlaceholderHolds(typeof(CommonMapItemSettings), typeof(GlobalMapItemSettings));
+			// The squads menu's bottom buttons, looked up by name (the global map's screen).
+			PlayerLoop.PlaceholderArrayHolds(typeof(TrainSquadsMenu), "_buttons", "StrengthenSquadsButton", "SpeedupTrainingButton");
+			// The global map's popups: a button per action a cell offers.
+			PlayerLoop.PlaceholderArrayHolds(typeof(GlobalItemPopupBase), "_buttons", "StartBattle", "PreviewBase", "ChangeEnemy", "GoHome", "Repair", "Clan", "Reset");
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
+			BuildGlobalMap(globalMap);
 			foreach (var name in SceneObjects)
 			{
 				var type = Find(name);
@@ -63,6 +74,40 @@ namespace Player
 			var component = core.AddComponent(coreType);
 			coreType.GetField("_globalMap", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, globalMap);
 		}
+
+		/// <summary>The global map's level: the places of its cells, GlobalMapSize cells a side centred on the
+		/// origin, CellSize apart on the ground, named by their coordinates ("1x0"), for GlobalMapItemPlacement.</summary>
+		private static void BuildGlobalMap(GameObject globalMap)
+		{
+			var placement = globalMap.AddComponent<GlobalMapItemPlacement>();
+			var container = new GameObject("Cells").transform;
+			container.SetParent(globalMap.transform, false);
+			var places = new Transform[GlobalMapSize, GlobalMapSize];
+			for (var i = 0; i < GlobalMapSize; i++)
+			{
+				for (var j = 0; j < GlobalMapSize; j++)
+				{
+					int x = i - GlobalMapSize / 2, y = j - GlobalMapSize / 2;
+					places[i, j] = new GameObject(x + "x" + y).transform;
+					places[i, j].SetParent(container, false);
+					places[i, j].position = new Vector3((x + 0.5f) * CellSize, 0, (y + 0.5f) * CellSize);
+				}
+			}
+			var type = typeof(GlobalMapItemPlacement);
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			type.GetField("_width", flags).SetValue(placement, GlobalMapSize);
+			type.GetField("_height", flags).SetValue(placement, GlobalMapSize);
+			type.GetField("_cellSize", flags).SetValue(placement, CellSize);
+			type.GetField("_container", flags).SetValue(placement, container);
+			var matrix = type.GetNestedType("Matrix", BindingFlags.NonPublic);
+			type.GetField("_cellPositions", flags).SetValue(placement, Activator.CreateInstance(matrix, new object[] { places }));
+			// Cell prices show at every zoom of the camera (its normalized distance is at most 1).
+			placement.MinPriceDistance = 1f;
+			placement.MaxPriceDistance = 2f;
+		}
+
+		private const int GlobalMapSize = 5;
+		private const float CellSize = 10f;
 
 		/// <summary>The scene's game cameras, one per camera type, in CameraManager._cameraList before its Awake.</summary>
 		private static void AddCameras(Component manager)

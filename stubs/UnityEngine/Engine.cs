@@ -263,8 +263,9 @@ namespace UnityEngine
             return Load(path, typeof(Object));
         }
 
-        /// <summary>A file at the path (any extension) is a TextAsset; a missing prefab, component or
-        /// art asset is a blank placeholder of the asked type, the same one on each load; a missing text
+        /// <summary>A file at the path (any extension) is a TextAsset; a missing prefab (asked as a
+        /// GameObject or any Object; holding the project's component of its name, if any), component
+        /// or art asset is a blank placeholder of the asked type, the same one on each load; a missing text
         /// or data asset (ScriptableObject) is null.</summary>
         public static Object Load(string path, Type type)
         {
@@ -277,10 +278,11 @@ namespace UnityEngine
             {
                 asset = new TextAsset(File.ReadAllBytes(file)) {name = name};
             }
-            else if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            else if (type == typeof(GameObject) || type == typeof(Object) || typeof(Component).IsAssignableFrom(type))
             {
                 var prefab = Placeholders.Make(name, false);
-                asset = type == typeof(GameObject) ? prefab : prefab.GetComponent(type);
+                Placeholders.HoldNamesake(prefab);
+                asset = type == typeof(GameObject) || type == typeof(Object) ? prefab : prefab.GetComponent(type);
             }
             else if (!typeof(ScriptableObject).IsAssignableFrom(type))
             {

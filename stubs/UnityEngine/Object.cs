@@ -226,7 +226,7 @@ namespace UnityEngine
         public Component GetComponent(Type type)
         {
             var found = _components.FirstOrDefault(c => type.IsInstanceOfType(c));
-            if (found == null && _placeholder && Placeholders.CanMake(type)) found = AddComponent(type);
+            if (found == null && _placeholder && Placeholders.CanMake(type)) found = AddComponent(Placeholders.Kinds.TryGetValue(type, out var kind) ? kind : type);
             return found;
         }
 

@@ -52,11 +52,19 @@ namespace UnityEngine.Host
             return Placeholders.Make(name, true);
         }
 
-        /// <summary>Tells which component a missing prefab holds where its field names a base class
-        /// (a blank object otherwise holds the field's own type).</summary>
+        /// <summary>Tells which component a missing prefab holds where its field, or the code asking it
+        /// for a component, names a base class (a blank object otherwise holds the type named).</summary>
         public static void PlaceholderHolds(Type fieldType, Type component)
         {
             Placeholders.Kinds[fieldType] = component;
+        }
+
+        /// <summary>Tells which items a missing prefab's array field holds where the code looks them up by
+        /// name or kind: objects of these names, or items of a class each set to one name (its enum field
+        /// that value, its objects that name). A blank array is empty otherwise.</summary>
+        public static void PlaceholderArrayHolds(Type owner, string field, params string[] names)
+        {
+            Placeholders.Named[Tuple.Create(owner, field)] = names;
         }
 
         internal static void Register(GameObject go)

@@ -42,7 +42,8 @@ namespace UnityEngine.Host
         {
             var go = Find(path);
             if (go == null) return "not found: " + path;
-            var data = new PointerEventData(EventSystem.current) {pointerCurrentRaycast = new RaycastResult {gameObject = go}};
+            // The tap hits the object where it stands (a place on the map, a building).
+            var data = new PointerEventData(EventSystem.current) {pointerCurrentRaycast = new RaycastResult {gameObject = go, worldPosition = go.transform.position}};
             data.pointerPressRaycast = data.pointerCurrentRaycast;
             ExecuteEvents.Execute<IPointerDownHandler>(ExecuteEvents.GetEventHandler<IPointerDownHandler>(go), data, (h, e) => h.OnPointerDown((PointerEventData) e));
             ExecuteEvents.Execute<IPointerUpHandler>(ExecuteEvents.GetEventHandler<IPointerUpHandler>(go), data, (h, e) => h.OnPointerUp((PointerEventData) e));

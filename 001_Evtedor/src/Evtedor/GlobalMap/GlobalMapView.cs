@@ -99,6 +99,8 @@ namespace Evtedor.GlobalMap
 
             _mapModel.GlobalMapInitialized += OnGlobalMapInitialized;
             _mapModel.MapItemOwnerChanged += OnGlobalMapItemOwnerChanged;
+            // The model may have signalled before this view listened (the world loads first).
+            _globalMapInitialized = _mapModel.Initialized;
 
             InitGlobalMap(globalMap);
             SetupCamera();

@@ -155,9 +155,35 @@ namespace Evtedor.SharedLogic
 
             _defData = _context.getPatchedDefs(Json.parse(defs), groups);
             _context.setDefs(_defData);
+            SetCellClasses(_defData);
             Defs = new DefData(_defData);
             _lastDefVersionLoaded = version;
             _lastGroupsLoaded = groups;
+        }
+
+        /// <summary>
+        /// The classes ChildClassFactory makes of the global map's cells: a cell def by its type, a
+        /// cell of the state by its def's type (the kinds with their own data class).
+        /// </summary>
+        private static void SetCellClasses(object defData)
+        {
+            var defClasses = new Dictionary<string, string> { { "playerBase", "GlobalMapCellPlayerBaseDef" }, { "zone", "GlobalMapCellZoneDef" },
+                { "story", "GlobalMapCellStoryDef" }, { "mission", "GlobalMapCellMissionDef" }, { "mine", "GlobalMapCellMineDef" },
+                { "clanBase", "GlobalMapCellClanBaseDef" }, { "npcChain", "GlobalMapCellNpcChainDef" }, { "heroPartsCell", "GlobalMapCellHeroPartsDef" },
+                { "informersBase", "GlobalMapCellInformersBaseDef" }, { "temporaryBuff", "GlobalMapCellTemporaryBuffDef" } };
+            var dataClasses = new Dictionary<string, string> { { "mine", "MineMapCell" }, { "clanBase", "CarrierMapCell" },
+                { "npcChain", "NpcChainMapCell" }, { "informersBase", "InformersMapCell" }, { "temporaryBuff", "TemporaryBuffCell" } };
+            ChildClassFactory.typeToDef = ChildClassFactory.typeToDef ?? new DynamicObject();
+            ChildClassFactory.defIdToData = ChildClassFactory.defIdToData ?? new DynamicObject();
+            foreach (var pair in defClasses)
+                Reflect.setField(ChildClassFactory.typeToDef, "GlobalMapCellDef." + pair.Key, pair.Value);
+            object cells = Runtime.getField(Runtime.getField(defData, "globalMap", 1487753465, true), "cells", 1136675985, true);
+            foreach (string cellId in Reflect.fields(cells))
+            {
+                string dataClass;
+                if (dataClasses.TryGetValue(Runtime.toString(Runtime.getField(Reflect.field(cells, cellId), "type", 1292432058, true)), out dataClass))
+                    Reflect.setField(ChildClassFactory.defIdToData, "GlobalMapCell." + cellId, dataClass);
+            }
         }
 
         public void InitState(string stateJson, string servicesJson, string platform, Action callback)

@@ -120,7 +120,8 @@ namespace Evtedor.Initialization.Tasks
                 _totalSize += _bundlesSize[bundleName];
             }
 
-            foreach (var bundleName in _toLoad)
+            // Over a copy: BundlesLoaded removes a bundle from _toLoad, and may run at once.
+            foreach (var bundleName in new List<string>(_toLoad))
             {
                 ResourceStorage.Instance.LoadBundle(bundleName, BundlesLoaded, OnBundleLoadingProgressChanged);
             }
