@@ -13,6 +13,7 @@ using System.Text.Json.Nodes;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Gui.Controllers.PreviewScreens;
 using Evtedor.Views.Behaviours;
 using Evtedor.Utils;
 using UnityEngine;
@@ -51,6 +52,8 @@ namespace Player
 			PlayerLoop.PlaceholderArrayHolds(typeof(TrainSquadsMenu), "_buttons", "StrengthenSquadsButton", "SpeedupTrainingButton");
 			// The global map's popups: a button per action a cell offers.
 			PlayerLoop.PlaceholderArrayHolds(typeof(GlobalItemPopupBase), "_buttons", "StartBattle", "PreviewBase", "ChangeEnemy", "GoHome", "Repair", "Clan", "Reset");
+			// The previews' back button: a setting per place it leads back to.
+			PlayerLoop.PlaceholderArrayHolds(typeof(LocalScreenBackButtonSettings), "_settings", "Home", "GlobalMap", "Carrier", "ClanWar", "NpcChain");
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			BuildGlobalMap(globalMap);
 			foreach (var name in SceneObjects)
