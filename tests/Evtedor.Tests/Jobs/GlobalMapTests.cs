@@ -1,0 +1,98 @@
+using System.Text.Json;
+using UnityEngine.Host;
+using Xunit;
+
+namespace Evtedor.Tests
+{
+	/// <summary>
+	/// The global map, from the home base: open it, explore a cell next to the player's base (its
+	/// price and popup), preview the NPC base on an explored cell, and the cells the rules refuse.
+	/// Each job explores its own cell, so their order does not matter.
+	/// </summary>
+	[Collection("start")]
+	public class GlobalMapTests : IClassFixture<GameSession>
+	{
+		private readonly GameSession _game;
+
+		public GlobalMapTests(GameSession game)
+		{
+			_game = game;
+		}
+
+		/// <summary>The cell among the player's open cells in the server's state (Undefined if not open).</summary>
+		private JsonElement OpenCell(string cellId)
+		{
+			var openCells = JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("globalMap").GetProperty("openCells");
+			return openCells.TryGetProperty(cellId, out var cell) ? cell : default(JsonElement);
+		}
+
+		private void OpenMap()
+		{
+			if (GameStateManager.GameState != GameState.GlobalMap)
+				_game.Send("ScreenLocal(Clone)", "GotoFight");
+			Assert.Equal(GameState.GlobalMap, GameStateManager.GameState);
+		}
+
+		/// <summary>Taps the place of the cell on the map, then the open button of its popup.</summary>
+		private void Explore(string place)
+		{
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/Cells/" + place));
+			PlayerLoop.RunFrames(5);
+			Assert.StartsWith("called CellPopup.OnClicked()", _game.Send("_cellPopupPrefab(Clone)", "OnClicked"));
+			PlayerLoop.RunFrames(20);
+		}
+
+		[Fact]
+		public void ExploringACellOpensItAndItsNeighbours()
+		{
+			OpenMap();
+			Assert.Contains("DynamicCanvas/_globalPersistentContainer/1x0 [button] \"20\"", Ui.Describe());
+			Assert.DoesNotContain("_globalPersistentContainer/2x0 ", Ui.Describe());
+
+			Explore("1x0");
+
+			var shown = Ui.Describe();
+			Assert.Contains("GlobalMap/zone1 [tap]", shown);
+			Assert.DoesNotContain("_globalPersistentContainer/1x0 ", shown);
+			Assert.Contains("DynamicCanvas/_globalPersistentContainer/2x0 [button] \"20\"", shown);
+			// The explore command reaches the server with the client's next batch.
+			Assert.True(PlayerLoop.RunUntil(() => OpenCell("zone1").ValueKind != JsonValueKind.Undefined, 600));
+			Assert.Equal("npc_camp", OpenCell("zone1").GetProperty("npcMapId").GetString());
+
+			_game.Send("ScreenGlobal(Clone)", "GotoHome");
+			PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 300);
+			Assert.Equal(GameState.Location, GameStateManager.GameState);
+		}
+
+		[Fact]
+		public void AnExploredCellsPopupPreviewsItsNpcBase()
+		{
+			OpenMap();
+			Explore("0x1");
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/zone5"));
+			PlayerLoop.RunFrames(10);
+			Assert.Contains("GlobalItemPopup/_title \"Bandit Camp\"", Ui.Describe());
+
+			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/PreviewBase"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenPreview(Clone)/_attackButton") != null, 300));
+			var shown = Ui.Describe();
+			Assert.Equal(GameState.MapPreview, GameStateManager.GameState);
+			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_nameText \"Bandit Camp\"", shown);
+			Assert.Contains("StaticCanvas/ScreenPreview(Clone)/_attackPriceLabel \"5\"", shown);
+
+			Assert.StartsWith("clicked", Ui.Click("ScreenPreview(Clone)/_homeButton"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap && Ui.Find("GlobalMap/zone5") != null, 300));
+		}
+
+		[Fact]
+		public void ACellNotNextToAnOpenOneIsRefused()
+		{
+			OpenMap();
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/Cells/-2x0"));
+			PlayerLoop.RunFrames(5);
+			Assert.Contains("StaticCanvas/ScreenMessage(Clone)/_alert \"cell_not_nearest\"", Ui.Describe());
+			Assert.Null(Ui.Find("_cellPopupPrefab(Clone)"));
+			Assert.Equal(JsonValueKind.Undefined, OpenCell("zone4").ValueKind);
+		}
+	}
+}
