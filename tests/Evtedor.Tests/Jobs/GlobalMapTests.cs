@@ -6,7 +6,8 @@ namespace Evtedor.Tests
 {
 	/// <summary>
 	/// The global map, from the home base: open it, explore a cell next to the player's base (its
-	/// price and popup), preview the NPC base on an explored cell, and the cells the rules refuse.
+	/// price and popup), preview the NPC base on an explored cell, explore a mine, and the cells the
+	/// rules refuse.
 	/// Each job explores its own cell, so their order does not matter.
 	/// </summary>
 	[Collection("start")]
@@ -82,6 +83,23 @@ namespace Evtedor.Tests
 
 			Assert.StartsWith("clicked", Ui.Click("ScreenPreview(Clone)/_homeButton"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap && Ui.Find("GlobalMap/zone5") != null, 300));
+		}
+
+		[Fact]
+		public void AMineShowsOnTheMapAndOnceExploredItsPopupOffersItsCapture()
+		{
+			OpenMap();
+			Assert.Contains("GlobalMap/mine1 [tap]", Ui.Describe());
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/mine1"));
+			PlayerLoop.RunFrames(5);
+			Assert.StartsWith("called CellPopup.OnClicked()", _game.Send("_cellPopupPrefab(Clone)", "OnClicked"));
+			PlayerLoop.RunFrames(20);
+
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/mine1"));
+			PlayerLoop.RunFrames(10);
+			var shown = Ui.Describe();
+			Assert.Contains("MineGlobalItemPopup/_upperText \"mine_capture_text\"", shown);
+			Assert.Contains("MineGlobalItemPopup/_attackPriceButtonText \"5\"", shown);
 		}
 
 		[Fact]
