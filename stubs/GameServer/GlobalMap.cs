@@ -1,7 +1,7 @@
 // Stand-in for the game server's location switch (the global map's bases): the session moves to a
-// map, its own (the player's home) or an NPC base's, and the answer holds that map's state. An NPC
-// base is built from its definition (npcBases: name and level), plainest form: a map of its own
-// with no buildings, its owner the NPC. The server's copy of the state follows the client's switch
+// map, its own (the player's home: "-1" or its primary map) or an NPC base's, and the answer holds
+// that map's state. An NPC base is built from its definition (npcBases: name and level), plainest
+// form: a map of its own with no buildings, its owner the NPC. The server's copy of the state follows the client's switch
 // (evtedor.Context.switchToSelf/switchToOther), so the commands that follow run on the same map.
 using System;
 using System.Collections.Generic;
@@ -36,7 +36,7 @@ namespace GameServer
 				haxe.root.Reflect.setField(npcMap, "npcId", mapId);
 				user.Context.switchToOther(state);
 			}
-			else if (mapId == haxe.lang.Runtime.toString(haxe.root.Reflect.field(self, "primaryMap")))
+			else if (mapId == "-1" || mapId == haxe.lang.Runtime.toString(haxe.root.Reflect.field(self, "primaryMap")))
 			{
 				state = haxe.Json.parse("{}");
 				haxe.root.Reflect.setField(state, "map", _homeMaps.TryGetValue(user.Id, out var home) ? home : map);

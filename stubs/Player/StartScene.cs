@@ -51,7 +51,8 @@ namespace Player
 			// The squads menu's bottom buttons, looked up by name (the global map's screen).
 			PlayerLoop.PlaceholderArrayHolds(typeof(TrainSquadsMenu), "_buttons", "StrengthenSquadsButton", "SpeedupTrainingButton");
 			// The global map's popups: a button per action a cell offers.
-			PlayerLoop.PlaceholderArrayHolds(typeof(GlobalItemPopupBase), "_buttons", "StartBattle", "PreviewBase", "ChangeEnemy", "GoHome", "Repair", "Clan", "Reset");
+			foreach (var popup in new[] { typeof(GlobalItemPopup), typeof(MineGlobalItemPopup) })
+				PlayerLoop.PlaceholderArrayHolds(popup, "_buttons", "StartBattle", "PreviewBase", "ChangeEnemy", "GoHome");
 			// The previews' back button: a setting per place it leads back to.
 			PlayerLoop.PlaceholderArrayHolds(typeof(LocalScreenBackButtonSettings), "_settings", "Home", "GlobalMap", "Carrier", "ClanWar", "NpcChain");
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
