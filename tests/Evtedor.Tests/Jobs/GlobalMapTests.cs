@@ -83,6 +83,10 @@ namespace Evtedor.Tests
 
 			Assert.StartsWith("clicked", Ui.Click("ScreenPreview(Clone)/_homeButton"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap && Ui.Find("GlobalMap/zone5") != null, 300));
+			// Home from the map goes back to the player's own base (the preview switched to the NPC's).
+			_game.Send("ScreenGlobal(Clone)", "GotoHome");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 300));
+			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_nameText \"player\"", Ui.Describe());
 		}
 
 		[Fact]
