@@ -2,8 +2,8 @@
 // the object with Evtedor.Core and FpsMeter, and a blank placeholder, holding the component asked of
 // it, for each other scene object the client looks up (Core._globalMap, the canvases, the cameras,
 // the event system), the camera manager holding one game camera per camera type, and the global
-// map's level (the places of its cells). It also points the client at the game server stand-in through the client's
-// own config override, persistentDataPath/config.json.
+// map's level (the places of its cells). It also points the client at the game server stand-in
+// through the client's own config override, persistentDataPath/config.json.
 using System;
 using System.Collections;
 using System.IO;

@@ -168,11 +168,10 @@ namespace Evtedor.SharedLogic
         private static void SetCellClasses(object defData)
         {
             var defClasses = new Dictionary<string, string> { { "playerBase", "GlobalMapCellPlayerBaseDef" }, { "zone", "GlobalMapCellZoneDef" },
-                { "story", "GlobalMapCellStoryDef" }, { "mission", "GlobalMapCellMissionDef" }, { "mine", "GlobalMapCellMineDef" },
-                { "clanBase", "GlobalMapCellClanBaseDef" }, { "npcChain", "GlobalMapCellNpcChainDef" }, { "heroPartsCell", "GlobalMapCellHeroPartsDef" },
+                { "mine", "GlobalMapCellMineDef" }, { "heroPartsCell", "GlobalMapCellHeroPartsDef" },
                 { "informersBase", "GlobalMapCellInformersBaseDef" }, { "temporaryBuff", "GlobalMapCellTemporaryBuffDef" } };
-            var dataClasses = new Dictionary<string, string> { { "mine", "MineMapCell" }, { "clanBase", "CarrierMapCell" },
-                { "npcChain", "NpcChainMapCell" }, { "informersBase", "InformersMapCell" }, { "temporaryBuff", "TemporaryBuffCell" } };
+            var dataClasses = new Dictionary<string, string> { { "mine", "MineMapCell" }, { "informersBase", "InformersMapCell" },
+                { "temporaryBuff", "TemporaryBuffCell" } };
             ChildClassFactory.typeToDef = ChildClassFactory.typeToDef ?? new DynamicObject();
             ChildClassFactory.defIdToData = ChildClassFactory.defIdToData ?? new DynamicObject();
             foreach (var pair in defClasses)
