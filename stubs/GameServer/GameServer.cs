@@ -186,6 +186,8 @@ namespace GameServer
 			{
 				case "batch":
 					return WithVideoReward(player, Batch(player, f["batch"]));
+				case "switch":
+					return Switch(player, f["mapId"], f["isNpc"]);
 				case "execute":
 					// No clans or other players here: but for the lottery (Lottery.cs), a server command changes nothing.
 					return LotteryCommand(player, f) ?? "{}";

@@ -2,15 +2,20 @@
 // the object with Evtedor.Core and FpsMeter, and a blank placeholder, holding the component asked of
 // it, for each other scene object the client looks up (Core._globalMap, the canvases, the cameras,
 // the event system), the camera manager holding one game camera per camera type, the canvases
-// rendered through the UI camera. It also points the client at the game server stand-in through the client's
-// own config override, persistentDataPath/config.json.
+// rendered through the UI camera, and the global map's level (the places of its cells). It also
+// points the client at the game server stand-in through the client's own config override,
+// persistentDataPath/config.json.
 using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
+using Evtedor.GlobalMap;
+using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Gui.Controllers.PreviewScreens;
+using Evtedor.Views.Behaviours;
 using Evtedor.Utils;
 using UnityEngine;
 using UnityEngine.Host;
@@ -42,9 +47,19 @@ namespace Player
 		{
 			// The bars of the missing prefabs (the home screen's resources) are value bars that write their amounts.
 			PlayerLoop.PlaceholderHolds(typeof(ProgresBase), typeof(ProgressValue));
+			// The global map's items hold their settings (the bubble) for the map.
+			PlayerLoop.PlaceholderHolds(typeof(CommonMapItemSettings), typeof(GlobalMapItemSettings));
+			// The squads menu's bottom buttons, looked up by name (the global map's screen).
+			PlayerLoop.PlaceholderArrayHolds(typeof(TrainSquadsMenu), "_buttons", "StrengthenSquadsButton", "SpeedupTrainingButton");
+			// The global map's popups: a button per action a cell offers.
+			foreach (var popup in new[] { typeof(GlobalItemPopup), typeof(MineGlobalItemPopup) })
+				PlayerLoop.PlaceholderArrayHolds(popup, "_buttons", "StartBattle", "PreviewBase", "ChangeEnemy", "GoHome");
+			// The previews' back button: a setting per place it leads back to.
+			PlayerLoop.PlaceholderArrayHolds(typeof(LocalScreenBackButtonSettings), "_settings", "Home", "GlobalMap", "Carrier", "ClanWar", "NpcChain");
+			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
+			BuildGlobalMap(globalMap);
 			// A location's grid is a child of the location's prefab: hiding the grid leaves the location (its sporting boat) shown.
 			PlayerLoop.PlaceholderChildHolds(typeof(Evtedor.Views.Common.Grid));
-			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			var uiCamera = PlayerLoop.MakePlaceholder("UICamera").AddComponent<Camera>();
 			foreach (var name in SceneObjects)
 			{
@@ -70,6 +85,40 @@ namespace Player
 			var component = core.AddComponent(coreType);
 			coreType.GetField("_globalMap", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, globalMap);
 		}
+
+		/// <summary>The global map's level: the places of its cells, GlobalMapSize cells a side centred on the
+		/// origin, CellSize apart on the ground, named by their coordinates ("1x0"), for GlobalMapItemPlacement.</summary>
+		private static void BuildGlobalMap(GameObject globalMap)
+		{
+			var placement = globalMap.AddComponent<GlobalMapItemPlacement>();
+			var container = new GameObject("Cells").transform;
+			container.SetParent(globalMap.transform, false);
+			var places = new Transform[GlobalMapSize, GlobalMapSize];
+			for (var i = 0; i < GlobalMapSize; i++)
+			{
+				for (var j = 0; j < GlobalMapSize; j++)
+				{
+					int x = i - GlobalMapSize / 2, y = j - GlobalMapSize / 2;
+					places[i, j] = new GameObject(x + "x" + y).transform;
+					places[i, j].SetParent(container, false);
+					places[i, j].position = new Vector3((x + 0.5f) * CellSize, 0, (y + 0.5f) * CellSize);
+				}
+			}
+			var type = typeof(GlobalMapItemPlacement);
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			type.GetField("_width", flags).SetValue(placement, GlobalMapSize);
+			type.GetField("_height", flags).SetValue(placement, GlobalMapSize);
+			type.GetField("_cellSize", flags).SetValue(placement, CellSize);
+			type.GetField("_container", flags).SetValue(placement, container);
+			var matrix = type.GetNestedType("Matrix", BindingFlags.NonPublic);
+			type.GetField("_cellPositions", flags).SetValue(placement, Activator.CreateInstance(matrix, new object[] { places }));
+			// Cell prices show at every zoom of the camera (its normalized distance is at most 1).
+			placement.MinPriceDistance = 1f;
+			placement.MaxPriceDistance = 2f;
+		}
+
+		private const int GlobalMapSize = 5;
+		private const float CellSize = 10f;
 
 		/// <summary>The scene's game cameras, one per camera type, in CameraManager._cameraList before its Awake.</summary>
 		private static void AddCameras(Component manager)

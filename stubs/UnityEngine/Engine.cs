@@ -264,7 +264,8 @@ namespace UnityEngine
         }
 
         /// <summary>A file at the path (any extension) is a TextAsset; a missing prefab (asked as a
-        /// GameObject or any Object), component or art asset is a blank placeholder of the asked type, the same one on each load; a missing text
+        /// GameObject or any Object; holding the project's component of its name, if any), component
+        /// or art asset is a blank placeholder of the asked type, the same one on each load; a missing text
         /// or data asset (ScriptableObject) is null.</summary>
         public static Object Load(string path, Type type)
         {
@@ -280,7 +281,8 @@ namespace UnityEngine
             else if (type == typeof(GameObject) || type == typeof(Object) || typeof(Component).IsAssignableFrom(type))
             {
                 var prefab = Placeholders.Make(name, false);
-                asset = typeof(Component).IsAssignableFrom(type) ? prefab.GetComponent(type) : prefab;
+                Placeholders.HoldNamesake(prefab);
+                asset = type == typeof(GameObject) || type == typeof(Object) ? prefab : prefab.GetComponent(type);
             }
             else if (!typeof(ScriptableObject).IsAssignableFrom(type))
             {

@@ -51,7 +51,7 @@ namespace Evtedor.Tests
 			var path = Path.Combine(Application.persistentDataPath, "StatesDev");
 			var saved = File.ReadAllText(Path.Combine(path, "me.json"));
 			File.WriteAllText(Path.Combine(path, "rich.json"), saved.Replace("\"wood\": 1500", "\"wood\": 4000"));
-			File.WriteAllText(Path.Combine(path, "explorer.json"), saved.Replace("\"openCells\": {}", "\"openCells\": {\"c1\": {\"cellId\": \"c1\", \"npcMapId\": \"npc1\"}}"));
+			File.WriteAllText(Path.Combine(path, "explorer.json"), saved.Replace("\"openCells\": {", "\"openCells\": {\"c1\": {\"cellId\": \"c1\", \"npcMapId\": \"npc1\"}, "));
 
 			Assert.EndsWith("the game starts again", Editor.States("load rich"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState != GameState.Location, 100));
