@@ -162,8 +162,8 @@ namespace GameServer
 				case "batch":
 					return Batch(player, f["batch"]);
 				case "execute":
-					// No clans or other players here: a server command changes nothing.
-					return "{}";
+					// No clans or other players here: but for opening a chest (Rewards.cs), a server command changes nothing.
+					return RewardsCommand(player, f) ?? "{}";
 			}
 			return null;
 		}

@@ -208,7 +208,8 @@ namespace Elravan.Server
 				_listener.ProcessingAction(serverTask.UrlType);
 			if (success)
 			{
-				if (task is SendBatchTask && BatchTaskComplete != null)
+				// A server command's answer carries the changes it made, as a batch's does.
+				if ((task is SendBatchTask || task is ServerCommandTask) && BatchTaskComplete != null)
 					BatchTaskComplete(task);
 				if (task is SwitchTask && SwitchRoomTaskComplete != null)
 					SwitchRoomTaskComplete(task);
