@@ -5,6 +5,7 @@
 // own config override, persistentDataPath/config.json.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -36,11 +37,33 @@ namespace Player
 			return typeof(FpsMeter).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType(name);
 		}
 
+		/// <summary>An entry for each resource the client names (PlayerResources), in default colours.</summary>
+		private static object ResourceColors()
+		{
+			var entry = typeof(Evtedor.Fx.GrabResourceGuiEffect).GetNestedType("ResourceColorEntry", BindingFlags.NonPublic);
+			var names = typeof(Evtedor.Models.PlayerResources).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.IsLiteral).Select(f => f.GetValue(null)).ToArray();
+			var entries = Array.CreateInstance(entry, names.Length);
+			for (var i = 0; i < names.Length; i++)
+			{
+				var value = Activator.CreateInstance(entry, true);
+				entry.GetField("_resourceType", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(value, names[i]);
+				entries.SetValue(value, i);
+			}
+			return entries;
+		}
+
 		/// <summary>Builds the scene; set as the scene the engine reloads.</summary>
 		public static void Build()
 		{
 			// The bars of the missing prefabs (the home screen's resources) are value bars that write their amounts.
 			PlayerLoop.PlaceholderHolds(typeof(ProgresBase), typeof(ProgressValue));
+			// The folders of an opened chest lay out a slot for each reward that came out.
+			PlayerLoop.PlaceholderSlots(typeof(Evtedor.Fx.Chest.ChestMedal), "_containers", 3);
+			// A part of a mission's progress bar lays out (no) objects for each of its states.
+			PlayerLoop.PlaceholderHolds(typeof(MissionProgressBarPart), "_layouts", () => Enum.GetValues(typeof(MissionProgressBarPart.ProgressPartState))
+				.Cast<MissionProgressBarPart.ProgressPartState>().Select(state => new MissionProgressBarPart.StateLayout { state = state, activeGameOjects = new List<GameObject>() }).ToList());
+			// The flying number of a collected resource has colours for each resource.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Fx.GrabResourceGuiEffect), "_colorEntries", ResourceColors);
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			foreach (var name in SceneObjects)
 			{

@@ -20,11 +20,16 @@ namespace UnityEngine.UI
             set { _color = value; }
         }
 
+        private static Material _defaultMaterial;
+
+        /// <summary>The material the graphic is drawn with: its own, else the UI's default one.</summary>
         public virtual Material material
         {
-            get { return _material; }
+            get { return _material != null ? _material : defaultMaterial; }
             set { _material = value; }
         }
+
+        public virtual Material defaultMaterial => _defaultMaterial ?? (_defaultMaterial = new Material((Shader) null) {name = "Default UI Material"});
 
         public virtual Texture mainTexture => null;
         public RectTransform rectTransform => (RectTransform) transform;

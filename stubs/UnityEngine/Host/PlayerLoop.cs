@@ -59,6 +59,20 @@ namespace UnityEngine.Host
             Placeholders.Kinds[fieldType] = component;
         }
 
+        /// <summary>Tells how many blank elements an array field of a missing prefab's component holds
+        /// (slots the prefab lays out; an array is empty otherwise).</summary>
+        public static void PlaceholderSlots(Type component, string field, int length)
+        {
+            Placeholders.Slots[(component, field)] = length;
+        }
+
+        /// <summary>Tells what data a missing prefab's component holds in a field (what the prefab lays out,
+        /// such as one entry for each state or kind its code looks up); made anew for each placeholder.</summary>
+        public static void PlaceholderHolds(Type component, string field, Func<object> value)
+        {
+            Placeholders.Values[(component, field)] = value;
+        }
+
         internal static void Register(GameObject go)
         {
             _objects.Add(go);

@@ -70,8 +70,8 @@ namespace UnityEngine.Host
             return "typed into " + PathOf(field.gameObject);
         }
 
-        /// <summary>Calls the public method of that name on a component of the shown object at the path, as
-        /// the button a prefab wires to it would; the arguments (words, or "quoted text") are read into
+        /// <summary>Calls the public method of that name (or the one marked [EventHandler], which a prefab binds)
+        /// on a component of the shown object at the path, as the button a prefab wires to it would; the arguments (words, or "quoted text") are read into
         /// the parameter types: number, text, bool, enum name. Tells what it called, or why it could not.</summary>
         public static string Send(string path, string method, string arguments = "")
         {
@@ -80,7 +80,8 @@ namespace UnityEngine.Host
             var words = Regex.Matches(arguments ?? "", "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
             foreach (var component in go.GetComponents<Component>())
             {
-                var target = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(m => m.Name == method
+                var target = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(m => m.Name == method
+                    && (m.IsPublic || m.GetCustomAttributes().Any(a => a.GetType().Name == "EventHandlerAttribute"))
                     && words.Length <= m.GetParameters().Length && m.GetParameters().Skip(words.Length).All(p => p.IsOptional));
                 if (target == null) continue;
                 var name = component.GetType().Name + "." + method + "(" + string.Join(", ", words) + ")";
