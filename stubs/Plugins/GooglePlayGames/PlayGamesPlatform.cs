@@ -2,7 +2,8 @@
 // codes, friends, achievements. Nothing goes to Google; answers come on the next frame. The player
 // is signed out until Authenticate; sign-in succeeds when the setting EVTEDOR_GPGS_USER_ID
 // (environment variable) names the player of this device, whose name is EVTEDOR_GPGS_USER_NAME.
-// The player has no friends; achievement progress is accepted while signed in.
+// The player has no friends; achievement progress is accepted while signed in (logged, as the SDK does
+// with DebugLogEnabled).
 using System;
 using GooglePlayGames.BasicApi;
 using Plugins;
@@ -103,6 +104,8 @@ namespace GooglePlayGames
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
             var success = IsAuthenticated();
+            if (DebugLogEnabled)
+                UnityEngine.Debug.Log(" *** [Play Games Plugin] ReportProgress, id=" + achievementID + ", progress=" + progress + (success ? "" : ": not signed in"));
             if (callback != null)
                 PluginCallbacks.Post(() => callback(success));
         }
