@@ -3,8 +3,9 @@
 // signed out until a login. A login succeeds when the setting EVTEDOR_FB_USER_ID (environment
 // variable) names the Facebook user of this machine, who grants the permissions asked for; without
 // it the user cancels. Graph calls answer for the signed-in user from what the stand-in knows: the
-// id, the name (EVTEDOR_FB_USER_NAME), the granted permissions, and no friends. The app was not
-// opened from a link, and the invite dialog, having no friends to offer, can only be cancelled.
+// id, the name (EVTEDOR_FB_USER_NAME), the granted permissions, and no friends. The app was opened
+// from the link EVTEDOR_FB_APP_LINK names (none without it; no deferred link), and the invite dialog,
+// having no friends to offer, can only be cancelled.
 // App events are not sent.
 using System;
 using System.Collections.Generic;
@@ -206,9 +207,12 @@ namespace Facebook.Unity
             Answer(callback, new Dictionary<string, object> { { "cancelled", true } });
         }
 
+        /// <summary>The link the app was opened from: the one the setting EVTEDOR_FB_APP_LINK names, if any.</summary>
         public static void GetAppLink(Action<IAppLinkResult> callback)
         {
-            Answer(callback, new Dictionary<string, object>());
+            var link = Environment.GetEnvironmentVariable("EVTEDOR_FB_APP_LINK");
+            Answer(callback, string.IsNullOrEmpty(link) ? new Dictionary<string, object>()
+                : new Dictionary<string, object> { { "url", link }, { "target_url", link } });
         }
 
         private static void Answer<T>(Action<T> callback, Dictionary<string, object> answer) where T : IResult

@@ -99,6 +99,7 @@ namespace Evtedor.Services.ModelServices
 		public void OnInitializerDone(string sessionId)
 		{
 			InboxModel.Init();
+			GiftModel.Init();
 
 			ISharedLogic logic = Use<ISharedLogic>();
 

@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json;
+using UnityEngine.Host;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+namespace Evtedor.Tests
+{
+	/// <summary>Runs a class's jobs in the order of their names, where one builds on what another did.</summary>
+	public class ByNameOrderer : ITestCaseOrderer
+	{
+		public IEnumerable<TTestCase> OrderTestCases<TTestCase>(IEnumerable<TTestCase> testCases) where TTestCase : ITestCase
+		{
+			return testCases.OrderBy(t => t.TestMethod.Method.Name);
+		}
+	}
+
+	/// <summary>Missions and the task list, achievements, daily rewards: from the home base, in one session.</summary>
+	[Collection("start")]
+	[TestCaseOrderer("Evtedor.Tests.ByNameOrderer", "Evtedor.Tests")]
+	public class RewardsTests : IClassFixture<GameSession>
+	{
+		private const string Mission = "ScreenMain(Clone)/_taskList/_missions/_container/_elementPrefab(Clone)";
+		private readonly GameSession _game;
+
+		public RewardsTests(GameSession game)
+		{
+			_game = game;
+		}
+
+		private JsonElement Self()
+		{
+			return JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self");
+		}
+
+		[Fact]
+		public void A_MissionQuestToOpenAChestIsCompletedAndItsRewardClaimed()
+		{
+			_game.Send("ScreenMain(Clone)", "OnTasksButtonClick");
+			Assert.Contains(Mission + "/_descriptionText \"tap_to_start\"", Ui.Describe());
+			Assert.StartsWith("called", _game.Send(Mission, "ToggleHandler", "true"));
+			Assert.Contains(Mission + "/_stageNameCounterText \"first_mission_name (1/1)\"", Ui.Describe());
+			_game.Send("ScreenLocal(Clone)/_freeDailyPanel/_chestItemPrefab(Clone)", "OnClick");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(Mission + "/_takeReward/_resourceRewardCount") != null, 300));
+			_game.Send("UiEffectModal(Clone)", "OnClick");
+			_game.Send("UiEffectModal(Clone)", "OnClick");
+			_game.Send(Mission, "TakeReward");
+			Assert.Contains(Mission + "/_descriptionText \"wait_for_new_mission\"", Ui.Describe());
+			Assert.Contains("ScreenMain(Clone)/_wood/_valueText \"1 700\"", Ui.Describe());
+			PlayerLoop.RunUntil(() => Self().GetProperty("player").GetProperty("resources").GetProperty("wood").GetInt32() == 1700, 300);
+			Assert.True(Self().GetProperty("missions").GetProperty("processedMissions").GetProperty("first_mission").GetProperty("isCompleted").GetBoolean());
+		}
+
+		[Fact]
+		public void B_AchievementReachedByTheOpenedChestIsClaimed()
+		{
+			const string item = "AchievementsDialog(Clone)/_achievementsList/_itemContainer/_itemPrefab(Clone)";
+			_game.Send("ScreenLocal(Clone)", "OpenAchievementsButton");
+			_game.Send("AchievementsDialog(Clone)", "OnAchievementsClicked");
+			Assert.Contains(item + "/_completeText \"achievements_dialog_item_reward_ready\"", Ui.Describe());
+			Assert.StartsWith("called", _game.Send(item, "Click"));
+			Assert.Contains(item + "/_takeRewardButton [button, disabled]", Ui.Describe());
+			Assert.Contains(item + "/_realCountText \"20\"", Ui.Describe());
+			Assert.Contains("ScreenMain(Clone)/_real/_valueText \"5\"", Ui.Describe());
+			PlayerLoop.RunUntil(() => Self().GetProperty("achievements").GetProperty("open_chests").TryGetProperty("lastTakenRewardLevel", out _), 300);
+			Assert.Equal(0, Self().GetProperty("achievements").GetProperty("open_chests").GetProperty("lastTakenRewardLevel").GetInt32());
+		}
+
+		[Fact]
+		public void C_TodaysDailyRewardIsClaimedAndTomorrowsWaits()
+		{
+			_game.Send("ScreenMain(Clone)", "CloseTasks");
+			_game.Send("ScreenMain(Clone)", "OnTasksButtonClick");
+			Ui.Click("_taskList/_dailyRewards/_toggle");
+			_game.Send("_taskList/_dailyRewards", "ToogleHandler");
+			Assert.Contains("DailyRewardDialog(Clone)/_rowsContainer/_rowPrefab(Clone)/_commonItemPrefab(Clone)/_claimText \"Day 1\"", Ui.Describe());
+			_game.Send("DailyRewardDialog(Clone)/_rowsContainer/_rowPrefab(Clone)/_commonItemPrefab(Clone)", "OnClick");
+			var shown = Ui.Describe();
+			Assert.Contains("ScreenMain(Clone)/_taskList/_dailyRewards/_titleText \"Day 2\"", shown);
+			Assert.Contains("ScreenMain(Clone)/_taskList/_dailyRewards/_countdownText \"Next in ", shown);
+			PlayerLoop.RunUntil(() => Self().GetProperty("dailyRewardsChainData").GetProperty("claimedIds").GetArrayLength() == 1, 300);
+			Assert.Equal(new[] { 1 }, Self().GetProperty("dailyRewardsChainData").GetProperty("claimedIds").EnumerateArray().Select(e => e.GetInt32()));
+		}
+
+		[Fact]
+		public void D_TomorrowsDailyRewardTappedTodayShowsItsCountdownAndClaimsNothing()
+		{
+			_game.Send("DailyRewardDialog(Clone)", "Close");
+			Ui.Click("_taskList/_dailyRewards/_toggle");
+			_game.Send("_taskList/_dailyRewards", "ToogleHandler");
+			Assert.Null(Ui.Find("DailyRewardDialog(Clone)"));
+			Assert.Contains("ScreenMain(Clone)/_taskList/_dailyRewards/_countdownText \"Next in ", Ui.Describe());
+			PlayerLoop.RunFrames(30);
+			Assert.Equal(1, Self().GetProperty("dailyRewardsChainData").GetProperty("claimedIds").GetArrayLength());
+		}
+	}
+	/// <summary>A start from a link of a campaign with a gift (the Facebook stand-in's app link), and the
+	/// free chest: what a chest gives shows and the state holds it.</summary>
+	public class LinkedSession : IDisposable
+	{
+		public const string GiftLink = "https://evtedor.example/open?dlcampaign=welcome_gift";
+		public GameSession Game { get; }
+
+		public LinkedSession()
+		{
+			Environment.SetEnvironmentVariable("EVTEDOR_FB_APP_LINK", GiftLink);
+			try
+			{
+				Game = new GameSession();
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("EVTEDOR_FB_APP_LINK", null);
+			}
+		}
+
+		public void Dispose()
+		{
+			Game.Dispose();
+		}
+	}
+
+	[Collection("start")]
+	[TestCaseOrderer("Evtedor.Tests.ByNameOrderer", "Evtedor.Tests")]
+	public class GiftAndChestTests : IClassFixture<LinkedSession>
+	{
+		private const string Card = "FolderMedal(Clone)/_containers0/BoostHeroCard(Clone)/_name \"MEDAL_NAME\"";
+		private readonly GameSession _game;
+
+		public GiftAndChestTests(LinkedSession session)
+		{
+			_game = session.Game;
+		}
+
+		private int Medals()
+		{
+			var self = JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self");
+			return self.TryGetProperty("heroBoostConsumables", out var consumables) && consumables.TryGetProperty("medal", out var medals) ? medals.GetInt32() : 0;
+		}
+
+		[Fact]
+		public void A_GiftOfTheCampaignLinkIsTakenAndItsChestOpened()
+		{
+			Assert.Contains("StaticCanvas/GiftDialog(Clone)/_description \"welcome_gift_text\"", Ui.Describe());
+			Assert.StartsWith("clicked", Ui.Click("GiftDialog(Clone)/_okButton"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains(Card), 300));
+			Assert.Null(Ui.Find("GiftDialog(Clone)"));
+			var self = JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self");
+			Assert.False(self.GetProperty("gifts").TryGetProperty("welcome_gift", out _));
+			Assert.InRange(Medals(), 1, 2);
+			CloseChest();
+		}
+
+		[Fact]
+		public void B_FreeChestIsOpenedAndWhatCameOutShowsAndStays()
+		{
+			var before = Medals();
+			Assert.Contains("ScreenLocal(Clone)/_freeDailyPanel/_chestItemPrefab(Clone)/_claimText \"Free chest\"", Ui.Describe());
+			_game.Send("ScreenLocal(Clone)/_freeDailyPanel/_chestItemPrefab(Clone)", "OnClick");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains(Card), 300));
+			Assert.DoesNotContain("\"Free chest\"", Ui.Describe());
+			Assert.InRange(Medals() - before, 1, 2);
+			CloseChest();
+			Assert.DoesNotContain(Card, Ui.Describe());
+		}
+
+		/// <summary>The first tap ends the opening's animation, the second closes what came out.</summary>
+		private void CloseChest()
+		{
+			_game.Send("UiEffectModal(Clone)", "OnClick");
+			_game.Send("UiEffectModal(Clone)", "OnClick");
+		}
+	}
+}
