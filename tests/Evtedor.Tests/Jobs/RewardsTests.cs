@@ -43,6 +43,9 @@ namespace Evtedor.Tests
 			Assert.Contains(Mission + "/_descriptionText \"tap_to_start\"", Ui.Describe());
 			Assert.StartsWith("called", _game.Send(Mission, "ToggleHandler", "true"));
 			Assert.Contains(Mission + "/_stageNameCounterText \"first_mission_name (1/1)\"", Ui.Describe());
+			_game.Send(Mission, "ToggleHandler", "true");
+			Assert.Contains("ScreenMain(Clone)/_taskList/_missions/_tooltip/_descriptionText \"open_chest_quest_long\"", Ui.Describe());
+			_game.Send(Mission, "ToggleHandler", "false");
 			_game.Send("ScreenLocal(Clone)/_freeDailyPanel/_chestItemPrefab(Clone)", "OnClick");
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(Mission + "/_takeReward/_resourceRewardCount") != null, 300));
 			_game.Send("UiEffectModal(Clone)", "OnClick");
