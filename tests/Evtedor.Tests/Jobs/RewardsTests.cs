@@ -47,7 +47,8 @@ namespace Evtedor.Tests
 			Assert.Contains("ScreenMain(Clone)/_taskList/_missions/_tooltip/_descriptionText \"open_chest_quest_long\"", Ui.Describe());
 			_game.Send(Mission, "ToggleHandler", "false");
 			_game.Send("ScreenLocal(Clone)/_freeDailyPanel/_chestItemPrefab(Clone)", "OnClick");
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(Mission + "/_takeReward/_resourceRewardCount") != null, 300));
+			// The quest done, the element offers its reward instead of showing it to come.
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(Mission + "/_reward/_resourceRewardCount") == null, 300));
 			_game.Send("UiEffectModal(Clone)", "OnClick");
 			_game.Send("UiEffectModal(Clone)", "OnClick");
 			_game.Send(Mission, "TakeReward");
