@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text.Json;
 using UnityEngine.Host;
 using Xunit;
@@ -117,9 +118,14 @@ namespace Evtedor.Tests
 			}
 		}
 
+		/// <summary>The client keeps the links it was opened from for the rest of the process (AppLinkService's
+		/// static store, replayed on a reload); the starts of later tests are not opened from this one.</summary>
 		public void Dispose()
 		{
 			Game.Dispose();
+			var links = typeof(Core).Assembly.GetType("Evtedor.Services.ModelServices.AppLinks.AppLinkService")
+				.GetField("_links", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			((System.Collections.IList) links).Clear();
 		}
 	}
 
