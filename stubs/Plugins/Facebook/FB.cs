@@ -220,6 +220,7 @@ namespace Facebook.Unity
             Answer(callback, new Dictionary<string, object> { { "cancelled", true } });
         }
 
+        /// <summary>The link the app was opened from: the one the setting EVTEDOR_FB_APP_LINK names, if any.</summary>
         public static void GetAppLink(Action<IAppLinkResult> callback)
         {
             var link = Environment.GetEnvironmentVariable("EVTEDOR_FB_APP_LINK");

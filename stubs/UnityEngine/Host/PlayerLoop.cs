@@ -74,6 +74,13 @@ namespace UnityEngine.Host
             Placeholders.Named[Tuple.Create(owner, field)] = names;
         }
 
+        /// <summary>Tells what data a missing prefab's component holds in a field (what the prefab lays out,
+        /// such as one entry for each state or kind its code looks up); made anew for each placeholder.</summary>
+        public static void PlaceholderHolds(Type component, string field, Func<object> value)
+        {
+            Placeholders.Values[(component, field)] = value;
+        }
+
         internal static void Register(GameObject go)
         {
             _objects.Add(go);
