@@ -155,9 +155,63 @@ namespace Evtedor.SharedLogic
 
             _defData = _context.getPatchedDefs(Json.parse(defs), groups);
             _context.setDefs(_defData);
+            FillChildClassTables(_defData);
             Defs = new DefData(_defData);
             _lastDefVersionLoaded = version;
             _lastGroupsLoaded = groups;
+        }
+
+        /// <summary>
+        /// The data classes of the map cells whose def class names another.
+        /// </summary>
+        private static readonly Dictionary<string, string> _cellDataClasses = new Dictionary<string, string>
+        {
+            { "GlobalMapCellMineDef", "MineMapCell" },
+            { "GlobalMapCellTemporaryBuffDef", "TemporaryBuffCell" },
+            { "GlobalMapCellInformersBaseDef", "InformersMapCell" },
+            { "GlobalMapCellNpcChainDef", "NpcChainMapCell" },
+            { "GlobalMapCellClanBaseDef", "CarrierMapCell" }
+        };
+
+        /// <summary>
+        /// Fills the tables by which ChildClassFactory makes map item and map cell defs and data: the defs name the
+        /// def class of each map item ("MapItemDef.defId") and cell ("GlobalMapCellDef.cellId") in _defIdToDef;
+        /// typeToDef gives that class by the def's type, defIdToData the data class of the same name (a map item
+        /// def's nearest one) by def id or cell id.
+        /// </summary>
+        private static void FillChildClassTables(object defs)
+        {
+            var assembly = typeof(MapItem).Assembly;
+            var defClasses = Runtime.getField(defs, "_defIdToDef", 1904399113, true);
+            var typeToDef = new DynamicObject();
+            var defIdToData = new DynamicObject();
+            Array keys = Reflect.fields(defClasses);
+            for (int i = 0; i < keys.length; i++)
+            {
+                string key = Runtime.toString(keys.__get(i));
+                string defClass = Runtime.toString(Reflect.field(defClasses, key));
+                int dot = key.IndexOf('.');
+                string kind = key.Substring(0, dot), id = key.Substring(dot + 1);
+                bool isCell = kind == "GlobalMapCellDef";
+                object def = isCell
+                    ? Reflect.field(Reflect.field(Reflect.field(defs, "globalMap"), "cells"), id)
+                    : Reflect.field(Reflect.field(defs, "mapItems"), id);
+                if (def != null)
+                    Reflect.setField(typeToDef, kind + "." + Runtime.toString(Reflect.field(def, "type")), defClass);
+                string dataClass = null;
+                if (isCell)
+                    _cellDataClasses.TryGetValue(defClass, out dataClass);
+                for (var t = assembly.GetType("lanvetor.evtedor.defData." + defClass); !isCell && dataClass == null && t != null && t != typeof(MapItemDef); t = t.BaseType)
+                {
+                    var data = assembly.GetType("lanvetor.evtedor.gameData." + t.Name.Substring(0, t.Name.Length - 3));
+                    if (data != null && typeof(MapItem).IsAssignableFrom(data))
+                        dataClass = data.Name;
+                }
+                if (dataClass != null)
+                    Reflect.setField(defIdToData, (isCell ? "GlobalMapCell." : "MapItem.") + id, dataClass);
+            }
+            ChildClassFactory.typeToDef = typeToDef;
+            ChildClassFactory.defIdToData = defIdToData;
         }
 
         public void InitState(string stateJson, string servicesJson, string platform, Action callback)
