@@ -78,6 +78,8 @@ namespace Elravan.SharedLogic.Utils
 			_queue.Add(sharedLogicTask);
 			_queue.Add(_getWorldTask);
 			_queue.Add(new LoadDefinitionsTask(sharedLogicTask, _getWorldTask));
+			// The cameras before the models: the map items' views follow them from the world's first state on.
+			_queue.Add(new InitCameraTask());
 			_queue.Add(_dataCenterTask);
 			_queue.Add(new InitWorldTask(sharedLogicTask, _dataCenterTask, _getWorldTask));
 			_queue.Add(new InitPlayerInfoTask(container));
@@ -87,9 +89,8 @@ namespace Elravan.SharedLogic.Utils
 			_queue.Add(new InitApplinkServiceTask(sharedLogicTask, _pluginsTask));
 			_queue.Add(new TermsOfUseTask(sharedLogicTask, GuiManager));
 			_queue.Add(new SetupOffersTask(sharedLogicTask));
-			// Views: factory and canvases, camera, maps and the home base, then the messages.
+			// Views: factory and canvases, maps and the home base, then the messages.
 			_queue.Add(new InitViewTask(container));
-			_queue.Add(new InitCameraTask());
 			_queue.Add(new InitGlobalMapViewTask(_dataCenterTask, globalMap));
 			_queue.Add(new LoadLocationViewTask(_dataCenterTask));
 			_queue.Add(new LoadMapItemViewsTask(_dataCenterTask));
