@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
+using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Utils;
 using UnityEngine;
@@ -41,6 +42,8 @@ namespace Player
 		{
 			// The bars of the missing prefabs (the home screen's resources) are value bars that write their amounts.
 			PlayerLoop.PlaceholderHolds(typeof(ProgresBase), typeof(ProgressValue));
+			// The shop's tabs (its prefab is missing): one a market type of buildings, the tab's button calling the shop's handler for it.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, "Economy", "Defense", "Support"));
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			foreach (var name in SceneObjects)
 			{
@@ -62,6 +65,24 @@ namespace Player
 			}
 			var component = core.AddComponent(coreType);
 			coreType.GetField("_globalMap", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(component, globalMap);
+		}
+
+		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler On{id}Clicked.</summary>
+		private static void AddTabs(Component screen, params string[] ids)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			var manager = (DialogTabsManager) screen.GetType().GetField("_tabsManager", flags).GetValue(screen);
+			var tabs = ids.Select(id =>
+			{
+				var tabObject = PlayerLoop.MakePlaceholder(id);
+				tabObject.transform.SetParent(manager.transform, false);
+				var tab = tabObject.GetComponent<ScreenMarketTab>();
+				typeof(DialogTab).GetField("_id", flags).SetValue(tab, id);
+				var handler = (Action) Delegate.CreateDelegate(typeof(Action), screen, screen.GetType().GetMethod("On" + id + "Clicked", flags));
+				tab.Button.onClick.AddListener(() => handler());
+				return (DialogTab) tab;
+			}).ToArray();
+			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);
 		}
 
 		/// <summary>The scene's game cameras, one per camera type, in CameraManager._cameraList before its Awake.</summary>

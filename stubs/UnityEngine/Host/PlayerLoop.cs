@@ -59,6 +59,13 @@ namespace UnityEngine.Host
             Placeholders.Kinds[fieldType] = component;
         }
 
+        /// <summary>Tells what a missing prefab holds beyond blank objects: the action is given each
+        /// component of the type that a blank object gets, after its blank fields are filled.</summary>
+        public static void PlaceholderHolds(Type component, Action<Component> fill)
+        {
+            Placeholders.Contents[component] = fill;
+        }
+
         internal static void Register(GameObject go)
         {
             _objects.Add(go);

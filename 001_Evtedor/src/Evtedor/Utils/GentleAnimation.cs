@@ -65,6 +65,8 @@ namespace Evtedor.Utils
 
         private IEnumerator Run(float length, string clipName, Action<string> onPercent, Action<string> onPlayed)
         {
+            // A clip calls back once it plays, never from within Play (a list animates its next item from the callback).
+            yield return null;
             for (float t = 0; t < length; t += Time.deltaTime)
             {
                 if (onPercent != null && t >= length * _percent)

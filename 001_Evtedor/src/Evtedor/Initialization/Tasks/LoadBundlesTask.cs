@@ -120,7 +120,8 @@ namespace Evtedor.Initialization.Tasks
                 _totalSize += _bundlesSize[bundleName];
             }
 
-            foreach (var bundleName in _toLoad)
+            // Over a copy, as in LoadShared: a bundle already loaded calls BundlesLoaded at once, which removes it from _toLoad.
+            foreach (var bundleName in new List<string>(_toLoad))
             {
                 ResourceStorage.Instance.LoadBundle(bundleName, BundlesLoaded, OnBundleLoadingProgressChanged);
             }
