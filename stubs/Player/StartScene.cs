@@ -11,6 +11,8 @@ using System.Reflection;
 using System.Text.Json.Nodes;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Tools;
+using Evtedor.Views.Behaviours;
 using Evtedor.Utils;
 using UnityEngine;
 using UnityEngine.Host;
@@ -44,6 +46,13 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(ProgresBase), typeof(ProgressValue));
 			// The shop's tabs (its prefab is missing): one a market type of buildings, the tab's button calling the shop's handler for it.
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, "Economy", "Defense", "Support"));
+			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
+			PlayerLoop.PlaceholderHolds(typeof(BuyTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
+			// A map item's menus (prefabs missing): one a number of buttons, up to six, each with a place a button.
+			PlayerLoop.PlaceholderHolds(typeof(LocationMapItemSettings), settings => AddMenus(settings, 6));
+			// A layout of the missing dialogs' resources and rewards sets its elements in rows of up to four.
+			PlayerLoop.PlaceholderHolds(typeof(SmartLayout), layout => typeof(SmartLayout).GetField("_columns", BindingFlags.Instance | BindingFlags.NonPublic)
+				.SetValue(layout, new[] { new SmartLayout.SmartLayoutElementEntry { MaxCapacity = int.MaxValue, Columns = 4, Scale = 1 } }));
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			foreach (var name in SceneObjects)
 			{
@@ -83,6 +92,27 @@ namespace Player
 				return (DialogTab) tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);
+		}
+
+		/// <summary>The settings' menus for 1 to count buttons: blank menus with as many places for their buttons.</summary>
+		private static void AddMenus(Component settings, int count)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var menuType = Find("Evtedor.Views.Behaviours.MapItemMenuButtons");
+			var menus = new GameObject[count];
+			for (var i = 0; i < count; i++)
+			{
+				menus[i] = PlayerLoop.MakePlaceholder("Menu" + (i + 1));
+				menus[i].transform.SetParent(settings.transform, false);
+				var places = Enumerable.Range(0, i + 1).Select(n =>
+				{
+					var place = PlayerLoop.MakePlaceholder("Place" + n);
+					place.transform.SetParent(menus[i].transform, false);
+					return (RectTransform) place.transform;
+				}).ToArray();
+				menuType.GetField("_buttonContainers", flags).SetValue(menus[i].GetComponent(menuType), places);
+			}
+			typeof(LocationMapItemSettings).GetField("_menuPrefabs", flags).SetValue(settings, menus);
 		}
 
 		/// <summary>The scene's game cameras, one per camera type, in CameraManager._cameraList before its Awake.</summary>

@@ -403,7 +403,7 @@ namespace UnityEngine
         public float length => clip != null ? clip.length : 0f;
     }
 
-    /// <summary>Plays nothing: a clip is "playing" from Play until Stop.</summary>
+    /// <summary>Plays nothing: a clip is "playing" from Play until Stop, one of no length has ended at once.</summary>
     public class Animation : Behaviour, System.Collections.IEnumerable
     {
         private readonly Dictionary<string, AnimationClip> _clips = new Dictionary<string, AnimationClip>();
@@ -425,14 +425,14 @@ namespace UnityEngine
 
         public bool Play()
         {
-            isPlaying = clip != null;
-            return isPlaying;
+            isPlaying = clip != null && clip.length > 0;
+            return clip != null;
         }
 
         public bool Play(string animation)
         {
-            isPlaying = _clips.ContainsKey(animation);
-            return isPlaying;
+            isPlaying = _clips.TryGetValue(animation, out var played) && played.length > 0;
+            return played != null;
         }
 
         public void CrossFade(string animation, float fadeLength = 0.3f)

@@ -60,7 +60,7 @@ namespace UnityEngine.Host
         }
 
         /// <summary>Tells what a missing prefab holds beyond blank objects: the action is given each
-        /// component of the type that a blank object gets, after its blank fields are filled.</summary>
+        /// component of the type (or one derived from it) that a blank object gets, after its blank fields are filled.</summary>
         public static void PlaceholderHolds(Type component, Action<Component> fill)
         {
             Placeholders.Contents[component] = fill;

@@ -199,7 +199,7 @@ namespace Evtedor.Models
         }
 
         /// <summary>
-        /// Finds the vacant size square nearest to (x, y), searching outward ring by ring; false,
+        /// Finds the vacant size square nearest to (x, y) on the map, searching outward ring by ring; false,
         /// with rectPos at (x, y), when the map has none.
         /// </summary>
         public bool GetNearestFreeRect(int x, int y, int size, out UnityEngine.Vector2 rectPos)
@@ -213,7 +213,10 @@ namespace Evtedor.Models
                 {
                     for (int dy = -radius; dy <= radius; dy++)
                     {
-                        if (Math.Max(Math.Abs(dx), Math.Abs(dy)) != radius || dx * dx + dy * dy >= bestDistance || !IsVacantPlace(x + dx, y + dy, size, (UnityEngine.Vector2?)null))
+                        var cellX = x + dx + _zeroX;
+                        var cellY = y + dy + _zeroY;
+                        if (Math.Max(Math.Abs(dx), Math.Abs(dy)) != radius || dx * dx + dy * dy >= bestDistance
+                            || cellX < 0 || cellY < 0 || cellX >= _mapWidth || cellY >= _mapHeight || !IsVacantPlace(x + dx, y + dy, size, (UnityEngine.Vector2?)null))
                             continue;
                         found = true;
                         bestDistance = dx * dx + dy * dy;

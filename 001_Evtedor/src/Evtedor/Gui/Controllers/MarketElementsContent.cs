@@ -162,8 +162,9 @@ namespace Evtedor.Gui.Controllers
 			}
 			else
 			{
-				BuyTool.Create<BuyTool>(data.DefId, _dataCenter, _logic, _guiManager);
+				// The shop closes first: showing the home screen again clears the selection, which would discard the tool.
 				_guiManager.TryGet<ScreenMarket>(z => z.Close());
+				BuyTool.Create<BuyTool>(data.DefId, _dataCenter, _logic, _guiManager);
 			}
 		}
 

@@ -256,7 +256,7 @@ namespace Evtedor.Gui.Controllers {
 		}
 
 		public void OpenShopButton() {
-			_guiManager.TryGetOrCreate<ScreenPlayerMarket>().Init(MarketType.Premium);
+			_guiManager.TryGetOrCreate<ScreenPlayerMarket>(Elravan.Gui.DisplayMode.Screen).Init(MarketType.Premium);
 		}
 
 		public void OpenTopButton() {
