@@ -4,11 +4,13 @@
 //   click <hierarchy path>   tap the object (a button) at that path
 //   type <path> <text>       type the text into the input field at that path
 //   send <path> <method> [arg ...]  call the handler a missing prefab's button would call on that object
+//   drag <path> <x> <y>      press on the object at that path and drag it to the point (x, y) of the map
 //   frames <n>               let n frames run before the next command
 //   print                    the game state and the shown UI with its texts
 //   quit                     quit the application (also at the end of the input)
 using System;
 using System.Collections.Concurrent;
+using System.Globalization;
 using System.IO;
 using System.Threading;
 using UnityEngine;
@@ -67,6 +69,11 @@ namespace Player
 					var send = rest.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 					Console.WriteLine(send.Length < 2 ? "send <path> <method> [arg ...]" : Ui.Send(send[0], send[1], send.Length > 2 ? send[2] : ""));
 					return;
+				case "drag":
+					var drag = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					Console.WriteLine(drag.Length == 3 && float.TryParse(drag[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var x)
+						&& float.TryParse(drag[2], NumberStyles.Float, CultureInfo.InvariantCulture, out var y) ? Drag(drag[0], x, y) : "drag <path> <x> <y>");
+					return;
 				case "frames":
 					PlayerLoop.RunFrames(int.TryParse(rest, out var count) ? count : 1);
 					Console.WriteLine("frame " + Time.frameCount);
@@ -79,7 +86,18 @@ namespace Player
 					Application.Quit();
 					return;
 			}
-			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | frames <n> | print | quit");
+			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | drag <path> <x> <y> | frames <n> | print | quit");
+		}
+
+		/// <summary>Drags the object at the path to the point (x, y) of the map, as seen through the active game camera.</summary>
+		private static string Drag(string path, float x, float y)
+		{
+			var go = Ui.Find(path);
+			var camera = Evtedor.Common.CameraManager.Instance != null ? Evtedor.Common.CameraManager.Instance.ActiveCamera : null;
+			if (go == null || camera == null)
+				return go == null ? "not found: " + path : "no game camera";
+			var position = go.transform.position;
+			return Ui.Drag(path, camera.WorldToScreenPoint(position), camera.WorldToScreenPoint(new Vector3(x, position.y, y)));
 		}
 	}
 }

@@ -5,10 +5,12 @@
 // own config override, persistentDataPath/config.json.
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
+using Evtedor.Common;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Tools;
@@ -50,6 +52,8 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(BuyTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
 			// A map item's menus (prefabs missing): one a number of buttons, up to six, each with a place a button.
 			PlayerLoop.PlaceholderHolds(typeof(LocationMapItemSettings), settings => AddMenus(settings, 6));
+			// The location prefab (Locations/...) holds the dock's slot by the shore.
+			PlayerLoop.PlaceholderHolds(typeof(LevelData), AddSlots);
 			// A layout of the missing dialogs' resources and rewards sets its elements in rows of up to four.
 			PlayerLoop.PlaceholderHolds(typeof(SmartLayout), layout => typeof(SmartLayout).GetField("_columns", BindingFlags.Instance | BindingFlags.NonPublic)
 				.SetValue(layout, new[] { new SmartLayout.SmartLayoutElementEntry { MaxCapacity = int.MaxValue, Columns = 4, Scale = 1 } }));
@@ -64,6 +68,7 @@ namespace Player
 				if (type.Name == "CameraManager") AddCameras(sceneComponent);
 				sceneObject.SetActive(true);
 			}
+			AddGround();
 			var core = new GameObject("Core");
 			core.AddComponent<FpsMeter>();
 			var coreType = Find("Evtedor.Core");
@@ -113,6 +118,30 @@ namespace Player
 				menuType.GetField("_buttonContainers", flags).SetValue(menus[i].GetComponent(menuType), places);
 			}
 			typeof(LocationMapItemSettings).GetField("_menuPrefabs", flags).SetValue(settings, menus);
+		}
+
+		/// <summary>A level's dock slot, west of the build area.</summary>
+		private static void AddSlots(Component level)
+		{
+			var dock = PlayerLoop.MakePlaceholder("dock");
+			dock.transform.SetParent(level.transform, false);
+			dock.transform.localPosition = new Vector3(-6, 0, 20);
+			typeof(LevelData).GetField("_slots", BindingFlags.Instance | BindingFlags.NonPublic)
+				.SetValue(level, new List<LevelData.SlotData> { new LevelData.SlotData { Name = "dock", Container = dock.transform } });
+		}
+
+		/// <summary>The home island's ground, a wide box whose top is the plane y = 0, set as the collider its camera's rays hit.</summary>
+		private static void AddGround()
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var ground = PlayerLoop.MakePlaceholder("Ground");
+			var box = ground.AddComponent<BoxCollider>();
+			box.center = new Vector3(0, -0.5f, 0);
+			box.size = new Vector3(1000, 1, 1000);
+			var settings = ground.AddComponent<CameraSettings>();
+			typeof(CameraSettings).GetField("_cameraType", flags).SetValue(settings, Evtedor.Common.CameraType.LocalIsland);
+			typeof(CameraSettings).GetField("_collider", flags).SetValue(settings, box);
+			typeof(CameraSettings).GetField("_boundsRect", flags).SetValue(settings, new Rect(-500, -500, 1000, 1000));
 		}
 
 		/// <summary>The scene's game cameras, one per camera type, in CameraManager._cameraList before its Awake.</summary>

@@ -357,11 +357,30 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
-        /// <summary>There is no physics scene: a ray hits nothing.</summary>
+        /// <summary>There is no physics scene: a ray hits a box collider where it enters its box (taken
+        /// as axis-aligned in world space), any other collider never.</summary>
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = new RaycastHit();
-            return false;
+            if (!(this is BoxCollider box) || !enabled) return false;
+            var centre = transform.TransformPoint(box.center);
+            var half = Vector3.Scale(box.size, transform.lossyScale) / 2f;
+            float near = 0f, far = maxDistance;
+            for (var axis = 0; axis < 3; axis++)
+            {
+                float o = ray.origin[axis], d = ray.direction[axis], min = centre[axis] - Mathf.Abs(half[axis]), max = centre[axis] + Mathf.Abs(half[axis]);
+                if (Mathf.Abs(d) < 1e-8f)
+                {
+                    if (o < min || o > max) return false;
+                    continue;
+                }
+                float t1 = (min - o) / d, t2 = (max - o) / d;
+                near = Mathf.Max(near, Mathf.Min(t1, t2));
+                far = Mathf.Min(far, Mathf.Max(t1, t2));
+                if (near > far) return false;
+            }
+            hitInfo = new RaycastHit {point = ray.origin + ray.direction * near, distance = near, collider = this};
+            return true;
         }
     }
 

@@ -54,6 +54,31 @@ namespace UnityEngine.Host
             return "clicked " + PathOf(target);
         }
 
+        /// <summary>Presses on the object at the path, drags the pointer from one screen point to the other and
+        /// lifts it there, as a finger does: pointer down, begin drag, drag at both points, pointer up, end drag.</summary>
+        public static string Drag(string path, Vector2 from, Vector2 to)
+        {
+            var go = Find(path);
+            if (go == null) return "not found: " + path;
+            var data = new PointerEventData(EventSystem.current) {position = from, pressPosition = from, pointerCurrentRaycast = new RaycastResult {gameObject = go}};
+            data.pointerPressRaycast = data.pointerCurrentRaycast;
+            ExecuteEvents.Execute<IPointerDownHandler>(ExecuteEvents.GetEventHandler<IPointerDownHandler>(go), data, (h, e) => h.OnPointerDown((PointerEventData) e));
+            var target = ExecuteEvents.GetEventHandler<IDragHandler>(go);
+            if (target == null) return "nothing to drag at " + PathOf(go);
+            data.dragging = true;
+            ExecuteEvents.Execute<IBeginDragHandler>(target, data, (h, e) => h.OnBeginDrag((PointerEventData) e));
+            foreach (var point in new[] {from, to})
+            {
+                data.delta = point - data.position;
+                data.position = point;
+                ExecuteEvents.Execute<IDragHandler>(target, data, (h, e) => h.OnDrag((PointerEventData) e));
+            }
+            ExecuteEvents.Execute<IPointerUpHandler>(ExecuteEvents.GetEventHandler<IPointerUpHandler>(go), data, (h, e) => h.OnPointerUp((PointerEventData) e));
+            ExecuteEvents.Execute<IEndDragHandler>(target, data, (h, e) => h.OnEndDrag((PointerEventData) e));
+            data.dragging = false;
+            return "dragged " + PathOf(target);
+        }
+
         /// <summary>Types the text into the input field at the path, as a user finishing an edit.</summary>
         public static string Type(string path, string text)
         {
