@@ -161,6 +161,8 @@ namespace GameServer
 			{
 				case "batch":
 					return Batch(player, f["batch"]);
+				case "switch":
+					return Switch(player, f["mapId"]);
 				case "execute":
 					// No clans or other players here: a server command changes nothing.
 					return "{}";

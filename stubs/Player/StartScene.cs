@@ -47,7 +47,9 @@ namespace Player
 			// The bars of the missing prefabs (the home screen's resources) are value bars that write their amounts.
 			PlayerLoop.PlaceholderHolds(typeof(ProgresBase), typeof(ProgressValue));
 			// The shop's tabs (its prefab is missing): one a market type of buildings, the tab's button calling the shop's handler for it.
-			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, "Economy", "Defense", "Support"));
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Economy", "Defense", "Support"));
+			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
+			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
 			PlayerLoop.PlaceholderHolds(typeof(BuyTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
 			// A map item's menus (prefabs missing): one a number of buttons, up to six, each with a place a button.
@@ -82,7 +84,7 @@ namespace Player
 		}
 
 		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler On{id}Clicked.</summary>
-		private static void AddTabs(Component screen, params string[] ids)
+		private static void AddTabs(Component screen, Type tabType, params string[] ids)
 		{
 			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 			var manager = (DialogTabsManager) screen.GetType().GetField("_tabsManager", flags).GetValue(screen);
@@ -90,11 +92,11 @@ namespace Player
 			{
 				var tabObject = PlayerLoop.MakePlaceholder(id);
 				tabObject.transform.SetParent(manager.transform, false);
-				var tab = tabObject.GetComponent<ScreenMarketTab>();
+				var tab = (DialogTab) tabObject.GetComponent(tabType);
 				typeof(DialogTab).GetField("_id", flags).SetValue(tab, id);
 				var handler = (Action) Delegate.CreateDelegate(typeof(Action), screen, screen.GetType().GetMethod("On" + id + "Clicked", flags));
 				tab.Button.onClick.AddListener(() => handler());
-				return (DialogTab) tab;
+				return tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);
 		}

@@ -95,15 +95,15 @@ namespace UnityEngine.Host
             return "typed into " + PathOf(field.gameObject);
         }
 
-        /// <summary>Calls the public method of that name on a component of the shown object at the path, as
-        /// the button a prefab wires to it would; the arguments (words, or "quoted text") are read into
+        /// <summary>Calls the public method of that name on a component of the shown object at the path, or else
+        /// of the nearest object above it that has one, as the button a prefab wires to it would; the arguments (words, or "quoted text") are read into
         /// the parameter types: number, text, bool, enum name. Tells what it called, or why it could not.</summary>
         public static string Send(string path, string method, string arguments = "")
         {
             var go = Find(path);
             if (go == null) return "not found: " + path;
             var words = Regex.Matches(arguments ?? "", "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
-            foreach (var component in go.GetComponents<Component>())
+            foreach (var component in go.GetComponentsInParent<Component>())
             {
                 var target = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(m => m.Name == method
                     && words.Length <= m.GetParameters().Length && m.GetParameters().Skip(words.Length).All(p => p.IsOptional));
@@ -124,7 +124,7 @@ namespace UnityEngine.Host
                 {
                     return "cannot read the arguments of " + name + ": " + e.Message;
                 }
-                return "called " + name + " on " + PathOf(go);
+                return "called " + name + " on " + PathOf(component.gameObject);
             }
             return "no method " + method + " taking " + words.Length + " argument(s) on " + PathOf(go);
         }
