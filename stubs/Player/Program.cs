@@ -90,7 +90,7 @@ namespace Player
 		}
 
 		/// <summary>Drags the object at the path to the point (x, y) of the map, as seen through the active game camera.</summary>
-		private static string Drag(string path, float x, float y)
+		public static string Drag(string path, float x, float y)
 		{
 			var go = Ui.Find(path);
 			var camera = Evtedor.Common.CameraManager.Instance != null ? Evtedor.Common.CameraManager.Instance.ActiveCamera : null;

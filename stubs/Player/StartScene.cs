@@ -13,6 +13,8 @@ using System.Text.Json.Nodes;
 using Evtedor.Common;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
+using Evtedor.Gui.Controllers.Upgrade;
+using Evtedor.Gui.Data;
 using Evtedor.Tools;
 using Evtedor.Views.Behaviours;
 using Evtedor.Utils;
@@ -56,6 +58,8 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(LocationMapItemSettings), settings => AddMenus(settings, 6));
 			// The location prefab (Locations/...) holds the dock's slot by the shore.
 			PlayerLoop.PlaceholderHolds(typeof(LevelData), AddSlots);
+			// An upgrade's new item (prefab missing) has a look for each state of an item.
+			PlayerLoop.PlaceholderHolds(typeof(UpgradeNewElement), AddStates);
 			// A layout of the missing dialogs' resources and rewards sets its elements in rows of up to four.
 			PlayerLoop.PlaceholderHolds(typeof(SmartLayout), layout => typeof(SmartLayout).GetField("_columns", BindingFlags.Instance | BindingFlags.NonPublic)
 				.SetValue(layout, new[] { new SmartLayout.SmartLayoutElementEntry { MaxCapacity = int.MaxValue, Columns = 4, Scale = 1 } }));
@@ -122,6 +126,25 @@ namespace Player
 			typeof(LocationMapItemSettings).GetField("_menuPrefabs", flags).SetValue(settings, menus);
 		}
 
+		/// <summary>An upgrade's new item element: one look (font size, colours) for each state of an item.</summary>
+		private static void AddStates(Component element)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var stateType = typeof(UpgradeNewElement).GetNestedType("UpgradeNewElementState", flags);
+			var types = Enum.GetValues(typeof(NextLevelItemEntry.StateType));
+			var states = Array.CreateInstance(stateType, types.Length);
+			for (var i = 0; i < types.Length; i++)
+			{
+				var state = Activator.CreateInstance(stateType);
+				stateType.GetField("Type").SetValue(state, types.GetValue(i));
+				stateType.GetField("FontSize").SetValue(state, 14);
+				foreach (var colour in new[] { "FontColor", "BackColor", "FrontColor", "IconColor" })
+					stateType.GetField(colour).SetValue(state, Color.white);
+				states.SetValue(state, i);
+			}
+			typeof(UpgradeNewElement).GetField("_states", flags).SetValue(element, states);
+		}
+
 		/// <summary>A level's dock slot, west of the build area.</summary>
 		private static void AddSlots(Component level)
 		{
@@ -143,7 +166,6 @@ namespace Player
 			var settings = ground.AddComponent<CameraSettings>();
 			typeof(CameraSettings).GetField("_cameraType", flags).SetValue(settings, Evtedor.Common.CameraType.LocalIsland);
 			typeof(CameraSettings).GetField("_collider", flags).SetValue(settings, box);
-			typeof(CameraSettings).GetField("_boundsRect", flags).SetValue(settings, new Rect(-500, -500, 1000, 1000));
 		}
 
 		/// <summary>The scene's game cameras, one per camera type, in CameraManager._cameraList before its Awake.</summary>
