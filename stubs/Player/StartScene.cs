@@ -1,8 +1,9 @@
 // Stand-in for the host's part of Unity: the start scene, built in code (no scene file). It holds
 // the object with Evtedor.Core and FpsMeter, and a blank placeholder, holding the component asked of
 // it, for each other scene object the client looks up (Core._globalMap, the canvases, the cameras,
-// the event system), the camera manager holding one game camera per camera type. It also points the client at the game server stand-in through the client's
-// own config override, persistentDataPath/config.json.
+// the event system), the camera manager holding one game camera per camera type, and the home island's ground. It
+// tells what the missing prefabs hold beyond blank objects (tabs, menus, settings, layouts, slots). It also points the
+// client at the game server stand-in through the client's own config override, persistentDataPath/config.json.
 using System;
 using System.Collections;
 using System.Collections.Generic;
