@@ -1,5 +1,5 @@
-// Stand-in for the game server's location switch (the global map's bases): the session moves to a
-// map, its own (the player's home: "-1" or its primary map) or an NPC base's, and the answer holds
+// Stand-in for the game server's location switch (the global map's bases, a base skin's new location):
+// the session moves to a map, its own (the player's home: "-1" or its primary map) or an NPC base's, and the answer holds
 // that map's state. An NPC base is built from its definition (npcBases: name and level), plainest
 // form: a map of its own with no buildings, its owner the NPC. The server's copy of the state follows the client's switch
 // (evtedor.Context.switchToSelf/switchToOther), so the commands that follow run on the same map.

@@ -2,9 +2,10 @@
 // the object with Evtedor.Core and FpsMeter, and a blank placeholder, holding the component asked of
 // it, for each other scene object the client looks up (Core._globalMap, the canvases, the cameras,
 // the event system), the camera manager holding one game camera per camera type, the canvases
-// rendered through the UI camera, and the global map's level (the places of its cells). It also
-// points the client at the game server stand-in through the client's own config override,
-// persistentDataPath/config.json.
+// rendered through the UI camera, the home island's ground, and the global map's level (the places
+// of its cells). It tells what the missing prefabs hold beyond blank objects (tabs, menus, settings,
+// layouts, slots). It also points the client at the game server stand-in through the client's own
+// config override, persistentDataPath/config.json.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -12,10 +13,14 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
+using Evtedor.Common;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.PreviewScreens;
+using Evtedor.Gui.Controllers.Upgrade;
+using Evtedor.Gui.Data;
+using Evtedor.Tools;
 using Evtedor.Views.Behaviours;
 using Evtedor.Utils;
 using UnityEngine;
@@ -79,6 +84,21 @@ namespace Player
 				.Cast<MissionProgressBarPart.ProgressPartState>().Select(state => new MissionProgressBarPart.StateLayout { state = state, activeGameOjects = new List<GameObject>() }).ToList());
 			// The flying number of a collected resource has colours for each resource.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Fx.GrabResourceGuiEffect), "_colorEntries", ResourceColors);
+			// The shop's tabs (its prefab is missing): one a market type of buildings, the tab's button calling the shop's handler for it.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Economy", "Defense", "Support"));
+			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
+			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
+			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
+			PlayerLoop.PlaceholderHolds(typeof(BuyTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
+			// A map item's menus (prefabs missing): one a number of buttons, up to six, each with a place a button.
+			PlayerLoop.PlaceholderHolds(typeof(LocationMapItemSettings), settings => AddMenus(settings, 6));
+			// The location prefab (Locations/...) holds the dock's slot by the shore.
+			PlayerLoop.PlaceholderHolds(typeof(LevelData), AddSlots);
+			// An upgrade's new item (prefab missing) has a look for each state of an item.
+			PlayerLoop.PlaceholderHolds(typeof(UpgradeNewElement), AddStates);
+			// A layout of the missing dialogs' resources and rewards sets its elements in rows of up to four.
+			PlayerLoop.PlaceholderHolds(typeof(SmartLayout), layout => typeof(SmartLayout).GetField("_columns", BindingFlags.Instance | BindingFlags.NonPublic)
+				.SetValue(layout, new[] { new SmartLayout.SmartLayoutElementEntry { MaxCapacity = int.MaxValue, Columns = 4, Scale = 1 } }));
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			BuildGlobalMap(globalMap);
 			// A location's grid is a child of the location's prefab: hiding the grid leaves the location (its sporting boat) shown.
@@ -97,6 +117,7 @@ namespace Player
 				if (type.Name == "EventSystem") sceneObject.AddComponent(Find("Evtedor.Input.EventSystemManager"));
 				sceneObject.SetActive(true);
 			}
+			AddGround();
 			var core = new GameObject("Core");
 			core.AddComponent<FpsMeter>();
 			var coreType = Find("Evtedor.Core");
@@ -142,6 +163,86 @@ namespace Player
 
 		private const int GlobalMapSize = 5;
 		private const float CellSize = 10f;
+
+		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler On{id}Clicked.</summary>
+		private static void AddTabs(Component screen, Type tabType, params string[] ids)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			var manager = (DialogTabsManager) screen.GetType().GetField("_tabsManager", flags).GetValue(screen);
+			var tabs = ids.Select(id =>
+			{
+				var tabObject = PlayerLoop.MakePlaceholder(id);
+				tabObject.transform.SetParent(manager.transform, false);
+				var tab = (DialogTab) tabObject.GetComponent(tabType);
+				typeof(DialogTab).GetField("_id", flags).SetValue(tab, id);
+				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod("On" + id + "Clicked", flags)));
+				return tab;
+			}).ToArray();
+			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);
+		}
+
+		/// <summary>The settings' menus for 1 to count buttons: blank menus with as many places for their buttons.</summary>
+		private static void AddMenus(Component settings, int count)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var menuType = Find("Evtedor.Views.Behaviours.MapItemMenuButtons");
+			var menus = new GameObject[count];
+			for (var i = 0; i < count; i++)
+			{
+				menus[i] = PlayerLoop.MakePlaceholder("Menu" + (i + 1));
+				menus[i].transform.SetParent(settings.transform, false);
+				var places = Enumerable.Range(0, i + 1).Select(n =>
+				{
+					var place = PlayerLoop.MakePlaceholder("Place" + n);
+					place.transform.SetParent(menus[i].transform, false);
+					return (RectTransform) place.transform;
+				}).ToArray();
+				menuType.GetField("_buttonContainers", flags).SetValue(menus[i].GetComponent(menuType), places);
+			}
+			typeof(LocationMapItemSettings).GetField("_menuPrefabs", flags).SetValue(settings, menus);
+		}
+
+		/// <summary>An upgrade's new item element: one look (font size, colours) for each state of an item.</summary>
+		private static void AddStates(Component element)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var stateType = typeof(UpgradeNewElement).GetNestedType("UpgradeNewElementState", flags);
+			var types = Enum.GetValues(typeof(NextLevelItemEntry.StateType));
+			var states = Array.CreateInstance(stateType, types.Length);
+			for (var i = 0; i < types.Length; i++)
+			{
+				var state = Activator.CreateInstance(stateType);
+				stateType.GetField("Type").SetValue(state, types.GetValue(i));
+				stateType.GetField("FontSize").SetValue(state, 14);
+				foreach (var colour in new[] { "FontColor", "BackColor", "FrontColor", "IconColor" })
+					stateType.GetField(colour).SetValue(state, Color.white);
+				states.SetValue(state, i);
+			}
+			typeof(UpgradeNewElement).GetField("_states", flags).SetValue(element, states);
+		}
+
+		/// <summary>A level's dock slot, west of the build area.</summary>
+		private static void AddSlots(Component level)
+		{
+			var dock = PlayerLoop.MakePlaceholder("dock");
+			dock.transform.SetParent(level.transform, false);
+			dock.transform.localPosition = new Vector3(-6, 0, 20);
+			typeof(LevelData).GetField("_slots", BindingFlags.Instance | BindingFlags.NonPublic)
+				.SetValue(level, new List<LevelData.SlotData> { new LevelData.SlotData { Name = "dock", Container = dock.transform } });
+		}
+
+		/// <summary>The home island's ground, a wide box whose top is the plane y = 0, set as the collider its camera's rays hit.</summary>
+		private static void AddGround()
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var ground = PlayerLoop.MakePlaceholder("Ground");
+			var box = ground.AddComponent<BoxCollider>();
+			box.center = new Vector3(0, -0.5f, 0);
+			box.size = new Vector3(1000, 1, 1000);
+			var settings = ground.AddComponent<CameraSettings>();
+			typeof(CameraSettings).GetField("_cameraType", flags).SetValue(settings, Evtedor.Common.CameraType.LocalIsland);
+			typeof(CameraSettings).GetField("_collider", flags).SetValue(settings, box);
+		}
 
 		/// <summary>The scene's game cameras, one per camera type, in CameraManager._cameraList before its Awake.</summary>
 		private static void AddCameras(Component manager)

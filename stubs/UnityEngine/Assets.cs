@@ -358,11 +358,30 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public Bounds bounds => new Bounds(transform.position, Vector3.zero);
 
-        /// <summary>There is no physics scene: a ray hits nothing.</summary>
+        /// <summary>There is no physics scene: a ray hits a box collider where it enters its box (taken
+        /// as axis-aligned in world space), any other collider never.</summary>
         public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = new RaycastHit();
-            return false;
+            if (!(this is BoxCollider box) || !enabled) return false;
+            var centre = transform.TransformPoint(box.center);
+            var half = Vector3.Scale(box.size, transform.lossyScale) / 2f;
+            float near = 0f, far = maxDistance;
+            for (var axis = 0; axis < 3; axis++)
+            {
+                float o = ray.origin[axis], d = ray.direction[axis], min = centre[axis] - Mathf.Abs(half[axis]), max = centre[axis] + Mathf.Abs(half[axis]);
+                if (Mathf.Abs(d) < 1e-8f)
+                {
+                    if (o < min || o > max) return false;
+                    continue;
+                }
+                float t1 = (min - o) / d, t2 = (max - o) / d;
+                near = Mathf.Max(near, Mathf.Min(t1, t2));
+                far = Mathf.Min(far, Mathf.Max(t1, t2));
+                if (near > far) return false;
+            }
+            hitInfo = new RaycastHit {point = ray.origin + ray.direction * near, distance = near, collider = this};
+            return true;
         }
     }
 
@@ -404,7 +423,7 @@ namespace UnityEngine
         public float length => clip != null ? clip.length : 0f;
     }
 
-    /// <summary>Plays nothing: a clip is "playing" from Play until Stop.</summary>
+    /// <summary>Plays nothing: a clip is "playing" from Play until Stop, one of no length has ended at once.</summary>
     public class Animation : Behaviour, System.Collections.IEnumerable
     {
         private readonly Dictionary<string, AnimationClip> _clips = new Dictionary<string, AnimationClip>();
@@ -426,14 +445,14 @@ namespace UnityEngine
 
         public bool Play()
         {
-            isPlaying = clip != null;
-            return isPlaying;
+            isPlaying = clip != null && clip.length > 0;
+            return clip != null;
         }
 
         public bool Play(string animation)
         {
-            isPlaying = _clips.ContainsKey(animation);
-            return isPlaying;
+            isPlaying = _clips.TryGetValue(animation, out var played) && played.length > 0;
+            return played != null;
         }
 
         public void CrossFade(string animation, float fadeLength = 0.3f)

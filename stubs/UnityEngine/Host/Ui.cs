@@ -87,6 +87,31 @@ namespace UnityEngine.Host
             return "tapped the screen";
         }
 
+        /// <summary>Presses on the object at the path, drags the pointer from one screen point to the other and
+        /// lifts it there, as a finger does: pointer down, begin drag, drag at both points, pointer up, end drag.</summary>
+        public static string Drag(string path, Vector2 from, Vector2 to)
+        {
+            var go = Find(path);
+            if (go == null) return "not found: " + path;
+            var data = new PointerEventData(EventSystem.current) {position = from, pressPosition = from, pointerCurrentRaycast = new RaycastResult {gameObject = go}};
+            data.pointerPressRaycast = data.pointerCurrentRaycast;
+            ExecuteEvents.Execute<IPointerDownHandler>(ExecuteEvents.GetEventHandler<IPointerDownHandler>(go), data, (h, e) => h.OnPointerDown((PointerEventData) e));
+            var target = ExecuteEvents.GetEventHandler<IDragHandler>(go);
+            if (target == null) return "nothing to drag at " + PathOf(go);
+            data.dragging = true;
+            ExecuteEvents.Execute<IBeginDragHandler>(target, data, (h, e) => h.OnBeginDrag((PointerEventData) e));
+            foreach (var point in new[] {from, to})
+            {
+                data.delta = point - data.position;
+                data.position = point;
+                ExecuteEvents.Execute<IDragHandler>(target, data, (h, e) => h.OnDrag((PointerEventData) e));
+            }
+            ExecuteEvents.Execute<IPointerUpHandler>(ExecuteEvents.GetEventHandler<IPointerUpHandler>(go), data, (h, e) => h.OnPointerUp((PointerEventData) e));
+            ExecuteEvents.Execute<IEndDragHandler>(target, data, (h, e) => h.OnEndDrag((PointerEventData) e));
+            data.dragging = false;
+            return "dragged " + PathOf(target);
+        }
+
         /// <summary>Types the text into the input field at the path, as a user finishing an edit.</summary>
         public static string Type(string path, string text)
         {
@@ -104,14 +129,15 @@ namespace UnityEngine.Host
         }
 
         /// <summary>Calls the public method of that name (or the one marked [EventHandler], which a prefab binds)
-        /// on a component of the shown object at the path, as the button a prefab wires to it would; the arguments (words, or "quoted text") are read into
+        /// on a component of the shown object at the path, or else of the nearest object above it that has one,
+        /// as the button a prefab wires to it would; the arguments (words, or "quoted text") are read into
         /// the parameter types: number, text, bool, enum name. Tells what it called, or why it could not.</summary>
         public static string Send(string path, string method, string arguments = "")
         {
             var go = Find(path);
             if (go == null) return "not found: " + path;
             var words = Regex.Matches(arguments ?? "", "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
-            foreach (var component in go.GetComponents<Component>())
+            foreach (var component in go.GetComponentsInParent<Component>())
             {
                 var target = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(m => m.Name == method
                     && (m.IsPublic || m.GetCustomAttributes().Any(a => a.GetType().Name == "EventHandlerAttribute"))
@@ -133,7 +159,7 @@ namespace UnityEngine.Host
                 {
                     return "cannot read the arguments of " + name + ": " + e.Message;
                 }
-                return "called " + name + " on " + PathOf(go);
+                return "called " + name + " on " + PathOf(component.gameObject);
             }
             return "no method " + method + " taking " + words.Length + " argument(s) on " + PathOf(go);
         }

@@ -78,8 +78,8 @@ namespace Evtedor.Tests
 			Assert.Contains(said, line => line.Contains("IS: OfferwallOpenedEvent"));
 			Assert.Contains(said, line => line.Contains("IS: OfferwallClosedEvent"));
 			Assert.NotNull(Ui.Find("ScreenMain(Clone)/_offerwall"));
-			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_real/_valueText \"0\"", Ui.Describe());
-			Assert.DoesNotContain("\"real\"", _game.Server.StateJson());
+			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_real/_valueText \"100\"", Ui.Describe());
+			Assert.Contains("\"real\":100", _game.Server.StateJson());
 		}
 
 		[Fact]

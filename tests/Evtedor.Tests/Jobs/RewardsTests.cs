@@ -67,7 +67,7 @@ namespace Evtedor.Tests
 			Assert.StartsWith("called", _game.Send(item, "Click"));
 			Assert.Contains(item + "/_takeRewardButton [button, disabled]", Ui.Describe());
 			Assert.Contains(item + "/_realCountText \"20\"", Ui.Describe());
-			Assert.Contains("ScreenMain(Clone)/_real/_valueText \"5\"", Ui.Describe());
+			Assert.Contains("ScreenMain(Clone)/_real/_valueText \"105\"", Ui.Describe());
 		}
 
 		[Fact]
@@ -82,7 +82,7 @@ namespace Evtedor.Tests
 			var shown = Ui.Describe();
 			Assert.Contains("ScreenMain(Clone)/_taskList/_dailyRewards/_titleText \"Day 2\"", shown);
 			Assert.Contains("ScreenMain(Clone)/_taskList/_dailyRewards/_countdownText \"Next in ", shown);
-			Assert.Contains("ScreenMain(Clone)/_real/_valueText \"10\"", shown);
+			Assert.Contains("ScreenMain(Clone)/_real/_valueText \"110\"", shown);
 		}
 
 		[Fact]
