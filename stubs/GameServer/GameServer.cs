@@ -60,12 +60,14 @@ namespace GameServer
 			_listener.Prefixes.Add(BaseUrl);
 			_listener.Start();
 			_listener.BeginGetContext(OnRequest, null);
+			StartChat();
 			return this;
 		}
 
 		public void Dispose()
 		{
 			_listener.Close();
+			StopChat();
 		}
 
 		private void OnRequest(IAsyncResult ar)

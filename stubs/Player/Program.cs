@@ -26,7 +26,7 @@ namespace Player
 				Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-").FullName);
 			using (var server = new GameServer.GameServer().Start())
 			{
-				StartScene.PointClientAt(server.BaseUrl);
+				StartScene.PointClientAt(server.BaseUrl, server.ChatHost, server.ChatPort);
 				Console.WriteLine("game server stand-in at " + server.BaseUrl);
 				var input = new BlockingCollection<string>();
 				new Thread(() =>

@@ -9,6 +9,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
+using Evtedor.Chat;
+using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Chat;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Utils;
 using UnityEngine;
@@ -41,6 +44,7 @@ namespace Player
 		{
 			// The bars of the missing prefabs (the home screen's resources) are value bars that write their amounts.
 			PlayerLoop.PlaceholderHolds(typeof(ProgresBase), typeof(ProgressValue));
+			PlayerLoop.PlaceholderBuilds(typeof(ChatWindow), ChatWindowTabs);
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			foreach (var name in SceneObjects)
 			{
@@ -80,8 +84,25 @@ namespace Player
 			}
 		}
 
-		/// <summary>Sets the server and CDN addresses in the client's config override, keeping its other settings.</summary>
-		public static void PointClientAt(string baseUrl)
+		/// <summary>The chat window's tabs: one a channel (country, clan) and the blocked users' tab, each
+		/// tab's button wired to the window's handler of that tab.</summary>
+		private static void ChatWindowTabs(Component window)
+		{
+			const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+			var manager = (DialogTabsManager) typeof(ChatWindow).GetField("_tabsManager", field).GetValue(window);
+			var tabs = new[] { ("_countryTab", ChatChannel.Country, "OnCountrySelected"), ("_clanTab", ChatChannel.Clan, "OnClanSelected"),
+				("_blockedTab", ChatChannel.None, "OnBlockedSelected") }.Select(t =>
+			{
+				var tab = manager.transform.Find(t.Item1).gameObject.AddComponent<ChatTab>();
+				typeof(ChatTab).GetField("_channel", field).SetValue(tab, t.Item2);
+				tab.Button.onClick.AddPersistentListener(window, t.Item3);
+				return (DialogTab) tab;
+			}).ToArray();
+			typeof(DialogTabsManager).GetField("_tabs", field).SetValue(manager, tabs);
+		}
+
+		/// <summary>Sets the server, CDN and chat addresses in the client's config override, keeping its other settings.</summary>
+		public static void PointClientAt(string baseUrl, string chatHost = null, int chatPort = 0)
 		{
 			var path = Path.Combine(Application.persistentDataPath, "config.json");
 			var config = File.Exists(path) ? JsonNode.Parse(File.ReadAllText(path)).AsObject() : new JsonObject();
@@ -89,6 +110,11 @@ namespace Player
 				config[key] = baseUrl;
 			foreach (var key in new[] { "cdnUrl", "cdnUrlReserve" })
 				config[key] = baseUrl + "cdn/";
+			if (chatHost != null)
+			{
+				config["chatHosts"] = new JsonArray(chatHost);
+				config["chatPort"] = chatPort;
+			}
 			File.WriteAllText(path, config.ToJsonString());
 			Environment.SetEnvironmentVariable("EVTEDOR_TERMS_ID_URL", baseUrl + "nrc_terms_id.txt");
 		}

@@ -59,6 +59,13 @@ namespace UnityEngine.Host
             Placeholders.Kinds[fieldType] = component;
         }
 
+        /// <summary>Tells what a missing prefab holding the component holds beyond its component's own
+        /// fields (its parts and the calls its buttons are wired to): the host builds them on the blank prefab.</summary>
+        public static void PlaceholderBuilds(Type component, Action<Component> build)
+        {
+            Placeholders.Builds[component] = build;
+        }
+
         internal static void Register(GameObject go)
         {
             _objects.Add(go);

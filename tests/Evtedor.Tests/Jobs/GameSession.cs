@@ -18,15 +18,15 @@ namespace Evtedor.Tests
 		public GameSession()
 		{
 			Server = new GameServer.GameServer().Start();
-			StartAndAcceptTerms(Server.BaseUrl);
+			StartAndAcceptTerms(Server.BaseUrl, Server.ChatHost, Server.ChatPort);
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
 			PlayerLoop.RunFrames(30);
 		}
 
-		public static void StartAndAcceptTerms(string serverUrl)
+		public static void StartAndAcceptTerms(string serverUrl, string chatHost = null, int chatPort = 0)
 		{
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-test-").FullName);
-			Player.StartScene.PointClientAt(serverUrl);
+			Player.StartScene.PointClientAt(serverUrl, chatHost, chatPort);
 			PlayerLoop.StartScene = Player.StartScene.Build;
 			if (UnityEngine.Object.FindObjectOfType<Core>() != null)
 			{

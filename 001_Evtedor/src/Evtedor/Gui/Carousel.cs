@@ -9,7 +9,8 @@ namespace Evtedor.Gui
     /// <summary>
     /// Shows a list of data in a scroller: one item per entry, made by the factory and laid out
     /// one after another along the scroller's axis (each entry the size given, or that of the
-    /// first item). swapUpdate tells that the items were bound to data anew.
+    /// first item). swapUpdate tells that the items were bound to data anew. A list its owner changes
+    /// in place stays bound: scrolling shows the entries it holds then.
     /// </summary>
     public class Carousel<T>
     {
@@ -18,6 +19,7 @@ namespace Evtedor.Gui
         private readonly Action<ICarouselItem<T>> _onCreate;
         private Vector2? _size;
         private readonly List<ICarouselItem<T>> _items = new List<ICarouselItem<T>>();
+        private IEnumerable<T> _data;
 
         public event Action swapUpdate;
 
@@ -39,6 +41,7 @@ namespace Evtedor.Gui
         /// </summary>
         public void Init(IEnumerable<T> data, Action onFilled = null, int? index = 0)
         {
+            _data = data;
             ClearItems();
             Fill(data);
             if (index > 0 && index < _items.Count)
@@ -52,10 +55,20 @@ namespace Evtedor.Gui
         /// </summary>
         public void Update(IEnumerable<T> data)
         {
+            _data = data;
             var position = _scroller.Content.anchoredPosition;
             ClearItems();
             Fill(data);
             _scroller.Content.anchoredPosition = position;
+        }
+
+        /// <summary>
+        /// Shows the entries the bound data holds now, where they differ from those shown.
+        /// </summary>
+        private void Sync()
+        {
+            if (_data != null && !_data.SequenceEqual(_items.Select(i => i.Data)))
+                Update(_data);
         }
 
         private void Fill(IEnumerable<T> data)
@@ -108,6 +121,7 @@ namespace Evtedor.Gui
 
         public void ScrollTo(T data, Action onScrolled = null)
         {
+            Sync();
             var item = _items.FirstOrDefault(i => EqualityComparer<T>.Default.Equals(i.Data, data));
             if (item != null)
                 _scroller.ScrollTo(item.Rect);
@@ -133,6 +147,7 @@ namespace Evtedor.Gui
         /// </summary>
         public bool Displays(T data)
         {
+            Sync();
             var index = _items.FindIndex(i => EqualityComparer<T>.Default.Equals(i.Data, data));
             if (index < 0)
                 return false;
