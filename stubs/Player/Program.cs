@@ -1,6 +1,7 @@
-// Stand-in for the host (the Unity player): starts the game server stand-in on 127.0.0.1, points
-// the client at it, builds the start scene and runs the player loop, frame after frame. The user's
-// input comes as commands on standard input, one a line, run between frames:
+// Stand-in for the host (the Unity player): starts the game server stand-in on 127.0.0.1 (or joins
+// another Player's, as a second player), points the client at it, builds the start scene and runs
+// the player loop, frame after frame. The user's input comes as commands on standard input, one a
+// line, run between frames:
 //   click <hierarchy path>   tap the object (a button) at that path
 //   type <path> <text>       type the text into the input field at that path
 //   send <path> <method> [arg ...]  call the handler a missing prefab's button would call on that object
@@ -24,10 +25,23 @@ namespace Player
 			// (PlayerPrefs, config override), unless a folder is given.
 			if (Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") == null)
 				Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-").FullName);
-			using (var server = new GameServer.GameServer().Start())
+			// A second Player may join the server stand-in another one started (EVTEDOR_GAME_SERVER: its
+			// address, EVTEDOR_CHAT_SERVER: its chat's host:port, as that one printed them): a second player.
+			var joined = Environment.GetEnvironmentVariable("EVTEDOR_GAME_SERVER");
+			using (var server = joined == null ? new GameServer.GameServer().Start() : null)
 			{
-				StartScene.PointClientAt(server.BaseUrl, server.ChatHost, server.ChatPort);
-				Console.WriteLine("game server stand-in at " + server.BaseUrl);
+				if (server != null)
+				{
+					StartScene.PointClientAt(server.BaseUrl, server.ChatHost, server.ChatPort);
+					Console.WriteLine("game server stand-in at " + server.BaseUrl);
+					Console.WriteLine("chat stand-in at " + server.ChatHost + ":" + server.ChatPort);
+				}
+				else
+				{
+					var chat = Environment.GetEnvironmentVariable("EVTEDOR_CHAT_SERVER")?.Split(':');
+					StartScene.PointClientAt(joined, chat?[0], chat == null ? 0 : int.Parse(chat[1]));
+					Console.WriteLine("joined the game server stand-in at " + joined);
+				}
 				var input = new BlockingCollection<string>();
 				new Thread(() =>
 				{

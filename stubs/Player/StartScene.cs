@@ -44,7 +44,7 @@ namespace Player
 		{
 			// The bars of the missing prefabs (the home screen's resources) are value bars that write their amounts.
 			PlayerLoop.PlaceholderHolds(typeof(ProgresBase), typeof(ProgressValue));
-			PlayerLoop.PlaceholderBuilds(typeof(ChatWindow), ChatWindowTabs);
+			PlayerLoop.PlaceholderBuilds(typeof(ChatWindow), ChatWindowParts);
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			foreach (var name in SceneObjects)
 			{
@@ -85,10 +85,11 @@ namespace Player
 		}
 
 		/// <summary>The chat window's tabs: one a channel (country, clan) and the blocked users' tab, each
-		/// tab's button wired to the window's handler of that tab.</summary>
-		private static void ChatWindowTabs(Component window)
+		/// tab's button wired to the window's handler of that tab; the blocked users' list in its content.</summary>
+		private static void ChatWindowParts(Component window)
 		{
 			const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+			((GameObject) typeof(ChatWindow).GetField("_blockedUsersContent", field).GetValue(window)).AddComponent<BlockedUsersChatContentView>();
 			var manager = (DialogTabsManager) typeof(ChatWindow).GetField("_tabsManager", field).GetValue(window);
 			var tabs = new[] { ("_countryTab", ChatChannel.Country, "OnCountrySelected"), ("_clanTab", ChatChannel.Clan, "OnClanSelected"),
 				("_blockedTab", ChatChannel.None, "OnBlockedSelected") }.Select(t =>

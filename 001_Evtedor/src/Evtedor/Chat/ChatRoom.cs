@@ -155,6 +155,16 @@ namespace Evtedor.Chat
             return string.IsNullOrEmpty(json) ? new List<ChatUser>() : JsonReader.Deserialize<List<ChatUser>>(json);
         }
 
+        public void BlockUser(ChatUser user)
+        {
+            var blocked = GetBlockedUsers();
+            if (blocked.Any(u => u.UserId == user.UserId))
+                return;
+            blocked.Add(user);
+            PlayerPrefs.SetString(BlockedUsersKey, JsonWriter.Serialize(blocked));
+            PlayerPrefs.Save();
+        }
+
         public void UnblockUser(ChatUser user)
         {
             var blocked = GetBlockedUsers();

@@ -8,7 +8,8 @@ namespace Evtedor.Gui.Controllers.Chat
 {
     /// <summary>
     /// One message in the chat window's list: the sender's name, the time and the text, system
-    /// messages in their localized form. A click on the name visits the sender's map.
+    /// messages in their localized form. A click on the name visits the sender's map; another
+    /// player's message can block its sender, whose messages the window hides from then on.
     /// </summary>
     [Resource("Gui/Chat/ChatMessageView")]
     public class ChatMessageView : GuiController, ICarouselItem<ChatMessage>
@@ -55,6 +56,15 @@ namespace Evtedor.Gui.Controllers.Chat
             if (_chatWindow != null)
                 _chatWindow.Close();
             GameStateManager.MapVisitPreview(Data.MapId, Data.UserId);
+        }
+
+        public void OnBlockClicked()
+        {
+            if (Data == null || Data.System || Data.UserId == _logic.Data.self.userId)
+                return;
+            _dataCenter.Chat.BlockUser(new ChatUser { UserId = Data.UserId, Name = Data.Name, MapId = Data.MapId });
+            if (_chatWindow != null)
+                _chatWindow.UpdateTab();
         }
     }
 }

@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Text.Json;
+using Evtedor.Chat;
+using Evtedor.Gui.Controllers.Chat;
+using UnityEngine.Host;
+using Xunit;
+
+namespace Evtedor.Tests
+{
+	/// <summary>The chat (country and clan channels, the block list) from the home base.</summary>
+	[Collection("start")]
+	public class ChatInboxTests : IClassFixture<GameSession>
+	{
+		private const string Window = "ChatWindow(Clone)";
+		private readonly GameSession _game;
+
+		public ChatInboxTests(GameSession game)
+		{
+			_game = game;
+		}
+
+		/// <summary>The chat panel of the home screen, then the chat window, as its buttons open them.</summary>
+		private void OpenChatWindow()
+		{
+			if (Ui.Find(Window) != null)
+				return;
+			if (Ui.Find("_chatPanelPrefab(Clone)") == null)
+				Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenChatPanel"));
+			Assert.StartsWith("called", _game.Send("_chatPanelPrefab(Clone)", "OnOpenChat"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains(Window + "/_sendButton [button]"), 300));
+		}
+
+		private static int MessagesShown(string text)
+		{
+			return Ui.Describe().Split('\n').Count(l => l.Contains("ChatMessageView(Clone)/_text \"" + text + "\""));
+		}
+
+		[Fact]
+		public void AMessageSentShowsInTheCountryChannel()
+		{
+			OpenChatWindow();
+			Ui.Type(Window + "/_sendMessageText", "Hello everyone");
+			Assert.StartsWith("called", _game.Send(Window, "OnSend"));
+			Assert.True(PlayerLoop.RunUntil(() => MessagesShown("Hello everyone") == 1, 300));
+			Assert.Contains(Window + "/_title \"CHAT_TITLE_COUNTRY\"", Ui.Describe());
+		}
+
+		[Fact]
+		public void TheClanChannelIsLockedWithoutAClanAndTheCountryChannelComesBack()
+		{
+			OpenChatWindow();
+			Assert.StartsWith("clicked", Ui.Click(Window + "/_tabsManager/_clanTab/_button"));
+			PlayerLoop.RunFrames(5);
+			var clan = Ui.Describe();
+			Assert.Contains(Window + "/_title \"chat_title_clan\"", clan);
+			Assert.Contains(Window + "/_lockPanel/_messageText \"chat_join_the_alliance_tooltip\"", clan);
+			Assert.Contains(Window + "/_sendButton [button, disabled]", clan);
+			Assert.StartsWith("clicked", Ui.Click(Window + "/_tabsManager/_countryTab/_button"));
+			PlayerLoop.RunFrames(5);
+			Assert.Contains(Window + "/_title \"CHAT_TITLE_COUNTRY\"", Ui.Describe());
+			Assert.DoesNotContain("_lockPanel", Ui.Describe());
+		}
+
+		[Fact]
+		public void ABlockedPlayersMessagesAreHiddenAndTheyAreOnTheBlockList()
+		{
+			OpenChatWindow();
+			var other = SecondPlayerInTheChat();
+			Assert.True(other.Send("Hi from the second player", ChatChannel.Country));
+			Assert.True(PlayerLoop.RunUntil(() => MessagesShown("Hi from the second player") == 1, 300));
+			// The block button of that message (other messages' views stand at the same path).
+			PlayerLoop.SceneObjects().Where(g => g.name == "ChatMessageView(Clone)" && Ui.IsShown(g)).Select(g => g.GetComponent<ChatMessageView>())
+				.First(v => v.Data != null && v.Data.Text == "Hi from the second player").OnBlockClicked();
+			PlayerLoop.RunFrames(5);
+			Assert.Equal(0, MessagesShown("Hi from the second player"));
+			Assert.StartsWith("clicked", Ui.Click(Window + "/_tabsManager/_blockedTab/_button"));
+			PlayerLoop.RunFrames(5);
+			Assert.Contains(Window + "/_blockedUsersContent/_scrollRect/content/ChatBlockedUserView(Clone)/_tooltip [button]", Ui.Describe());
+			Assert.StartsWith("clicked", Ui.Click(Window + "/_tabsManager/_countryTab/_button"));
+			other.Disconnect();
+		}
+
+		[Fact]
+		public void AnEmptyMessageIsNotSent()
+		{
+			OpenChatWindow();
+			var before = Ui.Describe().Split('\n').Count(l => l.Contains("ChatMessageView(Clone)/_text"));
+			Ui.Type(Window + "/_sendMessageText", "   ");
+			Assert.StartsWith("called", _game.Send(Window, "OnSend"));
+			PlayerLoop.RunFrames(30);
+			Assert.Equal(before, Ui.Describe().Split('\n').Count(l => l.Contains("ChatMessageView(Clone)/_text")));
+			Assert.Contains(Window + "/_sendMessageText [input] \"   \"", Ui.Describe());
+		}
+
+		/// <summary>Another device's player (registered and signed in through the server's routes), in the
+		/// chat through the client's own chat room, as the chat tester connects.</summary>
+		private ChatRoom SecondPlayerInTheChat()
+		{
+			var register = Post("register", ("key", "second-device"), ("deviceId", "second-device"));
+			var userId = register.GetProperty("userId").GetString();
+			var init = Post("init", ("userId", userId), ("authKey", register.GetProperty("authKey").GetString()), ("withState", "true"));
+			var room = new ChatRoom();
+			room.Connect(_game.Server.ChatHost, _game.Server.ChatPort, "second", init.GetProperty("sessionId").GetString(), null, userId, null, null);
+			Assert.True(PlayerLoop.RunUntil(() =>
+			{
+				room.Update();
+				return room.IsAuthorized;
+			}, 300));
+			return room;
+		}
+
+		private JsonElement Post(string route, params (string, string)[] fields)
+		{
+			using (var http = new HttpClient())
+			{
+				var answer = http.PostAsync(_game.Server.BaseUrl + route,
+					new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.Item1, f.Item2)))).Result;
+				return JsonDocument.Parse(answer.Content.ReadAsStringAsync().Result).RootElement;
+			}
+		}
+	}
+}
