@@ -127,7 +127,7 @@ namespace GameServer
 					case "locale.json":
 						return Data("locale.json");
 				}
-				return "";
+				return _inboxLocales.TryGetValue(path.Substring(4).TrimStart('/'), out var inboxLocale) ? inboxLocale : "";
 			}
 			switch (path)
 			{
@@ -146,6 +146,12 @@ namespace GameServer
 					return _links.TryGetValue((f["linkCode"] ?? "", f["linkId"] ?? ""), out var ownerId)
 						? Json(new Dictionary<string, object> { { "userId", ownerId }, { "authKey", _users[ownerId].AuthKey }, { "links", _users[ownerId].Links } })
 						: "{}";
+				case "support/inbox":
+					return SendInboxMessage(f);
+				case "support/message":
+					return SendPersonalMessage(f);
+				case "deleteUserMessage":
+					return DeleteUserMessage(f);
 			}
 			if (!_users.TryGetValue(f["userId"] ?? "", out var player) || f["authKey"] != player.AuthKey)
 				return Error("OdinUserNotFound", "unknown user " + f["userId"]);
@@ -192,7 +198,8 @@ namespace GameServer
 			}
 			user.SessionId = _random.Next(1, int.MaxValue).ToString();
 			return "{\"state\":" + haxe.Json.stringify(user.Context.storage.data) + ",\"sessionId\":\"" + user.SessionId
-				+ "\",\"time\":" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + ",\"services\":[]}";
+				+ "\",\"time\":" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + ",\"services\":" + DeliverServices(user, true)
+				+ ",\"messages\":" + PersonalMessagesJson(user.Id) + "}";
 		}
 
 		/// <summary>Runs the client's commands in order; the client's hash of each one's changes must match the server's.</summary>
@@ -214,8 +221,11 @@ namespace GameServer
 				if (hash != item.Hash)
 					return Error("BatchError", "command " + item.Id + " " + item.Name + " changed the state otherwise on the server: "
 						+ haxe.root.Reflect.field(result, "changesDescription"));
+				if (item.Name == "useServices")
+					ServicesUsed(user);
 			}
-			return "{}";
+			var services = DeliverServices(user, false);
+			return services == "[]" ? "{}" : "{\"services\":" + services + "}";
 		}
 
 		/// <summary>The state the server keeps for a user (the last registered one by default), as JSON.</summary>

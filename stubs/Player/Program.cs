@@ -7,10 +7,17 @@
 //   send <path> <method> [arg ...]  call the handler a missing prefab's button would call on that object
 //   frames <n>               let n frames run before the next command
 //   print                    the game state and the shown UI with its texts
+//   support <inbox|message> [name=value ...]  what the game's support sends the player (the server
+//                            stand-in's support routes: an inbox message, a personal message)
+//   restart                  the user closes the app and opens it again on the same device
 //   quit                     quit the application (also at the end of the input)
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.Host;
@@ -19,6 +26,8 @@ namespace Player
 {
 	public static class Program
 	{
+		private static string _serverUrl;
+
 		public static void Main(string[] args)
 		{
 			// The server stand-in keeps no player from an earlier run, so the device starts blank too
@@ -30,6 +39,7 @@ namespace Player
 			var joined = Environment.GetEnvironmentVariable("EVTEDOR_GAME_SERVER");
 			using (var server = joined == null ? new GameServer.GameServer().Start() : null)
 			{
+				_serverUrl = server?.BaseUrl ?? joined;
 				if (server != null)
 				{
 					StartScene.PointClientAt(server.BaseUrl, server.ChatHost, server.ChatPort);
@@ -89,11 +99,23 @@ namespace Player
 					Console.WriteLine("game state: " + StartScene.GameState);
 					Console.Write(Ui.Describe());
 					return;
+				case "support":
+					var route = rest.Split(new[] { ' ' }, 2);
+					var fields = Regex.Matches(route.Length > 1 ? route[1] : "", "(\\w+)=(\"[^\"]*\"|\\S+)")
+						.Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, m.Groups[2].Value.Trim('"')));
+					using (var http = new HttpClient())
+						Console.WriteLine(http.PostAsync(_serverUrl + "support/" + route[0], new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
+					return;
+				case "restart":
+					// The server stand-in keeps its state; the app starts again from its start scene.
+					Evtedor.GameStateManager.ReloadApp("restart");
+					Console.WriteLine("restarting");
+					return;
 				case "quit":
 					Application.Quit();
 					return;
 			}
-			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | frames <n> | print | quit");
+			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | frames <n> | print | support <inbox|message> [name=value ...] | restart | quit");
 		}
 	}
 }

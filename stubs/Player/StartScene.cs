@@ -16,6 +16,7 @@ using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Utils;
 using UnityEngine;
 using UnityEngine.Host;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -45,6 +46,7 @@ namespace Player
 			// The bars of the missing prefabs (the home screen's resources) are value bars that write their amounts.
 			PlayerLoop.PlaceholderHolds(typeof(ProgresBase), typeof(ProgressValue));
 			PlayerLoop.PlaceholderBuilds(typeof(ChatWindow), ChatWindowParts);
+			PlayerLoop.PlaceholderBuilds(Find("Evtedor.Gui.Controllers.Inbox.ButtonSlot.InboxCollectSlotView"), view => Wire(view, "_collectButton", "OnCollect"));
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			foreach (var name in SceneObjects)
 			{
@@ -100,6 +102,13 @@ namespace Player
 				return (DialogTab) tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", field).SetValue(manager, tabs);
+		}
+
+		/// <summary>The view's button (a field) calls the view's handler.</summary>
+		private static void Wire(Component view, string button, string handler)
+		{
+			var field = view.GetType().GetField(button, BindingFlags.Instance | BindingFlags.NonPublic);
+			((Button) field.GetValue(view)).onClick.AddPersistentListener(view, handler);
 		}
 
 		/// <summary>Sets the server, CDN and chat addresses in the client's config override, keeping its other settings.</summary>

@@ -85,8 +85,8 @@ namespace Elravan.Network.WebRequestBridge
 		}
 
 		/// <summary>
-		/// Answers from the cache when it holds the url, else sends the request and keeps its
-		/// answer.
+		/// Answers from the cache when it holds the url (on a later frame), else sends the request and
+		/// keeps its answer.
 		/// </summary>
 		private class CachedWebRequest : WebRequestBase
 		{
@@ -108,8 +108,15 @@ namespace Elravan.Network.WebRequestBridge
 				var bytes = _cache.Get(_key);
 				if (bytes != null)
 				{
-					Bytes = bytes;
-					done(this);
+					// A cached answer comes on a later frame too, as the request's own would.
+					Action answer = null;
+					answer = () =>
+					{
+						Elravan.Common.UpdateProvider.Instance.UnSubscribeUpdate(answer);
+						Bytes = bytes;
+						done(this);
+					};
+					Elravan.Common.UpdateProvider.Instance.SubscribeUpdate(answer);
 					return;
 				}
 				_inner.Send(r =>

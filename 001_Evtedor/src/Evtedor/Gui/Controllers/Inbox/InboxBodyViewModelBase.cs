@@ -14,6 +14,14 @@ namespace Evtedor.Gui.Controllers.Inbox
         {
         }
 
+        /// <summary>
+        /// The bindings wait for the message.
+        /// </summary>
+        public override bool CanRefreshBindings
+        {
+            get { return _message != null; }
+        }
+
         public InboxMessage Message
         {
             get { return _message; }
