@@ -86,9 +86,12 @@ namespace GameServer
 		}
 
 		/// <summary>The services the answer delivers (a new session's answer: all not yet used), added to
-		/// the server's copy of the state as the client adds them.</summary>
+		/// the server's copy of the state as the client adds them. Within a session, new ones wait until
+		/// the client used those delivered before, so that each useServices uses the same on both.</summary>
 		private string DeliverServices(User user, bool newSession)
 		{
+			if (!newSession && Services(_unused, user).Count > 0)
+				return "[]";
 			var delivered = Services(_undelivered, user).ToList();
 			_undelivered.Remove(user.Id);
 			if (delivered.Count > 0)

@@ -304,6 +304,7 @@ namespace UnityEngine
     {
         private static readonly HttpClient _client = new HttpClient();
         private readonly Task _task;
+        private readonly int _startFrame = Time.frameCount;
         private byte[] _bytes = new byte[0];
 
         public WWW(string url) : this(url, null, null)
@@ -339,7 +340,8 @@ namespace UnityEngine
             }
         }
 
-        public bool isDone => _task.IsCompleted;
+        /// <summary>Done on a frame after the one it started in, as Unity answers, however fast the answer came.</summary>
+        public bool isDone => _task.IsCompleted && Time.frameCount > _startFrame;
         public float progress => isDone ? 1f : 0f;
         public override bool keepWaiting => !isDone;
         public string error { get; private set; }

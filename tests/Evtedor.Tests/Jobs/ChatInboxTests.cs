@@ -9,7 +9,8 @@ using Xunit;
 
 namespace Evtedor.Tests
 {
-	/// <summary>The chat (country and clan channels, the block list) from the home base.</summary>
+	/// <summary>The chat (country and clan channels, the block list), the inbox and personal messages, from
+	/// the home base; what the game's support sends comes through the server stand-in's support routes.</summary>
 	[Collection("start")]
 	public class ChatInboxTests : IClassFixture<GameSession>
 	{
@@ -92,6 +93,54 @@ namespace Evtedor.Tests
 			PlayerLoop.RunFrames(30);
 			Assert.Equal(before, Ui.Describe().Split('\n').Count(l => l.Contains("ChatMessageView(Clone)/_text")));
 			Assert.Contains(Window + "/_sendMessageText [input] \"   \"", Ui.Describe());
+		}
+
+		private const string Inbox = "InboxWindow(Clone)";
+		private const string Player = "1";
+
+		/// <summary>Support sends the player an inbox message; it comes with the next server answer.</summary>
+		private void SupportSendsInbox(params (string, string)[] fields)
+		{
+			Assert.True(Post("support/inbox", fields.Append(("userId", Player)).ToArray()).TryGetProperty("id", out _));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_taskList/_inboxCounter/_couterText \"1\""), 600));
+		}
+
+		[Fact]
+		public void AnInboxMessageShowsAndItsAttachmentIsTaken()
+		{
+			SupportSendsInbox(("title", "Welcome gift"), ("text", "Some wood for your base"), ("type", "chest"), ("reward", "{\"resources\":{\"wood\":500}}"));
+			Assert.StartsWith("called", _game.Send("_taskList", "OnInbox"));
+			var inbox = Ui.Describe();
+			Assert.Contains(Inbox + "/_list/_inboxListItemPrefab(Clone)/_title \"WELCOME GIFT\"", inbox);
+			Assert.Contains("InboxCollectSlotView(Clone)/InboxTopView(Clone)/_bodyText \"\\nSome wood for your base\"", inbox);
+			Assert.Contains("ScreenMain(Clone)/_wood/_valueText \"1 500\"", inbox);
+			Assert.StartsWith("clicked", Ui.Click("InboxCollectSlotView(Clone)/_collectButton"));
+			PlayerLoop.RunFrames(10);
+			Assert.Contains("ScreenMain(Clone)/_wood/_valueText \"2 000\"", Ui.Describe());
+			Assert.Null(Ui.Find(Inbox));
+		}
+
+		[Fact]
+		public void AnInboxMessageIsDeletedWhenItsTimeIsOver()
+		{
+			SupportSendsInbox(("title", "Short notice"), ("text", "Gone soon"), ("duration", "3000"));
+			Assert.StartsWith("called", _game.Send("_taskList", "OnInbox"));
+			Assert.Contains("_inboxListItemPrefab(Clone)/_title \"SHORT NOTICE\"", Ui.Describe());
+			Assert.True(PlayerLoop.RunUntil(() => !Ui.Describe().Contains("\"SHORT NOTICE\""), 300));
+			if (Ui.Find(Inbox) != null)
+				Ui.Find(Inbox).GetComponent<Evtedor.Gui.Controllers.Inbox.InboxWindow>().Close();
+		}
+
+		[Fact]
+		public void APersonalMessageShowsAtTheNextStartAndIsDeletedOnceRead()
+		{
+			Assert.True(Post("support/message", ("userId", Player), ("text", "Welcome to the server stand-in")).TryGetProperty("id", out _));
+			GameStateManager.ReloadApp("restart");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("PersonalNotificationView(Clone)/_close") != null, 600));
+			Assert.Contains("PersonalNotificationView(Clone)/_text \"Welcome to the server stand-in\"", Ui.Describe());
+			Assert.StartsWith("clicked", Ui.Click("PersonalNotificationView(Clone)/_close"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
+			Assert.Equal("{}", _game.Server.PersonalMessagesJson(Player));
 		}
 
 		/// <summary>Another device's player (registered and signed in through the server's routes), in the

@@ -87,11 +87,12 @@ namespace Elravan.Server
 		}
 
 		/// <summary>
-		/// Reaches the server with no commands, so the session stays alive.
+		/// Reaches the server even with no commands, so the session stays alive and its news come;
+		/// the commands waiting go with it, before the news that may follow them.
 		/// </summary>
 		public void SendPing()
 		{
-			Enqueue(new SendBatchTask(this, new List<BatchItem>(), true));
+			SendBatch(true);
 		}
 
 		public ServerCommandTask SendServerCommand(ServerCommandParams commandParams, string name, string argsJson, Action<ServerCommandTask> onCreated)

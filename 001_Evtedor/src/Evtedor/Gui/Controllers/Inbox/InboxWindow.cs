@@ -111,6 +111,10 @@ namespace Evtedor.Gui.Controllers.Inbox
 				UnityEngine.Object.Destroy(current.gameObject);
 			}
 			_listItems.Clear();
+			// The destroyed rows leave the selection group with the list.
+			_news.Dispose();
+			_news = new SelectableGroup();
+			_news.Changed += OnNewsSelected;
 			// Newest first by time.
 			var list = _dataCenter.InboxModel.GetItems().OrderByDescending((InboxMessage z) => z.time).ToList();
 			float height = 0f;
