@@ -304,7 +304,6 @@ namespace UnityEngine
     {
         private static readonly HttpClient _client = new HttpClient();
         private readonly Task _task;
-        private readonly int _startFrame = Time.frameCount;
         private byte[] _bytes = new byte[0];
 
         public WWW(string url) : this(url, null, null)
@@ -340,8 +339,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Done on a frame after the one it started in, as Unity answers, however fast the answer came.</summary>
-        public bool isDone => _task.IsCompleted && Time.frameCount > _startFrame;
+        public bool isDone => _task.IsCompleted;
         public float progress => isDone ? 1f : 0f;
         public override bool keepWaiting => !isDone;
         public string error { get; private set; }

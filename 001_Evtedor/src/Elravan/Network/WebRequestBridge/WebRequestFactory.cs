@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using Elravan.Common;
 using Elravan.Log;
 using Elravan.Network.Requests.Extensions;
 using UnityEngine;
@@ -85,14 +86,15 @@ namespace Elravan.Network.WebRequestBridge
 		}
 
 		/// <summary>
-		/// Answers from the cache when it holds the url (on a later frame), else sends the request and
-		/// keeps its answer.
+		/// Answers from the cache when it holds the url (on the next frame, as a request sent
+		/// answers), else sends the request and keeps its answer.
 		/// </summary>
 		private class CachedWebRequest : WebRequestBase
 		{
 			private readonly WebRequestBase _inner;
 			private readonly CacheProvider _cache;
 			private readonly string _key;
+			private Action _cachedAnswer;
 
 			public CachedWebRequest(string key, WebRequestBase inner, CacheProvider cache) : base(inner.Url, null, inner.Timeout)
 			{
@@ -108,15 +110,13 @@ namespace Elravan.Network.WebRequestBridge
 				var bytes = _cache.Get(_key);
 				if (bytes != null)
 				{
-					// A cached answer comes on a later frame too, as the request's own would.
-					Action answer = null;
-					answer = () =>
+					_cachedAnswer = () =>
 					{
-						Elravan.Common.UpdateProvider.Instance.UnSubscribeUpdate(answer);
+						UpdateProvider.Instance.UnSubscribeUpdate(_cachedAnswer);
 						Bytes = bytes;
 						done(this);
 					};
-					Elravan.Common.UpdateProvider.Instance.SubscribeUpdate(answer);
+					UpdateProvider.Instance.SubscribeUpdate(_cachedAnswer);
 					return;
 				}
 				_inner.Send(r =>
@@ -133,6 +133,7 @@ namespace Elravan.Network.WebRequestBridge
 
 			public override void Abort()
 			{
+				UpdateProvider.Instance.UnSubscribeUpdate(_cachedAnswer);
 				_inner.Abort();
 			}
 		}

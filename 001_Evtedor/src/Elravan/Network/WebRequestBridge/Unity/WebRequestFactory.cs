@@ -58,6 +58,8 @@ namespace Elravan.Network.WebRequestBridge.Unity
 					_www = new WWW(Url, PostData, headers);
 				}
 				var start = Time.unscaledTime;
+				// The answer comes on a later frame, as the engine's requests do, however soon it is there.
+				yield return null;
 				while (!_www.isDone)
 				{
 					if (Timeout > 0 && Time.unscaledTime - start > Timeout)
