@@ -163,6 +163,9 @@ namespace Evtedor.Chat
             blocked.Add(user);
             PlayerPrefs.SetString(BlockedUsersKey, JsonWriter.Serialize(blocked));
             PlayerPrefs.Save();
+            // What shows the channels' last and new messages leaves the blocked user's out.
+            if (OnNewMessagesCountChanged != null)
+                OnNewMessagesCountChanged();
         }
 
         public void UnblockUser(ChatUser user)
