@@ -60,12 +60,14 @@ namespace GameServer
 			_listener.Prefixes.Add(BaseUrl);
 			_listener.Start();
 			_listener.BeginGetContext(OnRequest, null);
+			StartChat();
 			return this;
 		}
 
 		public void Dispose()
 		{
 			_listener.Close();
+			StopChat();
 		}
 
 		private void OnRequest(IAsyncResult ar)
@@ -128,7 +130,7 @@ namespace GameServer
 						// The English strings only: a client in another language keeps the strings its build ships.
 						return string.IsNullOrEmpty(f["lang"]) || f["lang"] == "en" ? Data("locale.json") : null;
 				}
-				return "";
+				return _inboxLocales.TryGetValue(path.Substring(4).TrimStart('/'), out var inboxLocale) ? inboxLocale : "";
 			}
 			if (path.StartsWith("schema_api/1/clans/"))
 				return ClanSchema(path.Substring("schema_api/1/clans/".Length), f["json"]);
@@ -164,6 +166,12 @@ namespace GameServer
 					return ErrorLogFrom(f, body);
 				case "admin/support/devtools":
 					return DevTools(f["json"]);
+				case "support/inbox":
+					return SendInboxMessage(f);
+				case "support/message":
+					return SendPersonalMessage(f);
+				case "deleteUserMessage":
+					return DeleteUserMessage(f);
 			}
 			if (!_users.TryGetValue(f["userId"] ?? "", out var player) || f["authKey"] != player.AuthKey)
 				return Error("OdinUserNotFound", "unknown user " + f["userId"]);
@@ -217,7 +225,8 @@ namespace GameServer
 			}
 			user.SessionId = _random.Next(1, int.MaxValue).ToString();
 			return "{\"state\":" + haxe.Json.stringify(user.Context.storage.data) + ",\"sessionId\":\"" + user.SessionId
-				+ "\",\"time\":" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + ",\"services\":[]}";
+				+ "\",\"time\":" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + ",\"services\":" + DeliverServices(user, true)
+				+ ",\"messages\":" + PersonalMessagesJson(user.Id) + "}";
 		}
 
 		/// <summary>Runs the client's commands in order; the client's hash of each one's changes must match the server's.</summary>
@@ -239,8 +248,11 @@ namespace GameServer
 				if (hash != item.Hash)
 					return Error("BatchError", "command " + item.Id + " " + item.Name + " changed the state otherwise on the server: "
 						+ haxe.root.Reflect.field(result, "changesDescription"));
+				if (item.Name == "useServices")
+					ServicesUsed(user);
 			}
-			return "{}";
+			var services = DeliverServices(user, false);
+			return services == "[]" ? "{}" : "{\"services\":" + services + "}";
 		}
 
 		/// <summary>The state the server keeps for a user (the last registered one by default), as JSON.</summary>

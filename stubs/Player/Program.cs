@@ -1,6 +1,7 @@
-// Stand-in for the host (the Unity player): starts the game server stand-in on 127.0.0.1, points
-// the client at it, builds the start scene and runs the player loop, frame after frame. The user's
-// input comes as commands on standard input, one a line, run between frames:
+// Stand-in for the host (the Unity player): starts the game server stand-in on 127.0.0.1 (or joins
+// another Player's, as a second player), points the client at it, builds the start scene and runs
+// the player loop, frame after frame. The user's input comes as commands on standard input, one a
+// line, run between frames:
 //   click <hierarchy path>   tap the object (a button) at that path
 //   tap                      touch the screen (Input.touches) for one frame
 //   type <path> <text>       type the text into the input field at that path
@@ -16,11 +17,17 @@
 //   set <path> <field> <value>  the editor's Inspector: a component's field changed, then its OnValidate
 //   scenario <type>          the game's scenario service starts the scenario of that type
 //   states <what> [...]      the editor's state tools (see Editor.States)
+//   support <inbox|message> [name=value ...]  what the game's support sends the player (the server
+//                            stand-in's support routes: an inbox message, a personal message)
 //   quit                     quit the application (also at the end of the input)
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.Host;
@@ -40,8 +47,9 @@ namespace Player
 			using (var server = new GameServer.GameServer().Start())
 			{
 				_server = server;
-				StartScene.PointClientAt(server.BaseUrl);
+				StartScene.PointClientAt(server.BaseUrl, server.ChatHost, server.ChatPort);
 				Console.WriteLine("game server stand-in at " + server.BaseUrl);
+				Console.WriteLine("chat stand-in at " + server.ChatHost + ":" + server.ChatPort);
 				var input = new BlockingCollection<string>();
 				new Thread(() =>
 				{
@@ -95,7 +103,7 @@ namespace Player
 					return;
 				case "device":
 					Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-").FullName);
-					StartScene.PointClientAt(_server.BaseUrl);
+					StartScene.PointClientAt(_server.BaseUrl, _server.ChatHost, _server.ChatPort);
 					Evtedor.GameStateManager.ReloadApp("started on another device");
 					Console.WriteLine("device " + Application.persistentDataPath);
 					return;
@@ -128,11 +136,18 @@ namespace Player
 				case "states":
 					Console.WriteLine(Editor.States(rest));
 					return;
+				case "support":
+					var route = rest.Split(new[] { ' ' }, 2);
+					var fields = Regex.Matches(route.Length > 1 ? route[1] : "", "(\\w+)=(\"[^\"]*\"|\\S+)")
+						.Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, m.Groups[2].Value.Trim('"')));
+					using (var http = new HttpClient())
+						Console.WriteLine(http.PostAsync(_server.BaseUrl + "support/" + route[0], new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
+					return;
 				case "quit":
 					Application.Quit();
 					return;
 			}
-			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | drag <path> <x> <y> | frames <n> | device | tap | pause | resume | restart | print | touch [<x> <y>] | add <component> [<path>] | set <path> <field> <value> | scenario <type> | states <what> | quit");
+			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | drag <path> <x> <y> | frames <n> | device | tap | pause | resume | restart | print | touch [<x> <y>] | add <component> [<path>] | set <path> <field> <value> | scenario <type> | states <what> | support <inbox|message> [name=value ...] | quit");
 		}
 
 		/// <summary>Drags the object at the path to the point (x, y) of the map, as seen through the active game camera.</summary>

@@ -13,9 +13,11 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
+using Evtedor.Chat;
 using Evtedor.Common;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Chat;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.PreviewScreens;
 using Evtedor.Gui.Controllers.Upgrade;
@@ -25,6 +27,7 @@ using Evtedor.Views.Behaviours;
 using Evtedor.Utils;
 using UnityEngine;
 using UnityEngine.Host;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -99,6 +102,9 @@ namespace Player
 			// A layout of the missing dialogs' resources and rewards sets its elements in rows of up to four.
 			PlayerLoop.PlaceholderHolds(typeof(SmartLayout), layout => typeof(SmartLayout).GetField("_columns", BindingFlags.Instance | BindingFlags.NonPublic)
 				.SetValue(layout, new[] { new SmartLayout.SmartLayoutElementEntry { MaxCapacity = int.MaxValue, Columns = 4, Scale = 1 } }));
+			// The chat window's tabs and blocked users' list, the inbox's collect button (prefabs missing).
+			PlayerLoop.PlaceholderHolds(typeof(ChatWindow), ChatWindowParts);
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Inbox.ButtonSlot.InboxCollectSlotView"), view => Wire(view, "_collectButton", "OnCollect"));
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			BuildGlobalMap(globalMap);
 			// A location's grid is a child of the location's prefab: hiding the grid leaves the location (its sporting boat) shown.
@@ -175,7 +181,7 @@ namespace Player
 				tabObject.transform.SetParent(manager.transform, false);
 				var tab = (DialogTab) tabObject.GetComponent(tabType);
 				typeof(DialogTab).GetField("_id", flags).SetValue(tab, id);
-				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod("On" + id + "Clicked", flags)));
+				tab.Button.onClick.AddPersistentListener(screen, "On" + id + "Clicked");
 				return tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);
@@ -260,11 +266,36 @@ namespace Player
 			}
 		}
 
+		/// <summary>The chat window's tabs: one a channel (country, clan) and the blocked users' tab, each
+		/// tab's button wired to the window's handler of that tab; the blocked users' list in its content.</summary>
+		private static void ChatWindowParts(Component window)
+		{
+			const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+			((GameObject) typeof(ChatWindow).GetField("_blockedUsersContent", field).GetValue(window)).AddComponent<BlockedUsersChatContentView>();
+			var manager = (DialogTabsManager) typeof(ChatWindow).GetField("_tabsManager", field).GetValue(window);
+			var tabs = new[] { ("_countryTab", ChatChannel.Country, "OnCountrySelected"), ("_clanTab", ChatChannel.Clan, "OnClanSelected"),
+				("_blockedTab", ChatChannel.None, "OnBlockedSelected") }.Select(t =>
+			{
+				var tab = manager.transform.Find(t.Item1).gameObject.AddComponent<ChatTab>();
+				typeof(ChatTab).GetField("_channel", field).SetValue(tab, t.Item2);
+				tab.Button.onClick.AddPersistentListener(window, t.Item3);
+				return (DialogTab) tab;
+			}).ToArray();
+			typeof(DialogTabsManager).GetField("_tabs", field).SetValue(manager, tabs);
+		}
+
+		/// <summary>The view's button (a field) calls the view's handler.</summary>
+		private static void Wire(Component view, string button, string handler)
+		{
+			var field = view.GetType().GetField(button, BindingFlags.Instance | BindingFlags.NonPublic);
+			((Button) field.GetValue(view)).onClick.AddPersistentListener(view, handler);
+		}
+
 		/// <summary>
-		/// Sets the server, CDN, internal statistics, error log and support (Zendesk) addresses in the client's config
-		/// override, and turns statistics on, keeping its other settings.
+		/// Sets the server, CDN, chat, internal statistics, error log and support (Zendesk) addresses in the client's
+		/// config override, and turns statistics on, keeping its other settings.
 		/// </summary>
-		public static void PointClientAt(string baseUrl)
+		public static void PointClientAt(string baseUrl, string chatHost = null, int chatPort = 0)
 		{
 			var path = Path.Combine(Application.persistentDataPath, "config.json");
 			var config = File.Exists(path) ? JsonNode.Parse(File.ReadAllText(path)).AsObject() : new JsonObject();
@@ -278,6 +309,11 @@ namespace Player
 			config["statisticsDisabled"] = false;
 			config["ddnaKey"] = "stand-in";
 			config["zdeskUrl"] = baseUrl + "zdesk/requests";
+			if (chatHost != null)
+			{
+				config["chatHosts"] = new JsonArray(chatHost);
+				config["chatPort"] = chatPort;
+			}
 			File.WriteAllText(path, config.ToJsonString());
 			Environment.SetEnvironmentVariable("EVTEDOR_TERMS_ID_URL", baseUrl + "nrc_terms_id.txt");
 		}
