@@ -375,6 +375,8 @@ namespace Evtedor
                 LocalNotificationManager.Instance.Init(_sharedLogic, _dataCenter, _guiManager);
 
             _container.Use<IAdsManager>();
+            // The timers of the world (contracts, buildings, offers) run from here on.
+            _container.Use<Evtedor.Services.ModelServices.ITickingService>().StartTicking();
 
             TryShowLastPinnedMessage();
 
