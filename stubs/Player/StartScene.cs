@@ -3,7 +3,7 @@
 // it, for each other scene object the client looks up (Core._globalMap, the canvases, the cameras,
 // the event system), the camera manager holding one game camera per camera type, the canvases
 // rendered through the UI camera, the home island's ground, and the global map's level (the places
-// of its cells). It tells what the missing prefabs hold beyond blank objects (tabs, menus, settings,
+// of its cells). It tells what the missing prefabs hold beyond blank objects (tabs, menus, settings, effects,
 // layouts, slots). It also points the client at the game server stand-in through the client's own
 // config override, persistentDataPath/config.json.
 using System;
@@ -99,6 +99,10 @@ namespace Player
 			// A layout of the missing dialogs' resources and rewards sets its elements in rows of up to four.
 			PlayerLoop.PlaceholderHolds(typeof(SmartLayout), layout => typeof(SmartLayout).GetField("_columns", BindingFlags.Instance | BindingFlags.NonPublic)
 				.SetValue(layout, new[] { new SmartLayout.SmartLayoutElementEntry { MaxCapacity = int.MaxValue, Columns = 4, Scale = 1 } }));
+			// The contracts screen's tooltip (its prefab is missing) is hidden until a contract's toggle shows it.
+			PlayerLoop.PlaceholderHolds(typeof(ContractItemTooltip), tooltip => tooltip.gameObject.SetActive(false));
+			// A map item's resource effects (its prefab is missing): each resource's effects, each at a point of the item.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Views.ResourceEffectsController), AddResourceEffects);
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			BuildGlobalMap(globalMap);
 			// A location's grid is a child of the location's prefab: hiding the grid leaves the location (its sporting boat) shown.
@@ -219,6 +223,27 @@ namespace Player
 				states.SetValue(state, i);
 			}
 			typeof(UpgradeNewElement).GetField("_states", flags).SetValue(element, states);
+		}
+
+		/// <summary>For each resource the client names (PlayerResources), a link to a blank effect of each kind the
+		/// resource effects show (over the item, grabbed, flying to the screen's counter), at a point of the item.</summary>
+		private static void AddResourceEffects(Component controller)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var linkType = typeof(Evtedor.Views.ResourceEffectsController).GetNestedType("ResourceEffectLink", flags);
+			var names = typeof(Evtedor.Models.PlayerResources).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.IsLiteral).Select(f => (string) f.GetValue(null)).ToArray();
+			var links = Array.CreateInstance(linkType, names.Length);
+			for (var i = 0; i < names.Length; i++)
+			{
+				var point = PlayerLoop.MakePlaceholder(names[i] + "EffectPoint");
+				point.transform.SetParent(controller.transform, false);
+				var link = Activator.CreateInstance(linkType, true);
+				linkType.GetField("Resource").SetValue(link, names[i]);
+				linkType.GetField("Link").SetValue(link, new[] { Evtedor.Fx.EffectType.Resource, Evtedor.Fx.EffectType.GrabResource, Evtedor.Fx.EffectType.GrabResourceGui }
+					.Select(type => new Effects.EffectLink(type, "Effects/" + type, point)).ToList());
+				links.SetValue(link, i);
+			}
+			typeof(Evtedor.Views.ResourceEffectsController).GetField("_resourceEffectLinks", flags).SetValue(controller, links);
 		}
 
 		/// <summary>A level's dock slot, west of the build area.</summary>
