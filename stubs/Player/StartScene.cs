@@ -72,6 +72,8 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(CommonMapItemSettings), typeof(GlobalMapItemSettings));
 			// The squads menu's bottom buttons, looked up by name (the global map's screen).
 			PlayerLoop.PlaceholderArrayHolds(typeof(TrainSquadsMenu), "_buttons", "StrengthenSquadsButton", "SpeedupTrainingButton");
+			// A unit's placement on its training ground lays its units out on one map.
+			PlayerLoop.PlaceholderArrayHolds(typeof(UnitPlacement), "_maps", "Map");
 			// The global map's popups: a button per action a cell offers.
 			foreach (var popup in new[] { typeof(GlobalItemPopup), typeof(MineGlobalItemPopup) })
 				PlayerLoop.PlaceholderArrayHolds(popup, "_buttons", "StartBattle", "PreviewBase", "ChangeEnemy", "GoHome");
@@ -88,6 +90,10 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Economy", "Defense", "Support"));
 			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
 			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
+			// The training dialog's four tabs (its prefab is missing), one a training ground, tab i calling OnDialogTabSelected{i}.
+			PlayerLoop.PlaceholderHolds(typeof(TrainingDialog), dialog => AddTabs(dialog, typeof(TrainingDialogTab), (i, id) => "OnDialogTabSelected" + i, "Ground1", "Ground2", "Ground3", "Ground4"));
+			// A hero card's death timer (prefab missing) shows only while its hero is dead, hidden until then.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Elements.HeroCardInfoMediator"), info => ((Component) info.GetType().GetField("_deathTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(info)).gameObject.SetActive(false));
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
 			PlayerLoop.PlaceholderHolds(typeof(BuyTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
 			// A map item's menus (prefabs missing): one a number of buttons, up to six, each with a place a button.
@@ -167,15 +173,21 @@ namespace Player
 		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler On{id}Clicked.</summary>
 		private static void AddTabs(Component screen, Type tabType, params string[] ids)
 		{
+			AddTabs(screen, tabType, (i, id) => "On" + id + "Clicked", ids);
+		}
+
+		/// <summary>Tabs of the given ids in the screen's tabs manager, the i-th tab's button calling the screen's handler named by handler(i, id).</summary>
+		private static void AddTabs(Component screen, Type tabType, Func<int, string, string> handler, params string[] ids)
+		{
 			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 			var manager = (DialogTabsManager) screen.GetType().GetField("_tabsManager", flags).GetValue(screen);
-			var tabs = ids.Select(id =>
+			var tabs = ids.Select((id, i) =>
 			{
 				var tabObject = PlayerLoop.MakePlaceholder(id);
 				tabObject.transform.SetParent(manager.transform, false);
 				var tab = (DialogTab) tabObject.GetComponent(tabType);
 				typeof(DialogTab).GetField("_id", flags).SetValue(tab, id);
-				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod("On" + id + "Clicked", flags)));
+				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod(handler(i, id), flags)));
 				return tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);

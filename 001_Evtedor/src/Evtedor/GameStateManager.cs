@@ -376,6 +376,9 @@ namespace Evtedor
 
             _container.Use<IAdsManager>();
 
+            // The game's and the map's timers (built, trained, researched) run from now on.
+            _container.Use<Services.ModelServices.ITickingService>().StartTicking();
+
             TryShowLastPinnedMessage();
 
             // Runs last, after the GUI, the dialogs and the pinned message are ready.
