@@ -92,6 +92,8 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
 			// The training dialog's four tabs (its prefab is missing), one a training ground, tab i calling OnDialogTabSelected{i}.
 			PlayerLoop.PlaceholderHolds(typeof(TrainingDialog), dialog => AddTabs(dialog, typeof(TrainingDialogTab), (i, id) => "OnDialogTabSelected" + i, "Ground1", "Ground2", "Ground3", "Ground4"));
+			// The research dialog's tabs (its prefab is missing): units (and mines) and command post abilities.
+			PlayerLoop.PlaceholderHolds(typeof(ResearchDialog), dialog => AddTabs(dialog, typeof(DialogTab), (i, id) => "On" + id + "Selected", "Units", "Actions"));
 			// A hero card's death timer (prefab missing) shows only while its hero is dead, hidden until then.
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Elements.HeroCardInfoMediator"), info => ((Component) info.GetType().GetField("_deathTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(info)).gameObject.SetActive(false));
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.

@@ -85,6 +85,28 @@ namespace Evtedor.Gui.Data
         public RestrictionsDef UpgradeRestriction { get; private set; }
 
         /// <summary>
+        /// The upgrade from this entry's level: its duration and restriction, its price as the shared
+        /// logic gives it (a research sale's discount applied) and the command that starts it. A top
+        /// level has no upgrade, and the entry none of these.
+        /// </summary>
+        protected void SetUpgrade(UpgradeDef upgrade, Func<CostData> price, Action<string, bool, bool, Action> startUpgrade)
+        {
+            if (upgrade == null)
+            {
+                return;
+            }
+            UpgradeDuration = (int)upgrade.duration;
+            UpgradeRestriction = upgrade.restriction;
+            var cost = price();
+            UpgradeCost = cost.cost;
+            OldUpgradeCost = cost.oldCost;
+            InstantUpgradeCost = cost.instantCost;
+            OldInstantUpgradeCost = cost.oldInstantCost;
+            Discount = cost.discount;
+            StartUpgradeFunc = startUpgrade;
+        }
+
+        /// <summary>
         /// Passes this entry's DefId with the two flags. The last callback argument is always null
         /// here.
         /// </summary>
@@ -183,6 +205,7 @@ namespace Evtedor.Gui.Data
                 PerkManager perkManager) : base(defId, def.name, level, def.desc, def.prefabId, logic, perkManager)
             {
                 _def = def;
+                SetUpgrade(def.levels != null ? def.levels[level].upgrade : null, () => logic.Queries.GetActionUpgradeCost(defId, level), logic.Commands.StartActionUpgrade);
             }
 
             public static InfoDialogEntry Create(ActionDef def, string defId, int level, SharedLogic.ISharedLogic logic,
@@ -479,6 +502,7 @@ namespace Evtedor.Gui.Data
                 PerkManager perkManager) : base(defId, def.name, level, def.desc, def.levels[level].states["idle"].prefabId, logic, perkManager)
             {
                 _def = def;
+                SetUpgrade(def.levels[level].upgrade, () => logic.Queries.GetMineUpgradeCost(defId, level), logic.Commands.StartMineUpgrade);
             }
 
             public override List<ItemDetailsEntry> GetDetails(bool showIncrease, bool showBonus)
@@ -1049,6 +1073,7 @@ namespace Evtedor.Gui.Data
                 PerkManager perkManager) : base(defId, def.name, level, def.desc, def.prefabId, logic, perkManager)
             {
                 _def = def;
+                SetUpgrade(def.levels[level].upgrade, () => logic.Queries.GetUnitUpgradeCost(defId, level), logic.Commands.StartUnitUpgrade);
                 _skillDamageIncreases = GetSkillStatIncrease(logic, "damage", squadId);
                 _skillHealthIncreases = GetSkillStatIncrease(logic, "health", squadId);
             }
