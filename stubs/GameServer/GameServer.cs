@@ -164,6 +164,11 @@ namespace GameServer
 					return ErrorLogFrom(f, body);
 				case "admin/support/devtools":
 					return DevTools(f["json"]);
+				case "ClansList":
+				case "ClansTop":
+				case "ClanInfo":
+				case "ClanLogs":
+					return ClanRoute(path, f);
 			}
 			if (!_users.TryGetValue(f["userId"] ?? "", out var player) || f["authKey"] != player.AuthKey)
 				return Error("OdinUserNotFound", "unknown user " + f["userId"]);
@@ -176,7 +181,7 @@ namespace GameServer
 					Link(player, f["linkCode"], f["linkId"]);
 					return "{}";
 				case "init":
-					return Init(player);
+					return ClanOnInit(player, Init(player));
 				case "privateInfo":
 					return PrivateInfo(player);
 			}
@@ -185,12 +190,12 @@ namespace GameServer
 			switch (path)
 			{
 				case "batch":
-					return WithVideoReward(player, Batch(player, f["batch"]));
+					return ClanNews(player, WithVideoReward(player, Batch(player, f["batch"])));
 				case "switch":
 					return Switch(player, f["mapId"], f["isNpc"]);
 				case "execute":
-					// No clans or other players here: but for the lottery (Lottery.cs) and opening a chest (Rewards.cs), a server command changes nothing.
-					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? "{}";
+					// But for the lottery (Lottery.cs), opening a chest (Rewards.cs) and the clans (Clans.cs), a server command changes nothing.
+					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? ClanCommand(player, f) ?? "{}";
 			}
 			return null;
 		}

@@ -8,6 +8,7 @@
 //   drag <path> <x> <y>      press on the object at that path and drag it to the point (x, y) of the map
 //   frames <n>               let n frames run before the next command
 //   device                   start the app on a second device: a blank persistent data path, same server
+//   other <n> <command> [<json args>]  another player (the n-th, made on first use over the server's routes) runs a server command
 //   pause | resume           the device sends the app to the background, or brings it back (OnApplicationPause)
 //   restart                  the user closes the app and opens it again on this device (a new session)
 //   print                    the game state and the shown UI with its texts
@@ -30,6 +31,8 @@ namespace Player
 	public static class Program
 	{
 		private static GameServer.GameServer _server;
+		/// <summary>The other players the `other` command made, by the name the user gave.</summary>
+		private static readonly System.Collections.Generic.Dictionary<string, OtherPlayer> _others = new System.Collections.Generic.Dictionary<string, OtherPlayer>();
 
 		public static void Main(string[] args)
 		{
@@ -99,6 +102,17 @@ namespace Player
 					Evtedor.GameStateManager.ReloadApp("started on another device");
 					Console.WriteLine("device " + Application.persistentDataPath);
 					return;
+				case "other":
+					var other = rest.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+					if (other.Length < 2)
+					{
+						Console.WriteLine("other <n> <command> [<json args>]");
+						return;
+					}
+					if (!_others.TryGetValue(other[0], out var player))
+						_others[other[0]] = player = new OtherPlayer(_server.BaseUrl);
+					Console.WriteLine("player " + player.UserId + " " + other[1] + ": " + player.Execute(other[1], other.Length > 2 ? other[2] : "[]"));
+					return;
 				case "pause":
 				case "resume":
 					PlayerLoop.Broadcast("OnApplicationPause", parts[0] == "pause");
@@ -132,7 +146,7 @@ namespace Player
 					Application.Quit();
 					return;
 			}
-			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | drag <path> <x> <y> | frames <n> | device | tap | pause | resume | restart | print | touch [<x> <y>] | add <component> [<path>] | set <path> <field> <value> | scenario <type> | states <what> | quit");
+			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | drag <path> <x> <y> | frames <n> | device | other <n> <command> [<json args>] | tap | pause | resume | restart | print | touch [<x> <y>] | add <component> [<path>] | set <path> <field> <value> | scenario <type> | states <what> | quit");
 		}
 
 		/// <summary>Drags the object at the path to the point (x, y) of the map, as seen through the active game camera.</summary>

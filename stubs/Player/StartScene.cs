@@ -88,6 +88,13 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Economy", "Defense", "Support"));
 			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
 			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
+			// The clan dialogs' tabs (prefabs missing): search and create a clan; a clan's members, top, settings, headhunting and chest.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Search", "Alliance"));
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanInfoDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Members", "Top", "Settings", "ClanHeadhanting", "ClanChest"));
+			// A clan member's row has an icon for the first league, one for each of a league's three divisions, and one for the places.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_leagueIcons", "League1");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_divisionIcons", "Division1", "Division2", "Division3");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_placeIcons", "Place");
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
 			PlayerLoop.PlaceholderHolds(typeof(BuyTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
 			// A map item's menus (prefabs missing): one a number of buttons, up to six, each with a place a button.
@@ -164,7 +171,8 @@ namespace Player
 		private const int GlobalMapSize = 5;
 		private const float CellSize = 10f;
 
-		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler On{id}Clicked.</summary>
+		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler On{id}Clicked;
+		/// a field of the screen named after a tab (_{id}Tab) holds it.</summary>
 		private static void AddTabs(Component screen, Type tabType, params string[] ids)
 		{
 			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
@@ -176,6 +184,7 @@ namespace Player
 				var tab = (DialogTab) tabObject.GetComponent(tabType);
 				typeof(DialogTab).GetField("_id", flags).SetValue(tab, id);
 				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod("On" + id + "Clicked", flags)));
+				screen.GetType().GetField("_" + char.ToLowerInvariant(id[0]) + id.Substring(1) + "Tab", flags)?.SetValue(screen, tab);
 				return tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);

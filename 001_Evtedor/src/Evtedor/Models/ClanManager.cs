@@ -66,6 +66,7 @@ namespace Evtedor.Models
 
             _clanInfoManager = new ClanInfoManager(_sharedLogic);
             _clansTopInfo = new ClansTopInfo();
+            ClanMemberRole.InitializeColors(_sharedLogic.Defs);
 
             _sharedLogic.ClanJoined += OnClanJoined;
             _sharedLogic.ClanRemoved += OnClanRemoved;

@@ -1,0 +1,211 @@
+// Stand-in for the game server's clans: the clans in memory, each a clan state in a ClanDataStorage
+// (the shared logic's clan store, which records each write as a clan change). The clan server
+// commands (route `execute`) change them by their name and arguments; a command's answer holds its
+// result, the changes it made to the player's own state, the services the shared logic's handlers
+// apply (createClan, joinClanSuccess and getClan, clanRequestReject, clanRoleChanged, leaveClan),
+// and the clan changes the member has not had yet (`clanChanges`, each set raising the clan's
+// version by one); a batch's answer brings a member the same. The routes ClansList, ClansTop and
+// ClanInfo answer from the clans held, ClanLogs from the player's clan's logs.
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Text.Json;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public partial class GameServer
+	{
+		/// <summary>A clan: its state (a clan store that records its changes), the change sets made (the n-th
+		/// brings version n to n + 1) and its logs by log type.</summary>
+		private class Clan
+		{
+			public evtedor.ClanDataStorage Storage;
+			public readonly List<object> ChangeSets = new List<object>();
+			public readonly Dictionary<int, List<object>> Logs = new Dictionary<int, List<object>>();
+			public string Id { get { return haxe.lang.Runtime.toString(Get("id")); } }
+			public int Version { get { return haxe.lang.Runtime.toInt(Get("version")); } }
+			public object Members { get { return Get("members"); } }
+
+			public object Get(params object[] path)
+			{
+				return Storage._get(new haxe.root.Array(path));
+			}
+
+			public void Set(object value, params object[] path)
+			{
+				Storage._set(new haxe.root.Array(path), value);
+			}
+
+			public void Delete(params object[] path)
+			{
+				Storage._delete(new haxe.root.Array(path));
+			}
+		}
+
+		private readonly Dictionary<string, Clan> _clans = new Dictionary<string, Clan>();
+		/// <summary>The version of its clan each user's client has (its clan's change sets from there on are still to send).</summary>
+		private readonly Dictionary<string, int> _clanVersionSent = new Dictionary<string, int>();
+		/// <summary>The services waiting for each user, sent with the next answer to the user.</summary>
+		private readonly Dictionary<string, List<object>> _clanServices = new Dictionary<string, List<object>>();
+
+		/// <summary>The answer to a clan server command, null for another command.</summary>
+		private string ClanCommand(User user, NameValueCollection f)
+		{
+			var args = (haxe.root.Array) haxe.Json.parse(f["args"] ?? "[]");
+			double time = long.Parse(f["commandTime"] ?? "0");
+			var clan = ClanOf(user);
+			object result = null;
+			try
+			{
+				switch (f["name"])
+				{
+					case "createClan":
+						// name, desc, open, minLevel, minRating, logo, spendReal
+						var name = haxe.lang.Runtime.toString(args.__get(0)).Trim();
+						if (name.Length == 0 || _clans.Values.Any(c => haxe.lang.Runtime.toString(c.Get("name")).ToLowerInvariant() == name.ToLowerInvariant()))
+							return Error("CommonError", "clan name exists");
+						clan = NewClan(user, name, args, time);
+						result = clan.Storage.data;
+						AddService(user, "createClan", Hx("result", Hx("clan", clan.Storage.data, "spendReal", args.__get(6))));
+						break;
+					default:
+						return null;
+				}
+			}
+			catch (System.Exception e)
+			{
+				user.Context.transaction.rollback();
+				return Error("CommonError", f["name"] + ": " + e.Message);
+			}
+			if (clan != null)
+				CommitClan(clan);
+			return ClanNews(user, "{\"result\":" + haxe.Json.stringify(result) + ",\"changes\":[" + haxe.Json.stringify(RawChanges(user.Context.transaction.commit())) + "]}");
+		}
+
+		/// <summary>A new clan with the user as its leader.</summary>
+		private Clan NewClan(User user, string name, haxe.root.Array args, double time)
+		{
+			var id = "clan" + (_clans.Count + 1);
+			var state = Hx("id", id, "name", name, "description", args.__get(1), "open", args.__get(2), "minLevel", args.__get(3),
+				"minRating", args.__get(4), "logo", args.__get(5), "exp", 0, "rating", 0, "warsWon", 0, "warsTotal", 0, "matchmakingRating", 0,
+				"clanBaseLocation", "", "creationTime", time, "version", 0, "resources", Hx(), "members", Hx());
+			var clan = new Clan { Storage = new evtedor.ClanDataStorage(state) };
+			_clans[id] = clan;
+			clan.Set(Member(user, "leader", time), "members", user.Id);
+			clan.Storage.changes = new haxe.root.Array<object>(new object[0]);
+			_clanVersionSent[user.Id] = 0;
+			return clan;
+		}
+
+		/// <summary>A member's entry: the player, its role, level and rating.</summary>
+		private object Member(User user, string role, double time)
+		{
+			return Hx("userId", user.Id, "role", role, "level", user.Context.modules.player.getCurrentLevel(),
+				"rating", Self(user, "player", "rating") ?? 0, "creationTime", time);
+		}
+
+		/// <summary>The clan the user's state names as its own, null for none.</summary>
+		private Clan ClanOf(User user)
+		{
+			var id = Self(user, "clanId");
+			return id != null && _clans.TryGetValue(haxe.lang.Runtime.toString(id), out var clan) ? clan : null;
+		}
+
+		/// <summary>The changes made to the clan since the last set become its next set, which raises its version.</summary>
+		private static void CommitClan(Clan clan)
+		{
+			if (clan.Storage.changes.length == 0)
+				return;
+			var version = clan.Version;
+			clan.Set(version + 1, "version");
+			clan.ChangeSets.Add(Hx("version", version, "changes", clan.Storage.changes));
+			clan.Storage.changes = new haxe.root.Array<object>(new object[0]);
+		}
+
+		/// <summary>A service for the user (a copy of the data as it is now), sent with its next answer.</summary>
+		private void AddService(User user, string type, object data)
+		{
+			if (!_clanServices.TryGetValue(user.Id, out var services))
+				_clanServices[user.Id] = services = new List<object>();
+			services.Add(Hx("id", (++_lastServiceId).ToString(), "type", type, "data", haxe.Json.parse(haxe.Json.stringify(data))));
+		}
+
+		/// <summary>The answer (a JSON object) with the services waiting for the user, which its state now holds
+		/// to be used, and the change sets of its clan its client has not had.</summary>
+		private string ClanNews(User user, string answer)
+		{
+			if (answer.Contains("\"error\""))
+				return answer;
+			var json = JsonNode.Parse(answer).AsObject();
+			if (_clanServices.TryGetValue(user.Id, out var services) && services.Count > 0)
+			{
+				var array = new haxe.root.Array(services.ToArray());
+				_clanServices.Remove(user.Id);
+				user.Context.addServices(array);
+				var sent = json["services"] as JsonArray ?? new JsonArray();
+				foreach (var service in JsonNode.Parse(haxe.Json.stringify(array)).AsArray())
+					sent.Add(service.DeepClone());
+				json["services"] = sent;
+			}
+			var clan = ClanOf(user);
+			if (clan != null && _clanVersionSent.TryGetValue(user.Id, out var version) && version < clan.Version)
+			{
+				json["clanChanges"] = JsonNode.Parse(haxe.Json.stringify(new haxe.root.Array(clan.ChangeSets.Skip(version).ToArray())));
+				_clanVersionSent[user.Id] = clan.Version;
+			}
+			return json.ToJsonString();
+		}
+
+		/// <summary>The init answer with the player's clan, which its client has from then on.</summary>
+		private string ClanOnInit(User user, string answer)
+		{
+			var clan = ClanOf(user);
+			if (clan == null)
+				return answer;
+			_clanVersionSent[user.Id] = clan.Version;
+			return answer.Substring(0, answer.Length - 1) + ",\"clan\":" + haxe.Json.stringify(clan.Storage.data) + "}";
+		}
+
+		/// <summary>ClansList (filters: name, open, level, rating), ClansTop, ClanInfo (clanId), ClanLogs (sessionId, type).</summary>
+		private string ClanRoute(string path, NameValueCollection f)
+		{
+			var clans = _clans.Values.Where(c => c.Get("removed") == null);
+			switch (path)
+			{
+				case "ClansList":
+					var filters = JsonDocument.Parse(f["filters"] ?? "{}").RootElement;
+					if (filters.TryGetProperty("name", out var name))
+						clans = clans.Where(c => haxe.lang.Runtime.toString(c.Get("name")).ToLowerInvariant().Contains(name.GetString().ToLowerInvariant()));
+					if (filters.TryGetProperty("open", out var open) && open.GetBoolean())
+						clans = clans.Where(c => haxe.lang.Runtime.toBool(c.Get("open")));
+					if (filters.TryGetProperty("level", out var level))
+						clans = clans.Where(c => haxe.lang.Runtime.toInt(c.Get("minLevel")) <= level.GetInt32());
+					if (filters.TryGetProperty("rating", out var rating))
+						clans = clans.Where(c => haxe.lang.Runtime.toInt(c.Get("minRating")) <= rating.GetInt32());
+					return haxe.Json.stringify(new haxe.root.Array(clans.Select(c => c.Storage.data).ToArray()));
+				case "ClansTop":
+					return haxe.Json.stringify(new haxe.root.Array(clans.OrderByDescending(c => haxe.lang.Runtime.toInt(c.Get("rating"))).Select(c => Hx("id", c.Id,
+						"name", c.Get("name"), "logo", c.Get("logo"), "rating", c.Get("rating"), "memberCount", haxe.root.Reflect.fields(c.Members).length)).ToArray()));
+				case "ClanInfo":
+					return _clans.TryGetValue(f["clanId"] ?? "", out var clan) ? haxe.Json.stringify(clan.Storage.data) : Error("CommonError", "no clan " + f["clanId"]);
+				case "ClanLogs":
+					var user = _users.Values.FirstOrDefault(u => u.SessionId != null && u.SessionId == f["sessionId"]);
+					clan = user == null ? null : ClanOf(user);
+					if (clan == null)
+						return "[]";
+					return haxe.Json.stringify(new haxe.root.Array(clan.Logs.TryGetValue(int.Parse(f["type"] ?? "0"), out var logs) ? logs.ToArray() : new object[0]));
+			}
+			return null;
+		}
+
+		/// <summary>A Haxe object of the given names and values.</summary>
+		private static object Hx(params object[] namesAndValues)
+		{
+			var value = new haxe.lang.DynamicObject();
+			for (var i = 0; i < namesAndValues.Length; i += 2)
+				haxe.root.Reflect.setField(value, (string) namesAndValues[i], namesAndValues[i + 1]);
+			return value;
+		}
+	}
+}
