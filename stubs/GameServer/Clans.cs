@@ -69,6 +69,65 @@ namespace GameServer
 						result = clan.Storage.data;
 						AddService(user, "createClan", Hx("result", Hx("clan", clan.Storage.data, "spendReal", args.__get(6))));
 						break;
+					case "joinClan":
+						// clanId, message: an open clan takes the player at once, a closed one keeps its request for its leader
+						clan = _clans[haxe.lang.Runtime.toString(args.__get(0))];
+						user.Context.storage._set(new haxe.root.Array(new object[] { "self", "clanRequestId" }), clan.Id);
+						if (haxe.lang.Runtime.toBool(clan.Get("open")))
+							Join(user, clan, time);
+						else
+							clan.Set(Hx("userName", Self(user, "player", "name") ?? "", "message", args.__get(1)), "requests", user.Id);
+						break;
+					case "withdrawClanRequest":
+						clan = _clans[haxe.lang.Runtime.toString(Self(user, "clanRequestId"))];
+						clan.Delete("requests", user.Id);
+						user.Context.storage._delete(new haxe.root.Array(new object[] { "self", "clanRequestId" }));
+						break;
+					case "acceptClanRequest":
+					case "rejectClanRequest":
+						// requestId: the requester's user id
+						var requester = _users[haxe.lang.Runtime.toString(args.__get(0))];
+						clan.Delete("requests", requester.Id);
+						if (f["name"] == "acceptClanRequest")
+							Join(requester, clan, time);
+						else
+							AddService(requester, "clanRequestReject", Hx("clanId", clan.Id));
+						break;
+					case "changeClan":
+						// desc, open, minLevel, minRating, logo
+						var fields = new[] { "description", "open", "minLevel", "minRating", "logo" };
+						for (var i = 0; i < fields.Length; i++)
+							clan.Set(args.__get(i), fields[i]);
+						break;
+					case "changeClanMemberRole":
+						// memberId, role
+						SetRole(clan, _users[haxe.lang.Runtime.toString(args.__get(0))], haxe.lang.Runtime.toString(args.__get(1)));
+						break;
+					case "changeClanLeader":
+						// newLeaderId: the leader becomes a coleader
+						SetRole(clan, _users[haxe.lang.Runtime.toString(args.__get(0))], "leader");
+						SetRole(clan, user, "coleader");
+						break;
+					case "removeClanMember":
+						// memberId: the member leaves, kicked (it may rejoin after the cooldown)
+						var member = _users[haxe.lang.Runtime.toString(args.__get(0))];
+						clan.Delete("members", member.Id);
+						AddService(member, "leaveClan", Hx("clanId", clan.Id, "time", time,
+							"rejoinExpireTime", time + haxe.lang.Runtime.toDouble(user.Context.defs._get(new haxe.root.Array(new object[] { "clan", "clanRejoinCooldown" })))));
+						break;
+					case "leaveClan":
+						clan.Delete("members", user.Id);
+						AddService(user, "leaveClan", Hx("clanId", clan.Id, "time", time));
+						break;
+					case "removeClan":
+						// the last member (its leader) removes the clan
+						clan.Set(true, "removed");
+						foreach (var id in Ids(clan.Members))
+						{
+							clan.Delete("members", id);
+							AddService(_users[id], "leaveClan", Hx("clanId", clan.Id, "time", time));
+						}
+						break;
 					default:
 						return null;
 				}
@@ -103,6 +162,28 @@ namespace GameServer
 		{
 			return Hx("userId", user.Id, "role", role, "level", user.Context.modules.player.getCurrentLevel(),
 				"rating", Self(user, "player", "rating") ?? 0, "creationTime", time);
+		}
+
+		/// <summary>The user becomes a soldier of the clan; its next answer brings it joinClanSuccess and the clan (getClan).</summary>
+		private void Join(User user, Clan clan, double time)
+		{
+			clan.Set(Member(user, "soldier", time), "members", user.Id);
+			AddService(user, "joinClanSuccess", Hx("clanId", clan.Id));
+			AddService(user, "getClan", Hx("purpose", Hx("joinClanSuccess", true), "data", clan.Storage.data));
+			_clanVersionSent[user.Id] = clan.Version;
+		}
+
+		/// <summary>The member's role in the clan; its next answer brings it clanRoleChanged.</summary>
+		private void SetRole(Clan clan, User member, string role)
+		{
+			clan.Set(role, "members", member.Id, "role");
+			AddService(member, "clanRoleChanged", Hx("clanId", clan.Id, "role", role));
+		}
+
+		private static string[] Ids(object map)
+		{
+			var ids = haxe.root.Reflect.fields(map);
+			return Enumerable.Range(0, ids.length).Select(i => haxe.lang.Runtime.toString(ids.__get(i))).ToArray();
 		}
 
 		/// <summary>The clan the user's state names as its own, null for none.</summary>
