@@ -95,6 +95,8 @@ namespace Player
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_leagueIcons", "League1");
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_divisionIcons", "Division1", "Division2", "Division3");
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_placeIcons", "Place");
+			// A clan member's tooltip (its prefab missing) shows the clan member tooltip prefab: the member's name and a button an action.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanTooltipElement), element => PrefabTooltip(element, typeof(Evtedor.Gui.Controllers.Clans.ClanTooltipElement), "Gui/Clans/ClanMemberTooltip"));
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
 			PlayerLoop.PlaceholderHolds(typeof(BuyTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
 			// A map item's menus (prefabs missing): one a number of buttons, up to six, each with a place a button.
@@ -188,6 +190,15 @@ namespace Player
 				return tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);
+		}
+
+		/// <summary>The element's tooltip button (its field _tooltip, of the type given) shows the prefab of that resource path.</summary>
+		private static void PrefabTooltip(Component element, Type type, string prefab)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var tooltip = type.GetField("_tooltip", flags).GetValue(element);
+			typeof(ButtonHelpTooltip).GetField("_type", flags).SetValue(tooltip, ButtonHelpTooltip.Type.Prefab);
+			typeof(ButtonHelpTooltip).GetField("_prefab", flags).SetValue(tooltip, Resources.Load<GameObject>(prefab));
 		}
 
 		/// <summary>The settings' menus for 1 to count buttons: blank menus with as many places for their buttons.</summary>
