@@ -128,6 +128,23 @@ namespace GameServer
 							AddService(_users[id], "leaveClan", Hx("clanId", clan.Id, "time", time));
 						}
 						break;
+					case "donateResources":
+						// resources, spendReal: the player's resources go to the clan's bank, counted for its donation limits and logged
+						Donate(user, clan, args.__get(0), haxe.lang.Runtime.toBool(args.__get(1)), time);
+						break;
+					case "createCarrier":
+						// the clan's bank pays for its carrier: the clan's map (defs clanMap) on the location of the clan base cell of the global map
+						var cost = user.Context.defs._get(new haxe.root.Array(new object[] { "clan", "carrierCreationCost" }));
+						foreach (var resource in Ids(cost))
+							clan.Set(haxe.lang.Runtime.toInt(clan.Get("resources", resource) ?? 0) - haxe.lang.Runtime.toInt(haxe.root.Reflect.field(cost, resource)), "resources", resource);
+						var map = haxe.Json.parse(haxe.Json.stringify(user.Context.defs._get(new haxe.root.Array(new object[] { "clanMap" }))));
+						haxe.root.Reflect.setField(map, "id", clan.Id);
+						haxe.root.Reflect.setField(map, "clanId", clan.Id);
+						var cells = user.Context.defs._get(new haxe.root.Array(new object[] { "globalMap", "cells" }));
+						var clanBase = Ids(cells).Select(id => haxe.root.Reflect.field(cells, id)).First(cell => haxe.lang.Runtime.toString(haxe.root.Reflect.field(cell, "type")) == "clanBase");
+						clan.Set(haxe.root.Reflect.field(clanBase, "location"), "clanBaseLocation");
+						clan.Set(map, "map");
+						break;
 					default:
 						return null;
 				}
@@ -171,6 +188,38 @@ namespace GameServer
 			AddService(user, "joinClanSuccess", Hx("clanId", clan.Id));
 			AddService(user, "getClan", Hx("purpose", Hx("joinClanSuccess", true), "data", clan.Storage.data));
 			_clanVersionSent[user.Id] = clan.Version;
+		}
+
+		/// <summary>The player's resources go to the clan's bank: spent as the shared logic spends them (the premium
+		/// currency paying for the missing ones where spendReal), counted in the player's donations since its limits
+		/// were reset (from the first donation's time) and in its donation exp, and in the member's donations; logged.</summary>
+		private static void Donate(User user, Clan clan, object resources, bool spendReal, double time)
+		{
+			var storage = user.Context.storage;
+			var exp = user.Context.modules.player.clanDonateResourcesToExp(resources);
+			user.Context.modules.player.spendResources(resources, evtedor.ResourceChangeReason.ClanDonate, spendReal, null);
+			foreach (var resource in Ids(resources))
+			{
+				var amount = haxe.lang.Runtime.toInt(haxe.root.Reflect.field(resources, resource));
+				var donated = new haxe.root.Array(new object[] { "self", "clanDonateResources", resource });
+				storage._set(donated, haxe.lang.Runtime.toInt(storage._get(donated) ?? 0) + amount);
+				clan.Set(haxe.lang.Runtime.toInt(clan.Get("resources", resource) ?? 0) + amount, "resources", resource);
+				clan.Set(haxe.lang.Runtime.toInt(clan.Get("members", user.Id, "donateCount", resource) ?? 0) + amount, "members", user.Id, "donateCount", resource);
+			}
+			if (Self(user, "clanDonateTime") == null)
+				storage._set(new haxe.root.Array(new object[] { "self", "clanDonateTime" }), time);
+			storage._set(new haxe.root.Array(new object[] { "self", "player", "clanDonateExp" }), haxe.lang.Runtime.toInt(Self(user, "player", "clanDonateExp") ?? 0) + exp);
+			Log(clan, DonateLogType, Hx("userId", user.Id, "time", time, "resources", haxe.Json.parse(haxe.Json.stringify(resources))));
+		}
+
+		/// <summary>The log types of ClanLogsRequest (the client's ClanLogType).</summary>
+		private const int DonateLogType = 3;
+
+		private static void Log(Clan clan, int type, object entry)
+		{
+			if (!clan.Logs.TryGetValue(type, out var logs))
+				clan.Logs[type] = logs = new List<object>();
+			logs.Add(entry);
 		}
 
 		/// <summary>The member's role in the clan; its next answer brings it clanRoleChanged.</summary>
