@@ -91,10 +91,17 @@ namespace Player
 			// The clan dialogs' tabs (prefabs missing): search and create a clan; a clan's members, top, settings, headhunting and chest.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Search", "Alliance"));
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanInfoDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Members", "Top", "Settings", "ClanHeadhanting", "ClanChest"));
-			// A clan member's row has an icon for the first league, one for each of a league's three divisions, and one for the places.
+			// The clan bank's tabs: donate, the donations' log, the speed-ups' log (their handlers On{id}Tab).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankDialog), dialog => AddTabsCalling(dialog, typeof(DialogTab), "Tab", "Donate", "Log", "SpeedupLog"));
+			// The tabs of the clan bank's logs: the top of the members, the history (their handlers On{id}Tab).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankLogContent), content => AddTabsCalling(content, typeof(DialogTab), "Tab", "Top", "History"));
+			// A donation's slider (its prefab missing) has its fill and its handle.
+			PlayerLoop.PlaceholderHolds(typeof(DonateSlider), slider => SliderParts((UnityEngine.UI.Slider) slider));
+			// A clan member's row (and a row of the clan bank's top) has an icon for the first league, one for each of a league's three divisions, and one for the places.
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_leagueIcons", "League1");
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_divisionIcons", "Division1", "Division2", "Division3");
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_placeIcons", "Place");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankTopElement), "_placeIcons", "Place");
 			// A clan member's tooltip (its prefab missing) shows the clan member tooltip prefab: the member's name and a button an action.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanTooltipElement), element => PrefabTooltip(element, typeof(Evtedor.Gui.Controllers.Clans.ClanTooltipElement), "Gui/Clans/ClanMemberTooltip"));
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
@@ -177,19 +184,41 @@ namespace Player
 		/// a field of the screen named after a tab (_{id}Tab) holds it.</summary>
 		private static void AddTabs(Component screen, Type tabType, params string[] ids)
 		{
+			AddTabsCalling(screen, tabType, "Clicked", ids);
+		}
+
+		/// <summary>Tabs of the given ids in the screen's tabs manager (a field of its class or a base class), each tab's button
+		/// calling the screen's handler On{id}{handlerEnd}.</summary>
+		private static void AddTabsCalling(Component screen, Type tabType, string handlerEnd, params string[] ids)
+		{
 			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-			var manager = (DialogTabsManager) screen.GetType().GetField("_tabsManager", flags).GetValue(screen);
+			var owner = screen.GetType();
+			while (owner.GetField("_tabsManager", flags) == null)
+				owner = owner.BaseType;
+			var manager = (DialogTabsManager) owner.GetField("_tabsManager", flags).GetValue(screen);
 			var tabs = ids.Select(id =>
 			{
 				var tabObject = PlayerLoop.MakePlaceholder(id);
 				tabObject.transform.SetParent(manager.transform, false);
 				var tab = (DialogTab) tabObject.GetComponent(tabType);
 				typeof(DialogTab).GetField("_id", flags).SetValue(tab, id);
-				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod("On" + id + "Clicked", flags)));
+				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod("On" + id + handlerEnd, flags)));
 				screen.GetType().GetField("_" + char.ToLowerInvariant(id[0]) + id.Substring(1) + "Tab", flags)?.SetValue(screen, tab);
 				return tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);
+		}
+
+		/// <summary>The slider's fill and handle: blank children of its own.</summary>
+		private static void SliderParts(UnityEngine.UI.Slider slider)
+		{
+			foreach (var name in new[] { "Fill", "Handle" })
+			{
+				var part = PlayerLoop.MakePlaceholder(name);
+				part.transform.SetParent(slider.transform, false);
+				if (name == "Fill") slider.fillRect = (RectTransform) part.transform;
+				else slider.handleRect = (RectTransform) part.transform;
+			}
 		}
 
 		/// <summary>The element's tooltip button (its field _tooltip, of the type given) shows the prefab of that resource path.</summary>
