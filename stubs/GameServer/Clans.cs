@@ -145,6 +145,28 @@ namespace GameServer
 						clan.Set(haxe.root.Reflect.field(clanBase, "location"), "clanBaseLocation");
 						clan.Set(map, "map");
 						break;
+					case "updateClanChest":
+						UpdateClanChest(user, clan, time);
+						break;
+					case "tryAddClanChestPoints":
+						// time, points: while the clan's chest is open, its points and the member's grow
+						var points = haxe.lang.Runtime.toInt(args.__get(1));
+						var at = haxe.lang.Runtime.toDouble(args.__get(0));
+						if (clan.Get("clanChest") != null && at >= haxe.lang.Runtime.toDouble(clan.Get("clanChest", "startTime")) && at < haxe.lang.Runtime.toDouble(clan.Get("clanChest", "endTime")))
+						{
+							clan.Set(haxe.lang.Runtime.toInt(clan.Get("clanChest", "points")) + points, "clanChest", "points");
+							clan.Set(haxe.lang.Runtime.toInt(clan.Get("clanChest", "members", user.Id, "points") ?? 0) + points, "clanChest", "members", user.Id, "points");
+						}
+						break;
+					case "collectClanChest":
+						// the member's reward of the ended chest: the rewards of the chest its clan reached
+						if (haxe.lang.Runtime.toString(clan.Get("clanChest", "members", user.Id, "reward")) != "available")
+							return Error("CommonError", "NotAMember");
+						var chest = ChestSet(user, clan).__get(haxe.lang.Runtime.toInt(clan.Get("clanChest", "rewardIdx")));
+						result = user.Context.modules.player.addRewards(haxe.root.Reflect.field(chest, "rewards"), null, evtedor.ResourceChangeReason.ClanChestReward(
+							haxe.lang.Runtime.toInt(haxe.root.Reflect.field(chest, "week")), haxe.lang.Runtime.toInt(haxe.root.Reflect.field(chest, "points"))), false, time);
+						clan.Set("collected", "clanChest", "members", user.Id, "reward");
+						break;
 					default:
 						return null;
 				}
@@ -210,6 +232,56 @@ namespace GameServer
 				storage._set(new haxe.root.Array(new object[] { "self", "clanDonateTime" }), time);
 			storage._set(new haxe.root.Array(new object[] { "self", "player", "clanDonateExp" }), haxe.lang.Runtime.toInt(Self(user, "player", "clanDonateExp") ?? 0) + exp);
 			Log(clan, DonateLogType, Hx("userId", user.Id, "time", time, "resources", haxe.Json.parse(haxe.Json.stringify(resources))));
+		}
+
+		/// <summary>The clan's chest of the period (defs clanChest): at its end, the chest its points reached is the clan's
+		/// reward and the members with enough points may collect it; a new period opens a new chest for the members.</summary>
+		private static void UpdateClanChest(User user, Clan clan, double time)
+		{
+			var def = user.Context.defs._get(new haxe.root.Array(new object[] { "clanChest" }));
+			if (!haxe.lang.Runtime.toBool(haxe.root.Reflect.field(def, "enabled")))
+				return;
+			if (clan.Get("clanChest") != null && clan.Get("clanChest", "rewardIdx") == null && time >= haxe.lang.Runtime.toDouble(clan.Get("clanChest", "endTime")))
+			{
+				var chests = ChestSet(user, clan);
+				var reached = -1;
+				for (var i = 0; i < chests.length; i++)
+					if (haxe.lang.Runtime.toInt(clan.Get("clanChest", "points")) >= haxe.lang.Runtime.toInt(haxe.root.Reflect.field(chests.__get(i), "points")))
+						reached = i;
+				clan.Set(reached, "clanChest", "rewardIdx");
+				foreach (var id in Ids(clan.Get("clanChest", "members")))
+					if (reached >= 0 && haxe.lang.Runtime.toInt(clan.Get("clanChest", "members", id, "points")) >= haxe.lang.Runtime.toInt(haxe.root.Reflect.field(def, "minPointsForReward")))
+						clan.Set("available", "clanChest", "members", id, "reward");
+			}
+			var offset = haxe.lang.Runtime.toDouble(clan.Get("tzOffset") ?? 0);
+			var eventOffset = haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(def, "offset"));
+			var period = haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(def, "period"));
+			var start = user.Context.modules.timeZone.getPeriodStartTime(user.Context.modules.timeZone.getPeriodNumber(time, offset, eventOffset, period), offset, eventOffset, period);
+			var end = start + haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(def, "duration"));
+			if (time < end && (clan.Get("clanChest") == null || haxe.lang.Runtime.toDouble(clan.Get("clanChest", "startTime")) != start))
+			{
+				var members = Hx();
+				foreach (var id in Ids(clan.Members))
+					haxe.root.Reflect.setField(members, id, Hx("points", 0));
+				clan.Set(Hx("startTime", start, "endTime", end, "points", 0, "members", members), "clanChest");
+			}
+		}
+
+		/// <summary>The chests of the clan's chest's week (defs clanChest.chests), as the client's ClanChestModel takes them.</summary>
+		private static haxe.root.Array ChestSet(User user, Clan clan)
+		{
+			var def = user.Context.defs._get(new haxe.root.Array(new object[] { "clanChest" }));
+			var chests = (haxe.root.Array) haxe.root.Reflect.field(def, "chests");
+			var weeks = 0;
+			for (var i = 0; i < chests.length; i++)
+				weeks = System.Math.Max(weeks, haxe.lang.Runtime.toInt(haxe.root.Reflect.field(chests.__get(i), "week")) + 1);
+			var sinceStart = (int) (System.Math.Abs(haxe.lang.Runtime.toDouble(clan.Get("clanChest", "startTime")) + haxe.lang.Runtime.toDouble(clan.Get("tzOffset") ?? 0)
+				- haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(def, "offset"))) / haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(def, "period")));
+			var set = new haxe.root.Array(new object[0]);
+			for (var i = 0; i < chests.length; i++)
+				if (haxe.lang.Runtime.toInt(haxe.root.Reflect.field(chests.__get(i), "week")) == sinceStart % weeks)
+					set.push(chests.__get(i));
+			return set;
 		}
 
 		/// <summary>The log types of ClanLogsRequest (the client's ClanLogType).</summary>

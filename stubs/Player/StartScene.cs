@@ -86,6 +86,8 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Fx.GrabResourceGuiEffect), "_colorEntries", ResourceColors);
 			// The shop's tabs (its prefab is missing): one a market type of buildings, the tab's button calling the shop's handler for it.
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Economy", "Defense", "Support"));
+			// The clan market's tabs (its prefab is missing): one a market type of the carrier's buildings.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenClanMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "ClanEconomy", "ClanDefense", "ClanSupport"));
 			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
 			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
 			// The clan dialogs' tabs (prefabs missing): search and create a clan; a clan's members, top, settings, headhunting and chest.
