@@ -1,0 +1,202 @@
+using System.Text.Json;
+using Player;
+using UnityEngine.Host;
+using Xunit;
+
+namespace Evtedor.Tests
+{
+	/// <summary>
+	/// Clans, from the home base: a clan's name refused, a clan created, its carrier bought from its bank,
+	/// donations (the bank's log, the clan chest), its members managed up to leaving it, and a closed clan
+	/// found and joined by request. Other players are other devices over the server's routes (OtherPlayer).
+	/// The tests run in the order written: each goes on from the clan the one before left.
+	/// </summary>
+	[Collection("start")]
+	[TestCaseOrderer("Evtedor.Tests.InOrderWritten", "Evtedor.Tests")]
+	public class ClansTests : IClassFixture<ClansTests.Session>
+	{
+		/// <summary>The start, and the other players: the leader of the closed clan Hawks and two players that join the player's clan.</summary>
+		public class Session : GameSession
+		{
+			public OtherPlayer Hawk, Wolf, Cub;
+		}
+
+		private readonly Session _game;
+
+		public ClansTests(Session game)
+		{
+			_game = game;
+		}
+
+		/// <summary>The player's state on the server (the device of the start registered first).</summary>
+		private JsonElement Self
+		{
+			get { return JsonDocument.Parse(_game.Server.StateJson("1")).RootElement.GetProperty("self"); }
+		}
+
+		private static bool Shows(string text)
+		{
+			return Ui.Describe().Contains(text);
+		}
+
+		private void OpenTheCreateTab()
+		{
+			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenClanButton"));
+			Assert.StartsWith("clicked", Ui.Click("ClanDialog(Clone)/_tabsManager/Alliance/_button"));
+			PlayerLoop.RunFrames(5);
+		}
+
+		private void Create(string name)
+		{
+			Ui.Type("_editClanPrefab(Clone)/_nameField/_field", name);
+			Assert.StartsWith("called", _game.Send("_editClanPrefab(Clone)", "OnUpdateClicked"));
+		}
+
+		[Fact]
+		public void AShortOrTakenClanNameIsRefused()
+		{
+			_game.Hawk = new OtherPlayer(_game.Server.BaseUrl);
+			Assert.Contains("\"name\":\"Hawks\"", _game.Hawk.Execute("createClan", "[\"Hawks\",\"\",false,0,0,0,false]"));
+			OpenTheCreateTab();
+
+			Create("Haw");
+			Assert.Contains("_nameWarning \"A clan name has at least 4 letters.\"", Ui.Describe());
+			Create("Hawks");
+			Assert.True(PlayerLoop.RunUntil(() => Shows("SimpleDialog(Clone)/_commonBlock/_label \"A clan of this name exists already.\""), 300));
+			Assert.False(Self.TryGetProperty("clanId", out _));
+			_game.Send("SimpleDialog(Clone)", "OnOk");
+			_game.Send("ClanDialog(Clone)", "Close");
+		}
+
+		[Fact]
+		public void CreatingAClanMakesThePlayerItsLeader()
+		{
+			OpenTheCreateTab();
+			Assert.Contains("_editClanPrefab(Clone)/_price \"30\"", Ui.Describe());
+			Create("Wolves");
+			Assert.True(PlayerLoop.RunUntil(() => Shows("ClanInfoDialog(Clone)/_title \"WOLVES\""), 300));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("_clanMemberPrefab(Clone)/_role \"leader\""), 300));
+			Assert.Contains("_clanInfoPrefab(Clone)/_membersValue \"1/30\"", Ui.Describe());
+			Assert.True(PlayerLoop.RunUntil(() => Self.TryGetProperty("clanId", out _), 600));
+			Assert.Equal("leader", Self.GetProperty("clanRole").GetString());
+			Assert.Equal(20, Self.GetProperty("player").GetProperty("resources").GetProperty("bucks").GetInt32());
+		}
+
+		[Fact]
+		public void TheClansBankPaysForItsCarrier()
+		{
+			// The clan's info has no map yet: its button offers the carrier, which the clan's bank pays for.
+			Assert.StartsWith("called", _game.Send("_clanInfoPrefab(Clone)", "OnGotoClicked"));
+			Ui.Type("RestoreCarrierDialog(Clone)/_inputField/_field", "10");
+			Assert.StartsWith("called", _game.Send("RestoreCarrierDialog(Clone)", "OnContributeClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("RestoreCarrierDialog(Clone)/_remain \"0\""), 300));
+			Assert.StartsWith("called", _game.Send("RestoreCarrierDialog(Clone)", "OnBuyCarrierClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurCarrier && Shows("ScreenCarrierMain(Clone)/_clanNameLabel \"Wolves\""), 600));
+			Assert.NotNull(Ui.Find("Location/clanHeadquarters-0"));
+
+			Assert.StartsWith("called", _game.Send("ScreenCarrier(Clone)", "OnMarketClicked"));
+			Assert.Contains("ScreenClanMarket(Clone)/_tabsManager/ClanEconomy/_button", Ui.Describe());
+			_game.Send("ScreenClanMarket(Clone)", "Close");
+		}
+
+		[Fact]
+		public void DonationsFillTheBankItsLogAndTheClanChest()
+		{
+			_game.Wolf = new OtherPlayer(_game.Server.BaseUrl);
+			_game.Wolf.Execute("joinClan", "[\"clan2\",\"\"]");
+			_game.Wolf.Execute("tryAddClanChestPoints", "[" + System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + ",15]");
+
+			Assert.StartsWith("called", _game.Send("ScreenCarrierMain(Clone)", "OnAddToBankClicked"));
+			Ui.Type("_resourceDonatePrefab(Clone)/_inputValue#2", "100");
+			_game.Send("_resourceDonatePrefab(Clone)#2", "OnInputValueChanged");
+			Assert.StartsWith("called", _game.Send("ClanBankDialog(Clone)/_donateContent", "OnDonate"));
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnYes"));
+			Assert.True(PlayerLoop.RunUntil(() => Self.GetProperty("player").GetProperty("resources").GetProperty("wood").GetInt32() == 1400, 600));
+			Assert.Equal(100, Self.GetProperty("clanDonateResources").GetProperty("wood").GetInt32());
+
+			Assert.StartsWith("clicked", Ui.Click("ClanBankDialog(Clone)/_tabsManager/Log/_button"));
+			// The top of the donors first, then the history.
+			Assert.True(PlayerLoop.RunUntil(() => Shows("_donateLogContent/_scroller/content/_topElementPrefab(Clone)/_placeText \"1\""), 300));
+			Ui.Click("_donateLogContent/_tabsManager/History/_button");
+			Assert.True(PlayerLoop.RunUntil(() => Shows("_historyElementPrefab(Clone)/_resources/_resourceContainer/_resourcePrefab(Clone)/_text \"100\""), 300));
+			_game.Send("ClanBankDialog(Clone)", "Close");
+
+			// The donation's answer brought the clan's news: the chest has the points the other member earned.
+			Assert.StartsWith("called", _game.Send("ScreenCarrier(Clone)", "OnClansClicked"));
+			Assert.StartsWith("clicked", Ui.Click("ClanInfoDialog(Clone)/_tabsManager/ClanChest/_button"));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("_clanChestContent/_chestLevel \"1/2\""), 300));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("_clanChestContent/_chestProgress/_valueText \"5\""), 100));
+		}
+
+		[Fact]
+		public void TheLeaderManagesItsMembersAndLeaves()
+		{
+			_game.Cub = new OtherPlayer(_game.Server.BaseUrl);
+			_game.Cub.Execute("joinClan", "[\"clan2\",\"\"]");
+			// The settings saved, their answer brings the clan's news: the third member.
+			Ui.Click("ClanInfoDialog(Clone)/_tabsManager/Settings/_button");
+			PlayerLoop.RunFrames(5);
+			Ui.Type("_editClanPrefab(Clone)/_descField/_field", "We hunt at night");
+			Assert.StartsWith("called", _game.Send("_editClanPrefab(Clone)", "OnUpdateClicked"));
+			PlayerLoop.RunFrames(30);
+			Ui.Click("ClanInfoDialog(Clone)/_tabsManager/Members/_button");
+			Assert.True(PlayerLoop.RunUntil(() => Shows("_clanInfoPrefab(Clone)/_membersValue \"3/30\""), 300));
+			Assert.Contains("_descriptionValue \"We hunt at night\"", Ui.Describe());
+
+			// The second member's role: officer, from its row's list of roles.
+			Assert.StartsWith("clicked", Ui.Click("_clanMemberPrefab(Clone)/_roleDropdown/_button#2"));
+			Assert.StartsWith("clicked", Ui.Click("_roleDropdown/_list/_itemPrefab(Clone)/_button#2"));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("_roleDropdown/_selectedText \"officer\""), 300));
+			// The third member removed, from its tooltip's buttons.
+			Assert.StartsWith("clicked", Ui.Click("_clanMemberPrefab(Clone)/_tooltip#3"));
+			Assert.StartsWith("clicked", Ui.Click("ClanMemberTooltip(Clone)/_buttonPrefab(Clone)#3"));
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnYes"));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("_clanInfoPrefab(Clone)/_membersValue \"2/30\""), 300));
+
+			// Leaving, the leader hands the clan to the officer, then leaves it as a coleader.
+			Ui.Click("ClanInfoDialog(Clone)/_tabsManager/Settings/_button");
+			Assert.StartsWith("called", _game.Send("_editClanPrefab(Clone)", "OnLeave"));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("SelectClanMemberWindow(Clone)/_scroller/content/_elementPrefab(Clone)/_role \"officer\""), 300));
+			Assert.StartsWith("called", _game.Send("SelectClanMemberWindow(Clone)/_scroller/content/_elementPrefab(Clone)", "OnButton"));
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnYes"));
+			// On the carrier, the player's new role reloads it.
+			Assert.True(PlayerLoop.RunUntil(() => Self.GetProperty("clanRole").GetString() == "coleader", 300));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurCarrier && Ui.Find("ScreenCarrier(Clone)") != null && Ui.Find("ScreenLoading(Clone)") == null, 600));
+			Assert.StartsWith("called", _game.Send("ScreenCarrier(Clone)", "OnClansClicked"));
+			Ui.Click("ClanInfoDialog(Clone)/_tabsManager/Settings/_button");
+			Assert.StartsWith("called", _game.Send("_editClanPrefab(Clone)", "OnLeave"));
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnYes"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && !Self.TryGetProperty("clanId", out _), 600));
+			// The officer, told with its next answer, is the leader.
+			_game.Wolf.Execute("changeClan", "[\"\",true,0,0,0]");
+			Assert.Contains("\"clanRole\":\"leader\"", _game.Wolf.StateJson());
+		}
+
+		[Fact]
+		public void AClosedClanIsFoundAndJoinedByRequest()
+		{
+			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenClanButton"));
+			Assert.StartsWith("clicked", Ui.Click("ClanDialog(Clone)/_searchContent/_onlyOpenToggle"));
+			_game.Send("ClanDialog(Clone)/_searchContent", "OnOnlyOpenToggleChanged");
+			Ui.Type("ClanDialog(Clone)/_searchContent/_allianceField/_field", "hawks");
+			_game.Send("ClanDialog(Clone)/_searchContent", "OnSearchClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Shows("_allianceItemPrefab(Clone)/_nameText \"HAWKS\""), 300));
+			Assert.DoesNotContain("_nameText \"WOLVES\"", Ui.Describe());
+
+			_game.Send("_allianceItemPrefab(Clone)", "OnClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Shows("_clanRequestFormPrefab(Clone)/_header \"clan_send_request_header\""), 300));
+			Ui.Type("_clanRequestFormPrefab(Clone)/_inputField/_field", "Let me in");
+			_game.Send("_clanRequestFormPrefab(Clone)", "OnButtonClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Shows("_clanRequestFormPrefab(Clone)/_header \"clan_cancel_request_header\""), 300));
+			Assert.Equal("clan1", Self.GetProperty("clanRequestId").GetString());
+
+			// The leader accepts; the clan's info, asked again, has the player among its members, which sends its batch: its answer joins it.
+			_game.Hawk.Execute("acceptClanRequest", "[\"" + Self.GetProperty("userId").GetString() + "\"]");
+			_game.Send("ClanInfoDialog(Clone)", "OnBackButtonClicked");
+			_game.Send("_allianceItemPrefab(Clone)", "OnClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Shows("ScreenMessage(Clone)/_warning \"You are a member of Hawks now.\""), 300));
+			Assert.True(PlayerLoop.RunUntil(() => Self.TryGetProperty("clanId", out var clanId) && clanId.GetString() == "clan1", 600));
+			Assert.Equal("soldier", Self.GetProperty("clanRole").GetString());
+		}
+	}
+}
