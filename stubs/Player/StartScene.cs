@@ -99,11 +99,12 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankLogContent), content => AddTabsCalling(content, typeof(DialogTab), "Tab", "Top", "History"));
 			// A donation's slider (its prefab missing) has its fill and its handle.
 			PlayerLoop.PlaceholderHolds(typeof(DonateSlider), slider => SliderParts((UnityEngine.UI.Slider) slider));
-			// A clan member's row (and a row of the clan bank's top) has an icon for the first league, one for each of a league's three divisions, and one for the places.
+			// A clan member's row (and a row of the clan's and the clan bank's tops) has an icon for the first league, one for each of a league's three divisions, and one for the places.
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_leagueIcons", "League1");
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_divisionIcons", "Division1", "Division2", "Division3");
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_placeIcons", "Place");
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankTopElement), "_placeIcons", "Place");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanTopMemberElement), "_placeIcons", "Place");
 			// A clan member's tooltip (its prefab missing) shows the clan member tooltip prefab: the member's name and a button an action.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanTooltipElement), element => PrefabTooltip(element, typeof(Evtedor.Gui.Controllers.Clans.ClanTooltipElement), "Gui/Clans/ClanMemberTooltip"));
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
