@@ -63,7 +63,7 @@ namespace GameServer
 					case "createClan":
 						// name, desc, open, minLevel, minRating, logo, spendReal
 						var name = haxe.lang.Runtime.toString(args.__get(0)).Trim();
-						if (name.Length == 0 || _clans.Values.Any(c => haxe.lang.Runtime.toString(c.Get("name")).ToLowerInvariant() == name.ToLowerInvariant()))
+						if (_clans.Values.Any(c => haxe.lang.Runtime.toString(c.Get("name")).ToLowerInvariant() == name.ToLowerInvariant()))
 							return Error("CommonError", "clan name exists");
 						clan = NewClan(user, name, args, time);
 						result = clan.Storage.data;
