@@ -91,6 +91,8 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Fx.GrabResourceGuiEffect), "_colorEntries", ResourceColors);
 			// The shop's tabs (its prefab is missing): one a market type of buildings, the tab's button calling the shop's handler for it.
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Economy", "Defense", "Support"));
+			// The clan market's tabs (its prefab is missing): one a market type of the carrier's buildings.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenClanMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "ClanEconomy", "ClanDefense", "ClanSupport"));
 			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
 			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
 			// The training dialog's four tabs (its prefab is missing), one a training ground, tab i calling OnDialogTabSelected{i}.
@@ -99,6 +101,23 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(ResearchDialog), dialog => AddTabs(dialog, typeof(DialogTab), (i, id) => "On" + id + "Selected", "Units", "Actions"));
 			// A hero card's death timer (prefab missing) shows only while its hero is dead, hidden until then.
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Elements.HeroCardInfoMediator"), info => ((Component) info.GetType().GetField("_deathTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(info)).gameObject.SetActive(false));
+			// The clan dialogs' tabs (prefabs missing): search and create a clan; a clan's members, top, settings, headhunting and chest.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Search", "Alliance"));
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanInfoDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Members", "Top", "Settings", "ClanHeadhanting", "ClanChest"));
+			// The clan bank's tabs: donate, the donations' log, the speed-ups' log (their handlers On{id}Tab).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankDialog), dialog => AddTabs(dialog, typeof(DialogTab), (i, id) => "On" + id + "Tab", "Donate", "Log", "SpeedupLog"));
+			// The tabs of the clan bank's logs: the top of the members, the history (their handlers On{id}Tab).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankLogContent), content => AddTabs(content, typeof(DialogTab), (i, id) => "On" + id + "Tab", "Top", "History"));
+			// A donation's slider (its prefab missing) has its fill and its handle.
+			PlayerLoop.PlaceholderHolds(typeof(DonateSlider), slider => SliderParts((UnityEngine.UI.Slider) slider));
+			// A clan member's row (and a row of the clan's and the clan bank's tops) has an icon for the first league, one for each of a league's three divisions, and one for the places.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_leagueIcons", "League1");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_divisionIcons", "Division1", "Division2", "Division3");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_placeIcons", "Place");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankTopElement), "_placeIcons", "Place");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanTopMemberElement), "_placeIcons", "Place");
+			// A clan member's tooltip (its prefab missing) shows the clan member tooltip prefab: the member's name and a button an action.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanTooltipElement), element => PrefabTooltip(element, typeof(Evtedor.Gui.Controllers.Clans.ClanTooltipElement), "Gui/Clans/ClanMemberTooltip"));
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
 			PlayerLoop.PlaceholderHolds(typeof(BuyTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
 			// A map item's menus (prefabs missing): one a number of buttons, up to six, each with a place a button.
@@ -182,17 +201,22 @@ namespace Player
 		private const int GlobalMapSize = 5;
 		private const float CellSize = 10f;
 
-		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler On{id}Clicked.</summary>
+		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler On{id}Clicked;
+		/// a field of the screen named after a tab (_{id}Tab) holds it.</summary>
 		private static void AddTabs(Component screen, Type tabType, params string[] ids)
 		{
 			AddTabs(screen, tabType, (i, id) => "On" + id + "Clicked", ids);
 		}
 
-		/// <summary>Tabs of the given ids in the screen's tabs manager, the i-th tab's button calling the screen's handler named by handler(i, id).</summary>
+		/// <summary>Tabs of the given ids in the screen's tabs manager (a field of its class or a base class), the i-th tab's
+		/// button calling the screen's handler named by handler(i, id); a screen's field _{id}Tab holds its tab.</summary>
 		private static void AddTabs(Component screen, Type tabType, Func<int, string, string> handler, params string[] ids)
 		{
 			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-			var manager = (DialogTabsManager) screen.GetType().GetField("_tabsManager", flags).GetValue(screen);
+			var owner = screen.GetType();
+			while (owner.GetField("_tabsManager", flags) == null)
+				owner = owner.BaseType;
+			var manager = (DialogTabsManager) owner.GetField("_tabsManager", flags).GetValue(screen);
 			var tabs = ids.Select((id, i) =>
 			{
 				var tabObject = PlayerLoop.MakePlaceholder(id);
@@ -200,9 +224,31 @@ namespace Player
 				var tab = (DialogTab) tabObject.GetComponent(tabType);
 				typeof(DialogTab).GetField("_id", flags).SetValue(tab, id);
 				tab.Button.onClick.AddPersistentListener(screen, handler(i, id));
+				screen.GetType().GetField("_" + char.ToLowerInvariant(id[0]) + id.Substring(1) + "Tab", flags)?.SetValue(screen, tab);
 				return tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);
+		}
+
+		/// <summary>The slider's fill and handle: blank children of its own.</summary>
+		private static void SliderParts(UnityEngine.UI.Slider slider)
+		{
+			foreach (var name in new[] { "Fill", "Handle" })
+			{
+				var part = PlayerLoop.MakePlaceholder(name);
+				part.transform.SetParent(slider.transform, false);
+				if (name == "Fill") slider.fillRect = (RectTransform) part.transform;
+				else slider.handleRect = (RectTransform) part.transform;
+			}
+		}
+
+		/// <summary>The element's tooltip button (its field _tooltip, of the type given) shows the prefab of that resource path.</summary>
+		private static void PrefabTooltip(Component element, Type type, string prefab)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var tooltip = type.GetField("_tooltip", flags).GetValue(element);
+			typeof(ButtonHelpTooltip).GetField("_type", flags).SetValue(tooltip, ButtonHelpTooltip.Type.Prefab);
+			typeof(ButtonHelpTooltip).GetField("_prefab", flags).SetValue(tooltip, Resources.Load<GameObject>(prefab));
 		}
 
 		/// <summary>The settings' menus for 1 to count buttons: blank menus with as many places for their buttons.</summary>
