@@ -3,8 +3,8 @@
 // it, for each other scene object the client looks up (Core._globalMap, the canvases, the cameras,
 // the event system), the camera manager holding one game camera per camera type, the canvases
 // rendered through the UI camera, the home island's ground, and the global map's level (the places
-// of its cells). It tells what the missing prefabs hold beyond blank objects (tabs, menus, settings, effects,
-// layouts, slots). It also points the client at the game server stand-in through the client's own
+// of its cells). It tells what the missing prefabs hold beyond blank objects (tabs, menus, buttons, settings, effects,
+// NPC images, layouts, slots). It also points the client at the game server stand-in through the client's own
 // config override, persistentDataPath/config.json.
 using System;
 using System.Collections;
@@ -23,6 +23,7 @@ using Evtedor.Gui.Controllers.PreviewScreens;
 using Evtedor.Gui.Controllers.Upgrade;
 using Evtedor.Gui.Data;
 using Evtedor.Tools;
+using Evtedor.Tutorial;
 using Evtedor.Views.Behaviours;
 using Evtedor.Utils;
 using UnityEngine;
@@ -109,6 +110,12 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(ContractItemTooltip), tooltip => tooltip.gameObject.SetActive(false));
 			// A map item's resource effects (its prefab is missing): each resource's effects, each at a point of the item.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Views.ResourceEffectsController), AddResourceEffects);
+			// The home screen's button to the global map (its prefab is missing): a tutorial button of the name the code
+			// looks it up by (GameplayHelper, the tutorial's scripts), calling the screen's GotoFight.
+			PlayerLoop.PlaceholderHolds(typeof(ScreenLocal), screen => AddButton(screen, "GlobalMapButton", "GotoFight"));
+			// The tutorial's NPC viewer (its prefab is missing) has an NPC's image at each place of the screen.
+			PlayerLoop.PlaceholderArrayHolds(typeof(NpcViewer), "_npcImages", "Left", "Middle", "Right");
+			PlayerLoop.PlaceholderHolds(typeof(NpcViewer), PlaceNpcs);
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			BuildGlobalMap(globalMap);
 			// A location's grid is a child of the location's prefab: hiding the grid leaves the location (its sporting boat) shown.
@@ -307,6 +314,24 @@ namespace Player
 				return (DialogTab) tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", field).SetValue(manager, tabs);
+		}
+
+		/// <summary>A tutorial button of the screen, of the given name, calling the screen's handler.</summary>
+		private static void AddButton(Component screen, string name, string handler)
+		{
+			var buttonObject = PlayerLoop.MakePlaceholder(name);
+			buttonObject.transform.SetParent(screen.transform, false);
+			var button = buttonObject.GetComponent<SpecialButton>();
+			button.TutorialName = name;
+			button.onClick.AddPersistentListener(screen, handler);
+		}
+
+		/// <summary>Each NPC of the viewer's images stands at the place its image is named after.</summary>
+		private static void PlaceNpcs(Component viewer)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			foreach (var image in (NpcViewer.LocationToImage[]) typeof(NpcViewer).GetField("_npcImages", flags).GetValue(viewer))
+				typeof(TutorialNpc).GetField("_npcLocation", flags).SetValue(image.Npc, Enum.Parse(typeof(TutorialNpc.NpcLocation), image.Npc.name));
 		}
 
 		/// <summary>The view's button (a field) calls the view's handler.</summary>
