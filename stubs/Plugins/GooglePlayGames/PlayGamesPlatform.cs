@@ -3,8 +3,11 @@
 // is signed out until Authenticate; sign-in succeeds when the setting EVTEDOR_GPGS_USER_ID
 // (environment variable) names the player of this device, whose name is EVTEDOR_GPGS_USER_NAME.
 // The player has no friends; achievement progress is accepted while signed in (logged, as the SDK does
-// with DebugLogEnabled).
+// with DebugLogEnabled) and kept for the player, whose achievements UI (Google's own screen) is written
+// to the log with the progress kept.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using GooglePlayGames.BasicApi;
 using Plugins;
 
@@ -13,6 +16,9 @@ namespace GooglePlayGames
     public class PlayGamesPlatform
     {
         private static PlayGamesPlatform _instance;
+
+        /// <summary>The progress of each achievement reported, for each player (Google keeps it for the account).</summary>
+        private static readonly Dictionary<string, SortedDictionary<string, double>> Progress = new Dictionary<string, SortedDictionary<string, double>>();
 
         private readonly PlayGamesClientConfiguration _configuration;
         private string _userId;
@@ -104,6 +110,12 @@ namespace GooglePlayGames
         public void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
             var success = IsAuthenticated();
+            if (success)
+            {
+                if (!Progress.TryGetValue(_userId, out var kept))
+                    Progress[_userId] = kept = new SortedDictionary<string, double>();
+                kept[achievementID] = Math.Max(progress, kept.TryGetValue(achievementID, out var before) ? before : 0);
+            }
             if (DebugLogEnabled)
                 UnityEngine.Debug.Log(" *** [Play Games Plugin] ReportProgress, id=" + achievementID + ", progress=" + progress + (success ? "" : ": not signed in"));
             if (callback != null)
@@ -113,6 +125,12 @@ namespace GooglePlayGames
         public void ShowAchievementsUI(Action<UIStatus> callback)
         {
             var status = IsAuthenticated() ? UIStatus.Valid : UIStatus.NotAuthorized;
+            if (status == UIStatus.Valid)
+            {
+                var kept = Progress.TryGetValue(_userId, out var list) && list.Count > 0
+                    ? string.Join(", ", list.Select(p => p.Key + " " + p.Value + "%")) : "none reported";
+                UnityEngine.Debug.Log("[Play Games] achievements of " + _userId + ": " + kept);
+            }
             if (callback != null)
                 PluginCallbacks.Post(() => callback(status));
         }
