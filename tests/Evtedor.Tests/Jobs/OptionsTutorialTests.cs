@@ -20,8 +20,8 @@ namespace Evtedor.Tests
 
 	/// <summary>
 	/// Options and language, support, local reminders, the tutorial and deep links, from the home base.
-	/// The first ones run in the new player's first session; the tutorial comes at its second start,
-	/// and the deep link and the languages each start the app once more.
+	/// The first ones run in the new player's first session; the tutorial comes at its second start
+	/// (the name, then the global map's stage), and the deep link and the languages each start the app once more.
 	/// </summary>
 	[Collection("start")]
 	[TestCaseOrderer("Evtedor.Tests.WrittenOrder", "Evtedor.Tests")]
@@ -106,6 +106,51 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void TheGooglePlayAchievementsShowFromTheOptionsOnceSignedIn()
+		{
+			var shown = new List<string>();
+			Application.LogCallback listen = (condition, stack, type) =>
+			{
+				if (condition.StartsWith("[Play Games] achievements")) shown.Add(condition);
+			};
+			Application.logMessageReceived += listen;
+			Environment.SetEnvironmentVariable("EVTEDOR_GPGS_USER_ID", "gp-options");
+			try
+			{
+				_game.Send("ScreenLocal(Clone)", "OpenOptionsButton");
+				_game.Send("OptionsDialog(Clone)", "OnSocialButton");
+				Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_socialButton \"already_connected_label\""), 300));
+				_game.Send("OptionsDialog(Clone)", "OnSocialButton");
+				PlayerLoop.RunFrames(5);
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("EVTEDOR_GPGS_USER_ID", null);
+				Application.logMessageReceived -= listen;
+			}
+			Assert.Equal("[Play Games] achievements of gp-options: none reported", Assert.Single(shown));
+			_game.Send("OptionsDialog(Clone)", "OnClose");
+		}
+
+		[Fact]
+		public void TheEndDialogOfADoneMissionHasItsNpcSpeakTillTapped()
+		{
+			const string mission = "ScreenMain(Clone)/_taskList/_missions/_container/_elementPrefab(Clone)";
+			_game.Send("ScreenMain(Clone)", "OnTasksButtonClick");
+			_game.Send(mission, "ToggleHandler", "true");
+			_game.Send(mission, "ToggleHandler", "false");
+			_game.Send("ScreenLocal(Clone)/_freeDailyPanel/_chestItemPrefab(Clone)", "OnClick");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(mission + "/_reward/_resourceRewardCount") == null, 300));
+			_game.Send("UiEffectModal(Clone)", "OnClick");
+			_game.Send("UiEffectModal(Clone)", "OnClick");
+			_game.Send(mission, "TakeReward");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_speechBubblePrefab(Clone)/_text \"first_mission_end_speech\""), 300));
+			Assert.StartsWith("called", _game.Send("NpcDialog-Several", "OnClick"));
+			PlayerLoop.RunFrames(5);
+			Assert.Null(Ui.Find("NpcDialog-Several"));
+		}
+
+		[Fact]
 		public void TheSecondStartShowsTheNameTutorialThatTheNameEnds()
 		{
 			StartAgain();
@@ -118,10 +163,28 @@ namespace Evtedor.Tests
 			_game.Send("NameDialog(Clone)", "OnDoneClicked");
 			var shown = Ui.Describe();
 			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_nameText \"Rex\"", shown);
-			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_taskList/_counter/_couterText", shown);
 			Assert.DoesNotContain("NameDialog(Clone)", shown);
 			Assert.True(PlayerLoop.RunUntil(() => _game.Server.StateJson().Contains("\"tutorialStagesDone\":{\"enterName0\":true}"), 900));
 			Assert.Contains("\"name\":\"Rex\"", _game.Server.StateJson());
+		}
+
+		[Fact]
+		public void TheNextStageHasTheNpcShowTheGlobalMapButtonAndEndsWhenTheCellIsOpened()
+		{
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_speechBubblePrefab(Clone)/_text \"tutorial_open_global_map_hello\""), 300));
+			var button = Ui.Find("ScreenLocal(Clone)/GlobalMapButton").GetComponent<Evtedor.Tutorial.SpecialButton>();
+			Assert.True(button.IsInteractable());
+			Assert.Equal("TutorialButtonGlow", button.image.material.name);
+			Assert.NotNull(Ui.Find("TopCanvas/TutorialArrow(Clone)"));
+			Assert.DoesNotContain("_taskList/_counter/_couterText", Ui.Describe());
+			Assert.StartsWith("clicked", Ui.Click("ScreenLocal(Clone)/GlobalMapButton"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_speechBubblePrefab(Clone)/_text \"tutorial_open_global_map_cell\""), 300));
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/Cells/1x0"));
+			_game.Send("_cellPopupPrefab(Clone)", "OnClicked");
+			Assert.True(PlayerLoop.RunUntil(() => _game.Server.StateJson().Contains("\"openGlobalMap0\":true"), 900));
+			var shown = Ui.Describe();
+			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_taskList/_counter/_couterText", shown);
+			Assert.DoesNotContain("tutorial_open_global_map", shown);
 		}
 
 		[Fact]
