@@ -221,6 +221,9 @@ namespace GameServer
 				haxe.root.Reflect.setField(self, "userId", user.Id);
 				haxe.root.Reflect.setField(self, "registerDate", (double) DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
 				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "owner", user.Id);
+				// Each player's base is a map of its own (its id the user's), as other players' tops and cards tell them apart by it.
+				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "id", "home" + user.Id);
+				haxe.root.Reflect.setField(self, "primaryMap", "home" + user.Id);
 				user.Context.init(state, defs, new haxe.root.Array<object>(new object[0]));
 			}
 			user.SessionId = _random.Next(1, int.MaxValue).ToString();

@@ -5,9 +5,10 @@
 // it the user cancels. The session stays on the device that signed in (its persistent data path),
 // as the SDK keeps its token on the device: another device starts signed out. Graph calls answer
 // for the signed-in user from what the stand-in knows: the id, the name (EVTEDOR_FB_USER_NAME), the
-// granted permissions, and no friends. The app was opened
-// from the app link that the setting EVTEDOR_FB_APP_LINK names, if any (no deferred link), and the invite dialog,
-// having no friends to offer, can only be cancelled. App events are not sent.
+// granted permissions, and the friends the setting EVTEDOR_FB_FRIENDS names (their Facebook ids,
+// comma-separated; none without it). The app was opened
+// from the app link that the setting EVTEDOR_FB_APP_LINK names, if any (no deferred link), and the invite dialog
+// is cancelled. App events are not sent.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -204,7 +205,11 @@ namespace Facebook.Unity
                 case "me/permissions":
                     return permissions;
                 case "me/friends":
-                    return new Dictionary<string, object> { { "data", new List<object>() } };
+                    var friends = Environment.GetEnvironmentVariable("EVTEDOR_FB_FRIENDS") ?? "";
+                    return new Dictionary<string, object>
+                    {
+                        { "data", friends.Split(',', StringSplitOptions.RemoveEmptyEntries).Select(id => (object)new Dictionary<string, object> { { "id", id.Trim() } }).ToList() },
+                    };
                 default:
                     return Error("Unsupported request: " + path);
             }
