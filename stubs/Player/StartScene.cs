@@ -91,6 +91,10 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Economy", "Defense", "Support"));
 			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
 			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
+			// The ratings dialog's tabs (its prefab is missing), in the order its handlers number them: tournament, world top, friends, clans.
+			PlayerLoop.PlaceholderHolds(typeof(TopDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Tournament", "Top", "Friends", "Clans"));
+			// A row of the ratings (its prefab is missing) has an icon for each of the first three places and one for the others.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Assets.Evtedor.Gui.Controllers.TopPlayerFrame), "_placeIcons", "place1", "place2", "place3", "place");
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
 			PlayerLoop.PlaceholderHolds(typeof(BuyTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
 			// A map item's menus (prefabs missing): one a number of buttons, up to six, each with a place a button.
