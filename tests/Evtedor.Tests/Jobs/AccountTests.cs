@@ -28,6 +28,33 @@ namespace Evtedor.Tests
 		{
 			Environment.SetEnvironmentVariable("EVTEDOR_FB_USER_ID", null);
 			Environment.SetEnvironmentVariable("EVTEDOR_GPGS_USER_ID", null);
+			Environment.SetEnvironmentVariable("EVTEDOR_FB_FRIENDS", null);
+			Environment.SetEnvironmentVariable("EVTEDOR_FB_USER_NAME", null);
+		}
+
+		[Fact]
+		public void TheFriendsTabListsTheFacebookFriendsWhoPlay()
+		{
+			const string row = "TopDialog(Clone)/_ratingBlock/_scroller/content/_playerFramePrefab(Clone)";
+			Environment.SetEnvironmentVariable("EVTEDOR_FB_USER_ID", "fb-bob");
+			NewDevice();
+			SignInWithFacebook();
+			Environment.SetEnvironmentVariable("EVTEDOR_FB_USER_ID", "fb-ann");
+			Environment.SetEnvironmentVariable("EVTEDOR_FB_USER_NAME", "Ann");
+			Environment.SetEnvironmentVariable("EVTEDOR_FB_FRIENDS", "fb-bob,fb-nobody");
+			NewDevice();
+			SignInWithFacebook();
+			_game.Send("OptionsDialog(Clone)", "OnClose");
+			_game.Send("ScreenLocal(Clone)", "OpenTopButton");
+			Assert.StartsWith("clicked", Ui.Click("TopDialog(Clone)/_tabsManager/Friends/_button"));
+			PlayerLoop.RunFrames(10);
+
+			// Ann's own row and her friend Bob's, who plays (his info from the server); the friend who does not play is left out.
+			var shown = Ui.Describe();
+			Assert.Contains("TopDialog(Clone)/_label \"top_friends_label\"", shown);
+			Assert.Contains(row + "/_nameText \"Ann\"", shown);
+			Assert.Contains(row + "/_placeText \"2\"", shown);
+			Assert.DoesNotContain(row + "/_placeText \"3\"", shown);
 		}
 
 		[Fact]
@@ -81,12 +108,13 @@ namespace Evtedor.Tests
 			NewDevice();
 			SignInWithFacebook();
 			_game.Send("ScreenLocal(Clone)", "OpenTopButton");
+			Assert.StartsWith("clicked", Ui.Click("TopDialog(Clone)/_tabsManager/Friends/_button"));
 
-			Assert.StartsWith("clicked", Ui.Click("TopDialog(Clone)/_facebookButtonMain/_button"));
+			Assert.StartsWith("clicked", Ui.Click("TopDialog(Clone)/_inviteButtonNoFriends/_button"));
 			PlayerLoop.RunFrames(10);
 
 			var shown = Ui.Describe();
-			Assert.Contains("TopDialog(Clone)/_facebookButtonMain/_button", shown);
+			Assert.Contains("TopDialog(Clone)/_inviteButtonNoFriends/_button", shown);
 			Assert.DoesNotContain("invite_friends_failed", shown);
 			Assert.False(PlayerPrefs.HasKey("invitedFriends"));
 		}
@@ -105,17 +133,50 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void AchievementProgressGoesToGooglePlayWhileSignedIn()
+		{
+			Environment.SetEnvironmentVariable("EVTEDOR_GPGS_USER_ID", "gp-ach");
+			NewDevice();
+			OpenOptions();
+			_game.Send("OptionsDialog(Clone)", "OnSocialButton");
+			PlayerLoop.RunFrames(30);
+			_game.Send("OptionsDialog(Clone)", "OnClose");
+
+			var said = new System.Collections.Generic.List<string>();
+			Application.LogCallback listen = (message, stack, type) => said.Add(message);
+			Application.logMessageReceived += listen;
+			try
+			{
+				_game.Send("ScreenLocal(Clone)/_freeDailyPanel/_chestItemPrefab(Clone)", "OnClick");
+				PlayerLoop.RunFrames(60);
+			}
+			finally
+			{
+				Application.logMessageReceived -= listen;
+			}
+			Assert.Contains(said, line => line.Contains("[Play Games Plugin] ReportProgress, id=ACHIEVEMENT_ID_BREAK_MY_BANK_I, progress=") && !line.Contains("not signed in"));
+		}
+
+		[Fact]
 		public void StatisticsEventsReachDeltaDnaAndTheInternalStatisticsRoute()
 		{
-			NewDevice();
 			var kept = _game.Server.Stats.Count;
+			NewDevice();
+			// A building bought in the shop, then the global map.
+			_game.Send("ScreenLocal(Clone)", "OpenShopButton");
+			_game.Send("ScreenPlayerMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)", "OnClick");
+			Assert.StartsWith("clicked", Ui.Click("MapItemBase(Clone)"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("clicked", Ui.Click("Button_Accept/_button"));
+			PlayerLoop.RunFrames(10);
 			_game.Send("ScreenLocal(Clone)", "GotoFight");
 
-			Assert.Contains(_game.Server.Stats.Skip(kept), e => e.Contains("\"eventName\":\"locationChange\""));
+			var stats = _game.Server.Stats.Skip(kept).ToList();
+			foreach (var name in new[] { "videoOfferAvailible", "buildingPurchase", "locationChange" })
+				Assert.Contains(stats, e => e.Contains("\"eventName\":\"" + name + "\""));
 			var recorded = DeltaDNA.DDNA.Instance.Recorded.Select(e => e.Name).ToList();
-			Assert.Contains("sessionFirstInit", recorded);
-			Assert.Contains("userRegistered", recorded);
-			Assert.Contains("locationChange", recorded);
+			foreach (var name in new[] { "sessionFirstInit", "userRegistered", "videoOfferAvailible", "buildingPurchase", "locationChange" })
+				Assert.Contains(name, recorded);
 		}
 
 		[Fact]
