@@ -36,7 +36,8 @@ namespace Player
 {
 	public static class Program
 	{
-		private static GameServer.GameServer _server;
+		private static string _serverUrl, _chatHost;
+		private static int _chatPort;
 
 		public static void Main(string[] args)
 		{
@@ -44,12 +45,19 @@ namespace Player
 			// (PlayerPrefs, config override), unless a folder is given.
 			if (Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") == null)
 				Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-").FullName);
-			using (var server = new GameServer.GameServer().Start())
+			// A second Player may join the server stand-in another one started (EVTEDOR_GAME_SERVER: its
+			// address, EVTEDOR_CHAT_SERVER: its chat's host:port, as that one printed them): a second player.
+			var joined = Environment.GetEnvironmentVariable("EVTEDOR_GAME_SERVER");
+			using (var server = joined == null ? new GameServer.GameServer().Start() : null)
 			{
-				_server = server;
-				StartScene.PointClientAt(server.BaseUrl, server.ChatHost, server.ChatPort);
-				Console.WriteLine("game server stand-in at " + server.BaseUrl);
-				Console.WriteLine("chat stand-in at " + server.ChatHost + ":" + server.ChatPort);
+				var chat = Environment.GetEnvironmentVariable("EVTEDOR_CHAT_SERVER")?.Split(':');
+				_serverUrl = server?.BaseUrl ?? joined;
+				_chatHost = server?.ChatHost ?? chat?[0];
+				_chatPort = server?.ChatPort ?? (chat == null ? 0 : int.Parse(chat[1]));
+				StartScene.PointClientAt(_serverUrl, _chatHost, _chatPort);
+				Console.WriteLine((server == null ? "joined the game server stand-in at " : "game server stand-in at ") + _serverUrl);
+				if (server != null)
+					Console.WriteLine("chat stand-in at " + _chatHost + ":" + _chatPort);
 				var input = new BlockingCollection<string>();
 				new Thread(() =>
 				{
@@ -103,7 +111,7 @@ namespace Player
 					return;
 				case "device":
 					Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-").FullName);
-					StartScene.PointClientAt(_server.BaseUrl, _server.ChatHost, _server.ChatPort);
+					StartScene.PointClientAt(_serverUrl, _chatHost, _chatPort);
 					Evtedor.GameStateManager.ReloadApp("started on another device");
 					Console.WriteLine("device " + Application.persistentDataPath);
 					return;
@@ -141,7 +149,7 @@ namespace Player
 					var fields = Regex.Matches(route.Length > 1 ? route[1] : "", "(\\w+)=(\"[^\"]*\"|\\S+)")
 						.Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, m.Groups[2].Value.Trim('"')));
 					using (var http = new HttpClient())
-						Console.WriteLine(http.PostAsync(_server.BaseUrl + "support/" + route[0], new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
+						Console.WriteLine(http.PostAsync(_serverUrl + "support/" + route[0], new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
 					return;
 				case "quit":
 					Application.Quit();
