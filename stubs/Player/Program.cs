@@ -37,7 +37,8 @@ namespace Player
 {
 	public static class Program
 	{
-		private static GameServer.GameServer _server;
+		private static string _serverUrl, _chatHost;
+		private static int _chatPort;
 		/// <summary>The other players the `other` command made, by the name the user gave.</summary>
 		private static readonly System.Collections.Generic.Dictionary<string, OtherPlayer> _others = new System.Collections.Generic.Dictionary<string, OtherPlayer>();
 
@@ -47,12 +48,19 @@ namespace Player
 			// (PlayerPrefs, config override), unless a folder is given.
 			if (Environment.GetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH") == null)
 				Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-").FullName);
-			using (var server = new GameServer.GameServer().Start())
+			// A second Player may join the server stand-in another one started (EVTEDOR_GAME_SERVER: its
+			// address, EVTEDOR_CHAT_SERVER: its chat's host:port, as that one printed them): a second player.
+			var joined = Environment.GetEnvironmentVariable("EVTEDOR_GAME_SERVER");
+			using (var server = joined == null ? new GameServer.GameServer().Start() : null)
 			{
-				_server = server;
-				StartScene.PointClientAt(server.BaseUrl, server.ChatHost, server.ChatPort);
-				Console.WriteLine("game server stand-in at " + server.BaseUrl);
-				Console.WriteLine("chat stand-in at " + server.ChatHost + ":" + server.ChatPort);
+				var chat = Environment.GetEnvironmentVariable("EVTEDOR_CHAT_SERVER")?.Split(':');
+				_serverUrl = server?.BaseUrl ?? joined;
+				_chatHost = server?.ChatHost ?? chat?[0];
+				_chatPort = server?.ChatPort ?? (chat == null ? 0 : int.Parse(chat[1]));
+				StartScene.PointClientAt(_serverUrl, _chatHost, _chatPort);
+				Console.WriteLine((server == null ? "joined the game server stand-in at " : "game server stand-in at ") + _serverUrl);
+				if (server != null)
+					Console.WriteLine("chat stand-in at " + _chatHost + ":" + _chatPort);
 				var input = new BlockingCollection<string>();
 				new Thread(() =>
 				{
@@ -106,7 +114,7 @@ namespace Player
 					return;
 				case "device":
 					Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-").FullName);
-					StartScene.PointClientAt(_server.BaseUrl, _server.ChatHost, _server.ChatPort);
+					StartScene.PointClientAt(_serverUrl, _chatHost, _chatPort);
 					Evtedor.GameStateManager.ReloadApp("started on another device");
 					Console.WriteLine("device " + Application.persistentDataPath);
 					return;
@@ -118,7 +126,7 @@ namespace Player
 						return;
 					}
 					if (!_others.TryGetValue(other[0], out var player))
-						_others[other[0]] = player = new OtherPlayer(_server.BaseUrl);
+						_others[other[0]] = player = new OtherPlayer(_serverUrl);
 					Console.WriteLine("player " + player.UserId + " " + other[1] + ": " + player.Execute(other[1], other.Length > 2 ? other[2] : "[]"));
 					return;
 				case "pause":
@@ -155,7 +163,7 @@ namespace Player
 					var fields = Regex.Matches(route.Length > 1 ? route[1] : "", "(\\w+)=(\"[^\"]*\"|\\S+)")
 						.Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, m.Groups[2].Value.Trim('"')));
 					using (var http = new HttpClient())
-						Console.WriteLine(http.PostAsync(_server.BaseUrl + "support/" + route[0], new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
+						Console.WriteLine(http.PostAsync(_serverUrl + "support/" + route[0], new FormUrlEncodedContent(fields)).Result.Content.ReadAsStringAsync().Result);
 					return;
 				case "quit":
 					Application.Quit();
