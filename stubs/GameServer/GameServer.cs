@@ -189,8 +189,8 @@ namespace GameServer
 				case "switch":
 					return Switch(player, f["mapId"], f["isNpc"]);
 				case "execute":
-					// No clans or other players here: but for the lottery (Lottery.cs) and opening a chest (Rewards.cs), a server command changes nothing.
-					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? "{}";
+					// No clans or other players here: but for the lottery (Lottery.cs), opening a chest (Rewards.cs), receipts and offers (Shop.cs), a server command changes nothing.
+					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? ShopCommand(player, f) ?? "{}";
 			}
 			return null;
 		}

@@ -85,7 +85,12 @@ namespace Player
 			// The flying number of a collected resource has colours for each resource.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Fx.GrabResourceGuiEffect), "_colorEntries", ResourceColors);
 			// The shop's tabs (its prefab is missing): one a market type of buildings, the tab's button calling the shop's handler for it.
-			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Economy", "Defense", "Support"));
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Premium", "Economy", "Defense", "Support"));
+			// The chest info dialog's card of a consumable (its prefab is missing), which the chests of the definitions hold.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog), dialog => ((GameObject) typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog)
+				.GetField("_heroConsumableCardPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).AddComponent<HeroBoostConsumableElement>());
+			// The offer dialog's four tabs (its prefab is missing), with ids "0" to "3".
+			PlayerLoop.PlaceholderHolds(typeof(OfferDialog), AddOfferTabs);
 			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
 			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
@@ -179,6 +184,21 @@ namespace Player
 				return tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);
+		}
+
+		/// <summary>The offer dialog's tabs under its tabs object, with ids "0" to "3".</summary>
+		private static void AddOfferTabs(Component dialog)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var tabsObject = (GameObject) typeof(OfferDialog).GetField("_tabsObject", flags).GetValue(dialog);
+			var tabs = Enumerable.Range(0, 4).Select(i =>
+			{
+				var tab = PlayerLoop.MakePlaceholder("Tab" + i).GetComponent<OfferDialogTab>();
+				tab.transform.SetParent(tabsObject.transform, false);
+				typeof(DialogTab).GetField("_id", flags).SetValue(tab, i.ToString());
+				return tab;
+			}).ToArray();
+			typeof(OfferDialog).GetField("_tabs", flags).SetValue(dialog, tabs);
 		}
 
 		/// <summary>The settings' menus for 1 to count buttons: blank menus with as many places for their buttons.</summary>

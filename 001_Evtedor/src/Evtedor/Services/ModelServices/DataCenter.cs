@@ -91,6 +91,7 @@ namespace Evtedor.Services.ModelServices
 		public void AfterSharedLogicInited()
 		{
 			Missions.Start();
+			BuffModel.Init();
 			BattleReportsManager.Init();
 			ClanManager.OnInitializationComplete();
 			PerkManager.Init();
