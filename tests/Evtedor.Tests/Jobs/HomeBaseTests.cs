@@ -27,6 +27,7 @@ namespace Evtedor.Tests
 		{
 			var stone = Amount("stone");
 			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenShopButton"));
+			Tap("ScreenPlayerMarket(Clone)/_tabsManager/Economy/_button");
 			Assert.Contains(ShopItem + "/_nameText \"WOOD_GENERATOR_NAME\"", Ui.Describe());
 			Assert.StartsWith("called", _game.Send(ShopItem, "OnClick"));
 			Tap("MapItemBase(Clone)");
