@@ -91,6 +91,11 @@ namespace Player
 				.GetField("_heroConsumableCardPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).AddComponent<HeroBoostConsumableElement>());
 			// The offer dialog's four tabs (its prefab is missing), with ids "0" to "3".
 			PlayerLoop.PlaceholderHolds(typeof(OfferDialog), AddOfferTabs);
+			// The black market dialog's reputation texts sit in help tooltips (its prefab is missing).
+			PlayerLoop.PlaceholderHolds(typeof(BlackMarketDialog), dialog => { foreach (var field in new[] { "_force", "_loyality" })
+				((Component) typeof(BlackMarketDialog).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).gameObject.AddComponent<ButtonHelpTooltip>(); });
+			// A black market lot's prices (its prefab is missing): each price text in a block of its own, which hides where the lot has no such price.
+			PlayerLoop.PlaceholderHolds(typeof(BlackMarketElement), AddPriceBlocks);
 			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
 			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
@@ -199,6 +204,18 @@ namespace Player
 				return tab;
 			}).ToArray();
 			typeof(OfferDialog).GetField("_tabs", flags).SetValue(dialog, tabs);
+		}
+
+		/// <summary>A black market lot's price texts, each moved into a block of its own under the lot.</summary>
+		private static void AddPriceBlocks(Component element)
+		{
+			foreach (var field in new[] { "_forceCost", "_loyalityCost", "_bucksCost" })
+			{
+				var text = (Component) typeof(BlackMarketElement).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(element);
+				var block = PlayerLoop.MakePlaceholder(field + "Block");
+				block.transform.SetParent(element.transform, false);
+				text.transform.SetParent(block.transform, false);
+			}
 		}
 
 		/// <summary>The settings' menus for 1 to count buttons: blank menus with as many places for their buttons.</summary>

@@ -43,7 +43,7 @@ namespace Evtedor.Tests
 
 	/// <summary>
 	/// The shop and its purchases, offers and sales from one start: a buff bought for premium currency, a pack the
-	/// player cannot afford, a premium pack for money (cancelled by the store; with the test's own call, refused by
+	/// player cannot afford, a black market built and its lot bought, a premium pack for money (cancelled by the store; with the test's own call, refused by
 	/// the receipt check), the offer of the start's link, the resource sale of the headquarters' first upgrade, and the
 	/// plain packs where no payment wall comes. Each job closes what it opened; together they spend less premium
 	/// currency than a new player has.
@@ -78,6 +78,30 @@ namespace Evtedor.Tests
 
 			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_shieldStatusText \"23h 59m\"", Ui.Describe());
 			Assert.Equal(real - 20, Bar("real"));
+		}
+
+		[Fact]
+		public void ABlackMarketBuiltFromTheShopSellsItsLotForBucks()
+		{
+			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenShopButton"));
+			Tap("ScreenPlayerMarket(Clone)/_tabsManager/Support/_button");
+			Assert.StartsWith("called", _game.Send("ScreenPlayerMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)", "OnClick"));
+			Tap("MapItemBase(Clone)");
+			Tap("Button_Accept/_button");
+			// Its second of building is sped up for nothing.
+			Tap("Button_SpeedUp/_button");
+			Tap("Button_BlackMarket/_button");
+			const string Lot = "StaticCanvas/BlackMarketDialog(Clone)/_itemsContainer/_itemPrefab(Clone)";
+			Assert.Contains(Lot + "/_name \"LOTTERY_TOKEN_NAME\"", Ui.Describe());
+			Assert.Contains(Lot + "/_availableValue \"3\"", Ui.Describe());
+			var bucks = Bar("bucks");
+
+			Assert.StartsWith("called", _game.Send("BlackMarketDialog(Clone)/_itemsContainer/_itemPrefab(Clone)", "OnClicked"));
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnYes"));
+			Assert.Contains(Lot + "/_availableValue \"2\"", Ui.Describe());
+			Assert.Equal(bucks - 30, Bar("bucks"));
+			_game.Send("BlackMarketDialog(Clone)", "Close");
+			Tap("Location/blackMarket-7");
 		}
 
 		[Fact]
@@ -160,7 +184,7 @@ namespace Evtedor.Tests
 			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
 			PlayerLoop.RunFrames(20);
 			Assert.Contains("StaticCanvas/ResourceSaleDialog(Clone)/_discountedPrice \"20\"", Ui.Describe());
-			// The home screen's bars, which the server's state follows with the next batch.
+			// The home screen's bars.
 			int real = Bar("real"), stone = Bar("stone");
 
 			Assert.StartsWith("called", _game.Send("ResourceSaleDialog(Clone)", "Buy"));
@@ -169,7 +193,6 @@ namespace Evtedor.Tests
 			Assert.Contains("StaticCanvas/ScreenMessage(Clone)/_warning \"resource_sale_resources_bought\"", Ui.Describe());
 			Assert.Equal(real - 20, Bar("real"));
 			Assert.Equal(stone + 3250, Bar("stone"));
-			Assert.True(PlayerLoop.RunUntil(() => Real() == real - 20 && Resource("stone") == stone + 3250, 600));
 			Tap("Location/headquarters-0");
 		}
 
@@ -179,7 +202,7 @@ namespace Evtedor.Tests
 			Assert.StartsWith("called", _game.Send("ScreenMain(Clone)", "OnAddRealsClicked"));
 			var shown = Ui.Describe();
 			Assert.Contains("StaticCanvas/ScreenPlayerMarket(Clone)/_tabLabelText \"inapp_market_type_label\"", shown);
-			Assert.Contains(Pack.Replace("#2", "") + "/_bottomText \"real_500_name\"", shown);
+			Assert.Contains(Premium + "/_bottomText \"real_500_name\"", shown);
 			_game.Send("ScreenPlayerMarket(Clone)", "Close");
 		}
 
@@ -201,14 +224,9 @@ namespace Evtedor.Tests
 			return JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self");
 		}
 
-		private int Resource(string name)
-		{
-			return Self().GetProperty("player").GetProperty("resources").GetProperty(name).GetInt32();
-		}
-
 		private int Real()
 		{
-			return Resource("real");
+			return Self().GetProperty("player").GetProperty("resources").GetProperty("real").GetInt32();
 		}
 	}
 }

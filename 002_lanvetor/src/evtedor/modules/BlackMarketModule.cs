@@ -214,7 +214,7 @@ namespace evtedor.modules {
 				int reputationCostMultiplier = 0;
 				{
 					#line 114 "src/evtedor/modules/BlackMarketModule.hx"
-					global::haxe.root.Array<int> reputationCostArray = ((global::haxe.root.Array<int>) (global::haxe.lang.Runtime.getField(lotDefinition, "reputationCost", 1278667558, true)) );
+					global::haxe.root.Array<object> reputationCostArray = ((global::haxe.root.Array<object>) (global::haxe.lang.Runtime.getField(lotDefinition, "reputationCost", 1278667558, true)) );
 					#line 116 "src/evtedor/modules/BlackMarketModule.hx"
 					if (( global::haxe.lang.Runtime.getField(blackMarketStateFromSave, "itemsSold", 1526987316, true) != null )) {
 						#line 117 "src/evtedor/modules/BlackMarketModule.hx"
@@ -234,9 +234,10 @@ namespace evtedor.modules {
 					}
 					#line 123 "src/evtedor/modules/BlackMarketModule.hx"
 					// The price tier is the number of earlier purchase calls for this lot, clamped
-					// to the last entry. For example, with [5, 10, 20], the first call costs 5 per
-					// unit, the second 10, and the third and later 20.
-					int reputationCost = global::haxe.lang.Runtime.toInt(( ( ( reputationCostMultiplier > ( reputationCostArray.length - 1 ) ) ) ? (reputationCostArray[( reputationCostArray.length - 1 )]) : (reputationCostArray[reputationCostMultiplier]) ));
+					// to the last entry. For example, with three tiers of reputation costs, the
+					// first call pays the first tier per unit, the second the second, and the third
+					// and later the third.
+					object reputationCost = ( ( ( reputationCostMultiplier > ( reputationCostArray.length - 1 ) ) ) ? (reputationCostArray[( reputationCostArray.length - 1 )]) : (reputationCostArray[reputationCostMultiplier]) );
 					#line 125 "src/evtedor/modules/BlackMarketModule.hx"
 					object reason = global::evtedor.ResourceChangeReason.BlackMarketBuying(id);
 					#line 125 "src/evtedor/modules/BlackMarketModule.hx"
