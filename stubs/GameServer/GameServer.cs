@@ -202,8 +202,8 @@ namespace GameServer
 				case "switch":
 					return Switch(player, f["mapId"], f["isNpc"]);
 				case "execute":
-					// But for the lottery (Lottery.cs), opening a chest (Rewards.cs) and the clans (Clans.cs), a server command changes nothing.
-					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? ClanCommand(player, f) ?? "{}";
+					// But for the lottery (Lottery.cs), opening a chest (Rewards.cs), the clans (Clans.cs), receipts and offers (Shop.cs), a server command changes nothing.
+					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? ClanCommand(player, f) ?? ShopCommand(player, f) ?? "{}";
 			}
 			return null;
 		}

@@ -91,9 +91,19 @@ namespace Player
 			// The flying number of a collected resource has colours for each resource.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Fx.GrabResourceGuiEffect), "_colorEntries", ResourceColors);
 			// The shop's tabs (its prefab is missing): one a market type of buildings, the tab's button calling the shop's handler for it.
-			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Economy", "Defense", "Support"));
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Premium", "Economy", "Defense", "Support"));
 			// The clan market's tabs (its prefab is missing): one a market type of the carrier's buildings.
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenClanMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "ClanEconomy", "ClanDefense", "ClanSupport"));
+			// The chest info dialog's card of a consumable (its prefab is missing), which the chests of the definitions hold.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog), dialog => ((GameObject) typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog)
+				.GetField("_heroConsumableCardPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).AddComponent<HeroBoostConsumableElement>());
+			// The offer dialog's four tabs (its prefab is missing), with ids "0" to "3".
+			PlayerLoop.PlaceholderHolds(typeof(OfferDialog), AddOfferTabs);
+			// The black market dialog's reputation texts sit in help tooltips (its prefab is missing).
+			PlayerLoop.PlaceholderHolds(typeof(BlackMarketDialog), dialog => { foreach (var field in new[] { "_force", "_loyality" })
+				((Component) typeof(BlackMarketDialog).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).gameObject.AddComponent<ButtonHelpTooltip>(); });
+			// A black market lot's prices (its prefab is missing): each price text in a block of its own, which hides where the lot has no such price.
+			PlayerLoop.PlaceholderHolds(typeof(BlackMarketElement), AddPriceBlocks);
 			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
 			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
 			// The training dialog's four tabs (its prefab is missing), one a training ground, tab i calling OnDialogTabSelected{i}.
@@ -260,6 +270,33 @@ namespace Player
 			var tooltip = type.GetField("_tooltip", flags).GetValue(element);
 			typeof(ButtonHelpTooltip).GetField("_type", flags).SetValue(tooltip, ButtonHelpTooltip.Type.Prefab);
 			typeof(ButtonHelpTooltip).GetField("_prefab", flags).SetValue(tooltip, Resources.Load<GameObject>(prefab));
+		}
+
+		/// <summary>The offer dialog's tabs under its tabs object, with ids "0" to "3".</summary>
+		private static void AddOfferTabs(Component dialog)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var tabsObject = (GameObject) typeof(OfferDialog).GetField("_tabsObject", flags).GetValue(dialog);
+			var tabs = Enumerable.Range(0, 4).Select(i =>
+			{
+				var tab = PlayerLoop.MakePlaceholder("Tab" + i).GetComponent<OfferDialogTab>();
+				tab.transform.SetParent(tabsObject.transform, false);
+				typeof(DialogTab).GetField("_id", flags).SetValue(tab, i.ToString());
+				return tab;
+			}).ToArray();
+			typeof(OfferDialog).GetField("_tabs", flags).SetValue(dialog, tabs);
+		}
+
+		/// <summary>A black market lot's price texts, each moved into a block of its own under the lot.</summary>
+		private static void AddPriceBlocks(Component element)
+		{
+			foreach (var field in new[] { "_forceCost", "_loyalityCost", "_bucksCost" })
+			{
+				var text = (Component) typeof(BlackMarketElement).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(element);
+				var block = PlayerLoop.MakePlaceholder(field + "Block");
+				block.transform.SetParent(element.transform, false);
+				text.transform.SetParent(block.transform, false);
+			}
 		}
 
 		/// <summary>The settings' menus for 1 to count buttons: blank menus with as many places for their buttons.</summary>

@@ -164,6 +164,7 @@ namespace Evtedor.Tests
 			NewDevice();
 			// A building bought in the shop, then the global map.
 			_game.Send("ScreenLocal(Clone)", "OpenShopButton");
+			Ui.Click("ScreenPlayerMarket(Clone)/_tabsManager/Economy/_button");
 			_game.Send("ScreenPlayerMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)", "OnClick");
 			Assert.StartsWith("clicked", Ui.Click("MapItemBase(Clone)"));
 			PlayerLoop.RunFrames(10);
