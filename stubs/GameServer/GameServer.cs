@@ -118,7 +118,7 @@ namespace GameServer
 		{
 			if (path.StartsWith("cdn/"))
 			{
-				switch (path.Substring(4))
+				switch (path.Substring(4).TrimStart('/')) // a relative CDN path (an inbox message's) comes after the CDN address and a "/"
 				{
 					case "manifest.json":
 						return "[]"; // no bundles: every bundle is a blank file below
@@ -127,6 +127,8 @@ namespace GameServer
 					case "locale.json":
 						// The English strings only: a client in another language keeps the strings its build ships.
 						return string.IsNullOrEmpty(f["lang"]) || f["lang"] == "en" ? Data("locale.json") : null;
+					case "npcchain_bandits_locale.json":
+						return Data("npcchain_bandits_locale.json"); // the NPC chain's inbox message's strings (its localeUrl)
 				}
 				return "";
 			}
@@ -164,6 +166,12 @@ namespace GameServer
 					return ErrorLogFrom(f, body);
 				case "admin/support/devtools":
 					return DevTools(f["json"]);
+				case "npcChainsTop":
+					return NpcChainTopRoute(f);
+				case "rating":
+					return RatingRoute(f);
+				case "clansTop":
+					return ClansTopRoute(f);
 			}
 			if (!_users.TryGetValue(f["userId"] ?? "", out var player) || f["authKey"] != player.AuthKey)
 				return Error("OdinUserNotFound", "unknown user " + f["userId"]);
@@ -213,6 +221,9 @@ namespace GameServer
 				haxe.root.Reflect.setField(self, "userId", user.Id);
 				haxe.root.Reflect.setField(self, "registerDate", (double) DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
 				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "owner", user.Id);
+				// Each player's base is a map of its own (the tops tell the player's own entry by its map).
+				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "id", "home" + user.Id);
+				haxe.root.Reflect.setField(self, "primaryMap", "home" + user.Id);
 				user.Context.init(state, defs, new haxe.root.Array<object>(new object[0]));
 			}
 			user.SessionId = _random.Next(1, int.MaxValue).ToString();
@@ -224,6 +235,7 @@ namespace GameServer
 		private string Batch(User user, string batch)
 		{
 			var items = JsonSerializer.Deserialize<BatchItem[]>(batch ?? "[]", new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+			var work = new List<evtedor.core.Change>();
 			foreach (var item in items)
 			{
 				object result;
@@ -239,8 +251,9 @@ namespace GameServer
 				if (hash != item.Hash)
 					return Error("BatchError", "command " + item.Id + " " + item.Name + " changed the state otherwise on the server: "
 						+ haxe.root.Reflect.field(result, "changesDescription"));
+				work.AddRange(ServerWork(result));
 			}
-			return "{}";
+			return AfterBatch(user, work);
 		}
 
 		/// <summary>The state the server keeps for a user (the last registered one by default), as JSON.</summary>

@@ -88,6 +88,18 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Economy", "Defense", "Support"));
 			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
 			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
+			// The NPC chain's rewards dialog's tabs (its prefab is missing): streak, milestone and top rewards.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.NpcChain.NpcChainRewardDialog), dialog => AddTabs(dialog, typeof(DialogTab), "StreakRewardsTab", "MilestoneRewardsTab", "TopRewardsTab"));
+			// The tops dialog's tabs (its prefab is missing): the tournament, the players' top, friends, clans.
+			PlayerLoop.PlaceholderHolds(typeof(TopDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Tournament", "Top", "Friends", "Clans"));
+			// A hero card's death timer (its prefab is missing) shows only for a dead hero: the card shows it when its hero dies.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Elements.HeroCardInfoMediator"), card =>
+				((Component) card.GetType().GetField("_deathTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(card)).gameObject.SetActive(false));
+			// A tournament league's look (its prefab is missing): a league's icon for each three leagues, an icon for each of their three divisions.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Elements.TournamentLeagueElement), "_leagueIcons", "League1", "League2");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Elements.TournamentLeagueElement), "_divisionIcons", "Division1", "Division2", "Division3");
+			// A top's player frame (its prefab is missing): an icon for each of the first three places, then one for the others.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Assets.Evtedor.Gui.Controllers.TopPlayerFrame), "_placeIcons", "Place1", "Place2", "Place3", "Place");
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
 			PlayerLoop.PlaceholderHolds(typeof(BuyTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
 			// A map item's menus (prefabs missing): one a number of buttons, up to six, each with a place a button.
@@ -99,6 +111,18 @@ namespace Player
 			// A layout of the missing dialogs' resources and rewards sets its elements in rows of up to four.
 			PlayerLoop.PlaceholderHolds(typeof(SmartLayout), layout => typeof(SmartLayout).GetField("_columns", BindingFlags.Instance | BindingFlags.NonPublic)
 				.SetValue(layout, new[] { new SmartLayout.SmartLayoutElementEntry { MaxCapacity = int.MaxValue, Columns = 4, Scale = 1 } }));
+			// The NPC chain map's level (prefab missing) has a place for each cell of a chain, named by its coordinates.
+			PlayerLoop.PlaceholderHolds(typeof(NpcChainGlobalMapPlacement), AddChainCells);
+			// A chain set's card (its prefab missing) holds the prefab of its children's cards, which shows nowhere itself
+			// (a blank child of the set's card would show, and hold a card again, down to the blank objects' depth).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.NpcChain.NpcChainSelectScreenGroupElement), "_itemPrefab", () =>
+			{
+				var card = PlayerLoop.MakePlaceholder("_itemPrefab");
+				card.SetActive(false);
+				return card.GetComponent<Evtedor.Gui.Controllers.NpcChain.NpcChainSelectScreenElement>();
+			});
+			// The scene's container of the NPC chain map's level.
+			PlayerLoop.MakePlaceholder("NpcChainGlobalMap");
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			BuildGlobalMap(globalMap);
 			// A location's grid is a child of the location's prefab: hiding the grid leaves the location (its sporting boat) shown.
@@ -159,6 +183,22 @@ namespace Player
 			// Cell prices show at every zoom of the camera (its normalized distance is at most 1).
 			placement.MinPriceDistance = 1f;
 			placement.MaxPriceDistance = 2f;
+		}
+
+		/// <summary>The places of an NPC chain's cells in the chain map's placement, GlobalMapSize a side centred on the
+		/// origin, CellSize apart, named as NpcChainGlobalMapPlacement finds them ("Cell (1, 0)").</summary>
+		private static void AddChainCells(Component placement)
+		{
+			var container = (Transform) typeof(GlobalMapItemPlacement).GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(placement);
+			for (var x = -GlobalMapSize / 2; x <= GlobalMapSize / 2; x++)
+			{
+				for (var y = -GlobalMapSize / 2; y <= GlobalMapSize / 2; y++)
+				{
+					var place = new GameObject("Cell (" + x + ", " + y + ")").transform;
+					place.SetParent(container, false);
+					place.position = new Vector3((x + 0.5f) * CellSize, 0, (y + 0.5f) * CellSize);
+				}
+			}
 		}
 
 		private const int GlobalMapSize = 5;

@@ -81,12 +81,14 @@ namespace Evtedor.Tests
 			NewDevice();
 			SignInWithFacebook();
 			_game.Send("ScreenLocal(Clone)", "OpenTopButton");
+			// The friends' tab: no friends (yet), its invite button.
+			Ui.Click("TopDialog(Clone)/_tabsManager/Friends/_button");
 
-			Assert.StartsWith("clicked", Ui.Click("TopDialog(Clone)/_facebookButtonMain/_button"));
+			Assert.StartsWith("clicked", Ui.Click("TopDialog(Clone)/_inviteButtonNoFriends/_button"));
 			PlayerLoop.RunFrames(10);
 
 			var shown = Ui.Describe();
-			Assert.Contains("TopDialog(Clone)/_facebookButtonMain/_button", shown);
+			Assert.Contains("TopDialog(Clone)/_inviteButtonNoFriends/_button", shown);
 			Assert.DoesNotContain("invite_friends_failed", shown);
 			Assert.False(PlayerPrefs.HasKey("invitedFriends"));
 		}

@@ -185,6 +185,7 @@ namespace Evtedor.Social
 
         public void Init()
         {
+            NpcChainTopEntry.SetupLevelConverter(exp => _logic.Queries.GetLevel(exp));
             SocialManager.Instance.FriendsLoaded += OnFriendsLoaded;
             SocialManager.Instance.LoggedOut += OnLoggedOut;
         }

@@ -75,6 +75,7 @@ namespace Evtedor.Services.ModelServices
 			ServerCommandsManager = new ServerCommandsManager(sharedLogic, this, _guiManager);
 			RestrictionManager = new RestrictionManager(PlayerModel, MapModel, GlobalMapModel, ClanManager);
 			GiftModel = new GiftModel(sharedLogic, this, _guiManager);
+			NpcChainsMediator = new NpcChainsMediator(NpcChainsModel, guiManager, this, Use<Evtedor.Social.IPlayerInfoManager>());
 
 			// One chest is opened at a time, in sequence.
 			OpenChestQueue.Init(1, TaskQueueMode.Synchronous);

@@ -1,0 +1,161 @@
+using System.IO;
+using System.Text.Json;
+using System.Text.RegularExpressions;
+using Player;
+using UnityEngine;
+using UnityEngine.Host;
+using Xunit;
+
+namespace Evtedor.Tests
+{
+	/// <summary>
+	/// NPC chains, tournaments and the players' tops. The first player runs the chain the definitions hold (its
+	/// news, its map, its top and rewards, an attack without squads); a second player, on a second device, finds
+	/// the first among its tournament's and the tops' players and in its chain's top, then ends its chain.
+	/// In the order written: the second player's tops need the first player's chain and tournament.
+	/// </summary>
+	[Collection("start")]
+	[TestCaseOrderer("Evtedor.Tests.InOrderWritten", "Evtedor.Tests")]
+	public class NpcChainsRatingsTests : IClassFixture<GameSession>
+	{
+		private readonly GameSession _game;
+
+		public NpcChainsRatingsTests(GameSession game)
+		{
+			_game = game;
+		}
+
+		/// <summary>The chain of the news on the main screen, from its inbox message to its map, where its start button starts it.</summary>
+		private void StartTheChain()
+		{
+			_game.Send("ScreenMain(Clone)", "NpcChainEventClicked");
+			Assert.StartsWith("clicked", Ui.Click("InboxNpcChainView(Clone)/_timerButton"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("called", _game.Send("_itemPrefab(Clone)/_availableHandler", "ClickNormal"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenNpcChain(Clone)/_npcButtonsController/_hireAndStart/_startButton") != null, 300));
+			_game.Send("ScreenNpcChain(Clone)", "OnStartEventClicked");
+			_game.Send("SimpleDialog(Clone)", "OnYes");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenNpcChain(Clone)/_playersScoreCounterValue") != null, 300));
+		}
+
+		private JsonElement Self(string userId = null)
+		{
+			return JsonDocument.Parse(_game.Server.StateJson(userId)).RootElement.GetProperty("self");
+		}
+
+		[Fact]
+		public void TheChainsNewsLeadsToItsMapWhereItStartsWithItsTopAndRewards()
+		{
+			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_npcChainItem/_countdownLabel/_text", Ui.Describe());
+			_game.Send("ScreenMain(Clone)", "NpcChainEventClicked");
+			Assert.Contains("InboxNpcChainView(Clone)/InboxTopView(Clone)/_title \"BANDITS RAID THE COAST\"", Ui.Describe());
+			Ui.Click("InboxNpcChainView(Clone)/_timerButton");
+			PlayerLoop.RunFrames(10);
+			Assert.Contains("NpcChainSelectScreen(Clone)/_npcChainSelectScreenContent/_scrollRect/content/_itemPrefab(Clone)/_title \"BANDITS\"", Ui.Describe());
+
+			_game.Send("_itemPrefab(Clone)/_availableHandler", "ClickNormal");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.NpcChainGlobalMap, 300));
+			PlayerLoop.RunFrames(10);
+			var map = Ui.Describe();
+			Assert.Contains("NpcChainGlobalMap/MillitaryBaseGlobalMap(Clone)/_enemyPlacement/_container/Cell (0, 0)/(Clone) [tap]", map);
+			Assert.Contains("NpcChainGlobalMap/MillitaryBaseGlobalMap(Clone)/_enemyPlacement/_container/Cell (1, 0)/(Clone) [tap]", map);
+			Assert.Contains("ScreenNpcChain(Clone)/_eventNameLabel \"Bandits\"", map);
+
+			_game.Send("ScreenNpcChain(Clone)", "OnStartEventClicked");
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnYes"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenNpcChain(Clone)/_playersScoreCounterValue") != null, 300));
+			// The server runs the chain (startNpcChainTournament) against the players who run it: none yet.
+			var chain = Self().GetProperty("npcChains").GetProperty("bandits");
+			Assert.Equal(1, chain.GetProperty("state").GetInt32());
+			Assert.Equal(0, chain.GetProperty("opponents").GetArrayLength());
+
+			_game.Send("ScreenNpcChain(Clone)", "OnOpenTopDialogClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("NpcChainTopPointsDialog(Clone)/_scroller/content/_elementPrefab(Clone)/_placeValue") != null, 300));
+			Assert.Contains("NpcChainTopPointsDialog(Clone)/_scroller/content/_elementPrefab(Clone)/_progressValue \"0/2\"", Ui.Describe());
+			_game.Send("NpcChainTopPointsDialog(Clone)", "Close");
+
+			_game.Send("ScreenNpcChain(Clone)", "OnRewardsInfoClicked");
+			Ui.Click("NpcChainRewardDialog(Clone)/_tabsManager/TopRewardsTab/_button");
+			PlayerLoop.RunFrames(10);
+			Assert.Contains("NpcChainRewardDialog(Clone)/_topRewardsContent/_itemsContainer/_itemPrefab(Clone)/_resourcesContainer/_resourceRewardElementPrefab(Clone)/_value \"20\"", Ui.Describe());
+			_game.Send("NpcChainRewardDialog(Clone)", "Close");
+		}
+
+		[Fact]
+		public void AttackingAChainsBaseWithoutSquadsIsRefused()
+		{
+			Assert.Equal(GameState.NpcChainGlobalMap, GameStateManager.GameState);
+			Assert.StartsWith("clicked", Ui.Click("Cell (0, 0)/(Clone)"));
+			PlayerLoop.RunFrames(10);
+			Assert.Contains("NpcChainGlobalItemPopup/_title \"Bandit Camp\"", Ui.Describe());
+
+			_game.Send("NpcChainGlobalItemPopup", "OnAttackClicked");
+			Assert.Contains("StaticCanvas/SimpleDialog(Clone)/_commonBlock/_label \"npc_chain_battle_no_units_dialog_text\"", Ui.Describe());
+			Assert.Equal(GameState.NpcChainGlobalMap, GameStateManager.GameState);
+			_game.Send("SimpleDialog(Clone)", "OnOk");
+		}
+
+		[Fact]
+		public void ASecondPlayersTournamentPutsItAmongThePlayersOfItsLeague()
+		{
+			GameSession.StartAndAcceptTerms(_game.Server.BaseUrl);
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
+			PlayerLoop.RunFrames(30);
+
+			// The tops open on the tournament: the league, the rewards of staying and of going up, both players.
+			_game.Send("ScreenLocal(Clone)", "OpenTopButton");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_ratingElementPrefab(Clone)/_placeText \"2\""), 300));
+			var shown = Ui.Describe();
+			Assert.Contains("TopDialog(Clone)/_tournament/_rating/_title \"TOURNAMENT_LEAGUE_BRONZE\"", shown);
+			Assert.Contains("TopDialog(Clone)/_tournament/_rating/_curLeagueItem/_goldRewardText \"5\"", shown);
+			Assert.Contains("TopDialog(Clone)/_tournament/_rating/_nextLeagueItem/_goldRewardText \"10\"", shown);
+			Assert.Contains("_ratingElementPrefab(Clone)/_placeText \"1\"", shown);
+			// The server's tournamentStart answered the players of its league: the first player (the client uses the
+			// service, then the server with the client's next batch).
+			Assert.True(PlayerLoop.RunUntil(() => Self("2").GetProperty("tournament").TryGetProperty("current", out _), 900));
+			var opponents = Self("2").GetProperty("tournament").GetProperty("current").GetProperty("opponents");
+			Assert.Equal("1", opponents[0].GetString());
+		}
+
+		[Fact]
+		public void TheTopsListThePlayersTheServerHolds()
+		{
+			Ui.Click("TopDialog(Clone)/_tabsManager/Top/_button");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_ratingBlock/_scroller/content/_playerFramePrefab(Clone)/_placeText \"2\""), 300));
+			Assert.Contains("TopDialog(Clone)/_label \"top_world_label\"", Ui.Describe());
+			_game.Send("TopDialog(Clone)", "OnTopSwitch", "true");
+			Assert.Contains("_ratingBlock/_scroller/content/_playerFramePrefab(Clone)/_placeText \"2\"", Ui.Describe());
+			Ui.Click("TopDialog(Clone)/_tabsManager/Clans/_button");
+			PlayerLoop.RunFrames(30);
+			Assert.Contains("TopDialog(Clone)/_label \"top_clans_label\"", Ui.Describe());
+			Assert.DoesNotContain("ReloadAppDialog", Ui.Describe());
+			_game.Send("TopDialog(Clone)", "Close");
+
+			_game.Send("ScreenMain(Clone)", "OnRatingClicked");
+			Assert.Contains("ScreenMain(Clone)/_ratingTooltip", Ui.Describe());
+		}
+
+		[Fact]
+		public void TheSecondPlayersChainHasTheFirstInItsTopAndItsEndGivesTheRewardOfItsPlace()
+		{
+			StartTheChain();
+			Assert.Equal("1", Self("2").GetProperty("npcChains").GetProperty("bandits").GetProperty("opponents")[0].GetString());
+			_game.Send("ScreenNpcChain(Clone)", "OnOpenTopDialogClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_elementPrefab(Clone)/_placeValue \"2\""), 300));
+			_game.Send("NpcChainTopPointsDialog(Clone)", "Close");
+
+			// The day is over: the tester's state tools load the player's state with its chain's end passed.
+			Assert.StartsWith("saved the state of ", Editor.States("save running"));
+			var path = Path.Combine(Application.persistentDataPath, "StatesDev");
+			var saved = File.ReadAllText(Path.Combine(path, "running.json"));
+			File.WriteAllText(Path.Combine(path, "ended.json"), Regex.Replace(saved, "(\"npcChains\": \\{\\s*\"bandits\": \\{.*?\"endTime\": )\\d+", "${1}1000", RegexOptions.Singleline));
+			Assert.EndsWith("the game starts again", Editor.States("load ended"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("NpcChainEndDialog(Clone)/_placeInTopValue") != null, 3000));
+			var shown = Ui.Describe();
+			Assert.Contains("NpcChainEndDialog(Clone)/_placeInTopValue \"1\"", shown);
+			Assert.Contains("NpcChainEndDialog(Clone)/_milestoneItem/_resourcesContainer/_resourceRewardElementPrefab(Clone)/_value \"20\"", shown);
+			_game.Send("NpcChainEndDialog(Clone)", "OnTakeRewardClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Self("2").GetProperty("player").GetProperty("resources").GetProperty("real").GetInt32() == 120, 600));
+		}
+	}
+}
