@@ -120,7 +120,7 @@ namespace GameServer
 		{
 			if (path.StartsWith("cdn/"))
 			{
-				switch (path.Substring(4))
+				switch (path.Substring(4).TrimStart('/')) // a relative CDN path (an inbox message's) comes after the CDN address and a "/"
 				{
 					case "manifest.json":
 						return "[]"; // no bundles: every bundle is a blank file below
@@ -129,6 +129,8 @@ namespace GameServer
 					case "locale.json":
 						// The English strings only: a client in another language keeps the strings its build ships.
 						return string.IsNullOrEmpty(f["lang"]) || f["lang"] == "en" ? Data("locale.json") : null;
+					case "npcchain_bandits_locale.json":
+						return Data("npcchain_bandits_locale.json"); // the NPC chain's inbox message's strings (its localeUrl)
 				}
 				return _inboxLocales.TryGetValue(path.Substring(4).TrimStart('/'), out var inboxLocale) ? inboxLocale : "";
 			}
@@ -177,6 +179,10 @@ namespace GameServer
 				case "ClanInfo":
 				case "ClanLogs":
 					return ClanRoute(path, f);
+				case "npcChainsTop":
+					return NpcChainTopRoute(f);
+				case "rating":
+					return RatingRoute(f);
 			}
 			if (!_users.TryGetValue(f["userId"] ?? "", out var player) || f["authKey"] != player.AuthKey)
 				return Error("OdinUserNotFound", "unknown user " + f["userId"]);
@@ -241,6 +247,7 @@ namespace GameServer
 		private string Batch(User user, string batch)
 		{
 			var items = JsonSerializer.Deserialize<BatchItem[]>(batch ?? "[]", new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+			var work = new List<evtedor.core.Change>();
 			foreach (var item in items)
 			{
 				object result;
@@ -258,9 +265,9 @@ namespace GameServer
 						+ haxe.root.Reflect.field(result, "changesDescription"));
 				if (item.Name == "useServices")
 					ServicesUsed(user);
+				work.AddRange(ServerWork(result));
 			}
-			var services = DeliverServices(user, false);
-			return services == "[]" ? "{}" : "{\"services\":" + services + "}";
+			return AfterBatch(user, work);
 		}
 
 		/// <summary>The state the server keeps for a user (the last registered one by default), as JSON.</summary>

@@ -133,6 +133,11 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(TopDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Tournament", "Top", "Friends", "Clans"));
 			// A row of the ratings (its prefab is missing) has an icon for each of the first three places and one for the others.
 			PlayerLoop.PlaceholderArrayHolds(typeof(Assets.Evtedor.Gui.Controllers.TopPlayerFrame), "_placeIcons", "place1", "place2", "place3", "place");
+			// The NPC chain's rewards dialog's tabs (its prefab is missing): streak, milestone and top rewards.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.NpcChain.NpcChainRewardDialog), dialog => AddTabs(dialog, typeof(DialogTab), "StreakRewardsTab", "MilestoneRewardsTab", "TopRewardsTab"));
+			// A tournament league's look (its prefab is missing): a league's icon for each three leagues, an icon for each of their three divisions.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Elements.TournamentLeagueElement), "_leagueIcons", "League1", "League2");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Elements.TournamentLeagueElement), "_divisionIcons", "Division1", "Division2", "Division3");
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
 			PlayerLoop.PlaceholderHolds(typeof(BuyTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
 			// A map item's menus (prefabs missing): one a number of buttons, up to six, each with a place a button.
@@ -157,6 +162,18 @@ namespace Player
 			// The tutorial's NPC viewer (its prefab is missing) has an NPC's image at each place of the screen.
 			PlayerLoop.PlaceholderArrayHolds(typeof(NpcViewer), "_npcImages", "Left", "Middle", "Right");
 			PlayerLoop.PlaceholderHolds(typeof(NpcViewer), PlaceNpcs);
+			// The NPC chain map's level (prefab missing) has a place for each cell of a chain, named by its coordinates.
+			PlayerLoop.PlaceholderHolds(typeof(NpcChainGlobalMapPlacement), AddChainCells);
+			// A chain set's card (its prefab missing) holds the prefab of its children's cards, which shows nowhere itself
+			// (a blank child of the set's card would show, and hold a card again, down to the blank objects' depth).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.NpcChain.NpcChainSelectScreenGroupElement), "_itemPrefab", () =>
+			{
+				var card = PlayerLoop.MakePlaceholder("_itemPrefab");
+				card.SetActive(false);
+				return card.GetComponent<Evtedor.Gui.Controllers.NpcChain.NpcChainSelectScreenElement>();
+			});
+			// The scene's container of the NPC chain map's level.
+			PlayerLoop.MakePlaceholder("NpcChainGlobalMap");
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			BuildGlobalMap(globalMap);
 			// A location's grid is a child of the location's prefab: hiding the grid leaves the location (its sporting boat) shown.
@@ -217,6 +234,22 @@ namespace Player
 			// Cell prices show at every zoom of the camera (its normalized distance is at most 1).
 			placement.MinPriceDistance = 1f;
 			placement.MaxPriceDistance = 2f;
+		}
+
+		/// <summary>The places of an NPC chain's cells in the chain map's placement, GlobalMapSize a side centred on the
+		/// origin, CellSize apart, named as NpcChainGlobalMapPlacement finds them ("Cell (1, 0)").</summary>
+		private static void AddChainCells(Component placement)
+		{
+			var container = (Transform) typeof(GlobalMapItemPlacement).GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(placement);
+			for (var x = -GlobalMapSize / 2; x <= GlobalMapSize / 2; x++)
+			{
+				for (var y = -GlobalMapSize / 2; y <= GlobalMapSize / 2; y++)
+				{
+					var place = new GameObject("Cell (" + x + ", " + y + ")").transform;
+					place.SetParent(container, false);
+					place.position = new Vector3((x + 0.5f) * CellSize, 0, (y + 0.5f) * CellSize);
+				}
+			}
 		}
 
 		private const int GlobalMapSize = 5;

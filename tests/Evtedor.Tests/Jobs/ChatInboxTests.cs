@@ -101,8 +101,9 @@ namespace Evtedor.Tests
 		/// <summary>Support sends the player an inbox message; it comes with the next server answer.</summary>
 		private void SupportSendsInbox(params (string, string)[] fields)
 		{
+			var unread = Ui.Find("_taskList/_inboxCounter/_couterText")?.GetComponent<UnityEngine.UI.Text>().text;
 			Assert.True(Post("support/inbox", fields.Append(("userId", Player)).ToArray()).TryGetProperty("id", out _));
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_taskList/_inboxCounter/_couterText \"1\""), 600));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("_taskList/_inboxCounter/_couterText")?.GetComponent<UnityEngine.UI.Text>().text is string now && now != unread, 600));
 		}
 
 		[Fact]
