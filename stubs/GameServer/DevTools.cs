@@ -38,12 +38,13 @@ namespace GameServer
 			return Error("CommonError", "no devtools method " + call.GetProperty("methodId"));
 		}
 
-		/// <summary>Runs the user's state from the given JSON on, as its first init does with a new player's.</summary>
+		/// <summary>Runs the user's state from the given JSON on, as its first init does with a new player's; the services
+		/// delivered and not yet used stay with it (the player's next session uses them).</summary>
 		private void SetState(User user, string json)
 		{
 			user.Context = new evtedor.Context(new TraceLogger());
 			var defs = user.Context.getPatchedDefs(haxe.Json.parse(Data("defs.json")), new string[0]);
-			user.Context.init(haxe.Json.parse(json), defs, new haxe.root.Array<object>(new object[0]));
+			user.Context.init(haxe.Json.parse(json), defs, (haxe.root.Array) haxe.Json.parse(new System.Text.Json.Nodes.JsonArray(Services(_unused, user).Select(s => s.DeepClone()).ToArray()).ToJsonString()));
 		}
 
 		/// <summary>schema_api/1/clans/{id}: {"method":"download"} answers {"result": state}; {"method":"upload","params":{"state":..}} keeps it.</summary>
