@@ -1,7 +1,7 @@
 // Stand-in for the game server's location switch (the global map's bases, a base skin's new location):
 // the session moves to a map, its own (the player's home: "-1" or its primary map) or an NPC base's, and the answer holds
-// that map's state. An NPC base is built from its definition (npcBases: name and level), plainest
-// form: a map of its own with no buildings, its owner the NPC. The server's copy of the state follows the client's switch
+// that map's state. An NPC base is built from its definition (npcBases: name, level and the buildings of its map),
+// plainest form: a map of its own, its owner the NPC. The server's copy of the state follows the client's switch
 // (evtedor.Context.switchToSelf/switchToOther), so the commands that follow run on the same map.
 using System;
 using System.Collections.Generic;
@@ -32,6 +32,9 @@ namespace GameServer
 				haxe.root.Reflect.setField(owner, "primaryMap", mapId);
 				haxe.root.Reflect.setField(owner, "primaryLocation", haxe.root.Reflect.field(self, "primaryLocation"));
 				var npcMap = haxe.root.Reflect.field(state, "map");
+				// The buildings its definition lays out (npcBases.<id>.map), a copy for each visit.
+				if (haxe.root.Reflect.field(npcBase, "map") != null)
+					haxe.root.Reflect.setField(state, "map", npcMap = haxe.Json.parse(haxe.Json.stringify(haxe.root.Reflect.field(npcBase, "map"))));
 				haxe.root.Reflect.setField(npcMap, "id", mapId);
 				haxe.root.Reflect.setField(npcMap, "npcId", mapId);
 				user.Context.switchToOther(state);

@@ -133,11 +133,13 @@ namespace haxe.lang
 			throw HaxeException.wrap("Cannot set field " + field + " of " + o.GetType().Name);
 		}
 
-		/// <summary>Calls a .NET method by name, the arguments converted to its parameter types.</summary>
+		/// <summary>Calls a .NET method by name, the arguments converted to its parameter types; on a class
+		/// (a closure of a static function) its static method.</summary>
 		public static object slowCallField(object self, string field, object[] dynargs)
 		{
 			object[] args = dynargs ?? new object[0];
-			foreach (MemberInfo m in Find(self.GetType(), field))
+			Type type = self as Type;
+			foreach (MemberInfo m in type != null ? type.GetMember(field, BindingFlags.Public | BindingFlags.Static) : Find(self.GetType(), field))
 			{
 				MethodInfo mi = m as MethodInfo;
 				ParameterInfo[] ps = mi?.GetParameters();
@@ -152,7 +154,7 @@ namespace haxe.lang
 				}
 				try
 				{
-					return mi.Invoke(self, call);
+					return mi.Invoke(type != null ? null : self, call);
 				}
 				catch (TargetInvocationException e)
 				{

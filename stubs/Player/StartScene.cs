@@ -72,6 +72,8 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(CommonMapItemSettings), typeof(GlobalMapItemSettings));
 			// The squads menu's bottom buttons, looked up by name (the global map's screen).
 			PlayerLoop.PlaceholderArrayHolds(typeof(TrainSquadsMenu), "_buttons", "StrengthenSquadsButton", "SpeedupTrainingButton");
+			// A training ground's placement of its squad's units lays out one arrangement.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Views.Behaviours.UnitPlacement), "_maps", "Map");
 			// The global map's popups: a button per action a cell offers.
 			foreach (var popup in new[] { typeof(GlobalItemPopup), typeof(MineGlobalItemPopup) })
 				PlayerLoop.PlaceholderArrayHolds(popup, "_buttons", "StartBattle", "PreviewBase", "ChangeEnemy", "GoHome");

@@ -36,8 +36,13 @@ namespace Elravan.Resources
 
 		public event Action<Bundle> BundleLoadError;
 
+		/// <summary>
+		/// No name (an icon a definition leaves out) gives no resource: callers test the result for null.
+		/// </summary>
 		public IResource<T> Get<T>(string name) where T : UnityEngine.Object
 		{
+			if (name == null)
+				return null;
 			int count;
 			_counters.TryGetValue(name, out count);
 			_counters[name] = count + 1;
