@@ -71,7 +71,10 @@ namespace Player
 				case "":
 					return;
 				case "click":
-					Console.WriteLine(Ui.Click(rest));
+					// A path then a point (x, y) of the map: the tap hits the object at that place of the ground.
+					var clickAt = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					Console.WriteLine(clickAt.Length == 3 && float.TryParse(clickAt[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var atX)
+						&& float.TryParse(clickAt[2], NumberStyles.Float, CultureInfo.InvariantCulture, out var atY) ? Ui.Click(clickAt[0], new Vector3(atX, 0, atY)) : Ui.Click(rest));
 					return;
 				case "tap":
 					Console.WriteLine(Ui.Tap());
@@ -132,7 +135,7 @@ namespace Player
 					Application.Quit();
 					return;
 			}
-			Console.WriteLine("commands: click <path> | type <path> <text> | send <path> <method> [arg ...] | drag <path> <x> <y> | frames <n> | device | tap | pause | resume | restart | print | touch [<x> <y>] | add <component> [<path>] | set <path> <field> <value> | scenario <type> | states <what> | quit");
+			Console.WriteLine("commands: click <path> [<x> <y>] | type <path> <text> | send <path> <method> [arg ...] | drag <path> <x> <y> | frames <n> | device | tap | pause | resume | restart | print | touch [<x> <y>] | add <component> [<path>] | set <path> <field> <value> | scenario <type> | states <what> | quit");
 		}
 
 		/// <summary>Drags the object at the path to the point (x, y) of the map, as seen through the active game camera.</summary>

@@ -63,6 +63,16 @@ namespace Player
 			return entries;
 		}
 
+		private static void AddBattleEffects(Component manager)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			manager.GetType().GetField("_effectPrefabs", flags).SetValue(manager, Enum.GetValues(typeof(Evtedor.Battle.Fx.BattleEffectType))
+				.Cast<Evtedor.Battle.Fx.BattleEffectType>().Select(kind => new Evtedor.Battle.BattleEffectManager.EffectPrefab
+					{ Type = kind, PrefabId = Find("Evtedor.Battle.Fx.Battle" + kind + "Effect") != null ? "Battle" + kind + "Effect" : "BattleEffectMesh" }).ToList());
+			manager.GetType().GetField("_projectilePrefabs", flags).SetValue(manager, Enum.GetValues(typeof(Evtedor.Battle.BattleProjectileType))
+				.Cast<Evtedor.Battle.BattleProjectileType>().Select(kind => new Evtedor.Battle.BattleEffectManager.ProjectilePrefabs { Type = kind, ProjectilePrefabId = "ProjectileObject" }).ToList());
+		}
+
 		/// <summary>Builds the scene; set as the scene the engine reloads.</summary>
 		public static void Build()
 		{
@@ -73,7 +83,19 @@ namespace Player
 			// The squads menu's bottom buttons, looked up by name (the global map's screen).
 			PlayerLoop.PlaceholderArrayHolds(typeof(TrainSquadsMenu), "_buttons", "StrengthenSquadsButton", "SpeedupTrainingButton");
 			// A training ground's placement of its squad's units lays out one arrangement.
-			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Views.Behaviours.UnitPlacement), "_maps", "Map");
+			PlayerLoop.PlaceholderArrayHolds(typeof(UnitPlacement), "_maps", "Map");
+			// The battle screen gives no action button to the actions its squads' buttons and its retreat button run.
+			PlayerLoop.PlaceholderHolds(typeof(ScreenBattle), "_excludedActions", () => new List<string> { "deploy", "deployMark", "retreat", "startRetreat" });
+			// A building's prefab in battle is a defence's (it can aim and shoot; the others never do).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.View.MapItem), typeof(Evtedor.Battle.View.DefenseMapItem));
+			// A unit's prefab animates its skinned mesh: an animation for each kind of move (no clip: the sound only).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.Visualization.AnimatorBase), typeof(Evtedor.Battle.Visualization.SkinMeshAnimator));
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.Visualization.SkinMeshAnimator), animator => typeof(Evtedor.Battle.Visualization.SkinMeshAnimator)
+				.GetField("_animationSetup", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(animator, Enum.GetValues(typeof(Evtedor.Battle.Visualization.AnimationType))
+				.Cast<Evtedor.Battle.Visualization.AnimationType>().Select(kind => new Evtedor.Battle.Visualization.SkinMeshAnimation { AnimationType = kind }).ToList()));
+			// The battle's effect manager (prefab BattleEffectManager) names a prefab for each kind of effect: one named after
+			// the kind's own effect class (Battle<kind>Effect), else a mesh effect (an explosion); and a projectile for each kind of shot.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.BattleEffectManager), AddBattleEffects);
 			// The global map's popups: a button per action a cell offers.
 			foreach (var popup in new[] { typeof(GlobalItemPopup), typeof(MineGlobalItemPopup) })
 				PlayerLoop.PlaceholderArrayHolds(popup, "_buttons", "StartBattle", "PreviewBase", "ChangeEnemy", "GoHome");

@@ -41,13 +41,14 @@ namespace UnityEngine.Host
                 .Where(g => PathOf(g) == path || PathOf(g).EndsWith("/" + path)).Skip(nth.Success ? int.Parse(nth.Groups[1].Value) - 1 : 0).FirstOrDefault();
         }
 
-        /// <summary>Taps the object: pointer down, up and click go to the handlers on it or its parents. Tells what happened.</summary>
-        public static string Click(string path)
+        /// <summary>Taps the object: pointer down, up and click go to the handlers on it or its parents. Tells what happened.
+        /// With a world point, the tap hits the object there (a place on the ground of a level).</summary>
+        public static string Click(string path, Vector3? at = null)
         {
             var go = Find(path);
             if (go == null) return PressGuiButton(path);
             // The tap hits the object where it stands (a place on the map, a building).
-            var data = new PointerEventData(EventSystem.current) {pointerCurrentRaycast = new RaycastResult {gameObject = go, worldPosition = go.transform.position}};
+            var data = new PointerEventData(EventSystem.current) {pointerCurrentRaycast = new RaycastResult {gameObject = go, worldPosition = at ?? go.transform.position}};
             data.pointerPressRaycast = data.pointerCurrentRaycast;
             ExecuteEvents.Execute<IPointerDownHandler>(ExecuteEvents.GetEventHandler<IPointerDownHandler>(go), data, (h, e) => h.OnPointerDown((PointerEventData) e));
             ExecuteEvents.Execute<IPointerUpHandler>(ExecuteEvents.GetEventHandler<IPointerUpHandler>(go), data, (h, e) => h.OnPointerUp((PointerEventData) e));

@@ -247,23 +247,32 @@ namespace evtedor.modules {
 			global::evtedor.battle.Defs defs = (global::evtedor.battle.Defs)global::haxe.Unserializer.run(global::haxe.lang.Runtime.toString(field(battle, "defs")));
 			global::evtedor.battle.InitState initState = (global::evtedor.battle.InitState)global::haxe.Unserializer.run(global::haxe.lang.Runtime.toString(field(battle, "state")));
 			defs.init();
-			global::evtedor.battle.State state = global::evtedor.battle.State.init(defs, initState, null);
-			global::haxe.root.Array actions = (global::haxe.root.Array)field(battle, "actions");
-			for (int i = 0; actions != null && i < actions.length; i++) {
-				object action = actions.__get(i);
-				state.update(global::haxe.lang.Runtime.toInt(field(action, "time")));
-				state.execute(global::haxe.lang.Runtime.toString(field(action, "name")), global::haxe.lang.Runtime.toDouble(field(action, "posX")), global::haxe.lang.Runtime.toDouble(field(action, "posY")), field(action, "arg"));
+			// The client still shows the battle it played (one battle state at a time): it is set aside
+			// while the replay runs, and back after.
+			global::evtedor.battle.State played = global::evtedor.battle.State.instance;
+			global::evtedor.battle.State.instance = null;
+			try {
+				global::evtedor.battle.State state = global::evtedor.battle.State.init(defs, initState, null);
+				global::haxe.root.Array actions = (global::haxe.root.Array)field(battle, "actions");
+				for (int i = 0; actions != null && i < actions.length; i++) {
+					object action = actions.__get(i);
+					state.update(global::haxe.lang.Runtime.toInt(field(action, "time")));
+					state.execute(global::haxe.lang.Runtime.toString(field(action, "name")), global::haxe.lang.Runtime.toDouble(field(action, "posX")), global::haxe.lang.Runtime.toDouble(field(action, "posY")), field(action, "arg"));
+				}
+				
+				state.update(duration);
+				if (state.getResult() == null) {
+					// The client ends a battle when its result is in; one that has none yet at that
+					// time runs on to its own end (the battle mode's time limit).
+					state.update(int.MaxValue);
+				}
+				
+				state.done();
+				return state.getResult();
 			}
-			
-			state.update(duration);
-			if (state.getResult() == null) {
-				// The client ends a battle when its result is in; one that has none yet at that
-				// time runs on to its own end (the battle mode's time limit).
-				state.update(int.MaxValue);
+			finally {
+				global::evtedor.battle.State.instance = played;
 			}
-			
-			state.done();
-			return state.getResult();
 		}
 		
 		
