@@ -2,9 +2,10 @@ using System;
 
 namespace evtedor.battle {
 	/// <summary>
-	/// The units of one side plus a tree over their positions. Units stay in the array after they
-	/// die or retreat, so callers check their state. The tree is rebuilt on each update, after the
-	/// units have moved.
+	/// The units of one side plus a tree over their positions. The first count entries are the live
+	/// units: one that died leaves them on the next update (the last live one takes its place), so
+	/// searches of the tree no longer find it; a retreated one stays, so callers check its state. The
+	/// tree is rebuilt on each update, after the units have moved.
 	/// </summary>
 	public class UnitCollection : global::haxe.lang.HxObject {
 		
@@ -48,6 +49,16 @@ namespace evtedor.battle {
 			int i = 0;
 			while (( i < this.count )) {
 				this.units[i++].update();
+			}
+			
+			i = 0;
+			while (( i < this.count )) {
+				if (( this.units[i].health <= 0 )) {
+					this.units[i] = this.units[--this.count];
+				}
+				else {
+					i++;
+				}
 			}
 			
 			this.tree.build(this.units, this.count);
