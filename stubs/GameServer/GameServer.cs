@@ -189,8 +189,8 @@ namespace GameServer
 				case "switch":
 					return Switch(player, f["mapId"], f["isNpc"]);
 				case "execute":
-					// No clans or other players here: but for the lottery (Lottery.cs) and opening a chest (Rewards.cs), a server command changes nothing.
-					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? "{}";
+					// No clans here: but for the lottery (Lottery.cs), opening a chest (Rewards.cs) and a battle's map lock (Battle.cs), a server command changes nothing.
+					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? BattleCommand(player, f) ?? "{}";
 			}
 			return null;
 		}
@@ -213,6 +213,9 @@ namespace GameServer
 				haxe.root.Reflect.setField(self, "userId", user.Id);
 				haxe.root.Reflect.setField(self, "registerDate", (double) DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
 				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "owner", user.Id);
+				// Each player's base is a map of its own, which other players attack by its id.
+				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "id", "map" + user.Id);
+				haxe.root.Reflect.setField(self, "primaryMap", "map" + user.Id);
 				user.Context.init(state, defs, new haxe.root.Array<object>(new object[0]));
 			}
 			user.SessionId = _random.Next(1, int.MaxValue).ToString();
@@ -224,6 +227,7 @@ namespace GameServer
 		private string Batch(User user, string batch)
 		{
 			var items = JsonSerializer.Deserialize<BatchItem[]>(batch ?? "[]", new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+			var opponentSearches = new haxe.root.Array(new object[0]);
 			foreach (var item in items)
 			{
 				object result;
@@ -239,8 +243,11 @@ namespace GameServer
 				if (hash != item.Hash)
 					return Error("BatchError", "command " + item.Id + " " + item.Name + " changed the state otherwise on the server: "
 						+ haxe.root.Reflect.field(result, "changesDescription"));
+				OpponentSearches(result, opponentSearches);
 			}
-			return "{}";
+			// The server commands the batch asked for run after it (Battle.cs).
+			var changes = FindZoneOpponents(user, opponentSearches);
+			return changes == null ? "{}" : "{\"changes\":[" + haxe.Json.stringify(changes) + "]}";
 		}
 
 		/// <summary>The state the server keeps for a user (the last registered one by default), as JSON.</summary>

@@ -1,6 +1,6 @@
 // Stand-in for the game server's location switch (the global map's bases, a base skin's new location):
-// the session moves to a map, its own (the player's home: "-1" or its primary map) or an NPC base's, and the answer holds
-// that map's state. An NPC base is built from its definition (npcBases: name, level and the buildings of its map),
+// the session moves to a map, its own (the player's home: "-1" or its primary map), an NPC base's or another player's
+// base (Battle.cs), and the answer holds that map's state. An NPC base is built from its definition (npcBases: name, level and the buildings of its map),
 // plainest form: a map of its own, its owner the NPC. The server's copy of the state follows the client's switch
 // (evtedor.Context.switchToSelf/switchToOther), so the commands that follow run on the same map.
 using System;
@@ -45,9 +45,13 @@ namespace GameServer
 				haxe.root.Reflect.setField(state, "map", _homeMaps.TryGetValue(user.Id, out var home) ? home : map);
 				user.Context.switchToSelf(state);
 			}
+			else if ((state = OtherPlayersBase(user, mapId)) != null)
+			{
+				user.Context.switchToOther(state);
+			}
 			else
 			{
-				return Error("CommonError", "no map " + mapId); // one player: no other players' maps
+				return Error("CommonError", "no map " + mapId);
 			}
 			return "{\"state\":" + haxe.Json.stringify(state) + "}";
 		}

@@ -63,6 +63,26 @@ namespace Player
 			return entries;
 		}
 
+		/// <summary>The handler each battle offer's button calls (BattleOfferClickHandlers), by offer.</summary>
+		private static readonly Dictionary<BattleOfferId, string> BattleOfferHandlers = new Dictionary<BattleOfferId, string>
+		{
+			{ BattleOfferId.BuildTrainingGround, "ShowTrainingGroundMarket" }, { BattleOfferId.LackOfHero, "ShowGoldChestMarket" },
+			{ BattleOfferId.UnitUpgrades, "ShowUnitsUpgrade" }, { BattleOfferId.HelipadUpgrade, "ShowHelipadUpgrade" },
+			{ BattleOfferId.TrainingGroundUpgrade, "ShowTrainigGroundUpgrade" }, { BattleOfferId.Default, "ShowMedalBagGroundMarket" },
+			{ BattleOfferId.DockUpgrade, "ShowDockUpgrade" }, { BattleOfferId.StorageUpgrade, "ShowStorageUpgrade" },
+		};
+
+		private static void AddBattleOfferHandlers(Component panel)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var handlers = panel.GetType().GetField("battleOfferClickHandlers", flags).GetValue(panel);
+			foreach (var record in (BattleOfferRecord[]) panel.GetType().GetField("offers", flags).GetValue(panel))
+			{
+				record.localeKey = "battle_offer_" + record.offer;
+				PlayerLoop.PlaceholderListener(record.handler, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), handlers, BattleOfferHandlers[record.offer]));
+			}
+		}
+
 		private static void AddBattleEffects(Component manager)
 		{
 			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
@@ -96,6 +116,9 @@ namespace Player
 			// The battle's effect manager (prefab BattleEffectManager) names a prefab for each kind of effect: one named after
 			// the kind's own effect class (Battle<kind>Effect), else a mesh effect (an explosion); and a projectile for each kind of shot.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.BattleEffectManager), AddBattleEffects);
+			// The lost battle's offer panel: a record for each offer, its text and its button's handler.
+			PlayerLoop.PlaceholderArrayHolds(typeof(BattleOfferPanel), "offers", Enum.GetNames(typeof(BattleOfferId)));
+			PlayerLoop.PlaceholderHolds(typeof(BattleOfferPanel), AddBattleOfferHandlers);
 			// The global map's popups: a button per action a cell offers.
 			foreach (var popup in new[] { typeof(GlobalItemPopup), typeof(MineGlobalItemPopup) })
 				PlayerLoop.PlaceholderArrayHolds(popup, "_buttons", "StartBattle", "PreviewBase", "ChangeEnemy", "GoHome");

@@ -48,6 +48,7 @@ namespace Elravan.SharedLogic.Utils
 			_pluginsTask = new InitPluginsTask(container);
 			_authTask = new AuthTask(container);
 			var sharedLogicTask = new InitSharedLogicTask(_authTask, container);
+			sharedLogicTask.Complete += OnSharedLogicReady;
 			_getWorldTask = new GetWorldTask(sharedLogicTask, _authTask, _authTask);
 			_dataCenterTask = new InitDataCenterTask(container);
 			var manifestTask = new LoadManifestTask();
@@ -115,8 +116,21 @@ namespace Elravan.SharedLogic.Utils
 				ProcessingQueueInited(_authTask.ProcessingQueue);
 		}
 
+		/// <summary>
+		/// The ticks (TickingService, paused when made) run once the game is loaded. A session started
+		/// anew first gets schedulers of its own, before the models add their ticks: the last scene's went with it.
+		/// </summary>
+		private void OnSharedLogicReady(ILoadingTask task)
+		{
+			task.Complete -= OnSharedLogicReady;
+			var ticking = _container.Use<ITickingService>();
+			if (ticking.Global.Equals(null))
+				ticking.Reset();
+		}
+
 		private void OnQueueComplete(ILoadingTask queue)
 		{
+			_container.Use<ITickingService>().StartTicking();
 			if (Done != null)
 				Done();
 		}

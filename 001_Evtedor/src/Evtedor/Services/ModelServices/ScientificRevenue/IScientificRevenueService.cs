@@ -87,6 +87,7 @@ namespace Evtedor.Services.ModelServices
         ITickScheduler Global { get; }
         ITickScheduler Local { get; }
         void StartTicking();
+        void Reset();
     }
 
     /// <summary>
