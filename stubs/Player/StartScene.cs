@@ -119,6 +119,8 @@ namespace Player
 			// The lost battle's offer panel: a record for each offer, its text and its button's handler.
 			PlayerLoop.PlaceholderArrayHolds(typeof(BattleOfferPanel), "offers", Enum.GetNames(typeof(BattleOfferId)));
 			PlayerLoop.PlaceholderHolds(typeof(BattleOfferPanel), AddBattleOfferHandlers);
+			// A path of the location's transport (the tribute's pickups, the boats) runs from a start to an end point.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Views.Common.TransportPath), "_path", "Start", "End");
 			// The global map's popups: a button per action a cell offers.
 			foreach (var popup in new[] { typeof(GlobalItemPopup), typeof(MineGlobalItemPopup) })
 				PlayerLoop.PlaceholderArrayHolds(popup, "_buttons", "StartBattle", "PreviewBase", "ChangeEnemy", "GoHome");

@@ -61,7 +61,7 @@ namespace Evtedor.Tests
 
 			Assert.Equal("loaded the state explorer into friend", Editor.States("load explorer friend"));
 			Assert.StartsWith("the open cells of friend lead to the base of ", Editor.States("link friend"));
-			Assert.Contains("\"c1\":{\"cellId\":\"c1\",\"playerMapId\":\"home\",\"playerId\":\"1\"}", _game.Server.StateJson("2"));
+			Assert.Contains("\"c1\":{\"cellId\":\"c1\",\"playerMapId\":\"map1\",\"playerId\":\"1\"}", _game.Server.StateJson("2"));
 
 			Assert.Equal("loaded the state rich into the clan 7", Editor.States("clan-load 7 rich"));
 			Assert.StartsWith("saved the state of the clan 7 as ", Editor.States("clan-save 7 clan7"));

@@ -42,6 +42,8 @@ namespace Evtedor.Views.Common
 
         public virtual void Dispose()
         {
+            // Ready again only once the next map's items exist (MapView.UpdateTribute).
+            Ready = false;
             ClearAllTransport();
             // Keys are copied first because DisposePickupResource removes entries from the
             // dictionary.

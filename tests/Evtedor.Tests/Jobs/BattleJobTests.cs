@@ -1,0 +1,171 @@
+using System.Text.Json;
+using UnityEngine.Host;
+using Xunit;
+
+namespace Evtedor.Tests
+{
+	/// <summary>
+	/// Battles from the global map: an attack with no squads, an NPC base beaten (its reward and the
+	/// server's state), another deploy lost as the simulation has it, the lost battle's offer, and a
+	/// player's base found by the enemy search and beaten from a second device. They run in the order
+	/// written: the squads trained for the first battle fight the second, whose end dialog holds the offer.
+	/// </summary>
+	[Collection("start")]
+	[TestCaseOrderer("Evtedor.Tests.WrittenOrder", "Evtedor.Tests")]
+	public class BattleJobTests : IClassFixture<GameSession>
+	{
+		private const string SquadButton = "ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)";
+		private const string EndDialog = "StaticCanvas/BattleEndDialog(Clone)";
+
+		private readonly GameSession _game;
+
+		public BattleJobTests(GameSession game)
+		{
+			_game = game;
+		}
+
+		[Fact]
+		public void AnAttackWithNoSquadsIsRefused()
+		{
+			OpenMap();
+			Explore("1x0");
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/zone1"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
+			PlayerLoop.RunFrames(10);
+
+			Assert.Contains("StaticCanvas/SimpleDialog(Clone)/_commonBlock/_label \"battle_no_units_dialog_text\"", Ui.Describe());
+			_game.Send("SimpleDialog(Clone)", "OnNo");
+			Assert.Equal(GameState.GlobalMap, GameStateManager.GameState);
+		}
+
+		[Fact]
+		public void AnNpcBaseIsBeatenForItsRewardAndTheServerFollows()
+		{
+			OpenMap();
+			Assert.StartsWith("called", _game.Send("ScreenGlobal(Clone)/_trainSquadsMenu", "OnStrengthenSquads"));
+			Assert.StartsWith("called", _game.Send("StrengthenSquadsDialog(Clone)", "OnHireButtonClicked"));
+			PlayerLoop.RunFrames(90);
+
+			Fight("zone1", 6, 2);
+
+			var shown = Ui.Describe();
+			Assert.Contains(EndDialog + "/_titleText \"battle_end_title_win\"", shown);
+			Assert.True(shown.Contains("_gridRewardItemPrefab(Clone)/_countText \"300\""), shown);
+			// The battle's end reached the server: the reward, the NPC rating, the cell taken.
+			var self = Self();
+			Assert.Equal(1800, self.GetProperty("player").GetProperty("resources").GetProperty("wood").GetInt32());
+			Assert.Equal(10, self.GetProperty("player").GetProperty("npcRating").GetInt32());
+			Assert.Equal("1", Cell("zone1").GetProperty("playerId").GetString());
+
+			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, 600));
+		}
+
+		[Fact]
+		public void ADeployUnderTheCannonIsLostAsTheSimulationHasIt()
+		{
+			OpenMap();
+			Explore("0x1");
+
+			Fight("zone5", 33, 2);
+
+			// The end dialog tells what the battle's simulation came to: lost, the whole squad with it.
+			var result = evtedor.battle.State.instance.getResult();
+			Assert.False(result.victory);
+			var losses = ((evtedor.battle.SquadResult) result.squads.get(4)).losses.units;
+			Assert.Equal(10, losses);
+			var shown = Ui.Describe();
+			Assert.Contains(EndDialog + "/_titleText \"battle_end_title_lose\"", shown);
+			Assert.Contains("_lossItemPrefab(Clone)/_countText \"" + losses + "\"", shown);
+			// The server replayed the same battle: no cell taken, the NPC rating lower.
+			var self = Self();
+			Assert.Equal(5, self.GetProperty("player").GetProperty("npcRating").GetInt32());
+			Assert.False(Cell("zone5").TryGetProperty("playerId", out _));
+		}
+
+		[Fact]
+		public void TheLostBattlesOfferLeadsToWhatItOffers()
+		{
+			// The offer the shared logic chose after the lost battle (a squad without a hero) shows on its end dialog.
+			Assert.Equal("LackOfHero", Self().GetProperty("battleOfferId").GetString());
+			Assert.Contains("_battleOfferPanelPrefab(Clone)/text \"battle_offer_LackOfHero\"", Ui.Describe());
+
+			Assert.StartsWith("called", _game.Send("_battleOfferPanelPrefab(Clone)", "ButtonClickHandler"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && Ui.Find("ScreenPlayerMarket(Clone)") != null, 600), GameStateManager.GameState + Ui.Describe());
+		}
+
+		[Fact]
+		public void APlayersBaseFoundByTheEnemySearchIsBeaten()
+		{
+			// A second player, on a device of its own: the first player's base is the one the server holds.
+			GameSession.StartAndAcceptTerms(_game.Server.BaseUrl);
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
+			PlayerLoop.RunFrames(30);
+			OpenMap();
+			_game.Send("ScreenGlobal(Clone)/_trainSquadsMenu", "OnStrengthenSquads");
+			_game.Send("StrengthenSquadsDialog(Clone)", "OnHireButtonClicked");
+			Explore("0x1");
+			// The enemy can be changed once its period is over.
+			PlayerLoop.RunFrames(90);
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/zone5"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/ChangeEnemy"));
+			Assert.True(PlayerLoop.RunUntil(() => Cell("zone5").TryGetProperty("playerMapId", out _), 600));
+			Assert.Equal("1", Cell("zone5").GetProperty("playerId").GetString());
+			PlayerLoop.RunFrames(10);
+
+			Fight("zone5", 18, 2);
+
+			var shown = Ui.Describe();
+			Assert.Contains(EndDialog + "/_titleText \"battle_end_title_win\"", shown);
+			Assert.Contains("_ratingItemPrefab(Clone)/_value \"+1\"", shown);
+			Assert.Equal("2", Cell("zone5").GetProperty("playerId").GetString());
+		}
+
+		private JsonElement Self()
+		{
+			return JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self");
+		}
+
+		/// <summary>The cell among the player's open cells on the server (an empty object if it is not open).</summary>
+		private JsonElement Cell(string cellId)
+		{
+			return Self().GetProperty("globalMap").GetProperty("openCells").TryGetProperty(cellId, out var cell) ? cell : JsonDocument.Parse("{}").RootElement;
+		}
+
+		private void OpenMap()
+		{
+			if (GameStateManager.GameState != GameState.GlobalMap)
+				_game.Send("ScreenLocal(Clone)", "GotoFight");
+			Assert.Equal(GameState.GlobalMap, GameStateManager.GameState);
+		}
+
+		private void Explore(string place)
+		{
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/Cells/" + place));
+			PlayerLoop.RunFrames(5);
+			Assert.StartsWith("called", _game.Send("_cellPopupPrefab(Clone)", "OnClicked"));
+			PlayerLoop.RunFrames(20);
+		}
+
+		/// <summary>Attacks the cell, lands the squad at the point of the battle's ground, speeds the battle up
+		/// and waits for its end dialog.</summary>
+		private void Fight(string cell, int x, int y)
+		{
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/" + cell));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(SquadButton) != null, 900));
+			Assert.StartsWith("clicked", Ui.Click(SquadButton));
+			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new UnityEngine.Vector3(x, 0, y)));
+			for (var i = 0; i < 2; i++)
+			{
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
+			}
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
+			PlayerLoop.RunFrames(30);
+		}
+	}
+}
