@@ -55,6 +55,8 @@ namespace Evtedor.Tests
 			// The battle's end reached the server: the reward, the NPC rating, the cell taken.
 			var self = Self();
 			Assert.Equal(1800, self.GetProperty("player").GetProperty("resources").GetProperty("wood").GetInt32());
+			// 50 bucks, less 20 for the cell, 20 for the squad and 5 for the attack, and 20 won.
+			Assert.Equal(25, self.GetProperty("player").GetProperty("resources").GetProperty("bucks").GetInt32());
 			Assert.Equal(10, self.GetProperty("player").GetProperty("npcRating").GetInt32());
 			Assert.Equal("1", Cell("zone1").GetProperty("playerId").GetString());
 
@@ -128,7 +130,7 @@ namespace Evtedor.Tests
 			return JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self");
 		}
 
-		/// <summary>The cell among the player's open cells on the server (an empty object if it is not open).</summary>
+		/// <summary>The cell among the player's open cells on the server (an empty object where it is not open).</summary>
 		private JsonElement Cell(string cellId)
 		{
 			return Self().GetProperty("globalMap").GetProperty("openCells").TryGetProperty(cellId, out var cell) ? cell : JsonDocument.Parse("{}").RootElement;

@@ -75,6 +75,7 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat("Can't start battle: ", global::haxe.lang.Runtime.toString(field(check, "reason"))));
 			}
 			
+			this.payAttack(spendReal);
 			object mapItems = this.data("map", "items");
 			string location = this.context.modules.map.getLocationId(cellId);
 			this.startBattle(time, new global::haxe.lang.DynamicObject(new int[]{75664925}, new object[]{cellId}, new int[0], new double[0]), location,
@@ -89,6 +90,7 @@ namespace evtedor.modules {
 				throw global::haxe.lang.HaxeException.wrap(global::haxe.lang.Runtime.concat("No battle report ", global::haxe.root.Std.@string(battleReportId)));
 			}
 			
+			this.payAttack(spendReal);
 			object mapItems = this.data("map", "items");
 			string location = this.context.modules.map.getLocationId(null);
 			this.startBattle(time, new global::haxe.lang.DynamicObject(new int[0], new object[0], new int[]{868125447}, new double[]{battleReportId}), location,
@@ -99,6 +101,7 @@ namespace evtedor.modules {
 		public virtual void startClanWarFirstPeriodBattle(double time, int districtId, bool spendReal) {
 			// Throws when the district is missing or already done.
 			this.context.modules.clanWarFirstPeriod.getCurrentDistrictReward(districtId);
+			this.payAttack(spendReal);
 			object mapItems = this.data("map", "items");
 			// The district's pending battle keeps the map and location it was rolled with.
 			string location = global::haxe.lang.Runtime.toString(this.data("self", "clanWarFirstPeriod", "districts", global::haxe.root.Std.@string(districtId), "state", "pending", "position", "location"));
@@ -112,6 +115,7 @@ namespace evtedor.modules {
 		/// allows (BattleConverter.convertDefsForNpcChain).
 		/// </summary>
 		public virtual void startNpcChainBattle(double time, string eventId, string cellId, bool spendReal) {
+			this.payAttack(spendReal);
 			object mapItems = this.data("map", "items");
 			string location = this.context.modules.map.getLocationId(null);
 			global::evtedor.battle.Defs defs = global::evtedor.BattleConverter.convertDefsForNpcChain(this.context, time, eventId, location);
@@ -120,6 +124,18 @@ namespace evtedor.modules {
 				new global::evtedor.modules.BattleModule_startNpcChainBattle_189__Fun(mapItems, this.context), location, squads, true, false, null, this.selfPerks(), this.targetPerks());
 			object npcChain = new global::haxe.lang.DynamicObject(new int[]{272066452, 1857932798}, new object[]{eventId, cellId}, new int[0], new double[0]);
 			this.saveBattle(time, new global::haxe.lang.DynamicObject(new int[]{860273504}, new object[]{npcChain}, new int[0], new double[0]), defs, state);
+		}
+		
+		
+		/// <summary>
+		/// An attack costs the bucks of the player's level (playerLevelsTable, the last row past its end),
+		/// the part the player lacks paid in premium currency with spendReal.
+		/// </summary>
+		protected virtual void payAttack(bool spendReal) {
+			global::haxe.root.Array levels = (global::haxe.root.Array)this.def("playerLevelsTable");
+			int level = global::System.Math.Min(this.context.modules.player.getCurrentLevel(), levels.length - 1);
+			object cost = global::haxe.root._DynamicObject.DynamicObject_Impl_.make("bucks", field(levels.__get(level), "attackCost"));
+			this.context.modules.player.spendResources(cost, global::evtedor.ResourceChangeReason.BattleStart, spendReal, null);
 		}
 		
 		
