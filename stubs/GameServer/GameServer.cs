@@ -208,8 +208,8 @@ namespace GameServer
 				case "switch":
 					return Switch(player, f["mapId"], f["isNpc"]);
 				case "execute":
-					// But for the lottery (Lottery.cs), opening a chest (Rewards.cs), the clans (Clans.cs), receipts and offers (Shop.cs), a server command changes nothing.
-					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? ClanCommand(player, f) ?? ShopCommand(player, f) ?? "{}";
+					// But for the lottery (Lottery.cs), opening a chest (Rewards.cs), the clans (Clans.cs), receipts and offers (Shop.cs) and a battle's map lock (Battle.cs), a server command changes nothing.
+					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? ClanCommand(player, f) ?? ShopCommand(player, f) ?? BattleCommand(player, f) ?? "{}";
 			}
 			return null;
 		}
@@ -232,7 +232,7 @@ namespace GameServer
 				haxe.root.Reflect.setField(self, "userId", user.Id);
 				haxe.root.Reflect.setField(self, "registerDate", (double) DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
 				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "owner", user.Id);
-				// Each player's base is a map of its own (its id the user's), as other players' tops and cards tell them apart by it.
+				// Each player's base is a map of its own (its id the user's), which other players attack by its id, and tops and cards tell them apart by.
 				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "id", "home" + user.Id);
 				haxe.root.Reflect.setField(self, "primaryMap", "home" + user.Id);
 				user.Context.init(state, defs, new haxe.root.Array<object>(new object[0]));

@@ -67,6 +67,36 @@ namespace Player
 			return entries;
 		}
 
+		/// <summary>The handler each battle offer's button calls (BattleOfferClickHandlers), by offer.</summary>
+		private static readonly Dictionary<BattleOfferId, string> BattleOfferHandlers = new Dictionary<BattleOfferId, string>
+		{
+			{ BattleOfferId.BuildTrainingGround, "ShowTrainingGroundMarket" }, { BattleOfferId.LackOfHero, "ShowGoldChestMarket" },
+			{ BattleOfferId.UnitUpgrades, "ShowUnitsUpgrade" }, { BattleOfferId.HelipadUpgrade, "ShowHelipadUpgrade" },
+			{ BattleOfferId.TrainingGroundUpgrade, "ShowTrainigGroundUpgrade" }, { BattleOfferId.Default, "ShowMedalBagGroundMarket" },
+			{ BattleOfferId.DockUpgrade, "ShowDockUpgrade" }, { BattleOfferId.StorageUpgrade, "ShowStorageUpgrade" },
+		};
+
+		private static void AddBattleOfferHandlers(Component panel)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var handlers = (UnityEngine.Object) panel.GetType().GetField("battleOfferClickHandlers", flags).GetValue(panel);
+			foreach (var record in (BattleOfferRecord[]) panel.GetType().GetField("offers", flags).GetValue(panel))
+			{
+				record.localeKey = "battle_offer_" + record.offer;
+				record.handler.AddPersistentListener(handlers, BattleOfferHandlers[record.offer]);
+			}
+		}
+
+		private static void AddBattleEffects(Component manager)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			manager.GetType().GetField("_effectPrefabs", flags).SetValue(manager, Enum.GetValues(typeof(Evtedor.Battle.Fx.BattleEffectType))
+				.Cast<Evtedor.Battle.Fx.BattleEffectType>().Select(kind => new Evtedor.Battle.BattleEffectManager.EffectPrefab
+					{ Type = kind, PrefabId = Find("Evtedor.Battle.Fx.Battle" + kind + "Effect") != null ? "Battle" + kind + "Effect" : "BattleEffectMesh" }).ToList());
+			manager.GetType().GetField("_projectilePrefabs", flags).SetValue(manager, Enum.GetValues(typeof(Evtedor.Battle.BattleProjectileType))
+				.Cast<Evtedor.Battle.BattleProjectileType>().Select(kind => new Evtedor.Battle.BattleEffectManager.ProjectilePrefabs { Type = kind, ProjectilePrefabId = "ProjectileObject" }).ToList());
+		}
+
 		/// <summary>Builds the scene; set as the scene the engine reloads.</summary>
 		public static void Build()
 		{
@@ -76,8 +106,25 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(CommonMapItemSettings), typeof(GlobalMapItemSettings));
 			// The squads menu's bottom buttons, looked up by name (the global map's screen).
 			PlayerLoop.PlaceholderArrayHolds(typeof(TrainSquadsMenu), "_buttons", "StrengthenSquadsButton", "SpeedupTrainingButton");
-			// A unit's placement on its training ground lays its units out on one map.
+			// A training ground's placement of its squad's units lays out one arrangement.
 			PlayerLoop.PlaceholderArrayHolds(typeof(UnitPlacement), "_maps", "Map");
+			// The battle screen gives no action button to the actions its squads' buttons and its retreat button run.
+			PlayerLoop.PlaceholderHolds(typeof(ScreenBattle), "_excludedActions", () => new List<string> { "deploy", "deployMark", "retreat", "startRetreat" });
+			// A building's prefab in battle is a defence's (it can aim and shoot; the others never do).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.View.MapItem), typeof(Evtedor.Battle.View.DefenseMapItem));
+			// A unit's prefab animates its skinned mesh: an animation for each kind of move (no clip: the sound only).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.Visualization.AnimatorBase), typeof(Evtedor.Battle.Visualization.SkinMeshAnimator));
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.Visualization.SkinMeshAnimator), animator => typeof(Evtedor.Battle.Visualization.SkinMeshAnimator)
+				.GetField("_animationSetup", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(animator, Enum.GetValues(typeof(Evtedor.Battle.Visualization.AnimationType))
+				.Cast<Evtedor.Battle.Visualization.AnimationType>().Select(kind => new Evtedor.Battle.Visualization.SkinMeshAnimation { AnimationType = kind }).ToList()));
+			// The battle's effect manager (prefab BattleEffectManager) names a prefab for each kind of effect: one named after
+			// the kind's own effect class (Battle<kind>Effect), else a mesh effect (an explosion); and a projectile for each kind of shot.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.BattleEffectManager), AddBattleEffects);
+			// The lost battle's offer panel: a record for each offer, its text and its button's handler.
+			PlayerLoop.PlaceholderArrayHolds(typeof(BattleOfferPanel), "offers", Enum.GetNames(typeof(BattleOfferId)));
+			PlayerLoop.PlaceholderHolds(typeof(BattleOfferPanel), AddBattleOfferHandlers);
+			// A path of the location's transport (the tribute's pickups, the boats) runs from a start to an end point.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Views.Common.TransportPath), "_path", "Start", "End");
 			// The global map's popups: a button per action a cell offers.
 			foreach (var popup in new[] { typeof(GlobalItemPopup), typeof(MineGlobalItemPopup) })
 				PlayerLoop.PlaceholderArrayHolds(popup, "_buttons", "StartBattle", "PreviewBase", "ChangeEnemy", "GoHome");
