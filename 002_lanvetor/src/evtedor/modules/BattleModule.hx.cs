@@ -240,6 +240,8 @@ namespace evtedor.modules {
 					global::haxe.lang.Runtime.setField(reward, "resources", 967890917, resources);
 					global::haxe.lang.Runtime.setField(endResult, "resources", 967890917, resources);
 					this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "rewardedVideoData", "lastBattleReward"}), resources);
+					// The battle a video's bonus (AdsModule.canReceiveBattleRewardBonus) is a share of.
+					this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "rewardedVideoData", "lastBattleType"}), victoryType.getTag());
 				}
 				
 				if (field(reward, "reputation") != null) {
