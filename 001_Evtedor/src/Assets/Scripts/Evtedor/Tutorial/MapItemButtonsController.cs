@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Evtedor;
+using Evtedor.Ads;
 using Evtedor.Gui.Controllers;
 using Evtedor.Gui.Controllers.Upgrade;
 using Evtedor.Models;
@@ -13,8 +14,8 @@ namespace Assets.Scripts.Evtedor.Tutorial
 {
     /// <summary>
     /// The menu buttons every location map item shares: info always; in the player's own location
-    /// also speed-up and abort while a timed state runs, or upgrade (discounted when a discount is
-    /// on) otherwise. Views add their own buttons around these.
+    /// also speed-up (for a building or an upgrade, by a video too) and abort while a timed state
+    /// runs, or upgrade (discounted when a discount is on) otherwise. Views add their own buttons around these.
     /// </summary>
     public class MapItemButtonsController : IDisposable
     {
@@ -49,6 +50,11 @@ namespace Assets.Scripts.Evtedor.Tutorial
             if (ticking != null && ticking.Ticking)
             {
                 buttons[CanvasButtonType.SpeedUp] = OnSpeedUpClicked;
+                // A building or an upgrade may also be sped up by a video (the menu shows it while one is ready).
+                if (_model.State.stateId == "building" || _model.State.stateId == "upgrade")
+                {
+                    buttons[CanvasButtonType.SpeedUpAd] = OnSpeedUpAdClicked;
+                }
                 if (ticking.AbortEntry != null)
                 {
                     buttons[CanvasButtonType.Abort] = OnAbortClicked;
@@ -92,6 +98,11 @@ namespace Assets.Scripts.Evtedor.Tutorial
         {
             var ticking = _model.TickingStateInfo;
             SpeedupDialog.Show(_guiManager, ticking.SpeedUpEntry, ticking.GetSpeedUpCost(), () => _model.SpeedUp(null), null, null);
+        }
+
+        private void OnSpeedUpAdClicked()
+        {
+            SpeedupRewardAdWrapper.StartWatch(_model.ItemId);
         }
 
         private void OnAbortClicked()
