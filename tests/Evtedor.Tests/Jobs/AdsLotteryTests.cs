@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
+using System.Text.Json;
 using System.Text.RegularExpressions;
-using Elravan.Gui;
-using Evtedor.Gui.Controllers.Lottery;
-using Evtedor.Services.ViewServices;
 using UnityEngine;
 using UnityEngine.Host;
 using Xunit;
@@ -16,9 +13,11 @@ using Xunit.Sdk;
 namespace Evtedor.Tests
 {
 	/// <summary>
-	/// Rewarded video (the sporting boat, the shop's video offer), the home screen's offerwall and the
-	/// wheel lottery, from the home base, with the definitions' providers (IronSource's). The tests
-	/// run in the order written: the second one asks for a video once the first has used the day's.
+	/// Rewarded video (the sporting boat, the shop's video offer, a building's speed-up, a won battle's
+	/// bonus), the home screen's offerwall and the black market's wheel lottery, from the home base, with
+	/// the definitions' providers (IronSource's). The tests run in the order written: the second one asks
+	/// for a video once the first has used the day's; the wheel spins the boat's tokens and its reset runs
+	/// short of those left.
 	/// </summary>
 	[Collection("start")]
 	[TestCaseOrderer("Evtedor.Tests.InOrderWritten", "Evtedor.Tests")]
@@ -82,22 +81,123 @@ namespace Evtedor.Tests
 			Assert.Contains("\"real\":100", _game.Server.StateJson());
 		}
 
-		[Fact]
-		public void TheWheelShowsTheSectorsTheServerDrewAndSpinsOnlyInALotteryEvent()
+		private JsonElement Self()
 		{
-			// The wheel's openers (the black market's menu button, a token on the heroes screen) need a black market
-			// in the base: the test opens it as they do, through the client's GUI manager.
-			var guiManager = (IGuiManager) typeof(GameStateManager).GetField("_guiManager", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-			guiManager.TryGetOrCreate<WheelLotteryPresentation>(DisplayMode.Screen).Init();
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("WheelLotteryPresentation(Clone)/_startButton [button]\n"), 100));
+			return JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self");
+		}
+
+		private int Tokens()
+		{
+			return Self().TryGetProperty("heroBoostConsumables", out var owned) && owned.TryGetProperty("lotteryToken", out var count) ? count.GetInt32() : 0;
+		}
+
+		private JsonElement Wheel()
+		{
+			return Self().GetProperty("lotteryData").GetProperty("wheelLottery");
+		}
+
+		[Fact]
+		public void TheBlackMarketsWheelSpinsAndResetsDuringTheChainsLottery()
+		{
+			// A black market built from the shop's Support tab; the day's NPC chain (bandits) activates the lottery.
+			_game.Send("ScreenLocal(Clone)", "OpenShopButton");
+			Ui.Click("ScreenPlayerMarket(Clone)/_tabsManager/Support/_button");
+			_game.Send("ScreenPlayerMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)", "OnClick");
+			Ui.Click("MapItemBase(Clone)");
+			Assert.StartsWith("clicked", Ui.Click("Button_Accept/_button"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Button_WheelLottery/_button") != null, 300));
+			Assert.StartsWith("clicked", Ui.Click("Button_WheelLottery/_button"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("WheelLotteryPresentation(Clone)/_startButton [button]\n"), 200));
+			Assert.Contains("StaticCanvas/WheelLotteryPresentation(Clone)/_playButtonValue \"1\"", Ui.Describe());
+
+			// A spin (one token, the boat's prize): the server draws a sector of the wheel it drew and gives its reward.
+			var tokens = Tokens();
+			_game.Send("WheelLotteryPresentation(Clone)", "OnPlayButtonClick");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("FolderMedal(Clone)/_containers0/BoostHeroCard(Clone)/_name") != null, 300));
+			var wheel = Wheel();
+			var won = wheel.GetProperty("rewardCategorys")[wheel.GetProperty("currentSectorId").GetInt32()].GetProperty("reward").GetProperty("heroBoostConsumable");
+			Assert.Equal(tokens - 1 + won.GetProperty("count").GetInt32(), Tokens());
+			_game.Send("UiEffectModal(Clone)", "OnClick");
+			_game.Send("UiEffectModal(Clone)", "OnClick");
+
+			// A reset (two tokens): a new wheel, no sector drawn on it yet.
+			tokens = Tokens();
+			_game.Send("WheelLotteryPresentation(Clone)", "OnResetButtonClick");
+			Assert.True(PlayerLoop.RunUntil(() => Tokens() == tokens - 2, 300));
+			Assert.False(Wheel().TryGetProperty("currentSectorId", out _));
+			Assert.Contains("StaticCanvas/WheelLotteryPresentation(Clone)/_tokens \"" + (tokens - 2) + "\"", Ui.Describe());
+		}
+
+		[Fact]
+		public void AResetWithTooFewTokensAsksForThePremiumCurrencyTheyCost()
+		{
+			while (Tokens() >= 2)
+			{
+				var tokens = Tokens();
+				_game.Send("WheelLotteryPresentation(Clone)", "OnResetButtonClick");
+				Assert.True(PlayerLoop.RunUntil(() => Tokens() == tokens - 2, 300));
+				PlayerLoop.RunFrames(30);
+			}
+			// The tokens missing, at 10 premium each: the client asks before it spends any.
+			var price = (2 - Tokens()) * 10;
+			_game.Send("WheelLotteryPresentation(Clone)", "OnResetButtonClick");
 			var shown = Ui.Describe();
-			Assert.Contains("StaticCanvas/WheelLotteryPresentation(Clone)/_playButtonValue \"1\"", shown);
-			Assert.Contains("StaticCanvas/WheelLotteryPresentation(Clone)/_resetButtonValue \"2\"", shown);
-			var wheel = Regex.Match(_game.Server.StateJson(), "\"wheelLottery\":\\{.*?\"rewardCategorys\":\\[(.*?)\\]\\}").Groups[1].Value;
-			Assert.Equal(2, Regex.Matches(wheel, "\"heroBoostConsumable\"").Count);
-			// No lottery event runs (an NPC chain's): the client's own answer to a spin.
-			Assert.StartsWith("called", _game.Send("WheelLotteryPresentation(Clone)", "OnPlayButtonClick"));
-			Assert.Contains("StaticCanvas/SimpleDialog(Clone)/_commonBlock/_label \"lottery_timeover_text\"", Ui.Describe());
+			Assert.Contains("StaticCanvas/SimpleDialog(Clone)/_title \"REAL_USAGE_DIALOG_LABEL\"", shown);
+			Assert.Contains("StaticCanvas/SimpleDialog(Clone)/_resourcesBlock/_okButton [button] \"" + price + "\"", shown);
+			_game.Send("SimpleDialog(Clone)", "OnClose");
+			PlayerLoop.RunFrames(30);
+			Assert.Equal(100, Self().GetProperty("player").GetProperty("resources").GetProperty("real").GetInt32());
+			Assert.StartsWith("called", _game.Send("WheelLotteryPresentation(Clone)", "Close"));
+			PlayerLoop.RunFrames(10);
+		}
+
+		[Fact]
+		public void AVideoSpeedsUpABuildingsUpgrade()
+		{
+			Assert.StartsWith("clicked", Ui.Click("Location/headquarters-0"));
+			Ui.Click("Button_Upgrade/_button");
+			_game.Send("UpgradeDialog(Clone)", "OnUpgradeClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Button_SpeedUpAd/_button") != null, 100));
+			// An hour's upgrade; IronSource's stand-in plays the video, whose credit takes its ten minutes off.
+			Assert.StartsWith("clicked", Ui.Click("Button_SpeedUpAd/_button"));
+			Assert.True(PlayerLoop.RunUntil(() => JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("map").GetProperty("items").GetProperty("0").GetProperty("state") is var state
+				&& state.GetProperty("endTime").GetDouble() - state.GetProperty("startTime").GetDouble() == 3000000, 400));
+		}
+
+		[Fact]
+		public void AVideoAfterAWonBattleAddsHalfItsReward()
+		{
+			_game.Send("ScreenLocal(Clone)", "GotoFight");
+			_game.Send("ScreenGlobal(Clone)/_trainSquadsMenu", "OnStrengthenSquads");
+			_game.Send("StrengthenSquadsDialog(Clone)", "OnAdButtonClicked"); // the squad hired, its training ended by a video
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("squads").GetProperty("4").GetProperty("units") is var units
+				&& units.GetProperty("count").GetInt32() > 0 && !units.TryGetProperty("trainingCount", out _), 900));
+			Ui.Click("GlobalMap/Cells/1x0");
+			PlayerLoop.RunFrames(5);
+			_game.Send("_cellPopupPrefab(Clone)", "OnClicked");
+			PlayerLoop.RunFrames(20);
+			Ui.Click("GlobalMap/zone1");
+			PlayerLoop.RunFrames(10);
+			Ui.Click("GlobalItemPopup/StartBattle");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)") != null, 900));
+			Ui.Click("ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)");
+			Ui.Click("Battle/Home(Clone)", new Vector3(6, 0, 2));
+			for (var i = 0; i < 2; i++)
+			{
+				_game.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
+				_game.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
+			}
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
+			PlayerLoop.RunFrames(30);
+			Assert.Contains("StaticCanvas/BattleEndDialog(Clone)/_gridRewardItemContainer/_gridRewardItemPrefab(Clone)/_countText \"300\"", Ui.Describe());
+			var wood = Self().GetProperty("player").GetProperty("resources").GetProperty("wood").GetInt32();
+
+			// The won battle's bonus (half its reward) for a video: the end dialog's video button.
+			Assert.NotNull(Ui.Find("BattleEndDialog(Clone)/_freeReinforceButton"));
+			Assert.StartsWith("called", _game.Send("BattleEndDialog(Clone)", "OnFreeReinforceButtonClick"));
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("player").GetProperty("resources").GetProperty("wood").GetInt32() == wood + 150, 400));
+			Assert.Contains("StaticCanvas/BattleEndDialog(Clone)/_gridRewardItemContainer/_gridRewardItemPrefab(Clone)/_countText \"450\"", Ui.Describe());
+			Assert.Null(Ui.Find("BattleEndDialog(Clone)/_freeReinforceButton"));
 		}
 	}
 
