@@ -6,6 +6,7 @@
 // and the clan changes the member has not had yet (`clanChanges`, each set raising the clan's
 // version by one); a batch's answer brings a member the same. The routes ClansList, ClansTop and
 // ClanInfo answer from the clans held, ClanLogs from the player's clan's logs.
+// The commands on the clan's map and perks: ClanMap.cs.
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
@@ -168,7 +169,9 @@ namespace GameServer
 						clan.Set("collected", "clanChest", "members", user.Id, "reward");
 						break;
 					default:
-						return null;
+						if (clan == null || !ClanMapCommand(user, clan, f["name"], args, time))
+							return null;
+						break;
 				}
 			}
 			catch (System.Exception e)
