@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Evtedor;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Upgrade;
 using Evtedor.Models;
 using Evtedor.Services.ModelServices;
@@ -13,8 +14,9 @@ namespace Assets.Scripts.Evtedor.Tutorial
 {
     /// <summary>
     /// The menu buttons every location map item shares: info always; in the player's own location
-    /// also speed-up and abort while a timed state runs, or upgrade (discounted when a discount is
-    /// on) otherwise. Views add their own buttons around these.
+    /// and on the clan's carrier also speed-up and abort while a timed state runs, or upgrade
+    /// (discounted when a discount is on; the clan's upgrade dialog on the carrier) otherwise. Views
+    /// add their own buttons around these.
     /// </summary>
     public class MapItemButtonsController : IDisposable
     {
@@ -22,19 +24,21 @@ namespace Assets.Scripts.Evtedor.Tutorial
         private readonly IGuiManager _guiManager;
         private LocationMapItemMenuManager _menuManager;
         private readonly bool _ownLocation;
+        private readonly bool _carrier;
 
-        private MapItemButtonsController(IMapItemModel model, IGuiManager guiManager, LocationMapItemMenuManager menuManager, bool ownLocation)
+        private MapItemButtonsController(IMapItemModel model, IGuiManager guiManager, LocationMapItemMenuManager menuManager, bool ownLocation, bool carrier)
         {
             _model = model;
             _guiManager = guiManager;
             _menuManager = menuManager;
-            _ownLocation = ownLocation;
+            _ownLocation = ownLocation || carrier;
+            _carrier = carrier;
         }
 
         public static MapItemButtonsController Create(GameState gameState, IMapItemModel model, IDataCenter dataCenter, IGuiManager guiManager,
             LocationMapItemMenuManager menuManager)
         {
-            return new MapItemButtonsController(model, guiManager, menuManager, gameState.IsLocation());
+            return new MapItemButtonsController(model, guiManager, menuManager, gameState.IsLocation(), gameState.IsOurCarrier());
         }
 
         public void AddMenuButtons(Dictionary<CanvasButtonType, UnityAction> buttons)
@@ -85,6 +89,11 @@ namespace Assets.Scripts.Evtedor.Tutorial
 
         private void OnUpgradeClicked()
         {
+            if (_carrier)
+            {
+                _guiManager.ShowDialog<ClanUpgradeDialog>().Init(_model);
+                return;
+            }
             _guiManager.ShowDialog<UpgradeDialog>().Init(_model);
         }
 
