@@ -166,6 +166,8 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankDialog), dialog => AddTabs(dialog, typeof(DialogTab), (i, id) => "On" + id + "Tab", "Donate", "Log", "SpeedupLog"));
 			// The tabs of the clan bank's logs: the top of the members, the history (their handlers On{id}Tab).
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankLogContent), content => AddTabs(content, typeof(DialogTab), (i, id) => "On" + id + "Tab", "Top", "History"));
+			// The clan laboratory's tabs, one a perks tree in the window's order (their handlers On{id}Tab).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.LaboratoryWindow), window => AddTabs(window, typeof(DialogTab), (i, id) => "On" + id + "Tab", "Economy", "Defence", "Attack"));
 			// A donation's slider (its prefab missing) has its fill and its handle.
 			PlayerLoop.PlaceholderHolds(typeof(DonateSlider), slider => SliderParts((UnityEngine.UI.Slider) slider));
 			// A clan member's row (and a row of the clan's and the clan bank's tops) has an icon for the first league, one for each of a league's three divisions, and one for the places.

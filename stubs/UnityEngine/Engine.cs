@@ -281,7 +281,7 @@ namespace UnityEngine
             else if (type == typeof(GameObject) || type == typeof(Object) || typeof(Component).IsAssignableFrom(type))
             {
                 var prefab = Placeholders.Make(name, false);
-                Placeholders.HoldNamesake(prefab);
+                Placeholders.HoldNamesake(prefab, path);
                 asset = type == typeof(GameObject) || type == typeof(Object) ? prefab : prefab.GetComponent(type);
             }
             else if (!typeof(ScriptableObject).IsAssignableFrom(type))
