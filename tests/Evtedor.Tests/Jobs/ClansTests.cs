@@ -1,4 +1,7 @@
+using System.Reflection;
 using System.Text.Json;
+using Evtedor.Gui.Controllers;
+using Evtedor.Services.ViewServices;
 using Player;
 using UnityEngine.Host;
 using Xunit;
@@ -7,7 +10,8 @@ namespace Evtedor.Tests
 {
 	/// <summary>
 	/// Clans, from the home base: a clan's name refused, a clan created, its carrier bought from its bank,
-	/// donations (the bank's log, the clan chest), its members managed up to leaving it, and a closed clan
+	/// donations (the bank's log, the clan chest), the carrier's buildings bought, upgraded and moved with the
+	/// bank's resources, a perk researched in its laboratory, its members managed up to leaving it, and a closed clan
 	/// found and joined by request. Other players are other devices over the server's routes (OtherPlayer).
 	/// The tests run in the order written: each goes on from the clan the one before left.
 	/// </summary>
@@ -126,6 +130,75 @@ namespace Evtedor.Tests
 			Assert.StartsWith("clicked", Ui.Click("ClanInfoDialog(Clone)/_tabsManager/ClanChest/_button"));
 			Assert.True(PlayerLoop.RunUntil(() => Shows("_clanChestContent/_chestLevel \"1/2\""), 300));
 			Assert.True(PlayerLoop.RunUntil(() => Shows("_clanChestContent/_chestProgress/_valueText \"5\""), 100));
+		}
+
+		private const string MarketItem = "ScreenClanMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)";
+
+		/// <summary>The clan's state on the server.</summary>
+		private JsonElement Clan
+		{
+			get { return JsonDocument.Parse(_game.Server.ClanJson("clan2")).RootElement; }
+		}
+
+		/// <summary>The first building of the clan market's tab taken into the buy tool and placed.</summary>
+		private void BuyFromTheClanMarket(string tab)
+		{
+			Assert.StartsWith("called", _game.Send("ScreenCarrier(Clone)", "OnMarketClicked"));
+			Ui.Click("ScreenClanMarket(Clone)/_tabsManager/" + tab + "/_button");
+			PlayerLoop.RunFrames(5);
+			Assert.StartsWith("called", _game.Send(MarketItem, "OnClick"));
+			Assert.StartsWith("clicked", Ui.Click("MapItemBase(Clone)"));
+			PlayerLoop.RunFrames(5);
+			Assert.StartsWith("clicked", Ui.Click("Button_Accept/_button"));
+		}
+
+		[Fact]
+		public void TheCarriersBuildingsAreBoughtUpgradedAndMovedWithTheBanksResources()
+		{
+			_game.Send("ClanInfoDialog(Clone)", "Close");
+			_game.Wolf.Execute("donateResources", "[{\"wood\":400},false]");
+			BuyFromTheClanMarket("ClanEconomy");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Location/clanFactory-1") != null, 300));
+			Assert.Equal(400, Clan.GetProperty("resources").GetProperty("wood").GetInt32());
+
+			// Its menu's upgrade: the clan's upgrade dialog, paid from the bank.
+			Assert.StartsWith("clicked", Ui.Click("Button_Upgrade/_button"));
+			Assert.StartsWith("called", _game.Send("UpgradeDialog(Clone)", "OnUpgradeClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => Clan.GetProperty("map").GetProperty("items").GetProperty("1").GetProperty("level").GetInt32() == 1, 300));
+			Assert.Equal(300, Clan.GetProperty("resources").GetProperty("wood").GetInt32());
+			// The next level's 1000 wood are more than the bank holds: the client's own answer.
+			Ui.Click("Location/clanFactory-1");
+			Assert.StartsWith("clicked", Ui.Click("Button_Upgrade/_button"));
+			Assert.StartsWith("called", _game.Send("UpgradeDialog(Clone)", "OnUpgradeClicked"));
+			Assert.Contains("SimpleDialog(Clone)/_commonBlock/_label \"clan_resources_not_enough\"", Ui.Describe());
+			_game.Send("SimpleDialog(Clone)", "Close");
+
+			// Selected, it moves where it is dragged.
+			Ui.Click("Location/clanFactory-1");
+			Assert.StartsWith("dragged", Program.Drag("Location/clanFactory-1", 10, 10));
+			Assert.True(PlayerLoop.RunUntil(() => Clan.GetProperty("map").GetProperty("items").GetProperty("1").GetProperty("coords").GetProperty("x").GetInt32() == 10, 300));
+			Ui.Click("Location/clanFactory-1");
+		}
+
+		[Fact]
+		public void TheLaboratoryResearchesAPerkForTheMembers()
+		{
+			BuyFromTheClanMarket("ClanSupport");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Location/clanClub-2") != null, 300));
+			// The laboratory's button (the menu of ClanClubView) is not in the code: the test opens its window as that button would.
+			var guiManager = (IGuiManager) typeof(GameStateManager).GetField("_guiManager", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+			guiManager.ShowDialog<LaboratoryWindow>(true, false).Init();
+			Assert.True(PlayerLoop.RunUntil(() => Shows("LaboratoryWindow(Clone)/_tabTitle \"laboratory_window_tab_economy\""), 100));
+			Assert.StartsWith("clicked", Ui.Click("LaboratoryWindow(Clone)/_container/_perksLayoutPrefab(Clone)/_perkPrefab(Clone)/_button"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("called", _game.Send("LaboratoryPerkWindow(Clone)", "OnUpgrade"));
+			// Researched (two seconds), the perk is each member's: their training grounds hold five more places.
+			Assert.True(PlayerLoop.RunUntil(() => Shows("_infoDetailsContainer/_infoDetailsPrefab(Clone)/_value \"+5\""), 600));
+			Assert.Equal(0, Clan.GetProperty("perksTrees").GetProperty("economy").GetProperty("drill").GetInt32());
+			_game.Send("LaboratoryPerkWindow(Clone)", "Close");
+			// The clan's info (its server commands send the player's batch first): the server has the player's perk too.
+			Assert.StartsWith("called", _game.Send("ScreenCarrier(Clone)", "OnClansClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => Self.TryGetProperty("clanPerksTrees", out var trees) && trees.GetProperty("economy").GetProperty("drill").GetInt32() == 0, 100));
 		}
 
 		[Fact]
