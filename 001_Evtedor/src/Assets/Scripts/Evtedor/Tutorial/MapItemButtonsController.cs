@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Evtedor;
 using Evtedor.Ads;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Clans;
 using Evtedor.Gui.Controllers.Upgrade;
 using Evtedor.Models;
 using Evtedor.Services.ModelServices;
@@ -14,8 +15,9 @@ namespace Assets.Scripts.Evtedor.Tutorial
 {
     /// <summary>
     /// The menu buttons every location map item shares: info always; in the player's own location
-    /// also speed-up (for a building or an upgrade, by a video too) and abort while a timed state
-    /// runs, or upgrade (discounted when a discount is on) otherwise. Views add their own buttons around these.
+    /// and on the clan's carrier also speed-up (for a building or an upgrade, by a video too) and abort
+    /// while a timed state runs, or upgrade (discounted when a discount is on; the clan's upgrade dialog
+    /// on the carrier) otherwise. Views add their own buttons around these.
     /// </summary>
     public class MapItemButtonsController : IDisposable
     {
@@ -23,19 +25,21 @@ namespace Assets.Scripts.Evtedor.Tutorial
         private readonly IGuiManager _guiManager;
         private LocationMapItemMenuManager _menuManager;
         private readonly bool _ownLocation;
+        private readonly bool _carrier;
 
-        private MapItemButtonsController(IMapItemModel model, IGuiManager guiManager, LocationMapItemMenuManager menuManager, bool ownLocation)
+        private MapItemButtonsController(IMapItemModel model, IGuiManager guiManager, LocationMapItemMenuManager menuManager, bool ownLocation, bool carrier)
         {
             _model = model;
             _guiManager = guiManager;
             _menuManager = menuManager;
-            _ownLocation = ownLocation;
+            _ownLocation = ownLocation || carrier;
+            _carrier = carrier;
         }
 
         public static MapItemButtonsController Create(GameState gameState, IMapItemModel model, IDataCenter dataCenter, IGuiManager guiManager,
             LocationMapItemMenuManager menuManager)
         {
-            return new MapItemButtonsController(model, guiManager, menuManager, gameState.IsLocation());
+            return new MapItemButtonsController(model, guiManager, menuManager, gameState.IsLocation(), gameState.IsOurCarrier());
         }
 
         public void AddMenuButtons(Dictionary<CanvasButtonType, UnityAction> buttons)
@@ -91,6 +95,11 @@ namespace Assets.Scripts.Evtedor.Tutorial
 
         private void OnUpgradeClicked()
         {
+            if (_carrier)
+            {
+                _guiManager.ShowDialog<ClanUpgradeDialog>().Init(_model);
+                return;
+            }
             _guiManager.ShowDialog<UpgradeDialog>().Init(_model);
         }
 
