@@ -7,6 +7,10 @@ public class ChatTester : MonoBehaviour
 {
     private Evtedor.Chat.ChatRoom _room;
 
+    // The user it connects as and that user's current session id, set in the Inspector.
+    public string UserId = "2";
+    public string AuthKey = "AUTH_KEY_PLACEHOLDER";
+
     public ChatTester() {}
 
     private void Start()
@@ -18,7 +22,7 @@ public class ChatTester : MonoBehaviour
     {
         if (GUI.Button(new Rect(100, 100, 100, 100), "Connect"))
         {
-            _room.Connect(Evtedor.Configuration.Config.Instance.ChatHosts[0], Evtedor.Configuration.Config.Instance.ChatPort, "userName", "AUTH_KEY_PLACEHOLDER", "RU", "2", "2", "2");
+            _room.Connect(Evtedor.Configuration.Config.Instance.ChatHosts[0], Evtedor.Configuration.Config.Instance.ChatPort, "userName", AuthKey, "RU", UserId, "2", "2");
         }
 
         if (GUI.Button(new Rect(100, 200, 100, 100), "Disconnect"))

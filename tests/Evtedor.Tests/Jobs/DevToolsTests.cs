@@ -1,4 +1,8 @@
+using System.Collections.Concurrent;
 using System.IO;
+using System.Linq;
+using Elravan.Common;
+using JsonFx.Json;
 using Player;
 using UnityEngine;
 using UnityEngine.Host;
@@ -73,6 +77,34 @@ namespace Evtedor.Tests
 		{
 			Assert.Equal("Cant find state with name nothing", Editor.States("load nothing"));
 			Assert.Equal(GameState.Location, GameStateManager.GameState);
+		}
+
+		[Fact]
+		public void TheChatTestersMessageComesBack()
+		{
+			// The editor's user gives the tester this device's user and current session (PlayerPrefs: sessionInfo).
+			var session = JsonReader.Deserialize<UncaughtExceptionManager.SessionInfo>(PlayerPrefs.GetString("sessionInfo"));
+			var said = new ConcurrentQueue<string>();
+			Application.LogCallback listen = (message, stack, type) => said.Enqueue(message);
+			Application.logMessageReceived += listen;
+			try
+			{
+				Editor.Add("ChatTester");
+				PlayerLoop.RunFrames(2);
+				Assert.StartsWith("set ChatTester.UserId", Editor.Set("ChatTester UserId " + session.UserId));
+				Assert.StartsWith("set ChatTester.AuthKey", Editor.Set("ChatTester AuthKey " + session.SessionId));
+				Assert.Equal("pressed ChatTester/Connect", Ui.Click("ChatTester/Connect"));
+				Assert.True(PlayerLoop.RunUntil(() => said.Any(l => l.Contains("{\"type\":\"authComplete\"}")), 300));
+				Assert.Equal("pressed ChatTester/Send", Ui.Click("ChatTester/Send"));
+				Assert.True(PlayerLoop.RunUntil(() => said.Any(l => l.Contains("\"channel\":\"Country\",\"message\":") && l.Contains("\"text\":\"test msg\",\"userId\":\"" + session.UserId + "\"")), 300));
+				Assert.Equal("pressed ChatTester/Disconnect", Ui.Click("ChatTester/Disconnect"));
+				PlayerLoop.RunFrames(2);
+			}
+			finally
+			{
+				Application.logMessageReceived -= listen;
+				Object.Destroy(Ui.Find("ChatTester"));
+			}
 		}
 
 		[Fact]
