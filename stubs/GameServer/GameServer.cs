@@ -183,6 +183,10 @@ namespace GameServer
 					return NpcChainTopRoute(f);
 				case "rating":
 					return RatingRoute(f);
+				case "getReplay":
+					return Replay(f);
+				case "checkVersion":
+					return CheckVersion(f);
 			}
 			if (!_users.TryGetValue(f["userId"] ?? "", out var player) || f["authKey"] != player.AuthKey)
 				return Error("OdinUserNotFound", "unknown user " + f["userId"]);
@@ -195,6 +199,7 @@ namespace GameServer
 					Link(player, f["linkCode"], f["linkId"]);
 					return "{}";
 				case "init":
+					_clientVersions[player.Id] = f["version"];
 					return ClanOnInit(player, Init(player));
 				case "privateInfo":
 					return PrivateInfo(player);
@@ -251,6 +256,7 @@ namespace GameServer
 			foreach (var item in items)
 			{
 				object result;
+				var fought = item.Name == "battleEnd" ? BattleOnOthersBase(user) : null;
 				try
 				{
 					result = user.Context.execute(item.Id, item.Time, item.Name, (haxe.root.Array) haxe.Json.parse(item.Args));
@@ -265,6 +271,8 @@ namespace GameServer
 						+ haxe.root.Reflect.field(result, "changesDescription"));
 				if (item.Name == "useServices")
 					ServicesUsed(user);
+				if (fought != null)
+					BattleEnded(user, fought, item.Time);
 				work.AddRange(ServerWork(result));
 			}
 			return AfterBatch(user, work);

@@ -10,6 +10,8 @@
 //   frames <n>               let n frames run before the next command
 //   device                   start the app on a second device: a blank persistent data path, same server
 //   other <n> <command> [<json args>]  another player (the n-th, made on first use over the server's routes) runs a server command
+//   attack <n> <x> <y>      another player (the n-th, as for `other`) attacks the base the server's opponent
+//                            search finds (the first player's), its squad landing at the point (x, y)
 //   pause | resume           the device sends the app to the background, or brings it back (OnApplicationPause)
 //   restart                  the user closes the app and opens it again on this device (a new session)
 //   print                    the game state and the shown UI with its texts
@@ -132,6 +134,18 @@ namespace Player
 						_others[other[0]] = player = new OtherPlayer(_serverUrl);
 					Console.WriteLine("player " + player.UserId + " " + other[1] + ": " + player.Execute(other[1], other.Length > 2 ? other[2] : "[]"));
 					return;
+				case "attack":
+					var attack = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					if (attack.Length != 3 || !double.TryParse(attack[1], NumberStyles.Float, CultureInfo.InvariantCulture, out var landX)
+						|| !double.TryParse(attack[2], NumberStyles.Float, CultureInfo.InvariantCulture, out var landY))
+					{
+						Console.WriteLine("attack <n> <x> <y>");
+						return;
+					}
+					if (!_others.TryGetValue(attack[0], out var attacker))
+						_others[attack[0]] = attacker = new OtherPlayer(_serverUrl);
+					Console.WriteLine("player " + attacker.UserId + " attacked: " + attacker.Attack(landX, landY));
+					return;
 				case "pause":
 				case "resume":
 					PlayerLoop.Broadcast("OnApplicationPause", parts[0] == "pause");
@@ -172,7 +186,7 @@ namespace Player
 					Application.Quit();
 					return;
 			}
-			Console.WriteLine("commands: click <path> [<x> <y>] | type <path> <text> | send <path> <method> [arg ...] | drag <path> <x> <y> | frames <n> | device | other <n> <command> [<json args>] | tap | pause | resume | restart | print | touch [<x> <y>] | add <component> [<path>] | set <path> <field> <value> | scenario <type> | states <what> | support <inbox|message> [name=value ...] | quit");
+			Console.WriteLine("commands: click <path> [<x> <y>] | type <path> <text> | send <path> <method> [arg ...] | drag <path> <x> <y> | frames <n> | device | other <n> <command> [<json args>] | attack <n> <x> <y> | tap | pause | resume | restart | print | touch [<x> <y>] | add <component> [<path>] | set <path> <field> <value> | scenario <type> | states <what> | support <inbox|message> [name=value ...] | quit");
 		}
 
 		/// <summary>Drags the object at the path to the point (x, y) of the map, as seen through the active game camera.</summary>
