@@ -187,6 +187,11 @@ namespace haxe.lang
 
 		public static int hash(string s)
 		{
+			// No name (a null key, as generated code reads a map at a key it may not have) finds no field.
+			if (s == null)
+			{
+				return 0;
+			}
 			int h = Hash(s);
 			register(s, h);
 			return h;

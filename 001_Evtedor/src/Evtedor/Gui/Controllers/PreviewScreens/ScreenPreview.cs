@@ -66,6 +66,15 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
         /// </summary>
         Color _countColor = new Color(255f / 255f, 209f / 255f, 128f / 255f);
 
+        /// <summary>
+        /// The attack button attacks through the view model; subclasses add their own listeners beside it.
+        /// </summary>
+        protected override void Start()
+        {
+            base.Start();
+            _attackButton.onClick.AddListener(ViewModel.TryAttack);
+        }
+
         protected override void PrepareBindings()
         {
             base.PrepareBindings();
