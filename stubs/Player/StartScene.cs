@@ -180,6 +180,8 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(TopDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Tournament", "Top", "Friends", "Clans"));
 			// A row of the ratings (its prefab is missing) has an icon for each of the first three places and one for the others.
 			PlayerLoop.PlaceholderArrayHolds(typeof(Assets.Evtedor.Gui.Controllers.TopPlayerFrame), "_placeIcons", "place1", "place2", "place3", "place");
+			// A row's tooltip (another player's) shows the tooltip of buttons: the player's name and the visit button.
+			PlayerLoop.PlaceholderHolds(typeof(Assets.Evtedor.Gui.Controllers.TopPlayerFrame), frame => PrefabTooltip(frame, typeof(Assets.Evtedor.Gui.Controllers.TopPlayerFrame), "Gui/Tooltips/HelpTooltipButton", "_buttonHelpTooltip"));
 			// The NPC chain's rewards dialog's tabs (its prefab is missing): streak, milestone and top rewards.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.NpcChain.NpcChainRewardDialog), dialog => AddTabs(dialog, typeof(DialogTab), "StreakRewardsTab", "MilestoneRewardsTab", "TopRewardsTab"));
 			// A tournament league's look (its prefab is missing): a league's icon for each three leagues, an icon for each of their three divisions.
@@ -343,11 +345,11 @@ namespace Player
 			}
 		}
 
-		/// <summary>The element's tooltip button (its field _tooltip, of the type given) shows the prefab of that resource path.</summary>
-		private static void PrefabTooltip(Component element, Type type, string prefab)
+		/// <summary>The element's tooltip button (its field _tooltip, or the field named, of the type given) shows the prefab of that resource path.</summary>
+		private static void PrefabTooltip(Component element, Type type, string prefab, string field = "_tooltip")
 		{
 			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
-			var tooltip = type.GetField("_tooltip", flags).GetValue(element);
+			var tooltip = type.GetField(field, flags).GetValue(element);
 			typeof(ButtonHelpTooltip).GetField("_type", flags).SetValue(tooltip, ButtonHelpTooltip.Type.Prefab);
 			typeof(ButtonHelpTooltip).GetField("_prefab", flags).SetValue(tooltip, Resources.Load<GameObject>(prefab));
 		}
