@@ -64,6 +64,7 @@ namespace Evtedor.Services.ModelServices
 
 			GlobalMapView = new GlobalMapView(sharedLogic, this, guiManager, sharedLogic.GlobalTicks);
 			StatisticsLogicListener = new LogicListener(sharedLogic, this, guiManager);
+			new Evtedor.Social.FacebookReward(sharedLogic, Elravan.Social.SocialManager.Instance);
 			Tutorial = new TutorialModel(sharedLogic, guiManager, this);
 			GameplayHelper = new GameplayHelper(sharedLogic, GlobalMapView, guiManager, this);
 			Chat = new ChatRoom();
