@@ -120,6 +120,17 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void AFacebookSignInGrantsItsOneTimeReward()
+		{
+			Environment.SetEnvironmentVariable("EVTEDOR_FB_USER_ID", "fb-reward");
+			var user = NewDevice();
+			Assert.Contains("ScreenMain(Clone)/_real/_valueText \"100\"", Ui.Describe());
+
+			Assert.Contains("ScreenMain(Clone)/_real/_valueText \"150\"", SignInWithFacebook());
+			Assert.True(PlayerLoop.RunUntil(() => _game.Server.StateJson(user).Contains("\"facebookRewardReceived\":true"), 600));
+		}
+
+		[Fact]
 		public void GooglePlayGamesSignInLinksTheAccountWithAServerAuthCode()
 		{
 			Environment.SetEnvironmentVariable("EVTEDOR_GPGS_USER_ID", "gp-ann");
