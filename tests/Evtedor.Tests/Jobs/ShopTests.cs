@@ -1,7 +1,10 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Text.Json;
+using Player;
 using Prime31;
+using UnityEngine;
 using UnityEngine.Host;
 using Xunit;
 
@@ -52,7 +55,7 @@ namespace Evtedor.Tests
 	public class ShopTests : IClassFixture<OfferLinkSession>
 	{
 		private const string Premium = "ScreenPlayerMarket(Clone)/_premiumMarketContent/_scrollRect/content/_itemPrefab(Clone)";
-		private const string Pack = Premium + "#2", Chest = Premium + "#3", Shield = Premium + "#5";
+		private const string Pack = Premium + "#2", Subscription = Premium + "#3", Chest = Premium + "#4", Shield = Premium + "#6";
 
 		private readonly OfferLinkSession _session;
 		private readonly GameSession _game;
@@ -175,6 +178,24 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void TheSubscriptionIsSoldForMoneyAndTheStoreCancelsIt()
+		{
+			// The subscription's truck stands at the base; without a subscription it is empty and a tap gives nothing.
+			Assert.StartsWith("called", _game.Send("TruckCollector(Clone)", "OnClicked"));
+			Assert.DoesNotContain("SubscriptionDialog(Clone)", Ui.Describe());
+			var real = Bar("real");
+			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenShopButton"));
+			Assert.Contains(Premium + "/_topText \"subscription_market_top_desc\"", Ui.Describe());
+			Assert.StartsWith("called", _game.Send(Subscription, "OnClick"));
+			PlayerLoop.RunFrames(20);
+
+			Assert.Contains("StaticCanvas/ScreenMessage(Clone)/_alert \"purchasing_item_error\"", Ui.Describe());
+			Assert.Equal(real, Bar("real"));
+			Assert.True(!Self().TryGetProperty("subscription", out var subscription) || subscription.ValueKind == JsonValueKind.Null);
+			_game.Send("ScreenPlayerMarket(Clone)", "Close");
+		}
+
+		[Fact]
 		public void TheResourceSaleOfTheFirstHeadquartersUpgradeIsBoughtForPremiumCurrency()
 		{
 			Tap("Location/headquarters-0");
@@ -206,14 +227,14 @@ namespace Evtedor.Tests
 			_game.Send("ScreenPlayerMarket(Clone)", "Close");
 		}
 
-		private static void Tap(string path)
+		internal static void Tap(string path)
 		{
 			Assert.StartsWith("clicked", Ui.Click(path));
 			PlayerLoop.RunFrames(10);
 		}
 
 		/// <summary>The amount of a resource on the home screen's bar.</summary>
-		private static int Bar(string resource)
+		internal static int Bar(string resource)
 		{
 			var match = System.Text.RegularExpressions.Regex.Match(Ui.Describe(), "ScreenMain\\(Clone\\)/_" + resource + "/_valueText \"([\\d ]+)\"");
 			return int.Parse(match.Groups[1].Value.Replace(" ", ""));
@@ -227,6 +248,105 @@ namespace Evtedor.Tests
 		private int Real()
 		{
 			return Self().GetProperty("player").GetProperty("resources").GetProperty("real").GetInt32();
+		}
+	}
+	/// <summary>A start where the operators' definitions have the global offer running (its window, in
+	/// `offerSettings.global`, reaches now): the offer shows at the start, which the user closes.</summary>
+	public class GlobalOfferSession : IDisposable
+	{
+		public GameServer.GameServer Server { get; }
+		public GameSession Game { get; }
+		/// <summary>What showed when the start was done.</summary>
+		public string ShownAtStart { get; }
+
+		public GlobalOfferSession()
+		{
+			var data = Directory.CreateTempSubdirectory("evtedor-test-data-").FullName;
+			foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "GameServerData")))
+				File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+			var defs = Path.Combine(data, "defs.json");
+			var now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			File.WriteAllText(defs, File.ReadAllText(defs)
+				.Replace("\"startTime\": 0,\n\t\t\t\"offers\": [", "\"startTime\": " + now + ",\n\t\t\t\"offers\": [")
+				.Replace("\"global_pack\"\n\t\t\t],\n\t\t\t\"duration\": 0", "\"global_pack\"\n\t\t\t],\n\t\t\t\"duration\": 86400000"));
+			Server = new GameServer.GameServer(data).Start();
+			GameSession.StartAndAcceptTerms(Server.BaseUrl);
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
+			PlayerLoop.RunFrames(30);
+			ShownAtStart = Ui.Describe();
+			Ui.Send("OfferDialog(Clone)", "Close");
+			PlayerLoop.RunFrames(10);
+		}
+
+		public void Dispose()
+		{
+			Server.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// What the operators schedule: the global offer of the definitions' window (bought for money: cancelled by the
+	/// store) and a sale, which starts for a player past the main tutorial (the sale of the lottery chest, bought for
+	/// premium currency). The sale's test loads the player's state again, so it runs last.
+	/// </summary>
+	[Collection("start")]
+	[TestCaseOrderer("Evtedor.Tests.InOrderWritten", "Evtedor.Tests")]
+	public class ShopOffersSalesTests : IClassFixture<GlobalOfferSession>
+	{
+		private readonly GlobalOfferSession _session;
+
+		public ShopOffersSalesTests(GlobalOfferSession session)
+		{
+			_session = session;
+		}
+
+		[Fact]
+		public void TheGlobalOfferShowsAtStartAndItsPurchaseForMoneyIsCancelled()
+		{
+			Assert.Contains("StaticCanvas/OfferDialog(Clone)/_profitLabelText \"150%\"", _session.ShownAtStart);
+			var real = ShopTests.Bar("real");
+			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_globalOffer/_countdownLabel/_text", Ui.Describe());
+			Assert.StartsWith("called", Send("ScreenMain(Clone)", "GlobalOfferPressed"));
+			Assert.Contains("StaticCanvas/OfferDialog(Clone)/_realBonusText \"50\"", Ui.Describe());
+			Assert.StartsWith("called", Send("OfferDialog(Clone)", "OnBuy"));
+			PlayerLoop.RunFrames(20);
+
+			Assert.Contains("StaticCanvas/ScreenMessage(Clone)/_alert \"purchasing_item_error\"", Ui.Describe());
+			Assert.Equal(real, ShopTests.Bar("real"));
+			Send("OfferDialog(Clone)", "Close");
+		}
+
+		[Fact]
+		public void ASaleForAPlayerPastTheMainTutorialSellsTheLotteryChestForLess()
+		{
+			const string Chest = "ScreenPlayerMarket(Clone)/_premiumMarketContent/_scrollRect/content/_itemPrefab(Clone)#4";
+			// The player's state with the main tutorial's last stage and the name's stage done (a player past both, whose
+			// next session starts no tutorial), loaded with the state tools: the game starts again.
+			Assert.StartsWith("saved the state of ", Editor.States("save before-sale"));
+			var path = Path.Combine(Application.persistentDataPath, "StatesDev");
+			var saved = File.ReadAllText(Path.Combine(path, "before-sale.json"));
+			File.WriteAllText(Path.Combine(path, "past-tutorial.json"), saved.Replace("\"tutorialStagesDone\": {}", "\"tutorialStagesDone\": {\"stage10\": true, \"enterName0\": true}"));
+			Assert.EndsWith("the game starts again", Editor.States("load past-tutorial"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState != GameState.Location, 100));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && Ui.Find("ScreenMain(Clone)/_real") != null, 3000));
+			PlayerLoop.RunFrames(30);
+			var real = ShopTests.Bar("real");
+
+			Assert.StartsWith("called", Send("ScreenLocal(Clone)", "OpenShopButton"));
+			Assert.StartsWith("called", Send(Chest, "OnClick"));
+			Assert.Contains("StaticCanvas/ChestInfoDialog(Clone)/_oneButton/_oldPriceText \"60\"", Ui.Describe());
+			Assert.Contains("StaticCanvas/ChestInfoDialog(Clone)/_oneButton/_priceText \"40\"", Ui.Describe());
+			Assert.StartsWith("called", Send("ChestInfoDialog(Clone)", "BuyOne"));
+			Assert.StartsWith("called", Send("SimpleDialog(Clone)", "OnOk"));
+			PlayerLoop.RunFrames(20);
+			Assert.Equal(real - 40, ShopTests.Bar("real"));
+		}
+
+		private static string Send(string path, string method)
+		{
+			var answer = Ui.Send(path, method);
+			PlayerLoop.RunFrames(10);
+			return answer;
 		}
 	}
 }
