@@ -139,6 +139,8 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Fx.GrabResourceGuiEffect), "_colorEntries", ResourceColors);
 			// The shop's tabs (its prefab is missing): one a market type of buildings, the tab's button calling the shop's handler for it.
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Premium", "Economy", "Defense", "Support"));
+			// The guerilla facility's market's tabs (its prefab is missing): one a market type of its buildings.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenGuerillaMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "GuerillaSupport", "GuerillaDefense", "GuerillaTemporaryBuff"));
 			// The clan market's tabs (its prefab is missing): one a market type of the carrier's buildings.
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenClanMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "ClanEconomy", "ClanDefense", "ClanSupport"));
 			// The chest info dialog's card of a consumable (its prefab is missing), which the chests of the definitions hold.

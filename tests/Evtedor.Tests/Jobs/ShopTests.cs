@@ -88,7 +88,7 @@ namespace Evtedor.Tests
 		{
 			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenShopButton"));
 			Tap("ScreenPlayerMarket(Clone)/_tabsManager/Support/_button");
-			Assert.StartsWith("called", _game.Send("ScreenPlayerMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)", "OnClick"));
+			Assert.StartsWith("called", _game.Send(ShopItem("BLACK_MARKET_NAME"), "OnClick"));
 			Tap("MapItemBase(Clone)");
 			Tap("Button_Accept/_button");
 			// Its second of building is sped up for nothing.
@@ -104,7 +104,25 @@ namespace Evtedor.Tests
 			Assert.Contains(Lot + "/_availableValue \"2\"", Ui.Describe());
 			Assert.Equal(bucks - 30, Bar("bucks"));
 			_game.Send("BlackMarketDialog(Clone)", "Close");
-			Tap("Location/blackMarket-7");
+			Tap(Located("blackMarket"));
+		}
+
+		[Fact]
+		public void AGuerillaFacilityBuiltFromTheShopOpensItsMarket()
+		{
+			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenShopButton"));
+			Tap("ScreenPlayerMarket(Clone)/_tabsManager/Support/_button");
+			Assert.StartsWith("called", _game.Send(ShopItem("GUERILLA_FACILITY_NAME"), "OnClick"));
+			Tap("MapItemBase(Clone)");
+			Tap("Button_Accept/_button");
+			Tap("Button_SpeedUp/_button");
+			Tap("Button_GuerillaMarket/_button");
+			Assert.Contains("StaticCanvas/ScreenGuerillaMarket(Clone)/_tabLabelText \"guerilla_support_market_type_label\"", Ui.Describe());
+
+			Tap("ScreenGuerillaMarket(Clone)/_tabsManager/GuerillaDefense/_button");
+			Assert.Contains("StaticCanvas/ScreenGuerillaMarket(Clone)/_tabLabelText \"guerilla_defence_market_type_label\"", Ui.Describe());
+			_game.Send("ScreenGuerillaMarket(Clone)", "Close");
+			Tap(Located("guerillaFacility"));
 		}
 
 		[Fact]
@@ -225,6 +243,23 @@ namespace Evtedor.Tests
 			Assert.Contains("StaticCanvas/ScreenPlayerMarket(Clone)/_tabLabelText \"inapp_market_type_label\"", shown);
 			Assert.Contains(Premium + "/_bottomText \"real_500_name\"", shown);
 			_game.Send("ScreenPlayerMarket(Clone)", "Close");
+		}
+
+		/// <summary>The path of the home base's building of this type (its id follows the buildings built before it).</summary>
+		private static string Located(string type)
+		{
+			return System.Text.RegularExpressions.Regex.Match(Ui.Describe(), "Location/" + type + "-\\d+").Value;
+		}
+
+		/// <summary>The path of the shop's building of this name in the tab shown.</summary>
+		private static string ShopItem(string name)
+		{
+			const string Item = "ScreenPlayerMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)";
+			var names = System.Text.RegularExpressions.Regex.Matches(Ui.Describe(), System.Text.RegularExpressions.Regex.Escape(Item) + "/_nameText \"(\\w+)\"");
+			for (var i = 0; i < names.Count; i++)
+				if (names[i].Groups[1].Value == name)
+					return Item + "#" + (i + 1);
+			return Item + " (no " + name + ")";
 		}
 
 		internal static void Tap(string path)
