@@ -320,9 +320,10 @@ namespace Evtedor.Tests
 	}
 
 	/// <summary>
-	/// What the operators schedule: the global offer of the definitions' window (bought for money: cancelled by the
-	/// store) and a sale, which starts for a player past the main tutorial (the sale of the lottery chest, bought for
-	/// premium currency). The sale's test loads the player's state again, so it runs last.
+	/// What the operators schedule and what later players see: the global offer of the definitions' window (bought for
+	/// money: cancelled by the store), the subscription's dialog from the truck of a subscription that ended, and a sale,
+	/// which starts for a player past the main tutorial (the sale of the lottery chest, bought for premium currency).
+	/// The last two load the player's state with the state tools, so they run after the first, in the order written.
 	/// </summary>
 	[Collection("start")]
 	[TestCaseOrderer("Evtedor.Tests.InOrderWritten", "Evtedor.Tests")]
@@ -352,19 +353,29 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void ATruckOfASubscriptionThatEndedOpensTheSubscriptionDialog()
+		{
+			// A player's subscription whose day's reward waits on its truck and which ends in ten seconds, loaded with the
+			// state tools (the name's stage done, so the next session starts no tutorial).
+			var end = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 10000;
+			Load("subscription-ending", "\"subscription\": {\"endTime\": " + end + ", \"nextCollectTime\": 0, \"dailyResources\": {\"real\": 20}, \"points\": 10, \"timeZone\": 0}, "
+				+ "\"tutorialStagesDone\": {\"enterName0\": true}");
+			Assert.True(PlayerLoop.RunUntil(() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() > end + 500, 3000));
+
+			Assert.StartsWith("called", Send("TruckCollector(Clone)", "OnClicked"));
+			Assert.Contains("StaticCanvas/SubscriptionDialog(Clone)/_pointsEarned \"10\"", Ui.Describe());
+			Assert.StartsWith("called", Send("SubscriptionDialog(Clone)", "OnActivateClicked"));
+			Assert.Contains("StaticCanvas/ScreenPlayerMarket(Clone)/_tabLabelText \"inapp_market_type_label\"", Ui.Describe());
+			Send("ScreenPlayerMarket(Clone)", "Close");
+		}
+
+		[Fact]
 		public void ASaleForAPlayerPastTheMainTutorialSellsTheLotteryChestForLess()
 		{
 			const string Chest = "ScreenPlayerMarket(Clone)/_premiumMarketContent/_scrollRect/content/_itemPrefab(Clone)#4";
 			// The player's state with the main tutorial's last stage and the name's stage done (a player past both, whose
-			// next session starts no tutorial), loaded with the state tools: the game starts again.
-			Assert.StartsWith("saved the state of ", Editor.States("save before-sale"));
-			var path = Path.Combine(Application.persistentDataPath, "StatesDev");
-			var saved = File.ReadAllText(Path.Combine(path, "before-sale.json"));
-			File.WriteAllText(Path.Combine(path, "past-tutorial.json"), saved.Replace("\"tutorialStagesDone\": {}", "\"tutorialStagesDone\": {\"stage10\": true, \"enterName0\": true}"));
-			Assert.EndsWith("the game starts again", Editor.States("load past-tutorial"));
-			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState != GameState.Location, 100));
-			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && Ui.Find("ScreenMain(Clone)/_real") != null, 3000));
-			PlayerLoop.RunFrames(30);
+			// next session starts no tutorial), loaded with the state tools.
+			Load("past-tutorial", "\"tutorialStagesDone\": {\"stage10\": true, \"enterName0\": true}");
 			var real = ShopTests.Bar("real");
 
 			Assert.StartsWith("called", Send("ScreenLocal(Clone)", "OpenShopButton"));
@@ -375,6 +386,20 @@ namespace Evtedor.Tests
 			Assert.StartsWith("called", Send("SimpleDialog(Clone)", "OnOk"));
 			PlayerLoop.RunFrames(20);
 			Assert.Equal(real - 40, ShopTests.Bar("real"));
+		}
+
+		/// <summary>The player's state saved, its done tutorial stages replaced by these fields, and
+		/// loaded under this name with the state tools: the game starts again.</summary>
+		private static void Load(string name, string fields)
+		{
+			Assert.StartsWith("saved the state of ", Editor.States("save " + name + "-before"));
+			var path = Path.Combine(Application.persistentDataPath, "StatesDev");
+			var saved = File.ReadAllText(Path.Combine(path, name + "-before.json"));
+			File.WriteAllText(Path.Combine(path, name + ".json"), System.Text.RegularExpressions.Regex.Replace(saved, "\"tutorialStagesDone\": \\{[^}]*\\}", fields));
+			Assert.EndsWith("the game starts again", Editor.States("load " + name));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState != GameState.Location, 100));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && Ui.Find("ScreenMain(Clone)/_real") != null, 3000));
+			PlayerLoop.RunFrames(30);
 		}
 
 		private static string Send(string path, string method)
