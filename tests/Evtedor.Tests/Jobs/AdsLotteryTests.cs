@@ -102,7 +102,7 @@ namespace Evtedor.Tests
 			// A black market built from the shop's Support tab; the day's NPC chain (bandits) activates the lottery.
 			_game.Send("ScreenLocal(Clone)", "OpenShopButton");
 			Ui.Click("ScreenPlayerMarket(Clone)/_tabsManager/Support/_button");
-			_game.Send("ScreenPlayerMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)", "OnClick");
+			_game.Send(ShopTests.ShopItem("BLACK_MARKET_NAME"), "OnClick");
 			Ui.Click("MapItemBase(Clone)");
 			Assert.StartsWith("clicked", Ui.Click("Button_Accept/_button"));
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Button_WheelLottery/_button") != null, 300));

@@ -252,7 +252,7 @@ namespace Evtedor.Tests
 		}
 
 		/// <summary>The path of the shop's building of this name in the tab shown.</summary>
-		private static string ShopItem(string name)
+		internal static string ShopItem(string name)
 		{
 			const string Item = "ScreenPlayerMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)";
 			var names = System.Text.RegularExpressions.Regex.Matches(Ui.Describe(), System.Text.RegularExpressions.Regex.Escape(Item) + "/_nameText \"(\\w+)\"");
