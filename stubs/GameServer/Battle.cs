@@ -46,7 +46,7 @@ namespace GameServer
 			if (f["name"] != "lockMap")
 				return null;
 			var mapId = haxe.lang.Runtime.toString(((haxe.root.Array) haxe.Json.parse(f["args"] ?? "[]")).__get(0));
-			var status = OwnerOfMap(mapId) != null ? "ready" : "mapNotFound";
+			var status = OwnerOfMap(mapId) != null || _mines.ContainsKey(mapId) ? "ready" : "mapNotFound";
 			// A service the client uses (useServices), as the server's copy of the state does.
 			var services = haxe.Json.parse("[{\"id\":\"" + ++_lastServiceId + "\",\"type\":\"lockMap\",\"data\":{\"status\":\"" + status + "\"}}]");
 			user.Context.addServices((haxe.root.Array) services);

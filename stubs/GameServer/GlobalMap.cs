@@ -1,6 +1,6 @@
 // Stand-in for the game server's location switch (the global map's bases, a base skin's new location):
-// the session moves to a map, its own (the player's home: "-1" or its primary map), an NPC base's or another player's
-// base (Battle.cs), and the answer holds that map's state. An NPC base is built from its definition (npcBases: name, level and the buildings of its map),
+// the session moves to a map, its own (the player's home: "-1" or its primary map), an NPC base's, another player's
+// base (Battle.cs) or a mine (Mines.cs), and the answer holds that map's state. An NPC base is built from its definition (npcBases: name, level and the buildings of its map),
 // plainest form: a map of its own, its owner the NPC. The server's copy of the state follows the client's switch
 // (evtedor.Context.switchToSelf/switchToOther), so the commands that follow run on the same map.
 using System;
@@ -18,8 +18,14 @@ namespace GameServer
 			var data = user.Context.storage.data;
 			var self = haxe.root.Reflect.field(data, "self");
 			var map = haxe.root.Reflect.field(data, "map");
+			// The player's own map it leaves: its base, or its mine (Mines.cs).
 			if (haxe.root.Reflect.field(data, "owner") == null)
-				_homeMaps[user.Id] = map;
+			{
+				if (_mines.ContainsKey(haxe.lang.Runtime.toString(haxe.root.Reflect.field(map, "id")) ?? ""))
+					_mines[haxe.lang.Runtime.toString(haxe.root.Reflect.field(map, "id"))] = map;
+				else
+					_homeMaps[user.Id] = map;
+			}
 			object state;
 			if (string.Equals(isNpc, "true", StringComparison.OrdinalIgnoreCase))
 			{
@@ -48,6 +54,13 @@ namespace GameServer
 			else if ((state = OtherPlayersBase(user, mapId)) != null)
 			{
 				user.Context.switchToOther(state);
+			}
+			else if ((state = MineState(user, mapId)) != null)
+			{
+				if (haxe.root.Reflect.field(state, "owner") != null)
+					user.Context.switchToOther(state);
+				else
+					user.Context.switchToSelf(state);
 			}
 			else
 			{

@@ -43,6 +43,8 @@ namespace GameServer
 						FinishNpcChain(user, haxe.lang.Runtime.toString(command.@params.__get(1)));
 					else if (command.name == "findZoneOpponents")
 						FindZoneOpponents(user, (haxe.root.Array) command.@params.__get(0));
+					else if (command.name == "findMineOpponents")
+						FindMineOpponents(user, haxe.lang.Runtime.toString(command.@params.__get(0)));
 				}
 				else if (change is evtedor.core.Change_CreateService request)
 				{
