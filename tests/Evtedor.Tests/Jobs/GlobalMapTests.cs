@@ -7,10 +7,12 @@ namespace Evtedor.Tests
 	/// <summary>
 	/// The global map, from the home base: open it, explore a cell next to the player's base (its
 	/// price and popup), preview the NPC base on an explored cell, explore a mine, and the cells the
-	/// rules refuse.
-	/// Each job explores its own cell, so their order does not matter.
+	/// rules refuse, then a mine won in battle on a second device (a player of its own, whose bucks pay
+	/// for the squad and the attack).
+	/// Each job explores its own cell; they run in the order written, the second device last.
 	/// </summary>
 	[Collection("start")]
+	[TestCaseOrderer("Evtedor.Tests.WrittenOrder", "Evtedor.Tests")]
 	public class GlobalMapTests : IClassFixture<GameSession>
 	{
 		private readonly GameSession _game;
@@ -115,6 +117,49 @@ namespace Evtedor.Tests
 			Assert.Contains("StaticCanvas/ScreenMessage(Clone)/_alert \"cell_not_nearest\"", Ui.Describe());
 			Assert.Null(Ui.Find("_cellPopupPrefab(Clone)"));
 			Assert.Equal(JsonValueKind.Undefined, OpenCell("zone4").ValueKind);
+		}
+
+		[Fact]
+		public void AMineWonInBattleIsThePlayersMine()
+		{
+			GameSession.StartAndAcceptTerms(_game.Server.BaseUrl);
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
+			PlayerLoop.RunFrames(30);
+			OpenMap();
+			_game.Send("ScreenGlobal(Clone)/_trainSquadsMenu", "OnStrengthenSquads");
+			_game.Send("StrengthenSquadsDialog(Clone)", "OnHireButtonClicked");
+			Assert.True(PlayerLoop.RunUntil(() => JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("squads").GetProperty("4")
+				.GetProperty("units") is var units && units.GetProperty("count").GetInt32() > 0 && !units.TryGetProperty("trainingCount", out _), 900));
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/mine1"));
+			PlayerLoop.RunFrames(5);
+			_game.Send("_cellPopupPrefab(Clone)", "OnClicked");
+			// The server's opponent search gives the mine its map, held by the cell's NPC.
+			Assert.True(PlayerLoop.RunUntil(() => OpenCell("mine1").ValueKind != JsonValueKind.Undefined && OpenCell("mine1").TryGetProperty("playerMapId", out _), 600));
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/mine1"));
+			PlayerLoop.RunFrames(10);
+			// The popup's attack button (its prefab wires it to the handler).
+			Assert.StartsWith("called", _game.Send("MineGlobalItemPopup", "OnAttackClicked"));
+			const string squadButton = "ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)";
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(squadButton) != null, 900));
+			Ui.Click(squadButton);
+			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2)));
+			for (var i = 0; i < 2; i++)
+			{
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
+			}
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
+			PlayerLoop.RunFrames(30);
+			var shown = Ui.Describe();
+			Assert.Contains("BattleEndDialog(Clone)/_titleText \"battle_end_title_win\"", shown);
+			Assert.Contains("_rewardItemPrefab(Clone)/_countText \"100\"", shown);
+			Assert.Equal("2", OpenCell("mine1").GetProperty("playerId").GetString());
+
+			// The battle's end leads to the player's new mine.
+			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurMine && Ui.Find("ScreenMine(Clone)/_nameText") != null, 900));
+			Assert.Contains("StaticCanvas/ScreenMine(Clone)/_nameText \"players_mine_name\"", Ui.Describe());
+			Assert.Contains("StaticCanvas/ScreenMine(Clone)/_unitsHeader \"used_heroes\"", Ui.Describe());
 		}
 	}
 }
