@@ -160,6 +160,17 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurMine && Ui.Find("ScreenMine(Clone)/_nameText") != null, 900));
 			Assert.Contains("StaticCanvas/ScreenMine(Clone)/_nameText \"players_mine_name\"", Ui.Describe());
 			Assert.Contains("StaticCanvas/ScreenMine(Clone)/_unitsHeader \"used_heroes\"", Ui.Describe());
+
+			// At home the mine's pickup brings its iron (the mine's capacity, 100): a tap collects it.
+			Assert.StartsWith("called", _game.Send("ScreenMine(Clone)", "OnMapButtonClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, 600));
+			_game.Send("ScreenGlobal(Clone)", "GotoHome");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && Ui.Find("Location/Pickup0") != null, 900));
+			PlayerLoop.RunFrames(300);
+			Assert.StartsWith("called PickupView.OnClicked()", _game.Send("Location/Pickup0", "OnClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("player")
+				.GetProperty("resources").GetProperty("iron").GetInt32() == 700, 600));
+			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_iron/_valueText \"700\"", Ui.Describe());
 		}
 	}
 }
