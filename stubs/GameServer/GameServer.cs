@@ -208,8 +208,8 @@ namespace GameServer
 				case "switch":
 					return Switch(player, f["mapId"], f["isNpc"]);
 				case "execute":
-					// But for the lottery (Lottery.cs), opening a chest (Rewards.cs), the clans (Clans.cs), receipts and offers (Shop.cs) and a battle's map lock (Battle.cs), a server command changes nothing.
-					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? ClanCommand(player, f) ?? ShopCommand(player, f) ?? BattleCommand(player, f) ?? "{}";
+					// But for the lottery (Lottery.cs), opening a chest (Rewards.cs), the clans (Clans.cs) and their wars (ClanWar.cs), receipts and offers (Shop.cs) and a battle's map lock (Battle.cs), a server command changes nothing.
+					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? ClanCommand(player, f) ?? ClanWarCommand(player, f) ?? ShopCommand(player, f) ?? BattleCommand(player, f) ?? "{}";
 			}
 			return null;
 		}
@@ -251,6 +251,8 @@ namespace GameServer
 			foreach (var item in items)
 			{
 				object result;
+				// A battle's end changes the clans it was fought for (ClanWar.cs).
+				var battle = item.Name == "battleEnd" ? Self(user, "currentBattle") : null;
 				try
 				{
 					result = user.Context.execute(item.Id, item.Time, item.Name, (haxe.root.Array) haxe.Json.parse(item.Args));
@@ -265,6 +267,8 @@ namespace GameServer
 						+ haxe.root.Reflect.field(result, "changesDescription"));
 				if (item.Name == "useServices")
 					ServicesUsed(user);
+				if (battle != null)
+					ClanBattleEnded(user, battle, haxe.root.Reflect.field(result, "result"));
 				work.AddRange(ServerWork(result));
 			}
 			return AfterBatch(user, work);

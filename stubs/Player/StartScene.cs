@@ -221,6 +221,17 @@ namespace Player
 			});
 			// The scene's container of the NPC chain map's level.
 			PlayerLoop.MakePlaceholder("NpcChainGlobalMap");
+			// The clan war map's level (prefab missing): places for the first period's districts, and for each clan's
+			// flagship and members' ships (the player's clan west, the enemy east); the scene's container of the level.
+			PlayerLoop.PlaceholderHolds(typeof(ClanGlobalMapFirstDayPlacement), placement => AddPlaces(placement, 0, 5));
+			PlayerLoop.PlaceholderHolds(typeof(ClanGlobalMapPlacement), placement => AddPlaces(placement, placement.name.Contains("enemy") ? 20 : -20, 5));
+			PlayerLoop.MakePlaceholder("ClanGlobalMap");
+			// The clan war's top (its prefab is missing): tabs of both clans' members, the player's clan's, the enemy's.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.WarTopDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Common", "OwnClan", "EnemyClan"));
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.WarMemberElement), "_placeIcons", "Place");
+			// A clan war map's ship (prefab missing) holds the clan map's item settings (its bubble, info bubble, progress bar).
+			PlayerLoop.PlaceholderHolds(typeof(ClanShip), ship => typeof(ClanShip).GetField("_settings", BindingFlags.Instance | BindingFlags.NonPublic)
+				.SetValue(ship, ((Component) typeof(ClanShip).GetField("_settings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ship)).gameObject.AddComponent<ClanGlobalMapItemSettings>()));
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			BuildGlobalMap(globalMap);
 			// A location's grid is a child of the location's prefab: hiding the grid leaves the location (its sporting boat) shown.
@@ -296,6 +307,20 @@ namespace Player
 					place.SetParent(container, false);
 					place.position = new Vector3((x + 0.5f) * CellSize, 0, (y + 0.5f) * CellSize);
 				}
+			}
+		}
+
+		/// <summary>Places (blank children) of a clan war map's placement, count of them in a row across x, CellSize apart
+		/// (its main place, where it has one, at x).</summary>
+		private static void AddPlaces(Component placement, float x, int count)
+		{
+			var main = placement is ClanGlobalMapPlacement clanPlacement ? clanPlacement.MainItemPosition : null;
+			if (main != null) main.position = new Vector3(x, 0, 0);
+			for (var i = 0; i < count; i++)
+			{
+				var place = PlayerLoop.MakePlaceholder("Place" + i).transform;
+				place.SetParent(placement.transform, false);
+				place.position = new Vector3(x + (i - count / 2) * CellSize, 0, CellSize);
 			}
 		}
 

@@ -153,7 +153,7 @@ namespace UnityEngine
 
         public static void LogException(Exception exception)
         {
-            Application.Log(exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "", LogType.Exception);
+            Application.Log(exception.GetType().Name + ": " + exception.Message, (exception.StackTrace ?? "") + (exception.InnerException != null ? "\n---> " + exception.InnerException : ""), LogType.Exception);
         }
     }
 

@@ -138,7 +138,10 @@ namespace UnityEngine.Host
             var go = Find(path);
             if (go == null) return "not found: " + path;
             var words = Regex.Matches(arguments ?? "", "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
-            foreach (var component in go.GetComponentsInParent<Component>())
+            // A view's button may be bound to its view model's method (the prefab's command binding): the view model is
+            // searched after the components.
+            var components = go.GetComponentsInParent<Component>();
+            foreach (var component in components.Concat(components.Select(ViewModelOf).Where(m => m != null)))
             {
                 var target = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).FirstOrDefault(m => m.Name == method
                     && (m.IsPublic || m.GetCustomAttributes().Any(a => a.GetType().Name == "EventHandlerAttribute"))
@@ -160,9 +163,17 @@ namespace UnityEngine.Host
                 {
                     return "cannot read the arguments of " + name + ": " + e.Message;
                 }
-                return "called " + name + " on " + PathOf(component.gameObject);
+                return "called " + name + " on " + PathOf(component is Component c ? c.gameObject : go);
             }
             return "no method " + method + " taking " + words.Length + " argument(s) on " + PathOf(go);
+        }
+
+        /// <summary>The view model of a view (its public ViewModel, where it has one set), else null.</summary>
+        private static object ViewModelOf(Component view)
+        {
+            var property = view.GetType().GetProperty("ViewModel", BindingFlags.Instance | BindingFlags.Public);
+            var has = view.GetType().GetProperty("ContainsViewModel", BindingFlags.Instance | BindingFlags.Public);
+            return property != null && has != null && (bool) has.GetValue(view) ? property.GetValue(view) : null;
         }
 
         /// <summary>One line per shown UI element: its path, kind, state and text.</summary>

@@ -230,6 +230,17 @@ namespace evtedor.modules {
 					victoryType = global::evtedor.BattleVictoryType.ClanWarFirstPeriod;
 				}
 			}
+			else if (field(kind, "carrier") != null) {
+				// The enemy carrier's headquarters keeps the health (in percent) the battle left it; the server
+				// counts the damage for the clans' war.
+				global::haxe.root.Array objects = ((global::evtedor.battle.InitState)global::haxe.Unserializer.run(global::haxe.lang.Runtime.toString(field(battle, "state")))).objects;
+				for (int i = 0; i < objects.length; i++) {
+					global::evtedor.battle.ObjectState hq = (global::evtedor.battle.ObjectState)objects.__get(i);
+					if (hq.def == "clanHeadquarters") {
+						global::haxe.lang.Runtime.setField(endResult, "healthPct", 1117596645, (result.damage.exists(hq.id) ? result.damage.get(hq.id) : 10000) / 100.0);
+					}
+				}
+			}
 			
 			// Npc chain battles give their rewards through the chain's own points and rewards, so
 			// they only report the end of the battle here.
@@ -471,9 +482,13 @@ namespace evtedor.modules {
 		
 		/// <summary>
 		/// Beating another player's cell gives one rating point, the mirror of the point lost when
-		/// the own base falls (ApplyBattleResultModule); npc cells give none.
+		/// the own base falls (ApplyBattleResultModule); npc cells give none, nor a battle of no cell (a clan's).
 		/// </summary>
 		public virtual int getWinRating(string cellId) {
+			if (cellId == null) {
+				return 0;
+			}
+			
 			object playerId = this.data("self", "globalMap", "openCells", cellId, "playerId");
 			return playerId != null && global::haxe.lang.Runtime.toString(playerId) != global::haxe.lang.Runtime.toString(this.data("self", "userId")) ? 1 : 0;
 		}
