@@ -92,7 +92,7 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Shows("RestoreCarrierDialog(Clone)/_remain \"0\""), 300));
 			Assert.StartsWith("called", _game.Send("RestoreCarrierDialog(Clone)", "OnBuyCarrierClicked"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurCarrier && Shows("ScreenCarrierMain(Clone)/_clanNameLabel \"Wolves\""), 600));
-			Assert.NotNull(Ui.Find("Location/clanHeadquarters-0"));
+			Assert.NotNull(Ui.Find("Location/clanHeadquarters-1"));
 
 			Assert.StartsWith("called", _game.Send("ScreenCarrier(Clone)", "OnMarketClicked"));
 			Assert.Contains("ScreenClanMarket(Clone)/_tabsManager/ClanEconomy/_button", Ui.Describe());
