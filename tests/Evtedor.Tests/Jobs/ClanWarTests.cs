@@ -59,5 +59,49 @@ namespace Evtedor.Tests
 			Assert.Equal("clan2", Clan.GetProperty("war").GetProperty("enemyClanId").GetString());
 			Assert.True(PlayerLoop.RunUntil(() => Shows("ScreenMain(Clone)/_clanWar/_countdown/_text"), 300));
 		}
+	
+
+		[Fact]
+		public void TheClanGlobalMapShowsBothClansOfTheWar()
+		{
+			// Each clan's bank pays for its carrier, the other clan's over the server's routes.
+			Assert.Contains("\"clanBaseLocation\"", _game.Hawk.Execute("donateResources", "[{\"bucks\":10},false]") + _game.Hawk.Execute("createCarrier"));
+			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenClanButton"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("_clanInfoPrefab(Clone)") != null, 300));
+			Assert.StartsWith("called", _game.Send("_clanInfoPrefab(Clone)", "OnGotoClicked"));
+			Ui.Type("RestoreCarrierDialog(Clone)/_inputField/_field", "10");
+			Assert.StartsWith("called", _game.Send("RestoreCarrierDialog(Clone)", "OnContributeClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("RestoreCarrierDialog(Clone)/_remain \"0\""), 300));
+			Assert.StartsWith("called", _game.Send("RestoreCarrierDialog(Clone)", "OnBuyCarrierClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurCarrier && Ui.Find("ScreenCarrierMain(Clone)") != null, 600));
+
+			Assert.StartsWith("called", _game.Send("ScreenCarrierMain(Clone)", "OnClanWarPressed"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap && Shows("_enemyClanName \"Hawks\""), 600));
+			Assert.Contains("ScreenWar(Clone)/_warPanelContainer/_warInfoPanelPrefab(Clone)/_ownClanName \"Wolves\"", Ui.Describe());
+			Assert.NotNull(Ui.Find("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/_mainItemPosition/(Clone)"));
+		}
+
+		[Fact]
+		public void AttackingTheEnemyCarrierInTheFirstPeriodIsRefused()
+		{
+			Assert.Equal("firstPeriod", Clan.GetProperty("war").GetProperty("stage").GetProperty("id").GetString());
+			Assert.StartsWith("clicked", Ui.Click("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/_mainItemPosition/(Clone)"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("called", _game.Send("HeavyShipGlobalItemPopup", "OnVisitClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanWarCarrierPreview && Ui.Find("ScreenPreview(Clone)") != null, 600));
+
+			Assert.StartsWith("called", _game.Send("ScreenPreview(Clone)", "StartClanBattle"));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("SimpleDialog(Clone)/_commonBlock/_label \"clan_unknown_logic_error\""), 300));
+			Assert.Equal(0, Clan.GetProperty("war").GetProperty("members").GetProperty("1").GetProperty("attacksUsed").GetInt32());
+			_game.Send("SimpleDialog(Clone)", "OnOk");
+		}
+
+		[Fact]
+		public void TheWarTicksIntoItsSecondPeriod()
+		{
+			// The client's tickClanWar, once the first period's stageDurations have passed.
+			Assert.True(PlayerLoop.RunUntil(() => Clan.GetProperty("war").GetProperty("stage").GetProperty("id").GetString() == "secondPeriod", 2400));
+			Assert.Equal("secondPeriod", JsonDocument.Parse(_game.Server.ClanJson("clan2")).RootElement.GetProperty("war").GetProperty("stage").GetProperty("id").GetString());
+		}
 	}
 }
