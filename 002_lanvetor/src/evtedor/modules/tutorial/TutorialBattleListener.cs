@@ -29,7 +29,7 @@ namespace evtedor.modules.tutorial {
 			object self = global::haxe.lang.Runtime.getField(this.context.storage.data, "self", 1280347020, true);
 			object globalMap = ( ( self != null ) ? (global::haxe.lang.Runtime.getField(self, "globalMap", 1487753465, true)) : (null) );
 			object openCells = ( ( globalMap != null ) ? (global::haxe.lang.Runtime.getField(globalMap, "openCells", 921025639, true)) : (null) );
-			object openCell = ( ( openCells != null ) ? (global::haxe.root.Reflect.field(openCells, cellId)) : (null) );
+			object openCell = ( ( openCells != null && cellId != null ) ? (global::haxe.root.Reflect.field(openCells, cellId)) : (null) );
 			string npcMapId = ( ( openCell != null ) ? (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(openCell, "npcMapId", 1890799606, true))) : (null) );
 			object maybeTutorialDone = global::haxe.lang.Runtime.getField(this.context.modules.tutorial.context.storage.data, "self", 1280347020, true);
 			object doneTutorials = ( ( maybeTutorialDone != null ) ? (global::haxe.lang.Runtime.getField(maybeTutorialDone, "tutorialStagesDone", 961821781, true)) : (null) );
