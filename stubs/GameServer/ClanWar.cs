@@ -3,10 +3,9 @@
 // (clanWar): startClanMatchmaking (the clan searches an enemy until findEnemyDuration has passed),
 // stopClanMatchmaking, tickMatchmaking (the search over: the war against another searching clan, its
 // stages by stageDurations, each member told with a clanWarStarted service), tickClanWar (a stage over:
-// the next one, or the war's end: each clan's result, lastWarResultInfo), applyLastWarResult (the
-// member's share of the result and its war end report), attackEnemyCarrier and attackEnemyClanMember
-// (a battle of the second period while the member has attacks left; its end, a batch's endBattle,
-// counts the attack and its points for the clan).
+// the next one, or the war's end: each clan's result, lastWarResultInfo), attackEnemyCarrier (a battle
+// of the second period while the member has attacks left; its end, a batch's battleEnd, counts the
+// carrier's damage and its points for the clan).
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
