@@ -96,7 +96,7 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Shows("RestoreCarrierDialog(Clone)/_remain \"0\""), 300));
 			Assert.StartsWith("called", _game.Send("RestoreCarrierDialog(Clone)", "OnBuyCarrierClicked"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurCarrier && Shows("ScreenCarrierMain(Clone)/_clanNameLabel \"Wolves\""), 600));
-			Assert.NotNull(Ui.Find("Location/clanHeadquarters-0"));
+			Assert.NotNull(Ui.Find("Location/clanHeadquarters-1"));
 
 			Assert.StartsWith("called", _game.Send("ScreenCarrier(Clone)", "OnMarketClicked"));
 			Assert.Contains("ScreenClanMarket(Clone)/_tabsManager/ClanEconomy/_button", Ui.Describe());
@@ -158,33 +158,33 @@ namespace Evtedor.Tests
 			_game.Send("ClanInfoDialog(Clone)", "Close");
 			_game.Wolf.Execute("donateResources", "[{\"wood\":400},false]");
 			BuyFromTheClanMarket("ClanEconomy");
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Location/clanFactory-1") != null, 300));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Location/clanFactory-2") != null, 300));
 			Assert.Equal(400, Clan.GetProperty("resources").GetProperty("wood").GetInt32());
 
 			// Its menu's upgrade: the clan's upgrade dialog, paid from the bank.
 			Assert.StartsWith("clicked", Ui.Click("Button_Upgrade/_button"));
 			Assert.StartsWith("called", _game.Send("UpgradeDialog(Clone)", "OnUpgradeClicked"));
-			Assert.True(PlayerLoop.RunUntil(() => Clan.GetProperty("map").GetProperty("items").GetProperty("1").GetProperty("level").GetInt32() == 1, 300));
+			Assert.True(PlayerLoop.RunUntil(() => Clan.GetProperty("map").GetProperty("items").GetProperty("2").GetProperty("level").GetInt32() == 1, 300));
 			Assert.Equal(300, Clan.GetProperty("resources").GetProperty("wood").GetInt32());
 			// The next level's 1000 wood are more than the bank holds: the client's own answer.
-			Ui.Click("Location/clanFactory-1");
+			Ui.Click("Location/clanFactory-2");
 			Assert.StartsWith("clicked", Ui.Click("Button_Upgrade/_button"));
 			Assert.StartsWith("called", _game.Send("UpgradeDialog(Clone)", "OnUpgradeClicked"));
 			Assert.Contains("SimpleDialog(Clone)/_commonBlock/_label \"clan_resources_not_enough\"", Ui.Describe());
 			_game.Send("SimpleDialog(Clone)", "Close");
 
 			// Selected, it moves where it is dragged.
-			Ui.Click("Location/clanFactory-1");
-			Assert.StartsWith("dragged", Program.Drag("Location/clanFactory-1", 10, 10));
-			Assert.True(PlayerLoop.RunUntil(() => Clan.GetProperty("map").GetProperty("items").GetProperty("1").GetProperty("coords").GetProperty("x").GetInt32() == 10, 300));
-			Ui.Click("Location/clanFactory-1");
+			Ui.Click("Location/clanFactory-2");
+			Assert.StartsWith("dragged", Program.Drag("Location/clanFactory-2", 10, 10));
+			Assert.True(PlayerLoop.RunUntil(() => Clan.GetProperty("map").GetProperty("items").GetProperty("2").GetProperty("coords").GetProperty("x").GetInt32() == 10, 300));
+			Ui.Click("Location/clanFactory-2");
 		}
 
 		[Fact]
 		public void TheLaboratoryResearchesAPerkForTheMembers()
 		{
 			BuyFromTheClanMarket("ClanSupport");
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Location/clanClub-2") != null, 300));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Location/clanClub-3") != null, 300));
 			// The laboratory's button (the menu of ClanClubView) is not in the code: the test opens its window as that button would.
 			var guiManager = (IGuiManager) typeof(GameStateManager).GetField("_guiManager", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
 			guiManager.ShowDialog<LaboratoryWindow>(true, false).Init();
