@@ -16,12 +16,6 @@ namespace GameServer
 	{
 		private int _lastWarId;
 
-		/// <summary>A clan the server holds, as JSON (the tests read its war).</summary>
-		public string ClanJson(string clanId)
-		{
-			return haxe.Json.stringify(_clans[clanId].Get());
-		}
-
 		/// <summary>The answer to a clan war server command, null for another command.</summary>
 		private string ClanWarCommand(User user, NameValueCollection f)
 		{
