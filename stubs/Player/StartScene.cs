@@ -84,8 +84,23 @@ namespace Player
 				.Cast<MissionProgressBarPart.ProgressPartState>().Select(state => new MissionProgressBarPart.StateLayout { state = state, activeGameOjects = new List<GameObject>() }).ToList());
 			// The flying number of a collected resource has colours for each resource.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Fx.GrabResourceGuiEffect), "_colorEntries", ResourceColors);
-			// The shop's tabs (its prefab is missing): one a market type of buildings, the tab's button calling the shop's handler for it.
-			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Economy", "Defense", "Support"));
+			// The shop's tabs (its prefab is missing): one a market type of buildings, and the premium market, the tab's button calling the shop's handler for it.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Economy", "Defense", "Support", "Premium"));
+			// The hero screen's tabs (its prefab is missing), named as the kinds of HeroSelectType: heroes, hero parts, consumables.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Heroes.Select.ScreenHeroSelect"), screen => AddTabs(screen, typeof(HeroSelectTab),
+				id => id == "Consumable" ? "OnConsumableClicked" : "On" + id + "TabClicked", "Hero", "HeroPart", "Consumable"));
+			// A hero's stars (prefabs missing): a row for each count of fusions, of as many stars.
+			AddStars(typeof(AnimatedHeroStars), "_starPrefabs");
+			AddStars(typeof(HeroStarsProgressBar), "_starSprites");
+			// A hero card's death timer (prefab missing) shows only while its hero is dead.
+			PlayerLoop.PlaceholderHolds(typeof(HeroCardDeathTimer), timer => timer.gameObject.SetActive(false));
+			// A chest's info dialog (prefab missing) shows a chest's heroes on hero cards, its consumables on consumable cards.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog), dialog =>
+			{
+				var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+				((GameObject) dialog.GetType().GetField("_heroCardPrefab", flags).GetValue(dialog)).AddComponent<HeroSelectItem>();
+				((GameObject) dialog.GetType().GetField("_heroConsumableCardPrefab", flags).GetValue(dialog)).AddComponent<HeroBoostConsumableElement>();
+			});
 			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
 			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
@@ -167,6 +182,12 @@ namespace Player
 		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler On{id}Clicked.</summary>
 		private static void AddTabs(Component screen, Type tabType, params string[] ids)
 		{
+			AddTabs(screen, tabType, id => "On" + id + "Clicked", ids);
+		}
+
+		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler of the name given for its id.</summary>
+		private static void AddTabs(Component screen, Type tabType, Func<string, string> handler, params string[] ids)
+		{
 			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 			var manager = (DialogTabsManager) screen.GetType().GetField("_tabsManager", flags).GetValue(screen);
 			var tabs = ids.Select(id =>
@@ -175,10 +196,21 @@ namespace Player
 				tabObject.transform.SetParent(manager.transform, false);
 				var tab = (DialogTab) tabObject.GetComponent(tabType);
 				typeof(DialogTab).GetField("_id", flags).SetValue(tab, id);
-				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod("On" + id + "Clicked", flags)));
+				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod(handler(id), flags)));
 				return tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);
+		}
+
+		/// <summary>The rows of a hero's stars, one a count of fusions up to five, each of as many stars (its StarCount).</summary>
+		private static void AddStars(Type stars, string field)
+		{
+			PlayerLoop.PlaceholderArrayHolds(stars, field, Enumerable.Range(0, 6).Select(n => "Stars" + n).ToArray());
+			PlayerLoop.PlaceholderHolds(stars, component =>
+			{
+				var rows = (Array) stars.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component);
+				for (var n = 0; n < rows.Length; n++) rows.GetValue(n).GetType().GetField("StarCount").SetValue(rows.GetValue(n), n);
+			});
 		}
 
 		/// <summary>The settings' menus for 1 to count buttons: blank menus with as many places for their buttons.</summary>
