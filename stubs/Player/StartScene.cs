@@ -84,22 +84,13 @@ namespace Player
 				.Cast<MissionProgressBarPart.ProgressPartState>().Select(state => new MissionProgressBarPart.StateLayout { state = state, activeGameOjects = new List<GameObject>() }).ToList());
 			// The flying number of a collected resource has colours for each resource.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Fx.GrabResourceGuiEffect), "_colorEntries", ResourceColors);
-			// The shop's tabs (its prefab is missing): one a market type of buildings, and the premium market, the tab's button calling the shop's handler for it.
-			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Economy", "Defense", "Support", "Premium"));
-			// The hero screen's tabs (its prefab is missing), named as the kinds of HeroSelectType: heroes, hero parts, consumables.
-			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Heroes.Select.ScreenHeroSelect"), screen => AddTabs(screen, typeof(HeroSelectTab),
-				id => id == "Consumable" ? "OnConsumableClicked" : "On" + id + "TabClicked", "Hero", "HeroPart", "Consumable"));
-			// A hero's stars (prefabs missing): a row for each count of fusions, of as many stars.
-			AddStars(typeof(AnimatedHeroStars), "_starPrefabs");
-			AddStars(typeof(HeroStarsProgressBar), "_starSprites");
-			// A hero card's death timer (prefab missing) shows only while its hero is dead.
-			PlayerLoop.PlaceholderHolds(typeof(HeroCardDeathTimer), timer => timer.gameObject.SetActive(false));
-			// A chest's info dialog (prefab missing) shows a chest's heroes on hero cards, its consumables on consumable cards.
+			// The shop's tabs (its prefab is missing): one a market type of buildings, the tab's button calling the shop's handler for it.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Premium", "Economy", "Defense", "Support"));
+			// The chest info dialog's cards (its prefab is missing): a card of a consumable, which the chests of the definitions hold, and a hero card for a chest of heroes.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog), dialog =>
 			{
-				var flags = BindingFlags.Instance | BindingFlags.NonPublic;
-				((GameObject) dialog.GetType().GetField("_heroCardPrefab", flags).GetValue(dialog)).AddComponent<HeroSelectItem>();
-				((GameObject) dialog.GetType().GetField("_heroConsumableCardPrefab", flags).GetValue(dialog)).AddComponent<HeroBoostConsumableElement>();
+				((GameObject) typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog).GetField("_heroConsumableCardPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).AddComponent<HeroBoostConsumableElement>();
+				((GameObject) typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog).GetField("_heroCardPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).AddComponent<HeroSelectItem>();
 			});
 			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
 			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
@@ -114,6 +105,7 @@ namespace Player
 			// A layout of the missing dialogs' resources and rewards sets its elements in rows of up to four.
 			PlayerLoop.PlaceholderHolds(typeof(SmartLayout), layout => typeof(SmartLayout).GetField("_columns", BindingFlags.Instance | BindingFlags.NonPublic)
 				.SetValue(layout, new[] { new SmartLayout.SmartLayoutElementEntry { MaxCapacity = int.MaxValue, Columns = 4, Scale = 1 } }));
+			HeroParts();
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			BuildGlobalMap(globalMap);
 			// A location's grid is a child of the location's prefab: hiding the grid leaves the location (its sporting boat) shown.
@@ -182,24 +174,42 @@ namespace Player
 		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler On{id}Clicked.</summary>
 		private static void AddTabs(Component screen, Type tabType, params string[] ids)
 		{
-			AddTabs(screen, tabType, id => "On" + id + "Clicked", ids);
+			AddTabs(screen, tabType, (i, id) => "On" + id + "Clicked", ids);
 		}
 
-		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler of the name given for its id.</summary>
-		private static void AddTabs(Component screen, Type tabType, Func<string, string> handler, params string[] ids)
+		/// <summary>Tabs of the given ids in the screen's tabs manager, the i-th tab's button calling the screen's handler named by handler(i, id).</summary>
+		private static void AddTabs(Component screen, Type tabType, Func<int, string, string> handler, params string[] ids)
 		{
 			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 			var manager = (DialogTabsManager) screen.GetType().GetField("_tabsManager", flags).GetValue(screen);
-			var tabs = ids.Select(id =>
+			var tabs = ids.Select((id, i) =>
 			{
 				var tabObject = PlayerLoop.MakePlaceholder(id);
 				tabObject.transform.SetParent(manager.transform, false);
 				var tab = (DialogTab) tabObject.GetComponent(tabType);
 				typeof(DialogTab).GetField("_id", flags).SetValue(tab, id);
-				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod(handler(id), flags)));
+				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod(handler(i, id), flags)));
 				return tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);
+		}
+
+		/// <summary>What the heroes' missing prefabs hold: the hero screen's and the boost dialog's tabs, a hero's stars, a hero
+		/// card's death timer, a hero's ability slots, the chest info dialog's hero card.</summary>
+		private static void HeroParts()
+		{
+			// The hero screen's tabs, named as the kinds of HeroSelectType: heroes, hero parts, consumables.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Heroes.Select.ScreenHeroSelect"), screen => AddTabs(screen, typeof(HeroSelectTab),
+				(i, id) => id == "Consumable" ? "OnConsumableClicked" : "On" + id + "TabClicked", "Hero", "HeroPart", "Consumable"));
+			// The hero boost dialog's tabs: boost, fuse, skill slots, rare skill.
+			PlayerLoop.PlaceholderHolds(typeof(BoostHeroDialog), dialog => AddTabs(dialog, typeof(DialogTab), (i, id) => "On" + id + "TabClicked", "Boost", "Fuse", "SkillSlots", "RareSkill"));
+			// A hero's stars: a row for each count of fusions, of as many stars.
+			AddStars(typeof(AnimatedHeroStars), "_starPrefabs");
+			AddStars(typeof(HeroStarsProgressBar), "_starSprites");
+			// A hero card's death timer (prefab missing) shows only while its hero is dead, hidden until then.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Elements.HeroCardInfoMediator"), info => ((Component) info.GetType().GetField("_deathTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(info)).gameObject.SetActive(false));
+			// A hero's ability slots stand at places of their own, as many as a hero has slots.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Heroes.Info.HeroAbilitiesSlotsController), "_slotPositions", "Slot0", "Slot1", "Slot2", "Slot3");
 		}
 
 		/// <summary>The rows of a hero's stars, one a count of fusions up to five, each of as many stars (its StarCount).</summary>
