@@ -208,8 +208,30 @@ namespace Player
 			AddStars(typeof(HeroStarsProgressBar), "_starSprites");
 			// A hero card's death timer (prefab missing) shows only while its hero is dead, hidden until then.
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Elements.HeroCardInfoMediator"), info => ((Component) info.GetType().GetField("_deathTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(info)).gameObject.SetActive(false));
+			// A fuse material's count shows in the colour of too few (the first) or enough (the second).
+			PlayerLoop.PlaceholderHolds(typeof(BoostHeroDialogFuseElement), "_countColors", () => new[] { Color.red, Color.white });
+			// The values a fuse raises (health, damage) show the current and the next value, with an arrow between.
+			PlayerLoop.PlaceholderArrayHolds(typeof(TextValuesAssigner), "_strings", "Current", "Next");
+			PlayerLoop.PlaceholderArrayHolds(typeof(TextValuesAssigner), "elements", "CurrentValue", "Arrow", "NextValue");
+			// A sacrifice's lock (prefab missing) shows only on a locked hero, hidden until then.
+			PlayerLoop.PlaceholderHolds(typeof(BoostHeroDialogSacrificeElement), element => ((Component) typeof(BoostHeroDialogSacrificeElement).GetField("_lockImage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(element)).gameObject.SetActive(false));
+			// The tooltips that show a prefab of their own (the expertise's, a fuse's when it cannot be done, a fuse material's).
+			PrefabTooltips(typeof(HeroExpertiseController), "_spendCardTooltip", "_expertiseLevelTooltip");
+			PrefabTooltips(typeof(HeroFuseController), "_fuseDisabledTooltip");
+			PrefabTooltips(typeof(BoostHeroDialogFuseElement), "_tooltip");
 			// A hero's ability slots stand at places of their own, as many as a hero has slots.
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Heroes.Info.HeroAbilitiesSlotsController), "_slotPositions", "Slot0", "Slot1", "Slot2", "Slot3");
+		}
+
+		/// <summary>The owner's tooltips (ButtonHelpTooltip fields) are of the kind that shows a prefab (their blank prefab object).</summary>
+		private static void PrefabTooltips(Type owner, params string[] fields)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			PlayerLoop.PlaceholderHolds(owner, component =>
+			{
+				foreach (var field in fields)
+					typeof(ButtonHelpTooltip).GetField("_type", flags).SetValue(owner.GetField(field, flags).GetValue(component), ButtonHelpTooltip.Type.Prefab);
+			});
 		}
 
 		/// <summary>The rows of a hero's stars, one a count of fusions up to five, each of as many stars (its StarCount).</summary>
