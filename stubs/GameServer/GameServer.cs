@@ -189,8 +189,8 @@ namespace GameServer
 				case "switch":
 					return Switch(player, f["mapId"], f["isNpc"]);
 				case "execute":
-					// No clans or other players here: but for the lottery (Lottery.cs) and opening a chest (Rewards.cs), a server command changes nothing.
-					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? "{}";
+					// No clans or other players here: but for the lottery (Lottery.cs), opening a chest (Rewards.cs) and crafting and selling consumables (Heroes.cs), a server command changes nothing.
+					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? HeroesCommand(player, f) ?? "{}";
 			}
 			return null;
 		}

@@ -219,8 +219,25 @@ namespace Player
 			PrefabTooltips(typeof(HeroExpertiseController), "_spendCardTooltip", "_expertiseLevelTooltip");
 			PrefabTooltips(typeof(HeroFuseController), "_fuseDisabledTooltip");
 			PrefabTooltips(typeof(BoostHeroDialogFuseElement), "_tooltip");
+			// The map item prefab (Common/MapItemBase) that places a hero holds the home base's map item settings, as the buy tool's.
+			PlayerLoop.PlaceholderHolds(typeof(HeroTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
+			// The workshop dialog's tabs are its craft and abilities tabs, each tab's button calling the dialog's handler for it.
+			PlayerLoop.PlaceholderHolds(typeof(WorkshopDialog), dialog => TabsOf(dialog, ("_craftTab", "OnCraftClicked"), ("_abilitiesTab", "OnAbilitiesClicked")));
 			// A hero's ability slots stand at places of their own, as many as a hero has slots.
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Heroes.Info.HeroAbilitiesSlotsController), "_slotPositions", "Slot0", "Slot1", "Slot2", "Slot3");
+		}
+
+		/// <summary>The screen's tabs manager holds the screen's own tabs (fields), in this order, each tab's button calling the screen's handler.</summary>
+		private static void TabsOf(Component screen, params (string Field, string Handler)[] tabs)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			var manager = (DialogTabsManager) screen.GetType().GetField("_tabsManager", flags).GetValue(screen);
+			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs.Select(t =>
+			{
+				var tab = (DialogTab) screen.GetType().GetField(t.Field, flags).GetValue(screen);
+				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod(t.Handler, flags)));
+				return tab;
+			}).ToArray());
 		}
 
 		/// <summary>The owner's tooltips (ButtonHelpTooltip fields) are of the kind that shows a prefab (their blank prefab object).</summary>

@@ -117,6 +117,8 @@ namespace Elravan.SharedLogic.Utils
 
 		private void OnQueueComplete(ILoadingTask queue)
 		{
+			// The game's ticks (timers, expiries) run once the world is loaded.
+			_container.Use<ITickingService>().StartTicking();
 			if (Done != null)
 				Done();
 		}
