@@ -219,6 +219,9 @@ namespace Player
 			PrefabTooltips(typeof(HeroExpertiseController), "_spendCardTooltip", "_expertiseLevelTooltip");
 			PrefabTooltips(typeof(HeroFuseController), "_fuseDisabledTooltip");
 			PrefabTooltips(typeof(BoostHeroDialogFuseElement), "_tooltip");
+			// A hero's ability slot (prefab missing) shows its tooltip prefab (what the slot holds, its buttons).
+			PlayerLoop.PlaceholderHolds(typeof(AbilitiesSlot), slot => typeof(ButtonHelpTooltip).GetField("_type", BindingFlags.Instance | BindingFlags.NonPublic)
+				.SetValue(slot.GetComponent<ButtonHelpTooltip>(), ButtonHelpTooltip.Type.Prefab));
 			// The map item prefab (Common/MapItemBase) that places a hero holds the home base's map item settings, as the buy tool's.
 			PlayerLoop.PlaceholderHolds(typeof(HeroTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
 			// The workshop dialog's tabs are its craft and abilities tabs, each tab's button calling the dialog's handler for it.

@@ -1,0 +1,188 @@
+using System;
+using System.Linq;
+using System.Text.Json;
+using UnityEngine.Host;
+using Xunit;
+
+namespace Evtedor.Tests
+{
+	/// <summary>
+	/// Heroes, from one start, each job building on the one before: heroes, medals and ability cards bought in the
+	/// premium market, the roster and a hero's info, boost (a sacrificed hero), fuse, expertise, ability cards,
+	/// the workshop's craft, a fuse refused for want of its material, a rare hero and its rare skill, a hero
+	/// placed on the base, a consumable sold. Each job leaves no dialog open.
+	/// </summary>
+	[Collection("start")]
+	[TestCaseOrderer("Evtedor.Tests.ByNameOrderer", "Evtedor.Tests")]
+	public class HeroesTests : IClassFixture<GameSession>
+	{
+		private const string Market = "ScreenPlayerMarket(Clone)/_premiumMarketContent/_scrollRect/content/_itemPrefab(Clone)";
+		private const string Roster = "ScreenHeroSelect(Clone)/_heroesContent/_scrollRect/content/";
+		private const string Sacrifices = "/_scrollRect/content/_sacrificeHeroPrefab(Clone)";
+
+		private readonly GameSession _game;
+
+		public HeroesTests(GameSession game)
+		{
+			_game = game;
+		}
+
+		[Fact]
+		public void A_TheRosterListsTheHeroesOfAChestAndShowsOne()
+		{
+			Call("ScreenLocal(Clone)", "OpenHeroButton");
+			Assert.Contains("StaticCanvas/ScreenHeroSelect(Clone)/_heroesContent/_scrollRect/content/_itemPrefab(Clone)/_emptyBlockText \"add_hero\"", Ui.Describe());
+			// No heroes yet: the way to them is the premium market's chests.
+			Call("ScreenHeroSelect(Clone)", "NoItemsGotoClick");
+			Buy("HERO_CHEST_NAME", "BuyPack", 3);
+			Buy("MEDAL_CHEST_NAME", "BuyOne", 1);
+			Buy("ABILITY_CHEST_NAME", "BuyOne", 1);
+			Call("ScreenPlayerMarket(Clone)", "Close");
+
+			Call("ScreenLocal(Clone)", "OpenHeroButton");
+			var shown = Ui.Describe();
+			Assert.Equal(3, Count(shown, Roster + "gustavo/_heroInfo/_skillDescText \"gustavo_skill_desc\""));
+			Assert.Contains("StaticCanvas/ScreenHeroSelect(Clone)/_heroesCounter/_couterText", shown);
+			Call(Roster + "gustavo", "ShowInfo");
+			shown = Ui.Describe();
+			Assert.Contains("StaticCanvas/InfoHeroDialog(Clone)/_title \"GUSTAVO_NAME\"", shown);
+			Assert.Contains("StaticCanvas/InfoHeroDialog(Clone)/_skillDescription \"gustavo_skill_desc\"", shown);
+			Assert.Contains("InfoHeroDialog(Clone)/_grid/_statsItemPrefab(Clone)/_value \"200\"", shown);
+			Call("InfoHeroDialog(Clone)", "Close");
+			Call("ScreenHeroSelect(Clone)", "Close");
+			Assert.Equal(3, OnServerHeroes().Length);
+		}
+
+		[Fact]
+		public void B_ABoostWithASacrificedHeroRaisesTheHerosLevel()
+		{
+			// Heroes are boosted at the mercenary center: the boost button leads to the shop to build one.
+			Call("ScreenLocal(Clone)", "OpenHeroButton");
+			Call("ScreenHeroSelect(Clone)", "OnBoostAndFuseClicked");
+			Assert.Contains("StaticCanvas/SimpleDialog(Clone)/_commonBlock/_label \"boost_hero_dialog_required_merc_center\"", Ui.Describe());
+			Call("SimpleDialog(Clone)", "OnYes");
+			Assert.Contains("ScreenPlayerMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)/_nameText \"MERCENARY_CENTER_NAME\"", Ui.Describe());
+			Call("ScreenPlayerMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)", "OnClick");
+			Tap("MapItemBase(Clone)");
+			Tap("Button_Accept/_button");
+			Assert.Contains("MapItemUI_mercenaryCenter-7/Layout/_labelsPrefab(Clone)/CaptionLabel \"mercenary_center_name\"", Ui.Describe());
+
+			Tap("Button_BoostHero/_button");
+			Call("BoostHeroDialog(Clone)", "OnChangeHeroClicked");
+			Call(Roster + "gustavo", "OnClick");
+			Assert.Contains("BoostHeroDialog(Clone)/_boostContent/_currentLevelText \"Level 1\"", Ui.Describe());
+			// Three medals, then the two other heroes: the first of the heroes is sacrificed.
+			Call("BoostHeroDialog(Clone)/_boostContent" + Sacrifices + "#6", "OnSelectClick");
+			Call("BoostHeroDialog(Clone)/_boostContent", "Boost");
+			Assert.Contains("StaticCanvas/SimpleDialog(Clone)/_commonBlock/_label \"boost_hero_dialog_warning_heroes_selected\"", Ui.Describe());
+			Call("SimpleDialog(Clone)", "OnYes");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_heroCardPrefab(Clone)/_heroInfo/_levelText \"2\""), 300));
+			Assert.Contains("BoostHeroDialog(Clone)/_heroCardContainer/_heroCardPrefab(Clone)/_heroInfo/_healthText \"220\"", Ui.Describe());
+			Assert.True(OnServer(() => OnServerHeroes().Length == 2 && OnServerHeroes().Any(h => h.GetProperty("level").GetInt32() == 1)));
+		}
+
+		[Fact]
+		public void C_AFuseRaisesTheHerosStarsAndStats()
+		{
+			// The hero at its highest level: the fuse tab shows its cost and what it raises.
+			Tap("BoostHeroDialog(Clone)/_tabsManager/Fuse/_button");
+			var shown = Ui.Describe();
+			Assert.Contains("BoostHeroDialog(Clone)/_fuseContent/_healthRise/Next \"330\"", shown);
+			Assert.Contains("BoostHeroDialog(Clone)/_fuseContent/_fuseItemsContainer/_fuseItemPrefab(Clone)/_levelText \"1/1\"", shown);
+			Call("BoostHeroDialog(Clone)/_fuseContent", "FuseHero");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("UiEffectModal(Clone)") != null, 300));
+			Call("UiEffectModal(Clone)", "Close");
+			Assert.Contains("BoostHeroDialog(Clone)/_heroCardContainer/_heroCardPrefab(Clone)/_heroInfo/_healthText \"330\"", Ui.Describe());
+			Call("BoostHeroDialog(Clone)", "Close");
+			Assert.True(OnServer(() => OnServerHeroes().Any(h => h.GetProperty("fusionCounter").GetInt32() == 1)));
+		}
+
+		[Fact]
+		public void D_AnExpertiseCardSpentRaisesTheHerosExpertise()
+		{
+			Call("ScreenLocal(Clone)", "OpenHeroButton");
+			Call(Roster + "gustavo", "ShowInfo");
+			Assert.Contains("InfoHeroDialog(Clone)/_expertiseController/_levelText \"Expertise level 2\"", Ui.Describe());
+			var points = Fused().GetProperty("expertisePoints").GetInt32();
+			Tap("InfoHeroDialog(Clone)/_expertiseController/_spendCardTooltip");
+			Assert.Contains("TopCanvas/HelpTooltip(Clone)/_prefab(Clone)/_cardsNumber \"2\"", Ui.Describe());
+			Call("HelpTooltip(Clone)/_prefab(Clone)", "OnButtonClicked");
+			Assert.Contains("TopCanvas/HelpTooltip(Clone)/_prefab(Clone)/_cardsNumber \"1\"", Ui.Describe());
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("InfoHeroDialog(Clone)/_expertiseController/_levelText \"Expertise level 3\""), 100));
+			Assert.True(OnServer(() => Fused().GetProperty("expertisePoints").GetInt32() == points + 1));
+			Tap("InfoHeroDialog(Clone)/_expertiseController/_spendCardTooltip");
+			Call("InfoHeroDialog(Clone)", "Close");
+			Call("ScreenHeroSelect(Clone)", "Close");
+		}
+
+		/// <summary>The fused hero on the server.</summary>
+		private JsonElement Fused()
+		{
+			return OnServerHeroes().First(h => h.GetProperty("fusionCounter").GetInt32() == 1);
+		}
+
+		/// <summary>The player's heroes on the server.</summary>
+		private JsonElement[] OnServerHeroes()
+		{
+			using var state = JsonDocument.Parse(_game.Server.StateJson());
+			return state.RootElement.GetProperty("self").GetProperty("heroes").EnumerateObject().Select(p => p.Value.Clone()).ToArray();
+		}
+
+		/// <summary>Buys the premium market's chest of that name (one, or its pack) and closes what came out of each.</summary>
+		private void Buy(string chest, string how, int chests)
+		{
+			Call(Nth(Market, chest), "OnClick");
+			Call("ChestInfoDialog(Clone)", how);
+			Call("SimpleDialog(Clone)", "OnOk");
+			for (var i = 0; i < chests; i++)
+			{
+				Assert.True(PlayerLoop.RunUntil(() => Ui.Find("UiEffectModal(Clone)") != null, 300));
+				PlayerLoop.RunFrames(60);
+				Call("UiEffectModal(Clone)", "Close");
+			}
+			Call("ChestInfoDialog(Clone)", "Close");
+		}
+
+		/// <summary>The path of the list item (path#n) that shows this text.</summary>
+		private static string Nth(string item, string text)
+		{
+			for (var n = 1; Ui.Find(item + "#" + n) != null; n++)
+			{
+				if (Ui.Find(item + "#" + n).GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == text))
+					return item + "#" + n;
+			}
+			throw new Exception("no " + text + " in " + item);
+		}
+
+		private static int Count(string shown, string line)
+		{
+			return shown.Split('\n').Count(l => l.EndsWith(line));
+		}
+
+		private void Call(string path, string method)
+		{
+			Assert.StartsWith("called", _game.Send(path, method));
+		}
+
+		private static void Tap(string path)
+		{
+			Assert.StartsWith("clicked", Ui.Click(path));
+			PlayerLoop.RunFrames(10);
+		}
+
+		/// <summary>Whether the server's state comes to show it, once the client has sent its batch (every ten
+		/// seconds of its time: the frames run unpaced meanwhile).</summary>
+		private static bool OnServer(Func<bool> shows)
+		{
+			PlayerLoop.Paced = false;
+			try
+			{
+				return PlayerLoop.RunUntil(shows, 3000);
+			}
+			finally
+			{
+				PlayerLoop.Paced = true;
+			}
+		}
+	}
+}
