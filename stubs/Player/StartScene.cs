@@ -219,13 +219,17 @@ namespace Player
 			PrefabTooltips(typeof(HeroExpertiseController), "_spendCardTooltip", "_expertiseLevelTooltip");
 			PrefabTooltips(typeof(HeroFuseController), "_fuseDisabledTooltip");
 			PrefabTooltips(typeof(BoostHeroDialogFuseElement), "_tooltip");
-			// A hero's ability slot (prefab missing) shows its tooltip prefab (what the slot holds, its buttons).
-			PlayerLoop.PlaceholderHolds(typeof(AbilitiesSlot), slot => typeof(ButtonHelpTooltip).GetField("_type", BindingFlags.Instance | BindingFlags.NonPublic)
-				.SetValue(slot.GetComponent<ButtonHelpTooltip>(), ButtonHelpTooltip.Type.Prefab));
+			// A hero's ability slot and an ability card (prefabs missing) show their tooltip prefab (what they hold, their buttons).
+			foreach (var owner in new[] { typeof(AbilitiesSlot), typeof(WorkshopAbilitiesCardElement) })
+				PlayerLoop.PlaceholderHolds(owner, slot => typeof(ButtonHelpTooltip).GetField("_type", BindingFlags.Instance | BindingFlags.NonPublic)
+					.SetValue(slot.GetComponent<ButtonHelpTooltip>(), ButtonHelpTooltip.Type.Prefab));
 			// The map item prefab (Common/MapItemBase) that places a hero holds the home base's map item settings, as the buy tool's.
 			PlayerLoop.PlaceholderHolds(typeof(HeroTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
 			// The workshop dialog's tabs are its craft and abilities tabs, each tab's button calling the dialog's handler for it.
 			PlayerLoop.PlaceholderHolds(typeof(WorkshopDialog), dialog => TabsOf(dialog, ("_craftTab", "OnCraftClicked"), ("_abilitiesTab", "OnAbilitiesClicked")));
+			// An ability's tooltips (prefabs missing) lay out a row for each of its effects: its description and its value.
+			EffectRows(typeof(Evtedor.Gui.Controllers.Heroes.Info.WorkshopAbilityTooltip), "_description");
+			EffectRows(typeof(Evtedor.Gui.Controllers.Heroes.Info.ExpertiseSlotTooltip), "_effectPrefab");
 			// A hero's ability slots stand at places of their own, as many as a hero has slots.
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Heroes.Info.HeroAbilitiesSlotsController), "_slotPositions", "Slot0", "Slot1", "Slot2", "Slot3");
 		}
@@ -241,6 +245,17 @@ namespace Player
 				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod(t.Handler, flags)));
 				return tab;
 			}).ToArray());
+		}
+
+		/// <summary>The owner's row (a GameObject field) of an effect holds two texts: the effect's description, then its value.</summary>
+		private static void EffectRows(Type owner, string field)
+		{
+			PlayerLoop.PlaceholderHolds(owner, component =>
+			{
+				var row = (GameObject) owner.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component);
+				foreach (var name in new[] { "_key", "_value" })
+					new GameObject(name).AddComponent<UnityEngine.UI.Text>().transform.SetParent(row.transform, false);
+			});
 		}
 
 		/// <summary>The owner's tooltips (ButtonHelpTooltip fields) are of the kind that shows a prefab (their blank prefab object).</summary>

@@ -36,7 +36,7 @@ namespace Evtedor.Tests
 			Call("ScreenHeroSelect(Clone)", "NoItemsGotoClick");
 			Buy("HERO_CHEST_NAME", "BuyPack", 3);
 			Buy("MEDAL_CHEST_NAME", "BuyOne", 1);
-			Buy("ABILITY_CHEST_NAME", "BuyOne", 1);
+			Buy("ABILITY_CHEST_NAME", "BuyPack", 3);
 			Call("ScreenPlayerMarket(Clone)", "Close");
 
 			Call("ScreenLocal(Clone)", "OpenHeroButton");
@@ -115,6 +115,95 @@ namespace Evtedor.Tests
 			Call("ScreenHeroSelect(Clone)", "Close");
 		}
 
+		[Fact]
+		public void E_AnAbilityCardIsPutInTheHerosSlot()
+		{
+			Call("ScreenLocal(Clone)", "OpenHeroButton");
+			Call(Roster + "gustavo", "ShowInfo");
+			// The slot the hero's expertise opened: insert an ability there.
+			Tap("InfoHeroDialog(Clone)/_abilitiesController/Slot0/_slotPrefab(Clone)");
+			Tap("HelpTooltip(Clone)/_prefab(Clone)/_greenButtonPrefab(Clone)/_button");
+			Assert.Contains("HeroAbilitySelectionDialog(Clone)/_scroller/content/sharp_blade-0/_quantityValue \"9\"", Ui.Describe());
+			Tap("HeroAbilitySelectionDialog(Clone)/_scroller/content/sharp_blade-0");
+			Tap("HelpTooltip(Clone)/_prefab(Clone)/_greenButtonPrefab(Clone)/_button");
+			Assert.Contains("HeroAbilitySelectionDialog(Clone)/_slotsController/Slot0/_slotPrefab(Clone)/_levelValue \"I\"", Ui.Describe());
+			Call("HeroAbilitySelectionDialog(Clone)", "ApplyChanges");
+			Assert.Contains("StaticCanvas/ScreenMessage(Clone)/_warning \"hero_abilities_changes_saved\"", Ui.Describe());
+			Assert.True(OnServer(() => Fused().GetProperty("abilitySlots").GetProperty("0").GetProperty("state").GetString() == "Filled"));
+			CloseDialogs();
+			Call("ScreenHeroSelect(Clone)", "Close");
+		}
+
+		[Fact]
+		public void F_TheWorkshopUpgradesFourAbilityCardsIntoOneOfTheNextLevel()
+		{
+			Tap("Location/workshop-5");
+			Tap("Button_Craft/_button");
+			Tap("WorkshopDialog(Clone)/_abilitiesTab/_button");
+			Call("WorkshopDialog(Clone)", "SwitchToUpgradeAbilities");
+			const string LevelUp = "WorkshopDialog(Clone)/_abilitiesContent/_contentAbilitiesLevelUp";
+			Tap(LevelUp + "/_scroller/content/sharp_blade-0");
+			Call("HelpTooltip(Clone)/_prefab(Clone)", "ActionButtonClicked");
+			var shown = Ui.Describe();
+			Assert.Equal(4, Count(shown, LevelUp + "/_abilitySlotsController/_slotsContainer/_slotPrefab(Clone)/_levelValue \"I\""));
+			Assert.Contains(LevelUp + "/_resultContainer/_elementPrefab(Clone)/_levelValue \"II\"", shown);
+			Call(LevelUp, "OnActionButtonClick");
+			Call("SimpleDialog(Clone)", "OnYes");
+			Assert.True(OnServer(() => Self().GetProperty("heroAbilityCards").GetProperty("sharp_blade").TryGetProperty("1", out var cards) && cards.GetInt32() == 1));
+			Call("WorkshopDialog(Clone)", "Close");
+		}
+
+		[Fact]
+		public void G_TheWorkshopCraftsAFuseMaterialWhichIsSold()
+		{
+			Tap("Location/workshop-5");
+			Tap("Button_Craft/_button");
+			const string Blueprint = "WorkshopDialog(Clone)/_craftContent/_itemsContainer/_itemPrefab(Clone)";
+			Assert.Contains(Blueprint + "/_durationValue \"00:05\"", Ui.Describe());
+			Call(Blueprint, "CraftClick");
+			// Five seconds of crafting, then the ready workshop is tapped: what it made comes out.
+			Assert.True(OnServer(() => Workshop().GetProperty("state").GetProperty("stateId").GetString() == "crafting"));
+			Assert.True(PlayerLoop.RunUntil(() => Workshop().GetProperty("state").GetProperty("stateId").GetString() == "ready", 600));
+			PlayerLoop.RunFrames(10);
+			Tap("Location/workshop-5");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("UiEffectModal(Clone)") != null, 300));
+			Call("UiEffectModal(Clone)", "Close");
+			Assert.Equal(1, Self().GetProperty("heroBoostConsumables").GetProperty("attack_material").GetInt32());
+
+			// The material in the hero screen's consumables, sold.
+			var bucks = Self().GetProperty("player").GetProperty("resources").GetProperty("bucks").GetInt32();
+			Call("ScreenLocal(Clone)", "OpenHeroButton");
+			Tap("ScreenHeroSelect(Clone)/_tabsManager/Consumable/_button");
+			Call("ScreenHeroSelect(Clone)/_consumablesContent/_scrollRect/content/attack_material", "OnClicked");
+			Call("SimpleDialog(Clone)", "OnNo");
+			Assert.Contains("StaticCanvas/SellConsumablesDialog(Clone)/_cost \"10\"", Ui.Describe());
+			Call("SellConsumablesDialog(Clone)", "OnSellClicked");
+			Assert.True(OnServer(() => Self().GetProperty("player").GetProperty("resources").GetProperty("bucks").GetInt32() == bucks + 10));
+			Assert.False(Self().GetProperty("heroBoostConsumables").TryGetProperty("attack_material", out _));
+			CloseDialogs();
+			Call("ScreenHeroSelect(Clone)", "Close");
+		}
+
+		private JsonElement Self()
+		{
+			using var state = JsonDocument.Parse(_game.Server.StateJson());
+			return state.RootElement.GetProperty("self").Clone();
+		}
+
+		private JsonElement Workshop()
+		{
+			using var state = JsonDocument.Parse(_game.Server.StateJson());
+			return state.RootElement.GetProperty("map").GetProperty("items").GetProperty("5").Clone();
+		}
+
+		/// <summary>Closes the dialogs left open (as the back button would).</summary>
+		private static void CloseDialogs()
+		{
+			foreach (var dialog in new[] { "HelpTooltip(Clone)", "InfoHeroDialog(Clone)", "SellConsumablesDialog(Clone)", "SimpleDialog(Clone)" })
+				if (Ui.Find(dialog) != null) Ui.Send(dialog, "Close");
+			PlayerLoop.RunFrames(10);
+		}
+
 		/// <summary>The fused hero on the server.</summary>
 		private JsonElement Fused()
 		{
@@ -161,12 +250,14 @@ namespace Evtedor.Tests
 
 		private void Call(string path, string method)
 		{
-			Assert.StartsWith("called", _game.Send(path, method));
+			var answer = _game.Send(path, method);
+			Assert.True(answer.StartsWith("called"), answer + "\n" + Ui.Describe());
 		}
 
 		private static void Tap(string path)
 		{
-			Assert.StartsWith("clicked", Ui.Click(path));
+			var answer = Ui.Click(path);
+			Assert.True(answer.StartsWith("clicked"), answer + "\n" + Ui.Describe());
 			PlayerLoop.RunFrames(10);
 		}
 
