@@ -184,6 +184,33 @@ namespace Evtedor.Tests
 			Call("ScreenHeroSelect(Clone)", "Close");
 		}
 
+		[Fact]
+		public void H_AFuseWithoutItsMaterialIsRefusedWithTheClientsMessage()
+		{
+			// Two more heroes; one boosted with medals to its highest level, where it may fuse.
+			Call("ScreenLocal(Clone)", "OpenHeroButton");
+			Call("ScreenHeroSelect(Clone)", "NoItemsGotoClick");
+			Buy("HERO_CHEST_NAME", "BuyOne", 1);
+			Buy("HERO_CHEST_NAME", "BuyOne", 1);
+			Call("ScreenPlayerMarket(Clone)", "Close");
+			Tap("Location/mercenaryCenter-7");
+			Tap("Button_BoostHero/_button");
+			Call("BoostHeroDialog(Clone)", "OnChangeHeroClicked");
+			Call(Nth(Roster + "gustavo", "200"), "OnClick");
+			Call("BoostHeroDialog(Clone)/_boostContent" + Sacrifices + "#1", "OnSelectClick");
+			Call("BoostHeroDialog(Clone)/_boostContent" + Sacrifices + "#2", "OnSelectClick");
+			Call("BoostHeroDialog(Clone)/_boostContent", "Boost");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_boostContent/_notAvailableLabel \"boost_hero_dialog_boost_max_level_reached\""), 300));
+
+			Tap("BoostHeroDialog(Clone)/_tabsManager/Fuse/_button");
+			Assert.Contains("BoostHeroDialog(Clone)/_fuseContent/_fuseItemsContainer/_fuseItemPrefab(Clone)/_levelText \"0/1\"", Ui.Describe());
+			Tap("BoostHeroDialog(Clone)/_fuseContent/_fuseDisabledTooltip");
+			Assert.Contains("TopCanvas/HelpTooltip(Clone)/_prefab(Clone)/_header \"Not enough materials to fuse\"", Ui.Describe());
+			Assert.True(OnServer(() => OnServerHeroes().Count(h => h.GetProperty("level").GetInt32() == 1 && h.GetProperty("fusionCounter").GetInt32() == 0) == 1));
+			Tap("BoostHeroDialog(Clone)/_fuseContent/_fuseDisabledTooltip");
+			Call("BoostHeroDialog(Clone)", "Close");
+		}
+
 		private JsonElement Self()
 		{
 			using var state = JsonDocument.Parse(_game.Server.StateJson());
