@@ -211,6 +211,78 @@ namespace Evtedor.Tests
 			Call("BoostHeroDialog(Clone)", "Close");
 		}
 
+		[Fact]
+		public void I_ARareHeroIsBornOfItsRecipeAndGetsARareSkill()
+		{
+			Tap("Location/mercenaryCenter-7");
+			Tap("Button_RareHero/_button");
+			var shown = Ui.Describe();
+			Assert.Contains("StaticCanvas/ScreenHeroSelect(Clone)/_heroesContent/_heroesLabelText \"RARE_HEROES\"", shown);
+			// The rare hero's presentation, with its skill.
+			Call(Roster + "valkyrie", "ShowInfo");
+			shown = Ui.Describe();
+			Assert.Contains("StaticCanvas/ScreenHeroPresentation(Clone)/_title \"VALKYRIE_NAME\"", shown);
+			Assert.Contains("StaticCanvas/ScreenHeroPresentation(Clone)/_heroBaseTalentDescriptionValue \"valkyrie_skill_desc\"", shown);
+			// Closed, the presentation gives the base's screen back.
+			Call("ScreenHeroPresentation(Clone)", "Close");
+			Tap("Location/mercenaryCenter-7");
+			Tap("Button_RareHero/_button");
+			Call(Roster + "valkyrie", "OnClick");
+			// The recipe: a gustavo, which the player has.
+			Call("CreateRareHeroDialog(Clone)/_receiptSacrificeController" + Sacrifices, "OnSelectClick");
+			Call("CreateRareHeroDialog(Clone)", "OnCreateButtonClicked");
+			Assert.Contains("StaticCanvas/SimpleDialog(Clone)/_title \"CREATE_RARE_HERO_CONFORMATION_TITLE\"", Ui.Describe());
+			Call("SimpleDialog(Clone)", "OnYes");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("/_heroInfo/_skillDescText \"valkyrie_skill_desc\""), 300));
+			Call("UiEffectModal(Clone)", "Close");
+			Assert.True(OnServer(() => OnServerHeroes().Any(h => h.GetProperty("defId").GetString() == "valkyrie")));
+
+			// Its rare skill, for a sacrificed hero.
+			Tap("Location/mercenaryCenter-7");
+			Tap("Button_BoostHero/_button");
+			Tap("BoostHeroDialog(Clone)/_tabsManager/RareSkill/_button");
+			Call("BoostHeroDialog(Clone)", "OnChangeHeroClicked");
+			Call(Roster + "valkyrie", "OnClick");
+			Assert.Contains("StaticCanvas/BoostHeroDialog(Clone)/_titleText \"RARE_SKILL_TAB_TITLE\"", Ui.Describe());
+			Call("BoostHeroDialog(Clone)/_rareSkillContent/_scrollRect/content/Item-2", "OnSelectClick");
+			Call("BoostHeroDialog(Clone)/_rareSkillContent", "SacrificeHeroes");
+			Call("SimpleDialog(Clone)", "OnYes");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("BoostHeroDialog(Clone)/_rareSkillContent/_skillDescText \"valkyrie_rare_skill_desc\""), 300));
+			Call("BoostHeroDialog(Clone)/_rareSkillContent", "ApplyNewRareSkill");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("HeroCard(Clone)/_heroInfo/_rareSkillDescText \"valkyrie_rare_skill_desc\""), 300));
+			Call("UiEffectModal(Clone)", "Close");
+			Call("BoostHeroDialog(Clone)", "Close");
+			Assert.True(OnServer(() => OnServerHeroes().Any(h => h.TryGetProperty("rareSkillId", out var skill) && skill.GetString() == "valkyrie_rare_skill")));
+		}
+
+		[Fact]
+		public void J_AHeroIsPlacedOnTheBase()
+		{
+			Call("ScreenLocal(Clone)", "OpenHeroButton");
+			Call(Roster + "valkyrie", "ShowInfo");
+			Call("InfoHeroDialog(Clone)", "Place");
+			// The hero's place stands at a free spot of the base, its menu offering to accept it there.
+			Tap("MapItemBase(Clone)");
+			Tap("Button_Accept/_button");
+			var shown = Ui.Describe();
+			Assert.Matches(@"Location/heroPlace-\d+ \[tap\]", shown);
+			Assert.Matches(@"MapItemUI_heroPlace-\d+/Layout/_labelsPrefab\(Clone\)/CaptionLabel ""valkyrie_name""", shown);
+			Assert.True(OnServer(() => Items().Any(i => i.GetProperty("defId").GetString() == "heroPlace")));
+			Tap(Regex(shown, @"Location/heroPlace-\d+"));
+		}
+
+		/// <summary>The map items of the player's base on the server.</summary>
+		private JsonElement[] Items()
+		{
+			using var state = JsonDocument.Parse(_game.Server.StateJson());
+			return state.RootElement.GetProperty("map").GetProperty("items").EnumerateObject().Select(p => p.Value.Clone()).ToArray();
+		}
+
+		private static string Regex(string text, string pattern)
+		{
+			return System.Text.RegularExpressions.Regex.Match(text, pattern).Value;
+		}
+
 		private JsonElement Self()
 		{
 			using var state = JsonDocument.Parse(_game.Server.StateJson());
