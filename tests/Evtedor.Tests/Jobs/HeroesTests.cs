@@ -325,7 +325,6 @@ namespace Evtedor.Tests
 			for (var i = 0; i < chests; i++)
 			{
 				Assert.True(PlayerLoop.RunUntil(() => Ui.Find("UiEffectModal(Clone)") != null, 300));
-				PlayerLoop.RunFrames(60);
 				Call("UiEffectModal(Clone)", "Close");
 			}
 			Call("ChestInfoDialog(Clone)", "Close");
