@@ -60,12 +60,14 @@ namespace GameServer
 			_listener.Prefixes.Add(BaseUrl);
 			_listener.Start();
 			_listener.BeginGetContext(OnRequest, null);
+			StartChat();
 			return this;
 		}
 
 		public void Dispose()
 		{
 			_listener.Close();
+			StopChat();
 		}
 
 		private void OnRequest(IAsyncResult ar)
@@ -118,7 +120,7 @@ namespace GameServer
 		{
 			if (path.StartsWith("cdn/"))
 			{
-				switch (path.Substring(4))
+				switch (path.Substring(4).TrimStart('/')) // a relative CDN path (an inbox message's) comes after the CDN address and a "/"
 				{
 					case "manifest.json":
 						return "[]"; // no bundles: every bundle is a blank file below
@@ -127,8 +129,10 @@ namespace GameServer
 					case "locale.json":
 						// The English strings only: a client in another language keeps the strings its build ships.
 						return string.IsNullOrEmpty(f["lang"]) || f["lang"] == "en" ? Data("locale.json") : null;
+					case "npcchain_bandits_locale.json":
+						return Data("npcchain_bandits_locale.json"); // the NPC chain's inbox message's strings (its localeUrl)
 				}
-				return "";
+				return _inboxLocales.TryGetValue(path.Substring(4).TrimStart('/'), out var inboxLocale) ? inboxLocale : "";
 			}
 			if (path.StartsWith("schema_api/1/clans/"))
 				return ClanSchema(path.Substring("schema_api/1/clans/".Length), f["json"]);
@@ -164,6 +168,21 @@ namespace GameServer
 					return ErrorLogFrom(f, body);
 				case "admin/support/devtools":
 					return DevTools(f["json"]);
+				case "support/inbox":
+					return SendInboxMessage(f);
+				case "support/message":
+					return SendPersonalMessage(f);
+				case "deleteUserMessage":
+					return DeleteUserMessage(f);
+				case "ClansList":
+				case "ClansTop":
+				case "ClanInfo":
+				case "ClanLogs":
+					return ClanRoute(path, f);
+				case "npcChainsTop":
+					return NpcChainTopRoute(f);
+				case "rating":
+					return RatingRoute(f);
 			}
 			if (!_users.TryGetValue(f["userId"] ?? "", out var player) || f["authKey"] != player.AuthKey)
 				return Error("OdinUserNotFound", "unknown user " + f["userId"]);
@@ -176,7 +195,7 @@ namespace GameServer
 					Link(player, f["linkCode"], f["linkId"]);
 					return "{}";
 				case "init":
-					return Init(player);
+					return ClanOnInit(player, Init(player));
 				case "privateInfo":
 					return PrivateInfo(player);
 			}
@@ -185,12 +204,12 @@ namespace GameServer
 			switch (path)
 			{
 				case "batch":
-					return WithVideoReward(player, Batch(player, f["batch"]));
+					return ClanNews(player, WithVideoReward(player, Batch(player, f["batch"])));
 				case "switch":
 					return Switch(player, f["mapId"], f["isNpc"]);
 				case "execute":
-					// No clans or other players here: but for the lottery (Lottery.cs), opening a chest (Rewards.cs) and crafting and selling consumables (Heroes.cs), a server command changes nothing.
-					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? HeroesCommand(player, f) ?? "{}";
+					// But for the lottery (Lottery.cs), opening a chest (Rewards.cs), the clans (Clans.cs), receipts and offers (Shop.cs), a battle's map lock (Battle.cs) and crafting and selling consumables (Heroes.cs), a server command changes nothing.
+					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? ClanCommand(player, f) ?? ShopCommand(player, f) ?? BattleCommand(player, f) ?? HeroesCommand(player, f) ?? "{}";
 			}
 			return null;
 		}
@@ -213,17 +232,22 @@ namespace GameServer
 				haxe.root.Reflect.setField(self, "userId", user.Id);
 				haxe.root.Reflect.setField(self, "registerDate", (double) DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
 				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "owner", user.Id);
+				// Each player's base is a map of its own (its id the user's), which other players attack by its id, and tops and cards tell them apart by.
+				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "id", "home" + user.Id);
+				haxe.root.Reflect.setField(self, "primaryMap", "home" + user.Id);
 				user.Context.init(state, defs, new haxe.root.Array<object>(new object[0]));
 			}
 			user.SessionId = _random.Next(1, int.MaxValue).ToString();
 			return "{\"state\":" + haxe.Json.stringify(user.Context.storage.data) + ",\"sessionId\":\"" + user.SessionId
-				+ "\",\"time\":" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + ",\"services\":[]}";
+				+ "\",\"time\":" + DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + ",\"services\":" + DeliverServices(user, true)
+				+ ",\"messages\":" + PersonalMessagesJson(user.Id) + "}";
 		}
 
 		/// <summary>Runs the client's commands in order; the client's hash of each one's changes must match the server's.</summary>
 		private string Batch(User user, string batch)
 		{
 			var items = JsonSerializer.Deserialize<BatchItem[]>(batch ?? "[]", new JsonSerializerOptions { PropertyNameCaseInsensitive = true });
+			var work = new List<evtedor.core.Change>();
 			foreach (var item in items)
 			{
 				object result;
@@ -239,8 +263,11 @@ namespace GameServer
 				if (hash != item.Hash)
 					return Error("BatchError", "command " + item.Id + " " + item.Name + " changed the state otherwise on the server: "
 						+ haxe.root.Reflect.field(result, "changesDescription"));
+				if (item.Name == "useServices")
+					ServicesUsed(user);
+				work.AddRange(ServerWork(result));
 			}
-			return "{}";
+			return AfterBatch(user, work);
 		}
 
 		/// <summary>The state the server keeps for a user (the last registered one by default), as JSON.</summary>

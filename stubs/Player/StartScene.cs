@@ -3,8 +3,8 @@
 // it, for each other scene object the client looks up (Core._globalMap, the canvases, the cameras,
 // the event system), the camera manager holding one game camera per camera type, the canvases
 // rendered through the UI camera, the home island's ground, and the global map's level (the places
-// of its cells). It tells what the missing prefabs hold beyond blank objects (tabs, menus, settings,
-// layouts, slots). It also points the client at the game server stand-in through the client's own
+// of its cells). It tells what the missing prefabs hold beyond blank objects (tabs, menus, buttons, settings, effects,
+// NPC images, layouts, slots). It also points the client at the game server stand-in through the client's own
 // config override, persistentDataPath/config.json.
 using System;
 using System.Collections;
@@ -13,18 +13,22 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
+using Evtedor.Chat;
 using Evtedor.Common;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.Chat;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.PreviewScreens;
 using Evtedor.Gui.Controllers.Upgrade;
 using Evtedor.Gui.Data;
 using Evtedor.Tools;
+using Evtedor.Tutorial;
 using Evtedor.Views.Behaviours;
 using Evtedor.Utils;
 using UnityEngine;
 using UnityEngine.Host;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -63,6 +67,36 @@ namespace Player
 			return entries;
 		}
 
+		/// <summary>The handler each battle offer's button calls (BattleOfferClickHandlers), by offer.</summary>
+		private static readonly Dictionary<BattleOfferId, string> BattleOfferHandlers = new Dictionary<BattleOfferId, string>
+		{
+			{ BattleOfferId.BuildTrainingGround, "ShowTrainingGroundMarket" }, { BattleOfferId.LackOfHero, "ShowGoldChestMarket" },
+			{ BattleOfferId.UnitUpgrades, "ShowUnitsUpgrade" }, { BattleOfferId.HelipadUpgrade, "ShowHelipadUpgrade" },
+			{ BattleOfferId.TrainingGroundUpgrade, "ShowTrainigGroundUpgrade" }, { BattleOfferId.Default, "ShowMedalBagGroundMarket" },
+			{ BattleOfferId.DockUpgrade, "ShowDockUpgrade" }, { BattleOfferId.StorageUpgrade, "ShowStorageUpgrade" },
+		};
+
+		private static void AddBattleOfferHandlers(Component panel)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var handlers = (UnityEngine.Object) panel.GetType().GetField("battleOfferClickHandlers", flags).GetValue(panel);
+			foreach (var record in (BattleOfferRecord[]) panel.GetType().GetField("offers", flags).GetValue(panel))
+			{
+				record.localeKey = "battle_offer_" + record.offer;
+				record.handler.AddPersistentListener(handlers, BattleOfferHandlers[record.offer]);
+			}
+		}
+
+		private static void AddBattleEffects(Component manager)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			manager.GetType().GetField("_effectPrefabs", flags).SetValue(manager, Enum.GetValues(typeof(Evtedor.Battle.Fx.BattleEffectType))
+				.Cast<Evtedor.Battle.Fx.BattleEffectType>().Select(kind => new Evtedor.Battle.BattleEffectManager.EffectPrefab
+					{ Type = kind, PrefabId = Find("Evtedor.Battle.Fx.Battle" + kind + "Effect") != null ? "Battle" + kind + "Effect" : "BattleEffectMesh" }).ToList());
+			manager.GetType().GetField("_projectilePrefabs", flags).SetValue(manager, Enum.GetValues(typeof(Evtedor.Battle.BattleProjectileType))
+				.Cast<Evtedor.Battle.BattleProjectileType>().Select(kind => new Evtedor.Battle.BattleEffectManager.ProjectilePrefabs { Type = kind, ProjectilePrefabId = "ProjectileObject" }).ToList());
+		}
+
 		/// <summary>Builds the scene; set as the scene the engine reloads.</summary>
 		public static void Build()
 		{
@@ -72,6 +106,25 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(CommonMapItemSettings), typeof(GlobalMapItemSettings));
 			// The squads menu's bottom buttons, looked up by name (the global map's screen).
 			PlayerLoop.PlaceholderArrayHolds(typeof(TrainSquadsMenu), "_buttons", "StrengthenSquadsButton", "SpeedupTrainingButton");
+			// A training ground's placement of its squad's units lays out one arrangement.
+			PlayerLoop.PlaceholderArrayHolds(typeof(UnitPlacement), "_maps", "Map");
+			// The battle screen gives no action button to the actions its squads' buttons and its retreat button run.
+			PlayerLoop.PlaceholderHolds(typeof(ScreenBattle), "_excludedActions", () => new List<string> { "deploy", "deployMark", "retreat", "startRetreat" });
+			// A building's prefab in battle is a defence's (it can aim and shoot; the others never do).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.View.MapItem), typeof(Evtedor.Battle.View.DefenseMapItem));
+			// A unit's prefab animates its skinned mesh: an animation for each kind of move (no clip: the sound only).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.Visualization.AnimatorBase), typeof(Evtedor.Battle.Visualization.SkinMeshAnimator));
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.Visualization.SkinMeshAnimator), animator => typeof(Evtedor.Battle.Visualization.SkinMeshAnimator)
+				.GetField("_animationSetup", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(animator, Enum.GetValues(typeof(Evtedor.Battle.Visualization.AnimationType))
+				.Cast<Evtedor.Battle.Visualization.AnimationType>().Select(kind => new Evtedor.Battle.Visualization.SkinMeshAnimation { AnimationType = kind }).ToList()));
+			// The battle's effect manager (prefab BattleEffectManager) names a prefab for each kind of effect: one named after
+			// the kind's own effect class (Battle<kind>Effect), else a mesh effect (an explosion); and a projectile for each kind of shot.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.BattleEffectManager), AddBattleEffects);
+			// The lost battle's offer panel: a record for each offer, its text and its button's handler.
+			PlayerLoop.PlaceholderArrayHolds(typeof(BattleOfferPanel), "offers", Enum.GetNames(typeof(BattleOfferId)));
+			PlayerLoop.PlaceholderHolds(typeof(BattleOfferPanel), AddBattleOfferHandlers);
+			// A path of the location's transport (the tribute's pickups, the boats) runs from a start to an end point.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Views.Common.TransportPath), "_path", "Start", "End");
 			// The global map's popups: a button per action a cell offers.
 			foreach (var popup in new[] { typeof(GlobalItemPopup), typeof(MineGlobalItemPopup) })
 				PlayerLoop.PlaceholderArrayHolds(popup, "_buttons", "StartBattle", "PreviewBase", "ChangeEnemy", "GoHome");
@@ -86,14 +139,55 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Fx.GrabResourceGuiEffect), "_colorEntries", ResourceColors);
 			// The shop's tabs (its prefab is missing): one a market type of buildings, the tab's button calling the shop's handler for it.
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Premium", "Economy", "Defense", "Support"));
+			// The clan market's tabs (its prefab is missing): one a market type of the carrier's buildings.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenClanMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "ClanEconomy", "ClanDefense", "ClanSupport"));
 			// The chest info dialog's cards (its prefab is missing): a card of a consumable, which the chests of the definitions hold, and a hero card for a chest of heroes.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog), dialog =>
 			{
 				((GameObject) typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog).GetField("_heroConsumableCardPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).AddComponent<HeroBoostConsumableElement>();
 				((GameObject) typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog).GetField("_heroCardPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).AddComponent<HeroSelectItem>();
 			});
+			// The offer dialog's four tabs (its prefab is missing), with ids "0" to "3".
+			PlayerLoop.PlaceholderHolds(typeof(OfferDialog), AddOfferTabs);
+			// The black market dialog's reputation texts sit in help tooltips (its prefab is missing).
+			PlayerLoop.PlaceholderHolds(typeof(BlackMarketDialog), dialog => { foreach (var field in new[] { "_force", "_loyality" })
+				((Component) typeof(BlackMarketDialog).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).gameObject.AddComponent<ButtonHelpTooltip>(); });
+			// A black market lot's prices (its prefab is missing): each price text in a block of its own, which hides where the lot has no such price.
+			PlayerLoop.PlaceholderHolds(typeof(BlackMarketElement), AddPriceBlocks);
 			// The achievements dialog's tabs (its prefab is missing): achievements and base skins.
 			PlayerLoop.PlaceholderHolds(typeof(AchievementsDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Achievements", "Skins"));
+			// The training dialog's four tabs (its prefab is missing), one a training ground, tab i calling OnDialogTabSelected{i}.
+			PlayerLoop.PlaceholderHolds(typeof(TrainingDialog), dialog => AddTabs(dialog, typeof(TrainingDialogTab), (i, id) => "OnDialogTabSelected" + i, "Ground1", "Ground2", "Ground3", "Ground4"));
+			// The research dialog's tabs (its prefab is missing): units (and mines) and command post abilities.
+			PlayerLoop.PlaceholderHolds(typeof(ResearchDialog), dialog => AddTabs(dialog, typeof(DialogTab), (i, id) => "On" + id + "Selected", "Units", "Actions"));
+			// A hero card's death timer (prefab missing) shows only while its hero is dead, hidden until then.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Elements.HeroCardInfoMediator"), info => ((Component) info.GetType().GetField("_deathTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(info)).gameObject.SetActive(false));
+			// The clan dialogs' tabs (prefabs missing): search and create a clan; a clan's members, top, settings, headhunting and chest.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Search", "Alliance"));
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanInfoDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Members", "Top", "Settings", "ClanHeadhanting", "ClanChest"));
+			// The clan bank's tabs: donate, the donations' log, the speed-ups' log (their handlers On{id}Tab).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankDialog), dialog => AddTabs(dialog, typeof(DialogTab), (i, id) => "On" + id + "Tab", "Donate", "Log", "SpeedupLog"));
+			// The tabs of the clan bank's logs: the top of the members, the history (their handlers On{id}Tab).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankLogContent), content => AddTabs(content, typeof(DialogTab), (i, id) => "On" + id + "Tab", "Top", "History"));
+			// A donation's slider (its prefab missing) has its fill and its handle.
+			PlayerLoop.PlaceholderHolds(typeof(DonateSlider), slider => SliderParts((UnityEngine.UI.Slider) slider));
+			// A clan member's row (and a row of the clan's and the clan bank's tops) has an icon for the first league, one for each of a league's three divisions, and one for the places.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_leagueIcons", "League1");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_divisionIcons", "Division1", "Division2", "Division3");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanMemberElement), "_placeIcons", "Place");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankTopElement), "_placeIcons", "Place");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanTopMemberElement), "_placeIcons", "Place");
+			// A clan member's tooltip (its prefab missing) shows the clan member tooltip prefab: the member's name and a button an action.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanTooltipElement), element => PrefabTooltip(element, typeof(Evtedor.Gui.Controllers.Clans.ClanTooltipElement), "Gui/Clans/ClanMemberTooltip"));
+			// The ratings dialog's tabs (its prefab is missing), in the order its handlers number them: tournament, world top, friends, clans.
+			PlayerLoop.PlaceholderHolds(typeof(TopDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Tournament", "Top", "Friends", "Clans"));
+			// A row of the ratings (its prefab is missing) has an icon for each of the first three places and one for the others.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Assets.Evtedor.Gui.Controllers.TopPlayerFrame), "_placeIcons", "place1", "place2", "place3", "place");
+			// The NPC chain's rewards dialog's tabs (its prefab is missing): streak, milestone and top rewards.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.NpcChain.NpcChainRewardDialog), dialog => AddTabs(dialog, typeof(DialogTab), "StreakRewardsTab", "MilestoneRewardsTab", "TopRewardsTab"));
+			// A tournament league's look (its prefab is missing): a league's icon for each three leagues, an icon for each of their three divisions.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Elements.TournamentLeagueElement), "_leagueIcons", "League1", "League2");
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Elements.TournamentLeagueElement), "_divisionIcons", "Division1", "Division2", "Division3");
 			// The map item prefab (Common/MapItemBase) holds the home base's map item settings, which the buy tool reads as its base class.
 			PlayerLoop.PlaceholderHolds(typeof(BuyTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
 			// A map item's menus (prefabs missing): one a number of buttons, up to six, each with a place a button.
@@ -105,6 +199,31 @@ namespace Player
 			// A layout of the missing dialogs' resources and rewards sets its elements in rows of up to four.
 			PlayerLoop.PlaceholderHolds(typeof(SmartLayout), layout => typeof(SmartLayout).GetField("_columns", BindingFlags.Instance | BindingFlags.NonPublic)
 				.SetValue(layout, new[] { new SmartLayout.SmartLayoutElementEntry { MaxCapacity = int.MaxValue, Columns = 4, Scale = 1 } }));
+			// The chat window's tabs and blocked users' list, the inbox's collect button (prefabs missing).
+			PlayerLoop.PlaceholderHolds(typeof(ChatWindow), ChatWindowParts);
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Inbox.ButtonSlot.InboxCollectSlotView"), view => Wire(view, "_collectButton", "OnCollect"));
+			// The contracts screen's tooltip (its prefab is missing) is hidden until a contract's toggle shows it.
+			PlayerLoop.PlaceholderHolds(typeof(ContractItemTooltip), tooltip => tooltip.gameObject.SetActive(false));
+			// A map item's resource effects (its prefab is missing): each resource's effects, each at a point of the item.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Views.ResourceEffectsController), AddResourceEffects);
+			// The home screen's button to the global map (its prefab is missing): a tutorial button of the name the code
+			// looks it up by (GameplayHelper, the tutorial's scripts), calling the screen's GotoFight.
+			PlayerLoop.PlaceholderHolds(typeof(ScreenLocal), screen => AddButton(screen, "GlobalMapButton", "GotoFight"));
+			// The tutorial's NPC viewer (its prefab is missing) has an NPC's image at each place of the screen.
+			PlayerLoop.PlaceholderArrayHolds(typeof(NpcViewer), "_npcImages", "Left", "Middle", "Right");
+			PlayerLoop.PlaceholderHolds(typeof(NpcViewer), PlaceNpcs);
+			// The NPC chain map's level (prefab missing) has a place for each cell of a chain, named by its coordinates.
+			PlayerLoop.PlaceholderHolds(typeof(NpcChainGlobalMapPlacement), AddChainCells);
+			// A chain set's card (its prefab missing) holds the prefab of its children's cards, which shows nowhere itself
+			// (a blank child of the set's card would show, and hold a card again, down to the blank objects' depth).
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.NpcChain.NpcChainSelectScreenGroupElement), "_itemPrefab", () =>
+			{
+				var card = PlayerLoop.MakePlaceholder("_itemPrefab");
+				card.SetActive(false);
+				return card.GetComponent<Evtedor.Gui.Controllers.NpcChain.NpcChainSelectScreenElement>();
+			});
+			// The scene's container of the NPC chain map's level.
+			PlayerLoop.MakePlaceholder("NpcChainGlobalMap");
 			HeroParts();
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			BuildGlobalMap(globalMap);
@@ -168,34 +287,56 @@ namespace Player
 			placement.MaxPriceDistance = 2f;
 		}
 
+		/// <summary>The places of an NPC chain's cells in the chain map's placement, GlobalMapSize a side centred on the
+		/// origin, CellSize apart, named as NpcChainGlobalMapPlacement finds them ("Cell (1, 0)").</summary>
+		private static void AddChainCells(Component placement)
+		{
+			var container = (Transform) typeof(GlobalMapItemPlacement).GetField("_container", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(placement);
+			for (var x = -GlobalMapSize / 2; x <= GlobalMapSize / 2; x++)
+			{
+				for (var y = -GlobalMapSize / 2; y <= GlobalMapSize / 2; y++)
+				{
+					var place = new GameObject("Cell (" + x + ", " + y + ")").transform;
+					place.SetParent(container, false);
+					place.position = new Vector3((x + 0.5f) * CellSize, 0, (y + 0.5f) * CellSize);
+				}
+			}
+		}
+
 		private const int GlobalMapSize = 5;
 		private const float CellSize = 10f;
 
-		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler On{id}Clicked.</summary>
+		/// <summary>Tabs of the given ids in the screen's tabs manager, each tab's button calling the screen's handler On{id}Clicked;
+		/// a field of the screen named after a tab (_{id}Tab) holds it.</summary>
 		private static void AddTabs(Component screen, Type tabType, params string[] ids)
 		{
 			AddTabs(screen, tabType, (i, id) => "On" + id + "Clicked", ids);
 		}
 
-		/// <summary>Tabs of the given ids in the screen's tabs manager, the i-th tab's button calling the screen's handler named by handler(i, id).</summary>
+		/// <summary>Tabs of the given ids in the screen's tabs manager (a field of its class or a base class), the i-th tab's
+		/// button calling the screen's handler named by handler(i, id); a screen's field _{id}Tab holds its tab.</summary>
 		private static void AddTabs(Component screen, Type tabType, Func<int, string, string> handler, params string[] ids)
 		{
 			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-			var manager = (DialogTabsManager) screen.GetType().GetField("_tabsManager", flags).GetValue(screen);
+			var owner = screen.GetType();
+			while (owner.GetField("_tabsManager", flags) == null)
+				owner = owner.BaseType;
+			var manager = (DialogTabsManager) owner.GetField("_tabsManager", flags).GetValue(screen);
 			var tabs = ids.Select((id, i) =>
 			{
 				var tabObject = PlayerLoop.MakePlaceholder(id);
 				tabObject.transform.SetParent(manager.transform, false);
 				var tab = (DialogTab) tabObject.GetComponent(tabType);
 				typeof(DialogTab).GetField("_id", flags).SetValue(tab, id);
-				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod(handler(i, id), flags)));
+				tab.Button.onClick.AddPersistentListener(screen, handler(i, id));
+				screen.GetType().GetField("_" + char.ToLowerInvariant(id[0]) + id.Substring(1) + "Tab", flags)?.SetValue(screen, tab);
 				return tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);
 		}
 
-		/// <summary>What the heroes' missing prefabs hold: the hero screen's and the boost dialog's tabs, a hero's stars, a hero
-		/// card's death timer, a hero's ability slots, the chest info dialog's hero card.</summary>
+		/// <summary>What the heroes' missing prefabs hold: the hero screen's and the boost dialog's tabs, a hero's stars,
+		/// a hero's ability slots, the workshop's tabs.</summary>
 		private static void HeroParts()
 		{
 			// The hero screen's tabs, named as the kinds of HeroSelectType: heroes, hero parts, consumables.
@@ -206,8 +347,6 @@ namespace Player
 			// A hero's stars: a row for each count of fusions, of as many stars.
 			AddStars(typeof(AnimatedHeroStars), "_starPrefabs");
 			AddStars(typeof(HeroStarsProgressBar), "_starSprites");
-			// A hero card's death timer (prefab missing) shows only while its hero is dead, hidden until then.
-			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Elements.HeroCardInfoMediator"), info => ((Component) info.GetType().GetField("_deathTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(info)).gameObject.SetActive(false));
 			// A fuse material's count shows in the colour of too few (the first) or enough (the second).
 			PlayerLoop.PlaceholderHolds(typeof(BoostHeroDialogFuseElement), "_countColors", () => new[] { Color.red, Color.white });
 			// The values a fuse raises (health, damage) show the current and the next value, with an arrow between.
@@ -225,26 +364,13 @@ namespace Player
 					.SetValue(slot.GetComponent<ButtonHelpTooltip>(), ButtonHelpTooltip.Type.Prefab));
 			// The map item prefab (Common/MapItemBase) that places a hero holds the home base's map item settings, as the buy tool's.
 			PlayerLoop.PlaceholderHolds(typeof(HeroTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
-			// The workshop dialog's tabs are its craft and abilities tabs, each tab's button calling the dialog's handler for it.
-			PlayerLoop.PlaceholderHolds(typeof(WorkshopDialog), dialog => TabsOf(dialog, ("_craftTab", "OnCraftClicked"), ("_abilitiesTab", "OnAbilitiesClicked")));
+			// The workshop dialog's tabs: craft and abilities (its fields _craftTab, _abilitiesTab).
+			PlayerLoop.PlaceholderHolds(typeof(WorkshopDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Craft", "Abilities"));
 			// An ability's tooltips (prefabs missing) lay out a row for each of its effects: its description and its value.
 			EffectRows(typeof(Evtedor.Gui.Controllers.Heroes.Info.WorkshopAbilityTooltip), "_description");
 			EffectRows(typeof(Evtedor.Gui.Controllers.Heroes.Info.ExpertiseSlotTooltip), "_effectPrefab");
 			// A hero's ability slots stand at places of their own, as many as a hero has slots.
 			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Heroes.Info.HeroAbilitiesSlotsController), "_slotPositions", "Slot0", "Slot1", "Slot2", "Slot3");
-		}
-
-		/// <summary>The screen's tabs manager holds the screen's own tabs (fields), in this order, each tab's button calling the screen's handler.</summary>
-		private static void TabsOf(Component screen, params (string Field, string Handler)[] tabs)
-		{
-			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-			var manager = (DialogTabsManager) screen.GetType().GetField("_tabsManager", flags).GetValue(screen);
-			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs.Select(t =>
-			{
-				var tab = (DialogTab) screen.GetType().GetField(t.Field, flags).GetValue(screen);
-				PlayerLoop.PlaceholderListener(tab.Button.onClick, (UnityEngine.Events.UnityAction) Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), screen, screen.GetType().GetMethod(t.Handler, flags)));
-				return tab;
-			}).ToArray());
 		}
 
 		/// <summary>The owner's row (a GameObject field) of an effect holds two texts: the effect's description, then its value.</summary>
@@ -278,6 +404,54 @@ namespace Player
 				var rows = (Array) stars.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component);
 				for (var n = 0; n < rows.Length; n++) rows.GetValue(n).GetType().GetField("StarCount").SetValue(rows.GetValue(n), n);
 			});
+		}
+
+		/// <summary>The slider's fill and handle: blank children of its own.</summary>
+		private static void SliderParts(UnityEngine.UI.Slider slider)
+		{
+			foreach (var name in new[] { "Fill", "Handle" })
+			{
+				var part = PlayerLoop.MakePlaceholder(name);
+				part.transform.SetParent(slider.transform, false);
+				if (name == "Fill") slider.fillRect = (RectTransform) part.transform;
+				else slider.handleRect = (RectTransform) part.transform;
+			}
+		}
+
+		/// <summary>The element's tooltip button (its field _tooltip, of the type given) shows the prefab of that resource path.</summary>
+		private static void PrefabTooltip(Component element, Type type, string prefab)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var tooltip = type.GetField("_tooltip", flags).GetValue(element);
+			typeof(ButtonHelpTooltip).GetField("_type", flags).SetValue(tooltip, ButtonHelpTooltip.Type.Prefab);
+			typeof(ButtonHelpTooltip).GetField("_prefab", flags).SetValue(tooltip, Resources.Load<GameObject>(prefab));
+		}
+
+		/// <summary>The offer dialog's tabs under its tabs object, with ids "0" to "3".</summary>
+		private static void AddOfferTabs(Component dialog)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var tabsObject = (GameObject) typeof(OfferDialog).GetField("_tabsObject", flags).GetValue(dialog);
+			var tabs = Enumerable.Range(0, 4).Select(i =>
+			{
+				var tab = PlayerLoop.MakePlaceholder("Tab" + i).GetComponent<OfferDialogTab>();
+				tab.transform.SetParent(tabsObject.transform, false);
+				typeof(DialogTab).GetField("_id", flags).SetValue(tab, i.ToString());
+				return tab;
+			}).ToArray();
+			typeof(OfferDialog).GetField("_tabs", flags).SetValue(dialog, tabs);
+		}
+
+		/// <summary>A black market lot's price texts, each moved into a block of its own under the lot.</summary>
+		private static void AddPriceBlocks(Component element)
+		{
+			foreach (var field in new[] { "_forceCost", "_loyalityCost", "_bucksCost" })
+			{
+				var text = (Component) typeof(BlackMarketElement).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(element);
+				var block = PlayerLoop.MakePlaceholder(field + "Block");
+				block.transform.SetParent(element.transform, false);
+				text.transform.SetParent(block.transform, false);
+			}
 		}
 
 		/// <summary>The settings' menus for 1 to count buttons: blank menus with as many places for their buttons.</summary>
@@ -320,6 +494,27 @@ namespace Player
 			typeof(UpgradeNewElement).GetField("_states", flags).SetValue(element, states);
 		}
 
+		/// <summary>For each resource the client names (PlayerResources), a link to a blank effect of each kind the
+		/// resource effects show (over the item, grabbed, flying to the screen's counter), at a point of the item.</summary>
+		private static void AddResourceEffects(Component controller)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			var linkType = typeof(Evtedor.Views.ResourceEffectsController).GetNestedType("ResourceEffectLink", flags);
+			var names = typeof(Evtedor.Models.PlayerResources).GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.IsLiteral).Select(f => (string) f.GetValue(null)).ToArray();
+			var links = Array.CreateInstance(linkType, names.Length);
+			for (var i = 0; i < names.Length; i++)
+			{
+				var point = PlayerLoop.MakePlaceholder(names[i] + "EffectPoint");
+				point.transform.SetParent(controller.transform, false);
+				var link = Activator.CreateInstance(linkType, true);
+				linkType.GetField("Resource").SetValue(link, names[i]);
+				linkType.GetField("Link").SetValue(link, new[] { Evtedor.Fx.EffectType.Resource, Evtedor.Fx.EffectType.GrabResource, Evtedor.Fx.EffectType.GrabResourceGui }
+					.Select(type => new Effects.EffectLink(type, "Effects/" + type, point)).ToList());
+				links.SetValue(link, i);
+			}
+			typeof(Evtedor.Views.ResourceEffectsController).GetField("_resourceEffectLinks", flags).SetValue(controller, links);
+		}
+
 		/// <summary>A level's dock slot, west of the build area.</summary>
 		private static void AddSlots(Component level)
 		{
@@ -359,11 +554,54 @@ namespace Player
 			}
 		}
 
+		/// <summary>The chat window's tabs: one a channel (country, clan) and the blocked users' tab, each
+		/// tab's button wired to the window's handler of that tab; the blocked users' list in its content.</summary>
+		private static void ChatWindowParts(Component window)
+		{
+			const BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+			((GameObject) typeof(ChatWindow).GetField("_blockedUsersContent", field).GetValue(window)).AddComponent<BlockedUsersChatContentView>();
+			var manager = (DialogTabsManager) typeof(ChatWindow).GetField("_tabsManager", field).GetValue(window);
+			var tabs = new[] { ("_countryTab", ChatChannel.Country, "OnCountrySelected"), ("_clanTab", ChatChannel.Clan, "OnClanSelected"),
+				("_blockedTab", ChatChannel.None, "OnBlockedSelected") }.Select(t =>
+			{
+				var tab = manager.transform.Find(t.Item1).gameObject.AddComponent<ChatTab>();
+				typeof(ChatTab).GetField("_channel", field).SetValue(tab, t.Item2);
+				tab.Button.onClick.AddPersistentListener(window, t.Item3);
+				return (DialogTab) tab;
+			}).ToArray();
+			typeof(DialogTabsManager).GetField("_tabs", field).SetValue(manager, tabs);
+		}
+
+		/// <summary>A tutorial button of the screen, of the given name, calling the screen's handler.</summary>
+		private static void AddButton(Component screen, string name, string handler)
+		{
+			var buttonObject = PlayerLoop.MakePlaceholder(name);
+			buttonObject.transform.SetParent(screen.transform, false);
+			var button = buttonObject.GetComponent<SpecialButton>();
+			button.TutorialName = name;
+			button.onClick.AddPersistentListener(screen, handler);
+		}
+
+		/// <summary>Each NPC of the viewer's images stands at the place its image is named after.</summary>
+		private static void PlaceNpcs(Component viewer)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+			foreach (var image in (NpcViewer.LocationToImage[]) typeof(NpcViewer).GetField("_npcImages", flags).GetValue(viewer))
+				typeof(TutorialNpc).GetField("_npcLocation", flags).SetValue(image.Npc, Enum.Parse(typeof(TutorialNpc.NpcLocation), image.Npc.name));
+		}
+
+		/// <summary>The view's button (a field) calls the view's handler.</summary>
+		private static void Wire(Component view, string button, string handler)
+		{
+			var field = view.GetType().GetField(button, BindingFlags.Instance | BindingFlags.NonPublic);
+			((Button) field.GetValue(view)).onClick.AddPersistentListener(view, handler);
+		}
+
 		/// <summary>
-		/// Sets the server, CDN, internal statistics, error log and support (Zendesk) addresses in the client's config
-		/// override, and turns statistics on, keeping its other settings.
+		/// Sets the server, CDN, chat, internal statistics, error log and support (Zendesk) addresses in the client's
+		/// config override, and turns statistics on, keeping its other settings.
 		/// </summary>
-		public static void PointClientAt(string baseUrl)
+		public static void PointClientAt(string baseUrl, string chatHost = null, int chatPort = 0)
 		{
 			var path = Path.Combine(Application.persistentDataPath, "config.json");
 			var config = File.Exists(path) ? JsonNode.Parse(File.ReadAllText(path)).AsObject() : new JsonObject();
@@ -377,6 +615,11 @@ namespace Player
 			config["statisticsDisabled"] = false;
 			config["ddnaKey"] = "stand-in";
 			config["zdeskUrl"] = baseUrl + "zdesk/requests";
+			if (chatHost != null)
+			{
+				config["chatHosts"] = new JsonArray(chatHost);
+				config["chatPort"] = chatPort;
+			}
 			File.WriteAllText(path, config.ToJsonString());
 			Environment.SetEnvironmentVariable("EVTEDOR_TERMS_ID_URL", baseUrl + "nrc_terms_id.txt");
 		}

@@ -66,13 +66,6 @@ namespace UnityEngine.Host
             Placeholders.OnChildren.Add(component);
         }
 
-        /// <summary>Wires a missing prefab's event to a method of an object of the prefab, as the prefab's
-        /// persistent listener: a copy of the prefab calls the method on its own copy of that object.</summary>
-        public static void PlaceholderListener(Events.UnityEvent unityEvent, Events.UnityAction call)
-        {
-            unityEvent.AddPersistentListener(call);
-        }
-
         /// <summary>Tells which items a missing prefab's array field holds where the code looks them up by
         /// name or kind: objects of these names, or items of a class each set to one name (its enum field
         /// that value, its objects that name). A blank array is empty otherwise.</summary>

@@ -23,17 +23,17 @@ namespace Evtedor.Tests
 		protected GameSession(string config)
 		{
 			Server = new GameServer.GameServer().Start();
-			StartAndAcceptTerms(Server.BaseUrl, config);
+			StartAndAcceptTerms(Server.BaseUrl, config, Server.ChatHost, Server.ChatPort);
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
 			PlayerLoop.RunFrames(30);
 		}
 
-		public static void StartAndAcceptTerms(string serverUrl, string config = null)
+		public static void StartAndAcceptTerms(string serverUrl, string config = null, string chatHost = null, int chatPort = 0)
 		{
 			Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-test-").FullName);
 			if (config != null)
 				File.WriteAllText(Path.Combine(Application.persistentDataPath, "config.json"), config);
-			Player.StartScene.PointClientAt(serverUrl);
+			Player.StartScene.PointClientAt(serverUrl, chatHost, chatPort);
 			PlayerLoop.StartScene = Player.StartScene.Build;
 			if (UnityEngine.Object.FindObjectOfType<Core>() != null)
 			{

@@ -155,6 +155,19 @@ namespace Evtedor.Chat
             return string.IsNullOrEmpty(json) ? new List<ChatUser>() : JsonReader.Deserialize<List<ChatUser>>(json);
         }
 
+        public void BlockUser(ChatUser user)
+        {
+            var blocked = GetBlockedUsers();
+            if (blocked.Any(u => u.UserId == user.UserId))
+                return;
+            blocked.Add(user);
+            PlayerPrefs.SetString(BlockedUsersKey, JsonWriter.Serialize(blocked));
+            PlayerPrefs.Save();
+            // What shows the channels' last and new messages leaves the blocked user's out.
+            if (OnNewMessagesCountChanged != null)
+                OnNewMessagesCountChanged();
+        }
+
         public void UnblockUser(ChatUser user)
         {
             var blocked = GetBlockedUsers();
