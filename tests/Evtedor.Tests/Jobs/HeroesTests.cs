@@ -61,8 +61,7 @@ namespace Evtedor.Tests
 			Call("ScreenHeroSelect(Clone)", "OnBoostAndFuseClicked");
 			Assert.Contains("StaticCanvas/SimpleDialog(Clone)/_commonBlock/_label \"boost_hero_dialog_required_merc_center\"", Ui.Describe());
 			Call("SimpleDialog(Clone)", "OnYes");
-			Assert.Contains("ScreenPlayerMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)/_nameText \"MERCENARY_CENTER_NAME\"", Ui.Describe());
-			Call("ScreenPlayerMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)", "OnClick");
+			Call(Nth("ScreenPlayerMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)", "MERCENARY_CENTER_NAME"), "OnClick");
 			Tap("MapItemBase(Clone)");
 			Tap("Button_Accept/_button");
 			Assert.Contains("MapItemUI_mercenaryCenter-7/Layout/_labelsPrefab(Clone)/CaptionLabel \"mercenary_center_name\"", Ui.Describe());
