@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Text.Json;
 using System.Text.RegularExpressions;
 using Player;
@@ -10,7 +11,7 @@ namespace Evtedor.Tests
 {
 	/// <summary>
 	/// NPC chains, tournaments and the players' tops. The first player runs the chain the definitions hold (its
-	/// news, its map, its top and rewards, an attack without squads); a second player, on a second device, finds
+	/// news, its map, its squad waiting for a hero and units, its start, top and rewards); a second player, on a second device, finds
 	/// the first among its tournament's and the tops' players and in its chain's top, then ends its chain.
 	/// In the order written: the second player's tops need the first player's chain and tournament.
 	/// </summary>
@@ -25,17 +26,55 @@ namespace Evtedor.Tests
 			_game = game;
 		}
 
-		/// <summary>The chain of the news on the main screen, from its inbox message to its map, where its start button starts it.</summary>
+		/// <summary>The chain of the news on the main screen, from its inbox message to its map, where its squad is given a
+		/// hero (one from the premium market's hero chest) and units, and its start button starts it.</summary>
 		private void StartTheChain()
 		{
+			GetAHero();
 			_game.Send("ScreenMain(Clone)", "NpcChainEventClicked");
 			Assert.StartsWith("clicked", Ui.Click("InboxNpcChainView(Clone)/_timerButton"));
 			PlayerLoop.RunFrames(10);
 			Assert.StartsWith("called", _game.Send("_itemPrefab(Clone)/_availableHandler", "ClickNormal"));
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenNpcChain(Clone)/_npcButtonsController/_hireAndStart/_startButton") != null, 300));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenNpcChain(Clone)/_squadsContainer/_addButtonPrefab(Clone)") != null, 300));
+			FillTheSquad();
 			_game.Send("ScreenNpcChain(Clone)", "OnStartEventClicked");
 			_game.Send("SimpleDialog(Clone)", "OnYes");
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenNpcChain(Clone)/_playersScoreCounterValue") != null, 300));
+		}
+
+		/// <summary>A hero from a hero chest bought in the premium market, which the hero screen leads to while the player has none.</summary>
+		private void GetAHero()
+		{
+			const string Chests = "ScreenPlayerMarket(Clone)/_premiumMarketContent/_scrollRect/content/_itemPrefab(Clone)#";
+			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenHeroButton"));
+			Assert.StartsWith("called", _game.Send("ScreenHeroSelect(Clone)", "NoItemsGotoClick"));
+			var n = 1;
+			while (!Ui.Find(Chests + n).GetComponentsInChildren<UnityEngine.UI.Text>().Any(t => t.text == "HERO_CHEST_NAME")) n++;
+			Assert.StartsWith("called", _game.Send(Chests + n, "OnClick"));
+			Assert.StartsWith("called", _game.Send("ChestInfoDialog(Clone)", "BuyOne"));
+			_game.Send("SimpleDialog(Clone)", "OnOk");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("UiEffectModal(Clone)") != null, 300));
+			_game.Send("UiEffectModal(Clone)", "Close");
+			_game.Send("ChestInfoDialog(Clone)", "Close");
+			_game.Send("ScreenPlayerMarket(Clone)", "Close");
+			PlayerLoop.RunFrames(10);
+		}
+
+		/// <summary>The chain screen's squad button opens its units dialog: the squad's hero chosen in the hero screen,
+		/// its units in the unit select dialog (the first unit, as many as the squad holds); the start button then shows.</summary>
+		private void FillTheSquad()
+		{
+			const string Squad = "NpcChainUnitsDialog(Clone)/_squadsContainer/_squadPrefab(Clone)";
+			Assert.StartsWith("clicked", Ui.Click("ScreenNpcChain(Clone)/_squadsContainer/_addButtonPrefab(Clone)"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("called", _game.Send(Squad + "/_addHeroButton", "HeroChangeClick"));
+			Assert.StartsWith("called", _game.Send("ScreenHeroSelect(Clone)/_heroesContent/_scrollRect/content/gustavo", "OnClick"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains(Squad + "/_heroCard/_skillDescText \"gustavo_skill_desc\""), 300));
+			Assert.StartsWith("called", _game.Send(Squad + "/_addUnitButton", "UnitChangeClick"));
+			Assert.StartsWith("called", _game.Send("UnitSelectDialog(Clone)/_grid/_itemPrefab(Clone)#1", "Train"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains(Squad + "/_unitCountText \"10\""), 300));
+			_game.Send("NpcChainUnitsDialog(Clone)", "Close");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenNpcChain(Clone)/_npcButtonsController/_hireAndStart/_startButton") != null, 300));
 		}
 
 		private JsonElement Self(string userId = null)
@@ -44,9 +83,10 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
-		public void TheChainsNewsLeadsToItsMapWhereItStartsWithItsTopAndRewards()
+		public void TheChainsNewsLeadsToItsMapWhereItsSquadWaitsForAHeroAndUnits()
 		{
 			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_npcChainItem/_countdownLabel/_text", Ui.Describe());
+			GetAHero();
 			_game.Send("ScreenMain(Clone)", "NpcChainEventClicked");
 			Assert.Contains("InboxNpcChainView(Clone)/InboxTopView(Clone)/_title \"BANDITS RAID THE COAST\"", Ui.Describe());
 			Ui.Click("InboxNpcChainView(Clone)/_timerButton");
@@ -60,7 +100,17 @@ namespace Evtedor.Tests
 			Assert.Contains("NpcChainGlobalMap/MillitaryBaseGlobalMap(Clone)/_enemyPlacement/_container/Cell (0, 0)/(Clone) [tap]", map);
 			Assert.Contains("NpcChainGlobalMap/MillitaryBaseGlobalMap(Clone)/_enemyPlacement/_container/Cell (1, 0)/(Clone) [tap]", map);
 			Assert.Contains("ScreenNpcChain(Clone)/_eventNameLabel \"Bandits\"", map);
+			// The chain's squad (the player's squad) has no hero nor units yet: no start button, but the hire button and the hint.
+			Assert.Contains("ScreenNpcChain(Clone)/_hintsController/_hint \"npcchain_screen_squads_not_ready_hint\"", map);
+			Assert.Contains("ScreenNpcChain(Clone)/_npcButtonsController/_hireAndStart/_hireButton [button]", map);
+			Assert.DoesNotContain("_hireAndStart/_startButton", map);
+			Assert.Equal(0, Self().GetProperty("npcChains").GetProperty("bandits").GetProperty("state").GetInt32());
+		}
 
+		[Fact]
+		public void TheChainStartsOnceItsSquadHasAHeroAndUnitsWithItsTopAndRewards()
+		{
+			FillTheSquad();
 			_game.Send("ScreenNpcChain(Clone)", "OnStartEventClicked");
 			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnYes"));
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenNpcChain(Clone)/_playersScoreCounterValue") != null, 300));
@@ -79,20 +129,6 @@ namespace Evtedor.Tests
 			PlayerLoop.RunFrames(10);
 			Assert.Contains("NpcChainRewardDialog(Clone)/_topRewardsContent/_itemsContainer/_itemPrefab(Clone)/_resourcesContainer/_resourceRewardElementPrefab(Clone)/_value \"20\"", Ui.Describe());
 			_game.Send("NpcChainRewardDialog(Clone)", "Close");
-		}
-
-		[Fact]
-		public void AttackingAChainsBaseWithoutSquadsIsRefused()
-		{
-			Assert.Equal(GameState.NpcChainGlobalMap, GameStateManager.GameState);
-			Assert.StartsWith("clicked", Ui.Click("Cell (0, 0)/(Clone)"));
-			PlayerLoop.RunFrames(10);
-			Assert.Contains("NpcChainGlobalItemPopup/_title \"Bandit Camp\"", Ui.Describe());
-
-			_game.Send("NpcChainGlobalItemPopup", "OnAttackClicked");
-			Assert.Contains("StaticCanvas/SimpleDialog(Clone)/_commonBlock/_label \"npc_chain_battle_no_units_dialog_text\"", Ui.Describe());
-			Assert.Equal(GameState.NpcChainGlobalMap, GameStateManager.GameState);
-			_game.Send("SimpleDialog(Clone)", "OnOk");
 		}
 
 		[Fact]
@@ -139,6 +175,7 @@ namespace Evtedor.Tests
 		public void TheSecondPlayersChainHasTheFirstInItsTopAndItsEndGivesTheRewardOfItsPlace()
 		{
 			StartTheChain();
+			var real = Self("2").GetProperty("player").GetProperty("resources").GetProperty("real").GetInt32();
 			Assert.Equal("1", Self("2").GetProperty("npcChains").GetProperty("bandits").GetProperty("opponents")[0].GetString());
 			_game.Send("ScreenNpcChain(Clone)", "OnOpenTopDialogClicked");
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_elementPrefab(Clone)/_placeValue \"2\""), 300));
@@ -155,7 +192,7 @@ namespace Evtedor.Tests
 			Assert.Contains("NpcChainEndDialog(Clone)/_placeInTopValue \"1\"", shown);
 			Assert.Contains("NpcChainEndDialog(Clone)/_milestoneItem/_resourcesContainer/_resourceRewardElementPrefab(Clone)/_value \"20\"", shown);
 			_game.Send("NpcChainEndDialog(Clone)", "OnTakeRewardClicked");
-			Assert.True(PlayerLoop.RunUntil(() => Self("2").GetProperty("player").GetProperty("resources").GetProperty("real").GetInt32() == 120, 600));
+			Assert.True(PlayerLoop.RunUntil(() => Self("2").GetProperty("player").GetProperty("resources").GetProperty("real").GetInt32() == real + 20, 600));
 		}
 	}
 }
