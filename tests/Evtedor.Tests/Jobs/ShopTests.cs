@@ -52,7 +52,7 @@ namespace Evtedor.Tests
 	public class ShopTests : IClassFixture<OfferLinkSession>
 	{
 		private const string Premium = "ScreenPlayerMarket(Clone)/_premiumMarketContent/_scrollRect/content/_itemPrefab(Clone)";
-		private const string Pack = Premium + "#2", Chest = Premium + "#3", Shield = Premium + "#5";
+		private const string Pack = Premium + "#2", Chest = Premium + "#3", Shield = Premium + "#8";
 
 		private readonly OfferLinkSession _session;
 		private readonly GameSession _game;
