@@ -202,7 +202,7 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_boostContent/_notAvailableLabel \"boost_hero_dialog_boost_max_level_reached\""), 300));
 
 			Tap("BoostHeroDialog(Clone)/_tabsManager/Fuse/_button");
-			Assert.Contains("BoostHeroDialog(Clone)/_fuseContent/_fuseItemsContainer/_fuseItemPrefab(Clone)/_levelText \"0/1\"", Ui.Describe());
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("BoostHeroDialog(Clone)/_fuseContent/_fuseItemsContainer/_fuseItemPrefab(Clone)/_levelText \"0/1\""), 300), Ui.Describe());
 			Tap("BoostHeroDialog(Clone)/_fuseContent/_fuseDisabledTooltip");
 			Assert.Contains("TopCanvas/HelpTooltip(Clone)/_prefab(Clone)/_header \"Not enough materials to fuse\"", Ui.Describe());
 			Assert.True(OnServer(() => OnServerHeroes().Count(h => h.GetProperty("level").GetInt32() == 1 && h.GetProperty("fusionCounter").GetInt32() == 0) == 1));
