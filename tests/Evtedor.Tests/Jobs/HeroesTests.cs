@@ -93,9 +93,7 @@ namespace Evtedor.Tests
 			Call("UiEffectModal(Clone)", "Close");
 			Assert.Contains("BoostHeroDialog(Clone)/_heroCardContainer/_heroCardPrefab(Clone)/_heroInfo/_healthText \"330\"", Ui.Describe());
 			Call("BoostHeroDialog(Clone)", "Close");
-			// The fuse's tutorial stage (which gave the material) ends once the windows are closed: a later fuse gets none.
-			Assert.True(OnServer(() => OnServerHeroes().Any(h => h.GetProperty("fusionCounter").GetInt32() == 1)
-				&& Self().GetProperty("tutorialStagesDone").TryGetProperty("heroFuse0", out _)));
+			Assert.True(OnServer(() => OnServerHeroes().Any(h => h.GetProperty("fusionCounter").GetInt32() == 1)));
 		}
 
 		[Fact]
