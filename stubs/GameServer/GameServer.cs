@@ -213,8 +213,8 @@ namespace GameServer
 				case "switch":
 					return Switch(player, f["mapId"], f["isNpc"]);
 				case "execute":
-					// But for the lottery (Lottery.cs), opening a chest (Rewards.cs), the clans (Clans.cs) and their wars (ClanWar.cs), receipts and offers (Shop.cs) and a battle's map lock (Battle.cs), a server command changes nothing.
-					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? ClanCommand(player, f) ?? ClanWarCommand(player, f) ?? ShopCommand(player, f) ?? BattleCommand(player, f) ?? "{}";
+					// But for the lottery (Lottery.cs), opening a chest (Rewards.cs), the clans (Clans.cs) and their wars (ClanWar.cs), receipts and offers (Shop.cs), a battle's map lock (Battle.cs) and crafting and selling consumables (Heroes.cs), a server command changes nothing.
+					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? ClanCommand(player, f) ?? ClanWarCommand(player, f) ?? ShopCommand(player, f) ?? BattleCommand(player, f) ?? HeroesCommand(player, f) ?? "{}";
 			}
 			return null;
 		}

@@ -143,9 +143,12 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenGuerillaMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "GuerillaSupport", "GuerillaDefense", "GuerillaTemporaryBuff"));
 			// The clan market's tabs (its prefab is missing): one a market type of the carrier's buildings.
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenClanMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "ClanEconomy", "ClanDefense", "ClanSupport"));
-			// The chest info dialog's card of a consumable (its prefab is missing), which the chests of the definitions hold.
-			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog), dialog => ((GameObject) typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog)
-				.GetField("_heroConsumableCardPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).AddComponent<HeroBoostConsumableElement>());
+			// The chest info dialog's cards (its prefab is missing): a card of a consumable, which the chests of the definitions hold, and a hero card for a chest of heroes.
+			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog), dialog =>
+			{
+				((GameObject) typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog).GetField("_heroConsumableCardPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).AddComponent<HeroBoostConsumableElement>();
+				((GameObject) typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog).GetField("_heroCardPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).AddComponent<HeroSelectItem>();
+			});
 			// The offer dialog's four tabs (its prefab is missing), with ids "0" to "3".
 			PlayerLoop.PlaceholderHolds(typeof(OfferDialog), AddOfferTabs);
 			// The black market dialog's reputation texts sit in help tooltips (its prefab is missing).
@@ -238,6 +241,7 @@ namespace Player
 			// A clan war map's ship (prefab missing) holds the clan map's item settings (its bubble, info bubble, progress bar).
 			PlayerLoop.PlaceholderHolds(typeof(ClanShip), ship => typeof(ClanShip).GetField("_settings", BindingFlags.Instance | BindingFlags.NonPublic)
 				.SetValue(ship, ((Component) typeof(ClanShip).GetField("_settings", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ship)).gameObject.AddComponent<ClanGlobalMapItemSettings>()));
+			HeroParts();
 			var globalMap = PlayerLoop.MakePlaceholder("GlobalMap");
 			BuildGlobalMap(globalMap);
 			// A location's grid is a child of the location's prefab: hiding the grid leaves the location (its sporting boat) shown.
@@ -360,6 +364,77 @@ namespace Player
 				return tab;
 			}).ToArray();
 			typeof(DialogTabsManager).GetField("_tabs", flags).SetValue(manager, tabs);
+		}
+
+		/// <summary>What the heroes' missing prefabs hold: the hero screen's and the boost dialog's tabs, a hero's stars,
+		/// a hero's ability slots, the workshop's tabs.</summary>
+		private static void HeroParts()
+		{
+			// The hero screen's tabs, named as the kinds of HeroSelectType: heroes, hero parts, consumables.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Heroes.Select.ScreenHeroSelect"), screen => AddTabs(screen, typeof(HeroSelectTab),
+				(i, id) => id == "Consumable" ? "OnConsumableClicked" : "On" + id + "TabClicked", "Hero", "HeroPart", "Consumable"));
+			// The hero boost dialog's tabs: boost, fuse, skill slots, rare skill.
+			PlayerLoop.PlaceholderHolds(typeof(BoostHeroDialog), dialog => AddTabs(dialog, typeof(DialogTab), (i, id) => "On" + id + "TabClicked", "Boost", "Fuse", "SkillSlots", "RareSkill"));
+			// A hero's stars: a row for each count of fusions, of as many stars.
+			AddStars(typeof(AnimatedHeroStars), "_starPrefabs");
+			AddStars(typeof(HeroStarsProgressBar), "_starSprites");
+			// A fuse material's count shows in the colour of too few (the first) or enough (the second).
+			PlayerLoop.PlaceholderHolds(typeof(BoostHeroDialogFuseElement), "_countColors", () => new[] { Color.red, Color.white });
+			// The values a fuse raises (health, damage) show the current and the next value, with an arrow between.
+			PlayerLoop.PlaceholderArrayHolds(typeof(TextValuesAssigner), "_strings", "Current", "Next");
+			PlayerLoop.PlaceholderArrayHolds(typeof(TextValuesAssigner), "elements", "CurrentValue", "Arrow", "NextValue");
+			// A sacrifice's lock (prefab missing) shows only on a locked hero, hidden until then.
+			PlayerLoop.PlaceholderHolds(typeof(BoostHeroDialogSacrificeElement), element => ((Component) typeof(BoostHeroDialogSacrificeElement).GetField("_lockImage", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(element)).gameObject.SetActive(false));
+			// The tooltips that show a prefab of their own (the expertise's, a fuse's when it cannot be done, a fuse material's).
+			PrefabTooltips(typeof(HeroExpertiseController), "_spendCardTooltip", "_expertiseLevelTooltip");
+			PrefabTooltips(typeof(HeroFuseController), "_fuseDisabledTooltip");
+			PrefabTooltips(typeof(BoostHeroDialogFuseElement), "_tooltip");
+			// A hero's ability slot and an ability card (prefabs missing) show their tooltip prefab (what they hold, their buttons).
+			foreach (var owner in new[] { typeof(AbilitiesSlot), typeof(WorkshopAbilitiesCardElement) })
+				PlayerLoop.PlaceholderHolds(owner, slot => typeof(ButtonHelpTooltip).GetField("_type", BindingFlags.Instance | BindingFlags.NonPublic)
+					.SetValue(slot.GetComponent<ButtonHelpTooltip>(), ButtonHelpTooltip.Type.Prefab));
+			// The map item prefab (Common/MapItemBase) that places a hero holds the home base's map item settings, as the buy tool's.
+			PlayerLoop.PlaceholderHolds(typeof(HeroTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
+			// The workshop dialog's tabs: craft and abilities (its fields _craftTab, _abilitiesTab).
+			PlayerLoop.PlaceholderHolds(typeof(WorkshopDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Craft", "Abilities"));
+			// An ability's tooltips (prefabs missing) lay out a row for each of its effects: its description and its value.
+			EffectRows(typeof(Evtedor.Gui.Controllers.Heroes.Info.WorkshopAbilityTooltip), "_description");
+			EffectRows(typeof(Evtedor.Gui.Controllers.Heroes.Info.ExpertiseSlotTooltip), "_effectPrefab");
+			// A hero's ability slots stand at places of their own, as many as a hero has slots.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Heroes.Info.HeroAbilitiesSlotsController), "_slotPositions", "Slot0", "Slot1", "Slot2", "Slot3");
+		}
+
+		/// <summary>The owner's row (a GameObject field) of an effect holds two texts: the effect's description, then its value.</summary>
+		private static void EffectRows(Type owner, string field)
+		{
+			PlayerLoop.PlaceholderHolds(owner, component =>
+			{
+				var row = (GameObject) owner.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component);
+				foreach (var name in new[] { "_key", "_value" })
+					new GameObject(name).AddComponent<UnityEngine.UI.Text>().transform.SetParent(row.transform, false);
+			});
+		}
+
+		/// <summary>The owner's tooltips (ButtonHelpTooltip fields) are of the kind that shows a prefab (their blank prefab object).</summary>
+		private static void PrefabTooltips(Type owner, params string[] fields)
+		{
+			var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			PlayerLoop.PlaceholderHolds(owner, component =>
+			{
+				foreach (var field in fields)
+					typeof(ButtonHelpTooltip).GetField("_type", flags).SetValue(owner.GetField(field, flags).GetValue(component), ButtonHelpTooltip.Type.Prefab);
+			});
+		}
+
+		/// <summary>The rows of a hero's stars, one a count of fusions up to five, each of as many stars (its StarCount).</summary>
+		private static void AddStars(Type stars, string field)
+		{
+			PlayerLoop.PlaceholderArrayHolds(stars, field, Enumerable.Range(0, 6).Select(n => "Stars" + n).ToArray());
+			PlayerLoop.PlaceholderHolds(stars, component =>
+			{
+				var rows = (Array) stars.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(component);
+				for (var n = 0; n < rows.Length; n++) rows.GetValue(n).GetType().GetField("StarCount").SetValue(rows.GetValue(n), n);
+			});
 		}
 
 		/// <summary>The slider's fill and handle: blank children of its own.</summary>

@@ -55,7 +55,7 @@ namespace Evtedor.Tests
 	public class ShopTests : IClassFixture<OfferLinkSession>
 	{
 		private const string Premium = "ScreenPlayerMarket(Clone)/_premiumMarketContent/_scrollRect/content/_itemPrefab(Clone)";
-		private const string Pack = Premium + "#2", Subscription = Premium + "#3", Chest = Premium + "#4", Shield = Premium + "#6";
+		private const string Pack = Premium + "#2", Subscription = Premium + "#3", Chest = Premium + "#4", Shield = Premium + "#9";
 
 		private readonly OfferLinkSession _session;
 		private readonly GameSession _game;
