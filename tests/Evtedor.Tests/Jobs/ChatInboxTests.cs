@@ -10,7 +10,8 @@ using Xunit;
 namespace Evtedor.Tests
 {
 	/// <summary>The chat (country and clan channels, the block list), the inbox and personal messages, from
-	/// the home base; what the game's support sends comes through the server stand-in's support routes.</summary>
+	/// the home base; what the game's support sends comes through the server stand-in's support routes; then
+	/// the informers' intel after a won battle. They run in the order written: the battle's reward comes last.</summary>
 	[Collection("start")]
 	public class ChatInboxTests : IClassFixture<GameSession>
 	{
@@ -142,6 +143,67 @@ namespace Evtedor.Tests
 			Assert.StartsWith("clicked", Ui.Click("PersonalNotificationView(Clone)/_close"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
 			Assert.Equal("{}", _game.Server.PersonalMessagesJson(Player));
+		}
+
+		[Fact]
+		public void AWonBattleBringsAnInformerAndItsIntelOpens()
+		{
+			// The informers event is on from the headquarters' first level: the upgrade, sped up.
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 600));
+			Assert.StartsWith("clicked", Ui.Click("Location/headquarters-0"));
+			Ui.Click("Button_Upgrade/_button");
+			Assert.StartsWith("called", _game.Send("UpgradeDialog(Clone)", "OnUpgradeClicked"));
+			Ui.Click("Button_SpeedUp/_button");
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("levels").GetProperty("headquarters").GetInt32() == 1, 300));
+			_game.Send("ScreenLocal(Clone)", "GotoFight");
+			_game.Send("ScreenGlobal(Clone)/_trainSquadsMenu", "OnStrengthenSquads");
+			_game.Send("StrengthenSquadsDialog(Clone)", "OnHireButtonClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("squads").GetProperty("4").GetProperty("units") is var units
+				&& units.GetProperty("count").GetInt32() > 0 && !units.TryGetProperty("trainingCount", out _), 900));
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/Cells/1x0"));
+			PlayerLoop.RunFrames(5);
+			_game.Send("_cellPopupPrefab(Clone)", "OnClicked");
+			PlayerLoop.RunFrames(20);
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/zone1"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
+			const string squadButton = "ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)";
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(squadButton) != null, 900));
+			Ui.Click(squadButton);
+			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2)));
+			for (var i = 0; i < 2; i++)
+			{
+				_game.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
+				_game.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
+			}
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
+			PlayerLoop.RunFrames(30);
+			// The won battle drew the first informer, which started the event (on the server too).
+			Assert.Contains("_rewardImagePrefab(Clone)/_description \"informer_desc\"", Ui.Describe());
+			Assert.True(PlayerLoop.RunUntil(() => Self().TryGetProperty("heroBoostConsumables", out var consumables)
+				&& consumables.TryGetProperty("informer", out var informers) && informers.GetInt32() == 1, 600));
+
+			// Back on the map the intel shows once, and the home screen's indicator opens it again.
+			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("InformersDialog(Clone)/_informersCount") != null, 600));
+			Assert.Contains("StaticCanvas/InformersDialog(Clone)/_informersCount \"1/2\"", Ui.Describe());
+			Assert.StartsWith("clicked", Ui.Click("InformersDialog(Clone)/_closeButton"));
+			PlayerLoop.RunFrames(10);
+			Assert.Null(Ui.Find("InformersDialog(Clone)"));
+			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_inboxInformers/_informersCount \"1/2\"", Ui.Describe());
+			Assert.StartsWith("clicked", Ui.Click("ScreenMain(Clone)/_inboxInformers/_button"));
+			PlayerLoop.RunFrames(10);
+			Assert.Contains("StaticCanvas/InformersDialog(Clone)/_informersDescription \"informers_descr\"", Ui.Describe());
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("informers").GetProperty("eventFirstShown").GetBoolean(), 300));
+			Ui.Click("InformersDialog(Clone)/_closeButton");
+			_game.Send("ScreenGlobal(Clone)", "GotoHome");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 900));
+		}
+
+		private JsonElement Self()
+		{
+			return JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self");
 		}
 
 		/// <summary>Another device's player (registered and signed in through the server's routes), in the

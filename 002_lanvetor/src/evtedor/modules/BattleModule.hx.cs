@@ -250,6 +250,18 @@ namespace evtedor.modules {
 				
 				if (field(reward, "consumables") != null) {
 					global::haxe.lang.Runtime.setField(endResult, "consumables", 1021241968, field(reward, "consumables"));
+					// A battle's reward lists its consumables ({id, count}, as the informer's drop);
+					// the player's rewards take them as counts by id.
+					global::haxe.root.Array list = field(reward, "consumables") as global::haxe.root.Array;
+					if (list != null) {
+						object counts = new global::haxe.lang.DynamicObject(new int[0], new object[0], new int[0], new double[0]);
+						for (int i = 0; i < list.length; i++) {
+							string id = global::haxe.lang.Runtime.toString(field(list.__get(i), "id"));
+							global::haxe.root.Reflect.setField(counts, id, global::haxe.lang.Runtime.toInt(field(counts, id)) + global::haxe.lang.Runtime.toInt(field(list.__get(i), "count")));
+						}
+						
+						global::haxe.lang.Runtime.setField(reward, "consumables", 1021241968, counts);
+					}
 				}
 				
 				this.context.modules.player.recieveRewards(reward, null, global::evtedor.ResourceChangeReason.BattleVictory(player, victoryType), false, time);

@@ -9,6 +9,7 @@ using lanvetor.evtedor.gameData;
 
 namespace Evtedor.Services.ViewServices
 {
+	[InstantiateAtRegister]
 	public class InformersWatcher : ServiceBase, IInformersWatcher 
 	{
 		private ISharedLogic SharedLogic
