@@ -11,8 +11,9 @@ namespace Evtedor.Tests
 {
 	/// <summary>The chat (country and clan channels, the block list), the inbox and personal messages, from
 	/// the home base; what the game's support sends comes through the server stand-in's support routes; then
-	/// the informers' intel after a won battle. They run in the order written: the battle's reward comes last.</summary>
+	/// the informers' intel after a new player's won battle. They run in the order written: the new player comes last.</summary>
 	[Collection("start")]
+	[TestCaseOrderer("Evtedor.Tests.WrittenOrder", "Evtedor.Tests")]
 	public class ChatInboxTests : IClassFixture<GameSession>
 	{
 		private const string Window = "ChatWindow(Clone)";
@@ -66,6 +67,18 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void AnEmptyMessageIsNotSent()
+		{
+			OpenChatWindow();
+			var before = Ui.Describe().Split('\n').Count(l => l.Contains("ChatMessageView(Clone)/_text"));
+			Ui.Type(Window + "/_sendMessageText", "   ");
+			Assert.StartsWith("called", _game.Send(Window, "OnSend"));
+			PlayerLoop.RunFrames(30);
+			Assert.Equal(before, Ui.Describe().Split('\n').Count(l => l.Contains("ChatMessageView(Clone)/_text")));
+			Assert.Contains(Window + "/_sendMessageText [input] \"   \"", Ui.Describe());
+		}
+
+		[Fact]
 		public void ABlockedPlayersMessagesAreHiddenAndTheyAreOnTheBlockList()
 		{
 			OpenChatWindow();
@@ -82,18 +95,6 @@ namespace Evtedor.Tests
 			Assert.Contains(Window + "/_blockedUsersContent/_scrollRect/content/ChatBlockedUserView(Clone)/_tooltip [button]", Ui.Describe());
 			Assert.StartsWith("clicked", Ui.Click(Window + "/_tabsManager/_countryTab/_button"));
 			other.Disconnect();
-		}
-
-		[Fact]
-		public void AnEmptyMessageIsNotSent()
-		{
-			OpenChatWindow();
-			var before = Ui.Describe().Split('\n').Count(l => l.Contains("ChatMessageView(Clone)/_text"));
-			Ui.Type(Window + "/_sendMessageText", "   ");
-			Assert.StartsWith("called", _game.Send(Window, "OnSend"));
-			PlayerLoop.RunFrames(30);
-			Assert.Equal(before, Ui.Describe().Split('\n').Count(l => l.Contains("ChatMessageView(Clone)/_text")));
-			Assert.Contains(Window + "/_sendMessageText [input] \"   \"", Ui.Describe());
 		}
 
 		private const string Inbox = "InboxWindow(Clone)";
@@ -148,8 +149,11 @@ namespace Evtedor.Tests
 		[Fact]
 		public void AWonBattleBringsAnInformerAndItsIntelOpens()
 		{
-			// The informers event is on from the headquarters' first level: the upgrade, sped up.
-			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 600));
+			// A new player on a device of its own. The informers event is on from the headquarters' first
+			// level: the upgrade, sped up.
+			GameSession.StartAndAcceptTerms(_game.Server.BaseUrl, null, _game.Server.ChatHost, _game.Server.ChatPort);
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
+			PlayerLoop.RunFrames(30);
 			Assert.StartsWith("clicked", Ui.Click("Location/headquarters-0"));
 			Ui.Click("Button_Upgrade/_button");
 			Assert.StartsWith("called", _game.Send("UpgradeDialog(Clone)", "OnUpgradeClicked"));
