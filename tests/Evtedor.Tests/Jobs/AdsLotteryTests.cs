@@ -14,10 +14,10 @@ namespace Evtedor.Tests
 {
 	/// <summary>
 	/// Rewarded video (the sporting boat, the shop's video offer, a building's speed-up, a won battle's
-	/// bonus), the home screen's offerwall and the black market's wheel lottery, from the home base, with
-	/// the definitions' providers (IronSource's). The tests run in the order written: the second one asks
-	/// for a video once the first has used the day's; the wheel spins the boat's tokens and its reset runs
-	/// short of those left.
+	/// bonus), the home screen's offerwall and the wheel lottery (the hero screen's and the black market's
+	/// openers), from the home base, with the definitions' providers (IronSource's). The tests run in the
+	/// order written: the second one asks for a video once the first has used the day's; the hero screen's
+	/// opener builds the black market; the wheel spins the boat's tokens and its reset runs short of those left.
 	/// </summary>
 	[Collection("start")]
 	[TestCaseOrderer("Evtedor.Tests.InOrderWritten", "Evtedor.Tests")]
@@ -96,15 +96,38 @@ namespace Evtedor.Tests
 			return Self().GetProperty("lotteryData").GetProperty("wheelLottery");
 		}
 
-		[Fact]
-		public void TheBlackMarketsWheelSpinsAndResetsDuringTheChainsLottery()
+		private void SpendTheHeroScreensLotteryToken()
 		{
-			// A black market built from the shop's Support tab; the day's NPC chain (bandits) activates the lottery.
-			_game.Send("ScreenLocal(Clone)", "OpenShopButton");
-			Ui.Click("ScreenPlayerMarket(Clone)/_tabsManager/Support/_button");
+			_game.Send("ScreenLocal(Clone)", "OpenHeroButton");
+			Ui.Click("ScreenHeroSelect(Clone)/_tabsManager/Consumable/_button");
+			Assert.StartsWith("called", _game.Send("ScreenHeroSelect(Clone)/_consumablesContent/_scrollRect/content/lotteryToken", "OnClicked"));
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnYes"));
+		}
+
+		[Fact]
+		public void TheHeroScreensLotteryTokenOpensTheWheelOnceABlackMarketIsBuilt()
+		{
+			// Without a black market the token's Yes asks for one and opens the shop's Support tab to build it.
+			SpendTheHeroScreensLotteryToken();
+			Assert.Contains("StaticCanvas/SimpleDialog(Clone)/_commonBlock/_label \"wheel_lottery_dialog_required_black_market\"", Ui.Describe());
+			_game.Send("SimpleDialog(Clone)", "OnYes");
 			_game.Send(ShopTests.ShopItem("BLACK_MARKET_NAME"), "OnClick");
 			Ui.Click("MapItemBase(Clone)");
 			Assert.StartsWith("clicked", Ui.Click("Button_Accept/_button"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Button_WheelLottery/_button") != null, 300));
+			// Built, the day's NPC chain (bandits) running its lottery: the token's Yes opens the wheel.
+			SpendTheHeroScreensLotteryToken();
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("WheelLotteryPresentation(Clone)/_startButton [button]\n"), 200));
+			Assert.Null(Ui.Find("ScreenHeroSelect(Clone)"));
+			_game.Send("WheelLotteryPresentation(Clone)", "Close");
+			PlayerLoop.RunFrames(10);
+		}
+
+		[Fact]
+		public void TheBlackMarketsWheelSpinsAndResetsDuringTheChainsLottery()
+		{
+			// The black market the test before built; the day's NPC chain (bandits) activates the lottery.
+			Assert.StartsWith("clicked", Ui.Click("Location/blackMarket-7"));
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Button_WheelLottery/_button") != null, 300));
 			Assert.StartsWith("clicked", Ui.Click("Button_WheelLottery/_button"));
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("WheelLotteryPresentation(Clone)/_startButton [button]\n"), 200));
