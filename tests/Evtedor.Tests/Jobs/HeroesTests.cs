@@ -30,6 +30,10 @@ namespace Evtedor.Tests
 		[Fact]
 		public void A_TheRosterListsTheHeroesOfAChestAndShowsOne()
 		{
+			// A forced inbox message may show at the start (the client replays the links an earlier start of the
+			// process was opened from): closed, as the user would, so the tutorial stages that wait for no open
+			// window (the fuse's) can run.
+			CloseDialogs();
 			Call("ScreenLocal(Clone)", "OpenHeroButton");
 			Assert.Contains("StaticCanvas/ScreenHeroSelect(Clone)/_heroesContent/_scrollRect/content/_itemPrefab(Clone)/_emptyBlockText \"add_hero\"", Ui.Describe());
 			// No heroes yet: the way to them is the premium market's chests.
@@ -93,7 +97,9 @@ namespace Evtedor.Tests
 			Call("UiEffectModal(Clone)", "Close");
 			Assert.Contains("BoostHeroDialog(Clone)/_heroCardContainer/_heroCardPrefab(Clone)/_heroInfo/_healthText \"330\"", Ui.Describe());
 			Call("BoostHeroDialog(Clone)", "Close");
-			Assert.True(OnServer(() => OnServerHeroes().Any(h => h.GetProperty("fusionCounter").GetInt32() == 1)));
+			// The fuse's tutorial stage (which gave the material) ends once the windows are closed: a later fuse gets none.
+			Assert.True(OnServer(() => OnServerHeroes().Any(h => h.GetProperty("fusionCounter").GetInt32() == 1)
+				&& Self().GetProperty("tutorialStagesDone").TryGetProperty("heroFuse0", out _)));
 		}
 
 		[Fact]
@@ -297,7 +303,7 @@ namespace Evtedor.Tests
 		/// <summary>Closes the dialogs left open (as the back button would).</summary>
 		private static void CloseDialogs()
 		{
-			foreach (var dialog in new[] { "HelpTooltip(Clone)", "InfoHeroDialog(Clone)", "SellConsumablesDialog(Clone)", "SimpleDialog(Clone)" })
+			foreach (var dialog in new[] { "HelpTooltip(Clone)", "InboxWindow(Clone)", "InfoHeroDialog(Clone)", "SellConsumablesDialog(Clone)", "SimpleDialog(Clone)" })
 				if (Ui.Find(dialog) != null) Ui.Send(dialog, "Close");
 			PlayerLoop.RunFrames(10);
 		}
