@@ -201,6 +201,8 @@ namespace Evtedor.Tests
 			}
 			Assert.Contains("StaticCanvas/InboxWindow(Clone)/_bodyContainer/InboxMessageView(Clone)/InboxTopView(Clone)/_bodyText \"\\nYour base is waiting for you.\"", Ui.Describe());
 			Assert.True(PlayerLoop.RunUntil(() => _game.Server.StateJson().Contains("\"deepLinkCampaignCount\":{\"welcome\":1}"), 900));
+			// The client keeps the link for the process; the starts of later tests are not opened from it.
+			LinkedSession.ForgetLinks();
 		}
 
 		[Fact]

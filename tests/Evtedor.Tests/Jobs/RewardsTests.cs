@@ -123,6 +123,11 @@ namespace Evtedor.Tests
 		public void Dispose()
 		{
 			Game.Dispose();
+			ForgetLinks();
+		}
+
+		internal static void ForgetLinks()
+		{
 			var links = typeof(Core).Assembly.GetType("Evtedor.Services.ModelServices.AppLinks.AppLinkService")
 				.GetField("_links", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
 			((System.Collections.IList) links).Clear();

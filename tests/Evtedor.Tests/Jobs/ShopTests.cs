@@ -38,9 +38,7 @@ namespace Evtedor.Tests
 		public void Dispose()
 		{
 			Game.Dispose();
-			var links = typeof(Core).Assembly.GetType("Evtedor.Services.ModelServices.AppLinks.AppLinkService")
-				.GetField("_links", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-			((System.Collections.IList) links).Clear();
+			LinkedSession.ForgetLinks();
 		}
 	}
 
