@@ -49,9 +49,12 @@ namespace GameServer
 				return base.getHeadquartersLevel();
 			}
 
-			/// <summary>The upgrade done: the item idle at its next level.</summary>
+			/// <summary>The upgrade done: the item idle at its next level, the level's upgrade exp the clan's (its level, defs clanLevels).</summary>
 			public override void completeUpgradeItem(double time, object mapItem)
 			{
+				var def = defs._get(new haxe.root.Array<object>(new object[] { "mapItems", haxe.lang.Runtime.toString(haxe.root.Reflect.field(mapItem, "defId")) }));
+				var upgrade = haxe.root.Reflect.field(((haxe.root.Array) haxe.root.Reflect.field(def, "levels")).__get(haxe.lang.Runtime.toInt(haxe.root.Reflect.field(mapItem, "level"))), "upgrade");
+				_clan.Set(haxe.lang.Runtime.toInt(_clan.Get("exp") ?? 0) + haxe.lang.Runtime.toInt(haxe.root.Reflect.field(upgrade, "exp") ?? 0), "exp");
 				setMapItemState(mapItem, Hx("stateId", "idle", "startTime", time, "endTime", 0));
 				changeItemLevel(haxe.lang.Runtime.toInt(haxe.root.Reflect.field(mapItem, "itemId")), haxe.lang.Runtime.toInt(haxe.root.Reflect.field(mapItem, "level")) + 1);
 			}

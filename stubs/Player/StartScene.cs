@@ -52,6 +52,12 @@ namespace Player
 			return typeof(FpsMeter).Assembly.GetType(name) ?? typeof(GameObject).Assembly.GetType(name);
 		}
 
+		/// <summary>A clan logo part's selector: its part prefab holds the element of the part.</summary>
+		private static void LogoPart(Component selector, Type element)
+		{
+			((GameObject) selector.GetType().BaseType.GetField("_logoPartPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(selector)).AddComponent(element);
+		}
+
 		/// <summary>An entry for each resource the client names (PlayerResources), in default colours.</summary>
 		private static object ResourceColors()
 		{
@@ -167,6 +173,9 @@ namespace Player
 			// The clan dialogs' tabs (prefabs missing): search and create a clan; a clan's members, top, settings, headhunting and chest.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Search", "Alliance"));
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.Clans.ClanInfoDialog), dialog => AddTabs(dialog, typeof(DialogTab), "Members", "Top", "Settings", "ClanHeadhanting", "ClanChest"));
+			// The clan logo dialog's parts (prefab missing): a front or a back is a sprite element, a colour a colour element.
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Clans.LogoPartSpriteSelector"), selector => LogoPart(selector, typeof(Evtedor.Gui.Controllers.Clans.LogoSpriteElement)));
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Clans.LogoPartColorSelector"), selector => LogoPart(selector, typeof(Evtedor.Gui.Controllers.Clans.LogoColorElement)));
 			// The clan bank's tabs: donate, the donations' log, the speed-ups' log (their handlers On{id}Tab).
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Gui.Controllers.ClanBankDialog.ClanBankDialog), dialog => AddTabs(dialog, typeof(DialogTab), (i, id) => "On" + id + "Tab", "Donate", "Log", "SpeedupLog"));
 			// The tabs of the clan bank's logs: the top of the members, the history (their handlers On{id}Tab).

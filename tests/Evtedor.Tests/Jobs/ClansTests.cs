@@ -77,6 +77,10 @@ namespace Evtedor.Tests
 		{
 			OpenTheCreateTab();
 			Assert.Contains("_editClanPrefab(Clone)/_price \"30\"", Ui.Describe());
+			// The logo: the second front chosen in the logo dialog.
+			Assert.StartsWith("called", _game.Send("_editClanPrefab(Clone)", "OnLogoClicked"));
+			Assert.StartsWith("called", _game.Send("ClanLogoDialog(Clone)/_frontSelector/_scroller/content/_logoPartPrefab(Clone)#2", "OnClicked"));
+			Assert.StartsWith("called", _game.Send("ClanLogoDialog(Clone)", "OnDoneClicked"));
 			Create("Wolves");
 			Assert.True(PlayerLoop.RunUntil(() => Shows("ClanInfoDialog(Clone)/_title \"WOLVES\""), 300));
 			Assert.True(PlayerLoop.RunUntil(() => Shows("_clanMemberPrefab(Clone)/_role \"leader\""), 300));
@@ -84,6 +88,7 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Self.TryGetProperty("clanId", out _), 600));
 			Assert.Equal("leader", Self.GetProperty("clanRole").GetString());
 			Assert.Equal(20, Self.GetProperty("player").GetProperty("resources").GetProperty("bucks").GetInt32());
+			Assert.Equal(1, JsonDocument.Parse(_game.Server.ClanJson("clan2")).RootElement.GetProperty("logo").GetInt32() >> 24);
 		}
 
 		[Fact]
@@ -166,6 +171,9 @@ namespace Evtedor.Tests
 			Assert.StartsWith("called", _game.Send("UpgradeDialog(Clone)", "OnUpgradeClicked"));
 			Assert.True(PlayerLoop.RunUntil(() => Clan.GetProperty("map").GetProperty("items").GetProperty("2").GetProperty("level").GetInt32() == 1, 300));
 			Assert.Equal(300, Clan.GetProperty("resources").GetProperty("wood").GetInt32());
+			// The upgrade's exp raises the clan's level (defs clanLevels).
+			Assert.Equal(10, Clan.GetProperty("exp").GetInt32());
+			Assert.True(PlayerLoop.RunUntil(() => Shows("ScreenCarrierMain(Clone)/_levelLabel \"2\""), 300));
 			// The next level's 1000 wood are more than the bank holds: the client's own answer.
 			Ui.Click("Location/clanFactory-2");
 			Assert.StartsWith("clicked", Ui.Click("Button_Upgrade/_button"));
