@@ -1,6 +1,6 @@
 // Stand-in for the game server's clan map and clan perks: the carrier's buildings (the clan's map) are
 // bought, upgraded and moved through the shared logic's map rules (MapStorage over the clan's state,
-// MapModule.moveItem), paid from the clan's bank; the clan's laboratory researches a perk's next grade,
+// MapModule.moveItem), paid from the clan's bank; the factory's ticks bought for premium currency; the clan's laboratory researches a perk's next grade,
 // paid from the bank, and at its end each member's next answer brings the perk (addClanPerk).
 namespace GameServer
 {
@@ -100,6 +100,24 @@ namespace GameServer
 				case "moveCarrierMapItem":
 					// itemId, x, y
 					user.Context.modules.map.moveItem(map, haxe.lang.Runtime.toInt(args.__get(0)), haxe.lang.Runtime.toInt(args.__get(1)), haxe.lang.Runtime.toInt(args.__get(2)));
+					return true;
+				case "speedUpFactoryWithoutOverhead":
+					// itemId, speedUpCount: the player pays the factory's ticks in premium currency (their time's speed-up, the
+					// level's multiplier), the clan's bank gets what they make up to its capacity
+					var factory = clan.Get("map", "items", haxe.lang.Runtime.toString(args.__get(0)));
+					var factoryLevel = ((haxe.root.Array) haxe.root.Reflect.field(user.Context.defs._get(new haxe.root.Array(new object[] { "mapItems",
+						haxe.lang.Runtime.toString(haxe.root.Reflect.field(factory, "defId")) })), "levels")).__get(haxe.lang.Runtime.toInt(haxe.root.Reflect.field(factory, "level")));
+					var ticksTime = haxe.lang.Runtime.toInt(args.__get(1)) * haxe.lang.Runtime.toDouble(user.Context.defs._get(new haxe.root.Array(new object[] { "clan", "factoryTickTimeout" })));
+					var real = (int) (user.Context.modules.resourceExchange.exchangeTime(ticksTime, ticksTime, "clansSpeedups") * haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(factoryLevel, "speedUpCostMultiplier")));
+					user.Context.modules.player.spendResources(Hx("real", real), evtedor.ResourceChangeReason.ClanFactorySpeedup, false, null);
+					var rate = haxe.root.Reflect.field(factoryLevel, "rate");
+					foreach (var resource in Ids(rate))
+					{
+						var held = haxe.lang.Runtime.toInt(clan.Get("resources", resource) ?? 0);
+						var made = (int) (haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(rate, resource)) * ticksTime / 3.6E6);
+						var room = user.Context.modules.clan.clanResourceLimitsCalculator.getResourceLimit(clan.Storage.data, resource) - held;
+						clan.Set(held + System.Math.Max(0, System.Math.Min(made, room)), "resources", resource);
+					}
 					return true;
 				case "researchPerkPackNextGrade":
 					// treeId, packId: the pack's next grade, when its packs before are the member's and the laboratory is free

@@ -189,6 +189,31 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void TheFactorysAmmoIsBoughtForPremiumCurrency()
+		{
+			// The factory's menu: its ticks for premium currency (one for 20, ten for 200; the player has 100).
+			Ui.Click("Location/clanFactory-2");
+			if (Ui.Find("Button_AmmoFactorySpeedUp/_button") == null)
+				Ui.Click("Location/clanFactory-2");
+			Assert.StartsWith("clicked", Ui.Click("Button_AmmoFactorySpeedUp/_button"));
+			const string item = "AmmoFactoryDialog(Clone)/_itemsContainer/_itemPrefab(Clone)";
+			Assert.Contains(item + "/_priceText \"20\"", Ui.Describe());
+			Assert.StartsWith("called", _game.Send(item, "OnSpeedUpButtonClick"));
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
+			Assert.True(PlayerLoop.RunUntil(() => Clan.GetProperty("resources").TryGetProperty("ammo", out var ammo) && ammo.GetInt32() == 20, 300), Ui.Describe());
+			Assert.Equal(80, Self.GetProperty("player").GetProperty("resources").GetProperty("real").GetInt32());
+			// Ten ticks cost more than the player has: the client's own answer, nothing bought.
+			Assert.StartsWith("called", _game.Send(item + "#2", "OnSpeedUpButtonClick"));
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
+			Assert.True(Shows("SimpleDialog(Clone)/_title \"NOT_ENOUGTH_REAL_DIALOG_LABEL\""), Ui.Describe());
+			_game.Send("SimpleDialog(Clone)#2", "Close");
+			PlayerLoop.RunFrames(30);
+			Assert.Equal(20, Clan.GetProperty("resources").GetProperty("ammo").GetInt32());
+			Assert.DoesNotContain("SimpleDialog(Clone)", Ui.Describe());
+			_game.Send("AmmoFactoryDialog(Clone)", "Close");
+		}
+
+		[Fact]
 		public void TheLaboratoryResearchesAPerkForTheMembers()
 		{
 			BuyFromTheClanMarket("ClanSupport");
