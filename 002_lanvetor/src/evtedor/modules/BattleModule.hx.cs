@@ -242,8 +242,10 @@ namespace evtedor.modules {
 				}
 			}
 			
-			// Npc chain battles give their rewards through the chain's own points and rewards, so
-			// they only report the end of the battle here.
+			else if (field(kind, "npcChain") != null) {
+				global::haxe.root.Reflect.setField(endResult, "npcChainReward", this.endNpcChainBattle(time, field(kind, "npcChain"), result));
+			}
+			
 			if (reward != null) {
 				object resources = field(reward, "resources");
 				if (resources != null) {
@@ -269,6 +271,64 @@ namespace evtedor.modules {
 			this.changeHandler.battleEnd(cellId, result);
 			this.context.modules.commandEvents.events.push(global::evtedor.Event.BattleEnd(result, player, level));
 			return endResult;
+		}
+		
+		
+		/// <summary>
+		/// A won chain battle completes its cell, which gives the cell's points; the streak of wins
+		/// goes on (to the chain's end) and reaches its milestones, the points theirs; each milestone
+		/// reached gives its reward (its points too). A lost one ends the streak. Answers the
+		/// milestone rewards given (the last of each kind), null for a lost battle.
+		/// </summary>
+		protected virtual object endNpcChainBattle(double time, object npcChain, global::evtedor.battle.ProcessResult result) {
+			string eventId = global::haxe.lang.Runtime.toString(field(npcChain, "chainEventId"));
+			string cellId = global::haxe.lang.Runtime.toString(field(npcChain, "chainCellId"));
+			global::evtedor.modules.npcChains.NpcChainModule module = this.context.modules.npcChain;
+			if (!result.victory) {
+				this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "npcChains", eventId, "streakCount"}), 0);
+				return null;
+			}
+			
+			object chain = this.data("self", "npcChains", eventId);
+			global::haxe.root.Array cells = field(chain, "completedCells") == null ? new global::haxe.root.Array() : (global::haxe.root.Array) global::evtedor.core.CopyObject.copyObjectDynamic(field(chain, "completedCells"));
+			cells.push(cellId);
+			this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "npcChains", eventId, "completedCells"}), cells);
+			module.ResetNpcChainCellBattleProgress(eventId);
+			object stage = module.queries.getCurrentStage(eventId);
+			object difficulty = module.queries.getCurrentDifficulty(eventId);
+			object multiplierValue = field(difficulty, "resourceRewardMultiplier");
+			double multiplier = multiplierValue == null ? 1.0 : global::haxe.lang.Runtime.toDouble(multiplierValue);
+			int pointsBefore = global::haxe.lang.Runtime.toInt(this.data("self", "npcChainScores", eventId, "points"));
+			module.addPoints(eventId, global::haxe.lang.Runtime.toInt(this.def("npcChains", "chains", global::haxe.lang.Runtime.toString(field(stage, "chain")), cellId, "rewardPoints")), time);
+			object streakExpires = field(chain, "streakExpires");
+			object streakCount = field(chain, "streakCount");
+			int streak = (streakExpires != null && global::haxe.lang.Runtime.toDouble(streakExpires) > time && streakCount != null ? global::haxe.lang.Runtime.toInt(streakCount) : 0) + 1;
+			this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "npcChains", eventId, "streakCount"}), streak);
+			this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "npcChains", eventId, "streakExpires"}), field(chain, "endTime"));
+			object npcChainReward = new global::haxe.lang.DynamicObject(new int[0], new object[0], new int[0], new double[0]);
+			object streakRewards = this.def("npcChains", "rewardTables", global::haxe.lang.Runtime.toString(field(difficulty, "streakMilestones")));
+			string streakRewardId = global::haxe.lang.Runtime.toString(field(streakRewards, global::haxe.root.Std.@string(streak)));
+			if (streakRewardId != null) {
+				module.addNpcChainReward(multiplier, streakRewardId, eventId, false, time, "StreakMilestone", global::haxe.root.Std.@string(streak), eventId, pointsBefore);
+				global::haxe.root.Reflect.setField(npcChainReward, "streakMilestoneRewardId", streakRewardId);
+			}
+			
+			// The point milestones passed, in the order of their points.
+			object pointRewards = this.def("npcChains", "rewardTables", global::haxe.lang.Runtime.toString(field(difficulty, "pointMilestones")));
+			global::haxe.root.Array milestones = global::haxe.root.Reflect.fields(pointRewards);
+			milestones.sort(global::evtedor.modules.BattleModule_endNpcChainBattle_646__Fun.__hx_current ?? (global::evtedor.modules.BattleModule_endNpcChainBattle_646__Fun.__hx_current = new global::evtedor.modules.BattleModule_endNpcChainBattle_646__Fun()));
+			for (int i = 0; i < milestones.length; i++) {
+				string milestone = global::haxe.lang.Runtime.toString(milestones.__get(i));
+				int points = global::haxe.lang.Runtime.toInt(this.data("self", "npcChainScores", eventId, "points"));
+				int at = global::haxe.lang.Runtime.toInt(global::haxe.root.Std.parseInt(milestone));
+				if (at > pointsBefore && at <= points) {
+					string rewardId = global::haxe.lang.Runtime.toString(field(pointRewards, milestone));
+					module.addNpcChainReward(multiplier, rewardId, eventId, false, time, "PointsMilestone", milestone, eventId, points);
+					global::haxe.root.Reflect.setField(npcChainReward, "pointsMilestoneRewardId", rewardId);
+				}
+			}
+			
+			return npcChainReward;
 		}
 		
 		
