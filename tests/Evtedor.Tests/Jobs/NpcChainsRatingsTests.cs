@@ -19,6 +19,8 @@ namespace Evtedor.Tests
 	[TestCaseOrderer("Evtedor.Tests.InOrderWritten", "Evtedor.Tests")]
 	public class NpcChainsRatingsTests : IClassFixture<GameSession>
 	{
+		private const string SquadButton = "ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)";
+
 		private readonly GameSession _game;
 
 		public NpcChainsRatingsTests(GameSession game)
@@ -77,6 +79,14 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenNpcChain(Clone)/_npcButtonsController/_hireAndStart/_startButton") != null, 300));
 		}
 
+		/// <summary>The player's wood, in its storage and its dock.</summary>
+		private int Wood(string userId)
+		{
+			var self = Self(userId);
+			var dock = self.TryGetProperty("dockResources", out var docked) && docked.TryGetProperty("wood", out var w) ? w.GetInt32() : 0;
+			return self.GetProperty("player").GetProperty("resources").GetProperty("wood").GetInt32() + dock;
+		}
+
 		private JsonElement Self(string userId = null)
 		{
 			return JsonDocument.Parse(_game.Server.StateJson(userId)).RootElement.GetProperty("self");
@@ -132,6 +142,38 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void AChainBaseWonGivesItsPointsAndTheMilestonesReward()
+		{
+			Assert.StartsWith("clicked", Ui.Click("Cell (0, 0)/(Clone)"));
+			PlayerLoop.RunFrames(10);
+			Assert.Contains("NpcChainGlobalItemPopup/_rewardValue \"10\"", Ui.Describe());
+			_game.Send("NpcChainGlobalItemPopup", "OnAttackClicked");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Fight && Ui.Find(SquadButton) != null, 900));
+			Assert.StartsWith("clicked", Ui.Click(SquadButton));
+			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new Vector3(6, 0, 2)));
+			for (var i = 0; i < 2; i++)
+			{
+				_game.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
+				_game.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
+			}
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
+			// The base's points, the first streak win and the points milestone's reward (300 wood).
+			var shown = Ui.Describe();
+			Assert.Contains("BattleEndDialog(Clone)/_titleText \"battle_end_title_win\"", shown);
+			Assert.Contains("_battleEndDialogNpcChainCenterRewardElement(Clone)/_pointsValue \"10\"", shown);
+			Assert.Contains("_battleEndDialogNpcChainRightPopupRewardElementPref(Clone)/_milestoneItem/_resourcesContainer/_resourceRewardElementPrefab(Clone)/_value \"300\"", shown);
+			// The server replayed the battle: the cell completed, the points, the streak.
+			var chain = Self().GetProperty("npcChains").GetProperty("bandits");
+			Assert.Equal("0", chain.GetProperty("completedCells")[0].GetString());
+			Assert.Equal(1, chain.GetProperty("streakCount").GetInt32());
+			Assert.Equal(10, Self().GetProperty("npcChainScores").GetProperty("bandits").GetProperty("points").GetInt32());
+
+			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.NpcChainGlobalMap && Ui.Find("ScreenNpcChain(Clone)/_playersScoreCounterValue") != null, 600));
+			Assert.Contains("ScreenNpcChain(Clone)/_playersScoreCounterValue \"10\"", Ui.Describe());
+		}
+
+		[Fact]
 		public void ASecondPlayersTournamentPutsItAmongThePlayersOfItsLeague()
 		{
 			GameSession.StartAndAcceptTerms(_game.Server.BaseUrl);
@@ -175,7 +217,7 @@ namespace Evtedor.Tests
 		public void TheSecondPlayersChainHasTheFirstInItsTopAndItsEndGivesTheRewardOfItsPlace()
 		{
 			StartTheChain();
-			var real = Self("2").GetProperty("player").GetProperty("resources").GetProperty("real").GetInt32();
+			var wood = Wood("2");
 			Assert.Equal("1", Self("2").GetProperty("npcChains").GetProperty("bandits").GetProperty("opponents")[0].GetString());
 			_game.Send("ScreenNpcChain(Clone)", "OnOpenTopDialogClicked");
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_elementPrefab(Clone)/_placeValue \"2\""), 300));
@@ -189,10 +231,11 @@ namespace Evtedor.Tests
 			Assert.EndsWith("the game starts again", Editor.States("load ended"));
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("NpcChainEndDialog(Clone)/_placeInTopValue") != null, 3000));
 			var shown = Ui.Describe();
-			Assert.Contains("NpcChainEndDialog(Clone)/_placeInTopValue \"1\"", shown);
-			Assert.Contains("NpcChainEndDialog(Clone)/_milestoneItem/_resourcesContainer/_resourceRewardElementPrefab(Clone)/_value \"20\"", shown);
+			// Second, behind the first player's won base: the second place's reward (300 wood, to the dock).
+			Assert.Contains("NpcChainEndDialog(Clone)/_placeInTopValue \"2\"", shown);
+			Assert.Contains("NpcChainEndDialog(Clone)/_milestoneItem/_resourcesContainer/_resourceRewardElementPrefab(Clone)/_value \"300\"", shown);
 			_game.Send("NpcChainEndDialog(Clone)", "OnTakeRewardClicked");
-			Assert.True(PlayerLoop.RunUntil(() => Self("2").GetProperty("player").GetProperty("resources").GetProperty("real").GetInt32() == real + 20, 600));
+			Assert.True(PlayerLoop.RunUntil(() => Wood("2") == wood + 300, 600));
 		}
 	}
 }
