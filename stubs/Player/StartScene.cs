@@ -149,6 +149,8 @@ namespace Player
 				((GameObject) typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog).GetField("_heroConsumableCardPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).AddComponent<HeroBoostConsumableElement>();
 				((GameObject) typeof(Evtedor.Gui.Controllers.ChestInfo.ChestInfoDialog).GetField("_heroCardPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).AddComponent<HeroSelectItem>();
 			});
+			// A map cell's hero cell popup (its prefab is missing) is a prefab holding a hero cell popup.
+			PlayerLoop.PlaceholderHolds(typeof(CellMenuManager), "_heroCellPopupPrefab", () => Resources.Load<HeroCellPopup>("HeroCellPopup").gameObject);
 			// The offer dialog's four tabs (its prefab is missing), with ids "0" to "3".
 			PlayerLoop.PlaceholderHolds(typeof(OfferDialog), AddOfferTabs);
 			// The black market dialog's reputation texts sit in help tooltips (its prefab is missing).

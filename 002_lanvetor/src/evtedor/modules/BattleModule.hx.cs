@@ -264,6 +264,10 @@ namespace evtedor.modules {
 				}
 				
 				this.context.modules.player.recieveRewards(reward, null, global::evtedor.ResourceChangeReason.BattleVictory(player, victoryType), false, time);
+				object heroParts = field(field(reward, "heroCellReward"), "parts");
+				if (heroParts != null) {
+					this.context.modules.heroes.addHeroParts(global::haxe.lang.Runtime.toString(field(heroParts, "defId")), global::haxe.lang.Runtime.toInt(field(heroParts, "amount")), new global::haxe.lang.DynamicObject(new int[]{1365530336}, new object[]{true}, new int[0], new double[0]), time);
+				}
 			}
 			
 			this.changeHandler.battleEnd(cellId, result);
@@ -367,7 +371,7 @@ namespace evtedor.modules {
 		/// <summary>
 		/// The resources at stake come from the "captureRewards" table of the cell kind ("npc" or
 		/// "player" and the cell type, as "npcZone" in ClanWarFirstPeriodModule) at the cell's
-		/// level; a temporary buff cell adds its chosen consumable. With keepExisting a stored
+		/// level; a temporary buff cell adds its chosen consumable, a hero cell its parts. With keepExisting a stored
 		/// reward stays.
 		/// </summary>
 		public virtual void setCellBattleReward(string cellId, object keepExisting) {
@@ -382,7 +386,42 @@ namespace evtedor.modules {
 			object reward = new global::haxe.lang.DynamicObject(new int[]{967890917}, new object[]{this.getRewardResourcesFromTable(this.def("captureRewards", key), level != null ? global::haxe.lang.Runtime.toInt(level) : 1)}, new int[0], new double[0]);
 			object consumable = field(cell, "rewardConsumable");
 			global::haxe.lang.Runtime.setField(reward, "consumables", 1021241968, consumable != null ? new global::haxe.root.Array(new object[]{consumable}) : new global::haxe.root.Array());
+			if (type == "heroPartsCell") {
+				global::haxe.lang.Runtime.setField(reward, "heroCellReward", 1003179851, this.getHeroCellReward(cell, field(this.def("globalMap", "cells", cellId), "heroCellReward")));
+			}
+			
 			this.context.storage._set(new global::haxe.root.Array(new object[]{"self", "globalMap", "openCells", cellId, "battleReward"}), reward);
+		}
+		
+		
+		/// <summary>
+		/// A hero cell's parts at stake: the main hero's the first time the cell is taken, then a hero
+		/// of the pack drawn by weight; the amount between its min and max.
+		/// </summary>
+		public virtual object getHeroCellReward(object cell, object heroCellReward) {
+			object parts = field(heroCellReward, "parts");
+			object chosen = field(parts, "mainHero");
+			if (field(cell, "takenCount") != null) {
+				object pack = field(parts, "heroPartsPack");
+				global::haxe.root.Array heroes = new global::haxe.root.Array();
+				global::haxe.root.Array ids = global::haxe.root.Reflect.fields(pack);
+				for (int i = 0; i < ids.length; i++) {
+					object hero = global::evtedor.core.CopyObject.copyObjectDynamic(global::haxe.root.Reflect.field(pack, global::haxe.lang.Runtime.toString(ids.__get(i))));
+					global::haxe.lang.Runtime.setField(hero, "defId", 1461859584, ids.__get(i));
+					heroes.push(hero);
+				}
+				
+				if (BattleModule_getHeroCellReward_1319__Fun.__hx_current == null) {
+					BattleModule_getHeroCellReward_1319__Fun.__hx_current = new BattleModule_getHeroCellReward_1319__Fun();
+				}
+				
+				chosen = this.context.modules.random.weightedRandom(heroes, BattleModule_getHeroCellReward_1319__Fun.__hx_current);
+			}
+			
+			int min = global::haxe.lang.Runtime.toInt(field(chosen, "min"));
+			int amount = min + (int) (this.context.modules.random.random() * (global::haxe.lang.Runtime.toInt(field(chosen, "max")) - min + 1));
+			object reward = new global::haxe.lang.DynamicObject(new int[]{1461859584}, new object[]{field(chosen, "defId")}, new int[]{1426264536}, new double[]{amount});
+			return new global::haxe.lang.DynamicObject(new int[]{1029017888}, new object[]{reward}, new int[0], new double[0]);
 		}
 		
 		
