@@ -173,4 +173,87 @@ namespace Evtedor.Tests
 			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_iron/_valueText \"700\"", Ui.Describe());
 		}
 	}
+
+	/// <summary>
+	/// The buff and hero-part cells by the mine, on a start of their own (their explores spend the
+	/// bucks the other class's cells need): the hero cell refused while no neighbour is open, then
+	/// the mine explored and each cell explored, its reward at stake shown and in the server's state.
+	/// </summary>
+	[Collection("start")]
+	[TestCaseOrderer("Evtedor.Tests.WrittenOrder", "Evtedor.Tests")]
+	public class GlobalMapBuffAndHeroCellsTests : IClassFixture<GameSession>
+	{
+		private readonly GameSession _game;
+
+		public GlobalMapBuffAndHeroCellsTests(GameSession game)
+		{
+			_game = game;
+		}
+
+		private JsonElement Self()
+		{
+			return JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self");
+		}
+
+		private void OpenMap()
+		{
+			if (GameStateManager.GameState != GameState.GlobalMap)
+				_game.Send("ScreenLocal(Clone)", "GotoFight");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, 600));
+		}
+
+		[Fact]
+		public void AHeroCellWithNoOpenNeighbourIsRefused()
+		{
+			OpenMap();
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/Cells/1x-1"));
+			PlayerLoop.RunFrames(5);
+			Assert.Contains("HeroCellPopup(Clone)/_description \"cell_not_nearest\"", Ui.Describe());
+			Assert.False(Self().GetProperty("globalMap").GetProperty("openCells").TryGetProperty("heroCell1", out _));
+		}
+
+		[Fact]
+		public void AnExploredTemporaryBuffCellHoldsItsBonusHeroAndConsumable()
+		{
+			OpenMap();
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/mine1"));
+			PlayerLoop.RunFrames(5);
+			_game.Send("_cellPopupPrefab(Clone)", "OnClicked");
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/Cells/-1x-1"));
+			PlayerLoop.RunFrames(5);
+			Assert.StartsWith("called CellPopup.OnClicked()", _game.Send("_cellPopupPrefab(Clone)", "OnClicked"));
+			PlayerLoop.RunFrames(20);
+
+			// The explored cell's NPC holds the bonus hero (temporaryBuffCellSettings) and the consumable at stake.
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/buff1"));
+			PlayerLoop.RunFrames(10);
+			var shown = Ui.Describe();
+			Assert.Contains("TemporaryBuffCellPopup/_selectedHero/_resourceAmountText \"+1\"", shown);
+			Assert.Contains("TemporaryBuffCellPopup/_rewardConsumable/_resourceAmountText \"2\"", shown);
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("globalMap").GetProperty("openCells").TryGetProperty("buff1", out _), 600));
+			Assert.Equal("gustavo", Self().GetProperty("globalMap").GetProperty("openCells").GetProperty("buff1").GetProperty("bonusHero").GetString());
+			var consumable = Self().GetProperty("globalMap").GetProperty("openCells").GetProperty("buff1").GetProperty("battleReward").GetProperty("consumables")[0];
+			Assert.Equal("medal", consumable.GetProperty("id").GetString());
+			Assert.Equal(2, consumable.GetProperty("count").GetInt32());
+		}
+
+		[Fact]
+		public void AnExploredHeroCellHoldsItsHeroParts()
+		{
+			OpenMap();
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/Cells/1x-1"));
+			PlayerLoop.RunFrames(5);
+			Assert.StartsWith("called HeroCellPopup.OnClicked()", _game.Send("HeroCellPopup(Clone)", "OnClicked"));
+			PlayerLoop.RunFrames(20);
+
+			// The explored cell's popup: the main hero's parts at stake (the shared logic's reward on the cell).
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/heroCell1"));
+			PlayerLoop.RunFrames(10);
+			Assert.Contains("HeroCellPopup/_mainElementContainer/_heroIconPrefab(Clone)/_value \"x3\"", Ui.Describe());
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("globalMap").GetProperty("openCells").TryGetProperty("heroCell1", out _), 600));
+			var parts = Self().GetProperty("globalMap").GetProperty("openCells").GetProperty("heroCell1").GetProperty("battleReward").GetProperty("heroCellReward").GetProperty("parts");
+			Assert.Equal("gustavo", parts.GetProperty("defId").GetString());
+			Assert.Equal(3, parts.GetProperty("amount").GetInt32());
+		}
+	}
 }

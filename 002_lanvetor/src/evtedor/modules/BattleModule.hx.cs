@@ -266,6 +266,7 @@ namespace evtedor.modules {
 				this.context.modules.player.recieveRewards(reward, null, global::evtedor.ResourceChangeReason.BattleVictory(player, victoryType), false, time);
 				object heroParts = field(field(reward, "heroCellReward"), "parts");
 				if (heroParts != null) {
+					global::haxe.lang.Runtime.setField(endResult, "heroParts", 2041093830, heroParts);
 					this.context.modules.heroes.addHeroParts(global::haxe.lang.Runtime.toString(field(heroParts, "defId")), global::haxe.lang.Runtime.toInt(field(heroParts, "amount")), new global::haxe.lang.DynamicObject(new int[]{1365530336}, new object[]{true}, new int[0], new double[0]), time);
 				}
 			}
