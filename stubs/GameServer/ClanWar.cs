@@ -70,6 +70,35 @@ namespace GameServer
 						clan.Set(attackIdx + 1, "war", "members", user.Id, "attacksUsed");
 						clan.Set(time, "war", "members", user.Id, "attackTime");
 						break;
+					case "applyLastWarResult":
+						// The member's share of the war's end, once a war: its resources (the dock takes what the storage
+						// cannot), the war's end report (clanWarEnd).
+						var last = clan.Get("lastWarResultInfo");
+						var warId = haxe.lang.Runtime.toInt(haxe.root.Reflect.field(last, "warId"));
+						if (Self(user, "lastClanWarId") != null && haxe.lang.Runtime.toInt(Self(user, "lastClanWarId")) == warId)
+							return Error("CommonError", "WarResultApplied");
+						user.Context.storage._set(new haxe.root.Array(new object[] { "self", "lastClanWarId" }), warId);
+						var share = haxe.root.Reflect.field(haxe.root.Reflect.field(last, "playersResources"), user.Id) ?? Hx();
+						var overhead = user.Context.modules.player.addResourcesAddOverheadToDock(haxe.Json.parse(haxe.Json.stringify(share)), evtedor.ResourceChangeReason.ClanWarReward);
+						var report = Hx("type", "clanWarEnd", "time", time, "viewed", false, "success", WarPoints(last, "selfClanInfo") > WarPoints(last, "enemyClanInfo"),
+							"aggressorId", "", "aggressorName", "", "aggressorMapId", "", "aggressorLevel", 0, "aggressorRating", 0, "squads", new haxe.root.Array(), "canRevenge", false,
+							"targetType", "clan", "targetId", clan.Id, "targetClanId", clan.Id, "targetMapId", clan.Id, "targetLevel", 0,
+							"clanWarInfo1", haxe.root.Reflect.field(last, "selfClanInfo"), "clanWarInfo2", haxe.root.Reflect.field(last, "enemyClanInfo"),
+							"achieveResources", share, "clanAchieveResources", haxe.root.Reflect.field(last, "clanResources"), "freeSpeedUps", haxe.root.Reflect.field(last, "freeSpeedUps"));
+						if (overhead != null)
+							haxe.root.Reflect.setField(report, "achieveResourcesOverhead", overhead);
+						user.Context.modules.battleReports.addReport(haxe.Json.parse(haxe.Json.stringify(report)));
+						changed.Clear();
+						break;
+					case "useClanWarReward":
+						// The clan's reward of the war (unusedReward), one resource, goes to the clan's bank.
+						var resource = haxe.lang.Runtime.toString(args.__get(0));
+						var reward = haxe.lang.Runtime.toInt(clan.Get("unusedReward", resource) ?? 0);
+						if (reward <= 0)
+							return Error("CommonError", "NoClanWarReward");
+						clan.Set(haxe.lang.Runtime.toInt(clan.Get("resources", resource) ?? 0) + reward, "resources", resource);
+						clan.Delete("unusedReward", resource);
+						break;
 					default:
 						return null;
 				}
@@ -170,7 +199,8 @@ namespace GameServer
 				return;
 			}
 			var results = new[] { (clan, enemy), (enemy, clan) }.Select(pair => Hx("warId", clan.Get("war", "warId"), "time", time,
-				"selfClanInfo", WarInfo(pair.Item1, pair.Item2), "enemyClanInfo", WarInfo(pair.Item2, pair.Item1), "clanResources", Hx(), "playersResources", Hx(), "freeSpeedUps", new haxe.root.Array())).ToArray();
+				"selfClanInfo", WarInfo(pair.Item1, pair.Item2), "enemyClanInfo", WarInfo(pair.Item2, pair.Item1), "clanResources", WarReward(user, pair.Item1, "clanWarReward"),
+				"playersResources", PlayersReward(user, pair.Item1, WarPoints(pair.Item1) > WarPoints(pair.Item2)), "freeSpeedUps", new haxe.root.Array())).ToArray();
 			for (var i = 0; i < 2; i++)
 			{
 				var (own, other) = i == 0 ? (clan, enemy) : (enemy, clan);
@@ -178,6 +208,8 @@ namespace GameServer
 				if (WarPoints(own) > WarPoints(other))
 					own.Set(haxe.lang.Runtime.toInt(own.Get("warsWon") ?? 0) + 1, "warsWon");
 				own.Set(results[i], "lastWarResultInfo");
+				foreach (var resource in Ids(haxe.root.Reflect.field(results[i], "clanResources")))
+					own.Set(haxe.lang.Runtime.toInt(own.Get("unusedReward", resource) ?? 0) + haxe.lang.Runtime.toInt(haxe.root.Reflect.field(haxe.root.Reflect.field(results[i], "clanResources"), resource)), "unusedReward", resource);
 			}
 			clan.Delete("war");
 			enemy.Delete("war");
@@ -194,6 +226,31 @@ namespace GameServer
 			}
 			return Hx("name", clan.Get("name"), "logo", clan.Get("logo"), "exp", clan.Get("exp"), "warPoint", WarPoints(clan), "attackUsed", attacks,
 				"winRate", wins, "carrierDamage", CarrierHealth - haxe.lang.Runtime.toInt(enemy.Get("war", "enemyCarrierHealth")));
+		}
+
+		/// <summary>A reward of the war by the level of the clan's headquarters (mapItems.clanHeadquarters.levels: clanWarReward, the
+		/// clan's; clanWarPerWinReward, each member's in a war won).</summary>
+		private static object WarReward(User user, Clan clan, string kind)
+		{
+			var headquarters = Ids(clan.Get("map", "items")).FirstOrDefault(id => haxe.lang.Runtime.toString(clan.Get("map", "items", id, "defId")) == "clanHeadquarters");
+			var level = headquarters == null ? 0 : haxe.lang.Runtime.toInt(clan.Get("map", "items", headquarters, "level"));
+			var levels = (haxe.root.Array) user.Context.defs._get(new haxe.root.Array(new object[] { "mapItems", "clanHeadquarters", "levels" }));
+			return haxe.Json.parse(haxe.Json.stringify(haxe.root.Reflect.field(levels.__get(level), kind) ?? Hx()));
+		}
+
+		/// <summary>Each member's share of the war's end: the reward per war won, nothing for a war not won.</summary>
+		private static object PlayersReward(User user, Clan clan, bool won)
+		{
+			var shares = Hx();
+			foreach (var id in Ids(clan.Get("war", "members")))
+				haxe.root.Reflect.setField(shares, id, won ? WarReward(user, clan, "clanWarPerWinReward") : Hx());
+			return shares;
+		}
+
+		/// <summary>A side's war points in a war's result.</summary>
+		private static int WarPoints(object result, string side)
+		{
+			return haxe.lang.Runtime.toInt(haxe.root.Reflect.field(haxe.root.Reflect.field(result, side), "warPoint"));
 		}
 
 		/// <summary>The clan's war points as its members see them: its points times the war's multiplier.</summary>

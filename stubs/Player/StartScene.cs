@@ -97,6 +97,20 @@ namespace Player
 				.Cast<Evtedor.Battle.BattleProjectileType>().Select(kind => new Evtedor.Battle.BattleEffectManager.ProjectilePrefabs { Type = kind, ProjectilePrefabId = "ProjectileObject" }).ToList());
 		}
 
+		/// <summary>A stat's row of the clan war's end window: its title and each side's value.</summary>
+		private static ClanWarEndWindow.Stats WarEndStats(Component window, string name)
+		{
+			var row = new GameObject(name);
+			row.transform.SetParent(window.transform, false);
+			Text Part(string part)
+			{
+				var text = new GameObject(part).AddComponent<Text>();
+				text.transform.SetParent(row.transform, false);
+				return text;
+			}
+			return new ClanWarEndWindow.Stats { text = Part("text"), value1 = Part("value1"), value2 = Part("value2") };
+		}
+
 		/// <summary>Builds the scene; set as the scene the engine reloads.</summary>
 		public static void Build()
 		{
@@ -120,6 +134,9 @@ namespace Player
 			// The battle's effect manager (prefab BattleEffectManager) names a prefab for each kind of effect: one named after
 			// the kind's own effect class (Battle<kind>Effect), else a mesh effect (an explosion); and a projectile for each kind of shot.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.BattleEffectManager), AddBattleEffects);
+			// The clan war's end window: a row of each side's numbers for each of its stats (attacks, wins, the carrier's damage).
+			PlayerLoop.PlaceholderHolds(typeof(ClanWarEndWindow), window => typeof(ClanWarEndWindow).GetField("_stats", BindingFlags.Instance | BindingFlags.NonPublic)
+				.SetValue(window, new[] { "_attacks", "_wins", "_carrierDamage" }.Select(name => WarEndStats(window, name)).ToList()));
 			// The lost battle's offer panel: a record for each offer, its text and its button's handler.
 			PlayerLoop.PlaceholderArrayHolds(typeof(BattleOfferPanel), "offers", Enum.GetNames(typeof(BattleOfferId)));
 			PlayerLoop.PlaceholderHolds(typeof(BattleOfferPanel), AddBattleOfferHandlers);
