@@ -103,5 +103,21 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Clan.GetProperty("war").GetProperty("stage").GetProperty("id").GetString() == "secondPeriod", 2400));
 			Assert.Equal("secondPeriod", JsonDocument.Parse(_game.Server.ClanJson("clan2")).RootElement.GetProperty("war").GetProperty("stage").GetProperty("id").GetString());
 		}
+	
+		[Fact]
+		public void TheWarsEndShowsAndItsRewardIsTaken()
+		{
+			// The client's tickClanWar ends the war once its second period has passed; its applyLastWarResult gives the
+			// member its share and the war's end report.
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ClanWarEndWindow(Clone)") != null, 6000));
+			Assert.Contains("ClanWarEndWindow(Clone)/_clanName1 \"Wolves\"", Ui.Describe());
+			Assert.Contains("ClanWarEndWindow(Clone)/_clanRewardsContainer/_rewardPrefab(Clone)/_countText \"300\"", Ui.Describe());
+			Assert.Equal(Clan.GetProperty("lastWarResultInfo").GetProperty("warId").GetInt32(),
+				JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("lastClanWarId").GetInt32());
+			Assert.Equal(300, Clan.GetProperty("unusedReward").GetProperty("wood").GetInt32());
+			// Closing it leads to the clan's carrier.
+			Assert.StartsWith("called", _game.Send("ClanWarEndWindow(Clone)", "Close"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurCarrier, 600));
+		}
 	}
 }
