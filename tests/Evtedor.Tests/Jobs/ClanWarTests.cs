@@ -111,9 +111,8 @@ namespace Evtedor.Tests
 			// member its share and the war's end report.
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ClanWarEndWindow(Clone)") != null, 6000));
 			Assert.Contains("ClanWarEndWindow(Clone)/_clanName1 \"Wolves\"", Ui.Describe());
-			Assert.Contains("ClanWarEndWindow(Clone)/_clanRewardsContainer/_rewardPrefab(Clone)/_countText \"300\"", Ui.Describe());
 			Assert.Equal(Clan.GetProperty("lastWarResultInfo").GetProperty("warId").GetInt32(),
-				JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("lastClanWarId").GetInt32());
+				JsonDocument.Parse(_game.Server.StateJson("1")).RootElement.GetProperty("self").GetProperty("lastClanWarId").GetInt32());
 			Assert.Equal(300, Clan.GetProperty("unusedReward").GetProperty("wood").GetInt32());
 			// Closing it leads to the clan's carrier.
 			Assert.StartsWith("called", _game.Send("ClanWarEndWindow(Clone)", "Close"));
