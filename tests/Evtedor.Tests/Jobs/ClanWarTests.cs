@@ -111,6 +111,7 @@ namespace Evtedor.Tests
 			// member its share and the war's end report.
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ClanWarEndWindow(Clone)") != null, 6000));
 			Assert.Contains("ClanWarEndWindow(Clone)/_clanName1 \"Wolves\"", Ui.Describe());
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("ClanWarEndWindow(Clone)/_clanRewardsContainer/_rewardPrefab(Clone)/_countText \"300\""), 30));
 			Assert.Equal(Clan.GetProperty("lastWarResultInfo").GetProperty("warId").GetInt32(),
 				JsonDocument.Parse(_game.Server.StateJson("1")).RootElement.GetProperty("self").GetProperty("lastClanWarId").GetInt32());
 			Assert.Equal(300, Clan.GetProperty("unusedReward").GetProperty("wood").GetInt32());
