@@ -147,7 +147,9 @@ namespace GameServer
 						clan.Set(map, "map");
 						break;
 					case "updateClanChest":
-						UpdateClanChest(user, clan, time);
+						// a player who left its clan asks too (the client's clan changed to none): nothing to update
+						if (clan != null)
+							UpdateClanChest(user, clan, time);
 						break;
 					case "tryAddClanChestPoints":
 						// time, points: while the clan's chest is open, its points and the member's grow

@@ -197,8 +197,10 @@ namespace Evtedor.Gui.Controllers
 					 targetHeroActionData.Type == HeroActionType.Carrier) &&
 					heroesCount < max)
 				{
-					AddHeroOnBase(sharedLogic, heroActionData, targetHeroActionData, dataCenter, guiManager, heroId);
+					// Closed first: the hero screen's close shows the state's screen, which clears the
+					// selection, and so would end the placing tool made here.
                     onClose();
+					AddHeroOnBase(sharedLogic, heroActionData, targetHeroActionData, dataCenter, guiManager, heroId);
 				}
                 else if (targetHeroActionData.Type == HeroActionType.NpcChain)
                 {
