@@ -276,10 +276,54 @@ namespace Evtedor.Tests
 			Tap(Regex(shown, @"Location/heroPlace-\d+"));
 		}
 
+		[Fact]
+		public void K_AHeroPlacedOnAClansPerkIsRemovedWhenThePlayerLeavesTheClan()
+		{
+			// The base's one hero place is taken (J): a second hero is refused.
+			Call("ScreenLocal(Clone)", "OpenHeroButton");
+			Call(Roster + "gustavo", "ShowInfo");
+			Call("InfoHeroDialog(Clone)", "Place");
+			Assert.Contains("StaticCanvas/SimpleDialog(Clone)/_commonBlock/_label \"not_enough_hero_place\"", Ui.Describe());
+			CloseDialogs();
+			// An open clan whose laboratory researched a hero place more for its members.
+			var leader = new Player.OtherPlayer(_game.Server.BaseUrl);
+			leader.Execute("createClan", "[\"Hawks\",\"\",true,0,0,0,false]");
+			leader.Execute("donateResources", "[{\"wood\":100},false]");
+			leader.Execute("researchPerkPackNextGrade", "[\"defence\",\"heroPlaces\"]");
+			leader.Execute("finalizeResearchPerkGrade");
+			Call("ScreenLocal(Clone)", "OpenClanButton");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("_allianceItemPrefab(Clone)") != null, 300));
+			Call("_allianceItemPrefab(Clone)", "OnClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("_clanRequestFormPrefab(Clone)") != null, 300));
+			Call("_clanRequestFormPrefab(Clone)", "OnButtonClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("ScreenMessage(Clone)/_warning \"You are a member of Hawks now.\""), 300));
+			Call("ClanInfoDialog(Clone)", "Close");
+
+			// The clan's perk makes room for the second hero.
+			Call("ScreenLocal(Clone)", "OpenHeroButton");
+			Call(Roster + "gustavo", "ShowInfo");
+			Call("InfoHeroDialog(Clone)", "Place");
+			Tap("MapItemBase(Clone)");
+			Tap("Button_Accept/_button");
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Ui.Describe(), @"Location/heroPlace-\d+ \[tap\]").Count);
+
+			// Leaving the clan takes the perk: the hero over the base's places goes to the heroes' storage, and the dialog tells it.
+			Call("ScreenLocal(Clone)", "OpenClanButton");
+			Tap("ClanInfoDialog(Clone)/_tabsManager/Settings/_button");
+			Call("_editClanPrefab(Clone)", "OnLeave");
+			Call("SimpleDialog(Clone)", "OnYes");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("HeroRemovedDialog(Clone)/_heroesContainer/_heroItemPrefab(Clone)/_name") != null, 300), Ui.Describe());
+			var shown = Ui.Describe();
+			Assert.Equal(1, Count(shown, "HeroRemovedDialog(Clone)/_heroesContainer/_heroItemPrefab(Clone)/_level \"Level 1\""));
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(shown, @"Location/heroPlace-\d+ \[tap\]"));
+			Assert.True(OnServer(() => Items().Count(i => i.GetProperty("defId").GetString() == "heroPlace") == 1 && !Self().TryGetProperty("clanId", out _)));
+			Call("HeroRemovedDialog(Clone)", "Close");
+		}
+
 		/// <summary>The map items of the player's base on the server.</summary>
 		private JsonElement[] Items()
 		{
-			using var state = JsonDocument.Parse(_game.Server.StateJson());
+			using var state = JsonDocument.Parse(_game.Server.StateJson("1"));
 			return state.RootElement.GetProperty("map").GetProperty("items").EnumerateObject().Select(p => p.Value.Clone()).ToArray();
 		}
 
@@ -290,13 +334,13 @@ namespace Evtedor.Tests
 
 		private JsonElement Self()
 		{
-			using var state = JsonDocument.Parse(_game.Server.StateJson());
+			using var state = JsonDocument.Parse(_game.Server.StateJson("1"));
 			return state.RootElement.GetProperty("self").Clone();
 		}
 
 		private JsonElement Workshop()
 		{
-			using var state = JsonDocument.Parse(_game.Server.StateJson());
+			using var state = JsonDocument.Parse(_game.Server.StateJson("1"));
 			return state.RootElement.GetProperty("map").GetProperty("items").GetProperty("5").Clone();
 		}
 
@@ -317,7 +361,7 @@ namespace Evtedor.Tests
 		/// <summary>The player's heroes on the server.</summary>
 		private JsonElement[] OnServerHeroes()
 		{
-			using var state = JsonDocument.Parse(_game.Server.StateJson());
+			using var state = JsonDocument.Parse(_game.Server.StateJson("1"));
 			return state.RootElement.GetProperty("self").GetProperty("heroes").EnumerateObject().Select(p => p.Value.Clone()).ToArray();
 		}
 
