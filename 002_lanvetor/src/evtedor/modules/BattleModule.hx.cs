@@ -196,7 +196,8 @@ namespace evtedor.modules {
 				player = global::haxe.lang.Runtime.toString(field(cell, "playerId")) != null;
 				level = global::haxe.lang.Runtime.toInt(field(cell, "level"));
 				if (result.victory) {
-					reward = this.context.modules.informers.tryAddInformersToResult(time, cellDef, this.data("self", "squads"), this.cellReward(cellId, cell, cellDef));
+					// The lucky unit is looked for in the battle's squads, by their ids (an iterator, as isLuckyUnitUsed reads it).
+					reward = this.context.modules.informers.tryAddInformersToResult(time, cellDef, result.squads.keys(), this.cellReward(cellId, cell, cellDef));
 					global::haxe.lang.Runtime.setField(endResult, "rating", 998913053, this.getWinRating(cellId));
 					string type = global::haxe.lang.Runtime.toString(field(cellDef, "type"));
 					victoryType = type == "mine" ? global::evtedor.BattleVictoryType.Mine : type == "story" ? global::evtedor.BattleVictoryType.Story : this.context.modules.informers.isInformersBaseCell(cellDef) ? global::evtedor.BattleVictoryType.Informant : global::evtedor.BattleVictoryType.Zone;
