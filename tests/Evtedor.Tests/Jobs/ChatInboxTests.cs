@@ -154,11 +154,7 @@ namespace Evtedor.Tests
 			GameSession.StartAndAcceptTerms(_game.Server.BaseUrl, null, _game.Server.ChatHost, _game.Server.ChatPort);
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
 			PlayerLoop.RunFrames(30);
-			Assert.StartsWith("clicked", Ui.Click("Location/headquarters-0"));
-			Ui.Click("Button_Upgrade/_button");
-			Assert.StartsWith("called", _game.Send("UpgradeDialog(Clone)", "OnUpgradeClicked"));
-			Ui.Click("Button_SpeedUp/_button");
-			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
+			_game.UpgradeHeadquarters();
 			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("levels").GetProperty("headquarters").GetInt32() == 1, 300));
 			_game.Send("ScreenLocal(Clone)", "GotoFight");
 			_game.Send("ScreenGlobal(Clone)/_trainSquadsMenu", "OnStrengthenSquads");

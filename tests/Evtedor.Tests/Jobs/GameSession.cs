@@ -49,6 +49,16 @@ namespace Evtedor.Tests
 				Assert.StartsWith("clicked", Ui.Click("TermsDialog(Clone)/" + toggle));
 		}
 
+		/// <summary>The headquarters' upgrade from its menu, sped up for premium currency.</summary>
+		public void UpgradeHeadquarters()
+		{
+			Assert.StartsWith("clicked", Ui.Click("Location/headquarters-0"));
+			Ui.Click("Button_Upgrade/_button");
+			Assert.StartsWith("called", Send("UpgradeDialog(Clone)", "OnUpgradeClicked"));
+			Ui.Click("Button_SpeedUp/_button");
+			Assert.StartsWith("called", Send("SimpleDialog(Clone)", "OnOk"));
+		}
+
 		/// <summary>The Player's `send`, then a few frames for what it opens.</summary>
 		public string Send(string path, string method, string arguments = "")
 		{

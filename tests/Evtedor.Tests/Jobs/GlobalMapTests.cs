@@ -119,26 +119,43 @@ namespace Evtedor.Tests
 			Assert.Equal(JsonValueKind.Undefined, OpenCell("zone4").ValueKind);
 		}
 
-		[Fact]
-		public void AMineWonInBattleIsThePlayersMine()
+		/// <summary>A new player on a device of its own, its squad trained on the global map.</summary>
+		private void NewPlayerWithASquad(bool headquartersUpgraded)
 		{
 			GameSession.StartAndAcceptTerms(_game.Server.BaseUrl);
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
 			PlayerLoop.RunFrames(30);
+			if (headquartersUpgraded)
+			{
+				_game.UpgradeHeadquarters();
+				Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("levels").GetProperty("headquarters").GetInt32() == 1, 300));
+			}
 			OpenMap();
 			_game.Send("ScreenGlobal(Clone)/_trainSquadsMenu", "OnStrengthenSquads");
 			_game.Send("StrengthenSquadsDialog(Clone)", "OnHireButtonClicked");
-			Assert.True(PlayerLoop.RunUntil(() => JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("squads").GetProperty("4")
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("squads").GetProperty("4")
 				.GetProperty("units") is var units && units.GetProperty("count").GetInt32() > 0 && !units.TryGetProperty("trainingCount", out _), 900));
+		}
+
+		private JsonElement Self()
+		{
+			return JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self");
+		}
+
+		/// <summary>Explores the mine; the server's opponent search gives it its map, held by the cell's NPC.</summary>
+		private void ExploreTheMine()
+		{
 			Assert.StartsWith("clicked", Ui.Click("GlobalMap/mine1"));
 			PlayerLoop.RunFrames(5);
 			_game.Send("_cellPopupPrefab(Clone)", "OnClicked");
-			// The server's opponent search gives the mine its map, held by the cell's NPC.
 			Assert.True(PlayerLoop.RunUntil(() => OpenCell("mine1").ValueKind != JsonValueKind.Undefined && OpenCell("mine1").TryGetProperty("playerMapId", out _), 600));
 			Assert.StartsWith("clicked", Ui.Click("GlobalMap/mine1"));
 			PlayerLoop.RunFrames(10);
-			// The popup's attack button (its prefab wires it to the handler).
-			Assert.StartsWith("called", _game.Send("MineGlobalItemPopup", "OnAttackClicked"));
+		}
+
+		/// <summary>The battle started: the squad landed at 6 2 by the headquarters, sped up, wins it.</summary>
+		private void WinTheBattle()
+		{
 			const string squadButton = "ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)";
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(squadButton) != null, 900));
 			Ui.Click(squadButton);
@@ -150,9 +167,18 @@ namespace Evtedor.Tests
 			}
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
 			PlayerLoop.RunFrames(30);
-			var shown = Ui.Describe();
-			Assert.Contains("BattleEndDialog(Clone)/_titleText \"battle_end_title_win\"", shown);
-			Assert.Contains("_rewardItemPrefab(Clone)/_countText \"100\"", shown);
+			Assert.Contains("BattleEndDialog(Clone)/_titleText \"battle_end_title_win\"", Ui.Describe());
+		}
+
+		[Fact]
+		public void AMineWonInBattleIsThePlayersMine()
+		{
+			NewPlayerWithASquad(false);
+			ExploreTheMine();
+			// The popup's attack button (its prefab wires it to the handler).
+			Assert.StartsWith("called", _game.Send("MineGlobalItemPopup", "OnAttackClicked"));
+			WinTheBattle();
+			Assert.Contains("_rewardItemPrefab(Clone)/_countText \"100\"", Ui.Describe());
 			Assert.Equal("2", OpenCell("mine1").GetProperty("playerId").GetString());
 
 			// The battle's end leads to the player's new mine.
@@ -171,6 +197,54 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("player")
 				.GetProperty("resources").GetProperty("iron").GetInt32() == 700, 600));
 			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_iron/_valueText \"700\"", Ui.Describe());
+		}
+
+		[Fact]
+		public void TheInformersBaseShowsAfterTheirEventsWinsAndItsFinalBattleEndsTheEvent()
+		{
+			// The informers event is on from the headquarters' first level. Two won battles bring the
+			// two informers (the first starts the event); the next won battle spawns their base on the
+			// open informersBase cell (informers1) and takes the informers.
+			NewPlayerWithASquad(true);
+			foreach (var (place, cell) in new[] { ("1x0", "zone1"), ("2x0", "zone3") })
+			{
+				Explore(place);
+				Assert.StartsWith("clicked", Ui.Click("GlobalMap/" + cell));
+				PlayerLoop.RunFrames(10);
+				Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
+				WinTheBattle();
+				Assert.Contains("_rewardImagePrefab(Clone)/_description \"informer_desc\"", Ui.Describe());
+				_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
+				Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, 600));
+				PlayerLoop.RunFrames(30);
+				Ui.Click("InformersDialog(Clone)/_closeButton");
+			}
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("heroBoostConsumables").GetProperty("informer").GetInt32() >= 2, 600));
+			ExploreTheMine();
+			_game.Send("MineGlobalItemPopup", "OnAttackClicked");
+			WinTheBattle();
+			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenMine(Clone)") != null, 900));
+			_game.Send("ScreenMine(Clone)", "OnMapButtonClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("GlobalMap/informers1") != null, 900));
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("informers").TryGetProperty("baseCellId", out var id) && id.GetString() == "informers1", 600));
+			Assert.False(Self().GetProperty("heroBoostConsumables").TryGetProperty("informer", out var left) && left.GetInt32() > 0);
+			Assert.Equal("npc_camp", OpenCell("informers1").GetProperty("npcMapId").GetString());
+
+			// Its popup offers the final battle; won, it ends the event and the base leaves the map.
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/informers1"));
+			PlayerLoop.RunFrames(10);
+			var shown = Ui.Describe();
+			Assert.Contains("GlobalItemPopup/_title \"Bandit Camp\"", shown);
+			Assert.Contains("GlobalItemPopup/PreviewBase [button]", shown);
+			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
+			WinTheBattle();
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("informers").GetProperty("gotReward").GetBoolean(), 600));
+			Assert.False(Self().GetProperty("informers").TryGetProperty("baseCellId", out _));
+			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, 600));
+			PlayerLoop.RunFrames(30);
+			Assert.Null(Ui.Find("GlobalMap/informers1"));
 		}
 	}
 

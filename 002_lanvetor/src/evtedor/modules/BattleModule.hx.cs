@@ -198,6 +198,7 @@ namespace evtedor.modules {
 				if (result.victory) {
 					// The lucky unit is looked for in the battle's squads, by their ids (an iterator, as isLuckyUnitUsed reads it).
 					reward = this.context.modules.informers.tryAddInformersToResult(time, cellDef, result.squads.keys(), this.cellReward(cellId, cell, cellDef));
+					reward = this.modifyTemporaryBuffEndBattleReward(cellId, reward, result);
 					global::haxe.lang.Runtime.setField(endResult, "rating", 998913053, this.getWinRating(cellId));
 					string type = global::haxe.lang.Runtime.toString(field(cellDef, "type"));
 					victoryType = type == "mine" ? global::evtedor.BattleVictoryType.Mine : type == "story" ? global::evtedor.BattleVictoryType.Story : this.context.modules.informers.isInformersBaseCell(cellDef) ? global::evtedor.BattleVictoryType.Informant : global::evtedor.BattleVictoryType.Zone;
@@ -391,6 +392,47 @@ namespace evtedor.modules {
 			object reward = global::evtedor.core.CopyObject.copyObjectDynamic(field(cell, "battleReward"));
 			if (reward != null && field(reward, "resources") != null && field(cell, "playerMapId") != null && global::haxe.lang.Runtime.toString(field(cellDef, "type")) != "mine") {
 				global::haxe.lang.Runtime.setField(reward, "resources", 967890917, this.applyLeagueResourceRewardBonus(field(reward, "resources")));
+			}
+			
+			return reward;
+		}
+		
+		
+		/// <summary>
+		/// A temporary buff cell won with its bonus hero leading a squad deployed in the battle gives
+		/// that hero's share of the consumables at stake: temporaryBuffCellSettings'
+		/// consumablesBonusHeroPercent and the hero's temporaryBuffCellConsumableIncrease skill
+		/// effects (by fusion count and slot level). Each count grows by its share, rounded down (2 at
+		/// 0.5 gives 3), as the cell's popup shows it. Other cells' rewards are left as they are.
+		/// </summary>
+		public virtual object modifyTemporaryBuffEndBattleReward(string cellId, object reward, global::evtedor.battle.ProcessResult result) {
+			global::haxe.root.Array consumables = field(reward, "consumables") as global::haxe.root.Array;
+			if (consumables == null || global::evtedor.CastTools.as_GlobalMapCellTemporaryBuffDef(this.def("globalMap", "cells", cellId)) == null) {
+				return reward;
+			}
+			
+			string bonusHero = global::haxe.lang.Runtime.toString(this.data("self", "globalMap", "openCells", cellId, "bonusHero"));
+			object hero = null;
+			object squadIds = result.squads.keys();
+			while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(squadIds, "hasNext", 407283053, null))) {
+				int squadId = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.callField(squadIds, "next", 1224901875, null));
+				object heroId = this.data("self", "squads", global::haxe.root.Std.@string(squadId), "heroId");
+				object squadHero = heroId != null ? this.data("self", "heroes", global::haxe.root.Std.@string(heroId)) : null;
+				if (squadHero != null && result.squads.get(squadId).deployed && global::haxe.lang.Runtime.toString(field(squadHero, "defId")) == bonusHero) {
+					hero = squadHero;
+				}
+			}
+			
+			if (hero == null) {
+				return reward;
+			}
+			
+			double[] multiplier = new double[]{global::haxe.lang.Runtime.toDouble(this.def("temporaryBuffCellSettings", "consumablesBonusHeroPercent"))};
+			this.context.modules.heroSkills.iterSkillEffects(hero, new global::evtedor.modules.BattleModule_modifyTemporaryBuffEndBattleReward_1143__Fun(multiplier, hero), new global::evtedor.modules.BattleModule_modifyTemporaryBuffEndBattleReward_1147__Fun(multiplier));
+			for (int i = 0; i < consumables.length; i++) {
+				object consumable = consumables.__get(i);
+				int count = global::haxe.lang.Runtime.toInt(field(consumable, "count"));
+				global::haxe.lang.Runtime.setField(consumable, "count", 1248019663, count + (int) (count * multiplier[0]));
 			}
 			
 			return reward;
