@@ -168,17 +168,7 @@ namespace Evtedor.Tests
 			Assert.StartsWith("clicked", Ui.Click("GlobalMap/zone1"));
 			PlayerLoop.RunFrames(10);
 			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
-			const string squadButton = "ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)";
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(squadButton) != null, 900));
-			Ui.Click(squadButton);
-			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2)));
-			for (var i = 0; i < 2; i++)
-			{
-				_game.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
-				_game.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
-			}
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
-			PlayerLoop.RunFrames(30);
+			_game.WinTheBattle();
 			// The won battle drew the first informer, which started the event (on the server too).
 			Assert.Contains("_rewardImagePrefab(Clone)/_description \"informer_desc\"", Ui.Describe());
 			Assert.True(PlayerLoop.RunUntil(() => Self().TryGetProperty("heroBoostConsumables", out var consumables)

@@ -59,6 +59,23 @@ namespace Evtedor.Tests
 			Assert.StartsWith("called", Send("SimpleDialog(Clone)", "OnOk"));
 		}
 
+		/// <summary>The battle started: the squad landed at x 2 (6: by an NPC base's headquarters), sped up, wins it.</summary>
+		public void WinTheBattle(int x = 6)
+		{
+			const string squadButton = "ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)";
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(squadButton) != null, 900));
+			Ui.Click(squadButton);
+			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new Vector3(x, 0, 2)));
+			for (var i = 0; i < 2; i++)
+			{
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
+			}
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
+			PlayerLoop.RunFrames(30);
+			Assert.Contains("BattleEndDialog(Clone)/_titleText \"battle_end_title_win\"", Ui.Describe());
+		}
+
 		/// <summary>The Player's `send`, then a few frames for what it opens.</summary>
 		public string Send(string path, string method, string arguments = "")
 		{

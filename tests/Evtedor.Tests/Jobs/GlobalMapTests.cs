@@ -153,23 +153,6 @@ namespace Evtedor.Tests
 			PlayerLoop.RunFrames(10);
 		}
 
-		/// <summary>The battle started: the squad landed at 6 2 by the headquarters, sped up, wins it.</summary>
-		private void WinTheBattle()
-		{
-			const string squadButton = "ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)";
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(squadButton) != null, 900));
-			Ui.Click(squadButton);
-			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2)));
-			for (var i = 0; i < 2; i++)
-			{
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
-			}
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
-			PlayerLoop.RunFrames(30);
-			Assert.Contains("BattleEndDialog(Clone)/_titleText \"battle_end_title_win\"", Ui.Describe());
-		}
-
 		[Fact]
 		public void AMineWonInBattleIsThePlayersMine()
 		{
@@ -177,7 +160,7 @@ namespace Evtedor.Tests
 			ExploreTheMine();
 			// The popup's attack button (its prefab wires it to the handler).
 			Assert.StartsWith("called", _game.Send("MineGlobalItemPopup", "OnAttackClicked"));
-			WinTheBattle();
+			_game.WinTheBattle();
 			Assert.Contains("_rewardItemPrefab(Clone)/_countText \"100\"", Ui.Describe());
 			Assert.Equal("2", OpenCell("mine1").GetProperty("playerId").GetString());
 
@@ -212,7 +195,7 @@ namespace Evtedor.Tests
 				Assert.StartsWith("clicked", Ui.Click("GlobalMap/" + cell));
 				PlayerLoop.RunFrames(10);
 				Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
-				WinTheBattle();
+				_game.WinTheBattle();
 				Assert.Contains("_rewardImagePrefab(Clone)/_description \"informer_desc\"", Ui.Describe());
 				_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
 				Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, 600));
@@ -222,7 +205,7 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("heroBoostConsumables").GetProperty("informer").GetInt32() >= 2, 600));
 			ExploreTheMine();
 			_game.Send("MineGlobalItemPopup", "OnAttackClicked");
-			WinTheBattle();
+			_game.WinTheBattle();
 			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenMine(Clone)") != null, 900));
 			_game.Send("ScreenMine(Clone)", "OnMapButtonClicked");
@@ -238,7 +221,7 @@ namespace Evtedor.Tests
 			Assert.Contains("GlobalItemPopup/_title \"Bandit Camp\"", shown);
 			Assert.Contains("GlobalItemPopup/PreviewBase [button]", shown);
 			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
-			WinTheBattle();
+			_game.WinTheBattle();
 			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("informers").GetProperty("gotReward").GetBoolean(), 600));
 			Assert.False(Self().GetProperty("informers").TryGetProperty("baseCellId", out _));
 			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
@@ -328,6 +311,45 @@ namespace Evtedor.Tests
 			var parts = Self().GetProperty("globalMap").GetProperty("openCells").GetProperty("heroCell1").GetProperty("battleReward").GetProperty("heroCellReward").GetProperty("parts");
 			Assert.Equal("gustavo", parts.GetProperty("defId").GetString());
 			Assert.Equal(3, parts.GetProperty("amount").GetInt32());
+		}
+
+		[Fact]
+		public void ABuffCellWonWithItsBonusHeroGivesTheHerosShare()
+		{
+			// The bonus hero (gustavo, from the premium market's hero chest) leads the training ground's squad.
+			_game.Send("ScreenGlobal(Clone)", "GotoHome");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 600));
+			_game.Send("ScreenLocal(Clone)", "OpenShopButton");
+			const string heroChest = "ScreenPlayerMarket(Clone)/_premiumMarketContent/_scrollRect/content/_itemPrefab(Clone)#5";
+			Assert.Contains(Ui.Find(heroChest).GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.text == "HERO_CHEST_NAME");
+			_game.Send(heroChest, "OnClick");
+			_game.Send("ChestInfoDialog(Clone)", "BuyOne");
+			_game.Send("SimpleDialog(Clone)", "OnOk");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("UiEffectModal(Clone)") != null, 300));
+			_game.Send("UiEffectModal(Clone)", "Close");
+			_game.Send("ChestInfoDialog(Clone)", "Close");
+			_game.Send("ScreenPlayerMarket(Clone)", "Close");
+			Assert.StartsWith("clicked", Ui.Click("Location/trainingGround-4"));
+			Ui.Click("Button_BuyUnits/_button");
+			_game.Send("TrainingDialog(Clone)/_heroCardContainer/_heroCardPrefab(Clone)", "DispatchAddHeroClicked");
+			// The command goes out; the camera's move to the ground's slot then fails (the ground stands in none).
+			_game.Send("ScreenHeroSelect(Clone)/_heroesContent/_scrollRect/content/gustavo", "OnClick");
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("squads").GetProperty("4").TryGetProperty("heroId", out _), 600));
+			Assert.StartsWith("clicked", Ui.Click("Location/trainingGround-4"));
+			Ui.Click("Button_BuyUnits/_button");
+			_game.Send("TrainingDialog(Clone)", "OnSquadStrengthenClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("squads").GetProperty("4").GetProperty("units") is var units
+				&& units.GetProperty("count").GetInt32() > 0 && !units.TryGetProperty("trainingCount", out _), 900));
+
+			// Won, the cell's two medals grow by the hero's share (half of them, as its popup's "+1" showed).
+			OpenMap();
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/buff1"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("clicked", Ui.Click("TemporaryBuffCellPopup/StartBattle"));
+			_game.WinTheBattle();
+			Assert.Contains("_rewardImagePrefab(Clone)/_count \"x3\"", Ui.Describe());
+			Assert.True(PlayerLoop.RunUntil(() => Self().TryGetProperty("heroBoostConsumables", out var consumables)
+				&& consumables.TryGetProperty("medal", out var medals) && medals.GetInt32() == 3, 600));
 		}
 	}
 }

@@ -123,18 +123,7 @@ namespace Evtedor.Tests
 			PlayerLoop.RunFrames(10);
 			// The attack's bucks were plundered: premium currency pays for them.
 			_game.Send("SimpleDialog(Clone)", "OnOk");
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)") != null, 900));
-			Assert.StartsWith("clicked", Ui.Click("ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)"));
-			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new UnityEngine.Vector3(18, 0, 2)));
-			for (var i = 0; i < 2; i++)
-			{
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
-			}
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
-			PlayerLoop.RunFrames(30);
-
-			Assert.Contains("BattleEndDialog(Clone)/_titleText \"battle_end_title_win\"", Ui.Describe());
+			_game.WinTheBattle(18);
 			// The report newest first is the second aggressor's (id 1): revenged.
 			Assert.True(Self.GetProperty("battleReports").GetProperty("1").GetProperty("successfullRevenge").GetBoolean());
 			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
