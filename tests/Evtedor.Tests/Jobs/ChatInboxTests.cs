@@ -154,11 +154,7 @@ namespace Evtedor.Tests
 			GameSession.StartAndAcceptTerms(_game.Server.BaseUrl, null, _game.Server.ChatHost, _game.Server.ChatPort);
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
 			PlayerLoop.RunFrames(30);
-			Assert.StartsWith("clicked", Ui.Click("Location/headquarters-0"));
-			Ui.Click("Button_Upgrade/_button");
-			Assert.StartsWith("called", _game.Send("UpgradeDialog(Clone)", "OnUpgradeClicked"));
-			Ui.Click("Button_SpeedUp/_button");
-			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
+			_game.UpgradeHeadquarters();
 			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("levels").GetProperty("headquarters").GetInt32() == 1, 300));
 			_game.Send("ScreenLocal(Clone)", "GotoFight");
 			_game.Send("ScreenGlobal(Clone)/_trainSquadsMenu", "OnStrengthenSquads");
@@ -172,17 +168,7 @@ namespace Evtedor.Tests
 			Assert.StartsWith("clicked", Ui.Click("GlobalMap/zone1"));
 			PlayerLoop.RunFrames(10);
 			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
-			const string squadButton = "ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)";
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(squadButton) != null, 900));
-			Ui.Click(squadButton);
-			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2)));
-			for (var i = 0; i < 2; i++)
-			{
-				_game.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
-				_game.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
-			}
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
-			PlayerLoop.RunFrames(30);
+			_game.WinTheBattle();
 			// The won battle drew the first informer, which started the event (on the server too).
 			Assert.Contains("_rewardImagePrefab(Clone)/_description \"informer_desc\"", Ui.Describe());
 			Assert.True(PlayerLoop.RunUntil(() => Self().TryGetProperty("heroBoostConsumables", out var consumables)

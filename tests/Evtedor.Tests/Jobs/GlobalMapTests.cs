@@ -119,40 +119,49 @@ namespace Evtedor.Tests
 			Assert.Equal(JsonValueKind.Undefined, OpenCell("zone4").ValueKind);
 		}
 
-		[Fact]
-		public void AMineWonInBattleIsThePlayersMine()
+		/// <summary>A new player on a device of its own, its squad trained on the global map.</summary>
+		private void NewPlayerWithASquad(bool headquartersUpgraded)
 		{
 			GameSession.StartAndAcceptTerms(_game.Server.BaseUrl);
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
 			PlayerLoop.RunFrames(30);
+			if (headquartersUpgraded)
+			{
+				_game.UpgradeHeadquarters();
+				Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("levels").GetProperty("headquarters").GetInt32() == 1, 300));
+			}
 			OpenMap();
 			_game.Send("ScreenGlobal(Clone)/_trainSquadsMenu", "OnStrengthenSquads");
 			_game.Send("StrengthenSquadsDialog(Clone)", "OnHireButtonClicked");
-			Assert.True(PlayerLoop.RunUntil(() => JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("squads").GetProperty("4")
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("squads").GetProperty("4")
 				.GetProperty("units") is var units && units.GetProperty("count").GetInt32() > 0 && !units.TryGetProperty("trainingCount", out _), 900));
+		}
+
+		private JsonElement Self()
+		{
+			return JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self");
+		}
+
+		/// <summary>Explores the mine; the server's opponent search gives it its map, held by the cell's NPC.</summary>
+		private void ExploreTheMine()
+		{
 			Assert.StartsWith("clicked", Ui.Click("GlobalMap/mine1"));
 			PlayerLoop.RunFrames(5);
 			_game.Send("_cellPopupPrefab(Clone)", "OnClicked");
-			// The server's opponent search gives the mine its map, held by the cell's NPC.
 			Assert.True(PlayerLoop.RunUntil(() => OpenCell("mine1").ValueKind != JsonValueKind.Undefined && OpenCell("mine1").TryGetProperty("playerMapId", out _), 600));
 			Assert.StartsWith("clicked", Ui.Click("GlobalMap/mine1"));
 			PlayerLoop.RunFrames(10);
+		}
+
+		[Fact]
+		public void AMineWonInBattleIsThePlayersMine()
+		{
+			NewPlayerWithASquad(false);
+			ExploreTheMine();
 			// The popup's attack button (its prefab wires it to the handler).
 			Assert.StartsWith("called", _game.Send("MineGlobalItemPopup", "OnAttackClicked"));
-			const string squadButton = "ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)";
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(squadButton) != null, 900));
-			Ui.Click(squadButton);
-			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2)));
-			for (var i = 0; i < 2; i++)
-			{
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
-			}
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
-			PlayerLoop.RunFrames(30);
-			var shown = Ui.Describe();
-			Assert.Contains("BattleEndDialog(Clone)/_titleText \"battle_end_title_win\"", shown);
-			Assert.Contains("_rewardItemPrefab(Clone)/_countText \"100\"", shown);
+			_game.WinTheBattle();
+			Assert.Contains("_rewardItemPrefab(Clone)/_countText \"100\"", Ui.Describe());
 			Assert.Equal("2", OpenCell("mine1").GetProperty("playerId").GetString());
 
 			// The battle's end leads to the player's new mine.
@@ -171,6 +180,54 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("player")
 				.GetProperty("resources").GetProperty("iron").GetInt32() == 700, 600));
 			Assert.Contains("StaticCanvas/ScreenMain(Clone)/_iron/_valueText \"700\"", Ui.Describe());
+		}
+
+		[Fact]
+		public void TheInformersBaseShowsAfterTheirEventsWinsAndItsFinalBattleEndsTheEvent()
+		{
+			// The informers event is on from the headquarters' first level. Two won battles bring the
+			// two informers (the first starts the event); the next won battle spawns their base on the
+			// open informersBase cell (informers1) and takes the informers.
+			NewPlayerWithASquad(true);
+			foreach (var (place, cell) in new[] { ("1x0", "zone1"), ("2x0", "zone3") })
+			{
+				Explore(place);
+				Assert.StartsWith("clicked", Ui.Click("GlobalMap/" + cell));
+				PlayerLoop.RunFrames(10);
+				Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
+				_game.WinTheBattle();
+				Assert.Contains("_rewardImagePrefab(Clone)/_description \"informer_desc\"", Ui.Describe());
+				_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
+				Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, 600));
+				PlayerLoop.RunFrames(30);
+				Ui.Click("InformersDialog(Clone)/_closeButton");
+			}
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("heroBoostConsumables").GetProperty("informer").GetInt32() >= 2, 600));
+			ExploreTheMine();
+			_game.Send("MineGlobalItemPopup", "OnAttackClicked");
+			_game.WinTheBattle();
+			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenMine(Clone)") != null, 900));
+			_game.Send("ScreenMine(Clone)", "OnMapButtonClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("GlobalMap/informers1") != null, 900));
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("informers").TryGetProperty("baseCellId", out var id) && id.GetString() == "informers1", 600));
+			Assert.False(Self().GetProperty("heroBoostConsumables").TryGetProperty("informer", out var left) && left.GetInt32() > 0);
+			Assert.Equal("npc_camp", OpenCell("informers1").GetProperty("npcMapId").GetString());
+
+			// Its popup offers the final battle; won, it ends the event and the base leaves the map.
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/informers1"));
+			PlayerLoop.RunFrames(10);
+			var shown = Ui.Describe();
+			Assert.Contains("GlobalItemPopup/_title \"Bandit Camp\"", shown);
+			Assert.Contains("GlobalItemPopup/PreviewBase [button]", shown);
+			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
+			_game.WinTheBattle();
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("informers").GetProperty("gotReward").GetBoolean(), 600));
+			Assert.False(Self().GetProperty("informers").TryGetProperty("baseCellId", out _));
+			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, 600));
+			PlayerLoop.RunFrames(30);
+			Assert.Null(Ui.Find("GlobalMap/informers1"));
 		}
 	}
 
@@ -254,6 +311,45 @@ namespace Evtedor.Tests
 			var parts = Self().GetProperty("globalMap").GetProperty("openCells").GetProperty("heroCell1").GetProperty("battleReward").GetProperty("heroCellReward").GetProperty("parts");
 			Assert.Equal("gustavo", parts.GetProperty("defId").GetString());
 			Assert.Equal(3, parts.GetProperty("amount").GetInt32());
+		}
+
+		[Fact]
+		public void ABuffCellWonWithItsBonusHeroGivesTheHerosShare()
+		{
+			// The bonus hero (gustavo, from the premium market's hero chest) leads the training ground's squad.
+			_game.Send("ScreenGlobal(Clone)", "GotoHome");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 600));
+			_game.Send("ScreenLocal(Clone)", "OpenShopButton");
+			const string heroChest = "ScreenPlayerMarket(Clone)/_premiumMarketContent/_scrollRect/content/_itemPrefab(Clone)#5";
+			Assert.Contains(Ui.Find(heroChest).GetComponentsInChildren<UnityEngine.UI.Text>(), t => t.text == "HERO_CHEST_NAME");
+			_game.Send(heroChest, "OnClick");
+			_game.Send("ChestInfoDialog(Clone)", "BuyOne");
+			_game.Send("SimpleDialog(Clone)", "OnOk");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("UiEffectModal(Clone)") != null, 300));
+			_game.Send("UiEffectModal(Clone)", "Close");
+			_game.Send("ChestInfoDialog(Clone)", "Close");
+			_game.Send("ScreenPlayerMarket(Clone)", "Close");
+			Assert.StartsWith("clicked", Ui.Click("Location/trainingGround-4"));
+			Ui.Click("Button_BuyUnits/_button");
+			_game.Send("TrainingDialog(Clone)/_heroCardContainer/_heroCardPrefab(Clone)", "DispatchAddHeroClicked");
+			// The command goes out; the camera's move to the ground's slot then fails (the ground stands in none).
+			_game.Send("ScreenHeroSelect(Clone)/_heroesContent/_scrollRect/content/gustavo", "OnClick");
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("squads").GetProperty("4").TryGetProperty("heroId", out _), 600));
+			Assert.StartsWith("clicked", Ui.Click("Location/trainingGround-4"));
+			Ui.Click("Button_BuyUnits/_button");
+			_game.Send("TrainingDialog(Clone)", "OnSquadStrengthenClicked");
+			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("squads").GetProperty("4").GetProperty("units") is var units
+				&& units.GetProperty("count").GetInt32() > 0 && !units.TryGetProperty("trainingCount", out _), 900));
+
+			// Won, the cell's two medals grow by the hero's share (half of them, as its popup's "+1" showed).
+			OpenMap();
+			Assert.StartsWith("clicked", Ui.Click("GlobalMap/buff1"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("clicked", Ui.Click("TemporaryBuffCellPopup/StartBattle"));
+			_game.WinTheBattle();
+			Assert.Contains("_rewardImagePrefab(Clone)/_count \"x3\"", Ui.Describe());
+			Assert.True(PlayerLoop.RunUntil(() => Self().TryGetProperty("heroBoostConsumables", out var consumables)
+				&& consumables.TryGetProperty("medal", out var medals) && medals.GetInt32() == 3, 600));
 		}
 	}
 }
