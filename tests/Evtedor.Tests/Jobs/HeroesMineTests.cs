@@ -57,17 +57,7 @@ namespace Evtedor.Tests
 			Assert.StartsWith("clicked", Ui.Click("GlobalMap/mine1"));
 			PlayerLoop.RunFrames(10);
 			Call("MineGlobalItemPopup", "OnAttackClicked");
-			const string squadButton = "ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)";
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(squadButton) != null, 900));
-			Ui.Click(squadButton);
-			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2)));
-			for (var i = 0; i < 2; i++)
-			{
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
-			}
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
-			PlayerLoop.RunFrames(30);
+			_game.WinTheBattle();
 			Call("BattleEndDialog(Clone)", "OnCloseButtonClick");
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurMine && Ui.Find("ScreenMine(Clone)/_nameText") != null, 900));
 
