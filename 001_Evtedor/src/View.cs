@@ -205,6 +205,9 @@ public abstract partial class View<T> : MonoBehaviour, IView where T : class, IV
         foreach (IView child in children)
             child.Dispose();
 
+        // The view model ends with its view (OnDestroy then clears its fields): its own subscriptions go.
+        if (_viewModel != null)
+            _viewModel.Dispose();
         ReleaseOldViewModel();
     }
     /// <summary>

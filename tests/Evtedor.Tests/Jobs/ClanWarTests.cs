@@ -105,6 +105,34 @@ namespace Evtedor.Tests
 		}
 	
 		[Fact]
+		public void TheEnemyCarrierIsDestroyedInTheSecondPeriod()
+		{
+			// A second preview of the carrier in the session; the attack's squad gets its units, the battle destroys the headquarters.
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/_mainItemPosition/(Clone)") != null, 600), Ui.Describe());
+			Assert.StartsWith("clicked", Ui.Click("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/_mainItemPosition/(Clone)"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("called", _game.Send("HeavyShipGlobalItemPopup", "OnVisitClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanWarCarrierPreview && Ui.Find("ScreenPreview(Clone)") != null, 600));
+			Assert.StartsWith("clicked", Ui.Click("ScreenPreview(Clone)/_attackButton"));
+			Assert.StartsWith("called", _game.Send("ClanWarUnitsDialog(Clone)/_squadsContainer/_squadPrefab(Clone)", "UnitChangeClick"));
+			Assert.StartsWith("called", _game.Send("UnitSelectDialog(Clone)/_grid/_itemPrefab(Clone)", "Train"));
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
+			Assert.StartsWith("called", _game.Send("ScreenPreview(Clone)", "StartClanBattle"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenBattle(Clone)") != null && Ui.Find("ScreenLoading(Clone)") == null, 600));
+			Assert.StartsWith("clicked", Ui.Click("Battle/Carrier(Clone)", new UnityEngine.Vector3(0, 0, 0)));
+			for (var i = 0; i < 2; i++)
+			{
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
+			}
+			Assert.True(PlayerLoop.RunUntil(() => Shows("BattleEndDialog(Clone)/_clanWarPointsEarned \"30\""), 1500));
+			Assert.Equal(0, Clan.GetProperty("war").GetProperty("enemyCarrierHealth").GetInt32());
+			Assert.Equal(30, Clan.GetProperty("war").GetProperty("points").GetInt32());
+			Assert.StartsWith("called", _game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap, 600));
+		}
+
+		[Fact]
 		public void TheWarsEndShowsAndItsRewardIsTaken()
 		{
 			// The client's tickClanWar ends the war once its second period has passed; its applyLastWarResult gives the

@@ -229,6 +229,9 @@ namespace Elravan.Server
 			if (_current != task)
 				return;
 			_current = null;
+			// Local work queued at a task's end (a batch's clan changes) runs before that task's own handlers.
+			if (_tasks.Count > 0 && _tasks.Peek() is GenericTask)
+				StartNext();
 			if (_tasks.Count == 0 && QueueComplete != null && !_disposed)
 				QueueComplete();
 		}
