@@ -5,7 +5,8 @@
 // stages by stageDurations, each member told with a clanWarStarted service), tickClanWar (a stage over:
 // the next one, or the war's end: each clan's result, lastWarResultInfo), attackEnemyCarrier (a battle
 // of the second period while the member has attacks left; its end, a batch's battleEnd, counts the
-// carrier's damage and its points for the clan).
+// carrier's damage and its points for the clan), attackEnemyClanMember (the same against an enemy member's base;
+// a win brings the points of clanWar.winPoints).
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
@@ -68,6 +69,25 @@ namespace GameServer
 						StartClanBattle(user, time, Hx("carrier", Hx("attackIdx", attackIdx, "attackStage", clan.Get("war", "stage", "id"), "clanId", target.Id,
 							"squads", squads, "level", target.Get("map", "items", headquarters, "level"))), target.Get("map", "items"), haxe.lang.Runtime.toString(target.Get("clanBaseLocation")), squads);
 						clan.Set(attackIdx + 1, "war", "members", user.Id, "attacksUsed");
+						clan.Set(time, "war", "members", user.Id, "attackTime");
+						break;
+					case "attackEnemyClanMember":
+						// A battle of the war's last stage against an enemy member's base (the map the client switched to),
+						// while the member has attacks left and wins over that enemy still bring points (clanWar.winPoints).
+						var enemyClan = _clans[haxe.lang.Runtime.toString(clan.Get("war", "enemyClanId"))];
+						var enemyId = haxe.lang.Runtime.toString(args.__get(0));
+						var memberRefusal = WarAttackRefusal(user, clan);
+						if (memberRefusal == null && haxe.lang.Runtime.toInt(enemyClan.Get("war", "members", enemyId, "winsCount") ?? 0) >= ((haxe.root.Array) user.Context.defs._get(new haxe.root.Array(new object[] { "clanWar", "winPoints" }))).length)
+							memberRefusal = "MaxEnemyClanMemberWins";
+						if (memberRefusal != null)
+							return Error("CommonError", memberRefusal);
+						var memberAttackIdx = haxe.lang.Runtime.toInt(clan.Get("war", "members", user.Id, "attacksUsed"));
+						var memberSquads = Self(user, "clanWarSquads", memberAttackIdx.ToString());
+						var enemyBase = user.Context.storage.data;
+						StartClanBattle(user, time, Hx("clanMember", Hx("enemyId", enemyId, "attackIdx", memberAttackIdx, "attackStage", clan.Get("war", "stage", "id"), "clanId", enemyClan.Id,
+							"squads", memberSquads, "battleReward", Hx())), haxe.root.Reflect.field(haxe.root.Reflect.field(enemyBase, "map"), "items"),
+							haxe.lang.Runtime.toString(haxe.root.Reflect.field(haxe.root.Reflect.field(enemyBase, "owner"), "primaryLocation")), memberSquads);
+						clan.Set(memberAttackIdx + 1, "war", "members", user.Id, "attacksUsed");
 						clan.Set(time, "war", "members", user.Id, "attackTime");
 						break;
 					case "applyLastWarResult":
@@ -147,6 +167,12 @@ namespace GameServer
 		{
 			var carrier = haxe.root.Reflect.field(haxe.root.Reflect.field(battle, "kind"), "carrier");
 			var clan = ClanOf(user);
+			var member = haxe.root.Reflect.field(haxe.root.Reflect.field(battle, "kind"), "clanMember");
+			if (member != null && clan != null && clan.Get("war") != null)
+			{
+				MemberBattleEnded(user, clan, member);
+				return;
+			}
 			if (carrier == null || clan == null || clan.Get("war") == null || haxe.root.Reflect.field(result, "healthPct") == null)
 				return;
 			var enemy = _clans[haxe.lang.Runtime.toString(haxe.root.Reflect.field(carrier, "clanId"))];
@@ -161,6 +187,23 @@ namespace GameServer
 			enemy.Set(Hx("startPercent", health, "startTime", haxe.root.Reflect.field(battle, "startTime"), "endTime", haxe.root.Reflect.field(battle, "startTime")), "map", "items", headquarters, "damageState");
 			if (health <= 0)
 				enemy.Set(true, "war", "ownCarrierDestroyed");
+			CommitClan(clan);
+			CommitClan(enemy);
+		}
+
+		/// <summary>A battle against an enemy member's base ended (Reports.cs kept its result): a win brings the attacker and its
+		/// clan the points of the enemy member's next win (clanWar.winPoints by its winsCount), counted on the enemy member.</summary>
+		private void MemberBattleEnded(User user, Clan clan, object member)
+		{
+			if (!_battleEnds[user.Context].Result.victory)
+				return;
+			var enemy = _clans[haxe.lang.Runtime.toString(haxe.root.Reflect.field(member, "clanId"))];
+			var enemyId = haxe.lang.Runtime.toString(haxe.root.Reflect.field(member, "enemyId"));
+			var wins = haxe.lang.Runtime.toInt(enemy.Get("war", "members", enemyId, "winsCount") ?? 0);
+			var points = haxe.lang.Runtime.toInt(((haxe.root.Array) user.Context.defs._get(new haxe.root.Array(new object[] { "clanWar", "winPoints" }))).__get(wins));
+			clan.Set(haxe.lang.Runtime.toInt(clan.Get("war", "points")) + points, "war", "points");
+			clan.Set(haxe.lang.Runtime.toInt(clan.Get("war", "members", user.Id, "points")) + points, "war", "members", user.Id, "points");
+			enemy.Set(wins + 1, "war", "members", enemyId, "winsCount");
 			CommitClan(clan);
 			CommitClan(enemy);
 		}
@@ -220,10 +263,9 @@ namespace GameServer
 		{
 			int attacks = 0, wins = 0;
 			foreach (var id in Ids(clan.Get("war", "members")))
-			{
 				attacks += haxe.lang.Runtime.toInt(clan.Get("war", "members", id, "attacksUsed"));
-				wins += haxe.lang.Runtime.toInt(clan.Get("war", "members", id, "winsCount") ?? 0);
-			}
+			foreach (var id in Ids(enemy.Get("war", "members")))
+				wins += haxe.lang.Runtime.toInt(enemy.Get("war", "members", id, "winsCount") ?? 0);
 			return Hx("name", clan.Get("name"), "logo", clan.Get("logo"), "exp", clan.Get("exp"), "warPoint", WarPoints(clan), "attackUsed", attacks,
 				"winRate", wins, "carrierDamage", CarrierHealth - haxe.lang.Runtime.toInt(enemy.Get("war", "enemyCarrierHealth")));
 		}

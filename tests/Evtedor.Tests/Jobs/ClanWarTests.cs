@@ -133,6 +133,34 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void AnEnemyMembersBaseIsBeatenForTheWinsPoints()
+		{
+			// The enemy member's ship, its base's preview; the attack's squad gets its units, the battle is won at its base.
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/Place2/(Clone)") != null, 600));
+			Assert.StartsWith("clicked", Ui.Click("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/Place2/(Clone)"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("called", _game.Send("LightShipGlobalItemPopup", "OnVisitClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanWarPlayerBasePreview && Ui.Find("ScreenPreview(Clone)") != null, 600));
+			Assert.StartsWith("clicked", Ui.Click("ScreenPreview(Clone)/_attackButton"));
+			Assert.StartsWith("called", _game.Send("ClanWarUnitsDialog(Clone)/_squadsContainer/_squadPrefab(Clone)", "UnitChangeClick"));
+			Assert.StartsWith("called", _game.Send("UnitSelectDialog(Clone)/_grid/_itemPrefab(Clone)", "Train"));
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
+			Assert.StartsWith("called", _game.Send("ScreenPreview(Clone)", "StartClanBattle"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenBattle(Clone)") != null && Ui.Find("ScreenLoading(Clone)") == null, 600));
+			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2)));
+			for (var i = 0; i < 2; i++)
+			{
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
+			}
+			Assert.True(PlayerLoop.RunUntil(() => Shows("BattleEndDialog(Clone)/_clanWarPointsEarned \"10\""), 1500));
+			Assert.Equal(40, Clan.GetProperty("war").GetProperty("points").GetInt32());
+			Assert.Equal(1, JsonDocument.Parse(_game.Server.ClanJson("clan2")).RootElement.GetProperty("war").GetProperty("members").GetProperty("2").GetProperty("winsCount").GetInt32());
+			Assert.StartsWith("called", _game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap, 600));
+		}
+
+		[Fact]
 		public void TheWarsEndShowsAndItsRewardIsTaken()
 		{
 			// The client's tickClanWar ends the war once its second period has passed; its applyLastWarResult gives the
