@@ -38,6 +38,24 @@ namespace Evtedor.Tests
 			return Ui.Describe().Contains(text);
 		}
 
+		/// <summary>From a preview of the war: the attack's squad gets its units (setClanWarUnits), the battle starts
+		/// (StartClanBattle), the squad lands at the point of the battle's ground, the battle is sped up.</summary>
+		private void Attack(string ground, UnityEngine.Vector3 at)
+		{
+			Assert.StartsWith("clicked", Ui.Click("ScreenPreview(Clone)/_attackButton"));
+			Assert.StartsWith("called", _game.Send("ClanWarUnitsDialog(Clone)/_squadsContainer/_squadPrefab(Clone)", "UnitChangeClick"));
+			Assert.StartsWith("called", _game.Send("UnitSelectDialog(Clone)/_grid/_itemPrefab(Clone)", "Train"));
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
+			Assert.StartsWith("called", _game.Send("ScreenPreview(Clone)", "StartClanBattle"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenBattle(Clone)") != null && Ui.Find("ScreenLoading(Clone)") == null, 600));
+			Assert.StartsWith("clicked", Ui.Click(ground, at));
+			for (var i = 0; i < 2; i++)
+			{
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
+			}
+		}
+
 		[Fact]
 		public void MatchmakingFindsTheWarAgainstAnotherClan()
 		{
@@ -62,10 +80,9 @@ namespace Evtedor.Tests
 	
 
 		[Fact]
-		public void TheClanGlobalMapShowsBothClansOfTheWar()
+		public void TheCarriersDeployTransportTellsTheAttacks()
 		{
-			// Each clan's bank pays for its carrier, the other clan's over the server's routes.
-			Assert.Contains("\"clanBaseLocation\"", _game.Hawk.Execute("donateResources", "[{\"bucks\":10},false]") + _game.Hawk.Execute("createCarrier"));
+			// The clan's bank pays for its carrier; its deploy transport's info (DeployTransportDialog): the member's attacks.
 			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenClanButton"));
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("_clanInfoPrefab(Clone)") != null, 300));
 			Assert.StartsWith("called", _game.Send("_clanInfoPrefab(Clone)", "OnGotoClicked"));
@@ -74,11 +91,38 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Shows("RestoreCarrierDialog(Clone)/_remain \"0\""), 300));
 			Assert.StartsWith("called", _game.Send("RestoreCarrierDialog(Clone)", "OnBuyCarrierClicked"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurCarrier && Ui.Find("ScreenCarrierMain(Clone)") != null, 600));
+			Assert.StartsWith("clicked", Ui.Click("Location/deployTransport-0"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("clicked", Ui.Click("Button_Info/_button"));
+			PlayerLoop.RunFrames(10);
+			Assert.Contains("DeployTransportDialog(Clone)/_availableValue \"2\"", Ui.Describe());
+			Assert.Contains("DeployTransportDialog(Clone)/_firstPeriodCount \"+2\"", Ui.Describe());
+			_game.Send("DeployTransportDialog(Clone)", "Close");
+		}
 
+		[Fact]
+		public void TheClanGlobalMapShowsBothClansOfTheWar()
+		{
+			// The other clan's bank pays for its carrier over the server's routes.
+			Assert.Contains("\"clanBaseLocation\"", _game.Hawk.Execute("donateResources", "[{\"bucks\":10},false]") + _game.Hawk.Execute("createCarrier"));
 			Assert.StartsWith("called", _game.Send("ScreenCarrierMain(Clone)", "OnClanWarPressed"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap && Shows("_enemyClanName \"Hawks\""), 600));
 			Assert.Contains("ScreenWar(Clone)/_warPanelContainer/_warInfoPanelPrefab(Clone)/_ownClanName \"Wolves\"", Ui.Describe());
 			Assert.NotNull(Ui.Find("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/_mainItemPosition/(Clone)"));
+		}
+
+		[Fact]
+		public void TheFirstPeriodsDistrictShowsItsBaseAndReward()
+		{
+			// The district the clanWarStarted service made (clanWarFirstPeriodBases): its popup and its base's preview.
+			Assert.StartsWith("clicked", Ui.Click("ClanGlobalMap/ClanBattleLevel(Clone)/_firstDayPlacement/Place0/_firstDayItemPrefab(Clone)"));
+			PlayerLoop.RunFrames(10);
+			Assert.Contains("GlobalItemPopup/_title \"Bandit Camp\"", Ui.Describe());
+			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/PreviewBase"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.MapPreview && Ui.Find("ScreenPreview(Clone)") != null, 600));
+			Assert.Contains("ScreenPreview(Clone)/_rewardItemsContainer/RowRewardElementView(Clone)/_countText \"300\"", Ui.Describe());
+			Assert.StartsWith("clicked", Ui.Click("ScreenPreview(Clone)/_homeButton"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap && Ui.Find("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/_mainItemPosition/(Clone)") != null, 600));
 		}
 
 		[Fact]
@@ -113,18 +157,7 @@ namespace Evtedor.Tests
 			PlayerLoop.RunFrames(10);
 			Assert.StartsWith("called", _game.Send("HeavyShipGlobalItemPopup", "OnVisitClicked"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanWarCarrierPreview && Ui.Find("ScreenPreview(Clone)") != null, 600));
-			Assert.StartsWith("clicked", Ui.Click("ScreenPreview(Clone)/_attackButton"));
-			Assert.StartsWith("called", _game.Send("ClanWarUnitsDialog(Clone)/_squadsContainer/_squadPrefab(Clone)", "UnitChangeClick"));
-			Assert.StartsWith("called", _game.Send("UnitSelectDialog(Clone)/_grid/_itemPrefab(Clone)", "Train"));
-			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
-			Assert.StartsWith("called", _game.Send("ScreenPreview(Clone)", "StartClanBattle"));
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenBattle(Clone)") != null && Ui.Find("ScreenLoading(Clone)") == null, 600));
-			Assert.StartsWith("clicked", Ui.Click("Battle/Carrier(Clone)", new UnityEngine.Vector3(0, 0, 0)));
-			for (var i = 0; i < 2; i++)
-			{
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
-			}
+			Attack("Battle/Carrier(Clone)", new UnityEngine.Vector3(0, 0, 0));
 			Assert.True(PlayerLoop.RunUntil(() => Shows("BattleEndDialog(Clone)/_clanWarPointsEarned \"30\""), 1500));
 			Assert.Equal(0, Clan.GetProperty("war").GetProperty("enemyCarrierHealth").GetInt32());
 			Assert.Equal(30, Clan.GetProperty("war").GetProperty("points").GetInt32());
@@ -141,23 +174,40 @@ namespace Evtedor.Tests
 			PlayerLoop.RunFrames(10);
 			Assert.StartsWith("called", _game.Send("LightShipGlobalItemPopup", "OnVisitClicked"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanWarPlayerBasePreview && Ui.Find("ScreenPreview(Clone)") != null, 600));
-			Assert.StartsWith("clicked", Ui.Click("ScreenPreview(Clone)/_attackButton"));
-			Assert.StartsWith("called", _game.Send("ClanWarUnitsDialog(Clone)/_squadsContainer/_squadPrefab(Clone)", "UnitChangeClick"));
-			Assert.StartsWith("called", _game.Send("UnitSelectDialog(Clone)/_grid/_itemPrefab(Clone)", "Train"));
-			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
-			Assert.StartsWith("called", _game.Send("ScreenPreview(Clone)", "StartClanBattle"));
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenBattle(Clone)") != null && Ui.Find("ScreenLoading(Clone)") == null, 600));
-			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2)));
-			for (var i = 0; i < 2; i++)
-			{
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
-			}
+			Attack("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2));
 			Assert.True(PlayerLoop.RunUntil(() => Shows("BattleEndDialog(Clone)/_clanWarPointsEarned \"10\""), 1500));
 			Assert.Equal(40, Clan.GetProperty("war").GetProperty("points").GetInt32());
 			Assert.Equal(1, JsonDocument.Parse(_game.Server.ClanJson("clan2")).RootElement.GetProperty("war").GetProperty("members").GetProperty("2").GetProperty("winsCount").GetInt32());
 			Assert.StartsWith("called", _game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap, 600));
+		}
+
+		[Fact]
+		public void AnAttackWithNoneLeftIsRefused()
+		{
+			// Both attacks of the war used (clanWar.defaultAttacksCount): the server refuses a third, the client says so.
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/Place2/(Clone)") != null, 600));
+			Assert.StartsWith("clicked", Ui.Click("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/Place2/(Clone)"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("called", _game.Send("LightShipGlobalItemPopup", "OnVisitClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanWarPlayerBasePreview && Ui.Find("ScreenPreview(Clone)") != null, 600));
+			Assert.StartsWith("called", _game.Send("ScreenPreview(Clone)", "StartClanBattle"));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("SimpleDialog(Clone)/_commonBlock/_label \"clan_unknown_logic_error\""), 300));
+			Assert.Equal(2, Clan.GetProperty("war").GetProperty("members").GetProperty("1").GetProperty("attacksUsed").GetInt32());
+			_game.Send("SimpleDialog(Clone)", "OnOk");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap && Ui.Find("ScreenWar(Clone)") != null, 600));
+		}
+
+		[Fact]
+		public void TheWarsTopAndHelpShow()
+		{
+			// The war's top (both clans' members, the points and damage of each), the war's help (clan.descriptions).
+			Assert.StartsWith("called", _game.Send("ScreenWar(Clone)", "OnDamageTopClicked"));
+			Assert.Matches("WarTopDialog\\(Clone\\)/\\S*/_damage \"10 000\"", Ui.Describe());
+			_game.Send("WarTopDialog(Clone)", "Close");
+			Assert.StartsWith("called", _game.Send("ScreenWar(Clone)", "OnHelpClicked"));
+			Assert.Matches("WarHelpDialog\\(Clone\\)/\\S* \"clan_war_help_scout_day\"", Ui.Describe());
+			_game.Send("WarHelpDialog(Clone)", "Close");
 		}
 
 		[Fact]
