@@ -56,6 +56,16 @@ namespace Evtedor.Tests
 			}
 		}
 
+		/// <summary>The enemy member's ship on the war's map, its popup, its base's preview.</summary>
+		private void PreviewEnemyMember()
+		{
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/Place2/(Clone)") != null, 600));
+			Assert.StartsWith("clicked", Ui.Click("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/Place2/(Clone)"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("called", _game.Send("LightShipGlobalItemPopup", "OnVisitClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanWarPlayerBasePreview && Ui.Find("ScreenPreview(Clone)") != null, 600));
+		}
+
 		[Fact]
 		public void MatchmakingFindsTheWarAgainstAnotherClan()
 		{
@@ -169,11 +179,7 @@ namespace Evtedor.Tests
 		public void AnEnemyMembersBaseIsBeatenForTheWinsPoints()
 		{
 			// The enemy member's ship, its base's preview; the attack's squad gets its units, the battle is won at its base.
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/Place2/(Clone)") != null, 600));
-			Assert.StartsWith("clicked", Ui.Click("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/Place2/(Clone)"));
-			PlayerLoop.RunFrames(10);
-			Assert.StartsWith("called", _game.Send("LightShipGlobalItemPopup", "OnVisitClicked"));
-			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanWarPlayerBasePreview && Ui.Find("ScreenPreview(Clone)") != null, 600));
+			PreviewEnemyMember();
 			Attack("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2));
 			Assert.True(PlayerLoop.RunUntil(() => Shows("BattleEndDialog(Clone)/_clanWarPointsEarned \"10\""), 1500));
 			Assert.Equal(40, Clan.GetProperty("war").GetProperty("points").GetInt32());
@@ -186,11 +192,7 @@ namespace Evtedor.Tests
 		public void AnAttackWithNoneLeftIsRefused()
 		{
 			// Both attacks of the war used (clanWar.defaultAttacksCount): the server refuses a third, the client says so.
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/Place2/(Clone)") != null, 600));
-			Assert.StartsWith("clicked", Ui.Click("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/Place2/(Clone)"));
-			PlayerLoop.RunFrames(10);
-			Assert.StartsWith("called", _game.Send("LightShipGlobalItemPopup", "OnVisitClicked"));
-			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanWarPlayerBasePreview && Ui.Find("ScreenPreview(Clone)") != null, 600));
+			PreviewEnemyMember();
 			Assert.StartsWith("called", _game.Send("ScreenPreview(Clone)", "StartClanBattle"));
 			Assert.True(PlayerLoop.RunUntil(() => Shows("SimpleDialog(Clone)/_commonBlock/_label \"clan_unknown_logic_error\""), 300));
 			Assert.Equal(2, Clan.GetProperty("war").GetProperty("members").GetProperty("1").GetProperty("attacksUsed").GetInt32());
