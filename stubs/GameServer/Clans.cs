@@ -194,6 +194,9 @@ namespace GameServer
 			var clan = new Clan { Storage = new evtedor.ClanDataStorage(state) };
 			_clans[id] = clan;
 			clan.Set(Member(user, "leader", time), "members", user.Id);
+			var headhunting = NewHeadhunting(user, time); // the event of the definitions to come (ClanHeadhunting.cs)
+			if (headhunting != null)
+				clan.Set(headhunting, "clanHeadhunting");
 			clan.Storage.changes = new haxe.root.Array<object>(new object[0]);
 			_clanVersionSent[user.Id] = 0;
 			return clan;

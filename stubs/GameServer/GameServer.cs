@@ -179,6 +179,9 @@ namespace GameServer
 				case "ClanInfo":
 				case "ClanLogs":
 					return ClanRoute(path, f);
+				case "GetHhStatus":
+				case "GetClansHhPoints":
+					return HeadhuntingRoute(path, f);
 				case "npcChainsTop":
 					return NpcChainTopRoute(f);
 				case "rating":
@@ -213,8 +216,8 @@ namespace GameServer
 				case "switch":
 					return Switch(player, f["mapId"], f["isNpc"]);
 				case "execute":
-					// But for the lottery (Lottery.cs), opening a chest (Rewards.cs), the clans (Clans.cs) and their wars (ClanWar.cs), receipts and offers (Shop.cs), a battle's map lock (Battle.cs) and crafting and selling consumables (Heroes.cs), a server command changes nothing.
-					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? ClanCommand(player, f) ?? ClanWarCommand(player, f) ?? ShopCommand(player, f) ?? BattleCommand(player, f) ?? HeroesCommand(player, f) ?? "{}";
+					// But for the lottery (Lottery.cs), opening a chest (Rewards.cs), the clans (Clans.cs), their wars (ClanWar.cs) and headhunting (ClanHeadhunting.cs), receipts and offers (Shop.cs), a battle's map lock (Battle.cs) and crafting and selling consumables (Heroes.cs), a server command changes nothing.
+					return LotteryCommand(player, f) ?? RewardsCommand(player, f) ?? ClanCommand(player, f) ?? ClanWarCommand(player, f) ?? ClanHeadhuntingCommand(player, f) ?? ShopCommand(player, f) ?? BattleCommand(player, f) ?? HeroesCommand(player, f) ?? "{}";
 			}
 			return null;
 		}
@@ -277,6 +280,8 @@ namespace GameServer
 					BattleEnded(user, fought, item.Time);
 				if (battle != null)
 					ClanBattleEnded(user, battle, haxe.root.Reflect.field(result, "result"));
+				if (battle != null)
+					HeadhuntingBattleEnded(user, battle, haxe.root.Reflect.field(result, "result"), item.Time);
 				work.AddRange(ServerWork(result));
 			}
 			return AfterBatch(user, work);

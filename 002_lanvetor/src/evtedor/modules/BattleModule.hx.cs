@@ -245,6 +245,13 @@ namespace evtedor.modules {
 			else if (field(kind, "npcChain") != null) {
 				global::haxe.root.Reflect.setField(endResult, "npcChainReward", this.endNpcChainBattle(time, field(kind, "npcChain"), result));
 			}
+			else if (field(kind, "clanHeadhunting") != null) {
+				// A won headhunting base brings the points it was attacked for; the server counts them for the member and its clan.
+				if (result.victory) {
+					global::haxe.root.Reflect.setField(endResult, "clanHeadhuntingPoints", field(field(kind, "clanHeadhunting"), "points"));
+				}
+			}
+			
 			
 			if (reward != null) {
 				object resources = field(reward, "resources");
