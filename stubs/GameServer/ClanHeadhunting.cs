@@ -89,8 +89,9 @@ namespace GameServer
 						// chestId: the reward of a chest the clan's points reached, once a member
 						var chestId = haxe.lang.Runtime.toInt(args.__get(0));
 						var received = (haxe.root.Array) clan?.Get("clanHeadhunting", "members", user.Id, "receivedRewardIdxs");
-						var chest = clan?.Get("clanHeadhunting", "chests", chestId);
-						if (received == null || chest == null || received.indexOf(chestId, null) >= 0
+						var chests = (haxe.root.Array) clan?.Get("clanHeadhunting", "chests");
+						var chest = chests != null && chestId < chests.length ? chests.__get(chestId) : null;
+						if (received == null || chest == null || Enumerable.Range(0, received.length).Any(i => haxe.lang.Runtime.toInt(received.__get(i)) == chestId)
 							|| haxe.lang.Runtime.toInt(haxe.root.Reflect.field(chest, "points")) > haxe.lang.Runtime.toInt(clan.Get("clanHeadhunting", "points")))
 							return Error("CommonError", "NotAMember");
 						result = user.Context.modules.player.addRewards(haxe.root.Reflect.field(chest, "rewards"), null, evtedor.ResourceChangeReason.HeadHunterMilestone(chestId), false, time);
@@ -122,7 +123,7 @@ namespace GameServer
 			if (clan.Get("clanHeadhunting", "members", user.Id) == null)
 				return "NotAMember";
 			var active = (haxe.root.Array) clan.Get("clanHeadhunting", "activeBases");
-			return active.indexOf(baseIndex, null) >= 0 && haxe.lang.Runtime.toString(Field(Base(clan, baseIndex), "status")) == "active" ? null : "BaseNotActive";
+			return Enumerable.Range(0, active.length).Any(i => haxe.lang.Runtime.toInt(active.__get(i)) == baseIndex) && haxe.lang.Runtime.toString(Field(Base(clan, baseIndex), "status")) == "active" ? null : "BaseNotActive";
 		}
 
 		/// <summary>The event started: the clan's group (all the clans of the event), its members (those who do not skip it)

@@ -151,6 +151,8 @@ namespace Player
 			// The global map's popups: a button per action a cell offers.
 			foreach (var popup in new[] { typeof(GlobalItemPopup), typeof(MineGlobalItemPopup) })
 				PlayerLoop.PlaceholderArrayHolds(popup, "_buttons", "StartBattle", "PreviewBase", "ChangeEnemy", "GoHome");
+			// A clan headhunting milestone's chest is a button that opens its reward's info.
+			PlayerLoop.PlaceholderArrayHolds(typeof(Evtedor.Gui.Controllers.Clans.Headhunting.CompetitionInfo.UserMilestoneView), "_chestButtons", "_chestButton");
 			// The previews' back button: a setting per place it leads back to.
 			PlayerLoop.PlaceholderArrayHolds(typeof(LocalScreenBackButtonSettings), "_settings", "Home", "GlobalMap", "Carrier", "ClanWar", "NpcChain");
 			// The folders of an opened chest lay out a slot for each reward that came out.

@@ -269,6 +269,8 @@ namespace Evtedor
             // The GUI views are placed under the scene's static canvas.
             _guiManager.SetRoot(StaticCanvas.Instance.transform);
             HttpRequest.SetCommonHandler(new ServerDialogHandler(_guiManager));
+            // The UI's lock while a batch or a server command is under way (Uninit at a reload) shows on the buttons.
+            UiLockController.Init(Tutorial.ButtonsController.Instance, _guiManager);
         }
 
         private static void SetInitializerData()

@@ -1,0 +1,203 @@
+using System;
+using System.IO;
+using System.Text.Json;
+using UnityEngine.Host;
+using Xunit;
+
+namespace Evtedor.Tests
+{
+	/// <summary>
+	/// Clan headhunting, from the home base: the player's squad hired and its clan (Wolves) made before the event
+	/// of the definitions (clanHeadhunting.startTime, set a few seconds ahead of the start), which starts while
+	/// the tests wait: the clan's group is made (GetHhStatus, updateClanHeadhunting) and the board shows its bases.
+	/// The tests run in the order written: each goes on from the event the one before left.
+	/// </summary>
+	[Collection("start")]
+	[TestCaseOrderer("Evtedor.Tests.InOrderWritten", "Evtedor.Tests")]
+	public class ClanHeadhuntingTests : IClassFixture<ClanHeadhuntingTests.Session>
+	{
+		private const string Board = "ClanHeadhuntingInfoDialog(Clone)/_clanHuntingBoardContent/_scroller/content/ClanHhNpcItem(Clone)";
+
+		/// <summary>The start with the event a few seconds ahead, the squad hired, the clan made, the event started.</summary>
+		public class Session : IDisposable
+		{
+			public GameServer.GameServer Server { get; }
+
+			public Session()
+			{
+				var data = Directory.CreateTempSubdirectory("evtedor-test-data-").FullName;
+				foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "GameServerData")))
+					File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+				var defs = Path.Combine(data, "defs.json");
+				var start = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 15000;
+				var text = File.ReadAllText(defs);
+				var at = text.IndexOf("\"startTime\": 0", text.IndexOf("\"clanHeadhunting\"", StringComparison.Ordinal), StringComparison.Ordinal);
+				File.WriteAllText(defs, text.Substring(0, at) + "\"startTime\": " + start + text.Substring(at + "\"startTime\": 0".Length));
+				Server = new GameServer.GameServer(data).Start();
+				GameSession.StartAndAcceptTerms(Server.BaseUrl);
+				Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
+				PlayerLoop.RunFrames(30);
+
+				Send("ScreenLocal(Clone)", "GotoFight");
+				Send("ScreenGlobal(Clone)/_trainSquadsMenu", "OnStrengthenSquads");
+				Send("StrengthenSquadsDialog(Clone)", "OnHireButtonClicked");
+				Send("ScreenGlobal(Clone)", "GotoHome");
+				Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && Ui.Find("ScreenLocal(Clone)") != null, 600));
+				Send("ScreenLocal(Clone)", "OpenClanButton");
+				Ui.Click("ClanDialog(Clone)/_tabsManager/Alliance/_button");
+				PlayerLoop.RunFrames(5);
+				Ui.Type("_editClanPrefab(Clone)/_nameField/_field", "Wolves");
+				Send("_editClanPrefab(Clone)", "OnUpdateClicked");
+				Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("ClanInfoDialog(Clone)/_title \"WOLVES\""), 300));
+				Assert.True(start > DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(), "the clan is made before the event");
+				// The event starts: the client's check of the matching finds it over and the server makes the clan's group.
+				Assert.True(PlayerLoop.RunUntil(() => Clan.TryGetProperty("rivalGroupId", out _), 2400));
+				// The squad trained (its training time run out), on the server too.
+				Assert.True(PlayerLoop.RunUntil(() => JsonDocument.Parse(Server.StateJson()).RootElement.GetProperty("self").GetProperty("squads").GetProperty("4").GetProperty("units") is var units
+					&& units.GetProperty("count").GetInt32() > 0 && !units.TryGetProperty("trainingCount", out _), 900));
+			}
+
+			public JsonElement Clan
+			{
+				get { return JsonDocument.Parse(Server.ClanJson("clan1")).RootElement.GetProperty("clanHeadhunting"); }
+			}
+
+			public string Send(string path, string method)
+			{
+				var answer = Ui.Send(path, method);
+				PlayerLoop.RunFrames(10);
+				return answer;
+			}
+
+			public void Dispose()
+			{
+				Server.Dispose();
+			}
+		}
+
+		private readonly Session _game;
+
+		public ClanHeadhuntingTests(Session game)
+		{
+			_game = game;
+		}
+
+		private static bool Shows(string text)
+		{
+			return Ui.Describe().Contains(text);
+		}
+
+		/// <summary>The clan's info on its headhunting tab: the board.</summary>
+		private void OpenBoard()
+		{
+			Assert.StartsWith("called", _game.Send(GameStateManager.GameState == GameState.OurCarrier ? "ScreenCarrier(Clone)" : "ScreenLocal(Clone)",
+				GameStateManager.GameState == GameState.OurCarrier ? "OnClansClicked" : "OpenClanButton"));
+			Assert.StartsWith("clicked", Ui.Click("ClanInfoDialog(Clone)/_tabsManager/ClanHeadhanting/_button"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(Board) != null, 300));
+		}
+
+		/// <summary>Taps the object once it can be tapped (the buttons wait while a server command is under way).</summary>
+		private static void Tap(string path)
+		{
+			var answer = "";
+			Assert.True(PlayerLoop.RunUntil(() => (answer = Ui.Click(path)).StartsWith("clicked"), 300), answer);
+			PlayerLoop.RunFrames(5);
+		}
+
+		private string Base(int index, string field)
+		{
+			return _game.Clan.GetProperty("bases")[index].GetProperty(field).GetString();
+		}
+
+		[Fact]
+		public void TheBoardShowsTheBasesOfTheEvent()
+		{
+			OpenBoard();
+			var shown = Ui.Describe();
+			Assert.Contains(Board + "/_name \"Bandit Camp\"", shown);
+			Assert.Contains(Board + "/_points \"20\"", shown);
+			Assert.Contains(Board + "/_name \"Bandit Fort\"", shown);
+			Assert.Contains(Board + "/_points \"10\"", shown);
+			Assert.Contains("_clanHuntingBoardContent/_attempts \"clan_hh_attempts_count 1/1\"", shown);
+		}
+
+		[Fact]
+		public void AResetWithoutTheClansCarrierIsRefused()
+		{
+			Assert.StartsWith("clicked", Ui.Click(Board + "/_resetBtn#2"));
+			PlayerLoop.RunFrames(5);
+			Assert.Contains("ScreenMessage(Clone)/_alert \"clan_hh_bese_not_builded\"", Ui.Describe());
+			Assert.Equal("active", Base(1, "status"));
+		}
+
+		[Fact]
+		public void AWonBaseBringsItsPointsToTheMemberAndTheClan()
+		{
+			Assert.StartsWith("clicked", Ui.Click(Board + "/_attackBtn"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenPreview(Clone)/_attackButton") != null, 600));
+			PlayerLoop.RunFrames(30);
+			Assert.StartsWith("clicked", Ui.Click("ScreenPreview(Clone)/_attackButton"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)") != null, 900), GameStateManager.GameState + Ui.Describe());
+			Assert.StartsWith("clicked", Ui.Click("ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)"));
+			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2)));
+			for (var i = 0; i < 2; i++)
+			{
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
+				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
+			}
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
+			PlayerLoop.RunFrames(30);
+
+			var shown = Ui.Describe();
+			Assert.Contains("BattleEndDialog(Clone)/_titleText \"battle_end_title_win\"", shown);
+			Assert.Contains("_ratingItemPrefab(Clone)/_value \"+20\"", shown);
+			Assert.Equal(20, _game.Clan.GetProperty("points").GetInt32());
+			Assert.Equal(20, _game.Clan.GetProperty("members").GetProperty("1").GetProperty("points").GetInt32());
+			Assert.Equal(0, _game.Clan.GetProperty("members").GetProperty("1").GetProperty("attacksCount").GetInt32());
+			Assert.Equal("excluded", Base(0, "status"));
+			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && Ui.Find("ScreenLocal(Clone)") != null, 600));
+		}
+
+		[Fact]
+		public void ABaseIsResetForAnotherOpponentAndItsSearchSpedUp()
+		{
+			// The clan's carrier, bought from its bank (the player's bucks gone, the premium currency pays them).
+			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenClanButton"));
+			Assert.StartsWith("called", _game.Send("_clanInfoPrefab(Clone)", "OnGotoClicked"));
+			Ui.Type("RestoreCarrierDialog(Clone)/_inputField/_field", "10");
+			Assert.StartsWith("called", _game.Send("RestoreCarrierDialog(Clone)", "OnContributeClicked"));
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("RestoreCarrierDialog(Clone)/_remain \"0\""), 300));
+			Assert.StartsWith("called", _game.Send("RestoreCarrierDialog(Clone)", "OnBuyCarrierClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurCarrier && Ui.Find("ScreenCarrier(Clone)") != null, 600));
+
+			OpenBoard();
+			Assert.StartsWith("clicked", Ui.Click(Board + "/_resetBtn#2"));
+			PlayerLoop.RunFrames(5);
+			Assert.Contains("SimpleDialog(Clone)/_commonBlock/_label \"clan_hh_ammo_spend_warning 00:30\"", Ui.Describe());
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnYes"));
+			Assert.True(PlayerLoop.RunUntil(() => Base(1, "status") == "searching", 300));
+			Assert.True(PlayerLoop.RunUntil(() => Shows(Board + "/_timer/_valueLabel \"00:2"), 300));
+
+			Tap(Board + "/_speedupBtn#2");
+			Assert.True(PlayerLoop.RunUntil(() => Base(1, "status") == "active", 300));
+			Assert.Equal("npc_camp", Base(1, "id"));
+			Assert.True(PlayerLoop.RunUntil(() => Shows(Board + "/_name \"Bandit Camp\"") && !Shows(Board + "/_name \"Bandit Fort\""), 300));
+		}
+
+		[Fact]
+		public void TheChestOfAMilestoneReachedIsCollected()
+		{
+			Tap("ClanHeadhuntingInfoDialog(Clone)/_competitionBtn");
+			Tap("UserMilestoneView(Clone)/_chestButton");
+			Assert.True(PlayerLoop.RunUntil(() => Shows("_tooltip/_lastRewardItemContainer/_rewardItemPrefab(Clone)/_countText \"100\""), 300));
+			Assert.Contains("MilestoneInfoView(Clone)/_tooltip/_pointsText \"10\"", Ui.Describe());
+			var wood = JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("player").GetProperty("resources").GetProperty("wood").GetInt32();
+
+			Tap("MilestoneInfoView(Clone)/_tooltip/_collectBtn");
+			Assert.True(PlayerLoop.RunUntil(() => _game.Clan.GetProperty("members").GetProperty("1").GetProperty("receivedRewardIdxs").GetArrayLength() == 1, 300));
+			Assert.Equal(wood + 100, JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("player").GetProperty("resources").GetProperty("wood").GetInt32());
+		}
+	}
+}
