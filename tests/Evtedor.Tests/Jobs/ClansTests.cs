@@ -195,7 +195,8 @@ namespace Evtedor.Tests
 			Ui.Click("Location/clanFactory-2");
 			if (Ui.Find("Button_AmmoFactorySpeedUp/_button") == null)
 				Ui.Click("Location/clanFactory-2");
-			Assert.StartsWith("clicked", Ui.Click("Button_AmmoFactorySpeedUp/_button"));
+			// The menu's buttons wait while a server command is under way (the UI's lock).
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Click("Button_AmmoFactorySpeedUp/_button").StartsWith("clicked"), 300));
 			const string item = "AmmoFactoryDialog(Clone)/_itemsContainer/_itemPrefab(Clone)";
 			Assert.Contains(item + "/_priceText \"20\"", Ui.Describe());
 			Assert.StartsWith("called", _game.Send(item, "OnSpeedUpButtonClick"));
