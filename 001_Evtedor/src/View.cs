@@ -128,13 +128,11 @@ public abstract partial class View<T> : MonoBehaviour, IView where T : class, IV
 
     /// <summary>
     /// Unity calls this when the game object is destroyed; Dispose returns early if the view was
-    /// already disposed. The view model is disposed (its model subscriptions released) before its
-    /// fields are nulled.
+    /// already disposed.
     /// </summary>
     protected void OnDestroy()
     {
         Dispose();
-        if (_viewModel != null) _viewModel.Dispose();
         _viewModel.Null();
     }
 

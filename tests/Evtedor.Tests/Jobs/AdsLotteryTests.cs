@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text.Json;
 using System.Text.RegularExpressions;
@@ -272,17 +271,9 @@ namespace Evtedor.Tests
 
 			public Session()
 			{
-				var data = Directory.CreateTempSubdirectory("evtedor-test-data-").FullName;
-				foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "GameServerData")))
-					File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
-				var defs = Path.Combine(data, "defs.json");
-				File.WriteAllText(defs, File.ReadAllText(defs)
+				Server = GameSession.StartOnDefinitions(defs => defs
 					.Replace("\"ironSourceAdVideo\": true", "\"ironSourceAdVideo\": false").Replace("\"ironSourceOfferwall\": true", "\"ironSourceOfferwall\": false")
 					.Replace("\"testVideoAd\": false", "\"testVideoAd\": true").Replace("\"testAdOfferwall\": false", "\"testAdOfferwall\": true"));
-				Server = new GameServer.GameServer(data).Start();
-				GameSession.StartAndAcceptTerms(Server.BaseUrl);
-				Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
-				PlayerLoop.RunFrames(30);
 			}
 
 			public void Dispose()

@@ -168,7 +168,7 @@ namespace Evtedor.Tests
 			Assert.StartsWith("clicked", Ui.Click("GlobalMap/zone1"));
 			PlayerLoop.RunFrames(10);
 			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
-			_game.WinTheBattle();
+			GameSession.WinTheBattle();
 			// The won battle drew the first informer, which started the event (on the server too).
 			Assert.Contains("_rewardImagePrefab(Clone)/_description \"informer_desc\"", Ui.Describe());
 			Assert.True(PlayerLoop.RunUntil(() => Self().TryGetProperty("heroBoostConsumables", out var consumables)

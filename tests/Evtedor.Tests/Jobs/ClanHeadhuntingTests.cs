@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Text.Json;
 using UnityEngine.Host;
 using Xunit;
@@ -25,18 +24,12 @@ namespace Evtedor.Tests
 
 			public Session()
 			{
-				var data = Directory.CreateTempSubdirectory("evtedor-test-data-").FullName;
-				foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "GameServerData")))
-					File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
-				var defs = Path.Combine(data, "defs.json");
 				var start = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 15000;
-				var text = File.ReadAllText(defs);
-				var at = text.IndexOf("\"startTime\": 0", text.IndexOf("\"clanHeadhunting\"", StringComparison.Ordinal), StringComparison.Ordinal);
-				File.WriteAllText(defs, text.Substring(0, at) + "\"startTime\": " + start + text.Substring(at + "\"startTime\": 0".Length));
-				Server = new GameServer.GameServer(data).Start();
-				GameSession.StartAndAcceptTerms(Server.BaseUrl);
-				Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
-				PlayerLoop.RunFrames(30);
+				Server = GameSession.StartOnDefinitions(text =>
+				{
+					var at = text.IndexOf("\"startTime\": 0", text.IndexOf("\"clanHeadhunting\"", StringComparison.Ordinal), StringComparison.Ordinal);
+					return text.Substring(0, at) + "\"startTime\": " + start + text.Substring(at + "\"startTime\": 0".Length);
+				});
 
 				Send("ScreenLocal(Clone)", "GotoFight");
 				Send("ScreenGlobal(Clone)/_trainSquadsMenu", "OnStrengthenSquads");
@@ -137,19 +130,9 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenPreview(Clone)/_attackButton") != null, 600));
 			PlayerLoop.RunFrames(30);
 			Assert.StartsWith("clicked", Ui.Click("ScreenPreview(Clone)/_attackButton"));
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)") != null, 900), GameStateManager.GameState + Ui.Describe());
-			Assert.StartsWith("clicked", Ui.Click("ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)"));
-			Assert.StartsWith("clicked", Ui.Click("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2)));
-			for (var i = 0; i < 2; i++)
-			{
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerDown");
-				Ui.Send("ScreenBattle(Clone)/_speedUpButton", "OnSpeedupPointerUp");
-			}
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
-			PlayerLoop.RunFrames(30);
+			GameSession.WinTheBattle();
 
 			var shown = Ui.Describe();
-			Assert.Contains("BattleEndDialog(Clone)/_titleText \"battle_end_title_win\"", shown);
 			Assert.Contains("_ratingItemPrefab(Clone)/_value \"+20\"", shown);
 			Assert.Equal(20, _game.Clan.GetProperty("points").GetInt32());
 			Assert.Equal(20, _game.Clan.GetProperty("members").GetProperty("1").GetProperty("points").GetInt32());

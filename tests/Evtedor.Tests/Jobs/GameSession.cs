@@ -49,6 +49,21 @@ namespace Evtedor.Tests
 				Assert.StartsWith("clicked", Ui.Click("TermsDialog(Clone)/" + toggle));
 		}
 
+		/// <summary>A server on a copy of the stand-in's data whose definitions edit changes, and the start on it, up to the home base.</summary>
+		public static GameServer.GameServer StartOnDefinitions(Func<string, string> edit)
+		{
+			var data = Directory.CreateTempSubdirectory("evtedor-test-data-").FullName;
+			foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "GameServerData")))
+				File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
+			var defs = Path.Combine(data, "defs.json");
+			File.WriteAllText(defs, edit(File.ReadAllText(defs)));
+			var server = new GameServer.GameServer(data).Start();
+			StartAndAcceptTerms(server.BaseUrl);
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
+			PlayerLoop.RunFrames(30);
+			return server;
+		}
+
 		/// <summary>The headquarters' upgrade from its menu, sped up for premium currency.</summary>
 		public void UpgradeHeadquarters()
 		{
@@ -60,7 +75,7 @@ namespace Evtedor.Tests
 		}
 
 		/// <summary>The battle started: the squad landed at x 2 (6: by an NPC base's headquarters), sped up, wins it.</summary>
-		public void WinTheBattle(int x = 6)
+		public static void WinTheBattle(int x = 6)
 		{
 			const string squadButton = "ScreenBattle(Clone)/_squadsContainer/_squadButtonPrefab(Clone)";
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find(squadButton) != null, 900));

@@ -160,7 +160,7 @@ namespace Evtedor.Tests
 			ExploreTheMine();
 			// The popup's attack button (its prefab wires it to the handler).
 			Assert.StartsWith("called", _game.Send("MineGlobalItemPopup", "OnAttackClicked"));
-			_game.WinTheBattle();
+			GameSession.WinTheBattle();
 			Assert.Contains("_rewardItemPrefab(Clone)/_countText \"100\"", Ui.Describe());
 			Assert.Equal("2", OpenCell("mine1").GetProperty("playerId").GetString());
 
@@ -195,7 +195,7 @@ namespace Evtedor.Tests
 				Assert.StartsWith("clicked", Ui.Click("GlobalMap/" + cell));
 				PlayerLoop.RunFrames(10);
 				Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
-				_game.WinTheBattle();
+				GameSession.WinTheBattle();
 				Assert.Contains("_rewardImagePrefab(Clone)/_description \"informer_desc\"", Ui.Describe());
 				_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
 				Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, 600));
@@ -205,7 +205,7 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("heroBoostConsumables").GetProperty("informer").GetInt32() >= 2, 600));
 			ExploreTheMine();
 			_game.Send("MineGlobalItemPopup", "OnAttackClicked");
-			_game.WinTheBattle();
+			GameSession.WinTheBattle();
 			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenMine(Clone)") != null, 900));
 			_game.Send("ScreenMine(Clone)", "OnMapButtonClicked");
@@ -221,7 +221,7 @@ namespace Evtedor.Tests
 			Assert.Contains("GlobalItemPopup/_title \"Bandit Camp\"", shown);
 			Assert.Contains("GlobalItemPopup/PreviewBase [button]", shown);
 			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
-			_game.WinTheBattle();
+			GameSession.WinTheBattle();
 			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("informers").GetProperty("gotReward").GetBoolean(), 600));
 			Assert.False(Self().GetProperty("informers").TryGetProperty("baseCellId", out _));
 			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
@@ -346,7 +346,7 @@ namespace Evtedor.Tests
 			Assert.StartsWith("clicked", Ui.Click("GlobalMap/buff1"));
 			PlayerLoop.RunFrames(10);
 			Assert.StartsWith("clicked", Ui.Click("TemporaryBuffCellPopup/StartBattle"));
-			_game.WinTheBattle();
+			GameSession.WinTheBattle();
 			Assert.Contains("_rewardImagePrefab(Clone)/_count \"x3\"", Ui.Describe());
 			Assert.True(PlayerLoop.RunUntil(() => Self().TryGetProperty("heroBoostConsumables", out var consumables)
 				&& consumables.TryGetProperty("medal", out var medals) && medals.GetInt32() == 3, 600));

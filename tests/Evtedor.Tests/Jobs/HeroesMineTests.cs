@@ -57,7 +57,7 @@ namespace Evtedor.Tests
 			Assert.StartsWith("clicked", Ui.Click("GlobalMap/mine1"));
 			PlayerLoop.RunFrames(10);
 			Call("MineGlobalItemPopup", "OnAttackClicked");
-			_game.WinTheBattle();
+			GameSession.WinTheBattle();
 			Call("BattleEndDialog(Clone)", "OnCloseButtonClick");
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurMine && Ui.Find("ScreenMine(Clone)/_nameText") != null, 900));
 

@@ -123,7 +123,7 @@ namespace Evtedor.Tests
 			PlayerLoop.RunFrames(10);
 			// The attack's bucks were plundered: premium currency pays for them.
 			_game.Send("SimpleDialog(Clone)", "OnOk");
-			_game.WinTheBattle(18);
+			GameSession.WinTheBattle(18);
 			// The report newest first is the second aggressor's (id 1): revenged.
 			Assert.True(Self.GetProperty("battleReports").GetProperty("1").GetProperty("successfullRevenge").GetBoolean());
 			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");

@@ -293,18 +293,10 @@ namespace Evtedor.Tests
 
 		public GlobalOfferSession()
 		{
-			var data = Directory.CreateTempSubdirectory("evtedor-test-data-").FullName;
-			foreach (var file in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "GameServerData")))
-				File.Copy(file, Path.Combine(data, Path.GetFileName(file)));
-			var defs = Path.Combine(data, "defs.json");
 			var now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-			File.WriteAllText(defs, File.ReadAllText(defs)
+			Server = GameSession.StartOnDefinitions(defs => defs
 				.Replace("\"startTime\": 0,\n\t\t\t\"offers\": [", "\"startTime\": " + now + ",\n\t\t\t\"offers\": [")
 				.Replace("\"global_pack\"\n\t\t\t],\n\t\t\t\"duration\": 0", "\"global_pack\"\n\t\t\t],\n\t\t\t\"duration\": 86400000"));
-			Server = new GameServer.GameServer(data).Start();
-			GameSession.StartAndAcceptTerms(Server.BaseUrl);
-			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
-			PlayerLoop.RunFrames(30);
 			ShownAtStart = Ui.Describe();
 			Ui.Send("OfferDialog(Clone)", "Close");
 			PlayerLoop.RunFrames(10);
