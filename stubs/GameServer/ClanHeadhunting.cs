@@ -9,7 +9,8 @@
 // batch's battleEnd, brings the member and its clan the base's points, ClanHeadhuntingModule.getBasePoints),
 // resetClanHeadhuntingBase (the clan's ammo, resetCost, pays for a new opponent, searched for baseResetDuration),
 // speedupClanHeadhuntingBaseReset (the premium currency ends the search at once), collectHeadhuntingChest (the
-// reward of a chest the clan's points reached, once a member).
+// reward of a chest the clan's points reached, once a member); the event over, updateClanHeadhunting computes the
+// clan's result (its place, its reward) and collectPersonalHeadhuntingFinalReward places the reward's statue.
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
@@ -99,6 +100,16 @@ namespace GameServer
 						received.push(chestId);
 						clan.Set(received, "clanHeadhunting", "members", user.Id, "receivedRewardIdxs");
 						break;
+					case "collectPersonalHeadhuntingFinalReward":
+						// x, y: the statue of the clan's result placed there, once a member who scored, before the reward expires
+						var reward = Field(clan?.Get("clanHeadhunting", "result"), "reward");
+						var member = clan?.Get("clanHeadhunting", "members", user.Id);
+						if (reward == null || member == null || haxe.lang.Runtime.toBool(Field(member, "finalRewardCollected") ?? false)
+							|| haxe.lang.Runtime.toInt(Field(member, "points")) == 0 || time >= haxe.lang.Runtime.toDouble(clan.Get("clanHeadhunting", "rewardExpireTime")))
+							return Error("CommonError", "NoFinalReward");
+						user.Context.modules.map.createItem(time, haxe.lang.Runtime.toString(Field(reward, "statue")), haxe.lang.Runtime.toInt(args.__get(0)), haxe.lang.Runtime.toInt(args.__get(1)), false, null);
+						clan.Set(true, "clanHeadhunting", "members", user.Id, "finalRewardCollected");
+						break;
 					default:
 						return null;
 				}
@@ -149,11 +160,34 @@ namespace GameServer
 				clan.Set(haxe.Json.parse(haxe.Json.stringify(user.Context.defs._get(new haxe.root.Array(new object[] { "clanHeadhunting", "chests" })))), "clanHeadhunting", "chests");
 				clan.Set("group" + (long) haxe.lang.Runtime.toDouble(clan.Get("clanHeadhunting", "startTime")), "clanHeadhunting", "rivalGroupId");
 			}
+			if (clan.Get("clanHeadhunting", "result") == null && clan.Get("clanHeadhunting", "rivalGroupId") != null
+				&& time >= haxe.lang.Runtime.toDouble(clan.Get("clanHeadhunting", "endTime")))
+				HeadhuntingResult(user, clan);
 			var all = (haxe.root.Array) clan.Get("clanHeadhunting", "bases");
 			for (var i = 0; i < all.length; i++)
 				if (haxe.lang.Runtime.toString(Field(Base(clan, i), "status")) == "searching"
 					&& time >= haxe.lang.Runtime.toDouble(Field(Base(clan, i), "searchingTime")))
 					NextOpponent(user, clan, i);
+		}
+
+		/// <summary>The event over: the clan's place in its group (by points) and the reward of that place (rewardsConcordance,
+		/// rewards): its clan resource to the clan's bank, its statue for each member to collect.</summary>
+		private void HeadhuntingResult(User user, Clan clan)
+		{
+			var group = clan.Get("clanHeadhunting", "rivalGroupId");
+			var points = haxe.lang.Runtime.toInt(clan.Get("clanHeadhunting", "points"));
+			var place = 1 + _clans.Values.Count(c => c.Get("clanHeadhunting") != null && haxe.lang.Runtime.eq(c.Get("clanHeadhunting", "rivalGroupId"), group)
+				&& haxe.lang.Runtime.toInt(c.Get("clanHeadhunting", "points")) > points);
+			var concordance = (haxe.root.Array) user.Context.defs._get(new haxe.root.Array(new object[] { "clanHeadhunting", "rewardsConcordance" }));
+			var reward = place <= concordance.length ? user.Context.defs._get(new haxe.root.Array(new object[] { "clanHeadhunting", "rewards", concordance.__get(place - 1) })) : null;
+			var result = Hx("place", place);
+			if (reward != null)
+			{
+				haxe.root.Reflect.setField(result, "reward", haxe.Json.parse(haxe.Json.stringify(reward)));
+				var resource = haxe.lang.Runtime.toString(Field(Field(reward, "clanResource"), "type"));
+				clan.Set(haxe.lang.Runtime.toInt(clan.Get("resources", resource) ?? 0) + haxe.lang.Runtime.toInt(Field(Field(reward, "clanResource"), "amount")), "resources", resource);
+			}
+			clan.Set(result, "clanHeadhunting", "result");
 		}
 
 		/// <summary>The base's next opponent: the next base of its level in hhBases, on the board.</summary>

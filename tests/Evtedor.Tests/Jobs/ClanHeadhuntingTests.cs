@@ -182,5 +182,24 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => _game.Clan.GetProperty("members").GetProperty("1").GetProperty("receivedRewardIdxs").GetArrayLength() == 1, 300));
 			Assert.Equal(wood + 100, JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("player").GetProperty("resources").GetProperty("wood").GetInt32());
 		}
+
+		[Fact]
+		public void TheEventOverItsFinalRewardsStatueIsPlacedOnTheHomeBase()
+		{
+			// The event ends: the client's update after it (updateClanHeadhunting) has the clan's result, its place's reward.
+			var wood = JsonDocument.Parse(_game.Server.ClanJson("clan1")).RootElement.GetProperty("resources").TryGetProperty("wood", out var held) ? held.GetInt32() : 0;
+			Assert.True(PlayerLoop.RunUntil(() => _game.Clan.TryGetProperty("result", out _), 9000));
+			Assert.Equal(1, _game.Clan.GetProperty("result").GetProperty("place").GetInt32());
+			Assert.Equal(wood + 300, JsonDocument.Parse(_game.Server.ClanJson("clan1")).RootElement.GetProperty("resources").GetProperty("wood").GetInt32());
+
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenMain(Clone)/_headhuntingFinalReward") != null, 300), Ui.Describe());
+			Assert.StartsWith("called", _game.Send("ScreenMain(Clone)", "OnHeadhuntingFinalRewardPressed"));
+			Tap("FinalRewardDialogItem(Clone)/_takeRewardButton");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && Ui.Find("MapItemBase(Clone)") != null, 600), Ui.Describe());
+			Tap("MapItemBase(Clone)");
+			Tap("Button_Accept/_button");
+			Assert.True(PlayerLoop.RunUntil(() => _game.Clan.GetProperty("members").GetProperty("1").TryGetProperty("finalRewardCollected", out _), 300), Ui.Describe());
+			Assert.Contains("\"defId\":\"statueGold\"", JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("map").GetRawText().Replace(" ", ""));
+		}
 	}
 }
