@@ -9,6 +9,7 @@ namespace Evtedor.Tests
 	/// Clan headhunting, from the home base: the player's squad hired and its clan (Wolves) made before the event
 	/// of the definitions (clanHeadhunting.startTime, set a few seconds ahead of the start), which starts while
 	/// the tests wait: the clan's group is made (GetHhStatus, updateClanHeadhunting) and the board shows its bases.
+	/// The event's one day is shortened (resetDuration) so that the last test waits little for its end and its final reward.
 	/// The tests run in the order written: each goes on from the event the one before left.
 	/// </summary>
 	[Collection("start")]
@@ -28,7 +29,10 @@ namespace Evtedor.Tests
 				Server = GameSession.StartOnDefinitions(text =>
 				{
 					var at = text.IndexOf("\"startTime\": 0", text.IndexOf("\"clanHeadhunting\"", StringComparison.Ordinal), StringComparison.Ordinal);
-					return text.Substring(0, at) + "\"startTime\": " + start + text.Substring(at + "\"startTime\": 0".Length);
+					text = text.Substring(0, at) + "\"startTime\": " + start + text.Substring(at + "\"startTime\": 0".Length);
+					// The event's one day shortened (45 s, the tests before the final reward fit in it): its end is waited for.
+					at = text.IndexOf("\"resetDuration\": 120000", at, StringComparison.Ordinal);
+					return text.Substring(0, at) + "\"resetDuration\": 45000" + text.Substring(at + "\"resetDuration\": 120000".Length);
 				});
 
 				Send("ScreenLocal(Clone)", "GotoFight");
@@ -192,14 +196,18 @@ namespace Evtedor.Tests
 			Assert.Equal(1, _game.Clan.GetProperty("result").GetProperty("place").GetInt32());
 			Assert.Equal(wood + 300, JsonDocument.Parse(_game.Server.ClanJson("clan1")).RootElement.GetProperty("resources").GetProperty("wood").GetInt32());
 
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenMain(Clone)/_headhuntingFinalReward") != null, 300), Ui.Describe());
+			// Home from the carrier: the main screen's final reward.
+			Assert.StartsWith("called", _game.Send("ScreenCarrier(Clone)", "OnGotoMapClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && Ui.Find("ScreenMain(Clone)/_headhuntingFinalReward") != null, 600), Ui.Describe());
 			Assert.StartsWith("called", _game.Send("ScreenMain(Clone)", "OnHeadhuntingFinalRewardPressed"));
 			Tap("FinalRewardDialogItem(Clone)/_takeRewardButton");
-			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && Ui.Find("MapItemBase(Clone)") != null, 600), Ui.Describe());
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("MapItemBase(Clone)") != null, 300), Ui.Describe());
 			Tap("MapItemBase(Clone)");
 			Tap("Button_Accept/_button");
 			Assert.True(PlayerLoop.RunUntil(() => _game.Clan.GetProperty("members").GetProperty("1").TryGetProperty("finalRewardCollected", out _), 300), Ui.Describe());
-			Assert.Contains("\"defId\":\"statueGold\"", JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("self").GetProperty("map").GetRawText().Replace(" ", ""));
+			Assert.Contains(JsonDocument.Parse(_game.Server.StateJson()).RootElement.GetProperty("map").GetProperty("items").EnumerateObject(),
+				item => item.Value.GetProperty("defId").GetString() == "statueGold" && item.Value.GetProperty("state").GetProperty("stateId").GetString() == "idle");
+			Assert.True(PlayerLoop.RunUntil(() => Shows("Location/statueGold-"), 300));
 		}
 	}
 }
