@@ -104,7 +104,7 @@ namespace evtedor.modules {
 			this.payAttack(spendReal);
 			object mapItems = this.data("map", "items");
 			// The district's pending battle keeps the map and location it was rolled with.
-			string location = global::haxe.lang.Runtime.toString(this.data("self", "clanWarFirstPeriod", "districts", global::haxe.root.Std.@string(districtId), "state", "pending", "position", "location"));
+			string location = global::haxe.lang.Runtime.toString(this.data("self", "clanWarFirstPeriod", "districts", global::haxe.root.Std.@string(districtId), "state", "pending", "currentMap", "location"));
 			this.startBattle(time, new global::haxe.lang.DynamicObject(new int[0], new object[0], new int[]{988155775}, new double[]{districtId}), location,
 				new global::evtedor.modules.BattleModule_startClanWarFirstPeriodBattle_166__Fun_0(mapItems, this.context), new global::evtedor.modules.BattleModule_startClanWarFirstPeriodBattle_166__Fun(mapItems, this.context));
 		}
