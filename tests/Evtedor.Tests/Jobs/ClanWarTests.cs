@@ -39,13 +39,15 @@ namespace Evtedor.Tests
 		}
 
 		/// <summary>From a preview of the war: the attack's squad gets its units (setClanWarUnits), the battle starts
-		/// (StartClanBattle), the squad lands at the point of the battle's ground, the battle is sped up.</summary>
-		private void Attack(string ground, UnityEngine.Vector3 at)
+		/// (StartClanBattle), the squad lands at the point of the battle's ground, the battle is sped up. The units are paid in
+		/// bucks; where they fall short, the rest in premium currency once confirmed.</summary>
+		private void Attack(string ground, UnityEngine.Vector3 at, bool bucksShort)
 		{
 			Assert.StartsWith("clicked", Ui.Click("ScreenPreview(Clone)/_attackButton"));
 			Assert.StartsWith("called", _game.Send("ClanWarUnitsDialog(Clone)/_squadsContainer/_squadPrefab(Clone)", "UnitChangeClick"));
 			Assert.StartsWith("called", _game.Send("UnitSelectDialog(Clone)/_grid/_itemPrefab(Clone)", "Train"));
-			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
+			if (bucksShort)
+				Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
 			Assert.StartsWith("called", _game.Send("ScreenPreview(Clone)", "StartClanBattle"));
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenBattle(Clone)") != null && Ui.Find("ScreenLoading(Clone)") == null, 600));
 			Assert.StartsWith("clicked", Ui.Click(ground, at));
@@ -69,6 +71,10 @@ namespace Evtedor.Tests
 		[Fact]
 		public void MatchmakingFindsTheWarAgainstAnotherClan()
 		{
+			// The player's own squad, hired at once for premium currency (the bucks go to the clan and its carrier).
+			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)/_trainSquadsMenu", "OnStrengthenSquads"));
+			Assert.StartsWith("called", _game.Send("StrengthenSquadsDialog(Clone)", "OnInstantlyHireButtonClicked"));
+			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnOk"));
 			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenClanButton"));
 			Assert.StartsWith("clicked", Ui.Click("ClanDialog(Clone)/_tabsManager/Alliance/_button"));
 			PlayerLoop.RunFrames(5);
@@ -122,7 +128,7 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
-		public void TheFirstPeriodsDistrictShowsItsBaseAndReward()
+		public void TheFirstPeriodsDistrictShowsItsBaseAndIsWonForItsReward()
 		{
 			// The district the clanWarStarted service made (clanWarFirstPeriodBases): its popup and its base's preview.
 			Assert.StartsWith("clicked", Ui.Click("ClanGlobalMap/ClanBattleLevel(Clone)/_firstDayPlacement/Place0/_firstDayItemPrefab(Clone)"));
@@ -132,6 +138,17 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.MapPreview && Ui.Find("ScreenPreview(Clone)") != null, 600));
 			Assert.Contains("ScreenPreview(Clone)/_rewardItemsContainer/RowRewardElementView(Clone)/_countText \"300\"", Ui.Describe());
 			Assert.StartsWith("clicked", Ui.Click("ScreenPreview(Clone)/_homeButton"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap && Ui.Find("ClanGlobalMap/ClanBattleLevel(Clone)/_firstDayPlacement/Place0/_firstDayItemPrefab(Clone)") != null, 600));
+			// Its battle (the popup's StartBattle), fought with the player's own squad: won for the district's reward, the district done.
+			Assert.StartsWith("clicked", Ui.Click("ClanGlobalMap/ClanBattleLevel(Clone)/_firstDayPlacement/Place0/_firstDayItemPrefab(Clone)"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
+			GameSession.WinTheBattle();
+			Assert.Contains("BattleEndDialog(Clone)/_gridRewardItemContainer/_gridRewardItemPrefab(Clone)/_countText \"300\"", Ui.Describe());
+			var self = JsonDocument.Parse(_game.Server.StateJson("1")).RootElement.GetProperty("self");
+			Assert.True(self.GetProperty("clanWarFirstPeriod").GetProperty("districts").GetProperty("0").GetProperty("state").GetProperty("done").GetBoolean());
+			Assert.Equal(1800, self.GetProperty("player").GetProperty("resources").GetProperty("wood").GetInt32());
+			Assert.StartsWith("called", _game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanGlobalMap && Ui.Find("ClanGlobalMap/ClanBattleLevel(Clone)/_enemyClanPlacement/_mainItemPosition/(Clone)") != null, 600));
 		}
 
@@ -167,7 +184,7 @@ namespace Evtedor.Tests
 			PlayerLoop.RunFrames(10);
 			Assert.StartsWith("called", _game.Send("HeavyShipGlobalItemPopup", "OnVisitClicked"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.ClanWarCarrierPreview && Ui.Find("ScreenPreview(Clone)") != null, 600));
-			Attack("Battle/Carrier(Clone)", new UnityEngine.Vector3(0, 0, 0));
+			Attack("Battle/Carrier(Clone)", new UnityEngine.Vector3(0, 0, 0), false);
 			Assert.True(PlayerLoop.RunUntil(() => Shows("BattleEndDialog(Clone)/_clanWarPointsEarned \"30\""), 1500));
 			Assert.Equal(0, Clan.GetProperty("war").GetProperty("enemyCarrierHealth").GetInt32());
 			Assert.Equal(30, Clan.GetProperty("war").GetProperty("points").GetInt32());
@@ -180,7 +197,7 @@ namespace Evtedor.Tests
 		{
 			// The enemy member's ship, its base's preview; the attack's squad gets its units, the battle is won at its base.
 			PreviewEnemyMember();
-			Attack("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2));
+			Attack("Battle/Home(Clone)", new UnityEngine.Vector3(6, 0, 2), true);
 			Assert.True(PlayerLoop.RunUntil(() => Shows("BattleEndDialog(Clone)/_clanWarPointsEarned \"10\""), 1500));
 			Assert.Equal(40, Clan.GetProperty("war").GetProperty("points").GetInt32());
 			Assert.Equal(1, JsonDocument.Parse(_game.Server.ClanJson("clan2")).RootElement.GetProperty("war").GetProperty("members").GetProperty("2").GetProperty("winsCount").GetInt32());
