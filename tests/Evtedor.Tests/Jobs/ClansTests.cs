@@ -1,7 +1,4 @@
-using System.Reflection;
 using System.Text.Json;
-using Evtedor.Gui.Controllers;
-using Evtedor.Services.ViewServices;
 using Player;
 using UnityEngine.Host;
 using Xunit;
@@ -218,10 +215,12 @@ namespace Evtedor.Tests
 		public void TheLaboratoryResearchesAPerkForTheMembers()
 		{
 			BuyFromTheClanMarket("ClanSupport");
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Location/clanClub-3") != null, 300));
-			// The laboratory's button (the menu of ClanClubView) is not in the code: the test opens its window as that button would.
-			var guiManager = (IGuiManager) typeof(GameStateManager).GetField("_guiManager", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-			guiManager.ShowDialog<LaboratoryWindow>(true, false).Init();
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Location/clanClub-3") != null && !Common.UiLockController.Locked, 300));
+			// Placed, the club is selected: a tap closes its menu, the next opens it, and its button the laboratory.
+			Ui.Click("Location/clanClub-3");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Button_Research/_button") == null, 100));
+			Ui.Click("Location/clanClub-3");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Click("Button_Research/_button").StartsWith("clicked"), 100), Ui.Describe());
 			Assert.True(PlayerLoop.RunUntil(() => Shows("LaboratoryWindow(Clone)/_tabTitle \"laboratory_window_tab_economy\""), 100));
 			Assert.StartsWith("clicked", Ui.Click("LaboratoryWindow(Clone)/_container/_perksLayoutPrefab(Clone)/_perkPrefab(Clone)/_button"));
 			PlayerLoop.RunFrames(10);

@@ -1,10 +1,13 @@
+using System.Collections.Generic;
 using Elravan.Common;
+using Evtedor.Gui.Controllers;
 using Evtedor.Models.ClanBase;
 using Evtedor.Services.ModelServices;
 using Evtedor.Services.ViewServices;
 using Evtedor.Views.Behaviours;
 using Evtedor.Views.Common;
 using Assets.Scripts.Evtedor.Views;
+using UnityEngine.Events;
 
 namespace Evtedor.Views.ClanBase
 {
@@ -40,6 +43,17 @@ namespace Evtedor.Views.ClanBase
                  // The speed-up button gets a plus icon whenever the menu is shown.
                  _menuManager.ShowPlusButtonIcon(CanvasButtonType.SpeedUp);
             }
+        }
+
+        protected override void AddMenuButtons(Dictionary<CanvasButtonType, UnityAction> buttons)
+        {
+            base.AddMenuButtons(buttons);
+            buttons.Add(CanvasButtonType.Research, OnResearchClicked);
+        }
+
+        private void OnResearchClicked()
+        {
+            _guiManager.ShowDialog<LaboratoryWindow>(true, false).Init();
         }
 
         public override void SwitchState(bool clear = false)
