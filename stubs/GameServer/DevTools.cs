@@ -1,8 +1,9 @@
 // Stand-in for the game server's developer routes, the ones the editor's state tools call
 // (UserProvider, StateImporter): the users that own links (link_users), a link made for a user
 // (create_link, as createLink), the admin devtools (a player's state read or replaced, its auth data)
-// and the clan schema API (a clan's state downloaded or uploaded). They answer from the users the
-// server holds; a replaced state is the one the player's next init gets.
+// and the clan schema API (the state of a clan the server holds downloaded, or replaced). They answer from the
+// users and clans the server holds; a replaced state is the one the player's next init gets, a clan's members
+// get its change with their next answer.
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
@@ -12,9 +13,6 @@ namespace GameServer
 {
 	public partial class GameServer
 	{
-		/// <summary>The clans' states the tools uploaded, by clan id, as JSON.</summary>
-		private readonly Dictionary<string, string> _clanStates = new Dictionary<string, string>();
-
 		/// <summary>admin/support/devtools: {"method":"exec","params":{"methodId":..,"params":{"userId":..,..}}}.</summary>
 		private string DevTools(string json)
 		{
@@ -47,16 +45,25 @@ namespace GameServer
 			user.Context.init(haxe.Json.parse(json), defs, (haxe.root.Array) haxe.Json.parse(new System.Text.Json.Nodes.JsonArray(Services(_unused, user).Select(s => s.DeepClone()).ToArray()).ToJsonString()));
 		}
 
-		/// <summary>schema_api/1/clans/{id}: {"method":"download"} answers {"result": state}; {"method":"upload","params":{"state":..}} keeps it.</summary>
+		/// <summary>schema_api/1/clans/{id}: {"method":"download"} answers {"result": the clan's state}; {"method":"upload","params":{"state":..}}
+		/// makes it the clan's state (its id and version kept), a change of the clan (ClanDataStorage) its members get.</summary>
 		private string ClanSchema(string clanId, string json)
 		{
 			var request = JsonDocument.Parse(json ?? "{}").RootElement;
+			if (!_clans.TryGetValue(clanId, out var clan))
+				return Error("CommonError", "no clan " + clanId);
 			switch (request.GetProperty("method").GetString())
 			{
 				case "download":
-					return _clanStates.TryGetValue(clanId, out var state) ? "{\"result\":" + state + "}" : Error("CommonError", "no clan " + clanId);
+					return "{\"result\":" + haxe.Json.stringify(clan.Storage.data) + "}";
 				case "upload":
-					_clanStates[clanId] = request.GetProperty("params").GetProperty("state").GetRawText();
+					var state = haxe.Json.parse(request.GetProperty("params").GetProperty("state").GetRawText());
+					foreach (var field in Ids(clan.Storage.data).Union(Ids(state)).Where(name => name != "id" && name != "version"))
+						if (!haxe.root.Reflect.hasField(state, field))
+							clan.Delete(field);
+						else if (haxe.Json.stringify(haxe.root.Reflect.field(state, field)) != haxe.Json.stringify(clan.Get(field)))
+							clan.Set(haxe.root.Reflect.field(state, field), field);
+					CommitClan(clan);
 					return "{}";
 			}
 			return Error("CommonError", "no clan method " + request.GetProperty("method"));

@@ -67,9 +67,9 @@ namespace Evtedor.Tests
 			Assert.StartsWith("the open cells of friend lead to the base of ", Editor.States("link friend"));
 			Assert.Contains("\"c1\":{\"cellId\":\"c1\",\"playerMapId\":\"home1\",\"playerId\":\"1\"}", _game.Server.StateJson("2"));
 
-			Assert.Equal("loaded the state rich into the clan 7", Editor.States("clan-load 7 rich"));
-			Assert.StartsWith("saved the state of the clan 7 as ", Editor.States("clan-save 7 clan7"));
-			Assert.Contains("\"wood\": 4000", File.ReadAllText(Path.Combine(path, "clan7.json")));
+			// A clan the server does not hold takes no state: none of it to save.
+			Editor.States("clan-load 7 rich");
+			Assert.Equal("no state of the clan 7", Editor.States("clan-save 7 clan7"));
 		}
 
 		[Fact]
