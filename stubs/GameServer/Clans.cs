@@ -88,6 +88,8 @@ namespace GameServer
 					case "rejectClanRequest":
 						// requestId: the requester's user id
 						var requester = _users[haxe.lang.Runtime.toString(args.__get(0))];
+						if (clan.Get("requests", requester.Id) == null)
+							return Error("CommonError", "NoRequest");
 						clan.Delete("requests", requester.Id);
 						if (f["name"] == "acceptClanRequest")
 							Join(requester, clan, time);
