@@ -245,7 +245,8 @@ namespace GameServer
 		}
 
 		/// <summary>The clan's chest of the period (defs clanChest): at its end, the chest its points reached is the clan's
-		/// reward and the members with enough points may collect it; a new period opens a new chest for the members.</summary>
+		/// reward and the members with enough points may collect it, the ended chest kept for that; a later update in a period
+		/// that starts after its end opens a new chest for the members (with a week-long chest, the week after it).</summary>
 		private static void UpdateClanChest(User user, Clan clan, double time)
 		{
 			var def = user.Context.defs._get(new haxe.root.Array(new object[] { "clanChest" }));
@@ -262,13 +263,14 @@ namespace GameServer
 				foreach (var id in Ids(clan.Get("clanChest", "members")))
 					if (reached >= 0 && haxe.lang.Runtime.toInt(clan.Get("clanChest", "members", id, "points")) >= haxe.lang.Runtime.toInt(haxe.root.Reflect.field(def, "minPointsForReward")))
 						clan.Set("available", "clanChest", "members", id, "reward");
+				return;
 			}
 			var offset = haxe.lang.Runtime.toDouble(clan.Get("tzOffset") ?? 0);
 			var eventOffset = haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(def, "offset"));
 			var period = haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(def, "period"));
 			var start = user.Context.modules.timeZone.getPeriodStartTime(user.Context.modules.timeZone.getPeriodNumber(time, offset, eventOffset, period), offset, eventOffset, period);
 			var end = start + haxe.lang.Runtime.toDouble(haxe.root.Reflect.field(def, "duration"));
-			if (time < end && (clan.Get("clanChest") == null || haxe.lang.Runtime.toDouble(clan.Get("clanChest", "startTime")) != start))
+			if (time < end && (clan.Get("clanChest") == null || start > haxe.lang.Runtime.toDouble(clan.Get("clanChest", "endTime"))))
 			{
 				var members = Hx();
 				foreach (var id in Ids(clan.Members))

@@ -137,6 +137,29 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Shows("_clanChestContent/_chestProgress/_valueText \"5\""), 100));
 		}
 
+		[Fact]
+		public void TheEndedWeeksClanChestIsCollected()
+		{
+			// The week is over: the state tools move the clan's chest (15 points: the first chest's 10 reached) a week back.
+			Assert.StartsWith("saved the state of the clan clan2", Editor.States("clan-save clan2 chest"));
+			var file = System.IO.Path.Combine(UnityEngine.Application.persistentDataPath, "StatesDev", "chest.json");
+			var state = System.Text.Json.Nodes.JsonNode.Parse(System.IO.File.ReadAllText(file));
+			foreach (var time in new[] { "startTime", "endTime" })
+				state["clanChest"][time] = state["clanChest"][time].GetValue<double>() - 604800000;
+			System.IO.File.WriteAllText(file, state.ToJsonString());
+			Assert.Equal("loaded the state chest into the clan clan2", Editor.States("clan-load clan2 chest"));
+			// The other member's client asks at the week's end; the settings saved, their answer brings the player the clan's news.
+			_game.Wolf.Execute("updateClanChest");
+			Ui.Click("ClanInfoDialog(Clone)/_tabsManager/Settings/_button");
+			Ui.Type("_editClanPrefab(Clone)/_descField/_field", "Chests every week");
+			Assert.StartsWith("called", _game.Send("_editClanPrefab(Clone)", "OnUpdateClicked"));
+			Ui.Click("ClanInfoDialog(Clone)/_tabsManager/ClanChest/_button");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("_clanChestContent/_collectButton") != null, 300));
+			Assert.StartsWith("called", _game.Send("ClanInfoDialog(Clone)/_clanChestContent", "CollectReward"));
+			Assert.True(PlayerLoop.RunUntil(() => Self.GetProperty("player").GetProperty("resources").GetProperty("wood").GetInt32() == 1500, 300));
+			Assert.Equal("collected", Clan.GetProperty("clanChest").GetProperty("members").GetProperty("1").GetProperty("reward").GetString());
+		}
+
 		private const string MarketItem = "ScreenClanMarket(Clone)/_marketElementsContent/_scrollRect/content/_itemPrefab(Clone)";
 
 		/// <summary>The clan's state on the server.</summary>
