@@ -170,16 +170,16 @@ namespace GameServer
 					NextOpponent(user, clan, i);
 		}
 
-		/// <summary>The event over: the clan's place in its group (by points) and the reward of that place (rewardsConcordance,
-		/// rewards): its clan resource to the clan's bank, its statue for each member to collect.</summary>
+		/// <summary>The event over: the clan's place in its group (by points, counted from 0 as the client reads it) and the reward
+		/// of that place (rewardsConcordance, rewards): its clan resource to the clan's bank, its statue for each member to collect.</summary>
 		private void HeadhuntingResult(User user, Clan clan)
 		{
 			var group = clan.Get("clanHeadhunting", "rivalGroupId");
 			var points = haxe.lang.Runtime.toInt(clan.Get("clanHeadhunting", "points"));
-			var place = 1 + _clans.Values.Count(c => c.Get("clanHeadhunting") != null && haxe.lang.Runtime.eq(c.Get("clanHeadhunting", "rivalGroupId"), group)
+			var place = _clans.Values.Count(c => c.Get("clanHeadhunting") != null && haxe.lang.Runtime.eq(c.Get("clanHeadhunting", "rivalGroupId"), group)
 				&& haxe.lang.Runtime.toInt(c.Get("clanHeadhunting", "points")) > points);
 			var concordance = (haxe.root.Array) user.Context.defs._get(new haxe.root.Array(new object[] { "clanHeadhunting", "rewardsConcordance" }));
-			var reward = place <= concordance.length ? user.Context.defs._get(new haxe.root.Array(new object[] { "clanHeadhunting", "rewards", concordance.__get(place - 1) })) : null;
+			var reward = place < concordance.length ? user.Context.defs._get(new haxe.root.Array(new object[] { "clanHeadhunting", "rewards", concordance.__get(place) })) : null;
 			var result = Hx("place", place);
 			if (reward != null)
 			{
@@ -190,12 +190,16 @@ namespace GameServer
 			clan.Set(result, "clanHeadhunting", "result");
 		}
 
-		/// <summary>The base's next opponent: the next base of its level in hhBases, on the board.</summary>
+		/// <summary>The base's next opponent: the next base of its level in hhBases that the clan has not beaten (none of its bases
+		/// with that id excluded), on the board.</summary>
 		private static void NextOpponent(User user, Clan clan, int baseIndex)
 		{
 			var level = haxe.lang.Runtime.toInt(Field(Base(clan, baseIndex), "level"));
-			var ids = Ids(user.Context.defs._get(new haxe.root.Array(new object[] { "hhBases", level.ToString() })));
-			var next = ids[(System.Array.IndexOf(ids, haxe.lang.Runtime.toString(Field(Base(clan, baseIndex), "id"))) + 1) % ids.Length];
+			var current = haxe.lang.Runtime.toString(Field(Base(clan, baseIndex), "id"));
+			var beaten = Enumerable.Range(0, ((haxe.root.Array) clan.Get("clanHeadhunting", "bases")).length).Where(i => haxe.lang.Runtime.toString(Field(Base(clan, i), "status")) == "excluded")
+				.Select(i => haxe.lang.Runtime.toString(Field(Base(clan, i), "id")));
+			var ids = Ids(user.Context.defs._get(new haxe.root.Array(new object[] { "hhBases", level.ToString() }))).Where(id => id == current || !beaten.Contains(id)).ToArray();
+			var next = ids[(System.Array.IndexOf(ids, current) + 1) % ids.Length];
 			SetBase(clan, baseIndex, "id", next, "status", "active");
 		}
 

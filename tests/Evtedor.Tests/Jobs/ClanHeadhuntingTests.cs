@@ -169,8 +169,9 @@ namespace Evtedor.Tests
 
 			Tap(Board + "/_speedupBtn#2");
 			Assert.True(PlayerLoop.RunUntil(() => Base(1, "status") == "active", 300));
-			Assert.Equal("npc_camp", Base(1, "id"));
-			Assert.True(PlayerLoop.RunUntil(() => Shows(Board + "/_name \"Bandit Camp\"") && !Shows(Board + "/_name \"Bandit Fort\""), 300));
+			// The next opponent is a base the clan has not beaten: Bandit Camp was won, Bandit Fort comes again.
+			Assert.Equal("npc_fort", Base(1, "id"));
+			Assert.True(PlayerLoop.RunUntil(() => Shows(Board + "/_name \"Bandit Camp\"") && Shows(Board + "/_name \"Bandit Fort\""), 300));
 		}
 
 		[Fact]
@@ -193,13 +194,14 @@ namespace Evtedor.Tests
 			// The event ends: the client's update after it (updateClanHeadhunting) has the clan's result, its place's reward.
 			var wood = JsonDocument.Parse(_game.Server.ClanJson("clan1")).RootElement.GetProperty("resources").TryGetProperty("wood", out var held) ? held.GetInt32() : 0;
 			Assert.True(PlayerLoop.RunUntil(() => _game.Clan.TryGetProperty("result", out _), 9000));
-			Assert.Equal(1, _game.Clan.GetProperty("result").GetProperty("place").GetInt32());
+			Assert.Equal(0, _game.Clan.GetProperty("result").GetProperty("place").GetInt32());
 			Assert.Equal(wood + 300, JsonDocument.Parse(_game.Server.ClanJson("clan1")).RootElement.GetProperty("resources").GetProperty("wood").GetInt32());
 
 			// Home from the carrier: the main screen's final reward.
 			Assert.StartsWith("called", _game.Send("ScreenCarrier(Clone)", "OnGotoMapClicked"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && Ui.Find("ScreenMain(Clone)/_headhuntingFinalReward") != null, 600), Ui.Describe());
 			Assert.StartsWith("called", _game.Send("ScreenMain(Clone)", "OnHeadhuntingFinalRewardPressed"));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("FinalRewardDialog(Clone)/_stateText \"Your clan took place 1. Take its reward.\""), 100), Ui.Describe());
 			Tap("FinalRewardDialogItem(Clone)/_takeRewardButton");
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("MapItemBase(Clone)") != null, 300), Ui.Describe());
 			Tap("MapItemBase(Clone)");
