@@ -7,7 +7,7 @@
 // the battle's id); the defender's ApplyBattleResultModule applies it on both sides (rating, plundered
 // resources, the report). The server keeps the battle for its replay (route getReplay: the version of the
 // battle simulation, then its defs, initial state, actions and duration, as the client's replay reads them),
-// as many battles as a player keeps reports (commonVariables.maxBattleReportsCount); an older one is gone.
+// as many battles of each defender as a player keeps reports (commonVariables.maxBattleReportsCount); an older one is gone.
 // Route checkVersion: whether the client (its version) can show another player's base (that player's client
 // version at its last init): "ok", or a conflict when that player plays a newer version.
 using System;
@@ -20,8 +20,8 @@ namespace GameServer
 {
 	public partial class GameServer
 	{
-		/// <summary>The replays of the battles kept, by battle id, oldest first.</summary>
-		private readonly List<KeyValuePair<string, string>> _replays = new List<KeyValuePair<string, string>>();
+		/// <summary>The replays of the battles kept for each defender (by user id), by battle id, oldest first.</summary>
+		private readonly Dictionary<string, List<KeyValuePair<string, string>>> _replays = new Dictionary<string, List<KeyValuePair<string, string>>>();
 		/// <summary>The client version each player had at its last init.</summary>
 		private readonly Dictionary<string, string> _clientVersions = new Dictionary<string, string>();
 		private readonly Dictionary<evtedor.Context, BattleEndListener> _battleEnds = new Dictionary<evtedor.Context, BattleEndListener>();
@@ -54,10 +54,12 @@ namespace GameServer
 			haxe.root.Reflect.setField(data, "batch", haxe.root.Reflect.field(battle, "actions"));
 			haxe.root.Reflect.setField(data, "duration", result.end);
 			replay.serialize(data);
-			_replays.Add(new KeyValuePair<string, string>(battleId, replay.toString()));
+			if (!_replays.TryGetValue(defender.Id, out var replays))
+				_replays[defender.Id] = replays = new List<KeyValuePair<string, string>>();
+			replays.Add(new KeyValuePair<string, string>(battleId, replay.toString()));
 			var kept = Convert.ToInt32(defender.Context.defs._get(new haxe.root.Array(new object[] { "commonVariables", "maxBattleReportsCount" })));
-			while (_replays.Count > Math.Max(kept, 1))
-				_replays.RemoveAt(0);
+			while (replays.Count > Math.Max(kept, 1))
+				replays.RemoveAt(0);
 
 			// The squads the aggressor sent: their unit, how many went and how many were lost.
 			var squads = new JsonArray();
@@ -97,7 +99,7 @@ namespace GameServer
 		/// <summary>getReplay (battleId): the battle's replay, or ReplayNotFound for a battle the server no longer keeps.</summary>
 		private string Replay(NameValueCollection f)
 		{
-			var replay = _replays.FirstOrDefault(r => r.Key == f["battleId"]);
+			var replay = _replays.Values.SelectMany(r => r).FirstOrDefault(r => r.Key == f["battleId"]);
 			return replay.Value ?? Error("ReplayNotFound", "no replay of battle " + f["battleId"]);
 		}
 

@@ -9,7 +9,7 @@ namespace Evtedor.Tests
 	/// <summary>
 	/// Battle reports from the home base: another player's attack on the player's base (an other device
 	/// over the server's routes) reported with what was lost, its replay, a visit to that player's base,
-	/// the revenge on a second aggressor, and the first battle's replay once the server no longer keeps it.
+	/// the revenge on a second aggressor, and the first battle's replay, kept across the revenge on another player's base.
 	/// They run in the order written: the squad hired first fights the revenge.
 	/// </summary>
 	[Collection("start")]
@@ -131,16 +131,13 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
-		public void AReplayTheServerNoLongerKeepsGetsTheClientsErrorMessage()
+		public void TheFirstBattlesReplayIsKeptAcrossTheRevengeOnAnotherPlayer()
 		{
-			// The server keeps as many battles as a player keeps reports (two): the revenge and the second
-			// attack came after the first battle, whose report the player still has.
+			// The server keeps each player's replays as the player keeps its reports (two): the revenge, a battle
+			// on the second aggressor's base, leaves the player the first battle's.
 			OpenReport(2);
 			Assert.StartsWith("called", _game.Send("BattleReportInfo(Clone)", "OnReplayClicked"));
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("SimpleDialog(Clone)/_commonBlock/_label") != null, 300));
-
-			Assert.Contains("SimpleDialog(Clone)/_commonBlock/_label \"Something went wrong. Error code: 50005\"", Ui.Describe());
-			Assert.Equal(GameState.Location, GameStateManager.GameState);
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ScreenReplay(Clone)/_speedUpButton") != null, 900), Ui.Describe());
 		}
 	}
 
