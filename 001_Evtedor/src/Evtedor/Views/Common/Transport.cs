@@ -42,8 +42,6 @@ namespace Evtedor.Views.Common
 
         public virtual void Dispose()
         {
-            // Ready again only once the next map's items exist (MapView.UpdateTribute).
-            Ready = false;
             ClearAllTransport();
             // Keys are copied first because DisposePickupResource removes entries from the
             // dictionary.
@@ -146,6 +144,15 @@ namespace Evtedor.Views.Common
         {
             if (resTypes == null || resTypes.Length <= 0)
             {
+                return;
+            }
+            // The path is on the location's level: a vehicle asked for before the level has loaded
+            // (a map's LocationChanged, which the level's loading follows) comes once it has.
+            if (_dataCenter.LocationView.LevelData == null)
+            {
+                Action arrive = null;
+                arrive = () => { _dataCenter.LocationView.LevelLoadDone -= arrive; AddTransport(resTypes, instantly); };
+                _dataCenter.LocationView.LevelLoadDone += arrive;
                 return;
             }
 
