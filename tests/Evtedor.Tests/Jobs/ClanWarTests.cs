@@ -243,6 +243,12 @@ namespace Evtedor.Tests
 			// Closing it leads to the clan's carrier.
 			Assert.StartsWith("called", _game.Send("ClanWarEndWindow(Clone)", "Close"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurCarrier, 600));
+			// There the reward's truck comes; tapped, it sends useClanWarReward: the reward goes to the clan's bank.
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("Location/Pickup0") != null, 600), Ui.Describe());
+			var wood = Clan.GetProperty("resources").TryGetProperty("wood", out var w) ? w.GetInt32() : 0;
+			Assert.StartsWith("called", _game.Send("Location/Pickup0", "OnClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => !Clan.GetProperty("unusedReward").TryGetProperty("wood", out _), 600));
+			Assert.Equal(wood + 300, Clan.GetProperty("resources").GetProperty("wood").GetInt32());
 		}
 	}
 }
