@@ -25,14 +25,14 @@ namespace Evtedor.Tests
 
 			public Session()
 			{
-				var start = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 15000;
+				var start = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() + 30000; // the start and the clan made in it, on a slow machine too
 				Server = GameSession.StartOnDefinitions(text =>
 				{
 					var at = text.IndexOf("\"startTime\": 0", text.IndexOf("\"clanHeadhunting\"", StringComparison.Ordinal), StringComparison.Ordinal);
 					text = text.Substring(0, at) + "\"startTime\": " + start + text.Substring(at + "\"startTime\": 0".Length);
-					// The event's one day shortened (45 s, the tests before the final reward fit in it): its end is waited for.
+					// The event's one day shortened (75 s, the tests before the final reward fit in it on a slow machine too): its end is waited for.
 					at = text.IndexOf("\"resetDuration\": 120000", at, StringComparison.Ordinal);
-					return text.Substring(0, at) + "\"resetDuration\": 45000" + text.Substring(at + "\"resetDuration\": 120000".Length);
+					return text.Substring(0, at) + "\"resetDuration\": 75000" + text.Substring(at + "\"resetDuration\": 120000".Length);
 				});
 
 				Send("ScreenLocal(Clone)", "GotoFight");

@@ -9,15 +9,21 @@ namespace Evtedor.Tests
 	/// The clan war, from the home base: the player's clan (Wolves) searches an enemy and finds the clan of another
 	/// player (Hawks, over the server's routes), the war's stages pass by the clanWar definitions, attacks are refused
 	/// when the rules refuse them. The tests run in the order written: each goes on from the war the one before left.
+	/// A period's end is brought about with the tester's clan state tools (EndTheStage), not waited for.
 	/// </summary>
 	[Collection("start")]
 	[TestCaseOrderer("Evtedor.Tests.InOrderWritten", "Evtedor.Tests")]
 	public class ClanWarTests : IClassFixture<ClanWarTests.Session>
 	{
-		/// <summary>The start, and the leader of the enemy clan.</summary>
+		/// <summary>The start, and the leader of the enemy clan. The device pings the server on a tap a second after its
+		/// last answer (its config's pingTimeout), so that a change of the clan made aside comes at once.</summary>
 		public class Session : GameSession
 		{
 			public OtherPlayer Hawk;
+
+			public Session() : base("{\"pingTimeout\":1}")
+			{
+			}
 		}
 
 		private readonly Session _game;
@@ -36,6 +42,14 @@ namespace Evtedor.Tests
 		private static bool Shows(string text)
 		{
 			return Ui.Describe().Contains(text);
+		}
+
+		/// <summary>The war's stage over now: the tester's clan state tools end it, a tap has the client ping the server, whose
+		/// answer brings the change; the client's tickClanWar moves the war on, until the state it leads to.</summary>
+		private static bool EndTheStage(System.Func<bool> then)
+		{
+			GameSession.EditClanState("clan1", clan => clan["war"]["stage"]["endTime"] = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+			return PlayerLoop.RunUntil(() => then() || Ui.Tap() == null, 600);
 		}
 
 		/// <summary>From a preview of the war: the attack's squad gets its units (setClanWarUnits), the battle starts
@@ -170,8 +184,8 @@ namespace Evtedor.Tests
 		[Fact]
 		public void TheWarTicksIntoItsSecondPeriod()
 		{
-			// The client's tickClanWar, once the first period's stageDurations have passed.
-			Assert.True(PlayerLoop.RunUntil(() => Clan.GetProperty("war").GetProperty("stage").GetProperty("id").GetString() == "secondPeriod", 2400));
+			// The first period over (its stageDurations): the client's tickClanWar.
+			Assert.True(EndTheStage(() => Clan.GetProperty("war").GetProperty("stage").GetProperty("id").GetString() == "secondPeriod"));
 			Assert.Equal("secondPeriod", JsonDocument.Parse(_game.Server.ClanJson("clan2")).RootElement.GetProperty("war").GetProperty("stage").GetProperty("id").GetString());
 		}
 	
@@ -232,9 +246,9 @@ namespace Evtedor.Tests
 		[Fact]
 		public void TheWarsEndShowsAndItsRewardIsTaken()
 		{
-			// The client's tickClanWar ends the war once its second period has passed; its applyLastWarResult gives the
-			// member its share and the war's end report.
-			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("ClanWarEndWindow(Clone)") != null, 6000));
+			// The second period over: the client's tickClanWar ends the war; its applyLastWarResult gives the member its
+			// share and the war's end report.
+			Assert.True(EndTheStage(() => Ui.Find("ClanWarEndWindow(Clone)") != null));
 			Assert.Contains("ClanWarEndWindow(Clone)/_clanName1 \"Wolves\"", Ui.Describe());
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("ClanWarEndWindow(Clone)/_clanRewardsContainer/_rewardPrefab(Clone)/_countText \"300\""), 30));
 			Assert.Equal(Clan.GetProperty("lastWarResultInfo").GetProperty("warId").GetInt32(),

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using UnityEngine.Host;
 using Xunit;
@@ -89,6 +90,17 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("BattleEndDialog(Clone)/_titleText") != null, 3000));
 			PlayerLoop.RunFrames(30);
 			Assert.Contains("BattleEndDialog(Clone)/_titleText \"battle_end_title_win\"", Ui.Describe());
+		}
+
+		/// <summary>The tester's clan state tools: the clan's state saved, changed by edit and loaded into the clan (its members get the change).</summary>
+		public static void EditClanState(string clanId, Action<JsonNode> edit)
+		{
+			Assert.StartsWith("saved the state of the clan", Player.Editor.States("clan-save " + clanId + " edited"));
+			var path = Path.Combine(Application.persistentDataPath, "StatesDev", "edited.json");
+			var state = JsonNode.Parse(File.ReadAllText(path));
+			edit(state);
+			File.WriteAllText(path, state.ToJsonString());
+			Assert.StartsWith("loaded the state", Player.Editor.States("clan-load " + clanId + " edited"));
 		}
 
 		/// <summary>The Player's `send`, then a few frames for what it opens.</summary>
