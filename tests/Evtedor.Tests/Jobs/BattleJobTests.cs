@@ -91,6 +91,8 @@ namespace Evtedor.Tests
 			var self = Self();
 			Assert.Equal(5, self.GetProperty("player").GetProperty("npcRating").GetInt32());
 			Assert.False(Cell("zone5").TryGetProperty("playerId", out _));
+			// The squad's losses left it: none of its riflemen are left.
+			Assert.Equal(0, self.GetProperty("squads").GetProperty("4").GetProperty("units").GetProperty("count").GetInt32());
 		}
 
 		[Fact]

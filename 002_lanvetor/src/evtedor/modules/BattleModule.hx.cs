@@ -294,9 +294,54 @@ namespace evtedor.modules {
 				}
 			}
 			
+			// The squads it was fought with keep what it left them: a chain's own in its battle, the player's in the others
+			// (the clan war's battles bring the war's squads).
+			if (field(kind, "carrier") == null && field(kind, "clanMember") == null) {
+				this.applySquadResults(time, field(kind, "npcChain") != null ? new global::haxe.root.Array(new object[]{"self", "npcChains", field(field(kind, "npcChain"), "chainEventId"), "squads"}) : new global::haxe.root.Array(new object[]{"self", "squads"}), result);
+			}
+			
 			this.changeHandler.battleEnd(cellId, result);
 			this.context.modules.commandEvents.events.push(global::evtedor.Event.BattleEnd(result, player, level));
 			return endResult;
+		}
+		
+		
+		/// <summary>
+		/// Each squad of the battle keeps what it left, what NpcChainModule.recoverSquads clears: its units less
+		/// the losses, the wounded ones' health (savedHealthes; the dead, at 0, left out), its hero's health
+		/// (savedHeroHealth, none at full health) or the hero's death (HeroesModule.markHeroDead).
+		/// </summary>
+		protected virtual void applySquadResults(double time, global::haxe.root.Array squadsPath, global::evtedor.battle.ProcessResult result) {
+			object squadIds = result.squads.keys();
+			while (global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.callField(squadIds, "hasNext", 407283053, null))) {
+				int squadId = global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.callField(squadIds, "next", 1224901875, null));
+				global::evtedor.battle.SquadResult squadResult = result.squads.get(squadId);
+				global::haxe.root.Array path = squadsPath.concat(new global::haxe.root.Array(new object[]{global::haxe.root.Std.@string(squadId)}));
+				object squad = this.context.storage._get(path);
+				object heroId = field(squad, "heroId");
+				if (field(squad, "units") != null) {
+					global::haxe.root.Array healthes = new global::haxe.root.Array();
+					for (int i = 0; i < squadResult.savedUnitHealthes.length; i++) {
+						if (global::haxe.lang.Runtime.toInt(squadResult.savedUnitHealthes[i]) > 0) {
+							healthes.push(squadResult.savedUnitHealthes[i]);
+						}
+					}
+					
+					this.context.storage._set(path.concat(new global::haxe.root.Array(new object[]{"units", "count"})), global::haxe.lang.Runtime.toInt(field(field(squad, "units"), "count")) - squadResult.losses.units);
+					this.context.storage._set(path.concat(new global::haxe.root.Array(new object[]{"units", "savedHealthes"})), healthes);
+				}
+				
+				if (heroId != null && squadResult.losses.hero != null) {
+					this.context.modules.heroes.markHeroDead(time, global::haxe.lang.Runtime.toInt(heroId));
+				}
+				
+				if (heroId != null && squadResult.losses.hero == null && squadResult.savedHeroHealth >= 0) {
+					this.context.storage._set(path.concat(new global::haxe.root.Array(new object[]{"savedHeroHealth"})), squadResult.savedHeroHealth);
+				}
+				else if (field(squad, "savedHeroHealth") != null) {
+					this.context.storage._delete(path.concat(new global::haxe.root.Array(new object[]{"savedHeroHealth"})));
+				}
+			}
 		}
 		
 		
