@@ -222,6 +222,8 @@ namespace Evtedor.Tests
 			Assert.Contains("GlobalItemPopup/PreviewBase [button]", shown);
 			Assert.StartsWith("clicked", Ui.Click("GlobalItemPopup/StartBattle"));
 			GameSession.WinTheBattle();
+			// Its reward (200 wood) doubled by the event's option (rewardMultiplier).
+			Assert.Contains("_rewardItemPrefab(Clone)/_countText \"400\"", Ui.Describe());
 			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("informers").GetProperty("gotReward").GetBoolean(), 600));
 			Assert.False(Self().GetProperty("informers").TryGetProperty("baseCellId", out _));
 			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");

@@ -199,6 +199,11 @@ namespace evtedor.modules {
 					// The lucky unit is looked for in the battle's squads, by their ids (an iterator, as isLuckyUnitUsed reads it).
 					reward = this.context.modules.informers.tryAddInformersToResult(time, cellDef, result.squads.keys(), this.cellReward(cellId, cell, cellDef));
 					reward = this.modifyTemporaryBuffEndBattleReward(cellId, reward, result);
+					// The informers base's reward is the event's: the chosen option's rewardMultiplier, its consumablesReward.
+					if (this.context.modules.informers.isInformersBaseCell(cellDef)) {
+						reward = this.context.modules.informers.addInformersReward(reward, true);
+					}
+					
 					global::haxe.lang.Runtime.setField(endResult, "rating", 998913053, this.getWinRating(cellId));
 					string type = global::haxe.lang.Runtime.toString(field(cellDef, "type"));
 					victoryType = type == "mine" ? global::evtedor.BattleVictoryType.Mine : type == "story" ? global::evtedor.BattleVictoryType.Story : this.context.modules.informers.isInformersBaseCell(cellDef) ? global::evtedor.BattleVictoryType.Informant : global::evtedor.BattleVictoryType.Zone;
