@@ -228,7 +228,7 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(BuyTool), tool => tool.gameObject.AddComponent<LocationMapItemSettings>());
 			// A map item's menus (prefabs missing): one a number of buttons, up to six, each with a place a button.
 			PlayerLoop.PlaceholderHolds(typeof(LocationMapItemSettings), settings => AddMenus(settings, 6));
-			// The location prefab (Locations/...) holds the dock's slot by the shore and the truck collector's.
+			// The location prefab (Locations/...) holds the dock's slot by the shore, the truck collector's and the training ground's.
 			PlayerLoop.PlaceholderHolds(typeof(LevelData), AddSlots);
 			// An upgrade's new item (prefab missing) has a look for each state of an item.
 			PlayerLoop.PlaceholderHolds(typeof(UpgradeNewElement), AddStates);
@@ -576,7 +576,8 @@ namespace Player
 			typeof(Evtedor.Views.ResourceEffectsController).GetField("_resourceEffectLinks", flags).SetValue(controller, links);
 		}
 
-		/// <summary>A level's dock slot, west of the build area, and the subscription's truck collector's slot, east of it.</summary>
+		/// <summary>A level's dock slot, west of the build area, the subscription's truck collector's slot, east of it, and the
+		/// training ground's slot, where a new player's stands (its coords).</summary>
 		private static void AddSlots(Component level)
 		{
 			var dock = PlayerLoop.MakePlaceholder("dock");
@@ -585,9 +586,13 @@ namespace Player
 			var truckCollector = PlayerLoop.MakePlaceholder("truckCollector");
 			truckCollector.transform.SetParent(level.transform, false);
 			truckCollector.transform.localPosition = new Vector3(30, 0, 20);
+			var trainingGround = PlayerLoop.MakePlaceholder("trainingGround");
+			trainingGround.transform.SetParent(level.transform, false);
+			trainingGround.transform.localPosition = new Vector3(24, 0, 10);
 			typeof(LevelData).GetField("_slots", BindingFlags.Instance | BindingFlags.NonPublic)
 				.SetValue(level, new List<LevelData.SlotData> { new LevelData.SlotData { Name = "dock", Container = dock.transform },
-					new LevelData.SlotData { Name = "truckCollector", Container = truckCollector.transform } });
+					new LevelData.SlotData { Name = "truckCollector", Container = truckCollector.transform },
+					new LevelData.SlotData { Name = "trainingGround", Container = trainingGround.transform } });
 		}
 
 		/// <summary>The home island's ground, a wide box whose top is the plane y = 0, set as the collider its camera's rays hit.</summary>

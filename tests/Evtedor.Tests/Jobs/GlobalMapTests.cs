@@ -334,7 +334,7 @@ namespace Evtedor.Tests
 			Assert.StartsWith("clicked", Ui.Click("Location/trainingGround-4"));
 			Ui.Click("Button_BuyUnits/_button");
 			_game.Send("TrainingDialog(Clone)/_heroCardContainer/_heroCardPrefab(Clone)", "DispatchAddHeroClicked");
-			// The command goes out; the camera's move to the ground's slot then fails (the ground stands in none).
+			// The command goes out; the camera moves to the ground's slot.
 			_game.Send("ScreenHeroSelect(Clone)/_heroesContent/_scrollRect/content/gustavo", "OnClick");
 			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("squads").GetProperty("4").TryGetProperty("heroId", out _), 600));
 			Assert.StartsWith("clicked", Ui.Click("Location/trainingGround-4"));
