@@ -49,7 +49,7 @@ namespace Player
 		/// from the global map: ten riflemen hired at once for premium currency, the cell explored, its enemy changed
 		/// once its period is over (the server's findZoneOpponents), that base locked and switched to, the reward at stake set, the squad landed
 		/// at the point (x, y) and the battle played to its end with the shared logic's battle simulation, then home.
-		/// The answer to the battle's end, as JSON.</summary>
+		/// The answer to the battle's end, as JSON; the simulation's refusal of the landing as an error.</summary>
 		public string Attack(double x, double y)
 		{
 			Batch("recruitUnitsToAllSquads", "[false,true]");
@@ -79,6 +79,13 @@ namespace Player
 					state.update(state.time + 100);
 				duration = state.time;
 				state.done();
+			}
+			catch (haxe.lang.HaxeException refusal)
+			{
+				// The simulation refuses the landing (a point inside a building, say): the device leaves the battle unplayed,
+				// as a player who closes the app in it (its next session would end it), and goes home.
+				_context.switchToSelf(haxe.Json.parse(Post("switch", "mapId", "-1", "isNpc", "false")["state"].ToJsonString()));
+				return JsonSerializer.Serialize(new { error = refusal.Message });
 			}
 			finally
 			{
