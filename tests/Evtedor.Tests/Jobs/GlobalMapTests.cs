@@ -46,6 +46,29 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void TheMapStartsTheSquadsVideoStageOfTheDefinitions()
+		{
+			bool started = false, nulls = false;
+			UnityEngine.Application.LogCallback listen = (condition, stack, type) =>
+			{
+				started |= condition.Contains("Executing command startTutorialStage");
+				nulls |= condition.Contains("Value is null!");
+			};
+			UnityEngine.Application.logMessageReceived += listen;
+			try
+			{
+				// The empty squad's video stage (TrainSquadsMenu), which waits for the main tutorial.
+				OpenMap();
+				Assert.True(PlayerLoop.RunUntil(() => started, 600));
+			}
+			finally
+			{
+				UnityEngine.Application.logMessageReceived -= listen;
+			}
+			Assert.False(nulls);
+		}
+
+		[Fact]
 		public void ExploringACellOpensItAndItsNeighbours()
 		{
 			OpenMap();
