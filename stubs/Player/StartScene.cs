@@ -164,8 +164,15 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Fx.GrabResourceGuiEffect), "_colorEntries", ResourceColors);
 			// The shop's tabs (its prefab is missing): one a market type of buildings, the tab's button calling the shop's handler for it.
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenPlayerMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "Premium", "Economy", "Defense", "Support"));
-			// The guerilla facility's market's tabs (its prefab is missing): one a market type of its buildings.
-			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenGuerillaMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "GuerillaSupport", "GuerillaDefense", "GuerillaTemporaryBuff"));
+			// The guerilla facility's market's tabs (its prefab is missing): one a market type of its buildings; its items
+			// are temporary buildings, counted and limited by the facility's level (TemporaryMapItemElement).
+			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenGuerillaMarket"), market =>
+			{
+				AddTabs(market, typeof(ScreenMarketTab), "GuerillaSupport", "GuerillaDefense", "GuerillaTemporaryBuff");
+				var content = market.GetType().BaseType.GetField("_marketElementsContent", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(market);
+				((GameObject) content.GetType().BaseType.GetField("_itemPrefab", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(content))
+					.AddComponent(Find("Evtedor.Gui.Controllers.Elements.Market.TemporaryMapItemElement"));
+			});
 			// The clan market's tabs (its prefab is missing): one a market type of the carrier's buildings.
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.ScreenClanMarket"), market => AddTabs(market, typeof(ScreenMarketTab), "ClanEconomy", "ClanDefense", "ClanSupport"));
 			// The chest info dialog's cards (its prefab is missing): a card of a consumable, which the chests of the definitions hold, and a hero card for a chest of heroes.
