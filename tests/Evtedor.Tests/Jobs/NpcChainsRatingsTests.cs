@@ -118,6 +118,14 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void TheChainsSecondBaseWaitsTillTheFirstIsWon()
+		{
+			Assert.StartsWith("clicked", Ui.Click("Cell (1, 0)/(Clone)"));
+			PlayerLoop.RunFrames(10);
+			Assert.Contains("NpcChainGlobalItemPopup/_cantAttackText \"npcchain_cell_popup_not_available\"", Ui.Describe());
+		}
+
+		[Fact]
 		public void TheChainStartsOnceItsSquadHasAHeroAndUnitsWithItsTopAndRewards()
 		{
 			FillTheSquad();
