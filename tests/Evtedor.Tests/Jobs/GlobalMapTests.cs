@@ -127,7 +127,7 @@ namespace Evtedor.Tests
 			Assert.StartsWith("clicked", Ui.Click("GlobalMap/mine1"));
 			PlayerLoop.RunFrames(10);
 			var shown = Ui.Describe();
-			Assert.Contains("MineGlobalItemPopup/_upperText \"mine_capture_text\"", shown);
+			Assert.Contains("MineGlobalItemPopup/_upperText \"Capture the mine: 36000 iron an hour\"", shown);
 			Assert.Contains("MineGlobalItemPopup/_attackPriceButtonText \"5\"", shown);
 		}
 
@@ -190,7 +190,7 @@ namespace Evtedor.Tests
 			// The battle's end leads to the player's new mine.
 			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurMine && Ui.Find("ScreenMine(Clone)/_nameText") != null, 900));
-			Assert.Contains("StaticCanvas/ScreenMine(Clone)/_nameText \"players_mine_name\"", Ui.Describe());
+			Assert.Contains("StaticCanvas/ScreenMine(Clone)/_nameText \"player's mine\"", Ui.Describe());
 			Assert.Contains("StaticCanvas/ScreenMine(Clone)/_unitsHeader \"used_heroes\"", Ui.Describe());
 
 			// At home the mine's pickup brings its iron (the mine's capacity, 100): a tap collects it.

@@ -200,7 +200,7 @@ namespace Evtedor.Tests
 			Assert.DoesNotContain("SubscriptionDialog(Clone)", Ui.Describe());
 			var real = Bar("real");
 			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenShopButton"));
-			Assert.Contains(Premium + "/_topText \"subscription_market_top_desc\"", Ui.Describe());
+			Assert.Contains(Premium + "/_topText \"20 a day for 30 days\"", Ui.Describe());
 			Assert.StartsWith("called", _game.Send(Subscription, "OnClick"));
 			PlayerLoop.RunFrames(20);
 
