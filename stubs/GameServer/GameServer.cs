@@ -239,6 +239,8 @@ namespace GameServer
 				var self = haxe.root.Reflect.field(state, "self");
 				haxe.root.Reflect.setField(self, "userId", user.Id);
 				haxe.root.Reflect.setField(self, "registerDate", (double) DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+				// Its own seed of the shared logic's draws (evtedor.core.Random, mod 233280), so new players do not all draw alike.
+				haxe.root.Reflect.setField(self, "randomSeed", (double) _random.Next(233280));
 				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "owner", user.Id);
 				// Each player's base is a map of its own (its id the user's), which other players attack by its id, and tops and cards tell them apart by.
 				haxe.root.Reflect.setField(haxe.root.Reflect.field(state, "map"), "id", "home" + user.Id);
