@@ -2,7 +2,8 @@
 // Debug (console and Application.logMessageReceived), PlayerPrefs (a JSON file under
 // persistentDataPath), Resources (files under 001_Evtedor/Resources; blank placeholders for the
 // art and prefabs that are not there), WWW over real HTTP, and the device queries (Screen,
-// SystemInfo, Input, QualitySettings) answered for a headless 1280x720 device.
+// SystemInfo, Input, QualitySettings) answered for a headless 1280x720 device (its id kept in
+// persistentDataPath).
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -368,7 +369,16 @@ namespace UnityEngine
         public static string deviceModel => "Headless";
         public static string operatingSystem => Environment.OSVersion.ToString();
         public static int systemMemorySize => (int) (GC.GetGCMemoryInfo().TotalAvailableMemoryBytes >> 20);
-        public static string deviceUniqueIdentifier => Environment.MachineName;
+        /// <summary>The device's own id: made once and kept in persistentDataPath, as a phone keeps its own.</summary>
+        public static string deviceUniqueIdentifier
+        {
+            get
+            {
+                var path = Path.Combine(Application.persistentDataPath, "deviceId");
+                if (!File.Exists(path)) File.WriteAllText(path, Guid.NewGuid().ToString("N"));
+                return File.ReadAllText(path);
+            }
+        }
     }
 
     public static class QualitySettings

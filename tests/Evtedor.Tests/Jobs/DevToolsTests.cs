@@ -20,6 +20,7 @@ namespace Evtedor.Tests
 
 	/// <summary>The developers' and testers' tools: in the game, the editor's state tools over the admin routes, the other helpers.</summary>
 	[Collection("start")]
+	[TestCaseOrderer("Evtedor.Tests.WrittenOrder", "Evtedor.Tests")]
 	public class DevToolsTests : IClassFixture<TesterSession>
 	{
 		private readonly TesterSession _game;
@@ -132,6 +133,34 @@ namespace Evtedor.Tests
 			PlayerLoop.RunFrames(10);
 			Assert.Contains("UnityLoaderTest [gui label] \"1\"", Ui.Describe());
 			Object.Destroy(Ui.Find("UnityLoaderTest"));
+		}
+
+		[Fact]
+		public void EachDevicesStateToolsSaveItsOwnPlayer()
+		{
+			// A second device (a player of its own), then the first again: each saves its own player's state.
+			var first = Application.persistentDataPath;
+			GameSession.StartAndAcceptTerms(_game.Server.BaseUrl, "{\"isTester\":true,\"showDebugInfo\":true}");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
+			var second = SavedUser();
+			Assert.Equal(DeviceUser(), second);
+			System.Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", first);
+			Assert.Equal("the app starts again", StartScene.Restart());
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && DeviceUser() != second, 3000));
+			Assert.Equal(DeviceUser(), SavedUser());
+		}
+
+		private static string DeviceUser()
+		{
+			return JsonReader.Deserialize<Elravan.Auth.AuthData>(PlayerPrefs.GetString("authData")).UserId;
+		}
+
+		/// <summary>`states save mine` on this device: the user whose state it saved.</summary>
+		private static string SavedUser()
+		{
+			Assert.StartsWith("saved the state of ", Editor.States("save mine"));
+			return System.Text.Json.JsonDocument.Parse(File.ReadAllText(Path.Combine(Application.persistentDataPath, "StatesDev", "mine.json")))
+				.RootElement.GetProperty("self").GetProperty("userId").GetString();
 		}
 	}
 }
