@@ -120,6 +120,8 @@ namespace Player
 				case "device":
 					Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", Directory.CreateTempSubdirectory("evtedor-").FullName);
 					StartScene.PointClientAt(_serverUrl, _chatHost, _chatPort);
+					// The app on this device ends (OnApplicationQuit) before it starts on the other.
+					PlayerLoop.Broadcast("OnApplicationQuit");
 					Evtedor.GameStateManager.ReloadApp("started on another device");
 					Console.WriteLine("device " + Application.persistentDataPath);
 					return;

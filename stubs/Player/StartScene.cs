@@ -695,6 +695,8 @@ namespace Player
 		{
 			var reload = Find("Evtedor.GameStateManager")?.GetMethod("ReloadApp", new[] { typeof(string) });
 			if (reload == null) return "GameStateManager.ReloadApp is not in the build";
+			// A closed app gets OnApplicationQuit first (its chat's connecter disconnects).
+			PlayerLoop.Broadcast("OnApplicationQuit");
 			reload.Invoke(null, new object[] { "the app was closed and opened again" });
 			return "the app starts again";
 		}

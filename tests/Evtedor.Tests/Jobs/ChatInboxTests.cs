@@ -135,6 +135,28 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void AfterARestartAMessageForThePlayerComesOnce()
+		{
+			// The app closed and opened again: the last session's chat is closed, so support's message comes once.
+			var said = new System.Collections.Concurrent.ConcurrentQueue<string>();
+			UnityEngine.Application.LogCallback listen = (message, stack, type) => said.Enqueue(message);
+			UnityEngine.Application.logMessageReceived += listen;
+			try
+			{
+				Assert.Equal("the app starts again", global::Player.StartScene.Restart());
+				Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && said.Any(l => l.Contains("authComplete")), 3000));
+				said.Clear();
+				SupportSendsInbox(("title", "After a restart"), ("text", "Once"));
+				PlayerLoop.RunFrames(30);
+			}
+			finally
+			{
+				UnityEngine.Application.logMessageReceived -= listen;
+			}
+			Assert.Single(said, l => l.Contains("\"system\":true"));
+		}
+
+		[Fact]
 		public void APersonalMessageShowsAtTheNextStartAndIsDeletedOnceRead()
 		{
 			Assert.True(Post("support/message", ("userId", Player), ("text", "Welcome to the server stand-in")).TryGetProperty("id", out _));

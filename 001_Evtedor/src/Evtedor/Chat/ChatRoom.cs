@@ -61,7 +61,8 @@ namespace Evtedor.Chat
         }
 
         /// <summary>
-        /// Takes the player's session; a scene object then keeps the chat connected and pumped.
+        /// Takes the player's session; an object of the session's scene then keeps the chat connected
+        /// and pumped (a reload ends it with the scene).
         /// </summary>
         public void Init(ISharedLogic logic, string sessionId)
         {
@@ -70,7 +71,6 @@ namespace Evtedor.Chat
             if (_connecter == null)
             {
                 _connecter = new GameObject("ChatConnecter").AddComponent<ChatConnecter>();
-                UnityEngine.Object.DontDestroyOnLoad(_connecter.gameObject);
                 _connecter.Init(this);
             }
         }
