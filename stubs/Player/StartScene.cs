@@ -240,6 +240,9 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Inbox.ButtonSlot.InboxCollectSlotView"), view => Wire(view, "_collectButton", "OnCollect"));
 			// The contracts screen's tooltip (its prefab is missing) is hidden until a contract's toggle shows it.
 			PlayerLoop.PlaceholderHolds(typeof(ContractItemTooltip), tooltip => tooltip.gameObject.SetActive(false));
+			// The daily rewards' tooltip (its prefab is missing) holds its content, which the widget places by its tail.
+			PlayerLoop.PlaceholderHolds(typeof(DailyRewardsMediator), rewards => PlayerLoop.MakePlaceholder("Content").transform.SetParent(
+				((GameObject) typeof(DailyRewardsMediator).GetField("_tooltip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(rewards)).transform, false));
 			// A map item's resource effects (its prefab is missing): each resource's effects, each at a point of the item.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Views.ResourceEffectsController), AddResourceEffects);
 			// The home screen's button to the global map (its prefab is missing): a tutorial button of the name the code
