@@ -526,8 +526,10 @@ namespace Player
 			var menus = new GameObject[count];
 			for (var i = 0; i < count; i++)
 			{
-				menus[i] = PlayerLoop.MakePlaceholder("Menu" + (i + 1));
-				menus[i].transform.SetParent(settings.transform, false);
+				// The menus are prefabs of their own (not objects of the map item, which stand in the scene outside a canvas).
+				menus[i] = Resources.Load<GameObject>("Gui/MapItemMenus/Menu" + (i + 1));
+				if (((Array) menuType.GetField("_buttonContainers", flags).GetValue(menus[i].GetComponent(menuType))).Length > 0)
+					continue;
 				var places = Enumerable.Range(0, i + 1).Select(n =>
 				{
 					var place = PlayerLoop.MakePlaceholder("Place" + n);
