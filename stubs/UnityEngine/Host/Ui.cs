@@ -132,7 +132,7 @@ namespace UnityEngine.Host
         /// <summary>Calls the public method of that name (or the one marked [EventHandler], which a prefab binds)
         /// on a component of the shown object at the path, or else of the nearest object above it that has one,
         /// as the button a prefab wires to it would; the arguments (words, or "quoted text") are read into
-        /// the parameter types: number, text, bool, enum name. Tells what it called, or why it could not.</summary>
+        /// the parameter types: number, text, bool, enum name, a component (the shown object's path). Tells what it called, or why it could not.</summary>
         public static string Send(string path, string method, string arguments = "")
         {
             var go = Find(path);
@@ -152,6 +152,7 @@ namespace UnityEngine.Host
                 {
                     target.Invoke(component, target.GetParameters().Select((p, i) => i >= words.Length ? p.DefaultValue
                         : p.ParameterType.IsEnum ? System.Enum.Parse(p.ParameterType, words[i], true)
+                        : typeof(Component).IsAssignableFrom(p.ParameterType) ? ComponentAt(words[i], p.ParameterType)
                         : System.Convert.ChangeType(words[i], p.ParameterType, CultureInfo.InvariantCulture)).ToArray());
                 }
                 catch (TargetInvocationException e)
@@ -166,6 +167,12 @@ namespace UnityEngine.Host
                 return "called " + name + " on " + PathOf(component is Component c ? c.gameObject : go);
             }
             return "no method " + method + " taking " + words.Length + " argument(s) on " + PathOf(go);
+        }
+
+        /// <summary>The component of that type on the shown object at the path (an argument a prefab's button passes).</summary>
+        private static Component ComponentAt(string path, System.Type type)
+        {
+            return Find(path)?.GetComponents<Component>().FirstOrDefault(type.IsInstanceOfType) ?? throw new System.ArgumentException("no " + type.Name + " at " + path);
         }
 
         /// <summary>The view model of a view (its public ViewModel, where it has one set), else null.</summary>
