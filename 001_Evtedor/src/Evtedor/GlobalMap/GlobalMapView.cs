@@ -99,10 +99,12 @@ namespace Evtedor.GlobalMap
 
             _mapModel.GlobalMapInitialized += OnGlobalMapInitialized;
             _mapModel.MapItemOwnerChanged += OnGlobalMapItemOwnerChanged;
-            // The model may have signalled before this view listened (the world loads first).
+            // The model may have signalled before this view listened (the world loads first),
+            // its open cells made then: they get their views here.
             _globalMapInitialized = _mapModel.Initialized;
 
             InitGlobalMap(globalMap);
+            foreach (GlobalMapItem item in _mapModel.GetOpenCells()) { AddGlobalMapItem(item.CellId, item.Def, item); }
             SetupCamera();
         }
 
