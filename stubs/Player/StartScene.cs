@@ -247,6 +247,9 @@ namespace Player
 			PlayerLoop.PlaceholderHolds(Find("Evtedor.Gui.Controllers.Inbox.ButtonSlot.InboxCollectSlotView"), view => Wire(view, "_collectButton", "OnCollect"));
 			// The contracts screen's tooltip (its prefab is missing) is hidden until a contract's toggle shows it.
 			PlayerLoop.PlaceholderHolds(typeof(ContractItemTooltip), tooltip => tooltip.gameObject.SetActive(false));
+			// The daily rewards' tooltip (its prefab is missing) holds its content, which the widget places by its tail.
+			PlayerLoop.PlaceholderHolds(typeof(DailyRewardsMediator), rewards => PlayerLoop.MakePlaceholder("Content").transform.SetParent(
+				((GameObject) typeof(DailyRewardsMediator).GetField("_tooltip", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(rewards)).transform, false));
 			// A map item's resource effects (its prefab is missing): each resource's effects, each at a point of the item.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Views.ResourceEffectsController), AddResourceEffects);
 			// The home screen's button to the global map (its prefab is missing): a tutorial button of the name the code
@@ -530,8 +533,10 @@ namespace Player
 			var menus = new GameObject[count];
 			for (var i = 0; i < count; i++)
 			{
-				menus[i] = PlayerLoop.MakePlaceholder("Menu" + (i + 1));
-				menus[i].transform.SetParent(settings.transform, false);
+				// The menus are prefabs of their own (not objects of the map item, which stand in the scene outside a canvas).
+				menus[i] = Resources.Load<GameObject>("Gui/MapItemMenus/Menu" + (i + 1));
+				if (((Array) menuType.GetField("_buttonContainers", flags).GetValue(menus[i].GetComponent(menuType))).Length > 0)
+					continue;
 				var places = Enumerable.Range(0, i + 1).Select(n =>
 				{
 					var place = PlayerLoop.MakePlaceholder("Place" + n);
@@ -707,6 +712,8 @@ namespace Player
 		{
 			var reload = Find("Evtedor.GameStateManager")?.GetMethod("ReloadApp", new[] { typeof(string) });
 			if (reload == null) return "GameStateManager.ReloadApp is not in the build";
+			// A closed app gets OnApplicationQuit first (its chat's connecter disconnects).
+			PlayerLoop.Broadcast("OnApplicationQuit");
 			reload.Invoke(null, new object[] { "the app was closed and opened again" });
 			return "the app starts again";
 		}
