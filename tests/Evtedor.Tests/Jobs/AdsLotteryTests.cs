@@ -278,7 +278,7 @@ namespace Evtedor.Tests
 
 			public void Dispose()
 			{
-				Server.Dispose();
+				GameSession.End(Server);
 			}
 		}
 	}

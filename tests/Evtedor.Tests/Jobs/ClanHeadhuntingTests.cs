@@ -68,7 +68,7 @@ namespace Evtedor.Tests
 
 			public void Dispose()
 			{
-				Server.Dispose();
+				GameSession.End(Server);
 			}
 		}
 

@@ -113,7 +113,14 @@ namespace Evtedor.Tests
 
 		public void Dispose()
 		{
-			Server.Dispose();
+			End(Server);
+		}
+
+		/// <summary>A session's end: the app closed (OnApplicationQuit: its chat with it), then its server stopped.</summary>
+		public static void End(GameServer.GameServer server)
+		{
+			PlayerLoop.Broadcast("OnApplicationQuit");
+			server.Dispose();
 		}
 	}
 }

@@ -304,7 +304,7 @@ namespace Evtedor.Tests
 
 		public void Dispose()
 		{
-			Server.Dispose();
+			GameSession.End(Server);
 		}
 	}
 

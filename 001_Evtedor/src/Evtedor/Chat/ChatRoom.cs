@@ -62,12 +62,13 @@ namespace Evtedor.Chat
 
         /// <summary>
         /// Takes the player's session; an object of the session's scene then keeps the chat connected
-        /// and pumped (a reload ends it with the scene).
+        /// and pumped (a reload ends it with the scene, and the session's connection with it).
         /// </summary>
         public void Init(ISharedLogic logic, string sessionId)
         {
             _logic = logic;
             _sessionId = sessionId;
+            GameStateManager.ReloadAppRequest += Disconnect;
             if (_connecter == null)
             {
                 _connecter = new GameObject("ChatConnecter").AddComponent<ChatConnecter>();
