@@ -104,7 +104,10 @@ namespace Evtedor.GlobalMap
             _globalMapInitialized = _mapModel.Initialized;
 
             InitGlobalMap(globalMap);
-            foreach (GlobalMapItem item in _mapModel.GetOpenCells()) { AddGlobalMapItem(item.CellId, item.Def, item); }
+            foreach (GlobalMapItem item in _mapModel.GetOpenCells())
+            {
+                AddGlobalMapItem(item.CellId, item.Def, item);
+            }
             SetupCamera();
         }
 
