@@ -245,5 +245,22 @@ namespace Evtedor.Tests
 			_game.Send("NpcChainEndDialog(Clone)", "OnTakeRewardClicked");
 			Assert.True(PlayerLoop.RunUntil(() => Wood("2") == wood + 300, 600));
 		}
+
+		[Fact]
+		public void TheTopsRowsShowTheLevelOfThePlayersExperience()
+		{
+			// The tester's state tools give the player 100 experience: its next level, on the main screen and in its top row.
+			Assert.StartsWith("saved the state of ", Editor.States("save novice"));
+			var path = Path.Combine(Application.persistentDataPath, "StatesDev");
+			var saved = File.ReadAllText(Path.Combine(path, "novice.json"));
+			File.WriteAllText(Path.Combine(path, "experienced.json"), Regex.Replace(saved, "(\"player\": \\{.*?\"exp\": )\\d+", "${1}100", RegexOptions.Singleline));
+			Assert.EndsWith("the game starts again", Editor.States("load experienced"));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("ScreenMain(Clone)/_levelLabel \"3\""), 3000));
+			PlayerLoop.RunFrames(30);
+
+			_game.Send("ScreenLocal(Clone)", "OpenTopButton");
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("_ratingElementPrefab(Clone)/_placeText \"2\""), 300));
+			Assert.Contains("_tournament/_rating/_elementsContainer/_ratingElementPrefab(Clone)/_levelText \"Lvl 3\"", Ui.Describe());
+		}
 	}
 }

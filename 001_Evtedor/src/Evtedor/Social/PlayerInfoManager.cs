@@ -186,6 +186,7 @@ namespace Evtedor.Social
         public void Init()
         {
             NpcChainTopEntry.SetupLevelConverter(exp => _logic.Queries.GetLevel(exp));
+            PlayerGameData.SetupLevelConverter(exp => _logic.Queries.GetLevel(exp), exp => _logic.Queries.ClanDonateExpToLevel(exp));
             SocialManager.Instance.FriendsLoaded += OnFriendsLoaded;
             SocialManager.Instance.LoggedOut += OnLoggedOut;
         }
