@@ -258,6 +258,25 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void TheDrillPerkWidensTheTrainingGroundAtHome()
+		{
+			// At home the training dialog offers the ground's ten places and the perk's five, priced as the server trains them.
+			_game.Send("ClanInfoDialog(Clone)", "Close");
+			Assert.StartsWith("called", _game.Send("ScreenCarrier(Clone)", "OnGotoMapClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && Ui.Find("Location/trainingGround-4") != null, 600));
+			Assert.StartsWith("clicked", Ui.Click("Location/trainingGround-4"));
+			Ui.Click("Button_BuyUnits/_button");
+			Assert.True(PlayerLoop.RunUntil(() => Shows("TrainingDialog(Clone)/_squadEmptySpaces \"+15\""), 100), Ui.Describe());
+			Assert.Contains("TrainingDialog(Clone)/_priceField/_valueLabel \"30\"", Ui.Describe());
+			_game.Send("TrainingDialog(Clone)", "Close");
+			// Back on the carrier, with the clan's info.
+			Assert.StartsWith("called", _game.Send("ScreenLocal(Clone)", "OpenClanButton"));
+			Assert.StartsWith("called", _game.Send("_clanInfoPrefab(Clone)", "OnGotoClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurCarrier && Ui.Find("ScreenCarrier(Clone)") != null && Ui.Find("ScreenLoading(Clone)") == null, 600));
+			Assert.StartsWith("called", _game.Send("ScreenCarrier(Clone)", "OnClansClicked"));
+		}
+
+		[Fact]
 		public void TheLeaderManagesItsMembersAndLeaves()
 		{
 			_game.Cub = new OtherPlayer(_game.Server.BaseUrl);

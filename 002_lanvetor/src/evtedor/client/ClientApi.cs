@@ -27,9 +27,14 @@ namespace evtedor.client {
 		public global::evtedor.Context context;
 		
 		/// <summary>
-		/// Perks of the owner of the map in storage (another player's base when switched to it).
+		/// Perks of the owner of the map in storage (another player's base when switched to it);
+		/// with no owner there, the player's own.
 		/// </summary>
 		public virtual global::evtedor.modules.perks.IPerksProvider getTargetPerkProvider() {
+			if (global::haxe.lang.Runtime.getField(this.context.storage.data, "owner", 947296307, true) == null) {
+				return this.getSelfPerkProvider();
+			}
+			
 			return new global::evtedor.modules.perks.OwnerPerkProvider(this.context.storage, this.context.defs, this.context.modules.perks.idsProvider);
 		}
 		
