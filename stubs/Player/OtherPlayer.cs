@@ -46,14 +46,15 @@ namespace Player
 		}
 
 		/// <summary>Attacks the base the server's opponent search finds for the zone zone5 (the cell 0x1), as a player does
-		/// from the global map: ten riflemen hired at once for premium currency, the cell explored, its enemy changed
+		/// from the global map: ten riflemen hired at once for premium currency, the cell explored (on the first attack), its enemy changed
 		/// once its period is over (the server's findZoneOpponents), that base locked and switched to, the reward at stake set, the squad landed
 		/// at the point (x, y) and the battle played to its end with the shared logic's battle simulation, then home.
 		/// The answer to the battle's end, as JSON; the simulation's refusal of the landing as an error.</summary>
 		public string Attack(double x, double y)
 		{
 			Batch("recruitUnitsToAllSquads", "[false,true]");
-			Batch("openGlobalMapCell", "[\"zone5\",false]");
+			if (_context.storage._get(new haxe.root.Array(new object[] { "self", "globalMap", "openCells", "zone5" })) == null)
+				Batch("openGlobalMapCell", "[\"zone5\",false]");
 			Thread.Sleep(TimeSpan.FromMilliseconds(haxe.lang.Runtime.toDouble(_context.defs._get(new haxe.root.Array(new object[] { "commonVariables", "changeEnemyPeriod" }))) + 100));
 			Batch("changeEnemy", "[\"zone5\"]");
 			var mapId = haxe.lang.Runtime.toString(_context.storage._get(new haxe.root.Array(new object[] { "self", "globalMap", "openCells", "zone5", "playerMapId" })));
