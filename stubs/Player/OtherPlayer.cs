@@ -83,7 +83,7 @@ namespace Player
 			}
 			catch (haxe.lang.HaxeException refusal)
 			{
-				// The simulation refuses the landing (a point inside a building, say): the device leaves the battle unplayed,
+				// The simulation refuses the landing (a point outside the landing strip, say): the device leaves the battle unplayed,
 				// as a player who closes the app in it (its next session would end it), and goes home.
 				_context.switchToSelf(haxe.Json.parse(Post("switch", "mapId", "-1", "isNpc", "false")["state"].ToJsonString()));
 				return JsonSerializer.Serialize(new { error = refusal.Message });
