@@ -6,7 +6,7 @@
 // the next one, or the war's end: each clan's result, lastWarResultInfo), attackEnemyCarrier (a battle
 // of the second period while the member has attacks left; its end, a batch's battleEnd, counts the
 // carrier's damage and its points for the clan), attackEnemyClanMember (the same against an enemy member's base;
-// a win brings the points of clanWar.winPoints).
+// a win brings the points of clanWar.winPoints); each such battle's report goes to the members of both clans.
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
@@ -162,7 +162,7 @@ namespace GameServer
 
 		/// <summary>A clan battle ended (the batch's battleEnd, its result): against the enemy's carrier, the carrier keeps
 		/// the health the battle left its headquarters (healthPct); the health lost brings the attacker and its clan the
-		/// points of the steps it crossed (BattleModule.calcPointsForCarrierDamage) and counts as its war damage.</summary>
+		/// points of the steps it crossed (BattleModule.calcPointsForCarrierDamage) and counts as its war damage; the battle's report.</summary>
 		private void ClanBattleEnded(User user, object battle, object result)
 		{
 			var carrier = haxe.root.Reflect.field(haxe.root.Reflect.field(battle, "kind"), "carrier");
@@ -170,7 +170,7 @@ namespace GameServer
 			var member = haxe.root.Reflect.field(haxe.root.Reflect.field(battle, "kind"), "clanMember");
 			if (member != null && clan != null && clan.Get("war") != null)
 			{
-				MemberBattleEnded(user, clan, member);
+				MemberBattleEnded(user, clan, member, battle);
 				return;
 			}
 			if (carrier == null || clan == null || clan.Get("war") == null || haxe.root.Reflect.field(result, "healthPct") == null)
@@ -187,25 +187,42 @@ namespace GameServer
 			enemy.Set(Hx("startPercent", health, "startTime", haxe.root.Reflect.field(battle, "startTime"), "endTime", haxe.root.Reflect.field(battle, "startTime")), "map", "items", headquarters, "damageState");
 			if (health <= 0)
 				enemy.Set(true, "war", "ownCarrierDestroyed");
+			WarBattleReport(user, clan, enemy, battle, "type", "clanWarBattleCarrier", "success", health < initial, "targetType", "clan", "targetMapId", enemy.Id,
+				"targetLevel", haxe.root.Reflect.field(carrier, "level"), "damage", initial - health, "points", points);
 			CommitClan(clan);
 			CommitClan(enemy);
 		}
 
-		/// <summary>A battle against an enemy member's base ended (Reports.cs kept its result): a win brings the attacker and its
+		/// <summary>A battle against an enemy member's base ended (Reports.cs kept its result): its report; a win brings the attacker and its
 		/// clan the points of the enemy member's next win (clanWar.winPoints by its winsCount), counted on the enemy member.</summary>
-		private void MemberBattleEnded(User user, Clan clan, object member)
+		private void MemberBattleEnded(User user, Clan clan, object member, object battle)
 		{
-			if (!_battleEnds[user.Context].Result.victory)
-				return;
+			var victory = _battleEnds[user.Context].Result.victory;
 			var enemy = _clans[haxe.lang.Runtime.toString(haxe.root.Reflect.field(member, "clanId"))];
 			var enemyId = haxe.lang.Runtime.toString(haxe.root.Reflect.field(member, "enemyId"));
 			var wins = haxe.lang.Runtime.toInt(enemy.Get("war", "members", enemyId, "winsCount") ?? 0);
-			var points = haxe.lang.Runtime.toInt(((haxe.root.Array) user.Context.defs._get(new haxe.root.Array(new object[] { "clanWar", "winPoints" }))).__get(wins));
+			var points = victory ? haxe.lang.Runtime.toInt(((haxe.root.Array) user.Context.defs._get(new haxe.root.Array(new object[] { "clanWar", "winPoints" }))).__get(wins)) : 0;
+			WarBattleReport(user, clan, enemy, battle, "type", "clanWarBattleBase", "success", victory, "targetType", "playerBase", "targetId", enemyId,
+				"targetMapId", Self(_users[enemyId], "primaryMap"), "targetLevel", _users[enemyId].Context.modules.player.getCurrentLevel(),
+				"victimName", Self(_users[enemyId], "player", "name") ?? "", "points", points);
+			if (!victory)
+				return;
 			clan.Set(haxe.lang.Runtime.toInt(clan.Get("war", "points")) + points, "war", "points");
 			clan.Set(haxe.lang.Runtime.toInt(clan.Get("war", "members", user.Id, "points")) + points, "war", "members", user.Id, "points");
 			enemy.Set(wins + 1, "war", "members", enemyId, "winsCount");
 			CommitClan(clan);
 			CommitClan(enemy);
+		}
+
+		/// <summary>A battle of the war ended: its report (of its type, result and target), the attacker's and its clan's, at the
+		/// battle's start, an addBattleReport service for each member of both clans.</summary>
+		private void WarBattleReport(User user, Clan clan, Clan enemy, object battle, params object[] fields)
+		{
+			var report = Hx(new object[] { "time", haxe.root.Reflect.field(battle, "startTime"), "viewed", false, "aggressorId", user.Id, "aggressorClanId", clan.Id,
+				"aggressorName", Self(user, "player", "name") ?? "", "aggressorMapId", Self(user, "primaryMap"), "aggressorLevel", user.Context.modules.player.getCurrentLevel(),
+				"aggressorRating", Self(user, "player", "rating") ?? 0, "squads", new haxe.root.Array(), "canRevenge", false, "targetClanId", enemy.Id }.Concat(fields).ToArray());
+			foreach (var id in Ids(clan.Members).Concat(Ids(enemy.Members)))
+				AddService(_users[id], "addBattleReport", report);
 		}
 
 		/// <summary>The war of the two clans: its first stage (stageDurations), each clan's members in it; each member

@@ -244,6 +244,16 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void TheWarsTopCountsTheWonAttacks()
+		{
+			// Each battle of the war left its report (clanWarBattleCarrier, clanWarBattleBase): the member's attacks won and lost, the enemy member's defences.
+			Assert.StartsWith("called", _game.Send("ScreenWar(Clone)", "OnDamageTopClicked"));
+			Assert.Matches("WarTopDialog\\(Clone\\)/\\S*/_successFailedAttacks \"2/0\"", Ui.Describe());
+			Assert.Matches("WarTopDialog\\(Clone\\)/\\S*/_successFailedDefenses \"0/1\"", Ui.Describe());
+			_game.Send("WarTopDialog(Clone)", "Close");
+		}
+
+		[Fact]
 		public void TheWarsEndShowsAndItsRewardIsTaken()
 		{
 			// The second period over: the client's tickClanWar ends the war; its applyLastWarResult gives the member its
