@@ -1,4 +1,6 @@
+using System.IO;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using UnityEngine.Host;
 using Xunit;
 
@@ -7,8 +9,9 @@ namespace Evtedor.Tests
 	/// <summary>
 	/// Battles from the global map: an attack with no squads, an NPC base beaten (its reward and the
 	/// server's state), another deploy lost as the simulation has it, the lost battle's offer, and a
-	/// player's base found by the enemy search and beaten from a second device. They run in the order
-	/// written: the squads trained for the first battle fight the second, whose end dialog holds the offer.
+	/// player's base found by the enemy search, beaten from a second device and, with a cannon by the landing
+	/// point, lost from a third. They run in the order written: the squads trained for the first battle fight
+	/// the second, whose end dialog holds the offer.
 	/// </summary>
 	[Collection("start")]
 	[TestCaseOrderer("Evtedor.Tests.WrittenOrder", "Evtedor.Tests")]
@@ -109,7 +112,42 @@ namespace Evtedor.Tests
 		[Fact]
 		public void APlayersBaseFoundByTheEnemySearchIsBeaten()
 		{
-			// A second player, on a device of its own: the first player's base is the one the server holds.
+			AnotherDeviceFindsTheFirstPlayersBase();
+
+			Fight("zone5", 18, 2);
+
+			var shown = Ui.Describe();
+			Assert.Contains(EndDialog + "/_titleText \"battle_end_title_win\"", shown);
+			Assert.Contains("_ratingItemPrefab(Clone)/_value \"+1\"", shown);
+			Assert.Equal("2", Cell("zone5").GetProperty("playerId").GetString());
+		}
+
+		[Fact]
+		public void ABattleLostOnAPlayersBaseEndsWithItsDialog()
+		{
+			// The tester's state tools put a cannon by the landing point on the first player's base.
+			var first = _game.Server.LinksOf("1")["ODIN"];
+			Assert.StartsWith("saved the state of ", Player.Editor.States("save guarded " + first));
+			var path = Path.Combine(UnityEngine.Application.persistentDataPath, "StatesDev", "guarded.json");
+			var state = JsonNode.Parse(File.ReadAllText(path));
+			var id = state["map"]["lastItemId"].GetValue<int>() + 1;
+			state["map"]["items"][id.ToString()] = JsonNode.Parse("{\"itemId\":" + id + ",\"defId\":\"cannon\",\"level\":0,\"coords\":{\"x\":18,\"y\":10},\"state\":{\"stateId\":\"idle\",\"startTime\":0,\"endTime\":0}}");
+			state["map"]["lastItemId"] = id;
+			File.WriteAllText(path, state.ToJsonString());
+			Assert.StartsWith("loaded the state guarded", Player.Editor.States("load guarded " + first));
+			AnotherDeviceFindsTheFirstPlayersBase();
+
+			Fight("zone5", 18, 2);
+
+			Assert.Contains(EndDialog + "/_titleText \"battle_end_title_lose\"", Ui.Describe());
+			_game.Send("BattleEndDialog(Clone)", "OnCloseButtonClick");
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.GlobalMap, 600));
+		}
+
+		/// <summary>Another player, on a device of its own, trains its squad and explores zone5, where the enemy search
+		/// finds the first player's base, the one the server holds.</summary>
+		private void AnotherDeviceFindsTheFirstPlayersBase()
+		{
 			GameSession.StartAndAcceptTerms(_game.Server.BaseUrl);
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location, 3000));
 			PlayerLoop.RunFrames(30);
@@ -126,13 +164,6 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Cell("zone5").TryGetProperty("playerMapId", out _), 600));
 			Assert.Equal("1", Cell("zone5").GetProperty("playerId").GetString());
 			PlayerLoop.RunFrames(10);
-
-			Fight("zone5", 18, 2);
-
-			var shown = Ui.Describe();
-			Assert.Contains(EndDialog + "/_titleText \"battle_end_title_win\"", shown);
-			Assert.Contains("_ratingItemPrefab(Clone)/_value \"+1\"", shown);
-			Assert.Equal("2", Cell("zone5").GetProperty("playerId").GetString());
 		}
 
 		private JsonElement Self()
