@@ -8,8 +8,9 @@ namespace Evtedor.Tests
 	/// <summary>
 	/// Clans, from the home base: a clan's name refused, a clan created, its carrier bought from its bank,
 	/// donations (the bank's log, the clan chest), the carrier's buildings bought, upgraded and moved with the
-	/// bank's resources, a perk researched in its laboratory, its members managed up to leaving it, and a closed clan
-	/// found and joined by request. Other players are other devices over the server's routes (OtherPlayer).
+	/// bank's resources, a perk researched in its laboratory, its members managed up to leaving it, a closed clan
+	/// found and joined by request, and the member's next sessions' tutorial stages. Other players are other devices
+	/// over the server's routes (OtherPlayer).
 	/// The tests run in the order written: each goes on from the clan the one before left.
 	/// </summary>
 	[Collection("start")]
@@ -326,6 +327,18 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => Shows("ScreenMessage(Clone)/_warning \"You are a member of Hawks now.\""), 300));
 			Assert.True(PlayerLoop.RunUntil(() => Self.TryGetProperty("clanId", out var clanId) && clanId.GetString() == "clan1", 600));
 			Assert.Equal("soldier", Self.GetProperty("clanRole").GetString());
+		}
+
+		[Fact]
+		public void AClanMembersNextSessionsStartTheirTutorialStages()
+		{
+			// The next session has the name tutorial, which a new player's state holds for it.
+			Assert.Equal("the app starts again", StartScene.Restart());
+			Assert.True(PlayerLoop.RunUntil(() => Shows("TutorialDialog(Clone)/_shortMessageText \"tutorial_enter_name_hello\""), 3000));
+			// The one after has the clan chat's stage, whose script skips it: the home screen's buttons are free.
+			Assert.Equal("the app starts again", StartScene.Restart());
+			Assert.True(PlayerLoop.RunUntil(() => Self.GetProperty("tutorialStagesDone").TryGetProperty("clan3-chat", out _), 3000));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("ScreenLocal(Clone)/GlobalMapButton [button]"), 300));
 		}
 	}
 }
