@@ -52,6 +52,8 @@ namespace Player
 		/// The answer to the battle's end, as JSON; the simulation's refusal of the landing as an error.</summary>
 		public string Attack(double x, double y)
 		{
+			if (_context.storage._get(new haxe.root.Array(new object[] { "self", "currentBattle" })) != null)
+				Batch("sessionStart", "[0]");
 			Batch("recruitUnitsToAllSquads", "[false,true]");
 			if (_context.storage._get(new haxe.root.Array(new object[] { "self", "globalMap", "openCells", "zone5" })) == null)
 				Batch("openGlobalMapCell", "[\"zone5\",false]");
@@ -84,7 +86,7 @@ namespace Player
 			catch (haxe.lang.HaxeException refusal)
 			{
 				// The simulation refuses the landing (a point outside the landing strip, say): the device leaves the battle unplayed,
-				// as a player who closes the app in it (its next session would end it), and goes home.
+				// as a player who closes the app in it, and goes home; its next attack starts its next session, which ends it.
 				_context.switchToSelf(haxe.Json.parse(Post("switch", "mapId", "-1", "isNpc", "false")["state"].ToJsonString()));
 				return JsonSerializer.Serialize(new { error = refusal.Message });
 			}
