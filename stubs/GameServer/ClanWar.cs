@@ -2,7 +2,7 @@
 // commands (route `execute`) change the clans held (Clans.cs) by the rules of the definitions
 // (clanWar): startClanMatchmaking (the clan searches an enemy until findEnemyDuration has passed),
 // stopClanMatchmaking, tickMatchmaking (the search over: the war against another searching clan, its
-// stages by stageDurations, each member told with a clanWarStarted service), tickClanWar (a stage over:
+// stages by stageDurations, each member told with a clanWarStarted service and given the war's start report), tickClanWar (a stage over:
 // the next one, or the war's end: each clan's result, lastWarResultInfo), attackEnemyCarrier (a battle
 // of the second period while the member has attacks left; its end, a batch's battleEnd, counts the
 // carrier's damage and its points for the clan), attackEnemyClanMember (the same against an enemy member's base;
@@ -226,7 +226,7 @@ namespace GameServer
 		}
 
 		/// <summary>The war of the two clans: its first stage (stageDurations), each clan's members in it; each member
-		/// is told with a clanWarStarted service (its first period's districts).</summary>
+		/// is told with a clanWarStarted service (its first period's districts) and gets the war's start report.</summary>
 		private void StartWar(User user, Clan clan, Clan enemy, double time)
 		{
 			var warId = ++_lastWarId;
@@ -240,8 +240,16 @@ namespace GameServer
 					haxe.root.Reflect.setField(members, id, Hx("userId", id, "attacksUsed", 0, "orderId", order++, "points", 0, "warDamage", 0));
 				own.Set(Hx("warId", warId, "uniqueId", "war" + warId, "startTime", time, "stage", Hx("id", stage, "endTime", endTime), "points", 0,
 					"ownCarrierDestroyed", false, "multiplier", 1, "members", members, "enemyClanId", other.Id, "enemyCarrierHealth", CarrierHealth), "war");
+				// The war's start report (clanWarBegin): its aggressor is the other clan, whose logo, name, exp, members and rating it shows.
+				var report = Hx("type", "clanWarBegin", "time", time, "viewed", false, "success", false, "aggressorId", other.Id, "aggressorClanId", other.Id,
+					"aggressorName", other.Get("name"), "aggressorMapId", other.Id, "aggressorLevel", 0, "aggressorRating", other.Get("rating") ?? 0, "aggressorLogo", other.Get("logo"),
+					"aggressorExp", other.Get("exp") ?? 0, "aggressorMembersCount", Ids(other.Members).Length, "squads", new haxe.root.Array(), "canRevenge", false,
+					"targetType", "clan", "targetId", own.Id, "targetClanId", own.Id, "targetMapId", own.Id, "targetLevel", 0);
 				foreach (var id in Ids(own.Members))
+				{
 					AddService(_users[id], "clanWarStarted", Hx("stageEndTime", endTime));
+					AddService(_users[id], "addBattleReport", report);
+				}
 			}
 		}
 
