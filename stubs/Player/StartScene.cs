@@ -17,6 +17,7 @@ using Evtedor.Chat;
 using Evtedor.Common;
 using Evtedor.GlobalMap;
 using Evtedor.Gui.Controllers;
+using Evtedor.Gui.Controllers.BattleReports;
 using Evtedor.Gui.Controllers.Chat;
 using Evtedor.Gui.Controllers.Elements;
 using Evtedor.Gui.Controllers.PreviewScreens;
@@ -103,18 +104,26 @@ namespace Player
 				.Cast<Evtedor.Battle.BattleProjectileType>().Select(kind => new Evtedor.Battle.BattleEffectManager.ProjectilePrefabs { Type = kind, ProjectilePrefabId = "ProjectileObject" }).ToList());
 		}
 
-		/// <summary>A stat's row of the clan war's end window: its title and each side's value.</summary>
-		private static ClanWarEndWindow.Stats WarEndStats(Component window, string name)
+		/// <summary>A window's stats (its _stats list): a row object under the window for each, holding a part for each field
+		/// of the window's Stat class (a text or an image, by the field's type), a child named after its field.</summary>
+		private static void Stats(Component window, params string[] rows)
 		{
-			var row = new GameObject(name);
-			row.transform.SetParent(window.transform, false);
-			Text Part(string part)
+			var field = window.GetType().GetField("_stats", BindingFlags.Instance | BindingFlags.NonPublic);
+			var stats = (IList) Activator.CreateInstance(field.FieldType);
+			foreach (var name in rows)
 			{
-				var text = new GameObject(part).AddComponent<Text>();
-				text.transform.SetParent(row.transform, false);
-				return text;
+				var row = new GameObject(name);
+				row.transform.SetParent(window.transform, false);
+				var stat = Activator.CreateInstance(field.FieldType.GetGenericArguments()[0]);
+				foreach (var part in stat.GetType().GetFields())
+				{
+					var child = new GameObject(part.Name);
+					child.transform.SetParent(row.transform, false);
+					part.SetValue(stat, child.AddComponent(part.FieldType));
+				}
+				stats.Add(stat);
 			}
-			return new ClanWarEndWindow.Stats { text = Part("text"), value1 = Part("value1"), value2 = Part("value2") };
+			field.SetValue(window, stats);
 		}
 
 		/// <summary>Builds the scene; set as the scene the engine reloads.</summary>
@@ -140,9 +149,12 @@ namespace Player
 			// The battle's effect manager (prefab BattleEffectManager) names a prefab for each kind of effect: one named after
 			// the kind's own effect class (Battle<kind>Effect), else a mesh effect (an explosion); and a projectile for each kind of shot.
 			PlayerLoop.PlaceholderHolds(typeof(Evtedor.Battle.BattleEffectManager), AddBattleEffects);
-			// The clan war's end window: a row of each side's numbers for each of its stats (attacks, wins, the carrier's damage).
-			PlayerLoop.PlaceholderHolds(typeof(ClanWarEndWindow), window => typeof(ClanWarEndWindow).GetField("_stats", BindingFlags.Instance | BindingFlags.NonPublic)
-				.SetValue(window, new[] { "_attacks", "_wins", "_carrierDamage" }.Select(name => WarEndStats(window, name)).ToList()));
+			// The clan war's end window: a row of each side's numbers for each of its stats (attacks, wins, the carrier's damage);
+			// the war reports' windows: a war battle's (damage, points), the war's end (attacks, the carrier's damage, wins), its start (level, members, rating).
+			PlayerLoop.PlaceholderHolds(typeof(ClanWarEndWindow), window => Stats(window, "_attacks", "_wins", "_carrierDamage"));
+			PlayerLoop.PlaceholderHolds(typeof(BattleReportClanWarBattle), window => Stats(window, "_damage", "_points"));
+			PlayerLoop.PlaceholderHolds(typeof(BattleReportClanWarEnd), window => Stats(window, "_attacks", "_carrierDamage", "_wins"));
+			PlayerLoop.PlaceholderHolds(typeof(BattleReportClanWarBegin), window => Stats(window, "_level", "_members", "_rating"));
 			// The lost battle's offer panel: a record for each offer, its text and its button's handler.
 			PlayerLoop.PlaceholderArrayHolds(typeof(BattleOfferPanel), "offers", Enum.GetNames(typeof(BattleOfferId)));
 			PlayerLoop.PlaceholderHolds(typeof(BattleOfferPanel), AddBattleOfferHandlers);

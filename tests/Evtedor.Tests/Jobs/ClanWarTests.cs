@@ -254,6 +254,19 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void AWarBattlesReportShowsItsDamageAndPoints()
+		{
+			// The reports' list (the newest first), the carrier battle's cell tapped: its window with the damage and the points.
+			const string cell = "ScreenWar(Clone)/_battleReportsContainer/_battleReportsPrefab(Clone)/_scroller/content/_cellPrefab(Clone)#2";
+			Assert.StartsWith("called", _game.Send("ScreenWar(Clone)", "OnBattleReportsButton"));
+			Assert.StartsWith("called", _game.Send(cell, "OnTap"));
+			Assert.Contains("BattleReportClanWarBattle(Clone)/_damage/value \"10 000\"", Ui.Describe());
+			Assert.Contains("BattleReportClanWarBattle(Clone)/_points/value \"30\"", Ui.Describe());
+			_game.Send(cell, "OnTap");
+			_game.Send("ScreenWar(Clone)", "OnBattleReportsButton");
+		}
+
+		[Fact]
 		public void TheWarsEndShowsAndItsRewardIsTaken()
 		{
 			// The second period over: the client's tickClanWar ends the war; its applyLastWarResult gives the member its
