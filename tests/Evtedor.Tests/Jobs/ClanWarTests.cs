@@ -142,6 +142,22 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void TheWarsStartReportShowsTheEnemyClan()
+		{
+			// The war's start report (clanWarBegin), its cell tapped: the enemy clan's name and members; its scouting opens that clan's info.
+			const string cell = "ScreenWar(Clone)/_battleReportsContainer/_battleReportsPrefab(Clone)/_scroller/content/_cellPrefab(Clone)";
+			Assert.StartsWith("called", _game.Send("ScreenWar(Clone)", "OnBattleReportsButton"));
+			Assert.StartsWith("called", _game.Send(cell, "OnTap"));
+			Assert.Contains("BattleReportClanWarBegin(Clone)/_clanName \"Hawks\"", Ui.Describe());
+			Assert.Contains("BattleReportClanWarBegin(Clone)/_members/value \"1\"", Ui.Describe());
+			Assert.StartsWith("called", _game.Send("BattleReportClanWarBegin(Clone)", "OnScout"));
+			Assert.True(PlayerLoop.RunUntil(() => Shows("ClanInfoDialog(Clone)/_title \"HAWKS\""), 300));
+			_game.Send("ClanInfoDialog(Clone)", "Close");
+			_game.Send(cell, "OnTap");
+			_game.Send("ScreenWar(Clone)", "OnBattleReportsButton");
+		}
+
+		[Fact]
 		public void TheFirstPeriodsDistrictShowsItsBaseAndIsWonForItsReward()
 		{
 			// The district the clanWarStarted service made (clanWarFirstPeriodBases): its popup and its base's preview.
