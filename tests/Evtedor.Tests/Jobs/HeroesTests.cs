@@ -92,12 +92,15 @@ namespace Evtedor.Tests
 			var shown = Ui.Describe();
 			Assert.Contains("BoostHeroDialog(Clone)/_fuseContent/_healthRise/Next \"330\"", shown);
 			Assert.Contains("BoostHeroDialog(Clone)/_fuseContent/_fuseItemsContainer/_fuseItemPrefab(Clone)/_levelText \"1/1\"", shown);
+			// The tutorial's fuse is free: the bucks shown stay as they were.
+			var bucks = Regex(shown, "ScreenMain\\(Clone\\)/_bucks/_valueText \"[^\"]*\"");
 			Call("BoostHeroDialog(Clone)/_fuseContent", "FuseHero");
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("UiEffectModal(Clone)") != null, 300));
 			Call("UiEffectModal(Clone)", "Close");
 			Assert.Contains("BoostHeroDialog(Clone)/_heroCardContainer/_heroCardPrefab(Clone)/_heroInfo/_healthText \"330\"", Ui.Describe());
+			Assert.Contains(bucks, Ui.Describe());
 			Call("BoostHeroDialog(Clone)", "Close");
-			// The fuse's tutorial stage (which gave the material) ends once the windows are closed: a later fuse gets none.
+			// The fuse's tutorial stage (which gave the material) ends with its fuse (its command override): a later fuse gets none.
 			Assert.True(OnServer(() => OnServerHeroes().Any(h => h.GetProperty("fusionCounter").GetInt32() == 1)
 				&& Self().GetProperty("tutorialStagesDone").TryGetProperty("heroFuse0", out _)));
 		}
@@ -209,6 +212,7 @@ namespace Evtedor.Tests
 
 			Tap("BoostHeroDialog(Clone)/_tabsManager/Fuse/_button");
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("BoostHeroDialog(Clone)/_fuseContent/_fuseItemsContainer/_fuseItemPrefab(Clone)/_levelText \"0/1\""), 300), Ui.Describe());
+			Assert.Contains("BoostHeroDialog(Clone)/_fuseContent/_fusePriceElement/_valueLabel \"20\"", Ui.Describe());
 			Tap("BoostHeroDialog(Clone)/_fuseContent/_fuseDisabledTooltip");
 			Assert.Contains("TopCanvas/HelpTooltip(Clone)/_prefab(Clone)/_header \"Not enough materials to fuse\"", Ui.Describe());
 			Assert.True(OnServer(() => OnServerHeroes().Count(h => h.GetProperty("level").GetInt32() == 1 && h.GetProperty("fusionCounter").GetInt32() == 0) == 1));
