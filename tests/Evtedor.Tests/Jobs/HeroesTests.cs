@@ -92,13 +92,12 @@ namespace Evtedor.Tests
 			var shown = Ui.Describe();
 			Assert.Contains("BoostHeroDialog(Clone)/_fuseContent/_healthRise/Next \"330\"", shown);
 			Assert.Contains("BoostHeroDialog(Clone)/_fuseContent/_fuseItemsContainer/_fuseItemPrefab(Clone)/_levelText \"1/1\"", shown);
-			// The tutorial's fuse is free: the bucks shown stay as they were.
-			var bucks = Regex(shown, "ScreenMain\\(Clone\\)/_bucks/_valueText \"[^\"]*\"");
 			Call("BoostHeroDialog(Clone)/_fuseContent", "FuseHero");
 			Assert.True(PlayerLoop.RunUntil(() => Ui.Find("UiEffectModal(Clone)") != null, 300));
 			Call("UiEffectModal(Clone)", "Close");
 			Assert.Contains("BoostHeroDialog(Clone)/_heroCardContainer/_heroCardPrefab(Clone)/_heroInfo/_healthText \"330\"", Ui.Describe());
-			Assert.Contains(bucks, Ui.Describe());
+			// The tutorial's fuse is free: the bucks stay as they were (40).
+			Assert.Contains("ScreenMain(Clone)/_bucks/_valueText \"40\"", Ui.Describe());
 			Call("BoostHeroDialog(Clone)", "Close");
 			// The fuse's tutorial stage (which gave the material) ends with its fuse (its command override): a later fuse gets none.
 			Assert.True(OnServer(() => OnServerHeroes().Any(h => h.GetProperty("fusionCounter").GetInt32() == 1)
