@@ -158,6 +158,7 @@ namespace Assets.Evtedor.Gui.Controllers
             }
             else
             {
+                _buttonHelpTooltip.enabled = true;
                 // Each call to Init adds another handler, so a reused row keeps the handlers from
                 // earlier data.
                 _buttonHelpTooltip.OnTooltipCreated += (tooltip) =>
