@@ -13,6 +13,7 @@ namespace Assets.Scripts.Evtedor.Gui.Controllers.Elements
 
       public void Init(string text, PlayerResources reward)
       {
+      _description.text = text;
       // Makes a new prefab instance for every resource line each call; earlier children are not
       // removed.
       foreach (var reward_line in reward)
