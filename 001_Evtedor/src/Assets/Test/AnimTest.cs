@@ -60,8 +60,8 @@ namespace Assets.Test
 		private void PlayCurAnim()
 		{
 			Debug.Log("PlayCurAnim : " + _curAnimNum);
-			// Clips loop, so isPlaying stays true once one has started.
-			GetComponent<Animation>()[_animNames[_curAnimNum]].wrapMode = WrapMode.Loop;
+			// Clips play once, so isPlaying turns false when the current one ends.
+			GetComponent<Animation>()[_animNames[_curAnimNum]].wrapMode = WrapMode.Once;
 
 			GetComponent<Animation>().CrossFade(_animNames[_curAnimNum], _crossFadeLength);
 
