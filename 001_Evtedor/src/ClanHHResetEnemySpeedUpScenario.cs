@@ -147,9 +147,12 @@ public class ClanHHResetEnemySpeedUpScenarioVM : ViewModelBase {
     }
 
     protected override void OnDispose() {
-        // Unlike the reset VM, this assumes the clan and its headhunting data still exist at
-        // dispose.
-        Use<ISharedLogic>().Clan.clanHeadhunting.basesChanged -= ClanHeadhuntingOnBasesChanged;
+        // Like the reset VM, this skips the unsubscribe when the clan or its headhunting data is
+        // gone at dispose.
+        var clan = Use<ISharedLogic>().Clan;
+        if (clan != null && clan.clanHeadhunting != null) {
+            clan.clanHeadhunting.basesChanged -= ClanHeadhuntingOnBasesChanged;
+        }
         Use<ISharedLogic>().ClanChanged -= OnClanChanged;
         base.OnDispose();
     }
