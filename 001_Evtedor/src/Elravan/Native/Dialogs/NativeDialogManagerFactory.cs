@@ -61,9 +61,10 @@ namespace Elravan.Native.Dialogs
 
 			void OnOkClicked()
 			{
-				if (_okCallback != null)
-					_okCallback();
+				System.Action callback = _okCallback;
 				_okCallback = null;
+				if (callback != null)
+					callback();
 			}
 
 			void OnYesNoClicked(string result)
