@@ -451,9 +451,9 @@ namespace Elravan.Notifications
 
             //notification about tournament session end
             double endTime = _dataCenter.Tournament.GetSessionEndTime();
-            // The session end is in milliseconds since the Unix epoch, here turned into a UTC
+            // The session end is in milliseconds since the Unix epoch, here turned into a local
             // DateTime.
-            System.DateTime dateTimeEnd = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddMilliseconds(endTime);
+            System.DateTime dateTimeEnd = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc).AddMilliseconds(endTime).ToLocalTime();
             // fromHours of 12 gives a reminder 12h before the end. A value of 0 fires at the end
             // itself.
             dateTimeEnd = dateTimeEnd.AddHours(-fromHours);
