@@ -813,7 +813,7 @@ namespace Elravan.Social
 						// flag as it was and does not call the callback.
 						SetAutoLoginCancelled(true);
 					}
-				}, false);
+				}, !allowUiLogin);
 			}
 
 			private void OnLogin()
