@@ -136,6 +136,8 @@ namespace Evtedor.Battle
             }
             foreach (KeyValuePair<int, View.UnitView> keyValuePair in _units)
             {
+                if (keyValuePair.Value != null && keyValuePair.Value.Animator != null)
+                    CameraManager.Instance.GetCamera(Evtedor.Common.CameraType.LocalIsland).SwithToLow -= keyValuePair.Value.Animator.SwitchToLow;
                 if (keyValuePair.Value != null)
                     Object.Destroy(keyValuePair.Value.gameObject);
             }
