@@ -93,7 +93,14 @@ namespace Evtedor.Battle.Fx
 			_isDeployed = true;
 			// If a retreat was asked for during arrival, departure plays straight away instead of
 			// idle.
-			_animator.PlayAnimation(_isRetreating ? AnimationType.Departure : AnimationType.Idle);
+			if (_isRetreating)
+			{
+				_animator.PlayAnimation(AnimationType.Departure, t => _isRetreated = true);
+			}
+			else
+			{
+				_animator.PlayAnimation(AnimationType.Idle);
+			}
 		}
 
 		/// <summary>
