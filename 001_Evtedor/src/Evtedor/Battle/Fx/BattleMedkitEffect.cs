@@ -21,6 +21,7 @@ namespace Evtedor.Battle.Fx
 
         private float _healPeriod;
         private float _sqrSize;
+        private Coroutine _healingRoutine;
         /// <summary>
         /// Shared by all medkit effects. Each unit lists the zones covering it, so overlapping
         /// zones keep the material until the last one leaves.
@@ -60,7 +61,7 @@ namespace Evtedor.Battle.Fx
         protected override void OnEffectStarted()
         {
             base.OnEffectStarted();
-            StartCoroutine(OnHealing());
+            _healingRoutine = StartCoroutine(OnHealing());
         }
 
         /// <summary>
@@ -68,6 +69,11 @@ namespace Evtedor.Battle.Fx
         /// </summary>
         protected override void OnEffectStopped()
         {
+            if (_healingRoutine != null)
+            {
+                StopCoroutine(_healingRoutine);
+                _healingRoutine = null;
+            }
             RemoveFromAffectedKeys();
             UpdateUnits();
         }
@@ -79,7 +85,7 @@ namespace Evtedor.Battle.Fx
         {
             yield return new WaitForSeconds(_healPeriod);
             CheckHealEffect();
-            StartCoroutine(OnHealing());
+            _healingRoutine = StartCoroutine(OnHealing());
         }
 
         private void CheckHealEffect()
