@@ -93,7 +93,7 @@ namespace Evtedor.Battle.Fx {
 				var handler = GetMapItemHandler(mi);
 				// Without a definition there is no size to pick a prefab, so the map item is
 				// skipped.
-				if (mi.Definition != null) {
+				if (mi.Definition != null && handler != null) {
 					handler(GetBuildingEffect(mi.Definition.getRealSize()), _material, apply);
 				}
 			}
