@@ -355,7 +355,7 @@ namespace Evtedor.Battle.Initialization
 			_loadLocationTask = new LoadLocationTask(dataProvider);
 			_queue.Add(_loadLocationTask);
 			// Global ticks are paused from the moment the location is loaded; the token is
-			// released in EndBattle or OnBatchComplete.
+			// released in EndBattle, OnBatchComplete or Uninit.
 			_loadLocationTask.Complete += _ => _globalTicksPauseToken = _logic.GlobalTicks.Pause();
 
 			_initBattleTask = new InitBattleTask(_logic, dataProvider, loadMapItemPrefabsTask, effectManagerTask, null);
@@ -742,6 +742,12 @@ namespace Evtedor.Battle.Initialization
 			if (_queue != null)
 				_queue.StopImmediately();
 
+			if (_globalTicksPauseToken != null)
+			{
+				_globalTicksPauseToken.Dispose();
+				_globalTicksPauseToken = null;
+			}
+
 			if (_endBattleBatch != null)
 				_endBattleBatch.Stop();
 
@@ -813,6 +819,7 @@ namespace Evtedor.Battle.Initialization
 			// The global ticks pause is taken when the location finishes loading; this path
 			// assumes loading got that far, otherwise the token is null.
 			_globalTicksPauseToken.Dispose();
+			_globalTicksPauseToken = null;
 			_dataCenter.Missions.MissionProgress -= OnMissionProgress;
 			_dataCenter.Missions.MissionComplete -= OnMissionProgress;
 			_dataCenter.Missions.QuestComplete -= OnMissionProgress;
@@ -845,6 +852,7 @@ namespace Evtedor.Battle.Initialization
 
 			// Global ticks resume only after the server has accepted the result.
 			_globalTicksPauseToken.Dispose();
+			_globalTicksPauseToken = null;
 
 			ShowBattleEndDialog();
 		}
