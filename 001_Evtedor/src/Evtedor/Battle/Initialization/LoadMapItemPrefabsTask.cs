@@ -194,8 +194,11 @@ namespace Evtedor.Battle.Initialization
 					{
 						// Sniper towers also need their unit prefab, added to the same queue so
 						// completion waits for it too.
-						var unitLoader = AddLoader(sniperTower.BattleUnitPrefabId);
-						unitLoader.GetAsset(towerUnit => OnLoaded(towerUnit, unitLoader));
+						if (!_loaders.ContainsKey(sniperTower.BattleUnitPrefabId))
+						{
+							var unitLoader = AddLoader(sniperTower.BattleUnitPrefabId);
+							unitLoader.GetAsset(towerUnit => OnLoaded(towerUnit, unitLoader));
+						}
 					}
 				}
 
