@@ -41,6 +41,7 @@ namespace Evtedor.Battle
 		{
 			base.Launch();
 	        _curDistance = 0;
+	        _done = false;
 			if (_parabolicHeight.Condition)
 			{
                 // The apex sits above the midpoint at a height of distance times the factor, e.g.
