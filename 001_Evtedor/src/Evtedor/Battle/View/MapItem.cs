@@ -72,9 +72,15 @@ namespace Evtedor.Battle.View
 			}
 			else
 			{
-                // The added helper is not stored, so _renderHelper stays null on this instance and
-                // every material and highlight call is skipped or logs an error.
-                base.gameObject.AddComponent<RenderHelper>();
+                // The added helper is stored with the item's renderer, so material and highlight
+                // calls work on this instance; without a renderer they are skipped.
+                renderHelper = base.gameObject.AddComponent<RenderHelper>();
+                Renderer itemRenderer = base.gameObject.GetComponentInChildren<Renderer>();
+                if (itemRenderer != null)
+                {
+                    renderHelper.Init(itemRenderer, itemRenderer.sharedMaterial);
+                    _renderHelper = renderHelper;
+                }
 			}
 		}
 
