@@ -210,7 +210,7 @@ namespace Evtedor.Battle.Visualization
             {
                 // With no FirePrepare setup, the first frame of a Fire variant is sampled and then
                 // disabled, so the pose holds without the clip advancing.
-                if (animationType.Equals(AnimationType.FirePrepare))
+                if (animationType.Equals(AnimationType.FirePrepare) && _animations.ContainsKey(AnimationType.Fire) && _animations[AnimationType.Fire].Count > 0)
                 {
                     var anim = GetSkinMeshAnimation(AnimationType.Fire);
                     clipName = anim.ClipName;
