@@ -201,7 +201,9 @@ namespace Evtedor.Chat
             }
             finally
             {
-                if (retry)
+                // Only the current state retries: Disconnect drops it, and a later ConnectToChat
+                // (on resume) makes a new one, whose failures retry again.
+                if (retry && so == _so)
                 {
                     Tracer.Log("not Connected... retry after 10 seconds", TagType.Chat);
                     // One-shot timer: 10000 ms delay, period -1 so it never repeats.
@@ -228,14 +230,19 @@ namespace Evtedor.Chat
 
         private void RetryTimerCallback(object state)
         {
-            Connect(state as StateObject);
-            _retryTimer.Dispose();
+            Timer timer = _retryTimer;
             _retryTimer = null;
+            if (timer != null)
+                timer.Dispose();
+            Connect(state as StateObject);
         }
 
         private void BeginRecieveCallback(IAsyncResult ar)
         {
             StateObject so = ar.AsyncState as StateObject;
+
+            if (so.WorkSocket == null)
+                return;
 
             if (!so.WorkSocket.Connected)
             {
@@ -325,7 +332,7 @@ namespace Evtedor.Chat
 
         /// <summary>
         /// Queues a disconnected notice, drops the socket and keep-alive timers, then starts a new
-        /// connect attempt on the same state.
+        /// connect attempt on a fresh state.
         /// </summary>
         private void Reconnect(StateObject so)
         {
@@ -341,7 +348,7 @@ namespace Evtedor.Chat
                 _messages.Add(new ServerMessage(ServerMessageType.disconnected));
             }
 
-            lock (so.WorkSocket)
+            lock (so)
             {
                 if (so.WorkSocket == null)
                 {
@@ -358,14 +365,23 @@ namespace Evtedor.Chat
                 _pongTimer.Dispose();
             _pongTimer = null;
 
-            Connect(so);
+            _so = new StateObject() { Messages = so.Messages };
+            Connect(_so);
         }
 
         private void SendBeginCallback(IAsyncResult ar)
         {
             StateObject so = ar.AsyncState as StateObject;
 
-            so.WorkSocket.EndSend(ar);
+            try
+            {
+                so.WorkSocket.EndSend(ar);
+            }
+            catch (Exception e)
+            {
+                Tracer.LogError(e.GetType() + " " + e.Message, TagType.Chat);
+                return;
+            }
 
             Tracer.Log("Send done", TagType.Chat);
         }
