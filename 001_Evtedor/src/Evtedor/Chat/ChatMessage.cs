@@ -45,7 +45,7 @@ namespace Evtedor.Chat
 
         public override int GetHashCode()
         {
-            return Time.GetHashCode() ^ Text.GetHashCode() ^ UserId.GetHashCode(); 
+            return Time.GetHashCode() ^ (Text == null ? 0 : Text.GetHashCode()) ^ (UserId == null ? 0 : UserId.GetHashCode()); 
         }
 
         /// <summary>
@@ -54,9 +54,9 @@ namespace Evtedor.Chat
         /// </summary>
         public string GetTextWithArgs()
         {
-            object[] textParametrs = new object[args.Length];
+            object[] textParametrs = new object[args == null ? 0 : args.Length];
 
-            for (int i = 0; i < args.Length; i++)
+            for (int i = 0; i < textParametrs.Length; i++)
             {
                 object arg = args[i];
                 var argDict = arg as Dictionary<string, object>;
