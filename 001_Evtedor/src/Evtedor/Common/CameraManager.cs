@@ -264,6 +264,9 @@ namespace Evtedor.Common
 
         public void ResetCamera()
         {
+            if (_activeCamera == null)
+                return;
+
             _activeCamera.LookAtStartPoint();
 
             // A huge zoom value clamps the target to the maximum distance, fully zooming out.
