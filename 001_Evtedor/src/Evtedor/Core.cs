@@ -46,7 +46,8 @@ namespace Evtedor
 				InitContainer.Init(_container);
 			}
 
-			_container.UnRegisterAll();
+			else
+				_container.UnRegisterAll();
 
 			UncaughtExceptionManager.Init();
 
