@@ -135,9 +135,9 @@ namespace Evtedor.Fx.Chest
 
         public void ShowPackResults(string packId, OpenChestResult[] result)
         {
+            _withDrum = false;
             _result = result;
-            // Packs reuse the goldChest prefab and leave _withDrum as it was set by the previous
-            // call.
+            // Packs reuse the goldChest prefab and play without the drum intro.
             Init(_logic.Defs.chests["goldChest"].prefabId);
         }
 
