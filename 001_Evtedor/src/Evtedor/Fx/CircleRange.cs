@@ -97,7 +97,7 @@ namespace Evtedor.Fx
                 yield return null;
                 animState = _animator.GetCurrentAnimatorStateInfo(0);
             }
-            while (animState.normalizedTime > 1.0f && !_animator.IsInTransition(0));
+            while (animState.normalizedTime < 1.0f && !_animator.IsInTransition(0));
 
             Destroy(gameObject);
         }
