@@ -28,6 +28,7 @@ namespace Evtedor.Fx
         private Animation _selectAnimation;
         private BuildingGlowFactor _buildingGlow;
         private IEnumerator _disableAnimation;
+        private Material _selectMaterialCopy;
         /// <summary>
         /// Static, so the copies are shared by every RenderHelper that has the same base material.
         /// </summary>
@@ -198,6 +199,10 @@ namespace Evtedor.Fx
         private void OnDestroy()
         {
             _copyCollection.Remove(_baseMaterial);
+            if (_selectMaterialCopy != null)
+            {
+                Object.Destroy(_selectMaterialCopy);
+            }
         }
 
         /// <summary>
@@ -296,6 +301,7 @@ namespace Evtedor.Fx
             UseExtraMaterial(material,true);
             if (count<Materials.Length)
             {
+                _selectMaterialCopy = material;
                 if (material.HasProperty("_SelectFactor"))
                 {
                     BuildingGlow.enabled = true;
@@ -309,6 +315,7 @@ namespace Evtedor.Fx
             else
             {
                 Tracer.LogWarning(string.Format("Material {0} was not added with UseExtraMaterial",material), TagType.EVTEDOR);
+                Object.Destroy(material);
             }
         }
 
@@ -320,6 +327,11 @@ namespace Evtedor.Fx
             SelectAnimation.enabled = false;
             BuildingGlow.enabled = false;
             UseExtraMaterial(settings.SelectMaterial,false);
+            if (_selectMaterialCopy != null)
+            {
+                Object.Destroy(_selectMaterialCopy);
+                _selectMaterialCopy = null;
+            }
             _disableAnimation = null;
         }
 
