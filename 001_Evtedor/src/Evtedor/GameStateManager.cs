@@ -239,10 +239,9 @@ namespace Evtedor
                     // The code is a hash of the type, message and stack trace, so identical errors
                     // share one code. The message is cut to its first 4096 characters.
                     sessionErrorEvent.ErrorCode = error.GetHashCode().ToString();
-                    // This dereferences _guiManager without a check, so an Error or Exception
-                    // logged before SetGuiManager or SetInitializerData has run reaches this line
-                    // with it null.
-                    sessionErrorEvent.LastWindow = _guiManager.LastOpenedGui;
+                    // An Error or Exception logged before SetGuiManager or SetInitializerData has
+                    // run finds _guiManager null and leaves LastWindow unset.
+                    if (_guiManager != null) sessionErrorEvent.LastWindow = _guiManager.LastOpenedGui;
                     sessionErrorEvent.ErrorMessage = error.TakeFirst(4096);
                     StatisticSystem.SendEvent(sessionErrorEvent);
                 }
@@ -1539,10 +1538,13 @@ namespace Evtedor
                 if (errorCode.GameErrorCode == GameErrorCode.GameTimeout)
                 {
                     var sessionEndEvent = StatisticSystem.CreateEvent<SessionEndEvent>(false);
-                    sessionEndEvent.SessionDuration = (int)(DateTime.UtcNow - StatisticSystem.SessionStarTime).TotalSeconds;
-                    sessionEndEvent.EndCode = "timeout";
-                    StatisticSystem.SetSessionData(sessionEndEvent);
-                    StatisticSystem.SendEvent(sessionEndEvent);
+                    if (sessionEndEvent != null)
+                    {
+                        sessionEndEvent.SessionDuration = (int)(DateTime.UtcNow - StatisticSystem.SessionStarTime).TotalSeconds;
+                        sessionEndEvent.EndCode = "timeout";
+                        StatisticSystem.SetSessionData(sessionEndEvent);
+                        StatisticSystem.SendEvent(sessionEndEvent);
+                    }
                 }
 
                 if(errorCode.ServerErrorCode == ServerError.BatchError)
