@@ -70,10 +70,14 @@ namespace Evtedor.GlobalMap
         private void OnClanChanged(ClanData clanData)
         {
             // Watches for the map only when it is still missing; a clan that already has a map
-            // raises no ClanBaseCreated.
+            // raises ClanBaseCreated at once.
             if (clanData != null && clanData.map == null)
             {
                 clanData.mapChanged += OnClanMapChanged;
+            }
+            else if (clanData != null)
+            {
+                OnClanMapChanged(clanData.map);
             }
         }
 
