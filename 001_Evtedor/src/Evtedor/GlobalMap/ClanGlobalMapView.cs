@@ -304,7 +304,10 @@ namespace Evtedor.GlobalMap
                 var isEnemy = clanInfo.id != _logic.Clan.id;
                 _globalMap.CreateClanBattleItem(clanInfo.clanData, placement.MainItemPosition, isEnemy, ship =>
                 {
-                    _clanShips.Add(ship);
+                    if (ship != null)
+                    {
+                        _clanShips.Add(ship);
+                    }
                     onDone();
                 });
                 return true;
@@ -512,9 +515,12 @@ namespace Evtedor.GlobalMap
 
             private void ReleaseCreationFleetCounter(ClanShip clanShip)
             {
-                // A ship that failed to load arrives as null and is added to the list anyway, so
+                // A ship that failed to load arrives as null and is not added to the list, but
                 // it still counts towards completion.
-                _clanShips.AddLast(clanShip);
+                if (clanShip != null)
+                {
+                    _clanShips.AddLast(clanShip);
+                }
 
                 _creationFleetCounter--;
                 if (_creationFleetCounter <= 0)
