@@ -202,7 +202,7 @@ namespace Evtedor.GlobalMap
             // Only the cells that were faded are removed, so entries queued during the fade
             // remain.
             for (int i = 0; i < cellColorDatas.Count; i++) _cellColorDatas.Remove(cellColorDatas[i]);
-            _isChanged = false;
+            _isChanged = _cellColorDatas.Count > 0;
             _translateColorsCoroutine = null;
         }
 
