@@ -178,11 +178,13 @@ namespace Evtedor.GlobalMap
         }
 
         /// <summary>
-        /// The name and level handlers stay attached to the cell, and only the reward and name
+        /// All handlers are detached from the cell, and only the reward and name
         /// events are cleared.
         /// </summary>
         public virtual void Dispose()
         {
+            _cell.nameChanged -= OnCellNameChanged;
+            _cell.levelChanged -= OnLevelChanged;
             _cell.timeChanged -= OnCellTimeChanged;
             _cell.battleRewardChanged -= OnRewardChanged;
             _cell.playerIdChanged -= PlayerIdOnChanged;
