@@ -62,8 +62,10 @@ namespace Evtedor.GlobalMap
 
             if (_item.IsEverTakeover)
             {
-                // If the cell def has no cooldown, expireDateTime is null and .Value throws.
+                // If the cell def has no cooldown, expireDateTime is null and no timer is set.
                 var expireDateTime = cellDef.cooldownTime.HasValue ? _item.TakeoverTime + cellDef.cooldownTime.GetValueOrDefault() : (double?)null;
+                if (!expireDateTime.HasValue)
+                    return;
                 // Example: taken over at 1000 with a 600 cooldown, at time 1300 this leaves 300
                 // seconds.
                 var secondsToExpire = (long)expireDateTime.Value - this._logic.TimeProvider.GetTime();
