@@ -128,6 +128,7 @@ namespace Evtedor.GlobalMap
                 if (_logic.Data != null && _logic.Data.self.globalMap != null)
                 {
                     _logic.Data.self.globalMap.openCells.ItemChanged -= ItemChanged;
+                    _logic.Data.self.globalMap.lastSpawnTimeChanged -= GlobalMapOnLastSpawnTimeChanged;
                 }
             }
             MapItemCreated = null;
