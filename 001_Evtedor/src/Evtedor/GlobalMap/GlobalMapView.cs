@@ -143,7 +143,12 @@ namespace Evtedor.GlobalMap
         private void SetupCamera()
         {
             GameCamera gameCamera = CameraManager.Instance.GetCamera(CameraType.GlobalMap);
-            gameCamera.DragStarted += () => SetSelectedCell(null);
+            gameCamera.DragStarted += OnCameraDragStarted;
+        }
+
+        private void OnCameraDragStarted()
+        {
+            SetSelectedCell(null);
         }
 
         private void InitGlobalMap(GameObject globalMap)
@@ -827,7 +832,13 @@ namespace Evtedor.GlobalMap
             if (_globalMapCamera != null)
             {
                 _globalMapCamera.ZoomChanged -= OnCameraZoomChanged;
+                _globalMapCamera.DragStarted -= OnCameraDragStarted;
             }
+
+            _mapModel.MapItemCreated -= OnMapItemCreated;
+            _mapModel.MapItemDestroyed -= DestroyMapItemView;
+            _mapModel.GlobalMapInitialized -= OnGlobalMapInitialized;
+            _mapModel.MapItemOwnerChanged -= OnGlobalMapItemOwnerChanged;
 
             _dataCenter.PlayerModel.ResourceChanged -= OnResourceChanged;
             _dataCenter.InformersModel.InformersChanged -= InformersModelOnInformersChanged;
