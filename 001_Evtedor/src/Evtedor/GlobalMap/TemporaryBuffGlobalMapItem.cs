@@ -59,7 +59,7 @@ namespace Evtedor.GlobalMap
 		{
 			// Any earlier tick is dropped so at most one is pending at a time.
 			DisposeTick();
-			if (npcMapId == null)
+			if (npcMapId == null && _cell.takeoverTime.HasValue && Def.cooldownTime.HasValue)
 			{
 				double availableAt = (_cell.takeoverTime.Value + Def.cooldownTime.Value);
 				_tick = _tickScheduler.AddAt(availableAt, OnTick);
