@@ -709,7 +709,7 @@ namespace Evtedor.Gui.Controllers
             // index plus "_hero" with a count of 1. Squads with zero losses are left out, so an
             // empty map means no casualties.
             _adArgs = losses.Where(p => p.Value > 0).ToDictionary(p => p.Key.ToString(), p => p.Value)
-                            .Union(heroLosses.ToDictionary(p => p.Key + "_hero", p => 1))
+                            .Union(heroLosses.Where(p => p.Value).ToDictionary(p => p.Key + "_hero", p => 1))
                             .ToDictionary(pair => pair.Key, pair => pair.Value);
             var hasLosses = _adArgs.Count > 0;
 
