@@ -80,6 +80,7 @@ namespace Evtedor.Gui.Controllers.BattleReports
 			if (subIconKey != null)
 			{
 				_subIcon.sprite = _spritesMap.GetSprite(subIconKey);
+				_subIcon.enabled = true;
 			}
 			else
 			{
