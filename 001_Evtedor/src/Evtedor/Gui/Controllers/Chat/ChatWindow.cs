@@ -582,7 +582,7 @@ namespace Evtedor.Gui.Controllers.Chat {
 				// The ban end is stored in seconds since the Unix epoch, so the statistic is sent
 				// only once per ban.
 				int banTime = PlayerPrefs.GetInt("chat_ban_until", 0);
-				DateTime dtTime = Converter.GetDateTimeFromUnixTime(banTime*1000);
+				DateTime dtTime = Converter.GetDateTimeFromUnixTime((long)banTime*1000);
 				if(dtTime < DateTime.Now.ToLocalTime()) {
 					ChatBanEvent banEvent = Statistic.StatisticSystem.CreateEvent<ChatBanEvent>();
 					banEvent.UserId = _logic.Data.self.userId;
