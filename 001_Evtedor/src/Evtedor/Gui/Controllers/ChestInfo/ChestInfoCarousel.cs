@@ -57,14 +57,16 @@ namespace Evtedor.Gui.Controllers.ChestInfo {
 			_guiManager = guiManager;
 			_items = items;
 
-			// The carousel is built only once; a later Init updates _items but the carousel keeps
-			// the list it was given first.
-			if (_carousel == null) {
-				_carousel = new Carousel<ChestItemData>( _scroller, this );
-				_carousel.Init( _items );
+			// A later Init rebuilds the carousel so it shows the new _items.
+			if (_carousel != null) {
+				_carousel.Clear();
+				VisibleItems.Clear();
 			}
+			_carousel = new Carousel<ChestItemData>( _scroller, this );
+			_carousel.Init( _items );
 
 			_center = WorldCenter.x;
+			StopAllCoroutines();
 			StartAutoscroll();
 		}
 
@@ -139,9 +141,13 @@ namespace Evtedor.Gui.Controllers.ChestInfo {
 
 				targetIdx = Mathf.Clamp( itemIdx + direction*_layout.constraintCount, 0, _items.Count - 1 );
 				var nextItem = _items[targetIdx];
-				// Can be null if the next item has no view yet, which makes the next MoveLayout
-				// fail.
+				// Can be null if the next item has no view yet; then the created item nearest to it
+				// is used.
 				target = VisibleItems.FirstOrDefault( x => x.Data == nextItem );
+				if (target == null) {
+					target = VisibleItems.SelectMinArg( x => Mathf.Abs( _items.IndexOf( x.Data ) - targetIdx ) );
+					targetIdx = _items.IndexOf( target.Data );
+				}
 			}
 		}
 
