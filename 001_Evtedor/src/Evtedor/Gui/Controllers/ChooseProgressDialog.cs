@@ -73,9 +73,12 @@ public class ChooseProgressDialog : GuiController {
     }
 
     /// <summary>
-    /// Ties in experience go to second. InfoData is read without a null check here.
+    /// Ties in experience go to second. A side with no InfoData loses to one that has it.
     /// </summary>
     private Auth.ConflictResolverPlayerData ChooseRecommended(Auth.ConflictResolverPlayerData first, Auth.ConflictResolverPlayerData second) {
+        if (first.InfoData == null || second.InfoData == null) {
+            return first.InfoData == null ? second : first;
+        }
         return (first.InfoData.Experience > second.InfoData.Experience) ? first : second;
     }
 
