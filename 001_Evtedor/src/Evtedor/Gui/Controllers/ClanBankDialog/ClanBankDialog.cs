@@ -36,6 +36,7 @@ public class ClanBankDialog : GuiController {
         // The title reflects whether the donation limit is reached; the log tabs overwrite it with
         // their own titles.
         OnDonateTimerChanged(_dataCenter.ClanManager.DonateLimitReached());
+        _resetTimer.gameObject.SetActive(true);
 	    // Only the donate panel stays active in the group; UpdateActiveContent relies on exactly
 	    // one panel being active.
 	    _group.SetActive(go => go == _donateContent.gameObject);
@@ -46,7 +47,7 @@ public class ClanBankDialog : GuiController {
     private void OnLogTab()
     {
         _title.text = Locale.TryGet("clan_donate_window_title_logs").ToUpper();
-        // The reset timer is hidden on log tabs, and the donate tab does not turn it back on here.
+        // The reset timer is hidden on log tabs; the donate tab turns it back on.
         _resetTimer.gameObject.SetActive(false);
 
 		_group.SetActive(go => go == _donateLogContent.gameObject);
