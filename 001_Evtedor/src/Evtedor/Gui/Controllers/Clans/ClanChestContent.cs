@@ -330,6 +330,11 @@ namespace Evtedor.Gui.Controllers.Clans
 
 		private void OnDestroy()
 		{
+			if (_dataCenter != null)
+			{
+				_dataCenter.ClanChestModel.ClanChestStateChanged -= UpdateContent;
+			}
+
 			CleanUp();
 			// Set after CleanUp so any callback still in flight sees the view as gone.
 			_destroyed = true;
@@ -382,10 +387,12 @@ namespace Evtedor.Gui.Controllers.Clans
 
 		public void CollectReward()
 		{
+			// Keeps the level and chest set being collected, so the reward definition below matches
+			// the collected chest after the answer's changes and the refresh.
+			int collectedLevel = _clanChestLevel;
+			var collectedChests = _dataCenter.ClanChestModel.CurrentChestSet(_clan);
 			_logic.ServerCommands.CollectClanChest(heroRewards =>
 			{
-				// Refreshes before reading _clanChestLevel, so the reward definition below is
-				// taken from the updated level.
 				UpdateContent();
 				if (heroRewards == null)
 				{
@@ -394,7 +401,7 @@ namespace Evtedor.Gui.Controllers.Clans
 					return;
 				}
 
-				var rewardDef = _dataCenter.ClanChestModel.CurrentChestSet(_clan)[_clanChestLevel];
+				var rewardDef = collectedChests[collectedLevel];
 				_dataCenter.StatisticsLogicListener.OnChestAdded(
 					new RewardArgs($"ClanChestReward_{rewardDef.week}_{rewardDef.points}", null, null, null, "ClanChest", 1));
 
