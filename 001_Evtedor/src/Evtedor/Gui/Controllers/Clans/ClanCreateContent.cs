@@ -142,6 +142,7 @@ namespace Evtedor.Gui.Controllers.Clans
 				// Maps the clan's open flag to its dropdown entry, so the index matches the list
 				// order Opened, Closed.
 				var clanType = ClanTypes.First(type => _logic.Clan.open && type.Key == ClanType.Opened || !_logic.Clan.open && type.Key == ClanType.Closed);
+				_clanType = clanType.Key;
 				_typeDropdown.Init(ClanTypes.Select(type => type.Value).ToList(), ClanTypes.IndexOf(clanType), false);
 				
 				_typeDropdown.Enabled = canEdit;
