@@ -65,10 +65,13 @@ namespace Evtedor.Gui.Controllers.Clans
 				Tracer.LogError(string.Format("FrontColor index {0} is beyond the frontColors.length for clan", logo.FrontColorIndex));
 			}
 
-			// A new sprites container is instantiated on every call and kept inactive, used only
+			// The sprites container is instantiated on the first call and kept inactive, used only
 			// for sprite lookup.
-			_spritesMap = _spritesMapPrefab.gameObject.InstantiateInParent<SpritesContainer>(transform, false);
-			_spritesMap.gameObject.SetActive(false);
+			if (_spritesMap == null)
+			{
+				_spritesMap = _spritesMapPrefab.gameObject.InstantiateInParent<SpritesContainer>(transform, false);
+				_spritesMap.gameObject.SetActive(false);
+			}
 			Init(frontSprite, backSprite, frontColor, backColor, setNativeSize);
 		}
 
