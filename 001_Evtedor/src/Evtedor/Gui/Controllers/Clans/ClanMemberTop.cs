@@ -251,6 +251,13 @@ namespace Evtedor.Gui.Controllers.Clans
 				_topButtons[oldType].Selected = false;
 			}
 
+			// Before the first load finishes, only the sort is recorded and the pending load keeps running.
+			if (_topPlayers == null)
+			{
+				SortAndShow(newType);
+				return;
+			}
+
 			// The list is re-sorted in memory with no new server load.
 			CleanUp();
 			_scroller.Clear();
