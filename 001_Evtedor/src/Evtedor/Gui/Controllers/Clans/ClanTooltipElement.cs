@@ -162,7 +162,7 @@ namespace Evtedor.Gui.Controllers.Clans
 						// The button reflects the next state. A member currently in wars is
 						// offered "not warring", and the reverse.
 						bool willParticipate = !CheckClanWarsEnabled();
-						tooltipButtons.Add(new ButtonCallbackEntry(Locale.TryGet( willParticipate ? "clan_button_not_warring" : "clan_button_warring" ), OnChangeSkipWarsState, 
+						tooltipButtons.Add(new ButtonCallbackEntry(Locale.TryGet( willParticipate ? "clan_button_warring" : "clan_button_not_warring" ), OnChangeSkipWarsState, 
 						                                           null, "orange", willParticipate));
 					}					
 				}				
