@@ -41,6 +41,7 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting.CompetitionInfo
         private Carousel<string> _enemyClansCarousel;
 
         private IDictionary<HeadhuntingCompetitionState, GameObject> stateObjects = new Dictionary<HeadhuntingCompetitionState, GameObject>();
+        private readonly List<EventTrigger.Entry> _addedTriggerEntries = new List<EventTrigger.Entry>();
 
         private bool IsShowed
         {
@@ -91,6 +92,7 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting.CompetitionInfo
             entry.callback.AddListener(e => handler((PointerEventData) e));
 
             _eventTrigger.triggers.Add(entry);
+            _addedTriggerEntries.Add(entry);
         }
 
         public override void OnContainerSet()
@@ -99,6 +101,10 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 
             var factory = new CarouselViewFactory<string, HeadhuntingCompetitionEnemyElementView>(Use<IGuiManager>());
             _enemyClansCarousel = new Carousel<string>(_enemyClansScroller, factory);
+            foreach (var entry in _addedTriggerEntries)
+                _eventTrigger.triggers.Remove(entry);
+            _addedTriggerEntries.Clear();
+            _rewardButton.onClick.RemoveListener(OnRewardClicked);
             AddTriggerListener(EventTriggerType.InitializePotentialDrag, OnInitializePotentialDrag);
             AddTriggerListener(EventTriggerType.BeginDrag, OnBeginDrag);
             AddTriggerListener(EventTriggerType.EndDrag, OnEndDrag);
