@@ -59,6 +59,7 @@ namespace Evtedor.Gui.Controllers.Clans
 				Tracer.Log( "Странно: рисуем карусель покупки атак, когда нет клана.", TagType.ERROR );
 				return;
 			}
+		    DisposeMemberData();
 		    Data = data;
 			
 			// Place is clamped into the icon array, so places past the last icon reuse the last
@@ -77,8 +78,8 @@ namespace Evtedor.Gui.Controllers.Clans
 			
 			_attacksLimit = _logic.Defs.clanWar.maxAttacksCount;
 			
-			// Clear runs before re-subscribing so a reused row drops the handlers it attached for
-			// its previous member; it also resets _isSigned.
+			// Clear runs before re-subscribing so the current member's handlers are not attached
+			// twice; it also resets _isSigned.
 			Clear();
 
 			_attackConsumableDefId = _logic.Queries.GetClanConsumableDefId();
