@@ -317,13 +317,15 @@ namespace Evtedor.Gui.Controllers.Elements
 				// A shared token lets the highlight material be reset apart from effects set under
 				// this component as the token.
 				GuiEffect.SetCustomMaterial(_icon.gameObject, _highlightToken, _highlightMaterial, false);
-				GuiEffect.SetCustomMaterial(_setIcon.gameObject, _highlightToken, _highlightMaterial, false);
+				if (_setIcon != null)
+					GuiEffect.SetCustomMaterial(_setIcon.gameObject, _highlightToken, _highlightMaterial, false);
 				GuiEffect.SetCustomMaterial(_slotType.gameObject, _highlightToken, _highlightMaterial, false);
 			}
 			else
 			{
 				GuiEffect.Reset(_icon.gameObject, _highlightToken);
-				GuiEffect.Reset(_setIcon.gameObject, _highlightToken);
+				if (_setIcon != null)
+					GuiEffect.Reset(_setIcon.gameObject, _highlightToken);
 				GuiEffect.Reset(_slotType.gameObject, _highlightToken);
 			}
 	    }
