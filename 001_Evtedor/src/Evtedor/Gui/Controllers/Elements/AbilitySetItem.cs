@@ -67,9 +67,9 @@ namespace Evtedor.Gui.Controllers.Elements
 			foreach (AbilitiesSlot abilityItem in _abilityItems)
 			{
 				ButtonHelpTooltip tooltip = abilityItem.GetComponent<ButtonHelpTooltip>();
-				// selectedSlot is dereferenced without a null check, so this overload needs a
-				// non-null slot even though the parameter defaults to null.
-				bool actionDisabled = selectedSlot.SlotType != abilityItem.SlotType || selectedSlot.State == AbilitiesSlot.SlotState.Blocked;
+				// Without a selected slot there is no target to insert into, so the action is
+				// disabled.
+				bool actionDisabled = selectedSlot == null || selectedSlot.SlotType != abilityItem.SlotType || selectedSlot.State == AbilitiesSlot.SlotState.Blocked;
 				// An ability counts as owned only if some card level at or above the required
 				// level has a count above zero. For example, a requirement of level 2 is met by
 				// {3: 1} but not by {1: 5} or {2: 0}.
