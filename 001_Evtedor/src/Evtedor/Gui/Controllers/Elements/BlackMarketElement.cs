@@ -211,7 +211,7 @@ namespace Evtedor.Gui.Controllers.Elements
                     var chest = _logic.Defs.chests[id.chest];
                     name = Locale.TryGet(chest.name);
                     icon = chest.icon;
-                    desc = "blackmarket_chest_desc";
+                    desc = Locale.TryGet("blackmarket_chest_desc");
                 }
                 else
                 {
