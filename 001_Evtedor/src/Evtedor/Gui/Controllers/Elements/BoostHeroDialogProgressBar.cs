@@ -186,7 +186,7 @@ namespace Evtedor.Gui.Controllers.Elements
                 {
                     // At a full band the text is measured from the previous threshold, so it reads
                     // e.g. 100/100 rather than 0/0. This needs newLevel of at least 1.
-                    if (Math.Abs(baseValue - targetValue) < float.Epsilon)
+                    if (newLevel >= 1 && Math.Abs(baseValue - targetValue) < float.Epsilon)
                     {
                         baseValue -= _levels[newLevel - 1];
                         targetValue -= _levels[newLevel - 1];
