@@ -249,6 +249,16 @@ namespace Evtedor.Gui.Controllers.Elements
             var def = _dataCenter.Defs.heroes[data.DefId];
             _fusionCountText.text = (data.FusionCounter + 1).ToString();
             InitCommon(def.smallIcon, 0, _heroImage);
+            if (_lockImage != null)
+            {
+                _lockImage.gameObject.SetActive(false);
+            }
+            _npcChainUsed = false;
+            GuiEffect.Reset(gameObject, this);
+            if (_doublePanel != null)
+            {
+                _doublePanel.SetActive(false);
+            }
 
         }
 
