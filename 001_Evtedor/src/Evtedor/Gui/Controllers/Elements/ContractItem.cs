@@ -324,11 +324,10 @@ namespace Evtedor.Gui.Controllers.Elements
         /// </summary>
         private int Compare(ContractRewardResult first, ContractRewardResult second)
         {
-            if (first.resource == null || first.heroPart != null || first.heroBoostConsumables != null)
-                return 1;
-
-            if (second.resource == null)
-                return -1;
+            var firstLast = first.resource == null || first.heroPart != null || first.heroBoostConsumables != null;
+            var secondLast = second.resource == null || second.heroPart != null || second.heroBoostConsumables != null;
+            if (firstLast || secondLast)
+                return firstLast == secondLast ? 0 : (firstLast ? 1 : -1);
 
             if ((first.resource.type == second.resource.type))
                 return 0;
