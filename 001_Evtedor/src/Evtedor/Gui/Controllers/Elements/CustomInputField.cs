@@ -184,7 +184,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			_blinkCnt = 0;
 
 			var timePass = 0f;
-			var placeholderLerpData = new LerpColorData { Text = _placeholder, InitialColor = _placeholderColor1, ResultingColor = color };
+			var placeholderLerpData = _placeholder != null ? new LerpColorData { Text = _placeholder, InitialColor = _placeholderColor1, ResultingColor = color } : null;
 			var textLerpData = new LerpColorData { Text = _field.textComponent, InitialColor = _initialColor.Value, ResultingColor = color };
 
 			// _blinkCnt counts half-cycles of 0.5 s. blinkCount 2 gives 4 halves, about 2 s, and
@@ -192,7 +192,8 @@ namespace Evtedor.Gui.Controllers.Elements
 			while (_blinkCnt != null)
 			{
 				timePass += Time.deltaTime;
-				LerpTextColor(placeholderLerpData, timePass);
+				if (placeholderLerpData != null)
+					LerpTextColor(placeholderLerpData, timePass);
 				LerpTextColor(textLerpData, timePass);
 
 				if (timePass > _blinkTime)
