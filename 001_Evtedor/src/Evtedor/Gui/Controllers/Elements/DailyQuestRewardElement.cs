@@ -42,6 +42,7 @@ namespace Evtedor.Gui.Controllers.Elements
 
         private IResource<Sprite> _rewardImageLoader;
         private string _heroDefId;
+        private int _resourceRewardAmount;
 
         public event Action<string> HeroClicked;
 
@@ -102,7 +103,7 @@ namespace Evtedor.Gui.Controllers.Elements
             _resourceRewardCheck.SetActive(done);
             _rewardImageCheck.SetActive(done);
             _heroPartCheck.SetActive(done);
-            _resourceRewardCount.text = "m1";
+            _resourceRewardCount.text = Formatter.ClipThousands(_resourceRewardAmount, " ");
             // The count is hidden while done, so the tick shows in its place.
             _resourceRewardCount.gameObject.SetActive(!done);
         }
@@ -138,6 +139,7 @@ namespace Evtedor.Gui.Controllers.Elements
             _rewardImageContainer.SetActive(false);
             _resourceRewardImage.sprite = _spriteMap.GetSprite(resourceId);
             _resourceRewardImage.SetNativeSize();
+            _resourceRewardAmount = amount;
             _resourceRewardCount.text = Formatter.ClipThousands(amount, " ");
         }
 
