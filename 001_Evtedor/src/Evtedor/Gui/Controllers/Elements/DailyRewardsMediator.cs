@@ -131,6 +131,7 @@ namespace Evtedor.Gui.Controllers.Elements
                 gameObject.SetActive(false);
                 return;
             }
+            gameObject.SetActive(true);
             var chainEventRewardDef = _logic.Defs.dailyRewardsChain.rewards[currentReward.Value];
             _dailyRewardItem.gameObject.SetActive(true);
             _dailyRewardItem.InitRewardItem(_logic, chainEventRewardDef, currentReward.Key, -1);
