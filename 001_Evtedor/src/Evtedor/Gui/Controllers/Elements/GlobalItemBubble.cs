@@ -302,8 +302,8 @@ namespace Evtedor.Gui.Controllers.Elements
             // The NPC badge is for unowned enemy cells that are not story, mine or mission cells.
             _isNpcActive = isEnemy && string.IsNullOrEmpty (playerId) && !isStory && !isMine && !isMission;
             _npcBack.gameObject.SetActive(_isNpcActive);
-            // Unlike the other Init variants, this one has no null check on the reveal timer.
-            _timeRevealProgress.gameObject.SetActive(false);
+            // The reveal timer is optional in some prefabs, hence the null check.
+            if (_timeRevealProgress != null) _timeRevealProgress.gameObject.SetActive(false);
 
             if (_bubbleBack.gameObject.activeSelf)
             {
@@ -497,8 +497,8 @@ namespace Evtedor.Gui.Controllers.Elements
             }
 
             _keyIcon.sprite = _spriteMap.GetSprite(iconSpriteId);
-            // When enabled was turned off by an earlier call it stays off; this path never turns
-            // it back on.
+            // Re-enable in case an earlier call turned it off.
+            _keyIcon.enabled = true;
             _keyIcon.SetNativeSize();
         }
 
