@@ -232,6 +232,7 @@ namespace Evtedor.Gui.Controllers.Elements
 
         public void Clear()
         {
+            RemoveOwnedHeroListeners();
             _hero = null;
 
             ShowDeathTimer(false);
