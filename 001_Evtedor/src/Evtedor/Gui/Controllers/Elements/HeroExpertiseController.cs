@@ -184,7 +184,8 @@ namespace Evtedor.Gui.Controllers.Elements
                 int expertisePoints = _hero.expertisePoints.GetValueOrDefault(0);
                 _expProgress.SetValueAnimated(expertisePoints, expertisePoints, 0.5f);
 
-                _spendCardTooltip.ToolTip.GetTooltipBehaviour<SpendExpertiseCardTooltip>().UpdateContent();
+                if (_spendCardTooltip.ToolTip != null)
+                    _spendCardTooltip.ToolTip.GetTooltipBehaviour<SpendExpertiseCardTooltip>().UpdateContent();
 
                 // The event is sent only once the command calls back, so it carries the level
                 // after the card was spent.
