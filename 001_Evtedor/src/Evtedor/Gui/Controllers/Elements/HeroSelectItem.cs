@@ -106,7 +106,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			Button button = GetComponent<Button>();
 			if (button != null)
 			{
-				button.enabled = false;
+				button.enabled = enable;
 			}
 		}
 
