@@ -419,7 +419,7 @@ namespace Evtedor.Gui.Controllers.Elements
         {
             MissionState.currentStageReputationTypeChanged -= OnCurrentStageReputationTypeChanged;
             // Only the quest state current at destroy time is unsubscribed.
-            if (MissionState.currentStageReputationType != null)
+            if (!string.IsNullOrEmpty(MissionState.currentStageReputationType))
             {
                 var currentQuestState = MissionState.questStates[MissionState.currentStageIndex][MissionState.currentStageReputationType];
 
@@ -488,9 +488,11 @@ namespace Evtedor.Gui.Controllers.Elements
                                                                                             vector.Scale(topCanvas.CanvasRect.size);
 
                                                                                             (grabEffect.transform as RectTransform).anchoredPosition = vector;
-
-                                                                                            _dataCenter.Missions.TryContinueMission(missionDefId, prevReputationType);
                                                                                         }
+
+                                                                                        // Chest and hero-part rewards continue the mission once their own handlers complete.
+                                                                                        if (result.chest == null && result.heroPart == null)
+                                                                                            _dataCenter.Missions.TryContinueMission(missionDefId, prevReputationType);
                                                                                     });
         }
 
