@@ -97,6 +97,7 @@ namespace Evtedor.Gui.Controllers.Elements
         public void Show(MissionElement elem)
         {
             DisactivateAll();
+            _titleBack.SetActive(true);
 
             MissionType = elem.MissionType;
             // Throws KeyNotFoundException if the element's mission type is no longer in
@@ -133,16 +134,10 @@ namespace Evtedor.Gui.Controllers.Elements
             var lastStage = missionState.questStates[lastStageIndex];
             var questId = lastStage.Keys.First();
             _reward.Init(_logic.Defs, lastStage[questId]);
-            // A new handler is added on every Show and none is ever removed, so repeated Shows can
-            // raise HeroInMissionElementClicked several times per click. It reads QuestId when it
-            // runs, not when it is added.
-            _reward.HeroClicked += heroDefId =>
-            {
-                if (HeroInMissionElementClicked != null)
-                {
-                    HeroInMissionElementClicked(heroDefId, QuestId);
-                }
-            };
+            // The handler is removed before it is added, so repeated Shows keep one subscription.
+            // It reads QuestId when it runs, not when it is added.
+            _reward.HeroClicked -= OnRewardHeroClicked;
+            _reward.HeroClicked += OnRewardHeroClicked;
 
             // The goto and skip branch needs both a quest id and a reputation type for the current
             // stage; otherwise the tooltip offers start or ok.
@@ -183,6 +178,7 @@ namespace Evtedor.Gui.Controllers.Elements
                 // queue, and the title background is hidden.
                 _gotoText.text = missionState.currentStageIndex == -1 ? Locale.TryGet("start_button") : Locale.TryGet("ok_button");
                 _gotoAction = BeginQueue;
+                _gotoButton.SetActive(true);
 
                 if (missionState.currentStageIndex == -1)
                 {
@@ -211,6 +207,14 @@ namespace Evtedor.Gui.Controllers.Elements
             // Anchors the tooltip at the left edge (rect.xMin) of the element, at its vertical
             // centre.
             transform.position = elem.transform.TransformPoint(new Vector3(((RectTransform)elem.transform).rect.xMin, 0));
+        }
+
+        private void OnRewardHeroClicked(string heroDefId)
+        {
+            if (HeroInMissionElementClicked != null)
+            {
+                HeroInMissionElementClicked(heroDefId, QuestId);
+            }
         }
 
         private void BeginQueue()
