@@ -37,6 +37,7 @@ namespace Evtedor.Gui.Controllers.Elements
                 if (_buttons == null || _buttons.Length != value)
                 {
                     Clear();
+                    _currentPage = -1;
 
                     // The _back button is the template for the dots. The dots are created under
                     // the layout, in index order.
