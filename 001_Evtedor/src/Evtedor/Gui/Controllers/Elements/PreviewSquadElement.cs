@@ -17,6 +17,8 @@ namespace Evtedor.Gui.Controllers.Elements
 		[SerializeField] private Image _healthBar;
 
 		private bool _noChoosenUnits;
+		private Action _releaseUnitIcon;
+		private Action _releaseHeroIcon;
 
 		public event Action Clicked;
 
@@ -31,11 +33,14 @@ namespace Evtedor.Gui.Controllers.Elements
 			// read it.
 			SetUnitsCount(count);
 
+			ReleaseIcons();
+
 			if(!_noChoosenUnits)
 			{
 				var unitIcon = ResourceStorage.Instance.Get<Sprite>(unitIconId);
 				if (unitIcon != null)
 				{
+					_releaseUnitIcon = unitIcon.Dispose;
 					OnSpriteLoaded(unitIcon.Asset, _unitIcon);
 					_unitIcon.gameObject.SetActive(true);
 				}
@@ -48,6 +53,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			var heroIcon = ResourceStorage.Instance.Get<Sprite>(heroIconId);
 			if(heroIcon != null)
 			{
+				_releaseHeroIcon = heroIcon.Dispose;
 				OnSpriteLoaded(heroIcon.Asset, _heroIcon);
 			}
 
@@ -109,6 +115,15 @@ namespace Evtedor.Gui.Controllers.Elements
 
 		protected virtual void OnDestroy()
 		{
+			ReleaseIcons();
+		}
+
+		private void ReleaseIcons()
+		{
+			if (_releaseUnitIcon != null) _releaseUnitIcon();
+			if (_releaseHeroIcon != null) _releaseHeroIcon();
+			_releaseUnitIcon = null;
+			_releaseHeroIcon = null;
 		}
 	}
 }
