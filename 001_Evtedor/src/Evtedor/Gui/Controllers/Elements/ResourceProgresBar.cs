@@ -49,9 +49,9 @@ namespace Evtedor.Gui.Controllers.Elements
         {
             _startTime = Time.time;
             _startProgress = _curProgress;
-            // With no capacity and no immediate request the bar drops to zero instead of dividing
+            // With no capacity the bar drops to zero instead of dividing
             // by zero.
-            if (_capacity > Mathf.Epsilon || immediate)
+            if (_capacity > Mathf.Epsilon)
                 _progress = (float)_currentValue / (float)_capacity;
             else
                 _progress = _startProgress = 0f;
