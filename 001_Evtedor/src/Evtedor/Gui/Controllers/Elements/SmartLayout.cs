@@ -39,10 +39,9 @@ namespace Evtedor.Gui.Controllers.Elements
             var size = GetSize();
 
             // Spacing is the lesser of stretching to fill the rect and item size plus the margin.
-            // With one column or one row the divisor is zero and that term becomes infinite or
-            // NaN.
-            float x = Mathf.Min((_rectTransform.sizeDelta.x - size.x * scale) / (cols - 1), size.x * scale + _maxMargin.x);
-            float y = Mathf.Min((_rectTransform.sizeDelta.y - size.y * scale) / (rows - 1), size.y * scale + _maxMargin.y);
+            // With one column or one row the divisor is clamped to one; that spacing is then unused.
+            float x = Mathf.Min((_rectTransform.sizeDelta.x - size.x * scale) / Mathf.Max(cols - 1, 1), size.x * scale + _maxMargin.x);
+            float y = Mathf.Min((_rectTransform.sizeDelta.y - size.y * scale) / Mathf.Max(rows - 1, 1), size.y * scale + _maxMargin.y);
 
             float yOffset = y * (rows - 1) / 2f;
             int index = 0;
