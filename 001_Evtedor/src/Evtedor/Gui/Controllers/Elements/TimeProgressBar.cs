@@ -134,9 +134,10 @@ namespace Evtedor.Gui.Controllers.Elements
             {
                 // The tick difference is scaled by timeScale, so the paused span counts only at
                 // the game's time rate.
-                int timePaused = (int)((System.Environment.TickCount - _startPauseTick) * Time.timeScale);
+                int timePaused = _startPauseTick == 0 ? 0 : (int)((System.Environment.TickCount - _startPauseTick) * Time.timeScale);
                 _initialElapsedTime += ((long)((Time.time - _startSyncTime) * 1000f)) + timePaused;
                 _startSyncTime = Time.time;
+                _startPauseTick = 0;
             }
         }
     }
