@@ -672,7 +672,7 @@ namespace Evtedor.Gui.Controllers.Heroes
                         descLvl.RemoveAt(i);
                         break;
                     }
-                    else if (slotType == slot.SlotType.ToString())
+                    else if (slotType == slot.SlotType.ToString() && slot.State != AbilitiesSlot.SlotState.Blocked)
                     {
                         slot.Init(_logic, descIds[i], descLvl[i]);
                         descIds.RemoveAt(i);
