@@ -39,8 +39,9 @@ namespace Evtedor.Gui.Controllers.Heroes.Info
             _logic = logic;
             _defId = defId;
             _expertiseLevel = expertiseLevel;
-            // Fields from an earlier hero-based Init are not cleared, so a hero set before still
-            // takes precedence in UpdateSlots.
+            // A hero from an earlier hero-based Init is cleared, so the def id and expertise level
+            // are used in UpdateSlots.
+            _hero = null;
             UpdateSlots();
         }
 
