@@ -238,6 +238,8 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
 
         private void AddListeners()
         {
+            if (_logic.Data.self.heroes == null) return;
+
             _logic.Data.self.heroes.ItemChanged += OnHeroChanged;
             
             foreach (var hero in _logic.Data.self.heroes)
@@ -251,7 +253,7 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
         private void RemoveListeners()
         {
             // Without a container nothing is detached, which includes the per-hero lock handlers.
-            if (!HasContainer) return;
+            if (!HasContainer || _logic.Data.self.heroes == null) return;
 
             _logic.Data.self.heroes.ItemChanged -= OnHeroChanged;
             
