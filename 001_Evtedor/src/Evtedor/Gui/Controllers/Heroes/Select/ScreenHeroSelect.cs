@@ -78,9 +78,9 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
             _heroesContent.Select += OnHeroSelect;
             _heroesContent.SelectDef -= OnDefSelect;
             _heroesContent.SelectDef += OnDefSelect;
-            // This handler is added without being removed first, so each Init call with a callback
-            // attaches it once more.
+            // This handler is removed before being added, so repeated Init calls attach it once.
             if (clickDisabledHeroCallback != null) {
+                _heroesContent.SelectDisabled -= OnSelectDisabled;
                 _heroesContent.SelectDisabled += OnSelectDisabled;
             }
             _consumablesContent.Select -= OnConsumableSelect;
@@ -92,6 +92,10 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
             _animator = new ListAnimator();
             // The list holds exactly the heroes subscribed to mapIdChanged, so OnDispose can
             // unsubscribe the same set even if the hero dictionary changes later.
+            foreach (var hero in _heroesForChangeWatching) {
+                hero.mapIdChanged -= RefreshContent;
+                hero.isNewChanged -= OnNewChanged;
+            }
             _heroesForChangeWatching.Clear();
             foreach (var value in _logic.Data.self.heroes) {
                 var hero = value.Value;
@@ -103,10 +107,10 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
             InitBoostButton(showBoostButton);
 
             _guiManager.TryGet<ScreenMain>(mainScreen => { mainScreen.HideInfoPanelsButtons(); });
-            // These subscriptions are undone in OnDispose by walking the current hero keys, so a
-            // hero removed in between keeps its handler.
-            foreach (var id in _logic.Data.self.heroes.Keys) {
-                _logic.Data.self.heroes[id].isNewChanged += OnNewChanged;
+            // These subscriptions are undone in OnDispose by walking the stored hero list, so a
+            // hero removed in between loses its handler too.
+            foreach (var hero in _heroesForChangeWatching) {
+                hero.isNewChanged += OnNewChanged;
             }
             _heroesCounter.Init(_dataCenter);
 
@@ -324,8 +328,8 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
 
         protected override void OnDispose() {
             base.OnDispose();
-            foreach (var id in _logic.Data.self.heroes.Keys) {
-                _logic.Data.self.heroes[id].isNewChanged -= OnNewChanged;
+            foreach (var hero in _heroesForChangeWatching) {
+                hero.isNewChanged -= OnNewChanged;
             }
             if (_content != null) {
                 _content.Refresh -= OnRefreshContent;
