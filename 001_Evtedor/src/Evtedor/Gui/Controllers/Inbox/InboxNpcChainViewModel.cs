@@ -8,10 +8,14 @@ namespace Evtedor.Gui.Controllers.Inbox
 	{
 		private long _startTime;
 
+		// Chain is null when the player has no active chain with this id; that null means
+		// "finished" once started.
 		private ChainEvent Chain
 		{
-			get;
-			set;
+			get
+			{
+				return (ChainId != null && Logic.Data.self.npcChains != null && Logic.Data.self.npcChains.ContainsKey(ChainId)) ? Logic.Data.self.npcChains[ChainId] : null;
+			}
 		}
 
 		public string ChainId
@@ -42,9 +46,6 @@ namespace Evtedor.Gui.Controllers.Inbox
 			ChainId = chainId;
 			// A missing chain start time is passed as 0.
 			_startTime = (long)DataCenter.NpcChainsModel.Queries.GetExplicitChainStartTime(chainStartTime.GetValueOrDefault());
-			// Chain is null when the player has no active chain with this id; that null means
-			// "finished" once started.
-			Chain = ((Logic.Data.self.npcChains != null && Logic.Data.self.npcChains.ContainsKey(chainId)) ? Logic.Data.self.npcChains[ChainId] : null);
 		}
 
 		private int MinPlayerLevel
