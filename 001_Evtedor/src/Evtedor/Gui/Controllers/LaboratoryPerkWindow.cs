@@ -325,9 +325,13 @@ namespace Evtedor.Gui.Controllers
 
         public void OnShowPreviousResearch()
         {
-            // May return null if no earlier pack is open. The reopened window then calls Init with
-            // a null pack id.
+            // May return null if no earlier pack is open. The window then stays as it is.
             var previousPackId = GetPreviousAvailablePack(_treeId, _packId);
+            if (previousPackId == null)
+            {
+                Tracer.LogError("cant find previous available perk pack", TagType.Gui);
+                return;
+            }
             Close();
             _guiManager.ShowDialog<LaboratoryPerkWindow>(true, false).Init(_treeId, previousPackId);
         }
