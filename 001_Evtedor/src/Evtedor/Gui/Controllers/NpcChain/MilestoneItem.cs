@@ -111,12 +111,14 @@ namespace Evtedor.Gui.Controllers.NpcChain {
 				InitHeroReward(_rewardDef.heroes);
 			}
 
-			// The second row is only shown when delimiters are enabled, so with addDelimiters
-			// false anything placed there stays hidden.
+			// The second row is shown whenever it holds rewards; the delimiter between rows is
+			// only shown when delimiters are enabled.
 			_specialFirstRow.gameObject.SetActive(_specialFirstRow.childCount > 0);
 
-			if (_addDelimiters && _specialSecondRow.childCount > 0) {
-				_rowsDelimiter.SetActive(true);
+			if (_specialSecondRow.childCount > 0) {
+				if (_addDelimiters) {
+					_rowsDelimiter.SetActive(true);
+				}
 				_specialSecondRow.gameObject.SetActive(true);
 			}	
 		}
