@@ -52,9 +52,12 @@ namespace Evtedor.Gui.Controllers.NpcChain
             if (streakRewards != null && streakRewards.Count <= 0 && _tabsManager.Tabs.Length > 0)
             {
                 _tabsManager.Tabs[0].Enabled = false;
-                // Adds to any _tabId set before Init, such as the tab restored after the hero
-                // screen.
-                _tabId++;
+                // Moves only off the disabled first tab; a _tabId restored after the hero
+                // screen is already an absolute index.
+                if (_tabId == 0)
+                {
+                    _tabId++;
+                }
             }
 
             _tabsManager.Init(_tabId);
