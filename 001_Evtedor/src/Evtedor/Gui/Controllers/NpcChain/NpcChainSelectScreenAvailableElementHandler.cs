@@ -54,6 +54,7 @@ namespace Evtedor.Gui.Controllers.NpcChain
                 _previewNormalHeader.gameObject.SetActive(false);
                 return;
             }
+            _selectDifficultyContainer.gameObject.SetActive(true);
             _previewNormalHeader.gameObject.SetActive(true);
             _previewNormalHeader.text = Locale.TryGet(data.ChainEventDef.name);
             _previewHardHeader.text = Locale.TryGet(data.ChainEventDef.name);
