@@ -71,6 +71,7 @@ namespace Evtedor.Gui.Controllers.NpcChain
         private void FillEntries()
         {
             var npcChainsSetsDesc = new List<NpcChainSelectScreenElementData>();
+            _npcChainsSets.Clear();
             var npcChains = _logic.Defs.npcChains.events;
             foreach (var val in npcChains)
             {
@@ -138,7 +139,7 @@ namespace Evtedor.Gui.Controllers.NpcChain
             // This cancels pending highlight resets so they don't act on entries from before the
             // rebuild.
             StopAllCoroutines();
-            if(_carousel == null) return;
+            if(_carousel == null) { Init(); return; }
             _carousel.Clear();
             _carousel = null;
             _scrollRect.Content.RemoveAllChildren(z => z != null);
