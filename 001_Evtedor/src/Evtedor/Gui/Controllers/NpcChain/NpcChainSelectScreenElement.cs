@@ -92,6 +92,10 @@ namespace Evtedor.Gui.Controllers.NpcChain
         /// </summary>
         public virtual void Init(NpcChainSelectScreenElementData entry)
         {
+            if (Data != null)
+            {
+                Data.HighlightChanged -= HighlightItem;
+            }
             // If the player has no saved entry or the queries report no event, Data stays unset
             // and no panel is shown. Listeners of ReinitRequired are expected to rebuild the list.
             if (!_logic.Data.self.npcChains.ContainsKey(entry.NpcChainEventDefId) || !_logic.Queries.NpcChain.HasEvent(entry.NpcChainEventDefId))
@@ -311,6 +315,10 @@ namespace Evtedor.Gui.Controllers.NpcChain
         /// </summary>
         public void Clear()
         {
+            if (Data != null)
+            {
+                Data.HighlightChanged -= HighlightItem;
+            }
             if (_availableHandler != null)
             {
                 _availableHandler.Dispose();
