@@ -81,9 +81,10 @@ namespace Evtedor.Gui.Controllers.NpcChain
 			}
 
 			_carousel.Init(list);
-			// First throws if the player's id is not in the list, including when the list is
-			// empty.
-			_carousel.ScrollTo(list.First(z => z.IsPlayer));
+			// Scrolls to the player only when the player's id is in the list.
+			var playerIndex = list.FindIndex(z => z.IsPlayer);
+			if (playerIndex >= 0)
+				_carousel.ScrollTo(list[playerIndex]);
 		}
 		
 		public ICarouselItem<NpcChainTopPointsElementData> Create(RectTransform parent)
