@@ -42,10 +42,6 @@ namespace Evtedor.Gui.Controllers.NpcChain
 			{
 				ShowRewardsWithDemoPlayers();
 			}
-
-			// Runs right after the request starts, so with an asynchronous reply the items may not
-			// exist yet.
-			ScrollToReceived();
 		}
 
 		public void SetPlayerInfoManager(IPlayerInfoManager playerInfoManager)
@@ -118,6 +114,7 @@ namespace Evtedor.Gui.Controllers.NpcChain
 			}
 
 			_throbber.SetActive(false);
+			ScrollToReceived();
 		}
 
 		public override void Clear()
