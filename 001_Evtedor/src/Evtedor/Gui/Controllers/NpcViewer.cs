@@ -57,6 +57,9 @@ namespace Evtedor.Gui.Controllers
 				return;
 			}
 
+			if (_resourceNpc != null) {
+				_resourceNpc.Dispose();
+			}
 			_resourceNpc = ResourceStorage.Instance.Get<GameObject>(name);
 			_resourceNpc.GetAsset(LoadNpcFromPrefab);
 		}
@@ -135,9 +138,12 @@ namespace Evtedor.Gui.Controllers
 
 		public void LoadNpcFromPrefab(GameObject prefab)
 		{
-			// Clears any previous character and its resource first, so only one prefab is ever
-			// shown.
+			// Clears any previous character first, keeping the resource just loaded, so only one
+			// prefab is ever shown.
+			var resource = _resourceNpc;
+			_resourceNpc = null;
 			UnloadNpc();
+			_resourceNpc = resource;
 			
 			var obj = Instantiate(prefab);
 			_npc = obj.GetComponent<TutorialNpc>();
