@@ -99,9 +99,9 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
 
         public bool IsFeristPeriod
         {
-            // This throws if there is no clan or war, so callers check those first, as TryAttack
-            // does.
-            get { return Logic.Clan.war.stage.id == "firstPeriod"; }
+            // With no clan or war this reports true, so the error dialog stays hidden and TryAttack
+            // routes the player away.
+            get { return Logic.Clan == null || Logic.Clan.war == null || Logic.Clan.war.stage.id == "firstPeriod"; }
         }
 
         protected override int GetWinRating()
