@@ -391,6 +391,8 @@ namespace Evtedor.Gui.Controllers
 
             _resetTimer.OnEnabled -= this.OnResetTimerEnabled;
 
+            this.DisposeClanInfoRequest();
+
             // The reset timer is disposed and Clean runs after base.OnDispose, so both must still
             // work once the base has torn down.
             base.OnDispose();
