@@ -60,9 +60,9 @@ namespace Evtedor.Gui.Controllers
                 if (squadData.heroId != null)
                 {
                     // The heroes dictionary indexer throws if heroId is missing. The null check on
-                    // hero comes after hero.Def has already been read.
+                    // hero comes before hero.Def is read.
                     HeroModel hero = _dataCenter.HeroesModel.Heroes[squadData.heroId.Value];
-                    heroIcon = hero.Def.smallIcon;
+                    if (hero != null) heroIcon = hero.Def.smallIcon;
                     if (hero != null) hpLow = hero.Dead;
                 }
                 string unitIcon = null;
