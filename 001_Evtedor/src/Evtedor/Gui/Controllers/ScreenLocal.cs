@@ -210,9 +210,11 @@ namespace Evtedor.Gui.Controllers {
 		
 		protected override void OnDispose() {
 			base.OnDispose();
-			// This removal runs before the null check on _dataCenter below, so it needs
-			// _dataCenter to be set.
-			_dataCenter.SalesModel.Updated -= UpdateSaleTag;
+			// This removal runs before the other cleanup below, and is skipped when _dataCenter
+			// is not set.
+			if ( _dataCenter != null ) {
+				_dataCenter.SalesModel.Updated -= UpdateSaleTag;
+			}
 			_freeDailyPanel.Dispose();
 			DisposeTournamentLoader();
 
