@@ -87,13 +87,13 @@ namespace Evtedor.Gui.Controllers {
 
         /// <summary>
         /// Calls the base OK setup first, because SetType afterwards changes the type to Timer. The
-        /// raw text is kept as a format string with one slot, filled in each frame by Update.
+        /// translated text is kept as a format string with one slot, filled in each frame by Update.
         /// </summary>
         public void InitOkDialogWithTimer( string title, string text, string okText, float timeLeft, Action onFinish ) {
             InitOkDialogWithArgs( title, text, okText );
 
             SetType(SimpleDialogType.Timer);
-            _timerText = text;
+            _timerText = Locale.TryGet( text );
             _timeLeft = timeLeft;
             _onFinish = onFinish;
         }
