@@ -137,7 +137,10 @@ namespace Evtedor.Gui.Controllers.TopDialogElements
             // frame.
             Update();
             
-            _topLoader = _playerInfoManager.GetTournamentTop(league.current.opponents, OnTopLoaded);
+            if (league != null && league.current != null)
+            {
+                _topLoader = _playerInfoManager.GetTournamentTop(league.current.opponents, OnTopLoaded);
+            }
         }
 
         public void ShowRewards()
@@ -412,7 +415,7 @@ namespace Evtedor.Gui.Controllers.TopDialogElements
         void Update()
         {
             // The timer runs only on the ratings tab and while a tournament is in progress.
-            if (_curTab != _ratingsButton || _dataCenter.Data.self.tournament.current == null)
+            if (_curTab != _ratingsButton || _dataCenter.Data.self.tournament == null || _dataCenter.Data.self.tournament.current == null)
             {
                 return;
             }
