@@ -76,6 +76,7 @@ namespace Evtedor.Gui.Controllers
         #endregion
 
         private HeroCardElement _heroCard;
+        private UnitIcon _unitIcon;
         private Dictionary<TrainingDialogTab, TrainingGroundModel> _trainingGrounds;
         private List<ButtonHelpTooltip> _tooltips;
         private TrainingDialogTab _prevSelectedTab;
@@ -316,9 +317,14 @@ namespace Evtedor.Gui.Controllers
             }
             _squadCapacity.Init(unitCapacity, capacity);
 
-            // A new icon is instantiated on every tab refresh without removing earlier ones.
+            // The previous icon is removed before a new one is instantiated on each tab refresh.
+            if (_unitIcon != null)
+            {
+                Destroy(_unitIcon.gameObject);
+            }
             UnitIcon unitIcon = _unitIconPrefab.InstantiateInParent<UnitIcon>(_unitIconContainer, false);
             unitIcon.Init(unit.Icon, unit.IsMutatedAbilities);
+            _unitIcon = unitIcon;
         }
 
         private void OnHeroInfoClicked()
