@@ -228,12 +228,13 @@ namespace Evtedor.Gui.Controllers
         }
 
         /// <summary>
-        /// Any running fade stops first. Its Stop call turns the background off, and the coroutine
-        /// itself never turns it back on.
+        /// Any running fade stops first. Its Stop call turns the background off, and it is turned
+        /// back on before the new fade starts.
         /// </summary>
         public void StartFadeInBack(float time)
         {
             StopFadeInBack();
+            _background.enabled = true;
             _fadeInBlackAnimation = FadeInBlackAnimation(time);
             StartCoroutine(_fadeInBlackAnimation);
         }
