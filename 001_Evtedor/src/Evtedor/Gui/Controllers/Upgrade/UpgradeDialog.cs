@@ -198,8 +198,7 @@ namespace Evtedor.Gui.Controllers.Upgrade
 
             _upgradeLabel.text = Locale.TryGet("upgrade_button");
 
-            // HandleRestrictions dereferences restriction, so this relies on upgrade data being
-            // present whenever it is reached.
+            // HandleRestrictions accepts a null restriction for items without upgrade data.
             HandleRestrictions(isUpgradable, isRestrictedWithPlayerLevel, isRestrictedWithClanLevel,
                 isRestrictedWithHeadquartersLevel, restriction);
 
@@ -252,8 +251,11 @@ namespace Evtedor.Gui.Controllers.Upgrade
         private void HandleRestrictions(bool isUpgradable, bool isRestrictedWithPlayerLevel,
             bool isRestrictedWithClanLevel, bool isRestrictedWithHeadquartersLevel, RestrictionsDef restriction)
         {
-            int requiredHqLevel;
-            restriction.HasHeadquartersRestriction(out requiredHqLevel);
+            int requiredHqLevel = 0;
+            if (restriction != null)
+            {
+                restriction.HasHeadquartersRestriction(out requiredHqLevel);
+            }
 
             _headquartersRestriction.gameObject.SetActive(isUpgradable && isRestrictedWithHeadquartersLevel);
 
@@ -288,8 +290,10 @@ namespace Evtedor.Gui.Controllers.Upgrade
             if (isRestrictedWithPlayerLevel || isRestrictedWithClanLevel)
             {
                 _restrictionsLabel.text = Locale.TryGet("need_player_level", string.Empty);
-                // Shows the player level requirement plus one, and calls Value on the nullable.
-                _restrictionLevel.text = (restriction.playerLevel.Value+1).ToString();
+                // Shows the player level requirement plus one, or nothing when none is set.
+                _restrictionLevel.text = restriction.playerLevel.HasValue
+                    ? (restriction.playerLevel.Value+1).ToString()
+                    : string.Empty;
 
                 _description.gameObject.SetActive(true);
                 _description.text = Locale.TryGet("need_player_level_hint");
