@@ -67,7 +67,10 @@ namespace Evtedor.Gui.Controllers
             }
 
             // Cards locked by a filter get no tooltip, so their action cannot be reached.
-            _tooltip.enabled = Data.LockedByFilterReasonKey == null;
+            if (_tooltip != null)
+            {
+                _tooltip.enabled = Data.LockedByFilterReasonKey == null;
+            }
         }
 
         public static string GetGameObjectName(string defId, int level)
