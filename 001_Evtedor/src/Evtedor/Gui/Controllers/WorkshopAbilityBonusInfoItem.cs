@@ -461,7 +461,7 @@ namespace Evtedor.Gui.Controllers
 				var abilityCardsData = FormAbilityData(
 					abilityIds, 
 					GetAvailableAbilityCards(logic), 
-					abilityGroupRank);
+					def.ranks[abilityGroupRank].abilitiesLevel);
 				// Once a rank lacks a card, or a card is below that rank's abilitiesLevel, the
 				// flag stays false for this and every later rank. So GroupAvailable is true only
 				// for an unbroken run of ranks starting at 0.
