@@ -102,6 +102,7 @@ namespace Evtedor.Gui.Controllers
                 if (tooltip != null)
                     tooltip.enabled = false;
             }
+            UpdateFiltersValues();
             SelectFreeSlot();
             // Reset after SelectFreeSlot so later single removals notify again; AllSlotsFilled is
             // set here because the suppressed handler did not do it.
