@@ -126,21 +126,24 @@ namespace Evtedor.Gui.Controllers
 
             _abilitySlotsController.Init(_logic);
             _abilitySlotsController.CreateSlots(GetSlotCount(), true);
-            // These handlers are added again on each Init, while Dispose removes only
-            // TooltipCreated.
+            // These handlers are removed before being added, so each Init leaves one of each.
+            _abilitySlotsController.TooltipCreated -= OnSlotClicked;
             _abilitySlotsController.TooltipCreated += OnSlotClicked;
-            _abilitySlotsController.SlotDirectClicked += slot =>
-            {
-                if (slot.SlotItem == null)
-                {
-                    _guiManager.ShowAlert(Elravan.Locale.Locale.TryGet("workshop_abilities_empty_slot_hint"));
-                }
-            };
+            _abilitySlotsController.SlotDirectClicked -= OnSlotDirectClicked;
+            _abilitySlotsController.SlotDirectClicked += OnSlotDirectClicked;
 
             InitScrollContent();
             InitAvailableAbilityDice();
             UpdateActionButton();
             
+        }
+
+        private void OnSlotDirectClicked(AbilitiesSlot slot)
+        {
+            if (slot.SlotItem == null)
+            {
+                _guiManager.ShowAlert(Elravan.Locale.Locale.TryGet("workshop_abilities_empty_slot_hint"));
+            }
         }
 
         protected void InitAvailableAbilityDice ()
@@ -347,13 +350,13 @@ namespace Evtedor.Gui.Controllers
                 // Returns 1 to put a after b: max-level cards (when checked), then cards without
                 // enough copies, and filter-locked cards go last. Ties are left to the card data's
                 // own CompareTo.
-                if ((CheckMaxLevel && a.MaxLevelReached && !b.MaxLevelReached) ||
+                if ((CheckMaxLevel && a.MaxLevelReached && !b.MaxLevelReached && (a.LockedByFilterReasonKey == null) == (b.LockedByFilterReasonKey == null)) ||
                     (!b.MaxLevelReached && a.MarkedAsNotEnough && !b.MarkedAsNotEnough && b.LockedByFilterReasonKey == null && a.LockedByFilterReasonKey == null) ||
                     ((a.LockedByFilterReasonKey != null) && (b.LockedByFilterReasonKey == null)))
                 {
                     return 1;
                 }
-                if ((CheckMaxLevel && !a.MaxLevelReached && b.MaxLevelReached) ||
+                if ((CheckMaxLevel && !a.MaxLevelReached && b.MaxLevelReached && (a.LockedByFilterReasonKey == null) == (b.LockedByFilterReasonKey == null)) ||
                     (!a.MaxLevelReached  && !a.MarkedAsNotEnough && b.MarkedAsNotEnough && b.LockedByFilterReasonKey == null && a.LockedByFilterReasonKey == null) ||
                     ((a.LockedByFilterReasonKey == null) && (b.LockedByFilterReasonKey != null)))
                 {
@@ -404,9 +407,9 @@ namespace Evtedor.Gui.Controllers
             _carousel = null;
 
             _abilitySlotsController.Dispose();
-            // Only TooltipCreated is removed; the SlotDirectClicked lambda cannot be unsubscribed
-            // because no reference to it is kept.
+            // Both slot handlers added in Init are removed.
             _abilitySlotsController.TooltipCreated -= OnSlotClicked;
+            _abilitySlotsController.SlotDirectClicked -= OnSlotDirectClicked;
         }
 
         protected virtual void Reinit()
@@ -427,9 +430,9 @@ namespace Evtedor.Gui.Controllers
                 if (element == null || element.Data == null)
                     return;
 
-                // Every direct click shows an alert from the filter reason key, and that key is
-                // null for cards not locked by the filter.
-                if (element.Data != null)
+                // A direct click shows an alert from the filter reason key, and only for cards
+                // locked by the filter.
+                if (element.Data.LockedByFilterReasonKey != null)
                     _guiManager.ShowAlert(Elravan.Locale.Locale.TryGet(element.Data.LockedByFilterReasonKey));
 
                 if (_onDoneReinitPending)
