@@ -63,7 +63,7 @@ namespace Evtedor.Gui.Data
 
                 default:
                     Tracer.LogError("unknown battle report type: " + battleReport);
-                    break;
+                    return null;
             }
             type._battleReport = battleReport;
             type._logic = logic;

@@ -69,6 +69,9 @@ namespace Evtedor.Gui.Controllers.BattleReports
 		{
 			_battleReport = battleReport;
 			_logEventType = LogEventType.Create(battleReport, _sharedLogic);
+			// A report of a type LogEventType does not know gets no type; its row stays blank.
+			if (_logEventType == null)
+				return;
 			// A forced unselect resets the colours even when no panel exists, since a cell may be
 			// reused for another report.
 			Unselect(true);
@@ -166,6 +169,8 @@ namespace Evtedor.Gui.Controllers.BattleReports
 
 		public void OnTap()
 		{
+			if (_logEventType == null)
+				return;
 			// Scrolls the list first so the cell is visible whether the tap opens or closes the
 			// panel.
 			_battleReportsPanel.FitCellToScreen(this);
