@@ -38,7 +38,9 @@ namespace Evtedor.Initialization.Tasks
 			catch (Exception ex)
 			{
 				ErrorMsg = ex.ToString();
-				Error (this);
+				if (Error != null)
+					Error (this);
+				return;
 			}
 
 			if (Complete != null)
