@@ -19,7 +19,7 @@ namespace Evtedor.Locales
         /// Matches a color, size or b tag through a closing tag of the same name. The inner text is
         /// group 2 and is fixed recursively.
         /// </summary>
-        private static readonly string _tagTemplate = @"<(color|size|b).*?>(.*)<\/\1>";
+        private static readonly string _tagTemplate = @"<(color|size|b).*?>(.*?)<\/\1>";
         /// <summary>
         /// An Arabic run starts and ends on an Arabic char or one of ( ) ? . - ! : and may hold
         /// spaces only inside. Edge spaces therefore stay in the neighbouring non-Arabic run.
