@@ -20,7 +20,7 @@ namespace Evtedor.Locales
         /// A close tag followed later by an open tag of the same name. This is the shape a tag
         /// spanning lines takes once line order is reversed.
         /// </summary>
-        private const string BrokenTagPattern = @"<\/(color|size|b)>([\w\W]*)<\1(.*?)>";
+        private const string BrokenTagPattern = @"<\/(color|size|b)>((?:(?!<\/?\1\b)[^\n])*\n(?:(?!<\/?\1\b)[\w\W])*)<\1(.*?)>";
 
         public override string text
         {
@@ -120,7 +120,11 @@ namespace Evtedor.Locales
             {
                 int startIndex = cachedTextGenerator.lines[index].startCharIdx;
 
-                stringBuilder.AppendLine(_originalText.Substring(startIndex, endIndex - startIndex));
+                stringBuilder.Append(_originalText.Substring(startIndex, endIndex - startIndex).TrimEnd('\n', '\r'));
+                if (index > 0)
+                {
+                    stringBuilder.Append('\n');
+                }
                 endIndex = startIndex;
             }
 
