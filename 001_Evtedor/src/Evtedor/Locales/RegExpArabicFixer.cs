@@ -55,9 +55,10 @@ namespace Evtedor.Locales
                 substringStack.Add(substring.Value);
             }
 
-            foreach (var substring in substringStack)
+            for (var i = nonArabicSubstrings.Count - 1; i >= 0; i--)
             {
-                fixedString.Replace(substring, _nonArabicPlaceholder);
+                var match = nonArabicSubstrings[i];
+                fixedString.Remove(match.Index, match.Length).Insert(match.Index, _nonArabicPlaceholder);
             }
 
             var result = _fixer.Fix(fixedString.ToString());
@@ -110,9 +111,9 @@ namespace Evtedor.Locales
 
         private MatchCollection FindNonArabicSubstrings(string inputString)
         {
-            // The leading lookahead stops a match from starting on a digit or any character of
-            // $tag, so placeholders such as $tag0 stay in place.
-            var regex = new Regex("(?![\\" + _tagPlaceholder + "\\d])[a-zA-z0-9,.%(){}<>\\[\\]\\\\]+[a-zA-z0-9 .,-=+%#(){}<>\\[\\]\\\\]*[a-zA-z0-9\\n%(){}<>\\[\\]\\\\]");
+            // The leading lookbehind stops a match from starting inside a $tag placeholder,
+            // so placeholders such as $tag0 stay in place.
+            var regex = new Regex("(?<!\\$|\\$t|\\$ta|\\" + _tagPlaceholder + "\\d*)[a-zA-z0-9,.%(){}<>\\[\\]\\\\]+[a-zA-z0-9 .,-=+%#(){}<>\\[\\]\\\\]*[a-zA-z0-9\\n%(){}<>\\[\\]\\\\]");
             var matches = regex.Matches(inputString);
             return matches;
         }
