@@ -54,6 +54,7 @@ namespace Evtedor.Models
             RemoveHandlers();
             _state = state;
             AddHandlers();
+            OnLastRewardTimeChanged(_state.lastRewardTime);
         }
 
         private void AddHandlers()
