@@ -50,9 +50,18 @@ namespace Evtedor.Models
 
         private void OnContractSlotItemChanged(int slotId, ContractSlotData slotData)
         {
-            // Every call appends a model, so the list can hold several models for one slot id;
-            // lookups return the first match.
-            _contractModels.Add(new ContractModel(this._sharedLogic, this._tickScheduler, slotId));
+            // A changed slot replaces its existing model; a new slot appends one.
+            ContractModel contractModel = new ContractModel(this._sharedLogic, this._tickScheduler, slotId);
+            int index = _contractModels.FindIndex(x => x.SlotId == slotId);
+            if (index >= 0)
+            {
+                _contractModels[index].Dispose();
+                _contractModels[index] = contractModel;
+            }
+            else
+            {
+                _contractModels.Add(contractModel);
+            }
         }
 
         public ContractModel getContractModel(int slotId)
@@ -174,6 +183,7 @@ namespace Evtedor.Models
             }
 
             ContractsCountChange = null;            
+            _sharedLogic.Data.self.airport.contractSlots.ItemChanged -= OnContractSlotItemChanged;
             _sharedLogic.Data.self.airport.completedContractsCountChanged -= OnContractsCountChanged;
 
             base.Dispose();
