@@ -72,6 +72,10 @@ namespace Evtedor.Models
         private List<BattleReport> GetBattleReports(List<string> allowedTypes)
         {
             List<BattleReport> reports = new List<BattleReport>();
+            if (_sharedLogic.Data.self.battleReports == null)
+            {
+                return reports;
+            }
 
             foreach (var report in _sharedLogic.Data.self.battleReports.Values)
             {
