@@ -115,6 +115,8 @@ namespace Evtedor.Models
                 _sharedLogic.Data.self.reputation.ItemChanged -= OnReputationItemChanged;
             }
 
+            _sharedLogic.Data.self.reputationChanged -= OnReputationChanged;
+            _sharedLogic.Data.self.blackMarketStateChanged -= OnBlackMarketStateChanged;
             _sharedLogic.Data.self.npcChainsChanged -= OnNpcChainsChanged;
             if (_sharedLogic.Data.self.npcChains != null)
             {
