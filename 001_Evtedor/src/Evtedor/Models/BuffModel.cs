@@ -30,6 +30,7 @@ namespace Evtedor.Models
             _logic.Data.self.buffsChanged += OnBuffsChanged;
             if (_logic.Data.self.buffs != null)
             {
+                _logic.Data.self.buffs.ItemChanged -= BuffsOnItemChanged;
                 _logic.Data.self.buffs.ItemChanged += BuffsOnItemChanged;
             }
         }
