@@ -202,7 +202,7 @@ namespace Evtedor.Models {
 				}
 				_updateClanChestTick = _logic.GlobalTicks.AddAt(clanChestPeriodStartTime, UpdateClanChest);
 			} else if(clanChest.rewardIdx != null || serverTime > clanChest.endTime){
-				double clientTzOffset = _logic.Data.self.tzOffset.GetValueOrDefault();
+				double clientTzOffset = _logic.Clan.tzOffset.GetValueOrDefault();
 				int playerPeriod = _logic.Queries.GetPeriodNumber((double)serverTime, clientTzOffset, chest.offset, chest.period);
 				double nextStartTime = _logic.Queries.GetPeriodStartTime(playerPeriod+1, clientTzOffset, chest.offset, chest.period);
 				_updateClanChestTick = _logic.GlobalTicks.AddAt(nextStartTime, UpdateClanChest);
