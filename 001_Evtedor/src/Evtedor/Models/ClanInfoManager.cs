@@ -30,10 +30,8 @@ namespace Evtedor.Models
             if (clanInfo != null)
             {
                 // A cached entry only satisfies the lookup if no full data is asked for, or if it
-                // already has members. An entry built without full data still has members from
-                // clanData, so with requestFullData true it can be returned without any player
-                // profiles.
-                if (!requestFullData || clanInfo.memberInfos.Count > 0)
+                // already holds player profiles.
+                if (!requestFullData || clanInfo.memberInfos.Values.Any(x => x.playerInfo != null))
                 {
                     if (!forceRequest)
                     {
@@ -167,9 +165,13 @@ namespace Evtedor.Models
                 });
 
                 // This runs after RequestPlayerInfos has started the profile request. The list
-                // must still exist here, so the profile callback must not complete synchronously
-                // and remove it first.
-                _clanInfoRequests[clanId].Add(request);
+                // may already have been removed by an overlapping lookup, in which case the
+                // request is not registered.
+                List<HttpRequest> clanRequests;
+                if (_clanInfoRequests.TryGetValue(clanId, out clanRequests))
+                {
+                    clanRequests.Add(request);
+                }
             }
             else
             {
