@@ -744,6 +744,7 @@ namespace Evtedor.Models
 
         void InitPerkResearchTimer()
         {
+            DisposeTick(ref _perkResearchTickEvent);
             if (_sharedLogic.Clan == null || _sharedLogic.Clan.perkGradeResearch == null)
             {
                 return;
