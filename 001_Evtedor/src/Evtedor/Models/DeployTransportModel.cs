@@ -16,6 +16,10 @@ namespace Evtedor.Models
     public class DeployTransportModel : MapItemModel<DeployTransportDef, DeployTransportLevelDef>
     {
         private int _transportCount;
+        private ClanData _clan;
+        private ClanWarData _war;
+        private ClanWarMember _warMember;
+        private ClanMember _clanMember;
 
         public DeployTransportModel(MapItem item, DeployTransportDef def, ISharedLogic sharedLogic, ITickScheduler tickScheduler, ObstaclesController obstaclesController, IDataCenter dataCenter) 
             : base(item, def, sharedLogic, tickScheduler, obstaclesController, dataCenter) 
@@ -51,12 +55,16 @@ namespace Evtedor.Models
             if (_sharedLogic.Clan.war != null && _sharedLogic.Clan.war.members.TryGetValue(userId, out member))
             {
                 member.attacksUsedChanged += OnAttacksUsedChanged;
+                _warMember = member;
             }
 
             if (_sharedLogic.Clan.members.TryGetValue(userId, out clanMember) && clanMember.clanHeroBoostConsumables!=null)
             {
                 clanMember.clanHeroBoostConsumables.ItemChanged += OnAttackMaterialsChanged;
+                _clanMember = clanMember;
             }
+
+            _clan = clan;
 
             if (clan.war == null)
             {
@@ -66,6 +74,7 @@ namespace Evtedor.Models
             {
                 InitDeployCooldownStrategy();
                 clan.war.stageChanged += OnClanWarStateChanged;
+                _war = clan.war;
             }
         }
 
@@ -115,6 +124,16 @@ namespace Evtedor.Models
             if (war != null)
             {
                 war.stageChanged += OnClanWarStateChanged;
+                _war = war;
+
+                ClanWarMember member;
+                if (war.members.TryGetValue(_sharedLogic.Data.self.userId, out member))
+                {
+                    member.attacksUsedChanged += OnAttacksUsedChanged;
+                    _warMember = member;
+                }
+
+                InitDeployCooldownStrategy();
             }
 
             WarChanged?.Invoke();
@@ -136,6 +155,20 @@ namespace Evtedor.Models
             WarChanged = null;
 
             TransportsCountChanged = null;
+
+            _sharedLogic.ClanChanged -= OnClanInited;
+
+            if (_clan != null)
+                _clan.warChanged -= OnClanWarChanged;
+
+            if (_war != null)
+                _war.stageChanged -= OnClanWarStateChanged;
+
+            if (_warMember != null)
+                _warMember.attacksUsedChanged -= OnAttacksUsedChanged;
+
+            if (_clanMember != null && _clanMember.clanHeroBoostConsumables != null)
+                _clanMember.clanHeroBoostConsumables.ItemChanged -= OnAttackMaterialsChanged;
 
             base.Dispose();
         }
