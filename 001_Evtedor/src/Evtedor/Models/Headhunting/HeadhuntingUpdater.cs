@@ -149,6 +149,11 @@ namespace Evtedor.Models.Headhunting
         private void Stop()
         {
             Unscribe();
+            if (this._stateRequest != null)
+            {
+                this._stateRequest.Stop();
+                this._stateRequest = null;
+            }
             DisposeUpdateAction();
             DisposeMemberBattleTickers();
         }
