@@ -104,7 +104,7 @@ namespace Evtedor.Models
       _competitionScrollPosition = roundedPosition;
       
       Use<IEventDispatcher>().Dispatch(
-        new PositionChangedEvent(position));
+        new PositionChangedEvent(roundedPosition));
     }
 
     /// <summary>
