@@ -56,10 +56,9 @@ namespace Evtedor.Models
             get
             {
                 var headhunting = Logic.Clan.clanHeadhunting;
-                // The range stops one short of the chest count, so the last chest is never
-                // reported here even when the clan's points reach its threshold. For 4 chests,
-                // indexes 0..2 are checked.
-                var range = Enumerable.Range(0, headhunting.chests.Length - 1);
+                // The range covers every chest index, so each chest whose threshold the clan's
+                // points reach is reported. For 4 chests, indexes 0..3 are checked.
+                var range = Enumerable.Range(0, headhunting.chests.Length);
                 return range.Where(index => headhunting.chests[index].points <= headhunting.points);
             }
         }
@@ -81,6 +80,8 @@ namespace Evtedor.Models
         private ITickEvent _rewardExpiredTick;
         private string _rivalGroupId;
         private ClanHeadhuntingPointsRequest _groupPointsRequest;
+        private ClanData _clanData;
+        private ClanHeadhuntingData _headhuntingData;
 
         /// <summary>
         /// Child models are created before any data hookup so Updater exists when OnDataInited
@@ -500,6 +501,7 @@ namespace Evtedor.Models
         private void OnDataInited(GameData gameData)
         {
             // This subscribes to clan changes each time data is initialized.
+            Logic.ClanChanged -= OnClanChanged;
             Logic.ClanChanged += OnClanChanged;
             if (Logic.Clan != null)
             {
@@ -509,8 +511,12 @@ namespace Evtedor.Models
 
         private void OnClanChanged(ClanData clanData)
         {
+            if (_clanData != null) _clanData.clanHeadhuntingChanged -= OnClanHeadhuntingChanged;
+            _clanData = clanData;
             if (clanData == null)
             {
+                Unscribe(_headhuntingData);
+                _headhuntingData = null;
                 // Leaving or losing the clan clears the timers so no period or expiry events fire
                 // for a clan that is gone.
                 Dispatcher.Dispatch(new HeadhuntingChangedEvent());
@@ -526,6 +532,8 @@ namespace Evtedor.Models
         private void OnClanHeadhuntingChanged(ClanHeadhuntingData headhuntingData)
         {
             Dispatcher.Dispatch(new HeadhuntingChangedEvent());
+            Unscribe(_headhuntingData);
+            _headhuntingData = headhuntingData;
             if (headhuntingData == null)
             {
                 DisposeAllTicks();
@@ -587,14 +595,18 @@ namespace Evtedor.Models
         private void Unscribe(ClanHeadhuntingData headhuntingData)
         {
             if (headhuntingData == null) return;
+            headhuntingData.membersChanged -= Subscribe;
             Unscribe(headhuntingData.members);
 
+            headhuntingData.rewardExpireTimeChanged -= OnRewardExpireTimeChanged;
             headhuntingData.startTimeChanged -= OnStartTimeChanged;
             headhuntingData.endTimeChanged -= OnEndTimeChanged;
             headhuntingData.pointsChanged -= OnPointsChanged;
             headhuntingData.rivalGroupIdChanged -= OnRivalGroupIdChanged;
             headhuntingData.chestsChanged -= OnChestChanged;
             headhuntingData.resultChanged -= OnResultChanged;
+            headhuntingData.basesChanged -= OnBasesChanged;
+            headhuntingData.activeBasesChanged -= OnActiveBasesChanged;
         }
 
         private void Unscribe(IDictionary<string, ClanHeadhuntingMemberData> memberData)
@@ -772,11 +784,14 @@ namespace Evtedor.Models
             base.OnDispose();
             var logic = Use<SharedLogic.ISharedLogic>();
             logic.DataInited -= OnDataInited;
+            logic.ClanChanged -= OnClanChanged;
+            if (_clanData != null) _clanData.clanHeadhuntingChanged -= OnClanHeadhuntingChanged;
 
             if (logic.Clan != null)
             {
                 Unscribe(logic.Clan.clanHeadhunting);
             }
+            Unscribe(_headhuntingData);
 
             DisposeAllTicks();
 
