@@ -430,6 +430,11 @@ namespace Evtedor.Models
                 this.SlotSkills = null;
             }
 
+            this.Data.rareSkillIdChanged -= OnRareSkillChanged;
+            this.Data.skillSlotsChanged -= OnSkillSlotsChanged;
+            this.Data.deathEndTimeChanged -= OnDeathEndTimeChanged;
+            this.Data.expertisePointsChanged -= OnExpertisePointsChanged;
+
             this.DisposeDeathTick();
             // Only DeadChanged and AbilitiesChanged are cleared here; the other event subscribers
             // stay attached.
