@@ -50,7 +50,7 @@ namespace Evtedor.Models
 
         /// <summary>
         /// Once the base is revealed this reports exactly the required number, so the count reads
-        /// as complete. With no consumables or no entry for the informer id it falls back to 1.
+        /// as complete. With no consumables or no entry for the informer id it falls back to 0.
         /// </summary>
         public int InformersCount
         {
@@ -64,13 +64,13 @@ namespace Evtedor.Models
                 var consumables = Use<Evtedor.SharedLogic.ISharedLogic>().Data.self.heroBoostConsumables;
                 if (consumables == null)
                 {
-                    return 1;
+                    return 0;
                 }
 
                 int count;
                 var informersEvent = Logic.Defs.informersEvent;
                 string informerConsumableId = informersEvent.informersConsumableId;
-                return consumables.TryGetValue(informerConsumableId, out count) ? count : 1;
+                return consumables.TryGetValue(informerConsumableId, out count) ? count : 0;
             }
         }
 
