@@ -791,6 +791,7 @@ namespace Evtedor.Models
 
         private void OnMapChanged(MapData map)
         {
+            DestroyItems();
             OnMapChanged(map, map.owner == _logic.Data.self.userId ? _logic.Data.self.heroes : _logic.Data.owner.heroes);
         }
 
