@@ -276,7 +276,8 @@ namespace Evtedor.Models
         return false;
       }
 
-      if (item.ForceDisableNew)
+      // An item stays new through the session it was first viewed in.
+      if (item.ForceDisableNew || item.Viewed && item.ViewedInSession < _sharedLogic.Data.self.sessionNumber)
         return false;
 
       if (!RestrictionsCheck(item))
