@@ -61,7 +61,8 @@ namespace Evtedor.Models
     {
       // Subscribes to the new dictionary's ItemChanged, since a replaced dictionary does not carry
       // over earlier handlers.
-      _sharedLogic.Data.self.heroBoostConsumables.ItemChanged += OnHeroBoostConsumableChanged;
+      if (_sharedLogic.Data.self.heroBoostConsumables != null)
+        _sharedLogic.Data.self.heroBoostConsumables.ItemChanged += OnHeroBoostConsumableChanged;
       CheckBoostStatusChanged();
     }
 
