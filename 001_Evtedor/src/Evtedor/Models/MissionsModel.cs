@@ -14,7 +14,7 @@ namespace Evtedor.Models
     /// <summary>
     /// Mirrors the player's mission data into per-mission models, relays their events, and
     /// schedules mission refreshes from the regular and temporary timers. Start must run before
-    /// Dispose, which unsubscribes without null checks.
+    /// Dispose, which unsubscribes without null checks except for currentMissions.
     /// </summary>
     public class MissionsModel : IDisposable
     {
@@ -381,7 +381,10 @@ namespace Evtedor.Models
 			DisposeTickEvent(ref _regularTickEvent);
 			DisposeTickEvent(ref _temporaryTickEvent);
 
-			_logic.Data.self.missions.currentMissions.ItemChanged -= OnCurrentMissionsChanged;
+			if(_logic.Data.self.missions.currentMissions != null)
+			{
+				_logic.Data.self.missions.currentMissions.ItemChanged -= OnCurrentMissionsChanged;
+			}
 			_logic.Data.self.missions.processedMissions.ItemChanged -= OnProcessedMissionsChanged;
 			_logic.Data.self.missions.nextRegularMissionTimeChanged -= OnNextRegularMissionTimeChanged;
 			_logic.Data.self.missions.nextTemporaryMissionTimeChanged -= OnNextTemporaryMissionTimeChanged;
