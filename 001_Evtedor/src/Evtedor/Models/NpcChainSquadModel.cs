@@ -35,6 +35,7 @@ namespace Evtedor.Models
             // At the chain's end time the chains model refreshes all chains.
             _finishTick = _logic.GlobalTicks.AddAt(chain.endTime, _dataCenter.NpcChainsModel.UpdateNpcChains);
 
+            chain.squads.ItemChanged -= OnSquadItemChanged;
             chain.squads.ItemChanged += OnSquadItemChanged;
             Squads = new Dictionary<int, SquadModel>();
             foreach (var squad in chain.squads)
