@@ -17,6 +17,7 @@ namespace Evtedor.Models
         private readonly IGuiManager _guiManager;
         private readonly IPlayerInfoManager _playerInfoManager;
         private readonly List<int> _pendingRewards = new List<int>();
+        private bool _waitingForPresentationEnd;
         
         public NpcChainsMediator(NpcChainsModel model, IGuiManager guiManager, IDataCenter dataCenter, IPlayerInfoManager playerInfoManager)
         {
@@ -25,6 +26,7 @@ namespace Evtedor.Models
             _playerInfoManager = playerInfoManager;
             model.NpcChainRewardAdded += OnNpcChainRewardAdded;
             model.ScorePointsChanged += OnNpcChainScoreChanged;
+            guiManager.PresentationModeChanged += _ => OnPresentationModeChanged();
         }
 
         private void OnNpcChainScoreChanged(string slotId, int points)
@@ -63,9 +65,8 @@ namespace Evtedor.Models
             _dataCenter.Tutorial.TutorEnded -= ShowNpcChainEndDialog;
             if (_guiManager.IsPresentation)
             {
-                // This handler is never removed, so each blocked call adds another that fires on
-                // every later mode change; an empty queue makes extra calls show nothing.
-                _guiManager.PresentationModeChanged += _ => { DoShowNpcChainEndDialog(); };
+                // Showing waits until presentation mode is left.
+                _waitingForPresentationEnd = true;
                 return;
             }
 
@@ -83,6 +84,14 @@ namespace Evtedor.Models
                 var dlg = _guiManager.ShowDialog<NpcChainEndDialog>();
                 dlg.Init(rewardId);
             }
+        }
+
+        private void OnPresentationModeChanged()
+        {
+            if (!_waitingForPresentationEnd || _guiManager.IsPresentation)
+                return;
+            _waitingForPresentationEnd = false;
+            DoShowNpcChainEndDialog();
         }
 
         private void OnGameStateChanged(GameState gameState)
