@@ -24,6 +24,7 @@ namespace Evtedor.Models
 
         ITickEvent _startChainsTick;
 		ITickEvent _postInboxTick;
+		double _startChainsTickTime;
 
 		public event Action<string, NpcChainSquadModel> NpcChainChanged;
 		public event Action<string, int> ScorePointsChanged;
@@ -226,9 +227,8 @@ namespace Evtedor.Models
 					regularTimes.Add(GetRegularEventStartTime(pair.Value));
             }
 
-			// This assigns _startChainsTick without disposing of it. The explicit pass in
-			// UpdateTicks then overwrites the field again, so only the last assigned tick stays
-			// reachable through it.
+			// This assigns _startChainsTick. The explicit pass in UpdateTicks replaces it only
+			// with an earlier start, so the field holds the earliest scheduled tick.
 			HandleEventUpdateTick(regularTimes);
 
 		}
@@ -273,8 +273,10 @@ namespace Evtedor.Models
 
 		void HandleEventUpdateTick(List<double> times)
 		{
-            if (times.Count > 0)
+            if (times.Count > 0 && (_startChainsTick == null || times.Min() < _startChainsTickTime))
             {
+				DisposeTick(ref _startChainsTick);
+				_startChainsTickTime = times.Min();
 				// Divides by 3600000, so times are in milliseconds and the log shows hours until
 				// the tick.
 				Debug.Log("Add update/start npc chain event in " +  (times.Min() -_logic.TimeProvider.GetTime()) / 3600000.0);
@@ -285,7 +287,16 @@ namespace Evtedor.Models
 		void OnNpcChainsChanged(Dictionary<string, ChainEvent> chains)
 		{
 			Clear();
-            InitChainModels();
+			_logic.DataInited += OnDataInited;
+			_logic.Data.self.npcChainsChanged += OnNpcChainsChanged;
+			_logic.Data.self.npcChainRewardsChanged += InitRewards;
+			if (_logic.Data.self.npcChainRewards != null)
+				_logic.Data.self.npcChainRewards.ItemChanged += RewardChanged;
+			_logic.Data.self.npcChainScoresChanged += InitScores;
+			if (_logic.Data.self.npcChainScores != null)
+				_logic.Data.self.npcChainScores.ItemChanged += InitScore;
+			if (_logic.Data.self.npcChains != null)
+	            InitChainModels();
 		}
 
 		void InitChainModels()
@@ -396,9 +407,9 @@ namespace Evtedor.Models
 		void Clear()
 		{
 			_logic.DataInited -= OnDataInited;
-			// Uses _logic.Data.self.npcChains without a null check, so it expects chain data to
-			// have been initialised.
-			_logic.Data.self.npcChains.ItemChanged -= OnNpcChainsItemChanged;
+			// Chain data may not have been initialised yet, so npcChains is checked for null.
+			if (_logic.Data.self.npcChains != null)
+				_logic.Data.self.npcChains.ItemChanged -= OnNpcChainsItemChanged;
 			_logic.Data.self.npcChainsChanged -= OnNpcChainsChanged;
 			_logic.Data.self.npcChainRewardsChanged-=InitRewards;
 			if (_logic.Data.self.npcChainRewards != null)
@@ -489,6 +500,8 @@ namespace Evtedor.Models
             // completed. The milestone is reachable only if that count is at least the streak
             // still needed.
             var completedCells = chainLength - chainData.completedCells.Length;
+            if (!streakMilestones.Any(z => z.Key > chainData.streakCount))
+                return false;
             var streakDistance = GetNextStreakMilestone(eventDefId) - chainData.streakCount;
             if (completedCells < streakDistance)
                 return false;
@@ -501,7 +514,7 @@ namespace Evtedor.Models
             var difficultyEntity = _logic.Queries.NpcChain.GetCurrentDifficulty(eventDefId);
             var chainData = _dataCenter.NpcChainsModel.ChainData[eventDefId];
             // First throws when no milestone is above the current streak; StreakMilestoneAvailable
-            // checks the distance before its own Any test.
+            // runs its Any test before asking for the distance.
             return _logic.Defs.npcChains.rewardTables[difficultyEntity.streakMilestones].First(z => z.Key > chainData.streakCount).Key;
         }
 
