@@ -154,6 +154,14 @@ namespace Evtedor.Models
                 AddItemToWorldMap(point, 1, false);
             }
 
+            for (int i = 0; i < _mapWidth; i++)
+            {
+                for (int j = 0; j < _mapHeight; j++)
+                {
+                    SetPoint(_worldMap, i, j, _worldMap[i, j]);
+                }
+            }
+
             // Points are added with applyBitmap false, so the texture is uploaded only once, here.
             Bitmap.Apply();
 
@@ -253,6 +261,11 @@ namespace Evtedor.Models
                         {
                             int shiftX = cellX + offset_x;
                             int shiftY = cellY + offset_y;
+
+                            if (shiftX < 0 || shiftY < 0 || shiftX >= _mapWidth || shiftY >= _mapHeight)
+                            {
+                                return false;
+                            }
 
                             if (shiftX >= 0 && shiftY >= 0 && shiftX < _mapWidth && shiftY < _mapHeight)
                             {
