@@ -21,6 +21,9 @@ namespace Evtedor.Models
         private Dictionary<string, EvtedorApi.gameData.ResearchItem> _units = new Dictionary<string, EvtedorApi.gameData.ResearchItem>();
         private Dictionary<string, EvtedorApi.gameData.ResearchItem> _actions = new Dictionary<string, EvtedorApi.gameData.ResearchItem>();
         private Dictionary<string, EvtedorApi.gameData.ResearchItem> _mines = new Dictionary<string, EvtedorApi.gameData.ResearchItem>();
+        private DispatchingDictionary<string, EvtedorApi.gameData.ResearchItem, EvtedorApi.gameData.ResearchItem> _unitsSource;
+        private DispatchingDictionary<string, EvtedorApi.gameData.ResearchItem, EvtedorApi.gameData.ResearchItem> _actionsSource;
+        private DispatchingDictionary<string, EvtedorApi.gameData.ResearchItem, EvtedorApi.gameData.ResearchItem> _minesSource;
         private readonly List<IRestrictionEntry> _watchedRestrictions = new List<IRestrictionEntry>();
         private readonly ISharedLogic _logic;
 
@@ -53,6 +56,12 @@ namespace Evtedor.Models
         public void Dispose()
         {
             ClearRestrictions();
+            if (_unitsSource != null) _unitsSource.ItemChanged -= OnUnitLevelChanged;
+            if (_actionsSource != null) _actionsSource.ItemChanged -= OnActionLevelChanged;
+            if (_minesSource != null) _minesSource.ItemChanged -= OnMineLevelChanged;
+            _unitsSource = null;
+            _actionsSource = null;
+            _minesSource = null;
             _units.Clear();
             _actions.Clear();
             _mines.Clear();
@@ -300,7 +309,9 @@ namespace Evtedor.Models
 
             // Takes a snapshot of the collection; later changes reach it only through ItemChanged.
             _actions = new Dictionary<string, EvtedorApi.gameData.ResearchItem>(actions);
-            // Each call adds another handler to this collection, and Dispose does not remove it.
+            // The handler moves from the previous collection to this one; Dispose removes it.
+            if (_actionsSource != null) _actionsSource.ItemChanged -= OnActionLevelChanged;
+            _actionsSource = actions;
             actions.ItemChanged += OnActionLevelChanged;
         }
 
@@ -312,6 +323,8 @@ namespace Evtedor.Models
             }
 
             _units = new Dictionary<string, EvtedorApi.gameData.ResearchItem>(units);
+            if (_unitsSource != null) _unitsSource.ItemChanged -= OnUnitLevelChanged;
+            _unitsSource = units;
             units.ItemChanged += OnUnitLevelChanged;
         }
 
@@ -323,6 +336,8 @@ namespace Evtedor.Models
             }
 
             _mines = new Dictionary<string, EvtedorApi.gameData.ResearchItem>(mines);
+            if (_minesSource != null) _minesSource.ItemChanged -= OnMineLevelChanged;
+            _minesSource = mines;
             mines.ItemChanged += OnMineLevelChanged;
         }
 
