@@ -123,14 +123,16 @@ namespace Evtedor.Models
 
         private void OnSalesItemChanged(string saleId, SaleData sale)
         {
+            // InitSale runs while _sales still holds the previous sale, so its gem tick check sees
+            // the old slot.
+            InitSale(saleId, sale);
+
             if (sale != null)
             {
-                // The new sale is added before the slot checks below read _sales[saleId]; Add
-                // throws if the id is already present.
-                _sales.Add(saleId, sale);
+                // The new sale is stored before the slot checks below read _sales[saleId]; an
+                // existing id is overwritten.
+                _sales[saleId] = sale;
             }
-
-            InitSale(saleId, sale);
 
             if (_sales[saleId].slot == SLOT_UPGRADES)
             {
