@@ -38,6 +38,8 @@ namespace Evtedor.Models
 
 		private bool _anyRecipeAvailable;
 
+		private object _warHandlerClan;
+
 		private SaleData SaleData
 		{
 			get
@@ -95,6 +97,7 @@ namespace Evtedor.Models
                 // This handler is a lambda, so it cannot be unsubscribed later; a clan war
                 // starting or ending changes whether clan-material recipes count as available.
                 _sharedLogic.Clan.warChanged += clanWarData => OnHeroBoostConsumableChanged();
+                _warHandlerClan = _sharedLogic.Clan;
             }
             // Attaches the item-level handler to the clan consumables dictionary when it already
             // exists at construction time.
@@ -242,7 +245,15 @@ namespace Evtedor.Models
 				// Subscribes on every clan change, so the handler can be attached more than once
 				// to the same member.
 				_sharedLogic.Clan.members[_sharedLogic.Data.self.userId].clanHeroBoostConsumablesChanged += OnClanHeroBoostConsumablesChanged;
+				if (!ReferenceEquals(_warHandlerClan, _sharedLogic.Clan))
+				{
+					_sharedLogic.Clan.warChanged += clanWarData => OnHeroBoostConsumableChanged();
+					OnClanHeroBoostConsumablesChanged();
+					_warHandlerClan = _sharedLogic.Clan;
+				}
 			}
+
+			OnHeroBoostConsumableChanged();
 		}
 
 		private void OnHeroBoostConsumablesChanged(Dictionary<string, int> dic)
