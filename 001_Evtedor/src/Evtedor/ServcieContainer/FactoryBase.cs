@@ -8,7 +8,7 @@ namespace Evtedor.ServcieContainer
 
         public bool IsDisposed { get; private set; }
 
-        protected void OnDispose()
+        protected virtual void OnDispose()
         {
 
         }
