@@ -167,13 +167,19 @@ namespace Evtedor.Services.ModelServices
 			{
 				// With no wall at all, the store-shown report is muted because
 				// NotifyGoldShopDisplayed skips an empty id.
-				Notifier.GoldWallid = null;
+				if (Notifier != null)
+				{
+					Notifier.GoldWallid = null;
+				}
 				return new WallDisplayData();
 			}
 			// Slots are sorted by displayPosition, so the UI order does not depend on the order
 			// the SDK sent them in.
 			var slots = wall.Value.paymentWallSlots.OrderBy(s => s.displayPosition).ToArray();
-			Notifier.GoldWallid = wall.Value.paymentWallId;
+			if (Notifier != null)
+			{
+				Notifier.GoldWallid = wall.Value.paymentWallId;
+			}
 			return new WallDisplayData(slots, wall.Value.paymentWallId);
 		}
 
