@@ -950,8 +950,9 @@ namespace Evtedor.SharedLogic
                 // OnSwitchComplete is attached per task in Switch, not to this event, so this
                 // removal only guards against a possible subscription elsewhere.
                 _processingQueue.SwitchRoomTaskComplete -= OnSwitchComplete;
-                // BatchTaskComplete is not unsubscribed here. After a reset the queue can still
-                // call OnBatchTaskComplete.
+                // BatchTaskComplete is unsubscribed as well, so after a reset the queue no longer
+                // calls OnBatchTaskComplete.
+                _processingQueue.BatchTaskComplete -= OnBatchTaskComplete;
                 _processingQueue = null;
             }
             DataInited = null;
