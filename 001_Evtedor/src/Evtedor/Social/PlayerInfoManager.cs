@@ -395,6 +395,7 @@ namespace Evtedor.Social
             }
 
             // update placements
+            List<NpcChainTopEntry> order = top.ToList();
             top.Sort((i1, i2) =>
                      {
                          int result = -i1.Points.CompareTo(i2.Points);
@@ -403,7 +404,7 @@ namespace Evtedor.Social
                          result = i1.Time.CompareTo(i2.Time);
                          if (result != 0)
                              return result;
-                         return top.IndexOf(i1).CompareTo(top.IndexOf(i2));
+                         return order.IndexOf(i1).CompareTo(order.IndexOf(i2));
                      });
 
             List<string> cachedTop = null;
