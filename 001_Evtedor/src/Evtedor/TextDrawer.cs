@@ -14,8 +14,7 @@ namespace Evtedor
 		private string _localeKey;
 		private Canvas _rootCanvas;
 		/// <summary>
-		/// Static, so it holds only the last overlay created; every overlay's checks depend on it
-		/// being alive.
+		/// Static, so it holds only the last overlay created; used while building an overlay.
 		/// </summary>
 		private static RectTransform _rectTransform;
 		private bool _show = false;
@@ -53,7 +52,7 @@ namespace Evtedor
 
 		private void Update()
 		{
-			if (_rectTransform)
+			if (rectTransform)
 			{
 				var rect = _textComponent.rectTransform.rect;
 				// Rect is scaled to screen pixels and centred on the text's screen point for the
@@ -68,7 +67,7 @@ namespace Evtedor
 		{
 			if (_show)
 			{
-				if (_rectTransform)
+				if (rectTransform)
 				{
 					string[] keys = _localeKey.Split('\n');
 					var rect = new Rect();
