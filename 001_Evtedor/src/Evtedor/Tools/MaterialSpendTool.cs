@@ -58,9 +58,15 @@ namespace Evtedor.Tools
             }
             else
             {
-                // Without personal consumables, the full cost dictionary itself is returned and
-                // clan stock is not consulted.
-                return _materialCost;
+                // Without personal consumables, each material is covered from clan stock only.
+                foreach (var materialItemCost in _materialCost)
+                {
+                    var remainingValue = clanHeroBoosts.ContainsKey(materialItemCost.Key) ? materialItemCost.Value - clanHeroBoosts[materialItemCost.Key] : materialItemCost.Value;
+                    if (remainingValue > 0)
+                    {
+                        deficit[materialItemCost.Key] = remainingValue;
+                    }
+                }
             }
 
             return deficit;
