@@ -183,12 +183,12 @@ namespace Evtedor.Tools
             if (ResourcesEnough || !HasFreeBuilders) {
                 // Offers to buy a builder only when a builders base exists and can be upgraded.
                 if (CanBuyBuilder)
-                    return SpeedupDialog.Show(_guiManager, new Gui.Data.StringsEntry("builders_required_dialog_label", "builders_required_dialog_question", _cheapestSpeedUpModel.MapItemDef.name),
+                    return SpeedupDialog.Show(_guiManager, new Gui.Data.StringsEntry("builders_required_dialog_label", "builders_required_dialog_question", _cheapestSpeedUpModel != null ? _cheapestSpeedUpModel.MapItemDef.name : string.Empty),
                                               _sumCost, func, new Gui.Data.ButtonEntry("add_builders_button", "builder"), () => {
                         _guiManager.TryGetOrCreate<ScreenPlayerMarket>(Elravan.Gui.DisplayMode.Screen, true).Init(MarketType.Premium, "buildersBase");
                     });
 
-                return SpeedupDialog.Show(_guiManager, new Gui.Data.StringsEntry("builders_required_dialog_label", "builders_required_dialog_question", _cheapestSpeedUpModel.MapItemDef.name),
+                return SpeedupDialog.Show(_guiManager, new Gui.Data.StringsEntry("builders_required_dialog_label", "builders_required_dialog_question", _cheapestSpeedUpModel != null ? _cheapestSpeedUpModel.MapItemDef.name : string.Empty),
                                           _sumCost, func, null, null);
             } else {
                 // Adds the missing resources together so one cost view lists them all.
