@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 using Elravan.Log;
 using Evtedor.Battle;
@@ -61,9 +62,9 @@ namespace Evtedor.Tutorial.Helpers
         [ActionHandler(TutorStartActionType.TimeScale)]
         protected void TimeScale(string value, Dictionary<string, string> additionalParams)
         {
-            // float.Parse uses the current culture and throws on text it cannot read, for example
-            // "0,5" versus "0.5".
-            Time.timeScale = float.Parse(value);
+            // float.Parse uses the invariant culture and throws on text it cannot read, for example
+            // "0,5" instead of "0.5".
+            Time.timeScale = float.Parse(value, CultureInfo.InvariantCulture);
             // A scale of zero (below float.Epsilon) freezes the battle, so the battle tool is
             // released to drop any drag or selection held at that moment.
             if (Time.timeScale < float.Epsilon)
@@ -153,7 +154,7 @@ namespace Evtedor.Tutorial.Helpers
                     visualizer.BattleTool.LockBattleActions = false;
                     // centerX and centerY are required here; a missing key throws
                     // KeyNotFoundException before the lock is restored, leaving actions unlocked.
-                    visualizer.BattleTool.OnClick(new Vector2(float.Parse(additionalParams["centerX"]), float.Parse(additionalParams["centerY"])));
+                    visualizer.BattleTool.OnClick(new Vector2(float.Parse(additionalParams["centerX"], CultureInfo.InvariantCulture), float.Parse(additionalParams["centerY"], CultureInfo.InvariantCulture)));
                     visualizer.BattleTool.LockBattleActions = lockBattleActions;
                 }
             }
@@ -182,8 +183,8 @@ namespace Evtedor.Tutorial.Helpers
                         // Height defaults to 0 when arrowZ is absent. arrowY is the ground depth
                         // and goes into the Z component, so arrowX=3, arrowY=5 gives (3, 0, 5).
                         var z = 0f;
-                        if (additionalParams.ContainsKey("arrowZ")) z = float.Parse(additionalParams["arrowZ"]);
-                        position = new Vector3(float.Parse(additionalParams["arrowX"]), z, float.Parse(additionalParams["arrowY"]));
+                        if (additionalParams.ContainsKey("arrowZ")) z = float.Parse(additionalParams["arrowZ"], CultureInfo.InvariantCulture);
+                        position = new Vector3(float.Parse(additionalParams["arrowX"], CultureInfo.InvariantCulture), z, float.Parse(additionalParams["arrowY"], CultureInfo.InvariantCulture));
                     }
 
 
