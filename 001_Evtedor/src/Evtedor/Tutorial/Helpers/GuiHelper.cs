@@ -514,13 +514,12 @@ namespace Evtedor.Tutorial.Helpers
         }
 
         /// <summary>
-        /// The mode passed to the event is compared with the view's current mode rather than with
-        /// the awaited mode, so any mode change after which the view reports that same mode ends
-        /// the wait.
+        /// The mode passed to the event is compared with the awaited mode, so only a change to that
+        /// mode ends the wait.
         /// </summary>
         protected void OnLocationModeChanged(LocationMode mode, Vector3 a)
         {
-            if (_dataCenter.LocationView.LocationMode == mode)
+            if (_awatingLocationMode == mode)
             {
                 _awatingLocationMode = null;
                 _dataCenter.LocationView.LocationModeChanged -= OnLocationModeChanged;
@@ -550,10 +549,9 @@ namespace Evtedor.Tutorial.Helpers
             // nothing.
             foreach (var name in _skipButtonNames)
             {
-                // Removal uses the raw names from the step value, while ButtonTap registered the
-                // names returned by the name processor; both sides must resolve to the same button
-                // names for the listeners to be removed.
-                ButtonsController.Instance.RemoveButtonListener(name, OnSkipButtonClick);
+                // Removal uses the names returned by the name processor, the same names ButtonTap
+                // registered, so the listeners are removed.
+                ButtonsController.Instance.RemoveButtonListener(_buttonNameProcessor.GetName(name), OnSkipButtonClick);
             }
 
             _skipButtonNames = null;
@@ -572,7 +570,7 @@ namespace Evtedor.Tutorial.Helpers
             {
                 foreach (var name in _skipButtonNames)
                 {
-                    ButtonsController.Instance.RemoveButtonListener(name, OnSkipButtonClick);
+                    ButtonsController.Instance.RemoveButtonListener(_buttonNameProcessor.GetName(name), OnSkipButtonClick);
                 }
                 _skipButtonNames = null;
             }
