@@ -384,7 +384,7 @@ namespace Evtedor.Tutorial
 
         private void LaunchCurrentStage()
         {
-            if (_logic.Data.self.tutorialStage == null)
+            if (string.IsNullOrEmpty(_logic.Data.self.tutorialStage))
             {
                 return;
             }
@@ -402,7 +402,7 @@ namespace Evtedor.Tutorial
 
             // A stage already recorded as done is not run again, for example when the server has
             // not yet advanced the current stage.
-            if (_logic.Data.self.tutorialStagesDone.ContainsKey(_logic.Data.self.tutorialStage))
+            if (_logic.Data.self.tutorialStagesDone != null && _logic.Data.self.tutorialStagesDone.ContainsKey(_logic.Data.self.tutorialStage))
             {
                 return;
             }
