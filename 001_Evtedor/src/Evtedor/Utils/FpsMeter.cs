@@ -22,6 +22,9 @@ namespace Evtedor.Utils {
         }
 
         void Update() {
+            if (Time.deltaTime <= 0F) {
+                return;
+            }
             _timeleft -= Time.deltaTime;
             // Per-frame fps scaled by timeScale: 60 fps at timeScale 0.5 adds 30.
             _accum += Time.timeScale / Time.deltaTime;
