@@ -224,13 +224,13 @@ namespace Evtedor.Views {
                 ContractRewardResult[] optionalResource = contractModel.OptionalReward;
                 
                 isFull[baseRewardResource.type] = _model.IsStorageFilled(baseRewardResource.type);
-                // Add throws if an optional reward has the same type as the base reward or as
-                // another optional reward.
-                oldResoucesMap.Add(baseRewardResource.type, _dataCenter.PlayerModel.GetResource(baseRewardResource.type));
+                // The indexer is used because an optional reward may have the same type as the
+                // base reward or as another optional reward.
+                oldResoucesMap[baseRewardResource.type] = _dataCenter.PlayerModel.GetResource(baseRewardResource.type);
 
                 foreach (ContractRewardResult o in optionalResource) {
                     if (o.resource != null) {
-                        oldResoucesMap.Add(o.resource.type, _dataCenter.PlayerModel.GetResource(o.resource.type));
+                        oldResoucesMap[o.resource.type] = _dataCenter.PlayerModel.GetResource(o.resource.type);
                         isFull[o.resource.type] = _model.IsStorageFilled(o.resource.type);
                     }
                 }
