@@ -580,7 +580,7 @@ namespace Evtedor.Views.Behaviours
 			}
 			
 			// scale progress bar back
-			var barLevelRatio = scale < 1f ? 1f + 1f / (scale - 1f) : 1f; 
+			var barLevelRatio = scale < 1f ? 1f + (1f - scale) : 1f; 
 			
 			// calculate tooltip and labels metrics required for determine the progress bar position
 			var totalHeight = canvasTopPos.y - canvasBottomPos.y;
