@@ -42,7 +42,7 @@ namespace Evtedor.Views.Common
 
                 foreach (var link in viewData.Links)
                 {
-                    if (_effectPoint.ContainsKey(link.Key))
+                    if (_effectPoint.ContainsKey(link.Key) && link.Value.EffectPoint != null)
                     {
                         // An anchor already registered for this effect type is kept and only
                         // moved, so effects parented to it survive a reload of the visual prefab.
@@ -68,6 +68,7 @@ namespace Evtedor.Views.Common
 
                     foreach (var effect in newDefferedEffects)
                     {
+                        _deferredEffects.Remove(effect.Key);
                         CreateEffect(effect.Key, effect.Value);
                     }
                 }
