@@ -61,6 +61,7 @@ namespace Evtedor.Views
         protected override void OnMapObjectInited()
         {
             base.OnMapObjectInited();
+            _transports = null;
             if (_mapObject != null)
             {
                 UpdateTransports(_model.TransportsCount);
@@ -69,7 +70,7 @@ namespace Evtedor.Views
 
         private void UpdateTransports(int count)
         {
-            // The child transports are collected once, including inactive ones, so that hidden
+            // The child transports are collected once per map object, including inactive ones, so that hidden
             // trucks can be turned back on later.
             _transports = _transports ?? _mapObject.GetComponentsInChildren<Transport>(true);
             if (_transports != null)
