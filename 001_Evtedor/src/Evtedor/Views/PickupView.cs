@@ -385,6 +385,7 @@ namespace Evtedor.Views
 						{
 							_departing = true;
 							Arriving = false;
+							StartCoroutine(OnDepartingStarted(0));
 						}
 						else
 						{
