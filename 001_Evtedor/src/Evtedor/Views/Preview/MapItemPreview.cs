@@ -290,6 +290,10 @@ namespace Evtedor.Views.Preview
         {
             // Drops subscribers so they do not keep this destroyed view alive.
             MapObjectInited = null;
+            if (_model != null)
+            {
+                _model.CoordsChanged -= OnCoordsChanged;
+            }
             base.OnDestroy();
         }
         
