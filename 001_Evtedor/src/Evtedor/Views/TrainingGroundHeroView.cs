@@ -91,7 +91,7 @@ namespace Evtedor.Views
 			var viewData = GetComponentInChildren<Evtedor.Common.ViewData>(true);
 			foreach (var pair in viewData.Links)
 			{	
-				if (_effectPoint.ContainsKey(pair.Key))
+				if (_effectPoint.ContainsKey(pair.Key) && pair.Value.EffectPoint != null)
 				{
 					_effectPoint[pair.Key].transform.position = pair.Value.EffectPoint.transform.position;
 				}
