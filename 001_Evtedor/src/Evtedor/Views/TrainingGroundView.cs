@@ -122,6 +122,7 @@ namespace Evtedor.Views
 				}
 
 				UpdateUnits(force: true);
+				_model.UnitsChanged -= OnUnitsChanged;
 				_model.UnitsChanged += OnUnitsChanged;
 			}
 		}
