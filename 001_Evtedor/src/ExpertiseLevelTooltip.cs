@@ -108,6 +108,7 @@ public class ExpertiseLevelTooltip : MonoBehaviour
         }
         else
         {
+            _description1.gameObject.SetActive(true);
             _description1.text = Locale.TryGet("max_expertise_level_reached");
             _attackObject.SetActive(false);
             _defenseObject.SetActive(false);
