@@ -36,7 +36,7 @@ internal class JsonHelper
                     {
                         sb.AppendLine();
                         // Closing brackets outside strings go on a new line one level shallower.
-                        Enumerable.Range(0, --indent).ForEach(item => sb.Append(INDENT_STRING));
+                        Enumerable.Range(0, indent = Math.Max(0, indent - 1)).ForEach(item => sb.Append(INDENT_STRING));
                     }
                     sb.Append(ch);
                     break;
