@@ -196,7 +196,7 @@ public class ScreenHeroPresentation : GuiController
                         {
                             // Skips a chest whose price is not lower than the one already chosen,
                             // leaving the cheapest matching paid chest.
-                            if (chestAndRealCost != null && chestAndRealCost.Value.Value >= chest.Value.buyCost["real"])
+                            if (chestAndRealCost != null && chestAndRealCost.Value.Value <= chest.Value.buyCost["real"])
                                 continue;
 
                             chestAndRealCost = new KeyValuePair<KeyValuePair<string, ChestDef>, int>(new KeyValuePair<string, ChestDef>(chest.Key, chest.Value), chest.Value.buyCost["real"]);
