@@ -54,6 +54,12 @@ public class UserProvider
             {
                     makeLinks(authResult),
                     setUserId(authResult)
+            }).Catch(ex =>
+            {
+                if (promise.CurState == PromiseState.Pending)
+                {
+                    promise.Reject(ex);
+                }
             });
         }
         else

@@ -1,4 +1,4 @@
-// Stand-in for the RSG promise library (RSG: IPromise, IPromise<T>, Promise, Promise<T>): a promise
+// Stand-in for the RSG promise library (RSG: IPromise, IPromise<T>, Promise, Promise<T>, PromiseState): a promise
 // is settled once, by Resolve or Reject, and then runs the callbacks chained on it in the order they
 // were added. A callback that throws rejects the promise it returned; Catch handles a rejection and
 // ends it, so the promise it returns resolves.
@@ -32,11 +32,23 @@ namespace RSG
         IPromise ThenAll(Func<T, IEnumerable<IPromise>> chain);
     }
 
+    public enum PromiseState
+    {
+        Pending,
+        Rejected,
+        Resolved
+    }
+
     public class Promise<T> : IPromise<T>
     {
         private List<Action> _waiting = new List<Action>();
         private T _value;
         private Exception _error;
+
+        public PromiseState CurState
+        {
+            get { lock (this) return _waiting != null ? PromiseState.Pending : _error == null ? PromiseState.Resolved : PromiseState.Rejected; }
+        }
 
         public void Resolve(T value)
         {
