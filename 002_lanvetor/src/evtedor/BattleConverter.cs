@@ -649,6 +649,9 @@ public class BattleConverter {public BattleConverter()
 			// alters the shared def.
 			unit.abilityEffects = ((haxe.root.Array) (evtedor.core.CopyObject.copyObjectDynamic(((object) (abilityEffects) ))) );
 		}
+		else {
+			unit.abilityEffects = null;
+		}
 		
 		if ((mutators != null)) {
 			int i = 0;
