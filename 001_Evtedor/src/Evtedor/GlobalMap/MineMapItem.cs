@@ -21,8 +21,13 @@ namespace Evtedor.GlobalMap
             var cell = _cell as MineMapCell;
 
             Level = cell.mineLevel;
-            // This subscription is never removed here, so the cell keeps a reference to this item.
             cell.mineLevelChanged += OnMineLevelChanged;
+        }
+
+        public override void Dispose()
+        {
+            ((MineMapCell)_cell).mineLevelChanged -= OnMineLevelChanged;
+            base.Dispose();
         }
 
         private void OnMineLevelChanged(int? level)
