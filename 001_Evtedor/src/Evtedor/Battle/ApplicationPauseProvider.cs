@@ -26,7 +26,8 @@ namespace Evtedor.Battle
             {
                 // Scaled by Time.timeScale, so at scale 0.5 a 4000 ms pause reports 2000 and at
                 // scale 0 it reports 0.
-                pauseElapsed = (int)((Environment.TickCount - _startPauseTick) * Time.timeScale);
+                pauseElapsed = _startPauseTick == 0 ? 0 : (int)((Environment.TickCount - _startPauseTick) * Time.timeScale);
+                _startPauseTick = 0;
             }
 
             if (Paused != null)
