@@ -70,8 +70,8 @@ namespace Evtedor.Gui.Controllers.NpcChain
 			var currentDifficulty = _logic.Queries.NpcChain.GetCurrentDifficulty(_chainEventData.eventDefId);
 			var currentDifficultyResourceMultiplier = currentDifficulty.resourceRewardMultiplier ?? 1;
 			var defRewards = _logic.Defs.npcChains.rewardTables[currentDifficulty.topRewards];
-			// First throws if the player is not in the entries; the rank is 1-based.
-			var playersPlace = entries.IndexOf(entries.First(z => z.UserId == _logic.Data.self.userId)) + 1;
+			// The rank is 1-based; 0 when the player is not in the entries.
+			var playersPlace = entries.FindIndex(z => z.UserId == _logic.Data.self.userId) + 1;
 			_playerPlaceInTopValue.text = Locale.TryGet("npcchain_player_place_counter", playersPlace);
 
 			var percents = defRewards.Keys.ToList();
