@@ -312,10 +312,12 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
 
             // Subscriptions made here are removed in OnDispose. Without that, the static event
             // would keep this view model alive.
+            Logic.Data.self.clanWarSquadsChanged -= OnClanWarSquadsChanged;
             Logic.Data.self.clanWarSquadsChanged += OnClanWarSquadsChanged;
 
             if (Logic.Data.self.clanWarSquads != null)
             {
+                Logic.Data.self.clanWarSquads.ItemChanged -= OnSquadChanged;
                 Logic.Data.self.clanWarSquads.ItemChanged += OnSquadChanged;
             }
 
