@@ -260,7 +260,8 @@ namespace Evtedor.Models
 		{
 			// The dictionary instance was replaced, so the per-item handler is attached to the new
 			// instance.
-			_sharedLogic.Data.self.heroBoostConsumables.ItemChanged += OnHeroBoostConsumableChanged;
+			if (_sharedLogic.Data.self.heroBoostConsumables != null)
+				_sharedLogic.Data.self.heroBoostConsumables.ItemChanged += OnHeroBoostConsumableChanged;
 		}
 
 		private void OnClanHeroBoostConsumablesChanged(Dictionary<string, int> dic = null)
