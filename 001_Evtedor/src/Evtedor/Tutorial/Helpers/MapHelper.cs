@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Evtedor.SharedLogic;
 using Evtedor.Views;
@@ -101,10 +102,10 @@ namespace Evtedor.Tutorial.Helpers
         {
             // radius, centerX, centerY and centerZ are all required. A missing key or a bad number
             // throws.
-            var radius = float.Parse(additionalParams["radius"]);
-            var center = new Vector3(float.Parse(additionalParams["centerX"]),
-                float.Parse(additionalParams["centerY"]),
-                float.Parse(additionalParams["centerZ"]));
+            var radius = float.Parse(additionalParams["radius"], CultureInfo.InvariantCulture);
+            var center = new Vector3(float.Parse(additionalParams["centerX"], CultureInfo.InvariantCulture),
+                float.Parse(additionalParams["centerY"], CultureInfo.InvariantCulture),
+                float.Parse(additionalParams["centerZ"], CultureInfo.InvariantCulture));
             _useTapHandler = true;
             _tapProvider.SetAction(TapHandler, center, radius);
         }
