@@ -102,6 +102,13 @@ namespace Evtedor.Tests
 			Ui.Click("InboxNpcChainView(Clone)/_timerButton");
 			PlayerLoop.RunFrames(10);
 			Assert.Contains("NpcChainSelectScreen(Clone)/_npcChainSelectScreenContent/_scrollRect/content/_itemPrefab(Clone)/_title \"BANDITS\"", Ui.Describe());
+			// The engine may call the resume hook with no pause before it: the chain's countdown keeps its time.
+			System.Func<int> secondsLeft = () => Ui.Find("_itemPrefab(Clone)/_durationTimer/_valueText").GetComponent<UnityEngine.UI.Text>().text
+				.Split(':').Aggregate(0, (seconds, part) => seconds * 60 + int.Parse(part));
+			var left = secondsLeft();
+			PlayerLoop.Broadcast("OnApplicationPause", false);
+			PlayerLoop.RunFrames(5);
+			Assert.InRange(left - secondsLeft(), 0, 5);
 
 			_game.Send("_itemPrefab(Clone)/_availableHandler", "ClickNormal");
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.NpcChainGlobalMap, 300));
