@@ -282,22 +282,26 @@ namespace Evtedor.Tests
 		{
 			_game.Cub = new OtherPlayer(_game.Server.BaseUrl);
 			_game.Cub.Execute("joinClan", "[\"clan2\",\"\"]");
-			// The settings saved, their answer brings the clan's news: the third member.
+			// The settings saved (the clan closed from its type's list), their answer brings the clan's news: the third member.
 			Ui.Click("ClanInfoDialog(Clone)/_tabsManager/Settings/_button");
 			PlayerLoop.RunFrames(5);
+			Assert.StartsWith("clicked", Ui.Click("_editClanPrefab(Clone)/_typeDropdown/_button"));
+			Assert.StartsWith("clicked", Ui.Click("_typeDropdown/_list/_itemPrefab(Clone)/_button#2"));
 			Ui.Type("_editClanPrefab(Clone)/_descField/_field", "We hunt at night");
 			Assert.StartsWith("called", _game.Send("_editClanPrefab(Clone)", "OnUpdateClicked"));
 			PlayerLoop.RunFrames(30);
 			Ui.Click("ClanInfoDialog(Clone)/_tabsManager/Members/_button");
 			Assert.True(PlayerLoop.RunUntil(() => Shows("_clanInfoPrefab(Clone)/_membersValue \"3/30\""), 300));
 			Assert.Contains("_descriptionValue \"We hunt at night\"", Ui.Describe());
+			Assert.False(Clan.GetProperty("open").GetBoolean());
 
 			// The second member's role: officer, from its row's list of roles.
 			Assert.StartsWith("clicked", Ui.Click("_clanMemberPrefab(Clone)/_roleDropdown/_button#2"));
 			Assert.StartsWith("clicked", Ui.Click("_roleDropdown/_list/_itemPrefab(Clone)/_button#2"));
 			Assert.True(PlayerLoop.RunUntil(() => Shows("_roleDropdown/_selectedText \"officer\""), 300));
-			// The third member removed, from its tooltip's buttons.
+			// The third member removed, from its tooltip's buttons; the wars' button offers the state it would change to.
 			Assert.StartsWith("clicked", Ui.Click("_clanMemberPrefab(Clone)/_tooltip#3"));
+			Assert.Contains("ClanMemberTooltip(Clone)/_buttonPrefab(Clone) [button] \"clan_button_not_warring\"", Ui.Describe());
 			Assert.StartsWith("clicked", Ui.Click("ClanMemberTooltip(Clone)/_buttonPrefab(Clone)#3"));
 			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnYes"));
 			Assert.True(PlayerLoop.RunUntil(() => Shows("_clanInfoPrefab(Clone)/_membersValue \"2/30\""), 300));
@@ -313,6 +317,12 @@ namespace Evtedor.Tests
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.OurCarrier && Ui.Find("ScreenCarrier(Clone)") != null && Ui.Find("ScreenLoading(Clone)") == null, 600));
 			Assert.StartsWith("called", _game.Send("ScreenCarrier(Clone)", "OnClansClicked"));
 			Ui.Click("ClanInfoDialog(Clone)/_tabsManager/Settings/_button");
+			// The coleader saves another description: the clan stays closed.
+			PlayerLoop.RunFrames(5);
+			Ui.Type("_editClanPrefab(Clone)/_descField/_field", "We hunt by day");
+			Assert.StartsWith("called", _game.Send("_editClanPrefab(Clone)", "OnUpdateClicked"));
+			Assert.True(PlayerLoop.RunUntil(() => Clan.GetProperty("description").GetString() == "We hunt by day", 300));
+			Assert.False(Clan.GetProperty("open").GetBoolean(), "the clan was reopened by saving its description");
 			Assert.StartsWith("called", _game.Send("_editClanPrefab(Clone)", "OnLeave"));
 			Assert.StartsWith("called", _game.Send("SimpleDialog(Clone)", "OnYes"));
 			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState == GameState.Location && !Self.TryGetProperty("clanId", out _), 600));
