@@ -1238,7 +1238,7 @@ namespace evtedor {
 				object items = map != null ? haxe.lang.Runtime.getField(map, "items", 1108126720, true) : null;
 				object item = items != null ? haxe.root.Reflect.@field(items, k) : null;
 
-				if (item != null && haxe.lang.Runtime.eq(haxe.root.Reflect.@field(haxe.lang.Runtime.getField(result, "damage", 501518447, true), k), ((object) (0) ))) {
+				if (item != null && haxe.root.Reflect.@field(haxe.lang.Runtime.getField(result, "damage", 501518447, true), k) != null) {
 					this.applyBuildingDamage(item, haxe.lang.Runtime.toInt(haxe.root.Reflect.@field(haxe.lang.Runtime.getField(result, "damage", 501518447, true), k)));
 				}
 				
