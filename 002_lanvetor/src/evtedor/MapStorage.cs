@@ -36,7 +36,7 @@ namespace evtedor {
         
         public virtual int getNextItemId() {
             object data = this.getRoot();
-            object lastItemId = ((data == null) ? ((object) null) : ((object) (global::haxe.lang.Runtime.getField_f(data, "lastItemId", 1407488708, true)) ));
+            object lastItemId = ((data == null) ? ((object) null) : global::haxe.lang.Runtime.getField(data, "lastItemId", 1407488708, true));
             int @value = ((lastItemId == null) ? -1 : ((int) (global::haxe.lang.Runtime.toInt(lastItemId))));
             // A stored "lastItemId" of -1 counts the same as a missing one, and the map is scanned
             // to rebuild the maximum from the item keys.
