@@ -493,10 +493,10 @@ namespace evtedor.battle
 		
 		public virtual bool raycast(int pos0X, int pos0Y, int pos1X, int pos1Y, global::haxe.lang.Function callback)
 		{
-			// An empty tree reports true here, the opposite of the false that a box miss gives.
+			// An empty tree reports false here, the same as a box miss.
 			if (( this.ids.Length <= 0 )) 
 			{
-				return true;
+				return false;
 			}
 			
 			return this._raycast(pos0X, pos0Y, pos1X, pos1Y, this.tree[0], callback);
