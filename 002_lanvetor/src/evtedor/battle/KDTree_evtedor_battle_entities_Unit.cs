@@ -480,9 +480,9 @@ namespace evtedor.battle {
 		
 		public virtual bool raycast(int pos0X, int pos0Y, int pos1X, int pos1Y, int ext, global::haxe.lang.Function callback)
 		{
-			// An empty tree returns true without calling callback.
+			// An empty tree returns false without calling callback.
 			if (( ((int[]) (this.ids) ).Length <= 0 )) {
-				return true;
+				return false;
 			}
 			
 			return this._raycast(pos0X, pos0Y, pos1X, pos1Y, ext, this.tree[0], callback);
