@@ -24,13 +24,13 @@ namespace evtedor.battle {
 		
 		/// <summary>
 		/// The origin is snapped down to a multiple of 4 and the size rounded to cover the span.
-		/// Example: min 10..max 50 gives base 8 and size (40/4)+1 = 11 cells.
+		/// Example: min 10..max 50 gives base 8 and size (42/4)+1 = 11 cells.
 		/// </summary>
 		protected static void __hx_ctor_evtedor_battle_OccupancyMap(global::evtedor.battle.OccupancyMap __hx_this, global::evtedor.battle.ContourDef defContour) {
 			__hx_this.baseX = ((int) (global::haxe.lang.Runtime.toInt((global::haxe.lang.Runtime.toInt(defContour.min.x) / 4)) * 4) );
 			__hx_this.baseY = ((int) (global::haxe.lang.Runtime.toInt((global::haxe.lang.Runtime.toInt(defContour.min.y) / 4)) * 4) );
-			__hx_this.sizeX = ((int) (global::haxe.lang.Runtime.toInt((global::haxe.lang.Runtime.toInt((global::haxe.lang.Runtime.toInt(defContour.max.x) - global::haxe.lang.Runtime.toInt(defContour.min.x))) / 4)) + 1) );
-			__hx_this.sizeY = ((int) (global::haxe.lang.Runtime.toInt((global::haxe.lang.Runtime.toInt((global::haxe.lang.Runtime.toInt(defContour.max.y) - global::haxe.lang.Runtime.toInt(defContour.min.y))) / 4)) + 1) );
+			__hx_this.sizeX = ((int) (global::haxe.lang.Runtime.toInt((global::haxe.lang.Runtime.toInt((global::haxe.lang.Runtime.toInt(defContour.max.x) - global::haxe.lang.Runtime.toInt(__hx_this.baseX))) / 4)) + 1) );
+			__hx_this.sizeY = ((int) (global::haxe.lang.Runtime.toInt((global::haxe.lang.Runtime.toInt((global::haxe.lang.Runtime.toInt(defContour.max.y) - global::haxe.lang.Runtime.toInt(__hx_this.baseY))) / 4)) + 1) );
 			__hx_this.cells = new int[(( global::haxe.lang.Runtime.toInt(__hx_this.sizeY) ) * ( global::haxe.lang.Runtime.toInt(__hx_this.sizeX) ))];
 			int _g = 0;
 			int _g1 = ((int) ((( global::haxe.lang.Runtime.toInt(__hx_this.sizeY) ) * ( global::haxe.lang.Runtime.toInt(__hx_this.sizeX) ))) );
