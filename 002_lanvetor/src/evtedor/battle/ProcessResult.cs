@@ -77,7 +77,7 @@ namespace evtedor.battle {
 						
 						// A missing heroDiedAt is replaced by (0,0) here, unlike the normal
 						// branch, which passes it through as is.
-						sr.losses = new global::evtedor.battle.SquadLosses(sr.initialUnitHealths.length, ( (( s.heroDiedAt != null )) ? (s.heroDiedAt) : (new global::evtedor.battle.Vec2(((int) (0) ), ((int) (0) )))), ( s.deadCount >= s.totalCount ));
+						sr.losses = new global::evtedor.battle.SquadLosses(sr.initialUnitHealths.length, ( (( s.heroDiedAt != null )) ? (s.heroDiedAt) : (new global::evtedor.battle.Vec2(((int) (0) ), ((int) (0) )))), true);
 					}
 					else {
 						sr.losses = new global::evtedor.battle.SquadLosses(s.deadUnitsCount, s.heroDiedAt, ( s.deadCount >= s.totalCount ));
