@@ -36,9 +36,9 @@ public partial class Squad {
 		State.instance.random = ((State.instance.random * 9301 + 49297) & 134217727) % 233280;
 		// Scales the random value into 0..mapWidth-1; for example, 116640 on a map 20000 wide
 		// gives 10000.
-		posX = (State.instance.random * State.instance.map.mapWidth) / 233280;
+		posX = (int)(((long)State.instance.random * State.instance.map.mapWidth) / 233280);
 		State.instance.random = ((State.instance.random * 9301 + 49297) & 134217727) % 233280;
-		posY = (State.instance.random * State.instance.map.mapHeight) / 233280;
+		posY = (int)(((long)State.instance.random * State.instance.map.mapHeight) / 233280);
 		this.drop(posX, posY, spread, duration, period);
 	}
 
@@ -56,7 +56,7 @@ public partial class Squad {
 				State.instance.random = ((State.instance.random * 9301 + 49297) & 134217727) % 233280;
 				// Each unit gets its own delay in [0, period), drawn from the shared random
 				// sequence, so the unit order stays reproducible.
-				State.instance.scheduler.addTimeout(State.instance.time + State.instance.random * period / 233280, () => {
+				State.instance.scheduler.addTimeout(State.instance.time + (int)((long)State.instance.random * period / 233280), () => {
 					this.dropUnit(posX, posY, spread, duration * 1000, this.unitsDef, this.squadStats.unit);
 				});
 			}
@@ -83,9 +83,9 @@ public partial class Squad {
 		if (!this.selfdeployed) {
 			int posX, posY;
 			State.instance.random = ((State.instance.random * 9301 + 49297) & 134217727) % 233280;
-			posX = (State.instance.random * State.instance.map.mapWidth) / 233280;
+			posX = (int)(((long)State.instance.random * State.instance.map.mapWidth) / 233280);
 			State.instance.random = ((State.instance.random * 9301 + 49297) & 134217727) % 233280;
-			posY = (State.instance.random * State.instance.map.mapHeight) / 233280;
+			posY = (int)(((long)State.instance.random * State.instance.map.mapHeight) / 233280);
 			int spread = (State.instance.battleLength - 5000) * unitDef.speed / 1000;
 			int dither = (spread * (10 << 16) / 29850);
 			int ditherX = State.instance.rnd(dither, true);
