@@ -22,8 +22,8 @@ namespace evtedor.battle.actions{
 		public override  void doExecute(int posX, int posY, int a) {
 			global::evtedor.battle.actions.Medkit _gthis = this;
 			// Integer division gives the tick count. For example, duration 3000 and period 1000
-			// give 3 ticks. A duration shorter than the period gives 0, and the heal-per-tick
-			// division later fails on 0.
+			// give 3 ticks. A duration shorter than the period gives 0, and the single tick that
+			// still runs then heals the full amount.
 			int ticksCount = ( this.stats.duration / this.def.period );
 			global::evtedor.battle.State.instance.scheduler.addTimeout((global::evtedor.battle.State.instance.time + this.def.delay), ( (global::haxe.lang.Function) (new global::evtedor.battle.actions.Medkit_doExecute_13__Fun(ticksCount, posY, posX, _gthis)) ));
 			if (( global::evtedor.battle.State.instance.eventHandler != null )) {
@@ -241,7 +241,7 @@ namespace evtedor.battle.actions{
 			int[] tickAt = new int[]{ global::evtedor.battle.State.instance.time };
 			// The total heal is split evenly and the remainder is dropped. For example, 100 over 3
 			// ticks gives 33 per tick, 99 in total.
-			int healPerTick = ((int) (( this._gthis.stats.damage / this.ticksCount )) );
+			int healPerTick = ((int) (( this._gthis.stats.damage / (( this.ticksCount > 0 ) ? this.ticksCount : 1) )) );
 			global::haxe.root.Array[] affectedUnits = new global::haxe.root.Array[1];
 			// The tick closure reaches itself through this one-element array in order to
 			// reschedule.
