@@ -28,9 +28,9 @@ namespace evtedor.battle.entities.objects {
 			int startY = this.posY;
 			int dx = ( this.target.posX - startX );
 			int dy = ( this.target.posY - startY );
-			// len is the truncated distance to the target. It is zero when the target sits on the
-			// turret, and then the division below throws.
-			int len = ((int) (global::System.Math.Sqrt((double) ( ( ( dx * dx ) + ( dy * dy ) ) ))) );
+			// len is the truncated distance to the target, kept at least one so that the division
+			// below stays defined when the target sits on the turret.
+			int len = global::System.Math.Max(1, ((int) (global::System.Math.Sqrt((double) ( ( ( dx * dx ) + ( dy * dy ) ) ))) ));
 			// Scale before dividing so integer precision holds. For example, dx 30, dy 40, len 50
 			// and dist 100 give an end offset of (60, 80).
 			dx = ( dx * this.def.damageDist );
@@ -59,7 +59,7 @@ namespace evtedor.battle.entities.objects {
 			int dy = ( this.target.posY - startY );
 			int dx1 = dx;
 			int dy1 = dy;
-			int len = ((int) (global::System.Math.Sqrt((double) ( ( ( dx * dx ) + ( dy * dy ) ) ))) );
+			int len = global::System.Math.Max(1, ((int) (global::System.Math.Sqrt((double) ( ( ( dx * dx ) + ( dy * dy ) ) ))) ));
 			int damageDist = this.def.damageDist;
 			dx1 = ( dx * damageDist );
 			dy1 = ( dy * damageDist );
