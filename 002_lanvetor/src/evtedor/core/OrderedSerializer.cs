@@ -98,7 +98,7 @@ namespace evtedor.core
 						// Finite doubles are written in fixed exponential form with 14 fractional
 						// digits, so the output does not depend on how a shortest round-trip
 						// format would render them.
-						string s = number.ToString("e14");
+						string s = number.ToString("e14", CultureInfo.InvariantCulture);
 						buf.b.Append(global::haxe.root.Std.@string(s));
 					}
 					
