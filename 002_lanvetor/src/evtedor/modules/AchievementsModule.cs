@@ -111,13 +111,16 @@ namespace evtedor.modules
 						int[] lastCompleteLevel = new int[] { intField(achievementData, "lastCompleteLevel") };
 						int nextLevel = lastCompleteLevel[0] + 1;
 						int levelCount = complex.length;
-						// Each remaining level is evaluated in order; a callback that completes a
-						// level resets count to 0, so progress toward the next level starts fresh.
+						// Levels are evaluated in order, stopping at the first one not completed; a
+						// callback that completes a level resets count to 0, so progress toward the
+						// next level starts fresh.
 						while (nextLevel < levelCount)
 						{
 							int currentLevel = nextLevel++;
 							conditions.processCondition(field(complex.__get(currentLevel), "condition"),
 								new ComplexConditionCallback(complex, lastCompleteLevel, currentLevel, count));
+							if (lastCompleteLevel[0] != currentLevel)
+								break;
 						}
 
 						// Storage is written only for values that changed; a newly completed level
