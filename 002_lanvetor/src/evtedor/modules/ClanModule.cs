@@ -380,6 +380,10 @@ namespace evtedor.modules {
                 global::haxe.root.Array path = new global::haxe.root.Array(new object[]{"self", "clanWarSquads", global::haxe.root.Std.@string(((object) (attackId) )), global::haxe.root.Std.@string(((object) (squadId) )), "units"});
                 object unit = default(object);
                 int count = ((int) (global::haxe.lang.Runtime.getField_f(recruitInfo, "count", 1248019663, true)) );
+                if ((count == 0)) {
+                    return;
+                }
+                
                 unit = ((object) (new global::haxe.lang.DynamicObject(new int[]{1461859584}, new object[]{unitId}, new int[]{1248019663}, new double[]{count})) );
                 this.context.storage._set(path, unit);
             }
