@@ -1271,9 +1271,9 @@ namespace evtedor.modules
 						if (restrictionMet)
 						{
 							object buyRestriction = global::haxe.lang.Runtime.getField(cellDef, "buyRestriction", 443260518, true);
-							// Here the buy restriction goes through ensureRestrictionsMet while
-							// the fog restriction only uses areRestrictionsMet.
-							restrictionMet = (buyRestriction != null) ? context.modules.restrictions.ensureRestrictionsMet(buyRestriction) : true;
+							// The buy restriction is checked with areRestrictionsMet, like the
+							// fog restriction.
+							restrictionMet = (buyRestriction != null) ? context.modules.restrictions.areRestrictionsMet(buyRestriction) : true;
 						}
 						
 						if (restrictionMet)
@@ -1800,7 +1800,7 @@ namespace evtedor.modules
 		
 		/// <summary>
 		/// Banks zone tribute, fills storage from sale pickup first and then from tribute. Tribute
-		/// that does not fit stays in zoneTribute and is converted back into time.
+		/// that does not fit is converted back into time.
 		/// </summary>
 		public virtual void collectZonesTribute(object openCells, double commandTime)
 		{
@@ -1842,9 +1842,9 @@ namespace evtedor.modules
 			if (newAmount > 0)
 			{
 				context.modules.player.addOneResource(resourceType, newAmount, ResourceChangeReason.TributeCollect);
-				// zoneTribute keeps only the amount that did not fit, so a later updateZoneTribute
-				// adds from there.
-				context.storage._set(new global::haxe.root.Array(new object[]{"self", "globalMap", "zoneTribute"}), (object) (tribute - newAmount));
+				// zoneTribute is cleared, since the amount that did not fit is carried by the
+				// earlier lastZoneTributeTime instead.
+				context.storage._set(new global::haxe.root.Array(new object[]{"self", "globalMap", "zoneTribute"}), (object) 0);
 			}
 			
 		}
