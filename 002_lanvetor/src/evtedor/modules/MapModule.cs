@@ -1695,11 +1695,13 @@ namespace evtedor.modules {
 						// 300 produced at 50% protection with rate 600 gives 150 * 3600000 / 600 =
 						// 900000 ms.
 						timeForFullMineInHour = ((int) (( ( ( produced * protection ) * 3600000 ) / global::haxe.lang.Runtime.toDouble(global::haxe.root.Reflect.field(global::haxe.lang.Runtime.getField(mapItemLevelDef, "rate", 1269060320, true), resource)) )) );
-						// lastResourcesTime starts as the absolute startTime, so this comparison
-						// mixes an absolute time with a duration. timeForFullMineInHour keeps the
-						// value from the last resource in key order.
-						if (( timeForFullMineInHour < lastResourcesTime )) {
+						// lastResourcesTime keeps the smallest protected duration seen so far, and
+						// timeForFullMineInHour ends the loop holding that minimum.
+						if (( ( _g8 == 1 ) || ( timeForFullMineInHour < lastResourcesTime ) )) {
 							lastResourcesTime = timeForFullMineInHour;
+						}
+						else {
+							timeForFullMineInHour = lastResourcesTime;
 						}
 						
 					}
