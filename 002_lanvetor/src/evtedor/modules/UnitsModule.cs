@@ -176,11 +176,24 @@ namespace evtedor.modules {
 					throw global::haxe.lang.HaxeException.wrap(message);
 				}
 				
+				// A refill on a ground that is still training first banks the finished units and
+				// keeps the rest in training, ahead of the newly bought ones.
+				int prevTrainingCount = 0;
+				double prevRemaining = 0d;
+				if (( ((global::evtedor.modules._UnitsModule.RecruitType) (global::haxe.lang.Runtime.getField(recruit, "type", 1292432058, true)) )._hx_index == 1 ) && ( global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(ground, "state", 67859985, true), "stateId", 912399436, true)) == "training" )) {
+					double prevEndTime = global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(ground, "state", 67859985, true), "endTime", 790726024, true);
+					object prevUnits = global::haxe.lang.Runtime.getField(global::haxe.root.Reflect.@field(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true), "squads", 1492251769, true), global::haxe.root.Std.@string(((object) (groundId) ))), "units", 652700015, true);
+					prevTrainingCount = this.updateTraining(ground, prevUnits, time, ((object) (false) ));
+					if (( prevTrainingCount > 0 )) {
+						prevRemaining = ( prevEndTime - time );
+					}
+				}
+				
 				object stateData = default(object);
 				
-				// The training window runs from time to time + duration. updateTraining later
-				// derives progress from this window.
-				double endTime = ( time + global::haxe.lang.Runtime.getField_f(recruit, "duration", 344854356, true) );
+				// The training window runs from time to time + duration, plus the time left for
+				// units still in training. updateTraining later derives progress from this window.
+				double endTime = ( ( time + global::haxe.lang.Runtime.getField_f(recruit, "duration", 344854356, true) ) + prevRemaining );
 				stateData = new global::haxe.lang.DynamicObject(new int[]{912399436}, new object[]{"training"}, new int[]{99632527, 790726024}, new double[]{time, endTime});
 				// The state is switched to "training" before the squad and resources are touched.
 				// finishTraining, which the instant branches call below, requires it.
@@ -201,10 +214,10 @@ namespace evtedor.modules {
 					
 					
 					// Refill keeps the existing finished units and sets trainingCount to the newly
-					// bought count.
+					// bought count plus the units still in training.
 					case 1:
 					{
-						this.storage._set(new global::haxe.root.Array(new object[]{"self", "squads", global::haxe.root.Std.@string(((object) (groundId) )), "units", "trainingCount"}), ((object) (global::haxe.lang.Runtime.getField_f(recruit, "count", 1248019663, true)) ));
+						this.storage._set(new global::haxe.root.Array(new object[]{"self", "squads", global::haxe.root.Std.@string(((object) (groundId) )), "units", "trainingCount"}), ((object) (( global::haxe.lang.Runtime.getField_f(recruit, "count", 1248019663, true) + ((double) (prevTrainingCount) ) )) ));
 						break;
 					}
 					
