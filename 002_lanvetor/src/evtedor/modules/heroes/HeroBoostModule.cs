@@ -173,10 +173,10 @@ namespace evtedor.modules.heroes{
 			for (; ( level < requiredFusionsCount ); level++) {
 				object levelInfo = heroLevelsInfo.__get(level);
 				object nextLevelInfo = heroLevelsInfo.__get(( level + 1 ));
-				// Note that the next line multiplies an already scaled newExp by expCoef a second
-				// time. This only changes the result when the coefficient is not 1.
+				// newExp is already scaled, so it is compared with the next level's threshold
+				// scaled by expCoef.
 				int deltaExp = ((int) (( ( ((int) (Runtime.getField_f(nextLevelInfo, "requiredExp", 231610494, true)) ) - ((int) (Runtime.getField_f(levelInfo, "requiredExp", 231610494, true)) ) ) * expCoef )) );
-				int currentDeltaExp = ( ((int) (( global::System.Math.Min(((double) (newExp) ), ((double) (((int) (Runtime.getField_f(nextLevelInfo, "requiredExp", 231610494, true)) )) )) * expCoef )) ) - currentExp );
+				int currentDeltaExp = ( ((int) (global::System.Math.Min(((double) (newExp) ), ( ((double) (((int) (Runtime.getField_f(nextLevelInfo, "requiredExp", 231610494, true)) )) ) * expCoef ))) ) - currentExp );
 				// Partial levels are charged pro rata. Filling 50 of a 200-exp span costs a
 				// quarter of that level's boostCost.
 				cost = ResourceTools.@add(cost, ResourceTools.mul(Runtime.getField(levelInfo, "boostCost", 121364240, true), ( ((double) (currentDeltaExp) ) / ((double) (deltaExp) ) )));
