@@ -88,6 +88,15 @@ namespace evtedor.modules.maplayouts {
                     // Every building is removed before any is placed again, so layout positions do
                     // not collide with buildings not yet moved.
                     this.mapStorage.deleteItem(((int) (global::haxe.lang.Runtime.getField_f(building, "itemId", 151629774, true)) ));
+                }
+                
+            }
+            
+            {
+                int _g = 0;
+                while (_g < buildings.length) {
+                    object building = buildings.__get(_g);
+                    ++_g;
                     // Buildings in the layout go straight to their saved coords without a space
                     // check.
                     if (global::haxe.root.Reflect.hasField(global::haxe.lang.Runtime.getField(layout, "items", 1108126720, true), global::haxe.root.Std.@string(((object) (((int) (global::haxe.lang.Runtime.getField_f(building, "itemId", 151629774, true)) )) )))) {
