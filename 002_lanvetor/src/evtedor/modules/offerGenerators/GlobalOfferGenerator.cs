@@ -41,17 +41,16 @@ namespace evtedor.modules.offerGenerators {
 				if (( offerPackForName == null )) {
 					throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/offerGenerators/GlobalOfferGenerator.hx:33: characters 23-54)");
 				}
-				// A pack with no restriction counts as not met and falls through to building an
-				// offer.
-				bool restrictionsMet = false;
+				// A pack with no restriction counts as met.
+				bool restrictionsMet = true;
 				object restriction = global::haxe.lang.Runtime.getField(offerPackForName, "restriction", 996864012, true);
 				if (( restriction != null )) {
 					restrictionsMet = this.restrictions.areRestrictionsMet(restriction);
 				}
-				// Returns at the first pack whose restriction is met, without setting an offer, so
-				// later packs in the list are never looked at.
-				if (restrictionsMet) {
-					return;
+				// Skips a pack whose restriction is not met; later packs in the list are still
+				// looked at.
+				if (!restrictionsMet) {
+					continue;
 				}
 				object self = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
 				object sessionNumber = ( (( self != null )) ? (((object)(global::haxe.lang.Runtime.getField_f(self, "sessionNumber", 294139583, true)))) : (null) );
