@@ -182,10 +182,10 @@ namespace evtedor.modules.offerGenerators {
 					// Count of this boost the budget buys, cut toward zero, e.g. 95 / 10 gives 9.
 					int exp = ((int) (((double) (((double) (budget) ) / ((double) (((int) (global::haxe.lang.Runtime.getField_f(boostConsumable, "realCost", 82918603, true)) ))) )) ) );
 					global::haxe.Log.trace.__hx_invoke2_o(((double) (0) ), global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat(id, ": "), global::haxe.lang.Runtime.toString(((object) (exp) ))), ((double) (0) ), new global::haxe.lang.DynamicObject(new int[]{302979532, 1547539107, 1648581351}, new object[]{"createBoostConsumablesReward", "evtedor.modules.offerGenerators.OfferGeneratorBase", "OfferGeneratorBase.hx"}, new int[]{1981972957}, new double[]{((double) (90) )}));
-					// Keeps the first candidate, then switches only if the new count is at least
-					// as close to 10 and not larger. So on a tie such as 8 vs 12 the smaller count
+					// Keeps the first candidate, then switches if the new count is closer to 10,
+					// or equally close and not larger. So on a tie such as 8 vs 12 the smaller count
 					// wins, whatever the key order.
-					if (( (( closestBoostId == null )) || (((( global::System.Math.Abs(((double) (((((double) (exp) )) - 10))) ) <= global::System.Math.Abs(((double) (((((double) (closestBoostExp) )) - 10))) )) && ((( exp <= closestBoostExp )))))) )) {
+					if (( (( closestBoostId == null )) || (( global::System.Math.Abs(((double) (((((double) (exp) )) - 10))) ) < global::System.Math.Abs(((double) (((((double) (closestBoostExp) )) - 10))) ) )) || (((( global::System.Math.Abs(((double) (((((double) (exp) )) - 10))) ) == global::System.Math.Abs(((double) (((((double) (closestBoostExp) )) - 10))) )) && ((( exp <= closestBoostExp )))))) )) {
 						closestBoostId = id;
 						closestBoostExp = exp;
 					}
