@@ -155,6 +155,7 @@ namespace haxe.root
 						haxe.root.JsonValue_JObject jObject = ((haxe.root.JsonValue_JObject) (value) );
 						global::haxe.root.Array vl = jObject.o;
 						string key1 = global::haxe.lang.Runtime.toString(key);
+						bool found = false;
 						int i1 = 0;
 						while (( i1 < vl.length ))
 						{
@@ -163,9 +164,15 @@ namespace haxe.root
 							if (( global::haxe.lang.Runtime.toString(haxe.lang.Runtime.getField(entry, "name", 1224700491, true)) == key1 ))
 							{
 								json = haxe.lang.Runtime.getField(entry, "value", 834174833, true);
+								found = true;
 								break;
 							}
 							
+						}
+						
+						if ( ! (found) )
+						{
+							throw haxe.lang.HaxeException.wrap(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat(haxe.lang.Runtime.concat("no such field ", key1), " in "), global::haxe.root.Std.@string(json)));
 						}
 						
 						
