@@ -429,7 +429,13 @@ namespace lanvetor.evtedor.clanData{
 						else {
 							// With a deeper path, the change is forwarded to the current
 							// dictionary with the remaining segments. The deadHeroesChanged event
-							// is not raised here.
+							// is not raised here unless an empty dictionary has to be created first.
+							if (this._deadHeroes == null) {
+								global::System.Collections.Generic.Stack<string> createPath = new global::System.Collections.Generic.Stack<string>();
+								createPath.Push("deadHeroes");
+								this.Dispatch(createPath, new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}));
+							}
+							
 							this.deadHeroes.Dispatch(path, value);
 						}
 						
@@ -511,7 +517,14 @@ namespace lanvetor.evtedor.clanData{
 						}
 						else {
 							// Nested health changes are forwarded with the remaining path and do
-							// not raise heroHealthChanged.
+							// not raise heroHealthChanged unless an empty dictionary has to be
+							// created first.
+							if (this._heroHealth == null) {
+								global::System.Collections.Generic.Stack<string> createPath = new global::System.Collections.Generic.Stack<string>();
+								createPath.Push("heroHealth");
+								this.Dispatch(createPath, new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{}));
+							}
+							
 							this.heroHealth.Dispatch(path, value);
 						}
 						
