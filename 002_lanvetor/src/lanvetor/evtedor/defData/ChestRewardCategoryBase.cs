@@ -37,8 +37,8 @@ namespace lanvetor.evtedor.defData {
 			switch ( field ) {
 				case "reward": {
 					if ( ! leftover ) {
-						// A reward can only be replaced as a whole. A deeper path throws here even
-						// though ChestReward can take nested updates, and a null value still
+						// A path ending here replaces the reward as a whole. A deeper path is
+						// forwarded to the existing reward, and a null value still
 						// builds a new reward from it.
 						this._reward = new ChestReward( value );
 						if ( this.rewardChanged != null ) {
@@ -46,7 +46,8 @@ namespace lanvetor.evtedor.defData {
 						}
 						break;
 					} else {
-						throw new Exception( "Invalid change dispatch: reward" );
+						this._reward.Dispatch( path, value );
+						break;
 					}
 				}
 				case "weight": {
