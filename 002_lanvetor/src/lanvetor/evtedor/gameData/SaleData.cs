@@ -99,8 +99,8 @@ namespace lanvetor.evtedor.gameData {
         }
         
         /// <summary>
-        /// Same path protocol as RewardedVideoData.Dispatch. Every field here is a leaf, so any
-        /// deeper path throws.
+        /// Same path protocol as RewardedVideoData.Dispatch. Deeper paths under type are forwarded
+        /// to the type object; every other field is a leaf, so any deeper path throws.
         /// </summary>
         public virtual bool Dispatch(Stack<string> path, object value) {
             string pathPart = path.Pop();
@@ -213,8 +213,8 @@ namespace lanvetor.evtedor.gameData {
                 case "type":
                 {
                     if (!pathComplete) {
-                        // A new SaleTypeData is always built, even from null, and nested paths
-                        // into type are rejected instead of being forwarded to it.
+                        // A new SaleTypeData is always built, even from null; nested paths
+                        // into type are forwarded to it.
                         this._type = new SaleTypeData(value);
                         if (this.typeChanged != null) {
                             this.typeChanged(this._type);
@@ -222,7 +222,7 @@ namespace lanvetor.evtedor.gameData {
                         
                     }
                     else  {
-                        throw new System.Exception("Invalid change dispatch: type");
+                        this._type.Dispatch(path, value);
                     }
                     
                     break;
