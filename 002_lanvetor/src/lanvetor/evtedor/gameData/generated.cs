@@ -678,16 +678,15 @@ namespace lanvetor.evtedor.gameData
 				{
 					if (empty)
 					{
-						// The state is always rebuilt as a whole, because a nested path under
-						// state is rejected. Handlers attached to the old state object lose
-						// updates after this change.
+						// A whole value rebuilds the state object. Handlers attached to the old
+						// state object lose updates after this change.
 						this._state = new global::lanvetor.evtedor.gameData.ClanWarFirstPeriodDistrictState(value);
 						if (stateChanged != null) { stateChanged(this._state); }
 						
 					}
 					else
 					{
-						throw new global::System.Exception("Invalid change dispatch: state");
+						this.state.Dispatch(path, value);
 					}
 					
 					break;
