@@ -14,9 +14,10 @@ public class ChainHeroStatus {
 		this._chainDefId = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(value, "chainDefId", 786123839, true));;
 		this._eventCompleted = global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "eventCompleted", 1476257297, true));;
 		this._eventStarted = global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(value, "eventStarted", 1164976199, true));;
-		// squadId is exposed as a nullable int, but here it is always set from toInt, so this
-		// constructor never leaves it empty.
-		this._squadId = (global::System.Nullable<int>) global::haxe.lang.Runtime.toInt(global::haxe.lang.Runtime.getField(value, "squadId", 2059653429, true));;
+		// squadId is exposed as a nullable int and is left empty when the value carries no
+		// squad id.
+		object squadIdValue = global::haxe.lang.Runtime.getField(value, "squadId", 2059653429, true);
+		this._squadId = (squadIdValue == null) ? (global::System.Nullable<int>) null : (global::System.Nullable<int>) global::haxe.lang.Runtime.toInt(squadIdValue);;
 	}
 	public global::System.Nullable<int> squadId {
 		get {
