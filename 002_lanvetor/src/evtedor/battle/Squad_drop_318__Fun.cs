@@ -27,7 +27,7 @@ namespace evtedor.battle{
 				while (( i < self.unitsCount )) {
 					++ i;
 					global::evtedor.battle.State.instance.random = ( global::evtedor.battle.State.instance.random * 9301 + 49297 & 134217727 ) % 233280;
-					int wait = ( ( global::evtedor.battle.State.instance.random * this.period ) / 233280 );
+					int wait = ((int) (( ((long) (global::evtedor.battle.State.instance.random) ) * this.period ) / 233280 ));
 					self.dropUnit(this.posX, this.posY, this.spread, ( this.duration + wait ), self.unitsDef, self.squadStats.unit);
 				}
 				
