@@ -245,6 +245,16 @@ namespace Evtedor.Tests
 			Call("UiEffectModal(Clone)", "Close");
 			Assert.True(OnServer(() => OnServerHeroes().Any(h => h.GetProperty("defId").GetString() == "valkyrie")));
 
+			// Its boost: its thresholds are scaled by boostCoef (1.5), so a sacrifice of 20 xp fills 20 of the level's
+			// 30 and costs that share of its 10 bucks.
+			Tap("Location/mercenaryCenter-7");
+			Tap("Button_BoostHero/_button");
+			Call("BoostHeroDialog(Clone)", "OnChangeHeroClicked");
+			Call(Roster + "valkyrie", "OnClick");
+			Call(Nth("BoostHeroDialog(Clone)/_boostContent" + Sacrifices, "+20 xp"), "OnSelectClick");
+			Assert.Contains("BoostHeroDialog(Clone)/_boostContent/_priceElement/_valueLabel \"6\"", Ui.Describe());
+			Call("BoostHeroDialog(Clone)", "Close");
+
 			// Its rare skill, for a sacrificed hero.
 			Tap("Location/mercenaryCenter-7");
 			Tap("Button_BoostHero/_button");
