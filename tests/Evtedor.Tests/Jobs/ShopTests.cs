@@ -283,7 +283,8 @@ namespace Evtedor.Tests
 		}
 	}
 	/// <summary>A start where the operators' definitions have the global offer running (its window, in
-	/// `offerSettings.global`, reaches now): the offer shows at the start, which the user closes.</summary>
+	/// `offerSettings.global`, reaches now; a pack whose restriction the player meets listed before `global_pack`,
+	/// which replaces it): the offer shows at the start, which the user closes.</summary>
 	public class GlobalOfferSession : IDisposable
 	{
 		public GameServer.GameServer Server { get; }
@@ -295,7 +296,8 @@ namespace Evtedor.Tests
 		{
 			var now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 			Server = GameSession.StartOnDefinitions(defs => defs
-				.Replace("\"startTime\": 0,\n\t\t\t\"offers\": [", "\"startTime\": " + now + ",\n\t\t\t\"offers\": [")
+				.Replace("\"startTime\": 0,\n\t\t\t\"offers\": [", "\"startTime\": " + now + ",\n\t\t\t\"offers\": [\n\t\t\t\t\"welcome_pack\",")
+				.Replace("\"welcome_pack\": {\n\t\t\t\"tier\"", "\"welcome_pack\": {\n\t\t\t\"restriction\": {\"playerLevel\": 1},\n\t\t\t\"tier\"")
 				.Replace("\"global_pack\"\n\t\t\t],\n\t\t\t\"duration\": 0", "\"global_pack\"\n\t\t\t],\n\t\t\t\"duration\": 86400000"));
 			ShownAtStart = Ui.Describe();
 			Ui.Send("OfferDialog(Clone)", "Close");
