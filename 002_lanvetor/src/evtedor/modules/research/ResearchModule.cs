@@ -1,1030 +1,401 @@
 using System;
-using System.Linq;
-using haxe.lang;
-using evtedor.core;
-using haxe.root;
-
-namespace evtedor.modules.research{
-	public class ResearchModule_startUpgradeAction_56__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_startUpgradeAction_56__Fun(string actionDefId) : base(1, 0)
-		{
-			this.actionDefId = actionDefId;
-		}
-		
-		
-		public  string actionDefId;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			// Haxe passes numeric arguments through __fn_float1 and marks that with undefined in
-			// __fn_dyn1; every closure here unpacks its argument this way.
-			object item = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			// True when the item's "actions" list contains this action id.
-			return ((global::haxe.root.Array) global::haxe.lang.Runtime.getField(item, "actions", 1731068925, true) ).indexOf(this.actionDefId, null) >= 0;
-		}
-		
-	}
-}
 
 namespace evtedor.modules.research {
-	public class ResearchQueries : haxe.lang.HxObject
-	{
-		public ResearchQueries(haxe.lang.EmptyObject empty)
-		{
-		}
-		public ResearchQueries(evtedor.core.DataStorage storage)
-		{
-			global::evtedor.modules.research.ResearchQueries.__hx_ctor_evtedor_modules_research_ResearchQueries(this, storage);
+	/// <summary>
+	/// Research of units, actions and mines. A research runs in the academy (the training camp on
+	/// the map), one at a time: starting it pays the level's upgrade cost, marks the item
+	/// "upgrade" and puts the academy in the "researching" state until the upgrade's duration has
+	/// passed; finishing raises the item's level, speeding up pays real for the time left, and
+	/// aborting refunds part of the cost. An active research sale covering the item lowers the
+	/// price.
+	/// </summary>
+	public class ResearchModule : global::haxe.lang.HxObject {
+		
+		public ResearchModule(global::haxe.lang.EmptyObject empty) {
 		}
 		
-		protected static void __hx_ctor_evtedor_modules_research_ResearchQueries(global::evtedor.modules.research.ResearchQueries __hx_this, evtedor.core.DataStorage storage)
-		{
+		
+		public ResearchModule(global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.PlayerModule player, global::evtedor.modules.ResourceExchangeModule resourceExchange, global::evtedor.CommandEvents commandEvents, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.modules.MapModule map, global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.SalesModule sales) {
+			global::evtedor.modules.research.ResearchModule.__hx_ctor_evtedor_modules_research_ResearchModule(this, storage, defs, player, resourceExchange, commandEvents, restrictions, map, mapStorage, sales);
+		}
+		
+		
+		protected static void __hx_ctor_evtedor_modules_research_ResearchModule(global::evtedor.modules.research.ResearchModule __hx_this, global::evtedor.core.DataStorage storage, global::evtedor.core.DefStorage defs, global::evtedor.modules.PlayerModule player, global::evtedor.modules.ResourceExchangeModule resourceExchange, global::evtedor.CommandEvents commandEvents, global::evtedor.modules.RestrictionsModule restrictions, global::evtedor.modules.MapModule map, global::evtedor.StateMapStorage mapStorage, global::evtedor.modules.SalesModule sales) {
 			__hx_this.storage = storage;
-		}
-		
-		/// <summary>
-		/// Returns 0 when self, the units map, or this unit is missing, so a missing unit reads as
-		/// level 0.
-		/// </summary>
-		public virtual int getUnitLevel(string defId)
-		{
-			object self = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
-			
-			object units = ( self != null ) ? global::haxe.lang.Runtime.getField(self, "units", 652700015, true) : null;
-			
-			object unit = ( units != null ) ? global::haxe.root.Reflect.@field(units, defId) : null;
-			
-			if (unit != null)
-			{
-				return ((int) (global::haxe.lang.Runtime.getField_f(unit, "level", 1919096196, true)) );
-			}
-			
-			return 0;
-		}
-		
-		
-		/// <summary>
-		/// Returns 0 when self, the mines map, or this mine is missing.
-		/// </summary>
-		public virtual int getMineLevel(string defId)
-		{
-			object self = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
-			
-			object mines = ( self != null ) ? global::haxe.lang.Runtime.getField(self, "mines", 141062784, true) : null;
-			
-			object mine = ( mines != null ) ? global::haxe.root.Reflect.@field(mines, defId) : null;
-			
-			if (mine != null)
-			{
-				return ((int) (global::haxe.lang.Runtime.getField_f(mine, "level", 1919096196, true)) );
-			}
-			
-			return 0;
-		}
-		
-		
-		/// <summary>
-		/// Returns 0 when self, the actions map, or this action is missing.
-		/// </summary>
-		public virtual int getActionLevel(string defId)
-		{
-			object self = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
-			
-			object actions = ( self != null ) ? global::haxe.lang.Runtime.getField(self, "actions", 1731068925, true) : null;
-			
-			object action = ( actions != null ) ? global::haxe.root.Reflect.@field(actions, defId) : null;
-			
-			if (action != null)
-			{
-				return ((int) (global::haxe.lang.Runtime.getField_f(action, "level", 1919096196, true)) );
-			}
-			
-			return 0;
-		}
-		
-		
-		public evtedor.core.DataStorage storage;
-		
-		public override   object __hx_setField(string @field, int hash, object @value, bool handleProperties)
-		{
-			switch (hash)
-			{
-				case 1151917883:
-				{
-					this.storage = ((evtedor.core.DataStorage) (@value) );
-					return @value;
-				}
-				
-				
-				default:
-				{
-					return base.__hx_setField(@field, hash, @value, handleProperties);
-				}
-				
-			}
-			
-		}
-		
-		
-		public override   object __hx_getField(string @field, int hash, bool throwErrors, bool isCheck, bool handleProperties)
-		{
-			switch (hash)
-			{
-				case 1151917883:
-				{
-					return this.storage;
-				}
-				
-				
-				case 1281779960:
-				{
-					return new haxe.lang.Closure(this, "getActionLevel", 1281779960);
-				}
-				
-				
-				case 463871611:
-				{
-					return new haxe.lang.Closure(this, "getMineLevel", 463871611);
-				}
-				
-				
-				case 10270954:
-				{
-					return new haxe.lang.Closure(this, "getUnitLevel", 10270954);
-				}
-				
-				
-				default:
-				{
-					return base.__hx_getField(@field, hash, throwErrors, isCheck, handleProperties);
-				}
-				
-			}
-			
-		}
-		
-		
-		public override   object __hx_invokeField(string @field, int hash, object[] dynargs)
-		{
-			switch (hash)
-			{
-				case 1281779960:
-				{
-					return this.getActionLevel(global::haxe.lang.Runtime.toString(dynargs[0]));
-				}
-				
-				
-				case 463871611:
-				{
-					return this.getMineLevel(global::haxe.lang.Runtime.toString(dynargs[0]));
-				}
-				
-				
-				case 10270954:
-				{
-					return this.getUnitLevel(global::haxe.lang.Runtime.toString(dynargs[0]));
-				}
-				
-				
-				default:
-				{
-					return base.__hx_invokeField(@field, hash, dynargs);
-				}
-				
-			}
-			
-		}
-		
-		
-		public override   void __hx_getFields(global::haxe.root.Array baseArr)
-		{
-			baseArr.push("storage");
-			{
-				base.__hx_getFields(baseArr);
-			}
-			
-		}
-		
-	}
-}
-
-
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_startUpgradeMine_181__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_startUpgradeMine_181__Fun(string mineDefId1, haxe.lang.Function f) : base(1, 0)
-		{
-			this.mineDefId1 = mineDefId1;
-			this.f = f;
-		}
-		
-		
-		public  string mineDefId1;
-		
-		public  global::haxe.lang.Function f;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object arg = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			// Forwards the captured mine id together with the value to the two-argument callback
-			// f.
-			this.f.__hx_invoke2_o(0, this.mineDefId1, 0, arg);
-			return null;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_abortUpgradeMine_217__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_abortUpgradeMine_217__Fun(object refund, string mineDefId, object mine, string id, global::evtedor.modules.research.ResearchModule _gthis) : base(1, 0)
-		{
-			this.refund = refund;
-			this.mineDefId = mineDefId;
-			this.mine = mine;
-			this.id = id;
-			this._gthis = _gthis;
-		}
-		
-		
-		public  object refund;
-		
-		public  string mineDefId;
-		
-		public  object mine;
-		
-		public  string id;
-		
-		public  global::evtedor.modules.research.ResearchModule _gthis;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object value = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			// The stored state is written back before the refund is granted.
-			this._gthis.storage._set(new global::haxe.root.Array(new object[]{
-				"self", 
-				"mines", 
-				this.mineDefId}
-			), value);
-			
-			// The refund is recorded with level + 1, the level that was being researched, using
-			// the mine object captured before the write.
-			this._gthis.player.addResources(this.refund, global::evtedor.ResourceChangeReason.ResearchAbort(this.id, ((int) (global::haxe.lang.Runtime.getField_f(this.mine, "level", 1919096196, true)) ) + 1));
-			return null;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_startUpgradeMine_178__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_startUpgradeMine_178__Fun(string mineDefId) : base(1, 0)
-		{
-			this.mineDefId = mineDefId;
-		}
-		
-		
-		public  string mineDefId;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object item = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			return ((global::haxe.root.Array) global::haxe.lang.Runtime.getField(item, "mines", 141062784, true) ).indexOf(this.mineDefId, null) >= 0;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_getUpgradeMineCost_227__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_getUpgradeMineCost_227__Fun(string mineDefId) : base(1, 0)
-		{
-			this.mineDefId = mineDefId;
-		}
-		
-		
-		public  string mineDefId;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object item = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			return ((global::haxe.root.Array) global::haxe.lang.Runtime.getField(item, "mines", 141062784, true) ).indexOf(this.mineDefId, null) >= 0;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_abortUpgradeAction_81__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_abortUpgradeAction_81__Fun(object refund, string id, string actionDefId, object action, global::evtedor.modules.research.ResearchModule _gthis) : base(1, 0)
-		{
-			this.refund = refund;
-			this.id = id;
-			this.actionDefId = actionDefId;
-			this.action = action;
-			this._gthis = _gthis;
-		}
-		
-		
-		public  object refund;
-		
-		public  string id;
-		
-		public  string actionDefId;
-		
-		public  object action;
-		
-		public  global::evtedor.modules.research.ResearchModule _gthis;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object value = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			this._gthis.storage._set(new global::haxe.root.Array(new object[]{
-				"self", 
-				"actions", 
-				this.actionDefId}
-			), value);
-			
-			// The refund reason carries level + 1 from the action object captured before storage
-			// was overwritten.
-			this._gthis.player.addResources(this.refund, global::evtedor.ResourceChangeReason.ResearchAbort(this.id, ((int) (global::haxe.lang.Runtime.getField_f(this.action, "level", 1919096196, true)) ) + 1));
-			return null;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_startUpgradeAction_59__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_startUpgradeAction_59__Fun(string actionDefId, global::evtedor.modules.research.ResearchModule _gthis) : base(1, 0)
-		{
-			this.actionDefId = actionDefId;
-			this._gthis = _gthis;
-		}
-		
-		
-		public  string actionDefId;
-		
-		public  global::evtedor.modules.research.ResearchModule _gthis;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object value = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			this._gthis.storage._set(new global::haxe.root.Array(new object[]{
-				"self", 
-				"actions", 
-				this.actionDefId}
-			), value);
-			return null;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_finishUpgradeMine_198__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_finishUpgradeMine_198__Fun(string mineDefId1, haxe.lang.Function f) : base(1, 0)
-		{
-			this.mineDefId1 = mineDefId1;
-			this.f = f;
-		}
-		
-		
-		public  string mineDefId1;
-		
-		public  global::haxe.lang.Function f;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object arg = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			this.f.__hx_invoke2_o(0, this.mineDefId1, 0, arg);
-			return null;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_abortUpgradeUnit_145__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_abortUpgradeUnit_145__Fun(string unitDefId, object unit, object refund, string id, global::evtedor.modules.research.ResearchModule _gthis) : base(1, 0)
-		{
-			this.unitDefId = unitDefId;
-			this.unit = unit;
-			this.refund = refund;
-			this.id = id;
-			this._gthis = _gthis;
-		}
-		
-		
-		public  string unitDefId;
-		
-		public  object unit;
-		
-		public  object refund;
-		
-		public  string id;
-		
-		public  global::evtedor.modules.research.ResearchModule _gthis;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object value = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			this._gthis.storage._set(new global::haxe.root.Array(new object[]{
-				"self", 
-				"units", 
-				this.unitDefId}
-			), value);
-			
-			// The refund reason carries level + 1 from the unit object captured before storage was
-			// overwritten.
-			this._gthis.player.addResources(this.refund, global::evtedor.ResourceChangeReason.ResearchAbort(this.id, ((int) (global::haxe.lang.Runtime.getField_f(this.unit, "level", 1919096196, true)) ) + 1));
-			return null;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_finishUpgradeAction_65__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_finishUpgradeAction_65__Fun(string actionDefId, global::evtedor.modules.research.ResearchModule _gthis) : base(1, 0)
-		{
-			this.actionDefId = actionDefId;
-			this._gthis = _gthis;
-		}
-		
-		
-		public  string actionDefId;
-		
-		public  global::evtedor.modules.research.ResearchModule _gthis;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object value = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			this._gthis.storage._set(new global::haxe.root.Array(new object[]{
-				"self", 
-				"actions", 
-				this.actionDefId}
-			), value);
-			return null;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_getUpgradeActionCost_91__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_getUpgradeActionCost_91__Fun(string actionId) : base(1, 0)
-		{
-			this.actionId = actionId;
-		}
-		
-		
-		public  string actionId;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object item = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			return ((global::haxe.root.Array) global::haxe.lang.Runtime.getField(item, "actions", 1731068925, true) ).indexOf(this.actionId, null) >= 0;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_getUpgradeUnitCost_155__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_getUpgradeUnitCost_155__Fun(string unitId) : base(1, 0)
-		{
-			this.unitId = unitId;
-		}
-		
-		
-		public  string unitId;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object item = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			return ((global::haxe.root.Array) global::haxe.lang.Runtime.getField(item, "units", 652700015, true) ).indexOf(this.unitId, null) >= 0;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_speedUpUpgradeAction_71__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_speedUpUpgradeAction_71__Fun(string actionDefId, global::evtedor.modules.research.ResearchModule _gthis) : base(1, 0)
-		{
-			this.actionDefId = actionDefId;
-			this._gthis = _gthis;
-		}
-		
-		
-		public  string actionDefId;
-		
-		public  global::evtedor.modules.research.ResearchModule _gthis;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object value = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			this._gthis.storage._set(new global::haxe.root.Array(new object[]{
-				"self", 
-				"actions", 
-				this.actionDefId}
-			), value);
-			return null;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_speedUpUpgradeUnit_134__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_speedUpUpgradeUnit_134__Fun(string unitDefId, global::evtedor.modules.research.ResearchModule _gthis) : base(1, 0)
-		{
-			this.unitDefId = unitDefId;
-			this._gthis = _gthis;
-		}
-		
-		
-		public  string unitDefId;
-		
-		public  global::evtedor.modules.research.ResearchModule _gthis;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object value = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			this._gthis.storage._set(new global::haxe.root.Array(new object[]{
-				"self", 
-				"units", 
-				this.unitDefId}
-			), value);
-			return null;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_speedUpUpgradeMine_204__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_speedUpUpgradeMine_204__Fun(string mineDefId1, haxe.lang.Function f) : base(1, 0)
-		{
-			this.mineDefId1 = mineDefId1;
-			this.f = f;
-		}
-		
-		
-		public  string mineDefId1;
-		
-		public  global::haxe.lang.Function f;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object arg = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			this.f.__hx_invoke2_o(0, this.mineDefId1, 0, arg);
-			return null;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_startUpgradeUnit_119__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_startUpgradeUnit_119__Fun(string unitDefId) : base(1, 0)
-		{
-			this.unitDefId = unitDefId;
-		}
-		
-		
-		public  string unitDefId;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object item = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			return ((global::haxe.root.Array) global::haxe.lang.Runtime.getField(item, "units", 652700015, true) ).indexOf(this.unitDefId, null) >= 0;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_finishUpgradeUnit_128__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_finishUpgradeUnit_128__Fun(string unitDefId, global::evtedor.modules.research.ResearchModule _gthis) : base(1, 0)
-		{
-			this.unitDefId = unitDefId;
-			this._gthis = _gthis;
-		}
-		
-		
-		public  string unitDefId;
-		
-		public  global::evtedor.modules.research.ResearchModule _gthis;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object value = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			this._gthis.storage._set(new global::haxe.root.Array(new object[]{
-				"self", 
-				"units", 
-				this.unitDefId}
-			), value);
-			return null;
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.research{
-	public class ResearchModule_startUpgradeUnit_122__Fun : haxe.lang.Function
-	{
-		public    ResearchModule_startUpgradeUnit_122__Fun(string unitDefId, global::evtedor.modules.research.ResearchModule _gthis) : base(1, 0)
-		{
-			this.unitDefId = unitDefId;
-			this._gthis = _gthis;
-		}
-		
-		
-		public  string unitDefId;
-		
-		public  global::evtedor.modules.research.ResearchModule _gthis;
-		
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object value = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			this._gthis.storage._set(new global::haxe.root.Array(new object[]{
-				"self", 
-				"units", 
-				this.unitDefId}
-			), value);
-			return null;
-		}
-		
-	}
-}
-
-namespace evtedor.modules{
-	public class ResourceExchangeModule : haxe.lang.HxObject
-	{
-		public    ResourceExchangeModule(haxe.lang.EmptyObject empty)
-		{
-		}
-		
-		
-		public    ResourceExchangeModule(evtedor.core.DefStorage defs)
-		{
-			global::evtedor.modules.ResourceExchangeModule.__hx_ctor_evtedor_modules_ResourceExchangeModule(this, defs);
-		}
-		
-		
-		protected static   void __hx_ctor_evtedor_modules_ResourceExchangeModule(evtedor.modules.ResourceExchangeModule __hx_this, evtedor.core.DefStorage defs)
-		{
 			__hx_this.defs = defs;
+			__hx_this.player = player;
+			__hx_this.resourceExchange = resourceExchange;
+			__hx_this.commandEvents = commandEvents;
+			__hx_this.restrictions = restrictions;
+			__hx_this.map = map;
+			__hx_this.mapStorage = mapStorage;
+			__hx_this.sales = sales;
+			__hx_this.queries = new global::evtedor.modules.research.ResearchQueries(storage);
 		}
 		
 		
-		public evtedor.core.DefStorage defs;
+		public global::evtedor.core.DataStorage storage;
 		
-		/// <summary>
-		/// Converts every entry of a cost object to premium currency. An empty cost gives an empty
-		/// breakdown and a sum of 0.
-		/// </summary>
-		public virtual  object getResourcesCost(object cost, string type)
-		{
-			object result = (object) new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
-			
-			int sum = 0;
-			
-			global::haxe.root.Array keys = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(cost);
-			
-			int index = 0;
-			
-			while (index < keys.length)
-			{
-				string key = global::haxe.lang.Runtime.toString(keys.__get(index++));
-				
-				object c = (object) global::haxe.root.Reflect.@field(cost, key);
-				
-				int price = 0;
-				
-				switch (key)
-				{
-					// "real" amounts are already in premium currency and pass through unchanged.
-					case "real":
-					{
-						price = global::haxe.lang.Runtime.toInt(c);
-						break;
-					}
-					
-					
-					case "time":
-					{
-						// Both arguments receive the same value, so the remaining share is 1 and
-						// the whole "time" entry is priced as its full duration.
-						price = this.exchangeTime(global::haxe.lang.Runtime.toDouble(c), global::haxe.lang.Runtime.toDouble(c), type);
-						break;
-					}
-					
-					
-					// Any other key is treated as a resource name and must have a table under
-					// resourceExchangeTable, or exchangeResource throws.
-					default:
-					{
-						price = this.exchangeResource(key, global::haxe.lang.Runtime.toInt(c));
-						break;
-					}
-					
-				}
-				
-				global::haxe.root.Reflect.setField(result, key, price);
-				
-				sum += price;
-			}
-			
-			// Returns an object holding the per-key prices and their total. Int addition can
-			// overflow silently on very large costs.
-			return new global::haxe.lang.DynamicObject(new int[]{444797643}, new object[]{result}, new int[]{338842564}, new double[]{sum});
+		public global::evtedor.core.DefStorage defs;
+		
+		public global::evtedor.modules.PlayerModule player;
+		
+		public global::evtedor.modules.ResourceExchangeModule resourceExchange;
+		
+		public global::evtedor.CommandEvents commandEvents;
+		
+		public global::evtedor.modules.RestrictionsModule restrictions;
+		
+		public global::evtedor.modules.MapModule map;
+		
+		public global::evtedor.StateMapStorage mapStorage;
+		
+		public global::evtedor.modules.SalesModule sales;
+		
+		public global::evtedor.modules.research.ResearchQueries queries;
+		
+		public virtual void startUpgradeUnit(double time, string unitDefId, bool instantly, bool spendReal) {
+			this.startUpgrade(time, unitDefId, this.getItem("units", unitDefId), this.getUpgradeDef("units", unitDefId, this.queries.getUnitLevel(unitDefId)), instantly, spendReal, new global::evtedor.modules.research.ResearchModule_startUpgradeUnit_119__Fun(unitDefId), new global::evtedor.modules.research.ResearchModule_startUpgradeUnit_122__Fun(unitDefId, this));
 		}
 		
 		
-		/// <summary>
-		/// Prices an amount of a resource in premium currency from that resource's tier table.
-		/// Throws when the table is absent.
-		/// </summary>
-		public virtual  int exchangeResource(string resource, int amount)
-		{
-			global::haxe.root.Array tiers = (global::haxe.root.Array) this.defs._get(new global::haxe.root.Array(new object[]{
-				"resourceExchangeTable", 
-				resource, 
-				"tiers"}
-			));
-			
-			if (tiers == null) {
-				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/ResourceExchangeModule.hx:45: characters 15-69)");}
-			
-			double tierMinInterval = 0;
-			
-			double valueMinInterval = 0;
-			
-			double tierMaxInterval = 0;
-			
-			double valueMaxInterval = 0;
-			
-			{
-				int index = 0;
-				
-				int count = tiers.length;
-				
-				while (index < count)
-				{
-					object tier = (object) tiers.__get(index);
-					
-					++index;
-					
-					tierMaxInterval = ((int) (global::haxe.lang.Runtime.getField_f(tier, "tier", 1291633954, true)) );
-					
-					valueMaxInterval = ((int) (global::haxe.lang.Runtime.getField_f(tier, "value", 834174833, true)) );
-					
-					// The first tier whose "tier" threshold exceeds amount closes the band; the
-					// previous tier, or (0, 0) for the first, opens it. Tiers must be in ascending
-					// order of "tier" for this search to find the right band.
-					if (amount < tierMaxInterval)
-                     {
-						
-						break;
-					}
-					
-					
-					valueMinInterval = valueMaxInterval;
-					
-					tierMinInterval = tierMaxInterval;
-				}
-				
-			}
-			
-			// Equal values here mean the loop ran past the last tier, or the table has one entry,
-			// so the last band is reused and its slope is extended past the top tier. With a
-			// single tier the band starts at (0, 0), so the price is proportional to amount.
-			if (valueMaxInterval == valueMinInterval)
-            {
-				
-				if (tiers.length > 1)
-                 {
-					
-					{
-						object tier1 = (object) tiers.__get(tiers.length - 2);
-						
-						tierMinInterval = ((int) (global::haxe.lang.Runtime.getField_f(tier1, "tier", 1291633954, true)) );
-						
-						valueMinInterval = ((int) (global::haxe.lang.Runtime.getField_f(tier1, "value", 834174833, true)) );
-					}
-					
-				}
-				else
-				{
-					
-					tierMinInterval = 0;
-					
-					valueMinInterval = 0;
-				}
-				
-			}
-			
-			// Linear interpolation inside the chosen band, rounded up, then added to the band's
-			// base value. Example: bands (tier 100, value 10) and (tier 500, value 30), amount
-			// 300: 10 + ceil((300-100)*(30-10)/(500-100)) = 10 + 10 = 20.
-			return ((int) (valueMinInterval + ((int) (System.Math.Ceiling(((amount - tierMinInterval) * (valueMaxInterval - valueMinInterval)) / (tierMaxInterval - tierMinInterval)) ) )) );
+		public virtual void finishUpgradeUnit(double time, string unitDefId) {
+			this.finishUpgrade(time, unitDefId, this.getItem("units", unitDefId), this.getUpgradeDef("units", unitDefId, this.queries.getUnitLevel(unitDefId)), false, new global::evtedor.modules.research.ResearchModule_finishUpgradeUnit_128__Fun(unitDefId, this));
+		}
+		
+		
+		public virtual void speedUpUpgradeUnit(double time, string unitDefId) {
+			this.finishUpgrade(time, unitDefId, this.getItem("units", unitDefId), this.getUpgradeDef("units", unitDefId, this.queries.getUnitLevel(unitDefId)), true, new global::evtedor.modules.research.ResearchModule_speedUpUpgradeUnit_134__Fun(unitDefId, this));
+		}
+		
+		
+		public virtual void abortUpgradeUnit(double time, string unitDefId) {
+			object unit = this.getItem("units", unitDefId);
+			object refund = this.abortUpgrade(time, unit, this.getUpgradeDef("units", unitDefId, this.queries.getUnitLevel(unitDefId)), "upgradeUnitRefund");
+			new global::evtedor.modules.research.ResearchModule_abortUpgradeUnit_145__Fun(unitDefId, unit, refund, unitDefId, this).__hx_invoke1_o(0.0, this.idleItem(unit));
+		}
+		
+		
+		public virtual object getUpgradeUnitCost(string unitId, int level, bool instantly) {
+			return this.getUpgradeCost(this.getUpgradeDef("units", unitId, level), instantly, new global::evtedor.modules.research.ResearchModule_getUpgradeUnitCost_155__Fun(unitId));
+		}
+		
+		
+		public virtual void startUpgradeAction(double time, string actionDefId, bool instantly, bool spendReal) {
+			this.startUpgrade(time, actionDefId, this.getItem("actions", actionDefId), this.getUpgradeDef("actions", actionDefId, this.queries.getActionLevel(actionDefId)), instantly, spendReal, new global::evtedor.modules.research.ResearchModule_startUpgradeAction_56__Fun(actionDefId), new global::evtedor.modules.research.ResearchModule_startUpgradeAction_59__Fun(actionDefId, this));
+		}
+		
+		
+		public virtual void finishUpgradeAction(double time, string actionDefId) {
+			this.finishUpgrade(time, actionDefId, this.getItem("actions", actionDefId), this.getUpgradeDef("actions", actionDefId, this.queries.getActionLevel(actionDefId)), false, new global::evtedor.modules.research.ResearchModule_finishUpgradeAction_65__Fun(actionDefId, this));
+		}
+		
+		
+		public virtual void speedUpUpgradeAction(double time, string actionDefId) {
+			this.finishUpgrade(time, actionDefId, this.getItem("actions", actionDefId), this.getUpgradeDef("actions", actionDefId, this.queries.getActionLevel(actionDefId)), true, new global::evtedor.modules.research.ResearchModule_speedUpUpgradeAction_71__Fun(actionDefId, this));
+		}
+		
+		
+		public virtual void abortUpgradeAction(double time, string actionDefId) {
+			object action = this.getItem("actions", actionDefId);
+			object refund = this.abortUpgrade(time, action, this.getUpgradeDef("actions", actionDefId, this.queries.getActionLevel(actionDefId)), "upgradeActionRefund");
+			new global::evtedor.modules.research.ResearchModule_abortUpgradeAction_81__Fun(refund, actionDefId, actionDefId, action, this).__hx_invoke1_o(0.0, this.idleItem(action));
+		}
+		
+		
+		public virtual object getUpgradeActionCost(string actionId, int level, bool instantly) {
+			return this.getUpgradeCost(this.getUpgradeDef("actions", actionId, level), instantly, new global::evtedor.modules.research.ResearchModule_getUpgradeActionCost_91__Fun(actionId));
 		}
 		
 		
 		/// <summary>
-		/// Converts a premium amount back into a quantity of toResource using the same tier table.
-		/// Throws when the table is absent.
+		/// Mines are map items: their research level is also the level of the mines of that kind
+		/// on the map (see setMine).
 		/// </summary>
-		public virtual  int exchangeGold(string toResource, int amount)
-		{
-			global::haxe.root.Array tiers = (global::haxe.root.Array) this.defs._get(new global::haxe.root.Array(new object[]{
-				"resourceExchangeTable", 
-				toResource, 
-				"tiers"}
-			));
-			
-			if (tiers == null) {
-				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/ResourceExchangeModule.hx:80: characters 15-71)");}
-			
-			double tierMinInterval = 0;
-			
-			double valueMinInterval = 0;
-			
-			double tierMaxInterval = 0;
-			
-			double valueMaxInterval = 0;
-			
-			{
-				int index = 0;
-				
-				int count = tiers.length;
-				
-				while (index < count)
-				{
-					object tier = (object) tiers.__get(index);
-					
-					++index;
-					
-					tierMaxInterval = ((int) (global::haxe.lang.Runtime.getField_f(tier, "tier", 1291633954, true)) );
-					
-					valueMaxInterval = ((int) (global::haxe.lang.Runtime.getField_f(tier, "value", 834174833, true)) );
-					
-					// Unlike exchangeResource, the band is searched by the "value" column, because
-					// the input here is on the value side of the table.
-					if (amount < valueMaxInterval)
-                     {
-						
-						break;
-					}
-					
-					
-					valueMinInterval = valueMaxInterval;
-					
-					tierMinInterval = tierMaxInterval;
-				}
-				
-			}
-			
-			if (valueMaxInterval == valueMinInterval)
-            {
-				
-				if (tiers.length > 1)
-                 {
-					
-					{
-						object tier1 = (object) tiers.__get(tiers.length - 2);
-						
-						tierMinInterval = ((int) (global::haxe.lang.Runtime.getField_f(tier1, "tier", 1291633954, true)) );
-						
-						valueMinInterval = ((int) (global::haxe.lang.Runtime.getField_f(tier1, "value", 834174833, true)) );
-					}
-					
-				}
-				else
-				{
-					
-					tierMinInterval = 0;
-					
-					valueMinInterval = 0;
-				}
-				
-			}
-			
-			// If two neighbouring tiers share the same "tier" threshold, the denominator is zero
-			// and the ratio becomes infinite or NaN; if they share the same value, the ratio is
-			// zero and the division below yields infinity or NaN.
-			double ratio = (valueMaxInterval - valueMinInterval) / (tierMaxInterval - tierMinInterval);
-			
-			// Inverse of the exchangeResource interpolation: it turns a value back into a tier
-			// amount and truncates toward zero. Example: band (100, 10) to (500, 30), amount 20:
-			// ratio = 20/400 = 0.05, result = (20 - 10 + 100*0.05)/0.05 = 300.
-			return ((int) (((amount - valueMinInterval + tierMinInterval * ratio) / ratio)) );
+		public virtual void startUpgradeMine(double time, string mineDefId, bool instantly, bool spendReal) {
+			this.startUpgrade(time, mineDefId, this.getItem("mines", mineDefId), this.getUpgradeDef("mapItems", mineDefId, this.queries.getMineLevel(mineDefId)), instantly, spendReal, new global::evtedor.modules.research.ResearchModule_startUpgradeMine_178__Fun(mineDefId), new global::evtedor.modules.research.ResearchModule_startUpgradeMine_181__Fun(mineDefId, new global::haxe.lang.Closure(this, "setMine", 232820565)));
+		}
+		
+		
+		public virtual void finishUpgradeMine(double time, string mineDefId) {
+			this.finishUpgrade(time, mineDefId, this.getItem("mines", mineDefId), this.getUpgradeDef("mapItems", mineDefId, this.queries.getMineLevel(mineDefId)), false, new global::evtedor.modules.research.ResearchModule_finishUpgradeMine_198__Fun(mineDefId, new global::haxe.lang.Closure(this, "setMine", 232820565)));
+		}
+		
+		
+		public virtual void speedUpUpgradeMine(double time, string mineDefId) {
+			this.finishUpgrade(time, mineDefId, this.getItem("mines", mineDefId), this.getUpgradeDef("mapItems", mineDefId, this.queries.getMineLevel(mineDefId)), true, new global::evtedor.modules.research.ResearchModule_speedUpUpgradeMine_204__Fun(mineDefId, new global::haxe.lang.Closure(this, "setMine", 232820565)));
+		}
+		
+		
+		public virtual void abortUpgradeMine(double time, string mineDefId) {
+			object mine = this.getItem("mines", mineDefId);
+			object refund = this.abortUpgrade(time, mine, this.getUpgradeDef("mapItems", mineDefId, this.queries.getMineLevel(mineDefId)), "upgradeMineRefund");
+			new global::evtedor.modules.research.ResearchModule_abortUpgradeMine_217__Fun(refund, mineDefId, mine, mineDefId, this).__hx_invoke1_o(0.0, this.idleItem(mine));
+		}
+		
+		
+		public virtual object getUpgradeMineCost(string mineDefId, int level, bool instantly) {
+			return this.getUpgradeCost(this.getUpgradeDef("mapItems", mineDefId, level), instantly, new global::evtedor.modules.research.ResearchModule_getUpgradeMineCost_227__Fun(mineDefId));
 		}
 		
 		
 		/// <summary>
-		/// remainTime and duration are in milliseconds; type selects an entry of
-		/// actionMultipliers.speedUp.
+		/// Writes the mine's research record and brings every mine of that kind on the map to its
+		/// level.
 		/// </summary>
-		public virtual  int exchangeTime(double remainTime, double duration, string type)
-		{
-			// Times of one minute or less, in milliseconds, are priced at zero.
-			if (remainTime <= 60000)
-            {
-				
-				return 0;
+		public virtual void setMine(string mineDefId, object value) {
+			this.storage._set(new global::haxe.root.Array(new object[]{"self", "mines", mineDefId}), value);
+			int level = ((int) (global::haxe.lang.Runtime.getField_f(value, "level", 1919096196, true)) );
+			object mapData = global::haxe.lang.Runtime.getField(this.storage.data, "map", 5442204, true);
+			object items = ( mapData != null ) ? global::haxe.lang.Runtime.getField(mapData, "items", 1108126720, true) : null;
+			if (items == null) {
+				return;
 			}
 			
+			global::haxe.root.Array keys = global::haxe.root._DynamicObject.DynamicObject_Impl_.orderedKeys(items);
+			for (int i = 0; i < keys.length; i++) {
+				object item = global::haxe.root.Reflect.field(items, global::haxe.lang.Runtime.toString(keys.__get(i)));
+				if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "defId", 1461859584, true)) == mineDefId && ((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) ) != level) {
+					this.mapStorage.changeItemLevel(((int) (global::haxe.lang.Runtime.getField_f(item, "itemId", 151629774, true)) ), level);
+				}
+				
+			}
 			
-			double factor = global::haxe.lang.Runtime.toDouble(this.defs._get(new global::haxe.root.Array(new object[]{
-				"commonVariables", 
-				"exchangeTimeFactor"}
-			)));
-			
-			double pow = global::haxe.lang.Runtime.toDouble(this.defs._get(new global::haxe.root.Array(new object[]{
-				"commonVariables", 
-				"exchangeTimePow"}
-			)));
-			
-			// The price is remaining share × speedUp multiplier for type × exchangeTimeFactor ×
-			// (duration in hours)^exchangeTimePow, floored with a minimum of 1. Example: remaining
-			// 1,800,000 of 3,600,000 ms with multiplier 1, factor 10 and pow 1 gives floor(max(1,
-			// 0.5*1*10*1)) = 5. A duration of zero makes the ratio infinite or NaN.
-			return ((int) (System.Math.Floor(System.Math.Max(1.0, remainTime / duration * (global::haxe.lang.Runtime.toDouble(global::haxe.root.Reflect.@field(global::haxe.lang.Runtime.getField(this.defs._get(new global::haxe.root.Array(new object[]{
-				"actionMultipliers"}
-			)), "speedUp", 1621365186, true), type)) * factor * System.Math.Pow(duration / 3.6E+06, pow))))) );
 		}
 		
 		
-		public override   object __hx_setField(string @field, int hash, object @value, bool handleProperties)
-		{
-			switch (hash)
-			{
-				case 1114002190:
+		/// <summary>
+		/// The research record self.[kind].[id]; an item never researched is level 0 and idle.
+		/// </summary>
+		public virtual object getItem(string kind, string id) {
+			object self = global::haxe.lang.Runtime.getField(this.storage.data, "self", 1280347020, true);
+			object items = ( self != null ) ? global::haxe.lang.Runtime.getField(self, kind, global::haxe.lang.FieldLookup.hash(kind), true) : null;
+			object item = ( items != null ) ? global::haxe.root.Reflect.field(items, id) : null;
+			if (item == null) {
+				return new global::haxe.lang.DynamicObject(new int[]{912399436}, new object[]{"idle"}, new int[]{1919096196}, new double[]{0.0});
+			}
+			
+			return item;
+		}
+		
+		
+		/// <summary>
+		/// The upgrade entry of defs.[kind].[id].levels[level]: the price and duration of reaching
+		/// the next level. The last level has none.
+		/// </summary>
+		public virtual object getUpgradeDef(string kind, string id, int level) {
+			object def = this.defs._get(new global::haxe.root.Array(new object[]{kind, id}));
+			if (def == null) {
+				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/research/ResearchModule.hx:34: characters 18-46)");
+			}
+			
+			global::haxe.root.Array levels = ((global::haxe.root.Array) (global::haxe.lang.Runtime.getField(def, "levels", 609205871, true)) );
+			if (level >= levels.length - 1) {
+				throw global::haxe.lang.HaxeException.wrap("not upgradable");
+			}
+			
+			object upgrade = global::haxe.lang.Runtime.getField(levels.__get(level), "upgrade", 1664201884, true);
+			if (upgrade == null) {
+				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/research/ResearchModule.hx:38: characters 20-52)");
+			}
+			
+			return upgrade;
+		}
+		
+		
+		/// <summary>
+		/// The research sale that covers the item (covers says whether the sale's research lists
+		/// hold it) and still has uses left, or null.
+		/// </summary>
+		public virtual object getResearchSale(global::haxe.lang.Function covers) {
+			object sale = this.sales.getFirstSaleBySlot("research");
+			if (sale == null) {
+				return null;
+			}
+			
+			object research = global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(sale, "type", 1292432058, true), "research", 1130777435, true);
+			if (research == null || !global::haxe.lang.Runtime.toBool(covers.__hx_invoke1_o(0.0, research))) {
+				return null;
+			}
+			
+			if (((int) (global::haxe.lang.Runtime.getField_f(research, "usedCount", 1530324306, true)) ) >= ((int) (global::haxe.lang.Runtime.getField_f(research, "maxCount", 1954584459, true)) )) {
+				return null;
+			}
+			
+			return sale;
+		}
+		
+		
+		/// <summary>
+		/// Price of an upgrade as {cost, oldCost, instantCost, oldInstantCost, discount,
+		/// discountGroup}: the instant price is the cost and the duration in real. A sale marked
+		/// instantOnly lowers only an instant upgrade.
+		/// </summary>
+		public virtual object getUpgradeCost(object upgrade, bool instantly, global::haxe.lang.Function covers) {
+			object oldCost = global::haxe.lang.Runtime.getField(upgrade, "cost", 1103412813, true);
+			double duration = global::haxe.lang.Runtime.getField_f(upgrade, "duration", 344854356, true);
+			int oldInstantCost = ((int) (global::haxe.lang.Runtime.getField_f(this.resourceExchange.getResourcesCost(oldCost, "upgrades"), "total", 338842564, true)) ) + this.resourceExchange.exchangeTime(duration, duration, "upgrades");
+			int discount = 0;
+			string discountGroup = null;
+			object sale = this.getResearchSale(covers);
+			if (sale != null) {
+				object research = global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(sale, "type", 1292432058, true), "research", 1130777435, true);
+				if (instantly || !global::haxe.lang.Runtime.toBool(global::haxe.lang.Runtime.getField(research, "instantOnly", 1685196013, true))) {
+					discount = ((int) (global::haxe.lang.Runtime.getField_f(research, "discount", 728763585, true)) );
+					discountGroup = global::haxe.root.Std.@string(((object) (((int) (global::haxe.lang.Runtime.getField_f(sale, "group", 435467071, true)) )) ));
+				}
+				
+			}
+			
+			double rate = ( 100 - discount ) / 100.0;
+			object result = new global::haxe.lang.DynamicObject(new int[]{}, new object[]{}, new int[]{}, new double[]{});
+			global::haxe.root.Reflect.setField(result, "cost", global::evtedor.ResourceTools.mul(oldCost, rate));
+			global::haxe.root.Reflect.setField(result, "oldCost", oldCost);
+			global::haxe.root.Reflect.setField(result, "instantCost", ((int) (oldInstantCost * rate) ));
+			global::haxe.root.Reflect.setField(result, "oldInstantCost", oldInstantCost);
+			global::haxe.root.Reflect.setField(result, "discount", discount);
+			global::haxe.root.Reflect.setField(result, "discountGroup", discountGroup);
+			return result;
+		}
+		
+		
+		/// <summary>
+		/// The academy (the training camp on the map) must be idle, which also means no other
+		/// research is running. Restrictions are checked before anything is paid. An instant
+		/// research pays the cost and the duration in real and completes at once; otherwise the
+		/// cost is paid (with spendReal as given), the item is marked "upgrade" and the academy
+		/// researches until time + duration. A sale used here counts one more use.
+		/// </summary>
+		public virtual void startUpgrade(double time, string id, object item, object upgrade, bool instantly, bool spendReal, global::haxe.lang.Function covers, global::haxe.lang.Function setItem) {
+			object academy = this.map.getTrainingCamp();
+			if (academy == null) {
+				throw global::haxe.lang.HaxeException.wrap("Value is null! (at src/evtedor/modules/research/ResearchModule.hx:52: characters 20-43)");
+			}
+			
+			if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(academy, "state", 67859985, true), "stateId", 912399436, true)) != "idle") {
+				throw global::haxe.lang.HaxeException.wrap("academy is busy");
+			}
+			
+			if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "stateId", 912399436, true)) == "upgrade") {
+				throw global::haxe.lang.HaxeException.wrap("in upgrade state");
+			}
+			
+			object restriction = global::haxe.lang.Runtime.getField(upgrade, "restriction", 996864012, true);
+			if (restriction != null) {
+				this.restrictions.ensureRestrictionsMet(restriction);
+			}
+			
+			int newLevel = ((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) ) + 1;
+			object price = this.getUpgradeCost(upgrade, instantly, covers);
+			string saleGroup = global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(price, "discountGroup", 2129083070, true));
+			if (saleGroup != null) {
+				object sale = this.getResearchSale(covers);
+				object research = global::evtedor.core.CopyObject.copyObjectDynamic(global::haxe.lang.Runtime.getField(global::haxe.lang.Runtime.getField(sale, "type", 1292432058, true), "research", 1130777435, true));
+				global::haxe.lang.Runtime.setField_f(research, "usedCount", 1530324306, ((double) (((int) (global::haxe.lang.Runtime.getField_f(research, "usedCount", 1530324306, true)) ) + 1) ));
+				this.storage._set(new global::haxe.root.Array(new object[]{"self", "sales", global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(sale, "id", 23515, true)), "type"}), new global::haxe.lang.DynamicObject(new int[]{1130777435}, new object[]{research}, new int[]{}, new double[]{}));
+			}
+			
+			if (instantly) {
+				this.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (((int) (global::haxe.lang.Runtime.getField_f(price, "instantCost", 1552172494, true)) )) )), global::evtedor.ResourceChangeReason.ResearchInstant(id, saleGroup, newLevel), ((object) (false) ), null);
+				this.completeUpgrade(time, id, item, upgrade, setItem);
+			}
+			else {
+				this.player.spendResources(global::haxe.lang.Runtime.getField(price, "cost", 1103412813, true), global::evtedor.ResourceChangeReason.ResearchStart(id, saleGroup, newLevel), ((object) (spendReal) ), null);
+				object upgrading = global::evtedor.core.CopyObject.copyObjectDynamic(item);
+				global::haxe.lang.Runtime.setField(upgrading, "stateId", 912399436, "upgrade");
+				setItem.__hx_invoke1_o(0.0, upgrading);
+				this.mapStorage.setMapItemState(academy, new global::haxe.lang.DynamicObject(new int[]{912399436}, new object[]{"researching"}, new int[]{99632527, 790726024}, new double[]{time, time + global::haxe.lang.Runtime.getField_f(upgrade, "duration", 344854356, true)}));
+			}
+			
+		}
+		
+		
+		/// <summary>
+		/// Ends a running research: at its end time, or earlier when speedUp pays real for the time
+		/// left. The academy goes back to idle.
+		/// </summary>
+		public virtual void finishUpgrade(double time, string id, object item, object upgrade, bool speedUp, global::haxe.lang.Function setItem) {
+			if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "stateId", 912399436, true)) != "upgrade") {
+				throw global::haxe.lang.HaxeException.wrap("not in upgrade state");
+			}
+			
+			object academy = this.map.getTrainingCamp();
+			double endTime = global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(academy, "state", 67859985, true), "endTime", 790726024, true);
+			int newLevel = ((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) ) + 1;
+			if (speedUp) {
+				int real = this.resourceExchange.exchangeTime(endTime - time, global::haxe.lang.Runtime.getField_f(upgrade, "duration", 344854356, true), "upgrades");
+				this.player.spendResources(global::haxe.root._DynamicObject.DynamicObject_Impl_.make("real", ((object) (real) )), global::evtedor.ResourceChangeReason.ResearchSpeedup(id, newLevel), ((object) (false) ), null);
+			}
+			else if (endTime > time) {
+				throw global::haxe.lang.HaxeException.wrap("wrong time to upgrade");
+			}
+			
+			this.mapStorage.setMapItemState(academy, new global::haxe.lang.DynamicObject(new int[]{912399436}, new object[]{"idle"}, new int[]{99632527, 790726024}, new double[]{( speedUp ) ? time : endTime, 0.0}));
+			this.completeUpgrade(time, id, item, upgrade, setItem);
+		}
+		
+		
+		/// <summary>
+		/// The item reaches the next level, idle; the upgrade's experience is granted and the
+		/// ResearchComplete event recorded.
+		/// </summary>
+		public virtual void completeUpgrade(double time, string id, object item, object upgrade, global::haxe.lang.Function setItem) {
+			int newLevel = ((int) (global::haxe.lang.Runtime.getField_f(item, "level", 1919096196, true)) ) + 1;
+			object done = global::evtedor.core.CopyObject.copyObjectDynamic(item);
+			global::haxe.lang.Runtime.setField(done, "stateId", 912399436, "idle");
+			global::haxe.lang.Runtime.setField_f(done, "level", 1919096196, ((double) (newLevel) ));
+			setItem.__hx_invoke1_o(0.0, done);
+			object exp = global::haxe.lang.Runtime.getField(upgrade, "exp", 5049501, true);
+			if (exp != null) {
+				this.player.addExp(global::haxe.lang.Runtime.toInt(exp), global::evtedor.ResourceChangeReason.ResearchComplete(id, newLevel));
+			}
+			
+			this.commandEvents.events.push(global::evtedor.Event.ResearchComplete);
+		}
+		
+		
+		/// <summary>
+		/// Stops a running research before its end time: the academy goes back to idle and the
+		/// refund (the cost times actionMultipliers.abortRefund.[refundKey]) is returned for the
+		/// caller to give once the item is idle again.
+		/// </summary>
+		public virtual object abortUpgrade(double time, object item, object upgrade, string refundKey) {
+			if (global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(item, "stateId", 912399436, true)) != "upgrade") {
+				throw global::haxe.lang.HaxeException.wrap("not in upgrade state");
+			}
+			
+			object academy = this.map.getTrainingCamp();
+			if (time >= global::haxe.lang.Runtime.getField_f(global::haxe.lang.Runtime.getField(academy, "state", 67859985, true), "endTime", 790726024, true)) {
+				throw global::haxe.lang.HaxeException.wrap("can't abort, already upgraded");
+			}
+			
+			this.mapStorage.setMapItemState(academy, new global::haxe.lang.DynamicObject(new int[]{912399436}, new object[]{"idle"}, new int[]{99632527, 790726024}, new double[]{time, 0.0}));
+			object abortRefund = global::haxe.lang.Runtime.getField(this.defs._get(new global::haxe.root.Array(new object[]{"actionMultipliers"})), "abortRefund", 1814480968, true);
+			return global::evtedor.ResourceTools.mul(global::haxe.lang.Runtime.getField(upgrade, "cost", 1103412813, true), global::haxe.lang.Runtime.getField_f(abortRefund, refundKey, global::haxe.lang.FieldLookup.hash(refundKey), true));
+		}
+		
+		
+		/// <summary>
+		/// A copy of the record in the idle state at the same level.
+		/// </summary>
+		public virtual object idleItem(object item) {
+			object idle = global::evtedor.core.CopyObject.copyObjectDynamic(item);
+			global::haxe.lang.Runtime.setField(idle, "stateId", 912399436, "idle");
+			return idle;
+		}
+		
+		
+		public override object __hx_getField(string field, int hash, bool throwErrors, bool isCheck, bool handleProperties) {
+			switch (hash) {
+				case 232820565:
 				{
-					this.defs = ((evtedor.core.DefStorage) (@value) );
-					return @value;
+					return new global::haxe.lang.Closure(this, "setMine", 232820565);
 				}
 				
 				
 				default:
 				{
-					return base.__hx_setField(@field, hash, @value, handleProperties);
+					return base.__hx_getField(field, hash, throwErrors, isCheck, handleProperties);
 				}
 				
 			}
@@ -1032,425 +403,24 @@ namespace evtedor.modules{
 		}
 		
 		
-		public override   object __hx_getField(string @field, int hash, bool throwErrors, bool isCheck, bool handleProperties)
-		{
-			switch (hash)
-			{
-				case 1114002190:
+		public override object __hx_invokeField(string field, int hash, object[] dynargs) {
+			switch (hash) {
+				case 232820565:
 				{
-					return this.defs;
-				}
-				
-				
-				case 952272:
-				{
-					return new haxe.lang.Closure(this, "exchangeTime", 952272);
-				}
-				
-				
-				case 2004569699:
-				{
-					return new haxe.lang.Closure(this, "exchangeGold", 2004569699);
-				}
-				
-				
-				case 1473164817:
-				{
-					return new haxe.lang.Closure(this, "exchangeResource", 1473164817);
-				}
-				
-				
-				case 1776927324:
-				{
-					return new haxe.lang.Closure(this, "getResourcesCost", 1776927324);
+					this.setMine(global::haxe.lang.Runtime.toString(dynargs[0]), dynargs[1]);
+					return null;
 				}
 				
 				
 				default:
 				{
-					return base.__hx_getField(@field, hash, throwErrors, isCheck, handleProperties);
+					return base.__hx_invokeField(field, hash, dynargs);
 				}
 				
 			}
 			
 		}
 		
-		
-		public override   object __hx_invokeField(string @field, int hash, object[] dynargs)
-		{
-			switch (hash)
-			{
-				case 952272:
-				{
-					return this.exchangeTime(global::haxe.lang.Runtime.toDouble(dynargs[0]), global::haxe.lang.Runtime.toDouble(dynargs[1]), global::haxe.lang.Runtime.toString(dynargs[2]));
-				}
-				
-				
-				case 2004569699:
-				{
-					return this.exchangeGold(global::haxe.lang.Runtime.toString(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]));
-				}
-				
-				
-				case 1473164817:
-				{
-					return this.exchangeResource(global::haxe.lang.Runtime.toString(dynargs[0]), global::haxe.lang.Runtime.toInt(dynargs[1]));
-				}
-				
-				
-				case 1776927324:
-				{
-					return this.getResourcesCost(dynargs[0], global::haxe.lang.Runtime.toString(dynargs[1]));
-				}
-				
-				
-				default:
-				{
-					return base.__hx_invokeField(@field, hash, dynargs);
-				}
-				
-			}
-			
-		}
-		
-		
-		public override   void __hx_getFields(global::haxe.root.Array baseArr)
-		{
-			baseArr.push("defs");
-			{
-				base.__hx_getFields(baseArr);
-			}
-			
-		}
-		
-	}
-}
-
-
-
-namespace evtedor.modules.restrictions{
-	public class CaptureCellRestriction : RestrictionCheckerBase, haxe.lang.IHxObject, RestrictionChecker
-	{
-		public    CaptureCellRestriction(haxe.lang.EmptyObject empty) : base(haxe.lang.EmptyObject.EMPTY)
-		{
-		}
-		
-		
-		public    CaptureCellRestriction(Context context) : base(haxe.lang.EmptyObject.EMPTY)
-		{
-			global::evtedor.modules.restrictions.CaptureCellRestriction.__hx_ctor_evtedor_modules_restrictions_CaptureCellRestriction(this, context);
-		}
-		
-		
-		protected static   void __hx_ctor_evtedor_modules_restrictions_CaptureCellRestriction(evtedor.modules.restrictions.CaptureCellRestriction __hx_this, Context context)
-		{
-			RestrictionCheckerBase.__hx_ctor_evtedor_modules_restrictions_RestrictionCheckerBase(__hx_this, context);
-		}
-		
-		
-		public virtual  bool passes(object r)
-		{
-			bool passes = true;
-			
-			object captureCell = (object) global::haxe.lang.Runtime.getField(r, "captureCell", 1354881352, true);
-			
-			// An item with no captureCell requirement always passes.
-			if (captureCell != null)
-			{
-				// The check asks whether the cell was ever taken over, not whether it is held now.
-				passes = this.context.modules.globalMap.isCellEverTakenOver(global::haxe.lang.Runtime.toString(global::haxe.lang.Runtime.getField(captureCell, "id", 23515, true)));
-			}
-			
-			return passes;
-		}
-		
-		
-		/// <summary>
-		/// Returns a fixed text regardless of r.
-		/// </summary>
-		public virtual  object getException(object r)
-		{
-			return "Необходимая ячейка еще не завоевана";
-		}
-		
-		
-		public override   object __hx_getField(string @field, int hash, bool throwErrors, bool isCheck, bool handleProperties)
-		{
-			switch (hash)
-			{
-				case 1492167897:
-				{
-					return new haxe.lang.Closure(this, "getException", 1492167897);
-				}
-				
-				
-				case 1848759167:
-				{
-					return new haxe.lang.Closure(this, "passes", 1848759167);
-				}
-				
-				
-				default:
-				{
-					return base.__hx_getField(@field, hash, throwErrors, isCheck, handleProperties);
-				}
-				
-			}
-			
-		}
-		
-		
-		public override   object __hx_invokeField(string @field, int hash, object[] dynargs)
-		{
-			switch (hash)
-			{
-				case 1492167897:
-				{
-					return this.getException(dynargs[0]);
-				}
-				
-				
-				case 1848759167:
-				{
-					return this.passes(dynargs[0]);
-				}
-				
-				
-				default:
-				{
-					return base.__hx_invokeField(@field, hash, dynargs);
-				}
-				
-			}
-			
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.restrictions{
-	public class BuildingsRestriction : RestrictionCheckerBase, haxe.lang.IHxObject, RestrictionChecker
-	{
-		public    BuildingsRestriction(haxe.lang.EmptyObject empty) : base(haxe.lang.EmptyObject.EMPTY)
-		{
-		}
-		
-		
-		public    BuildingsRestriction(Context context) : base(haxe.lang.EmptyObject.EMPTY)
-		{
-			global::evtedor.modules.restrictions.BuildingsRestriction.__hx_ctor_evtedor_modules_restrictions_BuildingsRestriction(this, context);
-		}
-		
-		
-		protected static   void __hx_ctor_evtedor_modules_restrictions_BuildingsRestriction(evtedor.modules.restrictions.BuildingsRestriction __hx_this, Context context)
-		{
-			RestrictionCheckerBase.__hx_ctor_evtedor_modules_restrictions_RestrictionCheckerBase(__hx_this, context);
-		}
-		
-		
-		public virtual  bool passes(object r)
-		{
-			global::evtedor.modules.restrictions.BuildingsRestriction _gthis = this;
-			
-			object mapItems = (object) global::haxe.lang.Runtime.getField(r, "mapItems", 961485764, true);
-			
-			if (mapItems != null)
-			{
-				return global::haxe.lang.Runtime.toBool(new global::evtedor.modules.restrictions.BuildingsRestriction_passes_7__Fun(_gthis).__hx_invoke1_o(0, mapItems));
-			}
-			
-			return true;
-		}
-		
-		
-		public virtual  object getException(object r)
-		{
-			// Messages are joined with no separator because each one already ends in ";\n".
-			return this.getUnsuccesfulBuildings(r).join(string.Empty);
-		}
-		
-		
-		/// <summary>
-		/// Builds one Russian message, ending in ";\n", for every building below its required
-		/// level. It returns an empty array when there is no mapItems requirement.
-		/// </summary>
-		public virtual  global::haxe.root.Array getUnsuccesfulBuildings(object r)
-		{
-			global::evtedor.modules.restrictions.BuildingsRestriction _gthis = this;
-			
-			global::haxe.root.Array answer = new global::haxe.root.Array(new object[]{});
-			
-			object mapItems = (object) global::haxe.lang.Runtime.getField(r, "mapItems", 961485764, true);
-			
-			if (mapItems != null)
-			{
-				int index = 0;
-				
-				global::haxe.root.Array builds = global::haxe.root.Reflect.fields(mapItems);
-				
-				while (index < builds.length)
-				{
-					string build = global::haxe.lang.Runtime.toString(builds.__get(index));
-					
-					++index;
-					
-					bool passes = false;
-					
-					object requiredLevel = (object) global::haxe.root.Reflect.@field(mapItems, build);
-					
-					// Player levels are reread from storage for each building, so they reflect the
-					// data at the moment of the check.
-					object self = global::haxe.lang.Runtime.getField(_gthis.context.storage.data, "self", 1280347020, true);
-					
-					object playerLevels = ( self != null ) ? global::haxe.lang.Runtime.getField(self, "levels", 609205871, true) : null;
-					
-					object playerLevel = ( playerLevels != null ) ? global::haxe.root.Reflect.@field(playerLevels, build) : null;
-					
-					if (playerLevel != null)
-					{
-						// A building absent from the player's levels never passes, even if the
-						// required level is 0.
-						passes = global::haxe.lang.Runtime.toInt(playerLevel) >= global::haxe.lang.Runtime.toInt(requiredLevel);
-					}
-					
-					if (! (passes) )
-                     {
-						
-						answer.push(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat(global::haxe.lang.Runtime.concat("Уровень здания ", build), "меньше требуемого - "), global::haxe.lang.Runtime.toString(requiredLevel)), ";\n"));
-					}
-					
-				}
-				
-			}
-			
-			return answer;
-		}
-		
-		
-		public override   object __hx_getField(string @field, int hash, bool throwErrors, bool isCheck, bool handleProperties)
-		{
-			switch (hash)
-			{
-				case 1835700353:
-				{
-					return new haxe.lang.Closure(this, "getUnsuccesfulBuildings", 1835700353);
-				}
-				
-				
-				case 1492167897:
-				{
-					return new haxe.lang.Closure(this, "getException", 1492167897);
-				}
-				
-				
-				case 1848759167:
-				{
-					return new haxe.lang.Closure(this, "passes", 1848759167);
-				}
-				
-				
-				default:
-				{
-					return base.__hx_getField(@field, hash, throwErrors, isCheck, handleProperties);
-				}
-				
-			}
-			
-		}
-		
-		
-		public override   object __hx_invokeField(string @field, int hash, object[] dynargs)
-		{
-			switch (hash)
-			{
-				case 1835700353:
-				{
-					return this.getUnsuccesfulBuildings(dynargs[0]);
-				}
-				
-				
-				case 1492167897:
-				{
-					return this.getException(dynargs[0]);
-				}
-				
-				
-				case 1848759167:
-				{
-					return this.passes(dynargs[0]);
-				}
-				
-				
-				default:
-				{
-					return base.__hx_invokeField(@field, hash, dynargs);
-				}
-				
-			}
-			
-		}
-		
-	}
-}
-
-
-namespace evtedor.modules.restrictions{
-	public class BuildingsRestriction_passes_7__Fun : haxe.lang.Function
-	{
-		public    BuildingsRestriction_passes_7__Fun(global::evtedor.modules.restrictions.BuildingsRestriction _gthis) : base(1, 0)
-		{
-			this._gthis = _gthis;
-		}
-		
-		
-		public  global::evtedor.modules.restrictions.BuildingsRestriction _gthis;
-		
-		/// <summary>
-		/// Same level test as getUnsuccesfulBuildings, kept identical so that passes and the error
-		/// text agree.
-		/// </summary>
-		public override   object __hx_invoke1_o(double __fn_float1, object __fn_dyn1)
-		{
-			object mapItems = ( __fn_dyn1 == global::haxe.lang.Runtime.undefined ) ? ((object) (__fn_float1) ) : __fn_dyn1;
-			
-			int index = 0;
-			
-			global::haxe.root.Array builds = global::haxe.root.Reflect.fields(mapItems);
-			
-			while (index < builds.length)
-			{
-				string build = global::haxe.lang.Runtime.toString(builds.__get(index));
-				
-				++index;
-				
-				bool passes = false;
-				
-				object requiredLevel = (object) global::haxe.root.Reflect.@field(mapItems, build);
-				
-				object self = global::haxe.lang.Runtime.getField(this._gthis.context.storage.data, "self", 1280347020, true);
-				
-				object playerLevels = ( self != null ) ? global::haxe.lang.Runtime.getField(self, "levels", 609205871, true) : null;
-				
-				object playerLevel = ( playerLevels != null ) ? global::haxe.root.Reflect.@field(playerLevels, build) : null;
-				
-				if (playerLevel != null)
-				{
-					passes = global::haxe.lang.Runtime.toInt(playerLevel) >= global::haxe.lang.Runtime.toInt(requiredLevel);
-				}
-				
-				// Stops at the first building that falls short; getUnsuccesfulBuildings repeats
-				// the same test without stopping, to collect every failure.
-				if (! (passes) )
-                 {
-					
-					return false;
-				}
-				
-			}
-			
-			return true;
-		}
 		
 	}
 }
