@@ -159,7 +159,7 @@ namespace GameServer
 					ChatSend(client, new JsonObject
 					{
 						["type"] = "message", ["channel"] = channel,
-						["history"] = new JsonArray(History(room).Select(m => (JsonNode) m.DeepClone()).ToArray())
+						["history"] = new JsonArray(History(room).Select(m => m.DeepClone()).ToArray())
 					});
 					return;
 				case "unsubscribe":
