@@ -66,7 +66,7 @@ namespace GameServer
 			for (var ids = (haxe.ds.MapIterator<int>) result.squads.keys(); ids.hasNext();)
 			{
 				var id = ids.next();
-				var squad = (evtedor.battle.SquadResult) result.squads.get(id);
+				var squad = result.squads.get(id);
 				if (squad.deployed)
 					squads.Add(new JsonObject { ["squadId"] = id, ["squadDef"] = haxe.lang.Runtime.toString(Self(attacker, "squads", id.ToString(), "units", "defId")),
 						["squadCount"] = squad.initialUnitHealths.length, ["squadDead"] = squad.losses.units });
