@@ -85,7 +85,7 @@ namespace Evtedor.Tests
 			// The end dialog tells what the battle's simulation came to: lost, the whole squad with it.
 			var result = evtedor.battle.State.instance.getResult();
 			Assert.False(result.victory);
-			var losses = ((evtedor.battle.SquadResult) result.squads.get(4)).losses.units;
+			var losses = result.squads.get(4).losses.units;
 			Assert.Equal(10, losses);
 			var shown = Ui.Describe();
 			Assert.Contains(EndDialog + "/_titleText \"battle_end_title_lose\"", shown);
