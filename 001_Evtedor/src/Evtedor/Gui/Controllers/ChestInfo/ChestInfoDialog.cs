@@ -136,7 +136,7 @@ namespace Evtedor.Gui.Controllers.ChestInfo
                 // During a sale the reference pack price is the regular single price times the
                 // sale's pack size, not the regular pack price.
                 packCost = _chestDef.buyCost["real"] * _chestSale.packAmount;
-                float packDiscount = 100f - ((float)packCostSale * 100f) / (float)packCost;
+                float packDiscount = 100f - (packCostSale * 100f) / packCost;
 
                 if (_chestSale.buyCost["real"] == _chestDef.buyCost["real"])
                 {
@@ -174,7 +174,7 @@ namespace Evtedor.Gui.Controllers.ChestInfo
             else
             {
                 // Example: single 10, pack of 5 for 40 gives buyCost 50 and a 20% discount.
-                float packDiscount = 100f - ((float)packCost * 100f) / (float)buyCost;
+                float packDiscount = 100f - (packCost * 100f) / buyCost;
                 _oneButton.Init(Locale.TryGet("chest_info_chest_amount", 1), _chestDef.buyCost["real"].ToString(), 0);
 
                 _multipleButton.Init(Locale.TryGet("chest_info_chest_amount", _chestDef.packAmount),
