@@ -210,11 +210,10 @@ namespace Evtedor.Gui.Controllers
                 var overheads = new Dictionary<string, int>();
                 if (_battleReport.achieveResourcesOverhead != null)
                 {
-                    // Takes the first overhead value; a value that is not a Dictionary<string,
-                    // int> becomes null here.
-                    overheads = _battleReport.achieveResourcesOverhead.Values.First() as Dictionary<string, int>;
+                    // Takes the first overhead value.
+                    overheads = _battleReport.achieveResourcesOverhead.Values.First();
                 }
-                EventEndResourceRecievedEffectsAndTransitionsHandler.Handle(_guiManager, _dataCenter, _battleReport.achieveResources as Dictionary<string, int>, overheads);
+                EventEndResourceRecievedEffectsAndTransitionsHandler.Handle(_guiManager, _dataCenter, _battleReport.achieveResources, overheads);
             }
 
             // && binds tighter than ||: go to our carrier from a clan state that is not ours, or
