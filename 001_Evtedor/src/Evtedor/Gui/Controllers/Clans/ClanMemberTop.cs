@@ -174,7 +174,7 @@ namespace Evtedor.Gui.Controllers.Clans
 
 				lanvetor.evtedor.clanData.ClanMember clanMember = _sharedLogic.Clan.members[(member.PlayerData.UserId)];
 				// Missing counters count as 0, so members without activity sort to the bottom.
-				topMember.DonateExp = clanMember.donateCount != null ? (long)_sharedLogic.Queries.ClanDonateResourcesToExp (clanMember.donateCount) : 0;
+				topMember.DonateExp = clanMember.donateCount != null ? _sharedLogic.Queries.ClanDonateResourcesToExp (clanMember.donateCount) : 0;
 				topMember.SpeedUpValue = clanMember.speedupCount.HasValue ? (long)clanMember.speedupCount.Value : 0;
 				topMember.ClanWarDamage = clanMember.damageCount.HasValue ? (long)clanMember.damageCount.Value : 0;
 
