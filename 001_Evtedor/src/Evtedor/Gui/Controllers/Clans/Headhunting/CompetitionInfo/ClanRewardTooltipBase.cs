@@ -62,7 +62,7 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 					// A chest or consumable key with no matching def makes the dictionary lookup
 					// throw.
 					var chestData = Logic.Defs.chests[chest.Key];
-					chestElement.Init(chestData.icon, (int?) chest.Value);
+					chestElement.Init(chestData.icon, chest.Value);
 					rewardCount++;
 				}
 			}
@@ -72,7 +72,7 @@ namespace Evtedor.Gui.Controllers.Clans.Headhunting.CompetitionInfo
 				{
 					var consumableElement = _chestLikeItemPrefab.gameObject.InstantiateInParent<RewardElement>(_firstRewardRow, false);
 					var consumableData = Logic.Defs.heroBoostConsumables[consumable.Key];
-					consumableElement.Init(consumableData.icon, (int?) consumable.Value);
+					consumableElement.Init(consumableData.icon, consumable.Value);
 					rewardCount++;
 				}
 			}
