@@ -33,7 +33,7 @@ namespace Evtedor.Gui.Controllers.Elements
             if (_value != null)
             {
                 // The int is widened to long to fit the formatter's signature.
-                _value.text = formatter((long)value);
+                _value.text = formatter(value);
             }
 
             TrySetTooltipKey(tooltipKey);
