@@ -65,17 +65,17 @@ namespace Evtedor.Gui.Controllers.Clans
 		/// </summary>
 		private float GetCarrierFullHealth(ClanDataBase clan)
 		{
-			float num = 0f;
+			float fullHealth = 0f;
 			foreach (KeyValuePair<int, MapItem> item in clan.map.items)
 			{
-				num += (float)_logic.Defs.mapItems[item.Value.defId].levels[item.Value.level].health;
+				fullHealth += _logic.Defs.mapItems[item.Value.defId].levels[item.Value.level].health;
 			}
-			return num;
+			return fullHealth;
 		}
 
 		public ICarouselItem<WarMemberData> Create(RectTransform parent)
 		{
-			WarMemberElement newWarMember = global::GameObjectExtensions.InstantiateInParent<WarMemberElement>(((Component)_warMemberPrefab).gameObject, (Transform)parent, false);
+			WarMemberElement newWarMember = global::GameObjectExtensions.InstantiateInParent<WarMemberElement>(_warMemberPrefab.gameObject, parent, false);
 			newWarMember.SetEnvironment(_dataCenter, _guiManager, _logic);
 			newWarMember.SetCallBacks(UpdateContent, Close);
 			return newWarMember;
@@ -112,7 +112,7 @@ namespace Evtedor.Gui.Controllers.Clans
 		/// </summary>
 		private Dictionary<string, ClanWarMember> GetClanWarExistingMembers(ClanDataBase clanData)
 		{
-			Dictionary<string, ClanWarMember> dictionary = new Dictionary<string, ClanWarMember>();
+			Dictionary<string, ClanWarMember> existingMembers = new Dictionary<string, ClanWarMember>();
 			foreach (KeyValuePair<string, ClanWarMember> warMember in clanData.war.members)
 			{
 				if (!_damageDealt && warMember.Value.warDamage > 0)
@@ -121,10 +121,10 @@ namespace Evtedor.Gui.Controllers.Clans
 				}
 				if (clanData.members.ContainsKey(warMember.Key))
 				{
-					dictionary.Add(warMember.Key, warMember.Value);
+					existingMembers.Add(warMember.Key, warMember.Value);
 				}
 			}
-			return dictionary;
+			return existingMembers;
 		}
 
 		[EventHandler]
@@ -207,24 +207,24 @@ namespace Evtedor.Gui.Controllers.Clans
 			// The comparer returns only the sign of the difference.
 			members.Sort(delegate(WarMemberData m1, WarMemberData m2)
 			{
-				int num;
+				int difference;
 				if (_damageDealt)
 				{
 					int damage = m2.Damage;
-					int num2 = m1.Damage;
-					num = damage - num2;
+					int m1Damage = m1.Damage;
+					difference = damage - m1Damage;
 				}
 				else
 				{
 					int rating = m2.PlayerData.Rating;
-					int num2 = m1.PlayerData.Rating;
-					num = rating - num2;
+					int m1Rating = m1.PlayerData.Rating;
+					difference = rating - m1Rating;
 				}
-				if (num == 0)
+				if (difference == 0)
 				{
 					return 0;
 				}
-				return (num > 0) ? 1 : (-1);
+				return (difference > 0) ? 1 : (-1);
 			});
 			// Places are zero-based in the sorted order, so the top entry gets Place 0.
 			for (int i = 0; i < members.Count; i++)
