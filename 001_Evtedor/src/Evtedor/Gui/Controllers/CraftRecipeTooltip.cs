@@ -56,9 +56,9 @@ namespace Evtedor.Gui.Controllers
 			{
 				id = "workshop_clanhhmaterial_tooltip";
 			}
-			((Component)_goToSlot).gameObject.SetActive(active || _element.IsClanWarMaterialElement || _element.IsClanHhMaterialElement);
+			_goToSlot.gameObject.SetActive(active || _element.IsClanWarMaterialElement || _element.IsClanHhMaterialElement);
 			_label.text = Locale.TryGet(id);
-			((Graphic)_label).color = _colors[key];
+			_label.color = _colors[key];
 		}
 
 		/// <summary>
@@ -83,7 +83,7 @@ namespace Evtedor.Gui.Controllers
 			{
 				_mainScreen.ScrollToRecipeItem(_element.ConsumableId, true);
 			}
-			((Component)_element).gameObject.GetComponent<ButtonHelpTooltip>().Close();
+			_element.gameObject.GetComponent<ButtonHelpTooltip>().Close();
 		}
 	}
 }
