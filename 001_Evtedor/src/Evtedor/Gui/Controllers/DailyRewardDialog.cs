@@ -94,11 +94,11 @@ namespace Evtedor.Gui.Controllers
 			DailyRewardItem item = _items.LastOrDefault((DailyRewardItem z) => z.IsReadyToClaim);
 			if (item != null)
 			{
-				int num = Mathf.CeilToInt(0f - ((Component)_scroll).gameObject.RectTransform().rect.height / _heroItemPrefab.RectTransform().rect.height);
+				int rowOffset = Mathf.CeilToInt(0f - _scroll.gameObject.RectTransform().rect.height / _heroItemPrefab.RectTransform().rect.height);
 				int rowIndex = item.RowIndex;
-				float num2 = (_heroItemPrefab.RectTransform().rect.height + 10f) * (float)(rowIndex + num);
-				Vector3 vector = new Vector3(_itemsContainer.anchoredPosition.x, (num2 < 0f) ? 0f : num2, 0f);
-				scrollAnimationHelper.MoveAnimated(_itemsContainer.anchoredPosition, vector, _scrollToAnimationTime, SetCurrentLookPoint, true);
+				float targetY = (_heroItemPrefab.RectTransform().rect.height + 10f) * (rowIndex + rowOffset);
+				Vector3 targetPosition = new Vector3(_itemsContainer.anchoredPosition.x, (targetY < 0f) ? 0f : targetY, 0f);
+				scrollAnimationHelper.MoveAnimated(_itemsContainer.anchoredPosition, targetPosition, _scrollToAnimationTime, SetCurrentLookPoint, true);
 			}
 		}
 
@@ -111,13 +111,13 @@ namespace Evtedor.Gui.Controllers
 		{
 			DailyRewardItem dailyRewardItem = null;
 			// A new row is started when none exists yet or the current row already holds 7 items.
-			if (_lastRow == null || ((Transform)_lastRow.transform).childCount >= 7)
+			if (_lastRow == null || _lastRow.transform.childCount >= 7)
 			{
 				_lastRow = _rowPrefab.InstantiateInParent(_rowsContainer, false);
 			}
 			ChainEventRewardDef chainEventRewardDef = _dailyrewardsDef.rewards[_dailyrewardsDef.rewardTable[rewardKeyInTable]];
 			// Rewards that include heroes use the hero prefab; all others use the common prefab.
-			dailyRewardItem = ((chainEventRewardDef.heroes == null) ? ((Component)_commonItemPrefab).gameObject.InstantiateInParent<DailyRewardItem>(_lastRow) : ((Component)_heroItemPrefab).gameObject.InstantiateInParent<DailyRewardItem>(_lastRow));
+			dailyRewardItem = ((chainEventRewardDef.heroes == null) ? _commonItemPrefab.gameObject.InstantiateInParent<DailyRewardItem>(_lastRow) : _heroItemPrefab.gameObject.InstantiateInParent<DailyRewardItem>(_lastRow));
 			dailyRewardItem.ClickCallback += ItemClicked;
 			// The row index passed here is the rows container's child count, so it starts at 1 for
 			// the first row.
@@ -172,7 +172,7 @@ namespace Evtedor.Gui.Controllers
 
 		public void LockScroll(bool locked)
 		{
-			((Behaviour)_scroll).enabled = !locked;
+			_scroll.enabled = !locked;
 		}
 
 		private void SetTitle()
