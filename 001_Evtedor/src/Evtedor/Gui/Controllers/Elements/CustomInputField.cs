@@ -37,7 +37,7 @@ namespace Evtedor.Gui.Controllers.Elements
 		private Image _back;
 
 		[SerializeField]
-		private Color _placeholderColor1 = new Color(193f / (float)255, 193f / (float)255, 193f / (float)255);
+		private Color _placeholderColor1 = new Color(193f / 255, 193f / 255, 193f / 255);
 
 		[SerializeField]
 		private Color _placeholderColor2 = new Color(1f, 1f, 1f);
