@@ -80,7 +80,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			var restTimeMs = _nextChestTime.Value - _logic.TimeProvider.GetTime();
 			// A missing locale string leaves the text untouched instead of formatting with null.
 			if (_countdownString != null)
-				_countdownText.text = String.Format(_countdownString, Converter.MsToFormatedString((long)restTimeMs));
+				_countdownText.text = String.Format(_countdownString, Converter.MsToFormatedString(restTimeMs));
 		}
 
 		public void Init(ISharedLogic logic, IGuiManager guiManager, TaskListMediator taskList)
