@@ -273,7 +273,7 @@ namespace Evtedor.Gui.Controllers.Elements
 		/// </summary>
 		public void Init(HeroAbilityCardDef def, string defId, int level, bool largeIcon = false, int? count = null)
         {
-            Init(def as HeroBoostConsumableDef, largeIcon, count);
+            Init(def, largeIcon, count);
             SetDescBack(def.abilityType);
 
             if (_iconBack != null)
