@@ -161,7 +161,7 @@ namespace Evtedor.Gui.Controllers.Elements
 					// The selector may override the hero's current action type for this screen;
 					// when it is null, the model's type is kept.
 					HeroActionType? heroActionType = _targetHeroActionData.HeroActionTypeSelector != null
-						? (HeroActionType?)_targetHeroActionData.HeroActionTypeSelector.Invoke(heroData)
+						? _targetHeroActionData.HeroActionTypeSelector.Invoke(heroData)
 						: null;
 					Init(_sharedLogic, _guiManager, _dataCenter, heroData.HeroId, _heroDisabler, heroData.ShowInfoButton, _targetHeroActionData.ReplacingHeroId, heroActionType);
 					Hero hero = _sharedLogic.Data.self.heroes[heroData.HeroId];
