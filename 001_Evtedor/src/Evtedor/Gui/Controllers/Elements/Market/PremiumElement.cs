@@ -229,7 +229,7 @@ namespace Evtedor.Gui.Controllers.Elements.Market
                     var srElement = _handler as PremiumElementSrInApp;
                     // An SR element supplies its own discount map instead of the sale's gem
                     // discount map.
-                    saleValues = srElement != null ? srElement.DiscountSale : ((ProductSaleCachedData)sale.type.gem).values.discount;
+                    saleValues = srElement != null ? srElement.DiscountSale : sale.type.gem.values.discount;
                 }
                 else if (sale.type.products != null)
                 {
@@ -261,7 +261,7 @@ namespace Evtedor.Gui.Controllers.Elements.Market
                     DispatchingDictionary<string, DispatchingDictionary<string, int, int?>, DispatchingDictionary<string, int, int?>> bonus = null;
                     if (sale.type.gem != null)
                     {
-                        bonus = ((ProductSaleCachedData)sale.type.gem).values.bonus;
+                        bonus = sale.type.gem.values.bonus;
                     }
                     else if (sale.type.products != null)
                     {
