@@ -558,7 +558,7 @@ namespace Evtedor.Gui.Controllers.Elements
             // Chained assignment: _timerText always gets the formatted time, and the no-quest text
             // gets the same string unless force is set.
             _timerNoCurrentQuestText.text = force ? string.Empty : _timerText.text =
-            string.Format(_endInLocaleText, Converter.MsToFormatedString((long)leftTimeSpan));
+            string.Format(_endInLocaleText, Converter.MsToFormatedString(leftTimeSpan));
 
         }
 
