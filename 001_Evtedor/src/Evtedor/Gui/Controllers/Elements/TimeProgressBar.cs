@@ -46,7 +46,7 @@ namespace Evtedor.Gui.Controllers.Elements
         {
             long totatlElapsed = _initialElapsedTime + (long) ((Time.time - _startSyncTime)*1000f);
             // Clamped to 0..total, so the bar never overruns.
-            long value = (long) Mathf.Clamp((float)totatlElapsed, 0f, (float)_totalTime);
+            long value = (long) Mathf.Clamp(totatlElapsed, 0f, _totalTime);
             SetValue(value, false);
         }
 
