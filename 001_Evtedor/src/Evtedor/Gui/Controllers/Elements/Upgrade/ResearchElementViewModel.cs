@@ -116,7 +116,7 @@ namespace Evtedor.Gui.Controllers.Elements.Upgrade
 				{
 					// Returns the percent even for an instant-only sale, where IsDiscounted is
 					// false.
-					return ((UpgradesSaleCachedData)activeSale.type.research).discount;
+					return activeSale.type.research.discount;
 				}
 
 				return 0;
