@@ -26,7 +26,7 @@ namespace Evtedor.Gui.Controllers
 			var timeLeft = endTime - time;
 			_tick = _logic.GlobalTicks.AddAt(endTime, Close);
 
-			_timer.StartTick((long) timeLeft, 0);
+			_timer.StartTick(timeLeft, 0);
 		}
 		
 		public void GoToMarket()
