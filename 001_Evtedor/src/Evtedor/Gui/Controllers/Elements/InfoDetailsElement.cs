@@ -50,15 +50,15 @@ namespace Evtedor.Gui.Controllers.Elements
 			}
 			// Expects a ButtonHelpTooltip on this object; without it, both branches fail on the
 			// null component.
-			ButtonHelpTooltip component = GetComponent<ButtonHelpTooltip>();
+			ButtonHelpTooltip helpTooltip = GetComponent<ButtonHelpTooltip>();
 			if (!string.IsNullOrEmpty(hint))
 			{
-				component.Text = hint;
-				component.enabled = true;
+				helpTooltip.Text = hint;
+				helpTooltip.enabled = true;
 			}
 			else
 			{
-				component.enabled = false;
+				helpTooltip.enabled = false;
 			}
 			InitIncrease(increase);
 		}
@@ -83,12 +83,12 @@ namespace Evtedor.Gui.Controllers.Elements
 			string hint = increase.Hint;
 			if (hint != null)
 			{
-				ButtonHelpTooltip component = _increase.GetComponent<ButtonHelpTooltip>();
-				component.enabled = true;
-				component.Text = hint;
-				Evtedor.Tutorial.SpecialButton component2 = _increase.GetComponent<Evtedor.Tutorial.SpecialButton>();
+				ButtonHelpTooltip helpTooltip = _increase.GetComponent<ButtonHelpTooltip>();
+				helpTooltip.enabled = true;
+				helpTooltip.Text = hint;
+				Evtedor.Tutorial.SpecialButton specialButton = _increase.GetComponent<Evtedor.Tutorial.SpecialButton>();
 				// Unlocks the increase's button so its tooltip can react to taps.
-				component2.Lock(false, this);
+				specialButton.Lock(false, this);
 			}
 		}
 
@@ -101,10 +101,10 @@ namespace Evtedor.Gui.Controllers.Elements
 		{
 			if (!(_increase == null))
 			{
-				ButtonHelpTooltip component = _increase.GetComponent<ButtonHelpTooltip>();
-				if (component != null)
+				ButtonHelpTooltip helpTooltip = _increase.GetComponent<ButtonHelpTooltip>();
+				if (helpTooltip != null)
 				{
-					component.Hide();
+					helpTooltip.Hide();
 				}
 			}
 		}
