@@ -77,18 +77,18 @@ namespace Evtedor.Gui.Controllers.Elements
 			// The next level to display is the one after the last collected level.
 			// GetByIndexOrLast clamps past the end, so a finished achievement keeps showing its
 			// final level.
-			int num = _achievement.LastTakenRewardLevel + 1;
-			AchievementLevelDef byIndexOrLast = _achievement.Levels.GetByIndexOrLast(num);
-			int count = byIndexOrLast.count;
-			int num2 = _achievement.Count;
+			int nextLevelIndex = _achievement.LastTakenRewardLevel + 1;
+			AchievementLevelDef levelDef = _achievement.Levels.GetByIndexOrLast(nextLevelIndex);
+			int count = levelDef.count;
+			int progressCount = _achievement.Count;
 			// With oneBasedDisplay set, a count of zero is shown as 1 on the progress bar only.
-			if (_achievement.Def.oneBasedDisplay == true && num2 == 0)
+			if (_achievement.Def.oneBasedDisplay == true && progressCount == 0)
 			{
-				num2++;
+				progressCount++;
 			}
 			_nameText.text = string.Format(Elravan.Locale.Locale.TryGet(_achievement.Def.name)).ToUpperInvariant();
-			_descText.text = Elravan.Locale.Locale.TryGet(byIndexOrLast.desc ?? _achievement.Def.desc, Formatter.SplitNumber(count), count);
-			_realCountText.text = Formatter.SplitNumber(byIndexOrLast.realReward);
+			_descText.text = Elravan.Locale.Locale.TryGet(levelDef.desc ?? _achievement.Def.desc, Formatter.SplitNumber(count), count);
+			_realCountText.text = Formatter.SplitNumber(levelDef.realReward);
 			if (_achievement.Complete)
 			{
 				_star.SetComplete();
@@ -101,7 +101,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			}
 			else if (_achievement.RewardReady)
 			{
-				_star.Init(num);
+				_star.Init(nextLevelIndex);
 				_progressBar.gameObject.SetActive(value: false);
 				_completeObject.SetActive(value: true);
 				_completeText.text = Elravan.Locale.Locale.TryGet("achievements_dialog_item_reward_ready");
@@ -110,13 +110,13 @@ namespace Evtedor.Gui.Controllers.Elements
 			}
 			else
 			{
-				_star.Init(num);
+				_star.Init(nextLevelIndex);
 				_backImage.color = _colorsMap["normal"];
 				_backImage.material = null;
 				_completeObject.SetActive(value: false);
 				_progressBar.gameObject.SetActive(value: true);
 				_progressBar.SetCapacity(count);
-				_progressBar.SetValue(num2, true);
+				_progressBar.SetValue(progressCount, true);
 			}
 			_takeRewardButton.interactable = _achievement.RewardReady;
 		}
@@ -141,9 +141,9 @@ namespace Evtedor.Gui.Controllers.Elements
 					// By this point LastTakenRewardLevel points at the level just collected, so
 					// this is the reward that was granted.
 					grabResourceGuiEffect.Init("real", "+" + _achievement.Levels[_achievement.LastTakenRewardLevel].realReward);
-					Vector3[] array = new Vector3[4];
-					_realCountText.rectTransform.GetWorldCorners(array);
-					Vector2 anchoredPosition = CameraManager.Instance.UiCamera.WorldToViewportPoint(array[0]);
+					Vector3[] corners = new Vector3[4];
+					_realCountText.rectTransform.GetWorldCorners(corners);
+					Vector2 anchoredPosition = CameraManager.Instance.UiCamera.WorldToViewportPoint(corners[0]);
 					// Viewport coordinates run from 0 to 1 and are scaled to canvas pixels. This
 					// assumes the effect is anchored at the canvas's bottom-left, where the corner
 					// at index 0 is the text's bottom-left.
