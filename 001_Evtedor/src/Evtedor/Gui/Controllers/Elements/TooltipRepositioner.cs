@@ -21,24 +21,23 @@ namespace Evtedor.Gui.Controllers.Elements
 			RectTransform rectTransform = (RectTransform)transform;
 			// Only vertical overflow is handled: the lowest corner in canvas space decides whether
 			// the tooltip is shifted up.
-			Vector3[] array = new Vector3[4];
-			rectTransform.GetWorldCorners(array);
+			Vector3[] corners = new Vector3[4];
+			rectTransform.GetWorldCorners(corners);
 			// Start far above any canvas coordinate so the first corner always replaces it.
-			float num = 10000f;
-			Vector3[] array2 = array;
-			foreach (Vector3 position in array2)
+			float lowestY = 10000f;
+			foreach (Vector3 position in corners)
 			{
 				float y = CameraManager.Instance.GetCanvasPosition(CameraManager.Instance.UiCamera, position).y;
-				if (num > y)
+				if (lowestY > y)
 				{
-					num = y;
+					lowestY = y;
 				}
 			}
 			// A negative lowest y means the bottom edge sits below the canvas origin; shifting up
-			// by -num puts it exactly at 0, e.g. num = -35 moves it up 35.
-			if (!(num >= 0f))
+			// by -lowestY puts it exactly at 0, e.g. lowestY = -35 moves it up 35.
+			if (!(lowestY >= 0f))
 			{
-				rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x, rectTransform.anchoredPosition.y - num);
+				rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x, rectTransform.anchoredPosition.y - lowestY);
 				if (_tail != null && tailTarget != null)
 				{
 					// Once the body has moved, the tail is pinned to the target's left edge, half
