@@ -50,18 +50,18 @@ namespace Evtedor.Gui.Controllers.Elements.Tooltips
 		public void Init(string resource, int rateBase, int rateOther, long current, long capacity, int saved)
 		{
 			_title.text = Locale.TryGet(resource);
-			bool flag = rateBase != -1;
-			_rateLabel.transform.parent.gameObject.SetActive(flag);
-			if (flag)
+			bool hasRate = rateBase != -1;
+			_rateLabel.transform.parent.gameObject.SetActive(hasRate);
+			if (hasRate)
 			{
 				_rateLabel.text = Locale.TryGet("resource_tooltip_rate");
 				// The headline rate is the sum of base and other rates.
 				_rateField.text = Formatter.ClipThousands(rateBase + rateOther);
 			}
 			// The breakdown row appears only when there is a positive extra rate.
-			bool flag2 = rateOther > 0;
-			_subrateObject.SetActive(flag2);
-			if (flag2)
+			bool hasOtherRate = rateOther > 0;
+			_subrateObject.SetActive(hasOtherRate);
+			if (hasOtherRate)
 			{
 				_rateBaseSublabel.text = Locale.TryGet("resource_tooltip_rate_base");
 				_rateBaseSubfield.text = Formatter.ClipThousands(rateBase);
@@ -71,9 +71,9 @@ namespace Evtedor.Gui.Controllers.Elements.Tooltips
 			}
 			_capacityLabel.text = Locale.TryGet("resource_tooltip_capacity");
 			_capacityField.text = Formatter.ClipThousands(capacity);
-			bool flag3 = saved != -1;
-			_safeLabel.transform.parent.gameObject.SetActive(flag3);
-			if (flag3)
+			bool hasSaved = saved != -1;
+			_safeLabel.transform.parent.gameObject.SetActive(hasSaved);
+			if (hasSaved)
 			{
 				_safeLabel.text = Locale.TryGet("resource_tooltip_safe");
 				// The protected amount cannot exceed what the player holds, e.g. current 300 and
