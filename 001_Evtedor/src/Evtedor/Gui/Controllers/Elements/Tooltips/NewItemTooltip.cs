@@ -29,30 +29,30 @@ namespace Evtedor.Gui.Controllers.Elements.Tooltips
 			base._rectTransform.position = initPos;
 			RectTransform rectTransform = base._rectTransform.parent as RectTransform;
 			float x = base._rectTransform.anchoredPosition.x;
-			// num is the tail's x offset: how far the body moved away from the requested point.
-			float num = 0f;
+			// The tail's x offset: how far the body moved away from the requested point.
+			float tailOffsetX = 0f;
 			if (base._rectTransform.anchoredPosition.x + base._rectTransform.rect.xMax > rectTransform.rect.width * (1f - base._rectTransform.anchorMin.x))
 			{
 				base._rectTransform.anchoredPosition = new Vector2(rectTransform.rect.width * (1f - base._rectTransform.anchorMin.x) - base._rectTransform.rect.xMax, base._rectTransform.anchoredPosition.y);
-				num = x - base._rectTransform.anchoredPosition.x;
+				tailOffsetX = x - base._rectTransform.anchoredPosition.x;
 				// Keep the tail at least _tailPadding inside the body's right edge even if it can
 				// no longer reach the point.
-				if (num + _tail.rect.xMax > base._rectTransform.rect.xMax - _tailPadding)
+				if (tailOffsetX + _tail.rect.xMax > base._rectTransform.rect.xMax - _tailPadding)
 				{
-					num = base._rectTransform.rect.xMax - _tailPadding - _tail.rect.xMax;
+					tailOffsetX = base._rectTransform.rect.xMax - _tailPadding - _tail.rect.xMax;
 				}
 			}
 			else if (base._rectTransform.anchoredPosition.x + base._rectTransform.rect.xMin < 0f - rectTransform.rect.width)
 			{
 				base._rectTransform.anchoredPosition = new Vector2(0f - rectTransform.rect.width - base._rectTransform.rect.xMin, base._rectTransform.anchoredPosition.y);
-				num = x - base._rectTransform.anchoredPosition.x;
+				tailOffsetX = x - base._rectTransform.anchoredPosition.x;
 				// Same padding rule against the left edge.
-				if (num + _tail.rect.xMin < base._rectTransform.rect.xMin + _tailPadding)
+				if (tailOffsetX + _tail.rect.xMin < base._rectTransform.rect.xMin + _tailPadding)
 				{
-					num = base._rectTransform.rect.xMin + _tailPadding - _tail.rect.xMin;
+					tailOffsetX = base._rectTransform.rect.xMin + _tailPadding - _tail.rect.xMin;
 				}
 			}
-			_tail.anchoredPosition = new Vector2(num, _tail.anchoredPosition.y);
+			_tail.anchoredPosition = new Vector2(tailOffsetX, _tail.anchoredPosition.y);
 		}
 
 		/// <summary>
