@@ -340,11 +340,11 @@ namespace Evtedor.Gui.Controllers.Elements.Market
 		protected virtual void InitResourcesView(PlayerResources deficitResources = null)
 		{
 			List<KeyValuePair<string, int>> costList = GetCostList();
-			int num = 0;
+			int slotIndex = 0;
 			foreach (KeyValuePair<string, int> item in costList)
 			{
 				// Costs beyond the available price slots are not shown.
-				if (num >= _resources.Length)
+				if (slotIndex >= _resources.Length)
 				{
 					break;
 				}
@@ -357,9 +357,9 @@ namespace Evtedor.Gui.Controllers.Elements.Market
 					IResource<Sprite> resource = ResourceStorage.Instance.Get<Sprite>(heroBoostConsumableDef.icon);
 					sprite = resource.Asset;
 				}
-				_resources[num].Init((!(sprite == null)) ? sprite : _spritesMap.GetSprite(item.Key), item.Value, deficitResources?.GetData().ContainsKey(item.Key) ?? false);
-				_resources[num].gameObject.SetActive(value: true);
-				num++;
+				_resources[slotIndex].Init((!(sprite == null)) ? sprite : _spritesMap.GetSprite(item.Key), item.Value, deficitResources?.GetData().ContainsKey(item.Key) ?? false);
+				_resources[slotIndex].gameObject.SetActive(value: true);
+				slotIndex++;
 			}
 		}
 
