@@ -112,9 +112,9 @@ namespace Evtedor.Gui.Controllers.Elements
                 if (nowTime >= nextChestTime)
                 {
                     active = true;
-                    var item1 = CreateItem();
-                    item1.InitPanelChestItem(_logic, regularFreeChestId);
-                    item1.ClickCallback += (item) =>
+                    var chestItem = CreateItem();
+                    chestItem.InitPanelChestItem(_logic, regularFreeChestId);
+                    chestItem.ClickCallback += (item) =>
                     {
                         _logic.Commands.ClaimFreeChest(_logic, _guiManager, _dataCenter, regularFreeChestId);
                     };
@@ -136,11 +136,11 @@ namespace Evtedor.Gui.Controllers.Elements
             var available = _logic.Queries.GetAvailableFreeDailyRewards();
             if (available.Length <= 0)
                 return false;
-            var item2 = CreateItem();
+            var rewardItem = CreateItem();
             // Only the highest available reward id gets a row; clicking it opens the full daily
             // reward dialog.
-            item2.InitPanelRewardItem(_logic, available.Max());
-            item2.ClickCallback += lastItem =>
+            rewardItem.InitPanelRewardItem(_logic, available.Max());
+            rewardItem.ClickCallback += lastItem =>
             {
 				_guiManager.ShowDialog<DailyRewardDialog>().Init();
             };
