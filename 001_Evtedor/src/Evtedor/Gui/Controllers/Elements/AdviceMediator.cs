@@ -142,9 +142,9 @@ namespace Evtedor.Gui.Controllers.Elements
 				{
 					// For upgrade advice the data has the form "itemId:…"; only the part before
 					// the first colon is used as the map item id.
-					string[] array = _adviceData.data.Split(':');
-					string itemSlotDataId2 = array[0];
-					data = Elravan.Locale.Locale.TryGet(_logic.Defs.mapItems[itemSlotDataId2].name);
+					string[] dataParts = _adviceData.data.Split(':');
+					string itemSlotDataId = dataParts[0];
+					data = Elravan.Locale.Locale.TryGet(_logic.Defs.mapItems[itemSlotDataId].name);
 				}
 				text = Elravan.Locale.Locale.TryGet(adviceDef.desc, data);
 			}
