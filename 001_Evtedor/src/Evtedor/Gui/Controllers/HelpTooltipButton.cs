@@ -42,10 +42,10 @@ namespace Evtedor.Gui.Controllers
 
             foreach (var item in datas)
             {
-				var obj = _buttonPrefab.InstantiateInParent(transform);
-                _buttons.Add(obj);
-                var button = obj.GetComponentInChildren<Button>();
-                var text = obj.GetComponentInChildren<Text>();
+				var buttonObject = _buttonPrefab.InstantiateInParent(transform);
+                _buttons.Add(buttonObject);
+                var button = buttonObject.GetComponentInChildren<Button>();
+                var text = buttonObject.GetComponentInChildren<Text>();
                 // The first Button and Text in each instance receive the entry's action and label.
                 button.onClick.AddListener(item.Action);
                 text.text = item.Text;
