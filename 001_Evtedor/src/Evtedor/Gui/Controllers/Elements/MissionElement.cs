@@ -483,11 +483,11 @@ namespace Evtedor.Gui.Controllers.Elements
                                                                                             // becomes (270, 960).
                                                                                             var worldCorners = new Vector3[4];
                                                                                             ((_reward.transform as RectTransform)).GetWorldCorners(worldCorners);
-                                                                                            var vector = (Vector2)CameraManager.Instance.UiCamera.WorldToViewportPoint(worldCorners[0]);
+                                                                                            var effectPosition = (Vector2)CameraManager.Instance.UiCamera.WorldToViewportPoint(worldCorners[0]);
 
-                                                                                            vector.Scale(topCanvas.CanvasRect.size);
+                                                                                            effectPosition.Scale(topCanvas.CanvasRect.size);
 
-                                                                                            (grabEffect.transform as RectTransform).anchoredPosition = vector;
+                                                                                            (grabEffect.transform as RectTransform).anchoredPosition = effectPosition;
                                                                                         }
 
                                                                                         // Chest and hero-part rewards continue the mission once their own handlers complete.
