@@ -36,13 +36,13 @@ namespace Evtedor.Gui.Controllers.Elements
 		public void Initialize(string treeId, string packId)
 		{
 			// The grade index is zero-based, so one is added to get the number of grades earned.
-			int num = DataCenter.ClanManager.GetGradeIndex(treeId, packId) + 1;
+			int gradesEarned = DataCenter.ClanManager.GetGradeIndex(treeId, packId) + 1;
 			lanvetor.evtedor.defData.ClanPerksTreeDef clanPerksTreeDef = base.Logic.Defs.clanPerksTrees[treeId];
 			lanvetor.evtedor.defData.ClanPerksPackDef clanPerksPackDef = clanPerksTreeDef.packs[packId];
 			_perkType = clanPerksPackDef.perkEffectId;
 			// Grows linearly with grades and is clamped at zero, e.g. 3 grades with an increment
 			// of 2.5 give 7.5.
-			_perkValue = Mathf.Max(0f, num * (float)clanPerksPackDef.gradeIncValue);
+			_perkValue = Mathf.Max(0f, gradesEarned * (float)clanPerksPackDef.gradeIncValue);
 			_nextLevelPerkValue = 0f;
 			lanvetor.evtedor.defData.ClanPerkGradeDef nextGradeDef = DataCenter.ClanManager.GetNextGradeDef(treeId, packId);
 			if (nextGradeDef != null)
