@@ -270,13 +270,13 @@ namespace Evtedor.Gui.Controllers.Elements
             if (rewardsList != null)
             {
                 GameObject rowContainer = null;
-                for (var index1 = 0; index1 < rewardsList.Count; index1++)
+                for (var rewardIndex = 0; rewardIndex < rewardsList.Count; rewardIndex++)
                 {
                     if (_resourceRewardRowPrefab != null)
                     {
                         // With a row prefab, two rewards share a row: a new row starts at every
                         // even index. Example: 5 rewards give 3 rows.
-                        if (index1 % 2 == 0)
+                        if (rewardIndex % 2 == 0)
                         {
                             rowContainer = _resourceRewardRowPrefab.InstantiateInParent(_resourceRewardRoot);
                         }
@@ -291,7 +291,7 @@ namespace Evtedor.Gui.Controllers.Elements
                     // destroys every spawned object once; rows may be added twice and destroyed
                     // twice.
                     _resourceRewardItems.Add(_resourceRewardRowPrefab != null ? rowContainer : rewardElement.gameObject);
-                    rewardElement.Init(_spriteMap.GetSprite(rewardsList[index1].Key), rewardsList[index1].Value);
+                    rewardElement.Init(_spriteMap.GetSprite(rewardsList[rewardIndex].Key), rewardsList[rewardIndex].Value);
                 }
             }
 
