@@ -88,7 +88,7 @@ namespace Evtedor.Gui.Controllers.Elements
             var premiumElementData = PremiumElementData as MarketInAppData;
 
             var item = premiumElementData.PaymentManager.InAppItems.FirstOrDefault(
-                item1 => item1.ProductId == premiumElementData.DefId);
+                inAppItem => inAppItem.ProductId == premiumElementData.DefId);
             // Cleared when the product is missing, which keeps OnClick from buying a stale id.
             ProductId = (item == null ? null : item.ProductId);
             if (item == null)
@@ -106,7 +106,7 @@ namespace Evtedor.Gui.Controllers.Elements
                 if (kvp.Key != null)
                 {
                     saleItem = premiumElementData.PaymentManager.InAppItems.FirstOrDefault(
-                        item1 => item1.ProductId == kvp.Key);
+                        inAppItem => inAppItem.ProductId == kvp.Key);
                 }
 		    }
 
