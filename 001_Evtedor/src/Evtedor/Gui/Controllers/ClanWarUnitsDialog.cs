@@ -190,12 +190,12 @@ namespace Evtedor.Gui.Controllers
 			var hasReport = _attackBattleReports[_currentAttackIndex] != null;
 			_bottomButtons.SetActive(go =>
 				{
-					var b = go == buttonToShow;
+					var show = go == buttonToShow;
 					if (!hasReport && go == _replayButton.gameObject)
 					{
-						b = false;
+						show = false;
 					}
-					return b;
+					return show;
 				});
 
 			// Old squad elements are removed before new ones are made, because the list is shared
