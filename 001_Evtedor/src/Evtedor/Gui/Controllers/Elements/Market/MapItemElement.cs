@@ -141,10 +141,10 @@ namespace Evtedor.Gui.Controllers.Elements.Market
 			}
 			if (base.Data.Def.materialBuildCost != null)
 			{
-				PlayerResources b = PlayerResources.Create(new MaterialSpendTool(base.Data.Def.materialBuildCost, _logic).GetDeficitResources());
+				PlayerResources materialDeficit = PlayerResources.Create(new MaterialSpendTool(base.Data.Def.materialBuildCost, _logic).GetDeficitResources());
 				// Material shortfalls are added to any resource deficit so every missing cost is
 				// highlighted.
-				deficitResources = ((deficitResources != null) ? (deficitResources + b) : b);
+				deficitResources = ((deficitResources != null) ? (deficitResources + materialDeficit) : materialDeficit);
 			}
 			_itemsLimit = GetItemsLimit();
 			_requiredLimitControllingBuildingLevel = GetRequiredLimitControllingBuildingLevel();
