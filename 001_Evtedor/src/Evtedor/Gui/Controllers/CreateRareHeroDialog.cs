@@ -242,7 +242,7 @@ public class CreateRareHeroDialog : HeroSelectionDialog
 
     private List<HeroSpentEvent> GetHeroSpendEvents(int[] sacrifices, string rareHeroDef)
     {
-        List<HeroSpentEvent> list = new List<HeroSpentEvent>(); 
+        List<HeroSpentEvent> spendEvents = new List<HeroSpentEvent>(); 
         foreach (var sacrificeId in sacrifices)
         {
             Hero sacrifice = _logic.Data.self.heroes[sacrificeId];
@@ -253,9 +253,9 @@ public class CreateRareHeroDialog : HeroSelectionDialog
             // The stored level is zero-based, so one is added for the reported level.
             newEvent.HeroLevel = sacrifice.level + 1;
             newEvent.HeroRank = sacrifice.fusionCounter;
-            list.Add(newEvent);
+            spendEvents.Add(newEvent);
         }
-        return list;
+        return spendEvents;
     }
 
     public override void LockScroll(bool value)
