@@ -205,13 +205,13 @@ namespace Evtedor.Gui.Controllers.Elements
             {
                 for (int i = 1; i < _capacityStages.Length; ++i)
                 {
-                    int b = _capacityStages[i - 1];
-                    int e = _capacityStages[i];
+                    int stageBegin = _capacityStages[i - 1];
+                    int stageEnd = _capacityStages[i];
 
-                    if (b <= _currentValue && _currentValue < e)
+                    if (stageBegin <= _currentValue && _currentValue < stageEnd)
                     {
-                        begin = b;
-                        end = e;
+                        begin = stageBegin;
+                        end = stageEnd;
                         index = i - 1;
                         return;
                     }
