@@ -290,11 +290,11 @@ namespace Evtedor.Gui.Controllers
             }
         }
 
-        private void SetItemActive(BoostHeroDialogSacrificeElement elm, bool val)
+        private void SetItemActive(BoostHeroDialogSacrificeElement elm, bool active)
         {
             // The assignment inside the condition is intended: it sets interactable and branches
             // on the new value in one step.
-            if (elm.GetComponent<Button>().interactable = val) GuiEffect.Reset(elm.gameObject, this);
+            if (elm.GetComponent<Button>().interactable = active) GuiEffect.Reset(elm.gameObject, this);
             else GuiEffect.Desaturate(elm.gameObject, this, true);
         }
 
