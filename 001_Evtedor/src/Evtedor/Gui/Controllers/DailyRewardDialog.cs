@@ -44,8 +44,7 @@ namespace Evtedor.Gui.Controllers
 		private GameObject _lastRow;
 
 		/// <summary>
-		/// Maximum number of items per row; CreateItem compares against the literal 7 rather than
-		/// this constant.
+		/// Maximum number of items per row.
 		/// </summary>
 		private const int _itemsPerRow = 7;
 
@@ -111,7 +110,7 @@ namespace Evtedor.Gui.Controllers
 		{
 			DailyRewardItem dailyRewardItem = null;
 			// A new row is started when none exists yet or the current row already holds 7 items.
-			if (_lastRow == null || _lastRow.transform.childCount >= 7)
+			if (_lastRow == null || _lastRow.transform.childCount >= _itemsPerRow)
 			{
 				_lastRow = _rowPrefab.InstantiateInParent(_rowsContainer, false);
 			}
