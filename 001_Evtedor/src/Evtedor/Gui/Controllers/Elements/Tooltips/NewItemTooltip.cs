@@ -70,7 +70,7 @@ namespace Evtedor.Gui.Controllers.Elements.Tooltips
 			{
 				_isDown = false;
 			}
-			if ((UnityEngine.Input.mousePosition - _prevMousePosition).sqrMagnitude > 10f && _isDown)
+			if ((UnityEngine.Input.mousePosition - _prevMousePosition).sqrMagnitude > _dragPrecision && _isDown)
 			{
 				base.gameObject.SetActive(false);
 				_isDown = false;
