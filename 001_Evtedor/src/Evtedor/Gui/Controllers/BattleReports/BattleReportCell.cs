@@ -135,34 +135,34 @@ namespace Evtedor.Gui.Controllers.BattleReports
 		{
 			GameObject reference = ResourceStorage.Instance.Get<GameObject>(_logEventType.ReportInfoPrefab).Asset;
 			_battleReportInfo = reference.InstantiateInParent<BattleReportInfoBase>(_battleReportInfoContainer.transform, false);
-			RectTransform rectTransform = (RectTransform)base.transform;
-			RectTransform rectTransform2 = (RectTransform)_battleReportInfo.transform;
-			RectTransform rectTransform3 = (RectTransform)_battleReportInfoContainer.transform;
+			RectTransform cellRect = (RectTransform)base.transform;
+			RectTransform infoRect = (RectTransform)_battleReportInfo.transform;
+			RectTransform containerRect = (RectTransform)_battleReportInfoContainer.transform;
 			if (_createInfoMode == CreateInfoMode.PointAtPanel)
 			{
-				rectTransform2.pivot = new Vector2(0f, 0.5f);
-				CanvasBase componentInParent = _battleReportInfoContainer.GetComponentInParent<CanvasBase>();
-				Vector3[] array = new Vector3[4];
-				rectTransform.GetWorldCorners(array);
+				infoRect.pivot = new Vector2(0f, 0.5f);
+				CanvasBase canvas = _battleReportInfoContainer.GetComponentInParent<CanvasBase>();
+				Vector3[] cellCorners = new Vector3[4];
+				cellRect.GetWorldCorners(cellCorners);
 				// Takes the cell's bottom-right corner in viewport space and scales it to canvas
 				// units, then places the panel 10 units to the right, raised by half the cell's
 				// height.
-				Vector2 vector = CameraManager.Instance.UiCamera.WorldToViewportPoint(array[3]);
-				vector.Scale(componentInParent.CanvasRect.size);
-				rectTransform2.anchoredPosition = new Vector2(vector.x + 10f, vector.y + rectTransform.sizeDelta.y / 2f);
+				Vector2 cellCornerOnCanvas = CameraManager.Instance.UiCamera.WorldToViewportPoint(cellCorners[3]);
+				cellCornerOnCanvas.Scale(canvas.CanvasRect.size);
+				infoRect.anchoredPosition = new Vector2(cellCornerOnCanvas.x + 10f, cellCornerOnCanvas.y + cellRect.sizeDelta.y / 2f);
 				_battleReportInfo.FitToScreen();
 			}
 			else if (_createInfoMode == CreateInfoMode.PointAtMapItem)
 			{
 				// Pivot at bottom centre: the panel is centred horizontally above the map item.
-				rectTransform2.pivot = new Vector2(0.5f, 0f);
-				float x = rectTransform3.rect.width / 2f;
-				float num = rectTransform3.rect.height - rectTransform2.sizeDelta.y;
-				float num2 = 100f;
+				infoRect.pivot = new Vector2(0.5f, 0f);
+				float x = containerRect.rect.width / 2f;
+				float y = containerRect.rect.height - infoRect.sizeDelta.y;
+				float lift = 100f;
 				// This gives free/2 + 100. For example, a container 800 high and a panel 300 high
 				// give 500 free space, so y = 500 - (250 - 100) = 350.
-				num -= num / 2f - num2;
-				rectTransform2.anchoredPosition = new Vector2(x, num);
+				y -= y / 2f - lift;
+				infoRect.anchoredPosition = new Vector2(x, y);
 			}
 			_battleReportInfo.Init(_guiManager, _battleReport, _sharedLogic, _dataCenter, _touchOutsideHandler, _createInfoMode);
 		}
@@ -181,7 +181,6 @@ namespace Evtedor.Gui.Controllers.BattleReports
 			}
 			_createInfoMode = CreateInfoMode.PointAtPanel;
 			GlobalMapItemView globalMapItemView = null;
-			string text;
 			if (GameStateTools.IsGlobalMap(GameStateManager.GameState))
 			{
 				string cellId = _battleReport.targetCellId;
@@ -191,8 +190,7 @@ namespace Evtedor.Gui.Controllers.BattleReports
 				{
 					cellId = _dataCenter.GlobalMapView.GetHomeViewCellId();
 				}
-				text = cellId;
-				globalMapItemView = _dataCenter.GlobalMapView.GetItem(text);
+				globalMapItemView = _dataCenter.GlobalMapView.GetItem(cellId);
 				if (globalMapItemView != null)
 				{
 					_createInfoMode = CreateInfoMode.PointAtMapItem;
@@ -203,30 +201,30 @@ namespace Evtedor.Gui.Controllers.BattleReports
 			Select();
 			if (_createInfoMode == CreateInfoMode.PointAtMapItem)
 			{
-				CanvasBase componentInParent = _battleReportInfoContainer.GetComponentInParent<CanvasBase>();
-				RectTransform rectTransform = (RectTransform)_battleReportInfo.transform;
+				CanvasBase canvas = _battleReportInfoContainer.GetComponentInParent<CanvasBase>();
+				RectTransform infoRect = (RectTransform)_battleReportInfo.transform;
 				// Overflow past the top of the canvas; if it is positive, the panel is pushed down
 				// by that much.
-				float num = rectTransform.anchoredPosition.y + rectTransform.sizeDelta.y - componentInParent.CanvasRect.size.y;
-				if (num > 0f)
+				float overflow = infoRect.anchoredPosition.y + infoRect.sizeDelta.y - canvas.CanvasRect.size.y;
+				if (overflow > 0f)
 				{
 					RectTransform transform = (RectTransform)_battleReportInfo.transform;
-					transform.anchoredPosition -= new Vector2(0f, num);
+					transform.anchoredPosition -= new Vector2(0f, overflow);
 				}
-				Vector3 vector = globalMapItemView.transform.position + globalMapItemView.ViewData.TopGuiAnchor;
-				Vector2 v = new Vector2((float)Screen.width / 2f, (float)Screen.height / 2f);
+				Vector3 cameraTarget = globalMapItemView.transform.position + globalMapItemView.ViewData.TopGuiAnchor;
+				Vector2 screenCentre = new Vector2(Screen.width / 2f, Screen.height / 2f);
 				// Value throws if the ray from the screen centre does not hit the ground.
-				Vector3 screenTarget = CameraManager.Instance.GetGroundCollision(v).Value;
-				Vector3[] array = new Vector3[4];
-				rectTransform.GetWorldCorners(array);
-				Vector2 canvasPosition = CameraManager.Instance.GetCanvasPosition(CameraManager.Instance.UiCamera, Vector3.Lerp(array[0], array[3], 0.5f));
-				Vector3 screenTarget2 = CameraManager.Instance.GetGroundCollision(canvasPosition).Value;
+				Vector3 screenTarget = CameraManager.Instance.GetGroundCollision(screenCentre).Value;
+				Vector3[] infoCorners = new Vector3[4];
+				infoRect.GetWorldCorners(infoCorners);
+				Vector2 canvasPosition = CameraManager.Instance.GetCanvasPosition(CameraManager.Instance.UiCamera, Vector3.Lerp(infoCorners[0], infoCorners[3], 0.5f));
+				Vector3 panelBottomTarget = CameraManager.Instance.GetGroundCollision(canvasPosition).Value;
 				// The ground offset between the screen centre and the point under the panel's
 				// bottom edge. Subtracting it moves the camera so the target ends up just below
 				// the panel's arrow.
-				Vector3 vector2 = screenTarget2 - screenTarget;
-				vector -= vector2;
-				CameraManager.Instance.MoveCameraAnimated(vector, 0.1f, false);
+				Vector3 groundOffset = panelBottomTarget - screenTarget;
+				cameraTarget -= groundOffset;
+				CameraManager.Instance.MoveCameraAnimated(cameraTarget, 0.1f, false);
 			}
 		}
 
