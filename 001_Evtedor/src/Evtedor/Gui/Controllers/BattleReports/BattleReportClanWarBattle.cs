@@ -119,10 +119,10 @@ namespace Evtedor.Gui.Controllers.BattleReports
             {
                 // Clan info is fetched for whichever side is not our clan's attacker; if the id is
                 // empty, the defender slot is hidden.
-                string text = isOurClanAggressor ? this._battleReport.targetClanId : this._sharedLogic.Clan.id;
-                if (!string.IsNullOrEmpty(text))
+                string clanId = isOurClanAggressor ? this._battleReport.targetClanId : this._sharedLogic.Clan.id;
+                if (!string.IsNullOrEmpty(clanId))
                 {
-                    this._dataCenter.ClanManager.GetClanInfo(text, true, new System.Action<Models.ClanInfoManager.ClanInfo>(this.SetupDefenderClanInfo), false);
+                    this._dataCenter.ClanManager.GetClanInfo(clanId, true, new System.Action<Models.ClanInfoManager.ClanInfo>(this.SetupDefenderClanInfo), false);
                 }
                 else
                 {
