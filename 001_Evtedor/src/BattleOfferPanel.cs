@@ -71,8 +71,8 @@ public class BattleOfferPanel : MonoBehaviour
                 battleOfferRecord.Name = battleOfferRecord.offer.ToString();
             }
             Dictionary<BattleOfferId, BattleOfferRecord> map = this.GetMap();
-            BattleOfferId[] array = (BattleOfferId[])Enum.GetValues(typeof(BattleOfferId));
-            foreach (BattleOfferId battleOfferId in array)
+            BattleOfferId[] battleOfferIds = (BattleOfferId[])Enum.GetValues(typeof(BattleOfferId));
+            foreach (BattleOfferId battleOfferId in battleOfferIds)
             {
                 if (!map.ContainsKey(battleOfferId))
                 {
@@ -80,12 +80,12 @@ public class BattleOfferPanel : MonoBehaviour
                 }
                 else
                 {
-                    BattleOfferRecord battleOfferRecord2 = map[battleOfferId];
-                    if (string.IsNullOrEmpty(battleOfferRecord2.icon.Name))
+                    BattleOfferRecord offerRecord = map[battleOfferId];
+                    if (string.IsNullOrEmpty(offerRecord.icon.Name))
                     {
                         Tracer.LogWarning("Sprite for battle offer " + battleOfferId + " isn't set", TagType.Gui);
                     }
-                    if (string.IsNullOrEmpty(battleOfferRecord2.localeKey))
+                    if (string.IsNullOrEmpty(offerRecord.localeKey))
                     {
                         Tracer.LogWarning("LocaleKey for battle offer " + battleOfferId + " isn't set", TagType.Gui);
                     }
