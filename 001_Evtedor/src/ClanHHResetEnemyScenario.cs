@@ -136,7 +136,7 @@ public class ClanHHResetEnemyScenarioVM : ViewModelBase {
     /// <summary>
     /// Forwards the data change as a dispatcher event so that scenario steps can wait on it.
     /// </summary>
-    void ClanHeadhuntingOnBasesChanged(lanvetor.evtedor.clanData.ClanHeadhuntingBaseData[] obj) {
+    void ClanHeadhuntingOnBasesChanged(lanvetor.evtedor.clanData.ClanHeadhuntingBaseData[] bases) {
         Use<IEventDispatcher>().Dispatch(new BasesChangedEvent());
     }
 

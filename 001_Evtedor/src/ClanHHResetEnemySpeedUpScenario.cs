@@ -157,7 +157,7 @@ public class ClanHHResetEnemySpeedUpScenarioVM : ViewModelBase {
         base.OnDispose();
     }
 
-    void ClanHeadhuntingOnBasesChanged(lanvetor.evtedor.clanData.ClanHeadhuntingBaseData[] obj) {
+    void ClanHeadhuntingOnBasesChanged(lanvetor.evtedor.clanData.ClanHeadhuntingBaseData[] bases) {
         Use<IEventDispatcher>().Dispatch(new BasesChangedEvent());
     }
 
