@@ -28,9 +28,9 @@ public class ClanLogsRequest<T> : HttpRequest where T : ClanLogBase
             // so sorting it changes it for every reader.
             if (_logs == null)
             {
-                var array = (haxe.root.Array)haxe.Json.parse(_request.RawData);
+                var parsedLogs = (haxe.root.Array)haxe.Json.parse(_request.RawData);
 
-                _logs = HaxeHelper.ToList<T>(array);
+                _logs = HaxeHelper.ToList<T>(parsedLogs);
             }
             return _logs;
         }
