@@ -370,10 +370,10 @@ namespace Elravan.Notifications
                     // The "started" notice is always added while the start is in the future.
                     if (currentTime < nextStartTime - _DAY_IN_MS)
                     {
-                        var fireDate1 = fireDate.AddHours(-24);
+                        var dayBeforeFireDate = fireDate.AddHours(-24);
                         AddNotification("ClanHeadhuntingStartTomorrow",
                             GetLocaleStr("notification_title", appName),
-                            GetLocaleStr("notification_clan_headhunting_start_tomorrow"), fireDate1);
+                            GetLocaleStr("notification_clan_headhunting_start_tomorrow"), dayBeforeFireDate);
                     }
 
                     AddNotification("ClanHeadhuntingStarted",
@@ -383,7 +383,7 @@ namespace Elravan.Notifications
             }
         }
 
-        private void SetupClanHeadhuntingNotificationsInternal(lanvetor.evtedor.clanData.ClanData obj)
+        private void SetupClanHeadhuntingNotificationsInternal(lanvetor.evtedor.clanData.ClanData clanData)
         {
             SetupClanHeadhuntingNotifications();
         }
@@ -426,10 +426,10 @@ namespace Elravan.Notifications
 
                     if (currentTime < nextStartTime - _DAY_IN_MS)
                     {
-                        var fireDate1 = fireDate.AddHours(-24);
+                        var dayBeforeFireDate = fireDate.AddHours(-24);
                         AddNotification("ClanChestStartTomorrow",
                             GetLocaleStr("notification_title", appName),
-                            GetLocaleStr("notification_clan_chest_start_tomorrow"), fireDate1);
+                            GetLocaleStr("notification_clan_chest_start_tomorrow"), dayBeforeFireDate);
                     }
 
                     AddNotification("ClanChestStarted",
@@ -439,7 +439,7 @@ namespace Elravan.Notifications
             }
         }
 
-        private void SetupClanChestNotificationsInternal(lanvetor.evtedor.clanData.ClanData obj)
+        private void SetupClanChestNotificationsInternal(lanvetor.evtedor.clanData.ClanData clanData)
         {
             SetupClanChestNotifications();
         }
