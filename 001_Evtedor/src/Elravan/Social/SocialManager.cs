@@ -1433,9 +1433,9 @@ namespace Elravan.Social
 				// alive across scene loads.
 				if (_googleServicesProvider == null)
 				{
-					var obj = new GameObject("GoogleServicesProvider");
-					GameObject.DontDestroyOnLoad(obj);
-					_googleServicesProvider = obj.AddComponent<GoogleServicesProvider>();
+					var providerObject = new GameObject("GoogleServicesProvider");
+					GameObject.DontDestroyOnLoad(providerObject);
+					_googleServicesProvider = providerObject.AddComponent<GoogleServicesProvider>();
 				}
 				return _googleServicesProvider;
 			}
