@@ -43,7 +43,7 @@ namespace Evtedor.Ads
 			UpdateOffer();
 		}
 
-		private void OnRewardAd (string obj)
+		private void OnRewardAd (string adContentId)
 		{
 			UpdateOffer();
 		}
