@@ -141,16 +141,16 @@ namespace Evtedor.Battle
                 if (keyValuePair.Value != null)
                     Object.Destroy(keyValuePair.Value.gameObject);
             }
-            foreach (GameObject obj in _extraMapObjects.Values)
+            foreach (GameObject extraObject in _extraMapObjects.Values)
             {
-                if (obj != null)
-                    Object.Destroy(obj);
+                if (extraObject != null)
+                    Object.Destroy(extraObject);
             }
 
-            foreach (View.MapItem obj in _deadMapItems.Values)
+            foreach (View.MapItem deadMapItem in _deadMapItems.Values)
             {
-                if (obj != null)
-                    Object.Destroy(obj.gameObject);
+                if (deadMapItem != null)
+                    Object.Destroy(deadMapItem.gameObject);
             }
             _deadMapItems.Clear();
 
@@ -305,10 +305,10 @@ namespace Evtedor.Battle
                 GameObject extraPrefab = Elravan.Resources.ResourceStorage.Instance.Get<GameObject>(prefabs.ExtraPrefabId).Asset;
                 if (extraPrefab != null)
                 {
-                    GameObject obj = Object.Instantiate(extraPrefab,
+                    GameObject extraObject = Object.Instantiate(extraPrefab,
                         new Vector3((float)pos.x, 0, (float)pos.y), Quaternion.identity);
-                    _extraMapObjects[objId] = obj;
-                    GameObjectManager.Instance.MoveToParent(GoType.Battle, obj.transform);
+                    _extraMapObjects[objId] = extraObject;
+                    GameObjectManager.Instance.MoveToParent(GoType.Battle, extraObject.transform);
                 }
             }
         }
@@ -506,7 +506,7 @@ namespace Evtedor.Battle
             Defs defs = State.instance.defs;
             bool isUnit = defs.units.exists(defId);
 
-            UnitDef unitdef = (isUnit ? (object)defs.units.get(defId) : (object)defs.heroes.get(defId)) as UnitDef;
+            UnitDef unitdef = (isUnit ? defs.units.get(defId) : defs.heroes.get(defId)) as UnitDef;
 
             UnityEngine.Object prefab = Elravan.Resources.ResourceStorage.Instance.Get<UnityEngine.Object>(unitdef.prefab).Asset;
             GameObject unitObj = Object.Instantiate(prefab, ToVector3(pos), Quaternion.identity) as GameObject;
@@ -932,8 +932,8 @@ namespace Evtedor.Battle
             // Only one arrow exists at a time; a new one replaces the old.
             HideArrow();
 
-            var obj = UnityEngine.Resources.Load<GameObject>("Prefabs/Tutorial/BuildingTutorialArrow/BuildingTutorialArrow");
-            var arrow = Object.Instantiate(obj, position, Quaternion.identity);
+            var arrowPrefab = UnityEngine.Resources.Load<GameObject>("Prefabs/Tutorial/BuildingTutorialArrow/BuildingTutorialArrow");
+            var arrow = Object.Instantiate(arrowPrefab, position, Quaternion.identity);
             var renderer = arrow.GetComponentInChildren<Renderer>();
             renderer.material.SetFloat("_Direction", rotation);
 
