@@ -317,11 +317,11 @@ namespace Evtedor.Battle.Initialization
 			task.Complete +=
 				translatorTask =>
 				{
-					var t = translatorTask as SwitchToBattleTask;
+					var switchTask = translatorTask as SwitchToBattleTask;
 					// Defs and InitState are kept so a replay can be written if the result upload
 					// fails.
-					_defs = t.Defs;
-					_initState = t.InitState;
+					_defs = switchTask.Defs;
+					_initState = switchTask.InitState;
 				};
 
 			// The switch task goes into the queue first, so Defs and InitState are set before the
@@ -993,7 +993,7 @@ namespace Evtedor.Battle.Initialization
 				while (heroKeyIterator.hasNext())
 				{
 					int key = heroKeyIterator.next();
-					SquadLosses losses = ((SquadResult) result.squads.get(key)).losses;
+					SquadLosses losses = result.squads.get(key).losses;
 					if (losses.hero != null)
 					{
 						heroLosses[key] = true;
@@ -1014,7 +1014,7 @@ namespace Evtedor.Battle.Initialization
 				while (keyIterator.hasNext())
 				{
 					int key = keyIterator.next();
-					SquadLosses resultLosses = ((SquadResult) result.squads.get(key)).losses;
+					SquadLosses resultLosses = result.squads.get(key).losses;
 					losses[key] = resultLosses.units;
 				}
 			}
