@@ -25,13 +25,13 @@ namespace Evtedor.Battle.Initialization
 			int version;
 			try
 			{
-				var un = process.unserialize();
+				var versionValue = process.unserialize();
 				// A first value that is not an int means the older format without a version.
-				if (!(un is int))
+				if (!(versionValue is int))
 				{
 					throw new System.Exception("old replay format");
 				}
-				version = (int)un;
+				version = (int)versionValue;
 			}
 			catch (Exception e)
 			{
@@ -50,10 +50,10 @@ namespace Evtedor.Battle.Initialization
 				return DeserializeResult.NewReplay;
 			}
 
-			haxe.lang.DynamicObject obj;
+			haxe.lang.DynamicObject replayBody;
 			try
 			{
-				obj = (haxe.lang.DynamicObject)process.unserialize(); //Десериализуем данные
+				replayBody = (haxe.lang.DynamicObject)process.unserialize(); //Десериализуем данные
 			}
 			catch (Exception e)
 			{
@@ -65,16 +65,16 @@ namespace Evtedor.Battle.Initialization
 
 			var provider = new HaxeSerializedLocalReplay()
 			{
-				Defs = (evtedor.battle.Defs)Reflect.field(obj, "defs"),
-				InitState = (evtedor.battle.InitState)Reflect.field(obj, "state")
+				Defs = (evtedor.battle.Defs)Reflect.field(replayBody, "defs"),
+				InitState = (evtedor.battle.InitState)Reflect.field(replayBody, "state")
 			};
 
-			var actions = Reflect.field(obj, "batch");
+			var actions = Reflect.field(replayBody, "batch");
 			// Actions go through Haxe JSON, then JsonFx, to become typed ActionEntry objects.
 			var json = haxe.Json.stringify(actions);
 
 			// A missing duration becomes 0.
-			provider.BattleDuration = Reflect.hasField(obj, "duration") ? (int)Reflect.field(obj, "duration") : 0;
+			provider.BattleDuration = Reflect.hasField(replayBody, "duration") ? (int)Reflect.field(replayBody, "duration") : 0;
 			provider.ReplayActions = JsonReader.Deserialize<ActionEntry[]>(json).ToList();
 
 			dataProvider = provider;
