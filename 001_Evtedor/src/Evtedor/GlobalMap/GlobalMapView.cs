@@ -1027,10 +1027,10 @@ namespace Evtedor.GlobalMap
 
             // Unhighlighting restores each dependent cell through HandleCell; highlighting forces
             // it to Selected.
-            Action<string, GlobalMapCellDef> action = (cellId, item) => HandleCell(item.coords.x, item.coords.y);
+            Action<string, GlobalMapCellDef> action = (cellId, cellDef) => HandleCell(cellDef.coords.x, cellDef.coords.y);
             if (highlight)
             {
-                action = (cellId, item) => _fogOfWar.SetCellState(item.coords.x, item.coords.y, cellId, CellState.Selected);
+                action = (cellId, cellDef) => _fogOfWar.SetCellState(cellDef.coords.x, cellDef.coords.y, cellId, CellState.Selected);
             }
 
             DoForAllRestrictedCells(id, action);
