@@ -775,7 +775,7 @@ namespace Evtedor
                             {
                                 screenMarket.CloseCallback += () =>
                                 {
-                                    ((ScreenPreviewViewModel)((IView)_guiManager.Show(LastScreenPreviewType, null, DisplayMode.Screen, true)).GetViewModel()).Reinit();
+                                    ((ScreenPreviewViewModel)_guiManager.Show(LastScreenPreviewType, null, DisplayMode.Screen, true).GetViewModel()).Reinit();
                                 };
                             }
                             });
@@ -1196,9 +1196,9 @@ namespace Evtedor
         {
             var request = new CheckVersionRequest(userId);
             GuiManagerTools.ShowTaskBlockingOverlay(_guiManager, request);
-            request.Complete += request1 =>
+            request.Complete += completedRequest =>
             {
-                var res = JsonFx.Json.JsonReader.Deserialize<CheckVersionResult>(request1.ResponseBody);
+                var res = JsonFx.Json.JsonReader.Deserialize<CheckVersionResult>(completedRequest.ResponseBody);
                 if (res.Status == "ok")
                 {
                     cb();
@@ -1731,18 +1731,18 @@ namespace Evtedor
                         {
                             case "sessionSafeTill":
                                 // A time of 0 means no deadline, so nothing is pinned for it.
-                                var time1 = (long)data["time"];
-                                if (time1 != 0)
+                                var safeTill = (long)data["time"];
+                                if (safeTill != 0)
                                 {
-                                    DisplayPinnedMessage("session_safe_till", time1);
+                                    DisplayPinnedMessage("session_safe_till", safeTill);
                                 }
                                 break;
 
                             case "sessionUnsafeTill":
-                                var time2 = (long)data["time"];
-                                if (time2 != 0)
+                                var unsafeTill = (long)data["time"];
+                                if (unsafeTill != 0)
                                 {
-                                    DisplayPinnedMessage("session_unsafe_till", time2);
+                                    DisplayPinnedMessage("session_unsafe_till", unsafeTill);
                                 }
                                 break;
 
