@@ -652,16 +652,16 @@ namespace Evtedor.Gui.Controllers
             string tooltip = GetResourceToolTip(resourceId);
             string iconId = GetIconId(resourceId);
 
-            Sprite xItem = _rewardSprites.GetSprite(iconId);
+            Sprite iconSprite = _rewardSprites.GetSprite(iconId);
             // When the sprite map has no sprite, the item gets the icon id and resolves the icon
             // itself.
-            if (xItem == null)
+            if (iconSprite == null)
             {
                 item.Init(iconId, count, currentDelay, tooltip);
             }
             else
             {
-                item.Init(xItem, count, currentDelay, tooltip);
+                item.Init(iconSprite, count, currentDelay, tooltip);
             }
         }
 
