@@ -39,8 +39,8 @@ namespace Evtedor.Chat
         /// </summary>
         public override bool Equals(object obj)
         {
-            ChatMessage cm2 = obj as ChatMessage;
-            return cm2 != null && Time == cm2.Time && Text == cm2.Text && UserId == cm2.UserId;
+            ChatMessage other = obj as ChatMessage;
+            return other != null && Time == other.Time && Text == other.Text && UserId == other.UserId;
         }
 
         public override int GetHashCode()
