@@ -37,10 +37,10 @@ namespace Evtedor.Battle.View
 				{
 					// Points are evenly spaced along the straight line; with 5 points and length 8
 					// they are 2 units apart.
-					var pos2 = _attackVisualizer.EffectPos + dir * point * length / (_interpolationPoints - 1);
-					var point2 = ParabolicUtils.GetParabolicPosByLength(pos2, ab);
+					var linePos = _attackVisualizer.EffectPos + dir * point * length / (_interpolationPoints - 1);
+					var arcPos = ParabolicUtils.GetParabolicPosByLength(linePos, ab);
 
-					_lightning.SetPosition(point, point2);
+					_lightning.SetPosition(point, arcPos);
 
 				}
 
@@ -56,7 +56,7 @@ namespace Evtedor.Battle.View
 			_lightning.enabled = true;
 
 			var concreteEffectLevel =
-				(evtedor.battle.MapObjectLevelDef)(object)Definition.levels.@get(Level);
+				(evtedor.battle.MapObjectLevelDef)Definition.levels.@get(Level);
 			var duration = concreteEffectLevel.duration;
 			StartCoroutine(LightOff(duration / 1000.0f));
 		}
