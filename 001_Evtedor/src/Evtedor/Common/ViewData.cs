@@ -130,15 +130,15 @@ namespace Evtedor.Common
 			return string.Empty;
 		}
 
-		private void OnPlaneLoaded(Object obj)
+		private void OnPlaneLoaded(Object planeAsset)
 		{
 			_resource = null;
-			if (obj == null)
+			if (planeAsset == null)
 			{
 				return;
 			}
 
-			var go = Instantiate(obj) as GameObject;
+			var go = Instantiate(planeAsset) as GameObject;
 
 			UpdatePlane(go);
 		}
