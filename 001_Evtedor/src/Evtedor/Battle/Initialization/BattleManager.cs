@@ -569,13 +569,13 @@ namespace Evtedor.Battle.Initialization
 
 			for (var i = 0; i < squads.length; i++)
 			{
-				var s = (Squad) squads[i];
-				if (skipUndeployedSquads && !s.deployed)
+				var squad = (Squad) squads[i];
+				if (skipUndeployedSquads && !squad.deployed)
 					continue;
 
-				string unitId = s.unitsDef.defId;
-				int unitCount = s.unitsCount;
-				int unitLevel = s.unitsLevel + 1;
+				string unitId = squad.unitsDef.defId;
+				int unitCount = squad.unitsCount;
+				int unitLevel = squad.unitsLevel + 1;
 
 				// Only the first four squad slots have analytics fields; later indexes are ignored
 				// but still add separators.
@@ -605,12 +605,12 @@ namespace Evtedor.Battle.Initialization
 
 				// Dead or missing heroes add no hero fields and no bonus entry, and do not add the
 				// separator either.
-				if (s.hero == null || s.hero.health <= 0)
+				if (squad.hero == null || squad.hero.health <= 0)
 					continue;
 
-				string heroId = s.hero.def;
-				int heroLevel = s.hero.level + 1;
-				int heroRank = s.hero.fusion;
+				string heroId = squad.hero.def;
+				int heroLevel = squad.hero.level + 1;
+				int heroRank = squad.hero.fusion;
 
 				bool hasBonus = false;
 				switch (i)
@@ -619,29 +619,29 @@ namespace Evtedor.Battle.Initialization
 						evt.Squad1HeroId = heroId;
 						evt.Squad1HeroLevel = heroLevel;
 						evt.Squad1HeroRank = heroRank;
-						evt.Squad1HeroAbilities = StringifyHeroAbilities(s.hero.heroId);
-						bonusIdBuilder.Append(GetHeroBonusData(s.hero.heroId, out hasBonus));
+						evt.Squad1HeroAbilities = StringifyHeroAbilities(squad.hero.heroId);
+						bonusIdBuilder.Append(GetHeroBonusData(squad.hero.heroId, out hasBonus));
 						break;
 					case 1:
 						evt.Squad2HeroId = heroId;
 						evt.Squad2HeroLevel = heroLevel;
 						evt.Squad2HeroRank = heroRank;
-						evt.Squad2HeroAbilities = StringifyHeroAbilities(s.hero.heroId);
-						bonusIdBuilder.Append(GetHeroBonusData(s.hero.heroId, out hasBonus));
+						evt.Squad2HeroAbilities = StringifyHeroAbilities(squad.hero.heroId);
+						bonusIdBuilder.Append(GetHeroBonusData(squad.hero.heroId, out hasBonus));
 						break;
 					case 2:
 						evt.Squad3HeroId = heroId;
 						evt.Squad3HeroLevel = heroLevel;
 						evt.Squad3HeroRank = heroRank;
-						evt.Squad3HeroAbilities = StringifyHeroAbilities(s.hero.heroId);
-						bonusIdBuilder.Append(GetHeroBonusData(s.hero.heroId, out hasBonus));
+						evt.Squad3HeroAbilities = StringifyHeroAbilities(squad.hero.heroId);
+						bonusIdBuilder.Append(GetHeroBonusData(squad.hero.heroId, out hasBonus));
 						break;
 					case 3:
 						evt.Squad4HeroId = heroId;
 						evt.Squad4HeroLevel = heroLevel;
 						evt.Squad4HeroRank = heroRank;
-						evt.Squad4HeroAbilities = StringifyHeroAbilities(s.hero.heroId);
-						bonusIdBuilder.Append(GetHeroBonusData(s.hero.heroId, out hasBonus));
+						evt.Squad4HeroAbilities = StringifyHeroAbilities(squad.hero.heroId);
+						bonusIdBuilder.Append(GetHeroBonusData(squad.hero.heroId, out hasBonus));
 						break;
 				}
 				addWarHeroBoost = addWarHeroBoost || hasBonus;
@@ -1056,15 +1056,15 @@ namespace Evtedor.Battle.Initialization
 			ser.serialize(State.VERSION);
 			ser.serialize(dyn);
 
-			string s = ser.toString();
+			string serializedReplay = ser.toString();
 
 			string dirName = Application.persistentDataPath + "/Replay";
 			var dir = new DirectoryInfo(dirName);
 			if (!dir.Exists)
 				dir.Create();
 			// Each failure overwrites the single replay file.
-			File.WriteAllText(dirName + "/replay_hx.txt", s);
-			return s;
+			File.WriteAllText(dirName + "/replay_hx.txt", serializedReplay);
+			return serializedReplay;
 
 		}
 
