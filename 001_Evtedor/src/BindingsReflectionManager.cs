@@ -100,7 +100,7 @@ public class BindingsReflectionManager
             return null;
         }
 
-        var prop = (PropertyInfo)type.GetProperty(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+        var prop = type.GetProperty(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
         // GetProperty does not return private members declared on base types, so the lookup walks
         // BaseType. Past object it returns null.
         return prop ?? TryGetProp(type.BaseType, name);
