@@ -304,7 +304,7 @@ namespace Evtedor.Battle
 						&& _battleState.artilleryBoost[0] != null)
 				{
 					ArtilleryBoostStats artilleryStats = (ArtilleryBoostStats) _battleState.artilleryBoost[0];
-					BoostRange = ((float)artilleryStats.range) / ((float)Defs.CELL_SIZE);
+					BoostRange = ((float)artilleryStats.range) / Defs.CELL_SIZE;
 				}
 			}
 			public override BattleProjectileType Projectile { get { return BattleProjectileType.ArtilleryRocket; } }
