@@ -31,7 +31,7 @@ namespace Evtedor.Battle
       _logic = logic;
       // Without shared logic no recorder is passed, so RecordBattleAction, which dereferences
       // _logic, is never reached.
-      BattleAction.Initialize(battleLogicState, logic != null ? RecordBattleAction : (BattleAction.OnBattleAction) null,
+      BattleAction.Initialize(battleLogicState, logic != null ? RecordBattleAction : null,
         CallExecuted);
 
       _currentTool = null;
