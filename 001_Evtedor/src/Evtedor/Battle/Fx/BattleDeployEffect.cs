@@ -53,7 +53,7 @@ namespace Evtedor.Battle.Fx
 			// Without a deploy point the effect's own position is used; without a direction it
 			// faces Vector3.left.
 			_deployLinePosition = deployLinePosition != null ? new Vector3((float) deployLinePosition.x, 0, (float) deployLinePosition.y) : transform.position;
-			_deployDirection = deployDir != null ? new Vector3((float) deployDir.x, 0, (float) deployDir.y) : Vector3.left;
+			_deployDirection = deployDir != null ? new Vector3(deployDir.x, 0, deployDir.y) : Vector3.left;
 			SquadId = (int) args[3];
 
 			_transportContainer = new GameObject("Transport");
