@@ -68,14 +68,14 @@ namespace Evtedor.Battle.Fx {
 			}
 			// A failed parse stops Init, so no handler runs for an unknown id.
 			int id = -1;
-			if (!Int32.TryParse(((object)args[0]).ToString(), out id)){
+			if (!Int32.TryParse(args[0].ToString(), out id)){
 				Elravan.Log.Tracer.LogError(string.Format("Unknown id {0} of item. MapItems: {1}, units: {2}", args[0], _mapItems, _units), Elravan.Log.TagType.BATTLE);
 				return;
 			}
 			bool apply;
 			// A failed parse is only logged; apply stays false and the handlers still run, so the
 			// effect is removed.
-			if (!Boolean.TryParse(((object)args[1]).ToString(), out apply)){
+			if (!Boolean.TryParse(args[1].ToString(), out apply)){
 				Elravan.Log.Tracer.LogError(string.Format("Unknown apply flag {0} of item. MapItems: {1}, units: {2}", args[1], _mapItems, _units), Elravan.Log.TagType.BATTLE);
 			}
 

@@ -46,13 +46,13 @@ namespace Evtedor.Battle.Fx {
 			}
 			int id;
 			// A failed parse stops Init, so no icon changes for an unknown id.
-			if (!int.TryParse(((object)args[0]).ToString(), out id)){
+			if (!int.TryParse(args[0].ToString(), out id)){
 				Tracer.LogError(string.Format("Unknown id {0} of item. MapItems: {1}, units: {2}", args[0], _mapItems, _units), TagType.BATTLE);
 				return;
 			}
 			bool apply;
 			// A failed parse is only logged; apply stays false, so the icon is removed.
-			if (!bool.TryParse(((object)args[1]).ToString(), out apply)){
+			if (!bool.TryParse(args[1].ToString(), out apply)){
 				Tracer.LogError(string.Format("Unknown apply flag {0} of item. MapItems: {1}, units: {2}", args[1], _mapItems, _units), TagType.BATTLE);
 			}
 
