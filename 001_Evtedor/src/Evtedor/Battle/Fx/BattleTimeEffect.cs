@@ -48,7 +48,7 @@ namespace Evtedor.Battle.Fx {
 
 			// Duration and delay are given in milliseconds, e.g. 3000 and 500 give a lifetime of
 			// 3.5 s.
-			_duration = (float)(action.stats.duration);
+			_duration = action.stats.duration;
 			_duration /= 1000;
 			_startTime = Time.time;
 			_startDelay = Def.delay / 1000f;
