@@ -164,7 +164,7 @@ namespace Evtedor.Battle.Initialization
 
 			// When the carrier belongs to the player's own clan, the snapshot stays empty and the
 			// result is also reported as empty.
-			if (((ClanCarrierBattleData)battleData.kind.carrier).clanId == _logic.Data.self.clanId)
+			if (battleData.kind.carrier.clanId == _logic.Data.self.clanId)
 			{
 				TEST_TEST_TEST_ATTACK_OWN_CARRIER_PLS_REMOVE_ME = true;
 				_initialClanBattleData = new ClanBattleData();
