@@ -96,7 +96,7 @@ namespace Evtedor.Fx
 
         private void OnLoaded(GameObject prefab)
         {
-            var go = UnityEngine.Object.Instantiate(prefab, new Vector3(0, 0, -5000), Quaternion.identity) as GameObject;
+            var go = UnityEngine.Object.Instantiate(prefab, new Vector3(0, 0, -5000), Quaternion.identity);
             _controller = go.GetComponent<TController>();
             OnControllerInited(_controller);
             // Subscribed only after loading, so from then on any other view becoming top closes
