@@ -40,7 +40,7 @@ namespace Evtedor.GlobalMap
         {
             get
             {
-                return _logic.Clan == null ? null : (int?)_logic.Clan.logo;
+                return _logic.Clan == null ? null : _logic.Clan.logo;
             }
         }
 
@@ -48,7 +48,7 @@ namespace Evtedor.GlobalMap
         {
             get
             {
-                return _logic.Clan == null ? null : (int?)_dataCenter.ClanManager.GetCurrentLevel();
+                return _logic.Clan == null ? null : _dataCenter.ClanManager.GetCurrentLevel();
             }
         }
 
