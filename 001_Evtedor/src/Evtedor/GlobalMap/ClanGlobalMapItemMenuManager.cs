@@ -128,7 +128,7 @@ namespace Evtedor.GlobalMap
         {
             if (_persistentContainer == null)
             {
-                _persistentContainer = CreateContainerObject("MapItemUI_" + _parentName, (Transform)_dynamicCanvas.ClanGlobalPersistentContainer);
+                _persistentContainer = CreateContainerObject("MapItemUI_" + _parentName, _dynamicCanvas.ClanGlobalPersistentContainer);
                 // The camera cache is cleared so the new container gets positioned on the next
                 // update.
                 ClearCameraCache();
