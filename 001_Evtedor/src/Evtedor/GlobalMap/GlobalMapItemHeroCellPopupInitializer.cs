@@ -70,7 +70,7 @@ namespace Evtedor.GlobalMap
                 // seconds.
                 var secondsToExpire = (long)expireDateTime.Value - this._logic.TimeProvider.GetTime();
 
-                view.SetCooldownTimer((long)secondsToExpire, 0);
+                view.SetCooldownTimer(secondsToExpire, 0);
             }
         }
     }
