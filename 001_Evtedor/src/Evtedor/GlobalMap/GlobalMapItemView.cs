@@ -264,8 +264,8 @@ namespace Evtedor.GlobalMap {
                 // Hero-part cells show the main hero's small icon when parts are set, otherwise
                 // the main ability card's icon; abilities must be set whenever parts is null.
                 partIcon = heroCellReward.heroCellReward.parts != null
-                        ? ((UnitDefBase)_logic.Defs.heroes[heroCellReward.heroCellReward.parts.mainHero.defId]).smallIcon
-                        : ((HeroBoostConsumableDef)_logic.Defs.heroAbilityCards[heroCellReward.heroCellReward.abilities.mainAbility.defId]).icon
+                        ? _logic.Defs.heroes[heroCellReward.heroCellReward.parts.mainHero.defId].smallIcon
+                        : _logic.Defs.heroAbilityCards[heroCellReward.heroCellReward.abilities.mainAbility.defId].icon
                       ;
 
                 var globalItemBubble = _menuManager.GetBubble();
