@@ -160,7 +160,7 @@ namespace Evtedor.GlobalMap
 
         private IEnumerator UpdateButtonsState(long time)
         {
-            yield return new WaitForSeconds((float)time);
+            yield return new WaitForSeconds(time);
             ShowAttackTooltipInfo(true);
         }
 
