@@ -27,7 +27,7 @@ namespace Evtedor.GlobalMap
             var isOnCooldown = cell.IsOnCooldown;
             Init(cell.Name, cell.GetRewardWithBonus(), guiManager, callbacks, isOnCooldown ? cell.AvailableAt : 0);
             _rewardConsumable.Init(dataCenter.Defs.heroBoostConsumables[cell.RewardConsumable.id].icon,
-                isOnCooldown ? null : (int?)cell.RewardConsumable.count);
+                isOnCooldown ? null : cell.RewardConsumable.count);
 
             var viewModelFactory = new ViewModelFactory();
             // The factory and the view are shared with the GUI container before the view model is
