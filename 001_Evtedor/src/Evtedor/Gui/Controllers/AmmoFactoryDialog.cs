@@ -64,7 +64,7 @@ namespace Evtedor.Gui.Controllers
 			var resCapacity = _dataCenter.ClanManager.GetResourceCapacity("ammo");
 
 			var curResCount = _dataCenter.ClanManager.OwnClan.resources.ContainsKey("ammo") ?
-					(int)_dataCenter.ClanManager.OwnClan.resources["ammo"] : 0;
+					_dataCenter.ClanManager.OwnClan.resources["ammo"] : 0;
 
 			//ПФР переполнен
 			if (curResCount >= resCapacity)
