@@ -139,7 +139,7 @@ namespace Evtedor.Gui.Controllers
 
 		private void ShowRecieveEffects(ISharedLogic logic, IGuiManager guiManager, string rewardDefId)
 		{
-			var rewardDef = logic.Defs.npcChains.rewards[rewardDefId] as ChainEventRewardDef;
+			var rewardDef = logic.Defs.npcChains.rewards[rewardDefId];
 			var openChestManager = new OpenChestManager(logic, guiManager, _dataCenter);
 
 			if (rewardDef.heroParts != null)
