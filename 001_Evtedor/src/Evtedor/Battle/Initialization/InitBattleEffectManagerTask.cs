@@ -126,9 +126,9 @@ namespace Evtedor.Battle.Initialization
 						{
 							// The whole bundle that holds the prefab is queued, not just the
 							// prefab, so every resource in that bundle is loaded.
-							var rabdleName = resourceStorage.GetBundleByResourceName(actionPrefabId);
+							var bundleName = resourceStorage.GetBundleByResourceName(actionPrefabId);
 
-							var resourcesList = resourceStorage.GetBundleResourcesList(rabdleName);
+							var resourcesList = resourceStorage.GetBundleResourcesList(bundleName);
 
 							foreach (var resource in resourcesList)
 							{
@@ -316,9 +316,9 @@ namespace Evtedor.Battle.Initialization
 			var prefabId = EffectManager.GetEffectPrefab(effectType);
 			if (!string.IsNullOrEmpty(prefabId))
 			{
-				var rabdleName = ResourceStorage.Instance.GetBundleByResourceName(prefabId);
+				var bundleName = ResourceStorage.Instance.GetBundleByResourceName(prefabId);
 
-				var resourcesList = ResourceStorage.Instance.GetBundleResourcesList(rabdleName);
+				var resourcesList = ResourceStorage.Instance.GetBundleResourcesList(bundleName);
 
 				foreach (var resource in resourcesList)
 				{
