@@ -414,10 +414,10 @@ namespace Evtedor.GlobalMap
             }
 
             IResource<UnityEngine.Object> mainResource = ResourceStorage.Instance.Get<UnityEngine.Object>(_mainPrefabName);
-            mainResource.GetAsset(o =>
+            mainResource.GetAsset(mainPrefab =>
             {
                 Vector3 position = _cellPlacement.GetCoords(cellDef.coords.x, cellDef.coords.y);
-                GameObject view = UnityEngine.Object.Instantiate(o, position, Quaternion.identity) as GameObject;
+                GameObject view = UnityEngine.Object.Instantiate(mainPrefab, position, Quaternion.identity) as GameObject;
 
                 if (view == null)
                 {
