@@ -166,24 +166,24 @@ namespace Evtedor.GlobalMap
 
         private void ShowAttackTooltipInfo(bool enabled )
         {
-            _buttons.ForEach(z =>
+            _buttons.ForEach(button =>
             {
-                if (z.ButtonType == CanvasButtonType.ShowTooltip)
+                if (button.ButtonType == CanvasButtonType.ShowTooltip)
                 {
                     // The tooltip button is shown only on locked cells, and the other non-change
                     // buttons only on cells that are not locked.
-                    z.Button.gameObject.SetActive(_type == HeroCellPopUpType.Locked);
+                    button.Button.gameObject.SetActive(_type == HeroCellPopUpType.Locked);
                 }
-                else if (z.ButtonType == CanvasButtonType.ChangeEnemy)
+                else if (button.ButtonType == CanvasButtonType.ChangeEnemy)
                 {
                     // The change-enemy button appears only when the caller supplied a ChangeEnemy
                     // callback.
                     var modeHasChosen = _callbacks != null && _callbacks.ContainsKey(CanvasButtonType.ChangeEnemy);
-                    z.Button.gameObject.SetActive(modeHasChosen);
+                    button.Button.gameObject.SetActive(modeHasChosen);
                 }
                 else
                 {
-                    z.Button.gameObject.SetActive(_type != HeroCellPopUpType.Locked);
+                    button.Button.gameObject.SetActive(_type != HeroCellPopUpType.Locked);
                 }
             });
 
