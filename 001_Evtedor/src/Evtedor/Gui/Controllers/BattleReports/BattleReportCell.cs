@@ -224,7 +224,7 @@ namespace Evtedor.Gui.Controllers.BattleReports
 				// the panel's arrow.
 				Vector3 groundOffset = panelBottomTarget - screenTarget;
 				cameraTarget -= groundOffset;
-				CameraManager.Instance.MoveCameraAnimated(cameraTarget, 0.1f, false);
+				CameraManager.Instance.MoveCameraAnimated(cameraTarget, _mapScrollDuration, false);
 			}
 		}
 
