@@ -464,7 +464,7 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
                 textKey = "spend_lotterytoken_dialog_text";
                 // With no lottery running the Yes button is hidden, though the dialog text stays;
                 // the flag name does not limit it to blueprints.
-                if (!_logic.Queries.IsAnyLotteryAvailable((double)_logic.TimeProvider.GetTime())) {
+                if (!_logic.Queries.IsAnyLotteryAvailable(_logic.TimeProvider.GetTime())) {
                     isTransientBuildingBlueprint = true;
                 }
                 handler = () => {
