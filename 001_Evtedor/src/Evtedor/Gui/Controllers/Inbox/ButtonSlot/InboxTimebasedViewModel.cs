@@ -48,7 +48,7 @@ namespace Evtedor.Gui.Controllers.Inbox.ButtonSlot
             if (_tick != null) _tick.Dispose();
             _tick = null;
             if (!IsFinished)
-                _tick = this.Use<ITickingService>().Local.AddIn((double)TimeLeft, UpdateTimer);
+                _tick = this.Use<ITickingService>().Local.AddIn(TimeLeft, UpdateTimer);
             PropertyChanged(() => TimerActive);
             PropertyChanged(() => HasTimerAction);
             PropertyChanged(() => IsFinished);
