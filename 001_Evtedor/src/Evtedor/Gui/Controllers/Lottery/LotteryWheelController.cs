@@ -49,7 +49,7 @@ namespace Evtedor.Gui.Controllers.Lottery
 
 			for (int i = 0; i < _slotPoints.Length; i++)
 			{
-				GameObject clone = (GameObject)Instantiate(_wheelItemPrefab, _slotPoints[i], false);
+				GameObject clone = Instantiate(_wheelItemPrefab, _slotPoints[i], false);
 				_slotItems[i] = clone.GetComponent<WheelSlotController>();
 				_slotItems[i].Init();
 			}
