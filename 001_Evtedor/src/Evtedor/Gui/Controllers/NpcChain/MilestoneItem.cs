@@ -186,7 +186,7 @@ namespace Evtedor.Gui.Controllers.NpcChain {
 		void InitConsumableRewards(Dictionary<string, int> consumables)
 		{
 			foreach (var pair in consumables) {
-				InitSpecialRewardItem(_defs.heroBoostConsumables[pair.Key].icon, (int)pair.Value, new LocaleString (_defs.heroBoostConsumables[pair.Key].name));
+				InitSpecialRewardItem(_defs.heroBoostConsumables[pair.Key].icon, pair.Value, new LocaleString (_defs.heroBoostConsumables[pair.Key].name));
 			}
 
 		}
