@@ -108,7 +108,7 @@ namespace Evtedor.Gui.Controllers.NpcChain
 				var value = def.resources.First();
 				// Only resources are scaled by the multiplier, truncated to int, e.g. 100 × 1.25 =
 				// 125.
-				_rewardElement.Init(spritesMap[value.Key], (int)((float)value.Value * resourceRewardMultiplier));
+				_rewardElement.Init(spritesMap[value.Key], (int)(value.Value * resourceRewardMultiplier));
 			}
 			else if (def.heroAbilities != null)
 			{
