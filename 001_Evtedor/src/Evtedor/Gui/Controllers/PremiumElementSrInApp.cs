@@ -79,7 +79,7 @@ namespace Evtedor.Gui.Controllers
             // The top text shows the gold without the bonus, which is displayed separately; e.g.
             // redemption 1200 with adjustment "200" shows 1200 and "+ 200" becomes 1000 and "+
             // 200".
-            var value = (long)_srData.Slot.redemptionValue[_goldId] - (long)adjustment;
+            var value = _srData.Slot.redemptionValue[_goldId] - adjustment;
             SetTopText(value.ToString("D"));
             
             if (!string.IsNullOrEmpty(_srData.Slot.extra))
