@@ -125,7 +125,7 @@ namespace Evtedor.Gui.Controllers {
 					// When the queue reports no per-task progress, the bar is animated over a time
 					// in proportion to the weight of the running tasks; e.g. 10 of 100 total
 					// weight gives 0.1 * 40 = 4 seconds.
-					float performTime = ((float)( _queue.Weight - _queue.WeightQueued ) / (float)_maxTaskWeight) * _fakeProgressAnimationTotalTime;
+					float performTime = ((float)( _queue.Weight - _queue.WeightQueued ) / _maxTaskWeight) * _fakeProgressAnimationTotalTime;
 					FakeProgressAnimate( _progressCurrent, _progressNext, performTime );
 				}
 				
@@ -153,7 +153,7 @@ namespace Evtedor.Gui.Controllers {
 		float GetProgress( float weight ) {
 			// The result is 0 when nothing has finished and 1 when the weight reaches zero; a
 			// queue whose starting weight is zero makes this a division by zero.
-			_queueProgress = ( (float)(_maxTaskWeight - weight) / (float)_maxTaskWeight );
+			_queueProgress = ( (float)(_maxTaskWeight - weight) / _maxTaskWeight );
 			// The remaining span after _startAt is scaled, so a start of 0.3 with half the work
 			// done gives 0.3 + 0.7 * 0.5 = 0.65.
 			_queueProgressNormalized = ( 1.0f - _startAt ) * _queueProgress;
