@@ -254,7 +254,7 @@ namespace Evtedor.Gui.Controllers.TopDialogElements
             // 16..19 relegate.
             for (int i = 0; i < cnt; i++)
             {
-                var pos = (double) i/(double) cnt;
+                var pos = (double) i/cnt;
                 if (pos < tournDef.leaguePromoteMaxPositionPercent)
                 {
                     promoteMaxBorder = i;
