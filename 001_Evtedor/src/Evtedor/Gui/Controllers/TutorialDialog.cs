@@ -163,7 +163,7 @@ namespace Evtedor.Gui.Controllers
             _oneNpcLayout = dialogChoice.npcs.Length == 1;
 
             // A stage index of -1, meaning no stage has started, maps to quest 0.
-            int questIndex = missionState.currentStageIndex == -1 ? 0 : (int)missionState.currentStageIndex;
+            int questIndex = missionState.currentStageIndex == -1 ? 0 : missionState.currentStageIndex;
             InitPanel(defs, dialogChoice.textes[0].L10N(), _npcSelect1, _npcSelect1Text, _reward1Text, missionState.questStates[questIndex]["force"], "force");
             InitPanel(defs, dialogChoice.textes[1].L10N(), _npcSelect2, _npcSelect2Text, _reward2Text, missionState.questStates[questIndex]["loyality"], "loyality");
         }
