@@ -257,7 +257,7 @@ namespace Evtedor.Gui.Data
             /// </summary>
             private double CalcSkillPower(SharedLogic.ISharedLogic logic, string stat, string skillId, int fusion = -1, int level = -1)
             {
-                double num = 0.0;
+                double power = 0.0;
                 var effects = _logic.Defs.heroSkills[skillId].effects;
                 var effectIndex = 0;
                 foreach (var e in effects)
@@ -271,11 +271,11 @@ namespace Evtedor.Gui.Data
                             {
                                 if (fusion != -1)
                                 {
-                                    num += logic.Queries.CalculateSkillPower(skillId, fusion, effectIndex);
+                                    power += logic.Queries.CalculateSkillPower(skillId, fusion, effectIndex);
                                 }
                                 else
                                 {
-                                    num += logic.Queries.CalculateSlotSkillPower(skillId, level, effectIndex);
+                                    power += logic.Queries.CalculateSlotSkillPower(skillId, level, effectIndex);
                                 }
                             }
                         }
@@ -286,7 +286,7 @@ namespace Evtedor.Gui.Data
                     effectIndex++;
                 }
 
-                return num;
+                return power;
             }
 
 
@@ -313,25 +313,25 @@ namespace Evtedor.Gui.Data
                         if (hero.deathEndTime != null && hero.deathEndTime > logic.TimeProvider.GetTime())
                             continue;
 
-                        var heroDef = logic.Defs.heroes[(string) hero.defId];
-                        double num = CalcSkillPower(logic, stat, heroDef.skillId, hero.fusionCounter);
+                        var heroDef = logic.Defs.heroes[hero.defId];
+                        double power = CalcSkillPower(logic, stat, heroDef.skillId, hero.fusionCounter);
 
                         if (hero.rareSkillId != null)
                         {
-                            num += CalcSkillPower(logic, stat, hero.rareSkillId, hero.fusionCounter);
+                            power += CalcSkillPower(logic, stat, hero.rareSkillId, hero.fusionCounter);
                         }
 
                         if (hero.skillSlots != null)
                         {
-                            foreach (SlotSkillItem current in hero.skillSlots)
+                            foreach (SlotSkillItem slot in hero.skillSlots)
                             {
-                                num += CalcSkillPower(logic, stat, current.skillId, level: current.level);
+                                power += CalcSkillPower(logic, stat, slot.skillId, level: slot.level);
                             }
                         }
 
-                        if (num > 0)
+                        if (power > 0)
                         {
-                            result.Add(new KeyValuePair<string, float>(heroDef.name, (float) num));
+                            result.Add(new KeyValuePair<string, float>(heroDef.name, (float) power));
                         }
                     }
                 }
@@ -388,19 +388,19 @@ namespace Evtedor.Gui.Data
 
                 if (current.cooldown != null)
                 {
-                    int val = current.cooldown.Value;
-                    int? num = null;
+                    int cooldown = current.cooldown.Value;
+                    int? upgradeIncrease = null;
                     if (showIncrease)
                     {
                         // The gain is old minus new, because a shorter cooldown is an improvement.
                         // Example: 30000 to 25000 ms gives 5000. If next has no cooldown, .Value
                         // throws.
-                        num = new int?(val - next.cooldown.Value);
+                        upgradeIncrease = cooldown - next.cooldown.Value;
                     }
-                    if (!showIncrease || num.Value > 0)
+                    if (!showIncrease || upgradeIncrease.Value > 0)
                     {
-                        float? num5 = null;
-                        var heroBonuses = new HeroSkillDescreaseBonusCollection(val, FormatIncrease);
+                        float? bonusIncrease = null;
+                        var heroBonuses = new HeroSkillDescreaseBonusCollection(cooldown, FormatIncrease);
                         if (showBonus)
                         {
                             var stats = new evtedor.battle.AbilStats(Level, new haxe.ds.IntMap());
@@ -412,13 +412,13 @@ namespace Evtedor.Gui.Data
 
                             // The boost is a percent of the base. Example: 30000 ms at 15 gives
                             // 4500 ms.
-                            num5 = new float?(val*(stats.boost.cooldown/100f));
+                            bonusIncrease = cooldown*(stats.boost.cooldown/100f);
                             heroBonuses.Add(_skillCooldownDecreases.Select(c => new Pair<string, float>(c.Key, c.Value)).ToList());
                         }
 
-                        var increaseData = GetIncreaseData(num, num5, FormatIncrease, null, heroBonuses);
+                        var increaseData = GetIncreaseData(upgradeIncrease, bonusIncrease, FormatIncrease, null, heroBonuses);
 
-                        result.Add(new ItemDetailsEntry(Locale.TryGet("cooldown"), "cooldown", val.MsToFormatedString(false, true),
+                        result.Add(new ItemDetailsEntry(Locale.TryGet("cooldown"), "cooldown", cooldown.MsToFormatedString(false, true),
                             Locale.TryGet("tooltip_cooldown"), increaseData));
                     }
                 }
@@ -456,18 +456,18 @@ namespace Evtedor.Gui.Data
                 ActionLevelDef next =
                     (Level < _def.levels.Length - 1 ? _def.levels[Level + 1] : current);
 
-                var val = current.damage;
+                var healAmount = current.damage;
 
-                int? num = null;
+                int? upgradeIncrease = null;
                 if (showIncrease)
                 {
-                    num = next.damage - val;
+                    upgradeIncrease = next.damage - healAmount;
                 }
 
-                if (!showIncrease || num.Value > 0)
+                if (!showIncrease || upgradeIncrease.Value > 0)
                 {
-                    float? num5 = null;
-                    var heroBonuses = new HeroSkillBonusCollection(val, Formatter.SmartRound);
+                    float? bonusIncrease = null;
+                    var heroBonuses = new HeroSkillBonusCollection(healAmount, Formatter.SmartRound);
                     if (showBonus)
                     {
                         var stats = new evtedor.battle.AbilStats(Level, new haxe.ds.IntMap());
@@ -475,14 +475,14 @@ namespace Evtedor.Gui.Data
 
                         _skillHealingIncreases.ForEach(s => statBoost.mod(stats, Mathf.RoundToInt(s.Value * 100f)));
 
-                        num5 =  val * (stats.boost.damage / 100f);
+                        bonusIncrease =  healAmount * (stats.boost.damage / 100f);
                         heroBonuses.Add(_skillHealingIncreases.Select(h => new Pair<string, float>(h.Key, h.Value)).ToList());
                     }
 
-                    var increaseData = GetIncreaseData(num, num5, Formatter.SmartRound, null, heroBonuses);
+                    var increaseData = GetIncreaseData(upgradeIncrease, bonusIncrease, Formatter.SmartRound, null, heroBonuses);
 
                     result.Add(new ItemDetailsEntry(Locale.TryGet("heal_per_second"), "health",
-                        Formatter.SplitNumber(val),
+                        Formatter.SplitNumber(healAmount),
                         Locale.TryGet("tooltip_healing"), increaseData));
                 }
 
@@ -581,14 +581,14 @@ namespace Evtedor.Gui.Data
                     // Example: damage 100 with 0.1 skill and 0.05 perk gives 15.
                     var damageBonus = damage * (_skillDamageIncreases.Sum(d => d.Value) + percent);
 
-                    float percent2 = 0f;
+                    float healingPercent = 0f;
                     var healingPerks = Evtedor.Perks.PerkSource.GetPerksWithParam(DefId,
-                        ref percent2,
+                        ref healingPercent,
                         iPerksProvider.getAttackerUnitHealPerk)
                         .Select(kvp => new Pair<string, float>(kvp.Key, kvp.Value * healing))
                         .ToList();
 
-                    var healingBonus = healing * (_skillHealingIncreases.Sum(h => h.Value) +  percent2);
+                    var healingBonus = healing * (_skillHealingIncreases.Sum(h => h.Value) +  healingPercent);
 
                     InfoDetailsIncreaseData increaseData = null;
 
@@ -639,7 +639,7 @@ namespace Evtedor.Gui.Data
                             foreach (var pair in statBonuses)
                             {
                                 percent += pair.Value.Key;
-                                percent2 += pair.Value.Value;
+                                healingPercent += pair.Value.Value;
                             }
 
                             increaseData = new  NurseSkillIncreaseData(Formatter.SmartRound(damageBonus) + "/" + Formatter.SmartRound(healingBonus), MergeDamageHealPerks(damagePerks, healingPerks), skillBonuses);
@@ -655,7 +655,7 @@ namespace Evtedor.Gui.Data
                                                     levelInfoProvider.Heal, 
                                                     Formatter.FloatToString(_def.attackTime/1000f), 
                                                     withIncrease(levelInfoProvider.Damage, percent),
-                                                    withIncrease(levelInfoProvider.Heal, percent2));
+                                                    withIncrease(levelInfoProvider.Heal, healingPercent));
 
 
                     result.Add(new ItemDetailsEntry(Locale.TryGet("damage") + "/" + Locale.TryGet("heal_per_second"), "damage", Formatter.SplitNumber(damage) + "/" + Formatter.SplitNumber(healing),
@@ -801,13 +801,13 @@ namespace Evtedor.Gui.Data
                         if (hero.deathEndTime != null && hero.deathEndTime > logic.TimeProvider.GetTime())
                             continue;
 
-                        var heroDef = logic.Defs.heroes[(string)hero.defId];
+                        var heroDef = logic.Defs.heroes[hero.defId];
 
                         int power = CalcSkillPower(logic, heroDef.skillId, hero.fusionCounter);
 
                         if (hero.rareSkillId != null)
                         {
-                            power += CalcSkillPower(logic, (string)hero.rareSkillId, hero.fusionCounter);
+                            power += CalcSkillPower(logic, hero.rareSkillId, hero.fusionCounter);
                         }
 
                         if (hero.skillSlots != null)
@@ -832,7 +832,7 @@ namespace Evtedor.Gui.Data
             /// </summary>
             private int CalcSkillPower(SharedLogic.ISharedLogic logic, string skillId, int fusion = -1, int level = -1)
             {
-                int num = 0;
+                int power = 0;
                 var effects = _logic.Defs.heroSkills[skillId].effects;
                 var effectIndex = 0;
                 foreach (var e in effects)
@@ -848,11 +848,11 @@ namespace Evtedor.Gui.Data
                                 {
                                     // The cast truncates each effect separately. Example: 0.6 plus
                                     // 0.6 gives 0, not 1.
-                                    num += (int) logic.Queries.CalculateSkillPower(skillId, fusion, effectIndex);
+                                    power += (int) logic.Queries.CalculateSkillPower(skillId, fusion, effectIndex);
                                 }
                                 else
                                 {
-                                    num += (int) logic.Queries.CalculateSlotSkillPower(skillId, level, effectIndex);
+                                    power += (int) logic.Queries.CalculateSlotSkillPower(skillId, level, effectIndex);
                                 }
                             }
                         }
@@ -861,7 +861,7 @@ namespace Evtedor.Gui.Data
                     effectIndex++;
                 }
 
-                return num;
+                return power;
             }
 
             public override List<ItemDetailsEntry> GetDetails(bool showIncrease, bool showBonus)
@@ -871,13 +871,13 @@ namespace Evtedor.Gui.Data
                 int paratroopsCount = _def.levels[Level].count.Value;
                 int nextparatroopsCount = (Level < _def.levels.Length - 1) ? _def.levels[Level + 1].count.Value : paratroopsCount;
 
-                int? num = null;
+                int? upgradeIncrease = null;
                 if (showIncrease)
                 {
-                    num = nextparatroopsCount - paratroopsCount;
+                    upgradeIncrease = nextparatroopsCount - paratroopsCount;
                 }
 
-                if (!showIncrease || num.Value > 0)
+                if (!showIncrease || upgradeIncrease.Value > 0)
                 {
                     float? skillIncrease = null;
 
@@ -893,10 +893,10 @@ namespace Evtedor.Gui.Data
                         _skillCountIncreases.ForEach(s => statBoost.mod(stats, s.Value));
 
                         skillIncrease = Mathf.RoundToInt(stats.boost.count);
-                        heroSkillBonuses.Add(_skillCountIncreases.Select(c => new Pair<string, float>(c.Key, (float)c.Value)).ToList());
+                        heroSkillBonuses.Add(_skillCountIncreases.Select(c => new Pair<string, float>(c.Key, c.Value)).ToList());
                     }
 
-                    var increaseData = GetIncreaseData(num, skillIncrease, inc => Formatter.SplitNumber((int)inc), null, heroSkillBonuses);
+                    var increaseData = GetIncreaseData(upgradeIncrease, skillIncrease, inc => Formatter.SplitNumber((int)inc), null, heroSkillBonuses);
 
                     result.Add(new ItemDetailsEntry(Locale.TryGet("paratroops_count"), "paratroops", paratroopsCount + "",
                         Locale.TryGet("tooltip_paratroops_count"), increaseData));
@@ -924,7 +924,7 @@ namespace Evtedor.Gui.Data
                     if (!showIncrease || damageDiff > 0)
                     {
                         result.Add(new ItemDetailsEntry(Locale.TryGet("damage_per_second"), "damage", damage.ToString(),
-                            Locale.TryGet("tooltip_damage_per_second", (object)damage, (object)Formatter.FloatToString(_unitDef.attackTime / 1000f),""),
+                            Locale.TryGet("tooltip_damage_per_second", damage, Formatter.FloatToString(_unitDef.attackTime / 1000f),""),
                             showIncrease ? Formatter.SplitNumber(damageDiff) : null));  
                     }
                 }
@@ -956,14 +956,14 @@ namespace Evtedor.Gui.Data
 
                 ActionLevelDef next = (Level < _def.levels.Length - 1 ? _def.levels[Level + 1] : current);
 
-                var val = current.damage * (current.count != null ? current.count.Value : 1);
-                int? num = null;
+                var totalDamage = current.damage * (current.count != null ? current.count.Value : 1);
+                int? upgradeIncrease = null;
                 if (showIncrease)
                 {
-                    num = next.damage * (next.count != null ? next.count.Value : 1) - val;
+                    upgradeIncrease = next.damage * (next.count != null ? next.count.Value : 1) - totalDamage;
                 }
 
-                if (!showIncrease || num.Value > 0)
+                if (!showIncrease || upgradeIncrease.Value > 0)
                 {
                     string tooltip;
                     // For multi-hit abilities the tooltip shows the per-hit damage and the count
@@ -977,22 +977,22 @@ namespace Evtedor.Gui.Data
                         tooltip = Locale.TryGet("tooltip_damage");
                     }
 
-                    float? num5 = null;
-                    var heroBonuses = new HeroSkillBonusCollection(val, Formatter.SmartRound);
+                    float? bonusIncrease = null;
+                    var heroBonuses = new HeroSkillBonusCollection(totalDamage, Formatter.SmartRound);
                     if (showBonus)
                     {
                         var stats = new evtedor.battle.AbilStats(Level, new haxe.ds.IntMap());
                         evtedor.battle.skills.AbilBoost statBoost = new evtedor.battle.skills.AbilBoostDamage();
                         _skillDamageIncreases.ForEach(s => statBoost.mod(stats, Mathf.RoundToInt(s.Value*100f)));
 
-                        num5 = val * (stats.boost.damage / 100f);
+                        bonusIncrease = totalDamage * (stats.boost.damage / 100f);
                         heroBonuses.Add(_skillDamageIncreases.Select(d => new Pair<string, float>(d.Key, d.Value)).ToList());
                     }
 
-                    var increaseData = GetIncreaseData(num, num5, Formatter.SmartRound, null, heroBonuses);
+                    var increaseData = GetIncreaseData(upgradeIncrease, bonusIncrease, Formatter.SmartRound, null, heroBonuses);
 
                     result.Add(new ItemDetailsEntry(Locale.TryGet("damage"), "damage",
-                        Formatter.SplitNumber(val), tooltip, increaseData));
+                        Formatter.SplitNumber(totalDamage), tooltip, increaseData));
                 }
 
                 result.AddRange(base.GetDetails(showIncrease, showBonus));
@@ -1023,33 +1023,33 @@ namespace Evtedor.Gui.Data
 
                 ActionLevelDef next = (Level < _def.levels.Length - 1 ? _def.levels[Level + 1] : current);
 
-                var val = current.duration;
-                int? num = null;
+                var duration = current.duration;
+                int? upgradeIncrease = null;
                 if (showIncrease)
                 {
-                    num = next.duration - val;
+                    upgradeIncrease = next.duration - duration;
                 }
 
-                if (!showIncrease || num.Value > 0)
+                if (!showIncrease || upgradeIncrease.Value > 0)
                 {
-                    float? num5 = null;
+                    float? bonusIncrease = null;
                     // The lambda divides by 1000 to turn milliseconds into seconds. The argument
                     // is a float, so the division is not truncated.
-                    var heroBonuses = new HeroSkillBonusCollection(val, inc => Formatter.SmartRound(inc / 1000));
+                    var heroBonuses = new HeroSkillBonusCollection(duration, inc => Formatter.SmartRound(inc / 1000));
                     if (showBonus)
                     {
                         var stats = new evtedor.battle.AbilStats(Level, new haxe.ds.IntMap());
                         evtedor.battle.skills.AbilBoost statBoost = new evtedor.battle.skills.AbilBoostDuration();
                         _skillDurationIncreases.ForEach(s => statBoost.mod(stats, Mathf.RoundToInt(s.Value*100f)));
 
-                        num5 = val * (stats.boost.duration/100f);
+                        bonusIncrease = duration * (stats.boost.duration/100f);
                         heroBonuses.Add(_skillDurationIncreases.Select(d => new Pair<string, float>(d.Key, d.Value)).ToList());
                     }
 
-                    var increaseData = GetIncreaseData(num, num5, inc => Formatter.SmartRound(inc / 1000), null, heroBonuses);
+                    var increaseData = GetIncreaseData(upgradeIncrease, bonusIncrease, inc => Formatter.SmartRound(inc / 1000), null, heroBonuses);
 
                     result.Add(new ItemDetailsEntry(Locale.TryGet("duration"), "time",
-                        val.MsToFormatedString(false, true), Locale.TryGet("tooltip_duration"), increaseData));
+                        duration.MsToFormatedString(false, true), Locale.TryGet("tooltip_duration"), increaseData));
                 }
 
                 result.AddRange(base.GetDetails(showIncrease, showBonus));
@@ -1095,11 +1095,11 @@ namespace Evtedor.Gui.Data
             /// </summary>
             protected ItemDetailsEntry GetHealthDetails(UnitDefInfoProvider infoProvider, UnitDefInfoProvider nextLevelInfoProvider, bool showIncrease, bool showBonus)
             {
-                int val = infoProvider.Health;
-                int? num = null;
+                int health = infoProvider.Health;
+                int? upgradeIncrease = null;
                 if (showIncrease)
                 {
-                    num = nextLevelInfoProvider.Health - val;
+                    upgradeIncrease = nextLevelInfoProvider.Health - health;
                 }
 
                 var iPerksProvider = _perkManager.GetSelfPerkProvider();
@@ -1109,29 +1109,29 @@ namespace Evtedor.Gui.Data
                         ref percent,
                         iPerksProvider.getAttackerUnitHealthPerk);
                 List<Pair<string, float>> damagePerks = (percentPerks == null) ? null :
-                    percentPerks.Select(inc => new Pair<string, float>(inc.Key, inc.Value * val))
+                    percentPerks.Select(inc => new Pair<string, float>(inc.Key, inc.Value * health))
                         .ToList();
 
                 // Turns the perk fraction into absolute health. Example: 0.1 on 500 gives 50.
-                percent *= val;
+                percent *= health;
 
                 // In increase mode a perk bonus alone keeps the row visible, even when the level
                 // gain is zero.
-                if (!showIncrease || (num != null && num > 0 || percent > 0f))
+                if (!showIncrease || (upgradeIncrease != null && upgradeIncrease > 0 || percent > 0f))
                 {
-                    float? num5 = null;
-                    var heroBonuses = new HeroSkillBonusCollection(val, Formatter.SmartRound);
+                    float? bonusIncrease = null;
+                    var heroBonuses = new HeroSkillBonusCollection(health, Formatter.SmartRound);
                     if (showBonus)
                     {
-                        num5 = val*(_skillHealthIncreases.Sum(h => h.Value)) + percent;
+                        bonusIncrease = health*(_skillHealthIncreases.Sum(h => h.Value)) + percent;
                         heroBonuses.Add(_skillHealthIncreases.Select(inc => new Pair<string, float>(inc.Key, inc.Value)).ToList());
                     }
                     else
                         damagePerks = null;
 
-                    var increaseData = GetIncreaseData(num, num5, Formatter.SmartRound, damagePerks, heroBonuses);
+                    var increaseData = GetIncreaseData(upgradeIncrease, bonusIncrease, Formatter.SmartRound, damagePerks, heroBonuses);
 
-                    return new ItemDetailsEntry(Locale.TryGet("health"), "health", Formatter.SplitNumber(val), Locale.TryGet("tooltip_unit_health"), increaseData);
+                    return new ItemDetailsEntry(Locale.TryGet("health"), "health", Formatter.SplitNumber(health), Locale.TryGet("tooltip_unit_health"), increaseData);
                 }
 
                 return null;
@@ -1151,10 +1151,10 @@ namespace Evtedor.Gui.Data
                     result.Add(health);
 
                 var dps = levelInfoProvider.DPS;
-                int? num = null;
+                int? upgradeIncrease = null;
                 if (showIncrease)
                 {
-                    num = nextLevelInfoProvider.DPS - dps;
+                    upgradeIncrease = nextLevelInfoProvider.DPS - dps;
                 }
 
                 float percent = 0f;
@@ -1162,7 +1162,7 @@ namespace Evtedor.Gui.Data
                 var percentPerks = Evtedor.Perks.PerkSource.GetPerksWithParam(DefId,
                         ref percent,
                         iPerksProvider.getAttackerUnitDamagePerk);
-                if (!showIncrease || (num != null && num > 0 || percent > 0f))
+                if (!showIncrease || (upgradeIncrease != null && upgradeIncrease > 0 || percent > 0f))
                 {
                     var heroSkillBonus = new HeroSkillBonusCollection(dps, Formatter.SmartRound);
                     if (showBonus)
@@ -1176,16 +1176,16 @@ namespace Evtedor.Gui.Data
                         damagePerks = percentPerks.Select(inc => new Pair<string, float>(inc.Key, inc.Value * dps))
                         .ToList();
 
-                    float? num5 = null;
+                    float? bonusIncrease = null;
                     // The multiplier covers both hero skills and perks. Example: 0.1 plus 0.05 on
                     // dps 200 gives 30.
                     float skillBonus = heroSkillBonus.GetTotalBonusMultiplier() + percent;
                     if (skillBonus > 0)
                     {
-                        num5 = dps*(skillBonus);
+                        bonusIncrease = dps*(skillBonus);
                     }
 
-                    var increaseData = GetIncreaseData(num, num5, Formatter.SmartRound, damagePerks, heroSkillBonus);
+                    var increaseData = GetIncreaseData(upgradeIncrease, bonusIncrease, Formatter.SmartRound, damagePerks, heroSkillBonus);
                     string details = string.Empty;
                     string bonusDamage = (skillBonus > 0.001f) ? "+"+Formatter.FloatToString(levelInfoProvider.Damage*skillBonus): string.Empty;
                     if (_def.burst != null)
@@ -1204,7 +1204,7 @@ namespace Evtedor.Gui.Data
                     if (levelInfoProvider.HitHeal != null)
                     {
                         string selfDamageDiff = null;
-                        var selfhealPercentCurrent = (float)levelInfoProvider.HitHeal.Value / 100.0f;
+                        var selfhealPercentCurrent = levelInfoProvider.HitHeal.Value / 100.0f;
                         
                         if(increaseData != null)
                         {
@@ -1214,7 +1214,7 @@ namespace Evtedor.Gui.Data
                             float.TryParse(increaseData.Value, out value);
                             // The next level's heal percent is applied to the displayed gain and
                             // rounded up. Example: a gain of 25 at 10% gives 3.
-                            selfDamageDiff = Math.Ceiling(value * (float)nextLevelInfoProvider.HitHeal.Value / 100.0f).ToString();
+                            selfDamageDiff = Math.Ceiling(value * nextLevelInfoProvider.HitHeal.Value / 100.0f).ToString();
                         }
                              
                         // HitHeal is a percent of damage. Example: dps 200 at 15% heals 30 per
@@ -1230,14 +1230,14 @@ namespace Evtedor.Gui.Data
                     // A row is shown only when both levels define explosion damage.
                     if (nextLevelInfoProvider.ExplodeDamage != null)
                     {
-                        int num3 = levelInfoProvider.ExplodeDamage.Value;
-                        int num4 = nextLevelInfoProvider.ExplodeDamage.Value;
-                        int num5 = num4 - num3;
+                        int explodeDamage = levelInfoProvider.ExplodeDamage.Value;
+                        int nextExplodeDamage = nextLevelInfoProvider.ExplodeDamage.Value;
+                        int explodeDamageDiff = nextExplodeDamage - explodeDamage;
 
-                        if (!showIncrease || (num5 > 0))
+                        if (!showIncrease || (explodeDamageDiff > 0))
                         {
                             string tooltip = Locale.TryGet("tooltip_explode_damage");
-                            result.Add(new ItemDetailsEntry(Locale.TryGet("explode_damage"), "damage", Formatter.SplitNumber(num3), tooltip, showIncrease ? Formatter.SplitNumber(num5) : null));
+                            result.Add(new ItemDetailsEntry(Locale.TryGet("explode_damage"), "damage", Formatter.SplitNumber(explodeDamage), tooltip, showIncrease ? Formatter.SplitNumber(explodeDamageDiff) : null));
                         }
                     }
 
@@ -1313,7 +1313,7 @@ namespace Evtedor.Gui.Data
             /// </summary>
             private double CalcSkillPower(SharedLogic.ISharedLogic logic, string stat, string skillId, int fusion = -1, int level = -1)
             {
-                double num = 0.0;
+                double power = 0.0;
                 var effects = _logic.Defs.heroSkills[skillId].effects;
                 var effectIndex = 0;
                 foreach (var e in effects)
@@ -1327,11 +1327,11 @@ namespace Evtedor.Gui.Data
                             {
                                 if (fusion != -1)
                                 {
-                                    num += logic.Queries.CalculateSkillPower(skillId, fusion, effectIndex);
+                                    power += logic.Queries.CalculateSkillPower(skillId, fusion, effectIndex);
                                 }
                                 else
                                 {
-                                    num += logic.Queries.CalculateSlotSkillPower(skillId, level, effectIndex);
+                                    power += logic.Queries.CalculateSlotSkillPower(skillId, level, effectIndex);
                                 }
                             }
                         }
@@ -1340,7 +1340,7 @@ namespace Evtedor.Gui.Data
                     effectIndex++;
                 }
 
-                return num;
+                return power;
             }
 
             /// <summary>
@@ -1361,25 +1361,25 @@ namespace Evtedor.Gui.Data
 
                         if (hero.deathEndTime == null || hero.deathEndTime <= logic.TimeProvider.GetTime())
                         {
-                            var heroDef = logic.Defs.heroes[(string) hero.defId];
+                            var heroDef = logic.Defs.heroes[hero.defId];
 
-                            var num = CalcSkillPower(logic, stat, heroDef.skillId, hero.fusionCounter);
+                            var power = CalcSkillPower(logic, stat, heroDef.skillId, hero.fusionCounter);
 
                             if (hero.rareSkillId != null)
                             {
-                                num += CalcSkillPower(logic, stat, hero.rareSkillId, hero.fusionCounter);
+                                power += CalcSkillPower(logic, stat, hero.rareSkillId, hero.fusionCounter);
                             }
 
                             if (hero.skillSlots != null)
                             {
-                                foreach (SlotSkillItem current in hero.skillSlots)
+                                foreach (SlotSkillItem slot in hero.skillSlots)
                                 {
-                                    num += CalcSkillPower(logic, stat, current.skillId, level: current.level);
+                                    power += CalcSkillPower(logic, stat, slot.skillId, level: slot.level);
                                 }
                             }
-                            if (num > 0)
+                            if (power > 0)
                             {
-                                result.Add(heroDef.name, (float) num);
+                                result.Add(heroDef.name, (float) power);
                             }
                         }
                     }
