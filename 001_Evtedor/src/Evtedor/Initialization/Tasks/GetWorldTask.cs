@@ -84,7 +84,7 @@ namespace Evtedor.Initialization.Tasks
 
 			_autoBatchDisableToken.Dispose ();
 
-			var responseDic = (Dictionary<string, object>) task.Response;
+			var responseDic = task.Response;
 			// The state is serialized back to a JSON string for later tasks to consume.
 			WorldState = JsonWriter.Serialize (responseDic ["state"]);
 			SessionId = (string) responseDic ["sessionId"];
