@@ -68,7 +68,7 @@ namespace Evtedor.Initialization.Tasks
             // instead of a parse failure.
             _sharedLogicTask.Logic.SetClanData(_getWorldTask.ClanData == null
                 ? null
-                : (object) haxe.Json.parse(_getWorldTask.ClanData));
+                : haxe.Json.parse(_getWorldTask.ClanData));
 
             // If the services response is missing or has no "services" key, InitState receives an
             // empty JSON array.
