@@ -195,7 +195,7 @@ namespace Evtedor.Models {
 				// Assumes a clan exists here; with no chest the next refresh is the start of the
 				// chest window, or the next period if this one's duration has passed.
 				double clanChestOffset = _logic.Clan.tzOffset.GetValueOrDefault();
-				int clanChestPeriodNumber = _logic.Queries.GetPeriodNumber((double)serverTime, clanChestOffset, chest.offset, chest.period);
+				int clanChestPeriodNumber = _logic.Queries.GetPeriodNumber(serverTime, clanChestOffset, chest.offset, chest.period);
 				double clanChestPeriodStartTime = _logic.Queries.GetPeriodStartTime(clanChestPeriodNumber, clanChestOffset, chest.offset, chest.period);
 				if (clanChestPeriodStartTime + chest.duration < serverTime) {
 					clanChestPeriodStartTime = _logic.Queries.GetPeriodStartTime(clanChestPeriodNumber + 1, clanChestOffset, chest.offset, chest.period);
@@ -203,7 +203,7 @@ namespace Evtedor.Models {
 				_updateClanChestTick = _logic.GlobalTicks.AddAt(clanChestPeriodStartTime, UpdateClanChest);
 			} else if(clanChest.rewardIdx != null || serverTime > clanChest.endTime){
 				double clientTzOffset = _logic.Clan.tzOffset.GetValueOrDefault();
-				int playerPeriod = _logic.Queries.GetPeriodNumber((double)serverTime, clientTzOffset, chest.offset, chest.period);
+				int playerPeriod = _logic.Queries.GetPeriodNumber(serverTime, clientTzOffset, chest.offset, chest.period);
 				double nextStartTime = _logic.Queries.GetPeriodStartTime(playerPeriod+1, clientTzOffset, chest.offset, chest.period);
 				_updateClanChestTick = _logic.GlobalTicks.AddAt(nextStartTime, UpdateClanChest);
 			}else if(serverTime <= clanChest.endTime) {
