@@ -397,7 +397,7 @@ namespace Evtedor.Models.Headhunting
             // the configured event would finish.
             return currentTime < resetFinish && !isArtificialClan && !DataCenter.HeadhuntingModel.IsActive(Logic.Clan)
                 ? Utils.GetRandomTime(initTime, headhuntingDef.startTime, currentTime)
-                : (double?)null;
+                : null;
         }
 
         private double? GetCalculateResultTime(double currentTime)
