@@ -116,7 +116,7 @@ namespace Evtedor.Models
             {
                 // Cooldown is indexed by fusionCounter, so fusionCounter must be below the length
                 // of heroFuses.
-                return ((DefData)this._logic.Defs).heroFuses[this.Data.fusionCounter].deathCooldown;
+                return this._logic.Defs.heroFuses[this.Data.fusionCounter].deathCooldown;
             }
         }
 
