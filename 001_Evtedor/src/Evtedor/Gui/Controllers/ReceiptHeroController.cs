@@ -49,10 +49,10 @@ namespace Evtedor.Gui.Controllers
     {
       // Counts owned heroes of the given def and at least the given fusion that are not already
       // matched to a slot.
-      int num = _dataCenter.HeroesModel.Heroes.Where((KeyValuePair<int, Models.HeroModel> x) => !_receiptSatisfactionList.Exists((Pair<SacrificeEntryHeroDef, SacrificeEntryHero> y) => y.Value.HeroId == x.Key) && x.Value.Data.defId == defId && x.Value.Data.fusionCounter >= fusionCounter).Count();
+      int freeMatchingHeroCount = _dataCenter.HeroesModel.Heroes.Where((KeyValuePair<int, Models.HeroModel> x) => !_receiptSatisfactionList.Exists((Pair<SacrificeEntryHeroDef, SacrificeEntryHero> y) => y.Value.HeroId == x.Key) && x.Value.Data.defId == defId && x.Value.Data.fusionCounter >= fusionCounter).Count();
       // defReceiptIndex is this slot's position among slots of the same def, starting at 1; e.g.
       // the third slot needing one def with only two free matches gets sureDisabled.
-      if (num < defReceiptIndex)
+      if (freeMatchingHeroCount < defReceiptIndex)
       {
         return true;
       }
@@ -63,33 +63,33 @@ namespace Evtedor.Gui.Controllers
     public void InitReceiptElements()
     {
       Clear();
-      List<SacrificeEntry> list = new List<SacrificeEntry>();
+      List<SacrificeEntry> receiptEntries = new List<SacrificeEntry>();
       lanvetor.evtedor.defData.HeroDef heroDef = _logic.Defs.heroes[_defId];
-      Dictionary<string, int> dictionary = new Dictionary<string, int>();
+      Dictionary<string, int> slotCountByDefId = new Dictionary<string, int>();
       foreach (lanvetor.evtedor.defData.HeroDef_rareReceipt_element item in heroDef.rareReceipt)
       {
         // Counts slots per def so far, which gives each slot its index for
         // CheckReceiptItemSureDisabled.
-        if (dictionary.ContainsKey(item.defId))
+        if (slotCountByDefId.ContainsKey(item.defId))
         {
-          dictionary[item.defId]++;
+          slotCountByDefId[item.defId]++;
         }
         else
         {
-          dictionary.Add(item.defId, 1);
+          slotCountByDefId.Add(item.defId, 1);
         }
 
-        list.Add(new SacrificeEntryHeroDef
+        receiptEntries.Add(new SacrificeEntryHeroDef
         {
-          ButtonId = "hero-" + list.Count,
+          ButtonId = "hero-" + receiptEntries.Count,
           DefId = item.defId,
           FusionCounter = item.fusionCounter,
           AcceptorId = -1,
-          sureDisabled = CheckReceiptItemSureDisabled(dictionary[item.defId], item.defId, item.fusionCounter)
+          sureDisabled = CheckReceiptItemSureDisabled(slotCountByDefId[item.defId], item.defId, item.fusionCounter)
         });
       }
 
-      _receiptData = list;
+      _receiptData = receiptEntries;
       _carousel = new Carousel<SacrificeEntry>(_scrollRect, this);
       _carousel.ResetScroller();
       // Removing the handler before adding it keeps the handler attached only once when the
@@ -135,11 +135,11 @@ namespace Evtedor.Gui.Controllers
       {
         // First throws if the deselected hero was never matched to a slot.
         Pair<SacrificeEntryHeroDef, SacrificeEntryHero> pair = _receiptSatisfactionList.First((Pair<SacrificeEntryHeroDef, SacrificeEntryHero> x) => x.Value.HeroId == entry.HeroId);
-        foreach (BoostHeroDialogSacrificeElement sacrificeElement2 in _receiptElements)
+        foreach (BoostHeroDialogSacrificeElement sacrificeElement in _receiptElements)
         {
-          if (sacrificeElement2.Data.Selected && (sacrificeElement2.Data as SacrificeEntryHeroDef) == pair.Key)
+          if (sacrificeElement.Data.Selected && (sacrificeElement.Data as SacrificeEntryHeroDef) == pair.Key)
           {
-            sacrificeElement2.OnSelectClick();
+            sacrificeElement.OnSelectClick();
             _receiptSatisfactionList.Remove(pair);
             break;
           }
@@ -161,24 +161,24 @@ namespace Evtedor.Gui.Controllers
     
     private bool checkElementDisabled(SacrificeEntry data)
     {
-      bool flag = false;
+      bool isDisabled = false;
       if (!data.Selected)
       {
         SacrificeEntryHeroDef dataReceipt = data as SacrificeEntryHeroDef;
         // An unselected slot counts as disabled when no unmatched owned hero fits it; selected
         // slots never count.
-        flag = _dataCenter.HeroesModel.Heroes.Where((KeyValuePair<int, Models.HeroModel> x) => !_receiptSatisfactionList.Exists((Pair<SacrificeEntryHeroDef, SacrificeEntryHero> y) => y.Value.HeroId == x.Key) && x.Value.Data.defId == dataReceipt.DefId && x.Value.Data.fusionCounter >= dataReceipt.FusionCounter).Count() == 0;
+        isDisabled = _dataCenter.HeroesModel.Heroes.Where((KeyValuePair<int, Models.HeroModel> x) => !_receiptSatisfactionList.Exists((Pair<SacrificeEntryHeroDef, SacrificeEntryHero> y) => y.Value.HeroId == x.Key) && x.Value.Data.defId == dataReceipt.DefId && x.Value.Data.fusionCounter >= dataReceipt.FusionCounter).Count() == 0;
       }
 
-      return flag;
+      return isDisabled;
     }
 
-    private void SetItemActive(BoostHeroDialogSacrificeElement elm, bool val)
+    private void SetItemActive(BoostHeroDialogSacrificeElement elm, bool active)
     {
-      // When val is true the button becomes non-interactable and the desaturation is reset; when
+      // When active is true the button becomes non-interactable and the desaturation is reset; when
       // false it stays interactable but is desaturated.
-      elm.GetComponent<UnityEngine.UI.Button>().interactable = !val;
-      if (val)
+      elm.GetComponent<UnityEngine.UI.Button>().interactable = !active;
+      if (active)
       {
         GuiEffect.Reset(elm.gameObject, this);
       }
