@@ -125,15 +125,15 @@ namespace Evtedor.Gui.Controllers
     {
       Hero hero = _logic.Data.self.heroes[_heroId];
       // No reroll count recorded yet means the first reroll price, index 0.
-      int num = 0;
+      int rerollCount = 0;
       if (hero.rareSkillChangeNumber.HasValue)
       {
-        num = hero.rareSkillChangeNumber.Value;
+        rerollCount = hero.rareSkillChangeNumber.Value;
       }
 
       // The price comes from the reroll count, e.g. a count of 2 reads rareSkillChangeCosts[2]; a
       // count beyond the table's end throws.
-      int result = _logic.Defs.rareHeroesSettings.rareSkillChangeCosts[num];
+      int result = _logic.Defs.rareHeroesSettings.rareSkillChangeCosts[rerollCount];
       return result;
     }
 
@@ -222,13 +222,13 @@ namespace Evtedor.Gui.Controllers
         List<HeroSpentEvent> stats = new List<HeroSpentEvent>();
         foreach (int selectedSacrifice in _selectedSacrifices.Value)
         {
-            Hero hero2 = _logic.Data.self.heroes[selectedSacrifice];
+            Hero sacrificedHero = _logic.Data.self.heroes[selectedSacrifice];
           HeroSpentEvent heroSpentEvent = StatisticSystem.CreateEvent<HeroSpentEvent>();
           heroSpentEvent.ReasonType = "RareSkill";
           heroSpentEvent.ReasonSubType = hero.defId;
-          heroSpentEvent.HeroId = hero2.defId;
-          heroSpentEvent.HeroLevel = hero2.level + 1;
-          heroSpentEvent.HeroRank = hero2.fusionCounter;
+          heroSpentEvent.HeroId = sacrificedHero.defId;
+          heroSpentEvent.HeroLevel = sacrificedHero.level + 1;
+          heroSpentEvent.HeroRank = sacrificedHero.fusionCounter;
           stats.Add(heroSpentEvent);
         }
 
