@@ -145,8 +145,8 @@ namespace Evtedor.Gui.Controllers
 			UnloadNpc();
 			_resourceNpc = resource;
 			
-			var obj = Instantiate(prefab);
-			_npc = obj.GetComponent<TutorialNpc>();
+			var npcObject = Instantiate(prefab);
+			_npc = npcObject.GetComponent<TutorialNpc>();
 
 			Transform container = null;
 			switch (_npc.GetNpcLocation()) {
@@ -159,11 +159,11 @@ namespace Evtedor.Gui.Controllers
 			}
 			// A character whose location is neither Left nor Right gets a null parent and stays at
 			// the scene root.
-			obj.transform.SetParent(container);
+			npcObject.transform.SetParent(container);
 		
-			obj.transform.localRotation = Quaternion.identity;
-			obj.transform.localPosition = Vector3.zero;
-			obj.transform.localScale = Vector3.one;
+			npcObject.transform.localRotation = Quaternion.identity;
+			npcObject.transform.localPosition = Vector3.zero;
+			npcObject.transform.localScale = Vector3.one;
 			_background.enabled = true;
 
 			_backgroundAnimator.Play("Show", 0, 0f);
