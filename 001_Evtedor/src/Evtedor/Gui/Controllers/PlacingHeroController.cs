@@ -509,9 +509,9 @@ namespace Evtedor.Gui.Controllers
         {
             // Creates a placement tool at the free spot nearest the screen centre. The player
             // confirms the final position there.
-            var go = Resources.Load<GameObject>("Common/MapItemBase");
-            GameObject obj = GameObject.Instantiate(go);
-            GameObjectManager.Instance.MoveToParent(GoType.Common, obj.transform);
+            var mapItemBasePrefab = Resources.Load<GameObject>("Common/MapItemBase");
+            GameObject toolObject = GameObject.Instantiate(mapItemBasePrefab);
+            GameObjectManager.Instance.MoveToParent(GoType.Common, toolObject.transform);
 
             var col = CameraManager.Instance.GetGroundCollision(new Vector2(Screen.width / 2f, Screen.height / 2f));
             
@@ -519,10 +519,10 @@ namespace Evtedor.Gui.Controllers
             // When no free rect is found, position is left at its default and is still used.
             if (!dataCenter.MapModel.TryGetNearestFreeRect(Converter.Vector3ToVector2(col != null ? col.Value : Vector3.zero), 1, out position))
                 Tracer.LogWarning("No free space to position hero",TagType.GUI);
-            obj.transform.position = Converter.Vector2ToVector3(position);
-            CameraManager.Instance.SetLookPoint(obj.transform.position);
+            toolObject.transform.position = Converter.Vector2ToVector3(position);
+            CameraManager.Instance.SetLookPoint(toolObject.transform.position);
 
-            HeroTool heroTool = obj.AddComponent<HeroTool>();
+            HeroTool heroTool = toolObject.AddComponent<HeroTool>();
             heroTool.Init(heroId, dataCenter, currentHeroActionData, targetHeroActionData, sharedLogic, guiManager, replacingHeroId);
         }
     }
