@@ -100,9 +100,9 @@ namespace Evtedor.Gui.Controllers
 			int slotsCount = _logic.Data.self.airport.contractSlots.Count;
             for (Int32 i = 0; i < slotsCount; i++)
             {
-                GameObject obj = _contractItemPrefab.InstantiateInParent(_contractsContainer);
-                obj.SetActive(true);
-                ContractItem item = obj.GetComponent<ContractItem>();
+                GameObject contractObject = _contractItemPrefab.InstantiateInParent(_contractsContainer);
+                contractObject.SetActive(true);
+                ContractItem item = contractObject.GetComponent<ContractItem>();
                 item.Init(_airportModel, _airportModel.getContractModel(i),_logic, _guiManager, _dataCenter);
                 item.Toggled += OnElementToggled;
                 item.ContractDataUpdated += OnContractDataUpdated;
