@@ -314,15 +314,15 @@ namespace Evtedor.Gui.Controllers.Upgrade
 
             foreach (var price in priceList)
             {
-                var obj = Instantiate(_priceItemPrefab);
+                var priceItemObject = Instantiate(_priceItemPrefab);
 
-                if (obj != null)
+                if (priceItemObject != null)
                 {
-                    var t = obj.transform as RectTransform;
+                    var t = priceItemObject.transform as RectTransform;
                     t.SetParent(_priceContainer, false);
                 }
 
-                var priceElement = obj.GetComponent<PriceElement>();
+                var priceElement = priceItemObject.GetComponent<PriceElement>();
                 priceElement.Init(_spritesMap.GetSprite(price.Key), price.Value, restrictions != null && restrictions.GetData().ContainsKey(price.Key));
             }
         }
