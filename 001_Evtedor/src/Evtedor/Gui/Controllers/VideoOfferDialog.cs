@@ -322,8 +322,8 @@ namespace Evtedor.Gui.Controllers
                 if (availablePrizes.Length > 1)
                 {
                     _orPrefab.InstantiateInParent(_rewardsContainer);
-                    VideoOfferReward rewardView2 = _prizePrefab.InstantiateInParent<VideoOfferReward>(_rewardsContainer);
-                    rewardView2.Init(_logic.Data.self.rewardedVideoData.currentRewards.preprocessedPrizes[1], _logic);
+                    VideoOfferReward secondRewardView = _prizePrefab.InstantiateInParent<VideoOfferReward>(_rewardsContainer);
+                    secondRewardView.Init(_logic.Data.self.rewardedVideoData.currentRewards.preprocessedPrizes[1], _logic);
                 }
 
                 if (availablePrizes.Length > 2)
