@@ -257,7 +257,7 @@ namespace Evtedor.Gui.Controllers
 				Dictionary<string, int> speedUpCost = _logic.Queries.GetSpeedUpCost(academyModel.State.endTime - _logic.TimeProvider.GetTime(), upgradeItemDuration, "upgrades");
 				PlayerResources playerResources = PlayerResources.Create(speedUpCost);
 				string langKey = "research_in_progress_label";
-				string langKey2 = "research_in_progress_question";
+				string questionLangKey = "research_in_progress_question";
 				if (!_dataCenter.PlayerModel.IsResourcesEnough(upgradeCost, out PlayerResources shortage))
 				{
 					// Missing resources are bought with premium currency. Adding (bought minus
@@ -268,11 +268,11 @@ namespace Evtedor.Gui.Controllers
 					PlayerResources data = PlayerResources.Create(_logic.Queries.GetResourcesCost(shortage.GetData(), "upgrades"));
 					upgradeCost += data - shortage;
 					playerResources += upgradeCost;
-					langKey2 = "research_in_progress_and_res_required_question";
+					questionLangKey = "research_in_progress_and_res_required_question";
 				}
 				int resource = playerResources.GetResource("real");
 				SimpleDialog simpleDialog = _guiManager.ShowDialog<SimpleDialog>(true, false);
-				simpleDialog.InitOkDialogWithArgs(langKey, langKey2, resource.ToString(), Formatter.SplitNumber(resource));
+				simpleDialog.InitOkDialogWithArgs(langKey, questionLangKey, resource.ToString(), Formatter.SplitNumber(resource));
 				simpleDialog.InitCostCheck(playerResources);
 				simpleDialog.OnOkCallback += delegate
 				{
