@@ -1394,7 +1394,7 @@ namespace Evtedor.Gui.Controllers
             _adWatcher.Dispose();
         }
 
-        private void OnResourceLimitChanged(string id, int val)
+        private void OnResourceLimitChanged(string id, int limit)
         {
             if (_resources.ContainsKey(id))
             {
@@ -1422,11 +1422,11 @@ namespace Evtedor.Gui.Controllers
             _rating.text = (rating).ToString();
         }
 
-        private void OnResourceChanged(string id, int val)
+        private void OnResourceChanged(string id, int amount)
         {
             if (_resources.ContainsKey(id))
             {
-                _resources[id].SetValue(val, false);
+                _resources[id].SetValue(amount, false);
             }
         }
 
