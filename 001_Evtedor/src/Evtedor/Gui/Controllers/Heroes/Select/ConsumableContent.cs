@@ -66,7 +66,7 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
 		/// </summary>
 		private List<HeroBoostConsumableData> CreateConsumableEntries(HeroActionData settings)
 		{
-			var list = new List<HeroBoostConsumableData>();
+			var entries = new List<HeroBoostConsumableData>();
 
 			if (settings.ShowHeroBoostConsumables)
 			{        
@@ -75,7 +75,7 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
 		        var expertiseCards = _logic.Queries.GetExpertiseCards(_logic.Data.self.freeExpertisePoints ?? 0);
 		        if (expertiseCards > 0)
 		        {
-		            list.Add(new HeroBoostConsumableData(_logic.Queries.GetExpertiseCardDefId(), expertiseCards));
+		            entries.Add(new HeroBoostConsumableData(_logic.Queries.GetExpertiseCardDefId(), expertiseCards));
 		        }
 
 		        if (_logic.Data.self.heroBoostConsumables != null)
@@ -84,7 +84,7 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
 					{
 						if (IsConsumableUnSellable(heroBoostConsumableKey.Key)) continue;
 
-						list.Add(new HeroBoostConsumableData(heroBoostConsumableKey.Key, heroBoostConsumableKey.Value));
+						entries.Add(new HeroBoostConsumableData(heroBoostConsumableKey.Key, heroBoostConsumableKey.Value));
 					}
 				}
 
@@ -97,7 +97,7 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
 						// own entry, so one card id can yield several entries.
 						foreach (var pair in _logic.Data.self.heroAbilityCards[abilityCardId])
 						{
-							list.Add(new HeroAbilityCardData(abilityCardId, pair.Key, pair.Value));
+							entries.Add(new HeroAbilityCardData(abilityCardId, pair.Key, pair.Value));
 						}
 					}
 				}
@@ -113,11 +113,11 @@ namespace Evtedor.Gui.Controllers.Heroes.Select
 					// listed whatever their count.
 					if (clanConsumableKey.Value <= 0) continue;
 
-					list.Add(new HeroBoostConsumableData(clanConsumableKey.Key, clanConsumableKey.Value));
+					entries.Add(new HeroBoostConsumableData(clanConsumableKey.Key, clanConsumableKey.Value));
 				}
 			}
 
-			return list;
+			return entries;
 		}
 
 		public override ICarouselItem<HeroBoostConsumableData> Create(RectTransform parent)
