@@ -69,14 +69,14 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
         /// </summary>
         public List<RewardAppearanceViewModel> GetRewardViewModels()
         {
-            var list = new List<RewardAppearanceViewModel>();
+            var viewModels = new List<RewardAppearanceViewModel>();
             var rating = GetWinRating();
             var hasRewards = _reward != null && _reward.resources != null &&
                 (_reward.resources.Count > 0 || rating > 0);
 
             if (!hasRewards)
             {
-                return list;
+                return viewModels;
             }
 
             // The reward is taken out of the total, so each row shows the reward beside what is
@@ -98,14 +98,14 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
                     var vm = CreateChildViewModel<ResourceRewardAppearanceViewModel>();
                     var total = resources.GetResource(resource.Key);
                     vm.SetItem(resource.Key, resource.Value, total);
-                    list.Add(vm);
+                    viewModels.Add(vm);
                 }
             }
             if (rating > 0)
             {
                 var vm = CreateChildViewModel<ResourceRewardAppearanceViewModel>();
                 vm.SetItem("rating", rating);
-                list.Add(vm);
+                viewModels.Add(vm);
             }
             if (_reward.reputation != null)
             {
@@ -113,12 +113,12 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
                 {
                     var vm = CreateChildViewModel<ResourceRewardAppearanceViewModel>();
                     vm.SetItem(resource.Key, resource.Value);
-                    list.Add(vm);
+                    viewModels.Add(vm);
                 }
             }
             if (_reward.consumables != null)
             {
-                list.AddRange(
+                viewModels.AddRange(
                     _reward.consumables.Select(c =>
                                                    {
                                                        var vm = CreateChildViewModel<ConsumableRewardAppearanceViewModel>();
@@ -134,9 +134,9 @@ namespace Evtedor.Gui.Controllers.PreviewScreens
             {
                 var vm = CreateChildViewModel<ResourceRewardAppearanceViewModel>();
                 vm.SetItem("clanChestPoints", clanChestReward);
-                list.Add(vm);
+                viewModels.Add(vm);
             }
-            return list;
+            return viewModels;
         }
 
         /// <summary>
