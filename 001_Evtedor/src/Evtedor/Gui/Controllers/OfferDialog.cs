@@ -555,7 +555,7 @@ namespace Evtedor.Gui.Controllers
 
             if (reward.heroBoostConsumables != null)
             {
-                var list = reward.heroBoostConsumables.ToList();
+                var consumableRewards = reward.heroBoostConsumables.ToList();
                 // Order is material, then medal, then clanmaterial. Any other type is missing from
                 // this map and throws while sorting.
                 Dictionary<string, int> typeWeight = new Dictionary<string, int>
@@ -564,7 +564,7 @@ namespace Evtedor.Gui.Controllers
                     {"medal", 1},
                     {"clanmaterial", 2},
                 };
-                list.Sort((c1, c2) =>
+                consumableRewards.Sort((c1, c2) =>
                 {
                     HeroBoostConsumableDef def1 = _logic.Defs.heroBoostConsumables[c1.id];
                     HeroBoostConsumableDef def2 = _logic.Defs.heroBoostConsumables[c2.id];
@@ -591,7 +591,7 @@ namespace Evtedor.Gui.Controllers
 
                     return 0;
                 });
-                foreach (HeroBoostConsumableOfferRewardDef chestReward in list)
+                foreach (HeroBoostConsumableOfferRewardDef chestReward in consumableRewards)
                 {
                     if (detailed != chestReward.detailed.GetValueOrDefault(false))
                         continue;
