@@ -402,7 +402,7 @@ namespace Evtedor.Models
 			{
 				// Ratio of amount to capacity, e.g. 300 of 1000 gives 0.3. A capacity of 0 gives
 				// infinity or NaN with float division rather than throwing.
-				return (float)_dataCenter.ClanManager.GetResource(resource) / (float)_dataCenter.ClanManager.GetResourceCapacity(resource);
+				return (float)_dataCenter.ClanManager.GetResource(resource) / _dataCenter.ClanManager.GetResourceCapacity(resource);
 			}
 		}
 
@@ -559,7 +559,7 @@ namespace Evtedor.Models
 
 			public override float GetFilled(string resource)
 			{
-				return (float)_dataCenter.PlayerModel.GetResource(resource) / (float)_dataCenter.PlayerModel.GetCapacity(resource);
+				return (float)_dataCenter.PlayerModel.GetResource(resource) / _dataCenter.PlayerModel.GetCapacity(resource);
 			}
 		}
 	}
