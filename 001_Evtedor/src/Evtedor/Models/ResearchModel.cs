@@ -122,8 +122,7 @@ namespace Evtedor.Models
         }
 
         /// <summary>
-        /// Returns null when nothing is upgrading. The unit definition is cast to UnitDefBase to
-        /// read its name.
+        /// Returns null when nothing is upgrading.
         /// </summary>
         public string GetUpgradingItemName()
         {
@@ -131,7 +130,7 @@ namespace Evtedor.Models
             GetUpgradingDef(
                 (defId, def) =>
                 {
-                    name = ((EvtedorApi.defData.UnitDefBase)def).name;
+                    name = def.name;
                 },
                 (defId, def) =>
                 {
