@@ -356,7 +356,7 @@ namespace Evtedor.Models
 		{
 			// The cast assumes a crafting strategy exists, which is only true while in the
 			// crafting state.
-			var dialog = SpeedupDialog.Show(guiManager, ((ITickingStateInfo)_tickingStateStrategy).SpeedUpEntry, SpeedUpCost, 
+			var dialog = SpeedupDialog.Show(guiManager, _tickingStateStrategy.SpeedUpEntry, SpeedUpCost, 
 				() =>
 				{
 					SpeedUp();
