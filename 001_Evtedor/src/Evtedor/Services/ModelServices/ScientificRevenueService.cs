@@ -82,7 +82,7 @@ namespace Evtedor.Services.ModelServices
 		private ScientificRevenuePlugin.SRPaymentWall? GetWall(string adsKey)
 		{
 			Trace("GetWall with key " + adsKey);
-			return _paymentWalls.ContainsKey(adsKey) ? _paymentWalls[adsKey] : (ScientificRevenuePlugin.SRPaymentWall?) null;
+			return _paymentWalls.ContainsKey(adsKey) ? _paymentWalls[adsKey] : null;
 		}
 
 		private void StartSessionInner()
