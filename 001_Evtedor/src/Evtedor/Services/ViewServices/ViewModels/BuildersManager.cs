@@ -61,7 +61,7 @@ namespace Evtedor.Services.ViewServices.ViewModels
             }
             _resource.GetAsset(prefab =>
             {
-                var builderObject = (GameObject)UnityEngine.Object.Instantiate(prefab);
+                var builderObject = UnityEngine.Object.Instantiate(prefab);
                 GameObjectManager.Instance.MoveToParent(GoType.Location, builderObject.transform);
                 var newBuilder = builderObject.GetComponent<BuilderView>();
                 newBuilder.Released += OnReleased;
