@@ -616,7 +616,7 @@ namespace Evtedor.SharedLogic
                     var cca = (ClientEvent_ClanCreated) clientEvent;
                     // Clan data is always stored, whether or not anyone listens. ClanJoined fires
                     // only when the event says the player joined.
-                    SetClanData((object) cca.clan);
+                    SetClanData(cca.clan);
                     if (ClanJoined != null && cca.join)
                         ClanJoined(Clan.id);
                     break;
@@ -624,7 +624,7 @@ namespace Evtedor.SharedLogic
                     var oldClan = Clan;
                     // Clan is cleared before ClanRemoved fires, so listeners receive the previous
                     // clan as an argument while Clan is already null.
-                    SetClanData((ClanData) null);
+                    SetClanData(null);
                     if (ClanRemoved != null)
                     {
                         var cra = (ClientEvent_ClanRemoved) clientEvent;
