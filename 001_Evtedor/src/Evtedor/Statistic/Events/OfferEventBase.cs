@@ -127,7 +127,7 @@ namespace Evtedor.Statistic.Events
 				_rewardAmount = offer.rewards.realBonus;
 
 			if (offer.rewards.heroAbilityCardSet != null)
-				_reasonSubType = string.Format("{0}_{1}", (object)offer.rewards.heroAbilityCardSet.id, (object)(offer.rewards.heroAbilityCardSet.rank + 1));
+				_reasonSubType = string.Format("{0}_{1}", offer.rewards.heroAbilityCardSet.id, offer.rewards.heroAbilityCardSet.rank + 1);
 		}
 
 		protected void SetEventOfferData(GameEvent gameEvent)
