@@ -392,7 +392,7 @@ namespace Evtedor.Statistic
             }
             else
             {
-                GameAnalytics.NewDesignEvent("AdminPayment:" + currency + ":" + itemType, (float)price);
+                GameAnalytics.NewDesignEvent("AdminPayment:" + currency + ":" + itemType, price);
             }
         } 
 
