@@ -55,7 +55,7 @@ namespace Evtedor
             get
             {
                 var explode = MutatedLevel(l => l.explodeOnDeath) ?? _levelDef.explodeOnDeath;
-                return explode != null ? explode.damage : (int?)null;
+                return explode != null ? explode.damage : null;
             }
         }
 
