@@ -33,7 +33,7 @@ namespace Evtedor.Utils {
             // Interval ended - update fps values and start new interval
             if (_timeleft <= 0.0) {
                 // Mean of the per-frame values over the roughly 0.5 s interval.
-                CurFps = Mathf.RoundToInt(_accum / (float) _frames);
+                CurFps = Mathf.RoundToInt(_accum / _frames);
 
                 if (CurFps > MaxFps) {
                     MaxFps = CurFps;
