@@ -156,7 +156,7 @@ namespace Evtedor.Views.Behaviours
                 {
                     var cellPart = _cellPositions[i, j];
 
-                    var cell = Instantiate(_cellViewPrefab) as GameObject;
+                    var cell = Instantiate(_cellViewPrefab);
                     // Init runs before the cell is placed and reparented.
                     cell.GetComponent<CellMenuManager>().Init();
                     cell.transform.position = cellPart.position;
