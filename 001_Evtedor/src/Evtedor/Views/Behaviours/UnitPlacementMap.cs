@@ -28,7 +28,7 @@ namespace Evtedor.Views.Behaviours
                         continue;
                     }
 
-                    var unit = (GameObject)Instantiate(unitPrefab);
+                    var unit = Instantiate(unitPrefab);
                     UnitPlacement.PrepareAndPlaceUnit(unit, camera, placement);
                 }
                 else
