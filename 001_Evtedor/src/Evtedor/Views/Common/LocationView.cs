@@ -149,7 +149,7 @@ namespace Evtedor.Views.Common
                         Mathf.Abs(LeftDeployEdge.z - vector.y) < float.Epsilon &&
                         LeftDeployEdge.x < vector.x)
                     {
-                        LeftDeployEdge = new Vector3((float)vector.x, 0f, (float)vector.y);
+                        LeftDeployEdge = new Vector3(vector.x, 0f, vector.y);
                     }
 
                     // Right edge is the point with the smallest x; on a tie it takes the larger y.
@@ -158,7 +158,7 @@ namespace Evtedor.Views.Common
                         Mathf.Abs(RightDeployEdge.x - vector.x) < float.Epsilon &&
                         RightDeployEdge.z < vector.y)
                     {
-                        RightDeployEdge = new Vector3((float)vector.x, 0f, (float)vector.y);
+                        RightDeployEdge = new Vector3(vector.x, 0f, vector.y);
                     }
                 }
             }
