@@ -129,7 +129,7 @@ namespace Evtedor.Views.Common
                 throw new System.ArgumentNullException("MapItemBase:: can't instantiate null");
             }
 
-            var gameObject = Instantiate(proto) as GameObject;
+            var gameObject = Instantiate(proto);
 
             return gameObject;
         }
