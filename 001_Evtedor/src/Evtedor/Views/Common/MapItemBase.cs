@@ -463,7 +463,7 @@ namespace Evtedor.Views.Common {
                 // When a definition exists, the footprint comes from its cell size rather than the
                 // collider. Size 3 gives a half extent of 1.5 on x and z.
                 if (_def != null)
-                    localPointMin = new Vector3(1,0,1) * (float)_def.size / 2;
+                    localPointMin = new Vector3(1,0,1) * _def.size / 2;
 
                 _boundsMin = _centerPoint - localPointMin;
                 _boundsMax = _centerPoint + localPointMin;
