@@ -34,7 +34,7 @@ namespace Evtedor.Views.Common
         public MapSlotView Create(MapSlotModel model, string mainPrefabName)
         {
             // Resources.Load returns null for an unknown name, and Instantiate then throws.
-            var parent = (GameObject)MonoBehaviour.Instantiate(Resources.Load <GameObject>(mainPrefabName));
+            var parent = MonoBehaviour.Instantiate(Resources.Load <GameObject>(mainPrefabName));
             parent.name = "Slot-" + model.Id;
             GameObjectManager.Instance.MoveToParent(GoType.Location, parent.transform);
 
