@@ -192,14 +192,14 @@ namespace Evtedor.Views.Common {
           return;
         }
 
-        var go = GameObject.Instantiate(prefab, pos.position, pos.rotation) as GameObject;
+        var go = GameObject.Instantiate(prefab, pos.position, pos.rotation);
         _subscriptionPickup = go.GetComponent<SubscriptionPickupView>();
         UpdateSubscriptionPickup();
       });
     }
 
     public Vector3? GetSubscriptionPickupPos() {
-      return _subscriptionPickup != null ? _subscriptionPickup.gameObject.transform.position : (Vector3?) null;
+      return _subscriptionPickup != null ? _subscriptionPickup.gameObject.transform.position : null;
     }
 
     private void CollectSubscriptionReward(PickupView pickup, IEnumerable<string> resources) {
@@ -455,7 +455,7 @@ namespace Evtedor.Views.Common {
 
     public IMapItemView CreateMapItemView(Models.IMapItemModel model) {
       var prefab = ResourceStorage.Instance.Get<GameObject>(MainPrefabName).Asset;
-      var go = GameObject.Instantiate(prefab) as GameObject;
+      var go = GameObject.Instantiate(prefab);
 
       // Obstacles are placed under their own container, apart from the other world objects.
       var worldPart = model is Models.ObstacleModel ? GoType.Obstacles : GoType.Location;
