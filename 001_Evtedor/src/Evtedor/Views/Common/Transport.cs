@@ -172,7 +172,7 @@ namespace Evtedor.Views.Common
             _resources.Add(resTypes[0], loadingAsset);
             loadingAsset.GetAsset((pickupPrefab) =>
             {
-                var pickupObject = (GameObject)UnityEngine.Object.Instantiate(pickupPrefab);
+                var pickupObject = UnityEngine.Object.Instantiate(pickupPrefab);
                 GameObjectManager.Instance.MoveToParent(GoType.Location, pickupObject.transform);
                 // The count is read when loading ends, so vehicles take names and path slots in
                 // the order loads finish.
