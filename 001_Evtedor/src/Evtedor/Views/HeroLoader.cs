@@ -104,7 +104,7 @@ namespace Evtedor.Views
             _currentHeroLoader = null;
             DestroyPreload();
             
-            var hero = Object.Instantiate(prefab) as GameObject;
+            var hero = Object.Instantiate(prefab);
             UnitPlacement.PrepareAndPlaceUnit(hero, _camera, _heroPlace);
 
             if (Complete != null)
@@ -124,7 +124,7 @@ namespace Evtedor.Views
             }
           
             var preload = preloadRes.Asset;
-            _preloadedHero = Object.Instantiate(preload) as GameObject;
+            _preloadedHero = Object.Instantiate(preload);
             _preloadedHero.transform.parent = _heroPlace;
             _preloadedHero.transform.localPosition = Vector3.zero;
             _preloadedHero.transform.localRotation = Quaternion.identity;
