@@ -195,7 +195,7 @@ namespace Evtedor.Views
             if (storageFilled)
             {
                 var kvPair = _dataCenter.MapModel.GetStorageDefByResource(capacity.Key);
-                var resourceDef = kvPair.Value as ResourceStorageDef;
+                var resourceDef = kvPair.Value;
                 string resourceName = resourceDef != null ? resourceDef.name : null;
 
                 // The alert differs depending on whether any storage of that def is built on the
