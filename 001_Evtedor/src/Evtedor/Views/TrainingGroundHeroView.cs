@@ -123,7 +123,7 @@ namespace Evtedor.Views
 		/// </summary>
 		public int? HeroId
 		{
-			get { return _hero != null ? _hero.Id : (int?)null; }
+			get { return _hero != null ? _hero.Id : null; }
 			set
 			{
 				if (HeroId.HasValue && HeroId == value)
