@@ -10,6 +10,6 @@ public class MeshRandomizer : MonoBehaviour
         int index = UnityEngine.Random.Range(0, this._Mesh.Length);
         this._MeshFilter.mesh = this._Mesh[index];
         // Destroys only this component, so the chosen mesh stays assigned.
-        Destroy((Object) this);
+        Destroy(this);
     }
 }
