@@ -27,15 +27,15 @@ public class MovementAnimation
 
     public void StopAnimation()
     {
-        if ((UnityEngine.Object) this._handler != (UnityEngine.Object) null && this._scrollAnimation != null)
+        if (this._handler != null && this._scrollAnimation != null)
             this._handler.StopCoroutine(this._scrollAnimation);
-        this._scrollAnimation = (IEnumerator) null;
+        this._scrollAnimation = null;
         if (this.OnComplete == null)
             return;
         // Handlers are cleared before the call, so one that stops or starts a move again cannot
         // fire itself twice.
         Action onComplete = this.OnComplete;
-        this.OnComplete = (Action) null;
+        this.OnComplete = null;
         onComplete();
     }
 
@@ -55,7 +55,7 @@ public class MovementAnimation
                 timepassDelta = Mathf.Max(0.001f, (double) timePass >= (double) speedChangePoint ? Time.unscaledDeltaTime * (time - timePass) / time : Time.unscaledDeltaTime * timePass / time);
             var point = Vector3.Lerp(from, to, timePass / time);
             SetCurPoint(point);
-            yield return (object) null;
+            yield return null;
         }
         // The loop exits short of the end, so the exact target is set last.
         SetCurPoint(to);
