@@ -385,7 +385,7 @@ namespace Evtedor.Models
 			base.Dispose();
 		}
 
-		void OnStateChanged(int obj)
+		void OnStateChanged(int itemId)
 		{
 			if (WorkshopStateChanged != null)
 				WorkshopStateChanged(State.stateId);
