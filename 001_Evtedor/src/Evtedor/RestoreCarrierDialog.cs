@@ -279,7 +279,7 @@ namespace Evtedor
 				);
 			}
 
-			private void OnClanChanged(ClanData obj)
+			private void OnClanChanged(ClanData clan)
 			{
 				_logic.ClanChanged -= OnClanChanged;
 				Close();
