@@ -128,16 +128,16 @@ namespace Evtedor.Social
 
             // The range includes keys.Count, so the default text is always a possible outcome:
             // with 3 keys, each key and the default have a one in four chance.
-            int num = UnityEngine.Random.Range(0, keys.Count + 1);
+            int pickedIndex = UnityEngine.Random.Range(0, keys.Count + 1);
 
-            if (keys.Count == 0 || num == keys.Count)
+            if (keys.Count == 0 || pickedIndex == keys.Count)
             {
                 return GetDefaultDefenceData();
             }
 
             // Localization keys are built from the def's openGraph value plus "_title" or "_desc",
             // and the icon key from the def id plus "_defence".
-            string objName = keys[num];
+            string objName = keys[pickedIndex];
             string actName = _logic.Defs.mapItems[objName].openGraph;
             return new ReplayStoryData
             {
@@ -163,7 +163,7 @@ namespace Evtedor.Social
 
         private ReplayStoryData GenerateAttackDesc(bool isNpc)
         {
-            List<string> list = new List<string>();
+            List<string> deployedUnitDefIds = new List<string>();
             // With no battle state, the list stays empty and the default attack text is used.
             if (_battleState != null)
             {
@@ -182,15 +182,15 @@ namespace Evtedor.Social
                     // def may be added more than once, which raises its chance.
                     if(squad.deployed && _logic.Defs.units[defId].openGraph != null)
                     {
-                        list.Add(defId);
+                        deployedUnitDefIds.Add(defId);
                     }
                 }
             }
             
-            // As with defences, the extra value list.Count selects the default text.
-            int num = UnityEngine.Random.Range(0, list.Count + 1);
+            // As with defences, the extra value deployedUnitDefIds.Count selects the default text.
+            int pickedIndex = UnityEngine.Random.Range(0, deployedUnitDefIds.Count + 1);
 
-            if (list.Count == 0 || num == list.Count)
+            if (deployedUnitDefIds.Count == 0 || pickedIndex == deployedUnitDefIds.Count)
             {
                 return new ReplayStoryData
                 {
@@ -202,7 +202,7 @@ namespace Evtedor.Social
                 };
             }
 
-            string unitDefId = list[num];
+            string unitDefId = deployedUnitDefIds[pickedIndex];
             string actionName = _logic.Defs.units[unitDefId].openGraph;
             return new ReplayStoryData
             {
