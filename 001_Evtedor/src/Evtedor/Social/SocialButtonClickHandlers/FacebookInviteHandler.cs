@@ -83,23 +83,23 @@ namespace Evtedor.Social.SocialButtonClickHandlers
                     return;
                 }
 
-                object obj = null;
+                object cancelledValue = null;
                 // The cancel flag is accepted in either capitalization.
                 if (dic.ContainsKey("Cancelled"))
                 {
-                    obj = dic["Cancelled"];
+                    cancelledValue = dic["Cancelled"];
                 }
                 else if (dic.ContainsKey("cancelled"))
                 {
-                    obj = dic["cancelled"];
+                    cancelledValue = dic["cancelled"];
                 }
 
-                if (obj != null)
+                if (cancelledValue != null)
                 {
                     bool canceled = false;
                     // A string flag is parsed with Boolean.Parse; a value other than "true" or
                     // "false" throws and ends in the failure dialog.
-                    canceled = obj is bool ? (bool) obj : obj is string ? Boolean.Parse((string) obj) : false;
+                    canceled = cancelledValue is bool ? (bool) cancelledValue : cancelledValue is string ? Boolean.Parse((string) cancelledValue) : false;
                     if (canceled)
                     {
                         return;
