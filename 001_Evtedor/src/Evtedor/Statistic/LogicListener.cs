@@ -215,7 +215,7 @@ namespace Evtedor.Statistic
         /// Also unsubscribes itself from the queue events so later queue runs do not clear this
         /// listener's tasks.
         /// </summary>
-        private void ClearQueueTasks(IBattleEndRewardAnimationTask a)
+        private void ClearQueueTasks(IBattleEndRewardAnimationTask task)
         {
             _tasks.Clear();
             _dataCenter.OpenChestQueue.Complete -= ClearQueueTasks;
@@ -233,10 +233,10 @@ namespace Evtedor.Statistic
             return null;
         }
 
-        private void ShowOfferPurchasedMessage(IBattleEndRewardAnimationTask a)
+        private void ShowOfferPurchasedMessage(IBattleEndRewardAnimationTask task)
         {
             // Clears tasks first, then drops this handler so the message shows once per purchase.
-            ClearQueueTasks(a);
+            ClearQueueTasks(task);
             _dataCenter.OpenChestQueue.Complete -= ShowOfferPurchasedMessage;
             _needToShowOfferPurchasedMessage = false;
             _guiManager.ShowWarning(Locale.TryGet("offer_purchased_alert_desc"));
