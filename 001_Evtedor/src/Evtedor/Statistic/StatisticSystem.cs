@@ -104,8 +104,8 @@ namespace Evtedor.Statistic
             // later setup steps run on every call.
             if (!_initialized)
             {
-                GameObject obj = new GameObject("Chartboost");
-                obj.AddComponent<Chartboost>();
+                GameObject objChartboost = new GameObject("Chartboost");
+                objChartboost.AddComponent<Chartboost>();
 
 
                 GameObject objAppsflyer = new GameObject("AppsFlyerTrackerCallbacks");
