@@ -489,9 +489,9 @@ namespace Evtedor.Tutorial.Helpers
         /// Only the switch out of presentation mode counts; entering presentation mode again keeps
         /// the subscription alive.
         /// </summary>
-        private void OnGuiPresentationModeChanged(bool val)
+        private void OnGuiPresentationModeChanged(bool isPresentationMode)
         {
-            if (val)
+            if (isPresentationMode)
                 return;
 
             _guiManager.PresentationModeChanged -= OnGuiPresentationModeChanged;
