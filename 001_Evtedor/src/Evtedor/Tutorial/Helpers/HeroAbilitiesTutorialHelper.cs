@@ -132,7 +132,7 @@ namespace Evtedor.Tutorial.Helpers
         }
 
         [ActionHandler(TutorStartActionType.UnhighlightHeroForExpertiseCardTutorial)]
-        private void UnhighlightHeroForExpertiseCardTutorial(string a, Dictionary<string, string> additionalParams)
+        private void UnhighlightHeroForExpertiseCardTutorial(string value, Dictionary<string, string> additionalParams)
         {
             // Uses the same order as the select step, so the highlight that was turned on is the
             // one turned off.
@@ -180,8 +180,8 @@ namespace Evtedor.Tutorial.Helpers
             // SetUpHeroForAbilitiesTutorial. If that callback has not run yet, the id is still
             // null.
             OpenChestManager openChestManager = new OpenChestManager(_sharedLogic, _guiManager, _dataCenter);
-            OpenChestResult result1 = new OpenChestResult(new CollectHeroAbilityCardResult(_slotConsumableId, 0));
-            openChestManager.ShowChestResult(new OpenChestResult[] { result1 });
+            OpenChestResult cardResult = new OpenChestResult(new CollectHeroAbilityCardResult(_slotConsumableId, 0));
+            openChestManager.ShowChestResult(new OpenChestResult[] { cardResult });
         }
 
         [ActionHandler(TutorStartActionType.SetUpHeroForAbilitiesTutorial)]
