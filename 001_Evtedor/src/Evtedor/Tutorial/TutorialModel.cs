@@ -258,7 +258,7 @@ namespace Evtedor.Tutorial
             }
         }
 
-        private void OnTutorialStageChanged(string s)
+        private void OnTutorialStageChanged(string stageName)
         {            
             // The completion event is for the stage being left, so it is sent before
             // _currentStageName is overwritten below.
@@ -272,7 +272,7 @@ namespace Evtedor.Tutorial
 
             // An empty stage id means the tutorial is over: everything is unlocked, then
             // TutorEnded is raised.
-            if (string.IsNullOrEmpty(s))
+            if (string.IsNullOrEmpty(stageName))
             {
                 TutorOff();
                 if (TutorEnded != null)
@@ -282,7 +282,7 @@ namespace Evtedor.Tutorial
             }
             else
             {
-                InitTutorStage(s);
+                InitTutorStage(stageName);
             }
         }
 
@@ -323,9 +323,9 @@ namespace Evtedor.Tutorial
             _guiManager.TryGet<ScreenLocal>(sc => sc.SetDisableBadges(false));
         }
 
-        private void InitTutorStage(string s, bool isStartGame = false)
+        private void InitTutorStage(string stageName, bool isStartGame = false)
         {
-            _currentStageName = s;
+            _currentStageName = stageName;
             IsTutorActive = !string.IsNullOrEmpty(_currentStageName);
 
             if (!IsTutorActive)
