@@ -110,7 +110,7 @@ namespace Evtedor.Views {
             _menuManager.AddTimeProgressBar(duration, elapsedTime, "airplane", true);
         }
 
-        void OnModelStateChanged(int obj) {
+        void OnModelStateChanged(int itemId) {
 			// Only a flag is set here, because the plane object may not exist yet; the animation
 			// starts in OnExtraObjectLoaded.
 			_needAnimatePlane = true;
@@ -228,10 +228,10 @@ namespace Evtedor.Views {
                 // base reward or as another optional reward.
                 oldResoucesMap[baseRewardResource.type] = _dataCenter.PlayerModel.GetResource(baseRewardResource.type);
 
-                foreach (ContractRewardResult o in optionalResource) {
-                    if (o.resource != null) {
-                        oldResoucesMap[o.resource.type] = _dataCenter.PlayerModel.GetResource(o.resource.type);
-                        isFull[o.resource.type] = _model.IsStorageFilled(o.resource.type);
+                foreach (ContractRewardResult optionalReward in optionalResource) {
+                    if (optionalReward.resource != null) {
+                        oldResoucesMap[optionalReward.resource.type] = _dataCenter.PlayerModel.GetResource(optionalReward.resource.type);
+                        isFull[optionalReward.resource.type] = _model.IsStorageFilled(optionalReward.resource.type);
                     }
                 }
 
