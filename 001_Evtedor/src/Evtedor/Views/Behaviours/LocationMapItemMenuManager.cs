@@ -214,9 +214,9 @@ namespace Evtedor.Views.Behaviours
 		
 		private RectTransform CreateContainerObject(string containerName, Transform parent)
 		{
-			var obj = new GameObject(containerName, typeof(RectTransform));
-			obj.transform.InitializeParent(parent);
-			var result = (RectTransform)obj.transform;
+			var containerObject = new GameObject(containerName, typeof(RectTransform));
+			containerObject.transform.InitializeParent(parent);
+			var result = (RectTransform)containerObject.transform;
 			result.anchorMin = result.anchorMax = Vector2.zero;
 			return result;
 		}
@@ -330,9 +330,9 @@ namespace Evtedor.Views.Behaviours
 			if (_healthProgressBar != null)
 				return;
 
-			var obj = Settings.HealthBarPrefab.InstantiateInParent<HealthProgressBar>(GetPersistentContainer(), false);
-			_healthProgressBar = (RectTransform) obj.transform;
-			obj.Init(damageProxy);
+			var healthBar = Settings.HealthBarPrefab.InstantiateInParent<HealthProgressBar>(GetPersistentContainer(), false);
+			_healthProgressBar = (RectTransform) healthBar.transform;
+			healthBar.Init(damageProxy);
 		}
 
 		public void RemoveHealthProgressBar()
@@ -353,9 +353,9 @@ namespace Evtedor.Views.Behaviours
 				return;
 
 			// The caption is _buttonsText from SetupLabels, not a separate name field.
-			var obj = Settings.UserNamePrefab.InstantiateInParent(GetPersistentContainer(), false);
-			var text = obj.GetComponentInChildren<Text>();
-			_userName = (RectTransform) obj.transform;
+			var userNameObject = Settings.UserNamePrefab.InstantiateInParent(GetPersistentContainer(), false);
+			var text = userNameObject.GetComponentInChildren<Text>();
+			_userName = (RectTransform) userNameObject.transform;
 			text.text = _buttonsText;
 		}
 
