@@ -140,25 +140,25 @@ namespace Evtedor.Views.Common
 
             foreach (var poly in deploy)
             {
-                foreach (var vector in poly)
+                foreach (var point in poly)
                 {
                     // Left edge is the point with the smallest y (stored as z); on a tie it takes
                     // the larger x. For (2,5) and (4,5), both with y 5, the left edge becomes
                     // (4,0,5).
-                    if (LeftDeployEdge.z - vector.y > float.Epsilon || 
-                        Mathf.Abs(LeftDeployEdge.z - vector.y) < float.Epsilon &&
-                        LeftDeployEdge.x < vector.x)
+                    if (LeftDeployEdge.z - point.y > float.Epsilon || 
+                        Mathf.Abs(LeftDeployEdge.z - point.y) < float.Epsilon &&
+                        LeftDeployEdge.x < point.x)
                     {
-                        LeftDeployEdge = new Vector3(vector.x, 0f, vector.y);
+                        LeftDeployEdge = new Vector3(point.x, 0f, point.y);
                     }
 
                     // Right edge is the point with the smallest x; on a tie it takes the larger y.
                     // For (1,3) and (1,7), the right edge becomes (1,0,7).
-                    if (RightDeployEdge.x - vector.x > float.Epsilon ||
-                        Mathf.Abs(RightDeployEdge.x - vector.x) < float.Epsilon &&
-                        RightDeployEdge.z < vector.y)
+                    if (RightDeployEdge.x - point.x > float.Epsilon ||
+                        Mathf.Abs(RightDeployEdge.x - point.x) < float.Epsilon &&
+                        RightDeployEdge.z < point.y)
                     {
-                        RightDeployEdge = new Vector3(vector.x, 0f, vector.y);
+                        RightDeployEdge = new Vector3(point.x, 0f, point.y);
                     }
                 }
             }
