@@ -406,11 +406,11 @@ namespace Evtedor.Views.Common {
     }
 
     public IMapItemView GetMapItemView(int id) {
-      IMapItemView v = null;
-      if (!_mapItems.TryGetValue(id, out v)) {
+      IMapItemView mapItemView = null;
+      if (!_mapItems.TryGetValue(id, out mapItemView)) {
         Tracer.LogWarning("Can't get MapItemView with id : " + id);
       }
-      return v;
+      return mapItemView;
     }
 
     public Vector3 GetMapItemPosition(int id) {
