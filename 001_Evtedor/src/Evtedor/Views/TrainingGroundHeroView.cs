@@ -274,7 +274,7 @@ namespace Evtedor.Views
 			_heroDeathCoroutine = null;
 		}
 
-		private void OnHeroLevelChanged(int a)
+		private void OnHeroLevelChanged(int level)
 		{
 			SetupLabels(_hero);
 		}
