@@ -71,7 +71,7 @@ namespace Evtedor.Views
 			_unitLoadingQueue.Complete += OnUnitLoadingComplete;
 		}
 
-		private void OnTutorStateChanged(string a)
+		private void OnTutorStateChanged(string stageName)
 		{
 			UpdateHireTooltip();
 		}
