@@ -250,7 +250,7 @@ namespace Evtedor.Views
         /// Reaching "ready" clears the map selection when no window is open, so the next click on
         /// the workshop collects.
         /// </summary>
-        void OnModelStateChanged(int obj)
+        void OnModelStateChanged(int itemId)
         {
             UpdateInfoBubble();
 

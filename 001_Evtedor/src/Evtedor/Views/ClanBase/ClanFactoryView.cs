@@ -30,7 +30,7 @@ namespace Evtedor.Views.ClanBase
             base.OnDestroy();
         }
 
-        private void OnModelStateChanged(int obj)
+        private void OnModelStateChanged(int itemId)
         {
             // When the factory returns to idle while selected, the looped selection sound is
             // unmuted.

@@ -224,7 +224,7 @@ namespace Evtedor.Views.Common
             Destroy(gameObject);
         }
 
-        private void OnDamageStateChanged(int obj)
+        private void OnDamageStateChanged(int itemId)
         {
             UpdatePrefab();
         }
