@@ -43,9 +43,9 @@ public class IronSourceOfferwallService : AdProvider, IIronSourceOfferwallServic
         OnAdAvailable(contents, isAvail);
     }
 
-    private void GetOfferwallCreditsFailedEvent(IronSourceError obj)
+    private void GetOfferwallCreditsFailedEvent(IronSourceError error)
     {
-        Tracer.LogWarning($"IS: OfferwallError={obj.ToString()}");
+        Tracer.LogWarning($"IS: OfferwallError={error.ToString()}");
     }
 
     private void OfferwallAdCreditedEvent(Dictionary<string, object> obj)
@@ -57,9 +57,9 @@ public class IronSourceOfferwallService : AdProvider, IIronSourceOfferwallServic
     /// A failed show re-reads availability so the UI does not keep offering a wall that cannot
     /// open.
     /// </summary>
-    private void OfferwallShowFailedEvent(IronSourceError obj)
+    private void OfferwallShowFailedEvent(IronSourceError error)
     {
-        Tracer.LogWarning($"IS: OfferwallShowError={obj.ToString()}");
+        Tracer.LogWarning($"IS: OfferwallShowError={error.ToString()}");
         OfferwallAvailableEvent(IronSource.Agent.isOfferwallAvailable());
     }
 

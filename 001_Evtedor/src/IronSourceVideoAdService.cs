@@ -51,9 +51,9 @@ public class IronSourceVideoAdService : AdProvider, IIronSourceVideoAdService
     /// A failed show clears the pending offer data. Close and the availability refresh wait for
     /// that command's callback.
     /// </summary>
-    private void RewardedVideoAdShowFailedEvent(IronSourceError obj)
+    private void RewardedVideoAdShowFailedEvent(IronSourceError error)
     {
-        Tracer.LogWarning($"IS: ad show error: {obj}");
+        Tracer.LogWarning($"IS: ad show error: {error}");
         Use<Evtedor.SharedLogic.ISharedLogic>().Commands.ClearLastVideoOfferData(() =>
             {
                 OnClosed();
@@ -66,9 +66,9 @@ public class IronSourceVideoAdService : AdProvider, IIronSourceVideoAdService
     /// The reward is granted on the rewarded event, not on close. A server sync follows
     /// immediately.
     /// </summary>
-    private void RewardedVideoAdRewardedEvent(IronSourcePlacement obj)
+    private void RewardedVideoAdRewardedEvent(IronSourcePlacement placement)
     {
-        Tracer.Log($"IS: ad show completed. Need reward: {obj.getPlacementName()}:{obj.getRewardName()}:{obj.getRewardAmount()}");
+        Tracer.Log($"IS: ad show completed. Need reward: {placement.getPlacementName()}:{placement.getRewardName()}:{placement.getRewardAmount()}");
         OnReward();
         RequestAward();
     }
