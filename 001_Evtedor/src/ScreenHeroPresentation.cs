@@ -435,11 +435,11 @@ public class ScreenHeroPresentation : GuiController
             tooltip.enabled = true;
             // Copies the loop index so each tooltip handler keeps its own slot number rather than
             // the final loop value.
-            var i1 = i;
+            var slotIndex = i;
             tooltip.OnTooltipCreated += t =>
             {
                 var tooltipBehaviour = t.GetTooltipBehaviour<ExpertiseSlotTooltip>();
-                tooltipBehaviour.Init(_logic, i1, slot.State, slot.SlotType, slot.SlotItem, null);
+                tooltipBehaviour.Init(_logic, slotIndex, slot.State, slot.SlotType, slot.SlotItem, null);
             };
         }
     }
