@@ -73,9 +73,9 @@ namespace Test.StateTools
         {
             string result = string.Empty;
 
-            foreach (var v in dic)
+            foreach (var entry in dic)
             {
-                result += "[" + v.Key + ": " + v.Value + "], ";
+                result += "[" + entry.Key + ": " + entry.Value + "], ";
             }
             return result;
         }
