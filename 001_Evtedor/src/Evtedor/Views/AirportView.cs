@@ -182,25 +182,25 @@ namespace Evtedor.Views {
                     }
                 }
                 else if(overheadResources != null) {
-                    foreach(KeyValuePair<string, int> i in overheadResources) {
+                    foreach(KeyValuePair<string, int> overheadResource in overheadResources) {
                         // Duplicate keys and non-positive amounts are skipped, so every type is
                         // counted once.
-                        if (!contractResources.Contains(i.Key) && i.Value > 0) {
-							contractResources.Add(i.Key);
+                        if (!contractResources.Contains(overheadResource.Key) && overheadResource.Value > 0) {
+							contractResources.Add(overheadResource.Key);
 						}
                     }
 				}
 
-                int res = 0;
-                foreach (string r in contractResources) {
-                    bool isFilled = _model.IsStorageFilled(r);
+                int filledCount = 0;
+                foreach (string resourceType in contractResources) {
+                    bool isFilled = _model.IsStorageFilled(resourceType);
                     if (isFilled) {
-                        res++;
+                        filledCount++;
                     }
                 }
 
                 // An empty list with no hero items gives 0 < 0, which is false.
-                outResult = res < contractResources.Count || consumablesAmountOverflow;
+                outResult = filledCount < contractResources.Count || consumablesAmountOverflow;
 
 				if (ResourceEffectsController != null)
                     ResourceEffectsController.CreateEffect(EffectType.Resource, contractResources);
