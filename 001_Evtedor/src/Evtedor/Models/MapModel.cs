@@ -682,9 +682,9 @@ namespace Evtedor.Models
                         var levelDef = itemLevelDef as ResourceStorageLevelDef;
                         if (levelDef != null)
                         {
-                            foreach (var c in levelDef.capacity)
+                            foreach (var capacityEntry in levelDef.capacity)
                             {
-                                if(c.Key == resourceName)
+                                if(capacityEntry.Key == resourceName)
                                 {
                                     return new KeyValuePair<string, ResourceStorageDef>(kvp.Key, def);
                                     
