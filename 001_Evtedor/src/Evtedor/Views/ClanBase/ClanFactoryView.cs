@@ -92,8 +92,8 @@ namespace Evtedor.Views.ClanBase
             }
             else
             {
-                var dlg1 = _guiManager.ShowDialog<AmmoFactoryDialog>();
-                dlg1.Init();
+                var ammoDialog = _guiManager.ShowDialog<AmmoFactoryDialog>();
+                ammoDialog.Init();
             }
         }
     }
