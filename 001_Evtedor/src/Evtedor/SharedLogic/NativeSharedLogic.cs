@@ -811,8 +811,8 @@ namespace Evtedor.SharedLogic
             ApplyChangesStarted();
             // The JsonFx object is re-serialized and then parsed by the Haxe Json, so the context
             // receives Haxe types.
-            Array d = (Array) Json.parse(JsonWriter.Serialize(changes));
-            Array changesHx = _context.applyChanges(d);
+            Array parsedChanges = (Array) Json.parse(JsonWriter.Serialize(changes));
+            Array changesHx = _context.applyChanges(parsedChanges);
             DispatchChanges(changesHx);
             ApplyChangesCompleted();
         }
@@ -833,13 +833,13 @@ namespace Evtedor.SharedLogic
             if (Clan == null) return;
 
             ApplyChangesStarted();
-            Array d = (Array) Json.parse(JsonWriter.Serialize(clanChanges));
+            Array parsedChanges = (Array) Json.parse(JsonWriter.Serialize(clanChanges));
 
             var changes = new List<ClanChange>();
 
-            for (int i = 0; i < d.length; i++)
+            for (int i = 0; i < parsedChanges.length; i++)
             {
-                object clanChange = d[i];
+                object clanChange = parsedChanges[i];
                 changes.Add(
                     new ClanChange
                     {
