@@ -152,13 +152,13 @@ namespace Evtedor.Models
 			{
 				var batch = _logic.Commands.TickTournamentEnd(null);
 				_endServiceSended = true;
-				Action<IProcessingTask> cl = (IProcessingTask _)=>
+				Action<IProcessingTask> onBatchDone = (IProcessingTask _)=>
 				   {
 				   	_endServiceSended = false;
 				   	if (cb != null) cb();
 				   };
-				batch.Complete += cl;
-				batch.Error += cl;
+				batch.Complete += onBatchDone;
+				batch.Error += onBatchDone;
 			}
 			else if (cb != null)
 				cb();
