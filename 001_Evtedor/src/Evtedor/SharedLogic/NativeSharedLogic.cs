@@ -628,19 +628,19 @@ namespace Evtedor.SharedLogic
                     if (ClanRemoved != null)
                     {
                         var cra = (ClientEvent_ClanRemoved) clientEvent;
-                        var hxAr = cra.removedHeroes;
-                        var list = new List<int>();
-                        if (hxAr != null)
+                        var removedHeroes = cra.removedHeroes;
+                        var removedHeroIds = new List<int>();
+                        if (removedHeroes != null)
                         {
-                            for (var i = 0; i < hxAr.length; i++)
+                            for (var i = 0; i < removedHeroes.length; i++)
                             {
                                 // Each element is stringified and parsed, so any numeric
                                 // representation becomes an int. A non-numeric entry throws.
-                                list.Add(int.Parse(hxAr[i] + ""));
+                                removedHeroIds.Add(int.Parse(removedHeroes[i] + ""));
                             }
                         }
 
-                        ClanRemoved(oldClan, cra.kicked, list.ToArray());
+                        ClanRemoved(oldClan, cra.kicked, removedHeroIds.ToArray());
                     }
                     break;
                 case "ClanCreateError":
@@ -703,11 +703,11 @@ namespace Evtedor.SharedLogic
                     {
                         if (SrEventRecieved != null)
                         {
-                            var hxAr = ((ClientEvent_ScientificRevenueDataChanged)clientEvent).data;
-                            var list = new List<SrEventData>();
-                            for (int i = 0; i < hxAr.length; i++)
-                                list.Add((SrEventData)hxAr[i]);
-                            SrEventRecieved(list);
+                            var eventData = ((ClientEvent_ScientificRevenueDataChanged)clientEvent).data;
+                            var events = new List<SrEventData>();
+                            for (int i = 0; i < eventData.length; i++)
+                                events.Add((SrEventData)eventData[i]);
+                            SrEventRecieved(events);
                         }
                     }
                     break;
