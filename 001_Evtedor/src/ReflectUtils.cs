@@ -20,8 +20,8 @@ public static class ReflectUtils
 
         var classList = GetAllBaseTypes(obj.GetType());
 
-        var fieldList = classList.SelectMany(a => a.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
-            .Where(b => b.FieldType.IsClass).Distinct());
+        var fieldList = classList.SelectMany(baseType => baseType.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+            .Where(fieldInfo => fieldInfo.FieldType.IsClass).Distinct());
 
         foreach (var field in fieldList)
         {
