@@ -204,7 +204,7 @@ namespace Evtedor.Views
 
                 // Highlights the matching storages for 3 seconds so the player can see where space
                 // is needed.
-                _dataCenter.MapView.SetHighlightOfAllItemsWithCertainDef<ResourceStorageView>(kvPair.Key, 3f);
+                _dataCenter.MapView.SetHighlightOfAllItemsWithCertainDef<ResourceStorageView>(kvPair.Key, MapView.DefaultHighlightTime);
 
                 if (!string.IsNullOrEmpty(alertName) && !string.IsNullOrEmpty(resourceName))
                 {
