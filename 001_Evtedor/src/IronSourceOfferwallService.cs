@@ -80,14 +80,14 @@ public class IronSourceOfferwallService : AdProvider, IIronSourceOfferwallServic
         RequestAward();
     }
 
-    private void OfferwallAwardReceived(int arg1, string arg2)
+    private void OfferwallAwardReceived(int amount, string currency)
     {
         // Credits the last added placement. Awards that arrive before one is set are dropped.
         if (ShowingContent != null)
         {
-            Tracer.Log("Server: OfferwallAwardReceived: " + arg1 + ", " + arg2);
+            Tracer.Log("Server: OfferwallAwardReceived: " + amount + ", " + currency);
 
-            Manager.RegisterReward(arg1, ShowingContent);
+            Manager.RegisterReward(amount, ShowingContent);
         }
     }
 
