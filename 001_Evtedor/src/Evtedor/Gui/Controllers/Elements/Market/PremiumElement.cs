@@ -249,7 +249,7 @@ namespace Evtedor.Gui.Controllers.Elements.Market
                         IPaymentManager pm = (element as MarketInAppData).PaymentManager;
                         long itemPrice = pm.InAppItems.First(i => i.ProductId == kvp.Key).Price;
                         long discountedPrice = pm.InAppItems.First(i => i.ProductId == element.DefId).Price;
-                        int discount = Mathf.RoundToInt((1 - (float) discountedPrice / (float) itemPrice) *
+                        int discount = Mathf.RoundToInt((1 - (float) discountedPrice / itemPrice) *
                                                         100);
                         discountOrBonus = string.Format("-{0}\n%", discount);
                         inAppIsOnSale = true;
@@ -276,7 +276,7 @@ namespace Evtedor.Gui.Controllers.Elements.Market
                         // key.
                         var total = _logic.Defs.productValues[id].reward.instant.resources["real"];
                         var bonusValue = bonus[id]["real"];
-                        var percent = Mathf.RoundToInt((((float)bonusValue / (float)total) - 1) * 100);
+                        var percent = Mathf.RoundToInt((((float)bonusValue / total) - 1) * 100);
                         discountOrBonus = string.Format("+{0}\n%", percent);
                         inAppIsOnSale = true;
                     }
