@@ -52,7 +52,7 @@ namespace Evtedor.Gui.Controllers.Elements
             // With no capacity the bar drops to zero instead of dividing
             // by zero.
             if (_capacity > Mathf.Epsilon)
-                _progress = (float)_currentValue / (float)_capacity;
+                _progress = (float)_currentValue / _capacity;
             else
                 _progress = _startProgress = 0f;
 
