@@ -73,7 +73,7 @@ namespace Evtedor.Gui.Controllers.Elements
                 {
                     if (endPoints > startPoints)
                     {
-                        float k = (float)(points - startPoints) / (float)(endPoints - startPoints);
+                        float k = (float)(points - startPoints) / (endPoints - startPoints);
                         fillPct = Mathf.Clamp(k, 0f, 1f);
                     }
                     else
