@@ -1,4 +1,3 @@
-using Elravan.Locale;
 using Evtedor.Services.ViewServices;
 
 namespace Evtedor.Models.ErrorHandlers
@@ -14,9 +13,12 @@ namespace Evtedor.Models.ErrorHandlers
 
     protected override string DialogContentText
     {
-      // This returns already-localized text, so Handle's Locale.ContainsKey check may not find it
-      // as a key and may show the unknown-error text.
-      get { return Locale.TryGet("clan_war_declare_error_minmembers", SharedLogic.Defs.clanWar.minMembersCount); }
+      get { return "clan_war_declare_error_minmembers"; }
+    }
+
+    protected override object[] DialogContentArgs
+    {
+      get { return new object[] { SharedLogic.Defs.clanWar.minMembersCount }; }
     }
   }
 }

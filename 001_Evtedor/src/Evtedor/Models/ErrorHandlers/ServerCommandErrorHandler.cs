@@ -30,6 +30,11 @@ namespace Evtedor.Models.ErrorHandlers
 
     protected abstract string DialogContentText { get; }
 
+    protected virtual object[] DialogContentArgs
+    {
+      get { return null; }
+    }
+
     protected virtual bool MustCloseAllDialogs
     {
       get { return true; }
@@ -111,8 +116,8 @@ namespace Evtedor.Models.ErrorHandlers
         text = "clan_unknown_logic_error";
       
       var dialog = GuiManager.ShowDialog<SimpleDialog>(false);
-      dialog.InitOkDialog(DialogTitle, text, DialogButtonText, false);
-      // The callback is attached after InitOkDialog, so it runs only when this dialog closes.
+      dialog.InitOkDialogWithArgs(DialogTitle, text, DialogButtonText, DialogContentArgs);
+      // The callback is attached after InitOkDialogWithArgs, so it runs only when this dialog closes.
       dialog.OnCloseCallback += OnDialogClosed;
     }
   }
