@@ -87,7 +87,7 @@ namespace Evtedor.Gui.Controllers
 			if (reward.chests != null)
 				return _logic.Defs.chests[reward.chests.Keys.First()].icon;
 			if (reward.consumables != null)
-				return _logic.Defs.chests[reward.consumables.Keys.First()].icon;
+				return _logic.Defs.heroBoostConsumables[reward.consumables.Keys.First()].icon;
 			if (reward.heroParts != null)
 				return _logic.Defs.heroes[reward.heroParts.Keys.First()].smallIcon;
 			if (reward.heroes != null)
