@@ -57,7 +57,7 @@ namespace Evtedor.Gui.Controllers.Elements
 			if (reward.chests != null)
 				imageId =  logic.Defs.chests[reward.chests.Keys.First()].icon;
 			else if (reward.consumables != null)
-				imageId =  logic.Defs.chests[reward.consumables.Keys.First()].icon;
+				imageId =  logic.Defs.heroBoostConsumables[reward.consumables.Keys.First()].icon;
 			else if (reward.heroParts != null)
 				imageId =  logic.Defs.heroes[reward.heroParts.Keys.First()].smallIcon;
 			InitWithImageId(imageId);
