@@ -95,10 +95,6 @@ namespace Evtedor.Gui.Controllers.Elements
 
         private void InitItems()
         {
-            // Items are rebuilt only while the panel is active; once it hides itself, later change
-            // events do not show it again.
-            if (!gameObject.activeSelf)
-                return;
             ClearItems();
             var active = false;
 
