@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using UnityEngine.Host;
 using Xunit;
 using Xunit.Abstractions;
@@ -19,7 +21,7 @@ namespace Evtedor.Tests
 		}
 	}
 
-	/// <summary>Missions and the task list, achievements, daily rewards: from the home base, in one session.</summary>
+	/// <summary>Missions and the task list, achievements, daily rewards: from the home base, in one session (the last loads a state, which starts the next).</summary>
 	[Collection("start")]
 	[TestCaseOrderer("Evtedor.Tests.ByNameOrderer", "Evtedor.Tests")]
 	public class RewardsTests : IClassFixture<GameSession>
@@ -96,6 +98,42 @@ namespace Evtedor.Tests
 			// The day's claim reaches the server with the next batch; only day 1 is claimed there.
 			Assert.True(PlayerLoop.RunUntil(() => Self().GetProperty("dailyRewardsChainData").GetProperty("claimedIds").GetArrayLength() > 0, 600));
 			Assert.Equal(new[] { 1 }, Self().GetProperty("dailyRewardsChainData").GetProperty("claimedIds").EnumerateArray().Select(e => e.GetInt32()));
+		}
+
+		[Fact]
+		public void E_FreePanelHiddenDuringTheTutorialComesBackWithWhatIsLeftAfterIt()
+		{
+			// The free chest and days 1 and 2 waiting (the global map's stage done): loaded, the next session starts the name tutorial.
+			Assert.StartsWith("saved the state of ", Player.Editor.States("save days"));
+			var path = Path.Combine(UnityEngine.Application.persistentDataPath, "StatesDev", "days.json");
+			var state = JsonNode.Parse(File.ReadAllText(path));
+			state["self"]["freeChest"]["regular"]["time"] = 0;
+			state["self"]["dailyRewardsChainData"]["streakCount"] = 2;
+			state["self"]["dailyRewardsChainData"]["claimedIds"] = new JsonArray();
+			state["self"]["tutorialStagesDone"]["openGlobalMap0"] = true;
+			File.WriteAllText(path, state.ToJsonString());
+			Assert.EndsWith("the game starts again", Player.Editor.States("load days"));
+			Assert.True(PlayerLoop.RunUntil(() => GameStateManager.GameState != GameState.Location, 100));
+			Assert.True(PlayerLoop.RunUntil(() => Ui.Describe().Contains("tutorial_enter_name_hello"), 3000));
+			// Day 1 claimed while the tutorial runs: the panel hides.
+			ClaimDay(1);
+			Assert.DoesNotContain("_freeDailyPanel/_chestItemPrefab(Clone)", Ui.Describe());
+			Ui.Tap();
+			PlayerLoop.RunFrames(10);
+			Ui.Type("NameDialog(Clone)/_nameField", "Rex");
+			_game.Send("NameDialog(Clone)", "OnChanged");
+			_game.Send("NameDialog(Clone)", "OnDoneClicked");
+			Assert.True(PlayerLoop.RunUntil(() => _game.Server.StateJson().Contains("\"enterName0\":true"), 900));
+			// Day 2 claimed once the name ended the tutorial: the panel shows again with the free chest left.
+			ClaimDay(2);
+			Assert.Contains("ScreenLocal(Clone)/_freeDailyPanel/_chestItemPrefab(Clone)/_claimText \"Free chest\"", Ui.Describe());
+		}
+
+		private void ClaimDay(int day)
+		{
+			_game.Send("_taskList/_dailyRewards", "GoToDailyRewardDialog");
+			_game.Send("DailyRewardDialog(Clone)/_rowsContainer/_rowPrefab(Clone)/_commonItemPrefab(Clone)#" + day, "OnClick");
+			_game.Send("DailyRewardDialog(Clone)", "Close");
 		}
 	}
 	/// <summary>A start from a link of a campaign with a gift (the Facebook stand-in's app link), and the
