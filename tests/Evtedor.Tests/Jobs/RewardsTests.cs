@@ -216,6 +216,34 @@ namespace Evtedor.Tests
 			Assert.DoesNotContain(Card, Ui.Describe());
 		}
 
+		[Fact]
+		public void C_AGiftOfMedalsShowsWithoutAnErrorAndIsTaken()
+		{
+			Environment.SetEnvironmentVariable("EVTEDOR_FB_APP_LINK", LinkedSession.GiftLink);
+			GameServer.GameServer server;
+			try
+			{
+				server = GameSession.StartOnDefinitions(defs => defs.Replace("\"locale\": \"welcome_gift_text\",\n\t\t\t\"chests\": {\n\t\t\t\t\"free_chest\": 1",
+					"\"locale\": \"welcome_gift_text\",\n\t\t\t\"consumables\": {\n\t\t\t\t\"medal\": 2"));
+			}
+			finally
+			{
+				Environment.SetEnvironmentVariable("EVTEDOR_FB_APP_LINK", null);
+			}
+			try
+			{
+				Assert.Contains("StaticCanvas/GiftDialog(Clone)/_description \"welcome_gift_text\"", Ui.Describe());
+				// The gift's dialog let the start end: no session error reported.
+				Assert.DoesNotContain(server.Stats, e => e.Contains("sessionError"));
+				Assert.StartsWith("clicked", Ui.Click("GiftDialog(Clone)/_okButton"));
+				Assert.True(PlayerLoop.RunUntil(() => server.StateJson().Contains("\"heroBoostConsumables\":{\"medal\":2}"), 900));
+			}
+			finally
+			{
+				GameSession.End(server);
+			}
+		}
+
 		/// <summary>The first tap ends the opening's animation, the second closes what came out.</summary>
 		private void CloseChest()
 		{
