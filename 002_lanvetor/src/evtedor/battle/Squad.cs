@@ -549,6 +549,15 @@ namespace evtedor.battle{
 				global::evtedor.battle.Squad self = this;
 				#line 284 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 				global::evtedor.battle.UnitDef[] defsorted = new global::evtedor.battle.UnitDef[]{this.unitsDef};
+				#line 348 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
+				// The cost counts regular units only and the hero is free. For example, a deploy
+				// cost of 30 with 5 units costs 150.
+				int totalCost = this.unitsDef.deployCost * this.unitsCount;
+				#line 350 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
+				if (( ! ( global::evtedor.battle.State.instance.isEnoughEnergy(totalCost) ) )) {
+					#line 351 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
+					throw global::haxe.lang.HaxeException.wrap("not enough energy for deploy!");
+				}
 				#line 291 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 				// With no flare yet, a flare is placed at the requested point. The flare field
 				// itself is not assigned here.
@@ -591,19 +600,7 @@ namespace evtedor.battle{
 				#line 310 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 				drop[0] = new global::evtedor.battle.Squad_deploy_187__Fun(defsorted, def, pos, hero_idx_plus_1, spawn, drop, delay, pt, self);
 				#line 346 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
-				// The first drop is scheduled before the energy check. If the energy check throws,
-				// the timer is already queued and deployTimer is already set, but no energy is
-				// taken and the squad is not marked deployed.
 				this.deployTimer = global::evtedor.battle.State.instance.scheduler.addTimeout(( global::evtedor.battle.State.instance.time + ( ( this.selfdeployed ) ? 0 : delay ) ), drop[0]);
-				#line 348 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
-				// The cost counts regular units only and the hero is free. For example, a deploy
-				// cost of 30 with 5 units costs 150.
-				int totalCost = this.unitsDef.deployCost * this.unitsCount;
-				#line 350 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
-				if (( ! ( global::evtedor.battle.State.instance.isEnoughEnergy(totalCost) ) )) {
-					#line 351 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
-					throw global::haxe.lang.HaxeException.wrap("not enough energy for deploy!");
-				}
 				#line 353 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
 				global::evtedor.battle.State.instance.changeEnergy(- ( totalCost ));
 				#line 355 "etc/common.0/android-linked/evtedor/battle/Squad.hx"
