@@ -25,7 +25,7 @@ namespace evtedor.battle.entities.objects {
 		public override object __hx_invoke0_o() {
 			unchecked {
 				int explodeRangeSq = this._gthis.def.damageRangeSq;
-				global::evtedor.battle.State.instance.attackers.query(this.targetX, this.targetY, explodeRangeSq, ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.Mortar_doShoot_15__Fun(explodeRangeSq, this._gthis)) ));
+				global::evtedor.battle.State.instance.attackers.query(this.targetX, this.targetY, explodeRangeSq, ((global::haxe.lang.Function) (new global::evtedor.battle.entities.objects.Mortar_doShoot_15__Fun(explodeRangeSq, this.targetY, this.targetX, this._gthis)) ));
 				// shotDone gets 0 because the splash damage is not summed.
 				this._gthis.shotDone(default(int));
 				return default(object);
