@@ -200,17 +200,51 @@ namespace Evtedor.Tests
 		}
 
 		[Fact]
+		public void MortarShellHurtsTheUnitsWhereItLands()
+		{
+			Defs defs = MakeDefs();
+			IntMap levels = new IntMap();
+			levels.set(1, new MapObjectLevelDef { health = 50, damage = 20 });
+			MapObjectDef mortar = new MapObjectDef { battleType = "Mortar", size = 2, levels = levels, rangeMax = 240, damageRange = 8, shotDelay = 300, period = 400, projectileSpeed = 1500, targetSearchPeriod = 500 };
+			mortar.init("mortar", defs);
+			defs.objects.set("mortar", mortar);
+			InitState init = MakeInitState(3);
+			init.objects.push(new ObjectState(6, "mortar", 1, "idle", 2, 26, 10000));
+			RecordingHandler handler = new RecordingHandler();
+			State state = State.init(defs, init, handler);
+			try
+			{
+				state.execute("deploy", 15, 1, 1);
+				RunToEnd(state);
+
+				// The mortar stands in a corner, off the riflemen's way to the headquarters: its
+				// shells land on them there and kill them.
+				Assert.Contains(handler.Events, e => e.StartsWith("ObjectShotAt"));
+				Assert.Contains(handler.Events, e => e.StartsWith("UnitDestroy"));
+			}
+			finally
+			{
+				state.done();
+			}
+		}
+
+		[Fact]
 		public void DeployWithoutEnoughEnergyThrowsAndLeavesTheSquadOut()
 		{
 			Defs defs = MakeDefs();
 			((UnitDef) defs.units.get("rifleman")).deployCost = 6000;
-			State state = State.init(defs, MakeInitState(2), new RecordingHandler());
+			RecordingHandler handler = new RecordingHandler();
+			State state = State.init(defs, MakeInitState(2), handler);
 			try
 			{
 				// Two riflemen at 6000 each cost more than the 10000 of energy.
 				Assert.ThrowsAny<System.Exception>(() => state.execute("deploy", 15, 1, 1));
 				Assert.False(((Squad) state.squads.__get(0)).deployed);
 				Assert.Equal(100, state.getEnergy());
+				// Nothing of the refused deploy stays: no mark, and no unit lands later.
+				Assert.Null(((Squad) state.squads.__get(0)).flare);
+				state.update(5000);
+				Assert.DoesNotContain(handler.Events, e => e.StartsWith("UnitCreate"));
 			}
 			finally
 			{
