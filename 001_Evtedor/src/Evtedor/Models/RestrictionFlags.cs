@@ -3,8 +3,7 @@ using System;
 namespace Evtedor.Models
 {
     /// <summary>
-    /// Values are sequential rather than single bits, so combinations overlap. For example, 3
-    /// (CaptureCell) equals PlayerLevel | OpenCell. Compare values with equality, not bit tests.
+    /// Each value is a single bit, so a combination names every unmet condition.
     /// </summary>
     [Flags]
     public enum RestrictionFlags
@@ -12,12 +11,12 @@ namespace Evtedor.Models
         None = 0,
         PlayerLevel = 1,
         OpenCell = 2,
-        CaptureCell = 3,
-        BuildingsLevel = 4,
-        ClanLevel = 5,
-        MoreExpensiveIapBought = 6,
-        MoreExpensiveIapNotBought = 7,
-        TutorailStageDone = 8,
-        HeroLevel = 9
+        CaptureCell = 4,
+        BuildingsLevel = 8,
+        ClanLevel = 16,
+        MoreExpensiveIapBought = 32,
+        MoreExpensiveIapNotBought = 64,
+        TutorailStageDone = 128,
+        HeroLevel = 256
     }
 }
