@@ -116,9 +116,14 @@ namespace Evtedor.Gui.Controllers.Heroes.Info
                     }
                 }
 
-                // The set bonus block is hidden for filled slots, even though showBonus defaults
-                // to true.
-                _bonus.gameObject.SetActive(false);
+                // The set bonus block shows the given bonus of the ability's set, when asked for and
+                // among the bonuses.
+                HeroAbilityBonusData setBonus = showBonus && abilityBonuses != null ? System.Array.Find(abilityBonuses, bonus => bonus.id == abilityDef.setId) : null;
+                _bonus.gameObject.SetActive(setBonus != null);
+                if (setBonus != null)
+                {
+                    _bonus.Init(logic, setBonus.id, setBonus.rank, _isOwnHero, false, true);
+                }
             }
             else
             {
