@@ -153,7 +153,7 @@ namespace Evtedor.Tutorial.Helpers
                 if (lastCellPlayerId != null)
                     coords = _dataCenter.GlobalMapView.GetItemPosition(lastCellPlayerId);
                 else
-                    Tracer.LogError("cant find LastCapturedObject with type " + additionalParams["lastCapturedSellType"], TagType.TUTORIAL);
+                    Tracer.LogError("cant find LastCapturedObject with type " + (additionalParams != null && additionalParams.ContainsKey("lastCapturedSellType") ? additionalParams["lastCapturedSellType"] : null), TagType.TUTORIAL);
             }
 
             if (value != LastCapturedCell)
