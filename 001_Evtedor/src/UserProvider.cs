@@ -86,7 +86,7 @@ public class UserProvider
 
     private IPromise<AuthResult> CreateUser(string key)
     {
-        return PromiseNetworking.DownloadString(GetBaseUrl("register") + key + "&key=" + key + "&sig=" + GetSig(key)).Then(JsonReader.Deserialize<AuthResult>);
+        return PromiseNetworking.DownloadString(GetBaseUrl("register") + "&key=" + key + "&sig=" + GetSig(key)).Then(JsonReader.Deserialize<AuthResult>);
     }
 
     private IPromise CreateLinks(string userId, string linkCode, string linkId, string linkKey, string authKey)
