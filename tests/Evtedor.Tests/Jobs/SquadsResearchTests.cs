@@ -1,3 +1,4 @@
+using System;
 using System.Text.Json;
 using UnityEngine.Host;
 using Xunit;
@@ -154,6 +155,36 @@ namespace Evtedor.Tests
 			{
 				PlayerLoop.Paced = true;
 			}
+		}
+	}
+
+	/// <summary>A start whose tank asks a player level and a clan level the new player has not, and a headquarters level it has.</summary>
+	public class LockedTankSession : IDisposable
+	{
+		public GameServer.GameServer Server { get; } = GameSession.StartOnDefinitions(defs => defs.Replace("\"tank\": {",
+			"\"tank\": {\n\t\t\t\"restriction\": {\"playerLevel\": 50, \"clanLevel\": 1, \"mapItems\": {\"headquarters\": 0}},"));
+
+		public void Dispose()
+		{
+			GameSession.End(Server);
+		}
+	}
+
+	/// <summary>The unit choice names no unmet condition the locked tank does not have.</summary>
+	[Collection("start")]
+	public class LockedUnitTests : IClassFixture<LockedTankSession>
+	{
+		[Fact]
+		public void ATankLockedByPlayerAndClanLevelsAsksNoHeadquartersUpgrade()
+		{
+			Assert.StartsWith("clicked", Ui.Click("Location/trainingGround-4"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("clicked", Ui.Click("Button_BuyUnits/_button"));
+			PlayerLoop.RunFrames(10);
+			Assert.StartsWith("called", Ui.Send("TrainingDialog(Clone)", "OnSquadChangeClicked"));
+			var shown = Ui.Describe();
+			Assert.Contains("UnitSelectDialog(Clone)/_grid/_itemPrefab(Clone)/_price \"30\"", shown);
+			Assert.DoesNotContain("need_to_upgrade_headquarters", shown);
 		}
 	}
 }
