@@ -161,15 +161,16 @@ namespace Evtedor.NpcChain
             {
                 CreateNpcChainItem(itemData, chain[itemData], _chainSlotId, _level.EnemyPlacement.GetCellTransform(chain[itemData].coords.x, chain[itemData].coords.y), item =>
                 {
-                    _npcChainItems.Add(item);
+                    if (item != null)
+                        _npcChainItems.Add(item);
                     UpdateLoadingProgress();
                 });
             }
         }
 
         /// <summary>
-        /// Lines are drawn only after the last item arrives, because UpdateChainLines reads the
-        /// positions of all items.
+        /// Lines are drawn only after the last item arrives, because UpdateChainLines walks the
+        /// unlocks of all items.
         /// </summary>
         private void UpdateLoadingProgress()
         {
@@ -195,10 +196,10 @@ namespace Evtedor.NpcChain
             List<Vector3> pathPoints = new List<Vector3>();
             List<bool> doneGraphList = new List<bool>();
 
-            // Items are added in load-callback order, yet indexing by cell id assumes item i holds
-            // cell i; both only hold when loads finish in key order and cell ids run 0..n-1.
-            pathPoints.Add(_npcChainItems[0].transform.parent.position);
-            doneGraphList.Add(_sharedLogic.Queries.NpcChain.IsCellComplete(_chainSlotId, _npcChainItems[0].ChainMapCellId.ToString()));
+            // The path starts at cell 0 and each leg ends at its cell's place, which stands whether
+            // or not the cell's item loaded.
+            pathPoints.Add(_level.EnemyPlacement.GetCellTransform(chain[0].coords.x, chain[0].coords.y).position);
+            doneGraphList.Add(_sharedLogic.Queries.NpcChain.IsCellComplete(_chainSlotId, "0"));
 
             for (int i = 0; i < _npcChainItems.Count; i++)
             {
@@ -206,7 +207,7 @@ namespace Evtedor.NpcChain
                 Transform currentCellPosition = _npcChainItems[i].transform.parent;
                 foreach (var cellId in currentCell.unlocks)
                 {
-                    Transform closeCellPosition = _npcChainItems[cellId].transform.parent; 
+                    Transform closeCellPosition = _level.EnemyPlacement.GetCellTransform(chain[cellId].coords.x, chain[cellId].coords.y);
                     bool isGraphDone = _sharedLogic.Queries.NpcChain.IsCellComplete(_chainSlotId, cellId.ToString());
                     pathPoints.Add(closeCellPosition.position);
                     doneGraphList.Add(isGraphDone);
@@ -242,7 +243,7 @@ namespace Evtedor.NpcChain
 
         /// <summary>
         /// Completed cells use the destroyed prefab. If the resource is missing the callback still
-        /// fires with null, keeping the count correct, and a null item is stored in the list.
+        /// fires with null, keeping the count correct, and no item is stored in the list.
         /// </summary>
         private void CreateNpcChainItem(int itemId, NpcChainCell chainDefData, String chainEventId, Transform position, Action<NpcChainItem> doneCallback)
         {
@@ -276,7 +277,8 @@ namespace Evtedor.NpcChain
         public void HighlightItem(int cellId, bool highlight)
         {
             var item = _npcChainItems.Find(x => x.ChainMapCellId == cellId);
-            (item as IHighlightable).Highlight(highlight);
+            if (item != null)
+                (item as IHighlightable).Highlight(highlight);
         }
 
         public Vector3 GetItemPosition(int cellId)
