@@ -107,10 +107,11 @@ namespace Evtedor.NpcChain
 
 			var eventId = _dataCenter.NpcChainsModel.LastOpenedNpcChainEventId;
 			
+			// Unsubscribe runs against the event held so far, before it is replaced, and Subscribe
+			// against the new one, so repeated Init calls leave handlers on one event only.
+			Unsubscribe();
 			_chainEvent = _dataCenter.NpcChainsModel.ChainData[eventId];
 			
-			// Unsubscribe then Subscribe keeps repeated Init calls from stacking handlers.
-			Unsubscribe();
 			Subscribe();
 			
 			UpdateStreakCount(_chainEvent.streakCount);
