@@ -1345,7 +1345,7 @@ namespace evtedor {
 				 throw haxe.lang.HaxeException.wrap("Attempt to set tutorial squad units outside of tutorial.");
 			}
 
-			this.context.modules.npcChain.setSquadUnits(eventId, squadId, unitDefId, groundLevel, numUnits, spendReal);
+			this.setNpcChainSquadUnits(eventId, squadId, unitDefId, spendReal);
 		}
 		
 		public virtual void setPlayerName(string name) {
