@@ -113,6 +113,22 @@ namespace Evtedor.Tests
 		}
 
 		/// <summary>Runs the battle in the client's steps until it has a result or the time limit.</summary>
+		/// <summary>A shooting object (item 6) of one level (health 50, damage 20), size 2, at (x, y).</summary>
+		private static void AddObject(Defs defs, InitState init, string id, MapObjectDef def, int x, int y)
+		{
+			IntMap levels = new IntMap();
+			levels.set(1, new MapObjectLevelDef { health = 50, damage = 20 });
+			def.size = 2;
+			def.levels = levels;
+			def.shotDelay = 300;
+			def.period = 400;
+			def.projectileSpeed = 1500;
+			def.targetSearchPeriod = 500;
+			def.init(id, defs);
+			defs.objects.set(id, def);
+			init.objects.push(new ObjectState(6, id, 1, "idle", x, y, 10000));
+		}
+
 		private static ProcessResult RunToEnd(State state)
 		{
 			for (int till = 100; state.result == null && till <= Defs.MAX_START_DELAY + Defs.MAX_DURATION + 1000; till += 100)
@@ -172,13 +188,8 @@ namespace Evtedor.Tests
 		public void BattleIsLostWhenATurretWipesOutTheOnlySquad()
 		{
 			Defs defs = MakeDefs();
-			IntMap levels = new IntMap();
-			levels.set(1, new MapObjectLevelDef { health = 50, damage = 20 });
-			MapObjectDef turret = new MapObjectDef { battleType = "Turret", size = 2, levels = levels, rangeMax = 80, shotDelay = 300, period = 400, projectileSpeed = 1500, targetSearchPeriod = 500 };
-			turret.init("turret", defs);
-			defs.objects.set("turret", turret);
 			InitState init = MakeInitState(3);
-			init.objects.push(new ObjectState(6, "turret", 1, "idle", 14, 10, 10000));
+			AddObject(defs, init, "turret", new MapObjectDef { battleType = "Turret", rangeMax = 80 }, 14, 10);
 			RecordingHandler handler = new RecordingHandler();
 			State state = State.init(defs, init, handler);
 			try
@@ -203,13 +214,8 @@ namespace Evtedor.Tests
 		public void MortarShellHurtsTheUnitsWhereItLands()
 		{
 			Defs defs = MakeDefs();
-			IntMap levels = new IntMap();
-			levels.set(1, new MapObjectLevelDef { health = 50, damage = 20 });
-			MapObjectDef mortar = new MapObjectDef { battleType = "Mortar", size = 2, levels = levels, rangeMax = 240, damageRange = 8, shotDelay = 300, period = 400, projectileSpeed = 1500, targetSearchPeriod = 500 };
-			mortar.init("mortar", defs);
-			defs.objects.set("mortar", mortar);
 			InitState init = MakeInitState(3);
-			init.objects.push(new ObjectState(6, "mortar", 1, "idle", 2, 26, 10000));
+			AddObject(defs, init, "mortar", new MapObjectDef { battleType = "Mortar", rangeMax = 240, damageRange = 8 }, 2, 26);
 			RecordingHandler handler = new RecordingHandler();
 			State state = State.init(defs, init, handler);
 			try
