@@ -112,7 +112,6 @@ namespace Evtedor.Tests
 			return state;
 		}
 
-		/// <summary>Runs the battle in the client's steps until it has a result or the time limit.</summary>
 		/// <summary>A shooting object (item 6) of one level (health 50, damage 20), size 2, at (x, y).</summary>
 		private static void AddObject(Defs defs, InitState init, string id, MapObjectDef def, int x, int y)
 		{
@@ -129,6 +128,7 @@ namespace Evtedor.Tests
 			init.objects.push(new ObjectState(6, id, 1, "idle", x, y, 10000));
 		}
 
+		/// <summary>Runs the battle in the client's steps until it has a result or the time limit.</summary>
 		private static ProcessResult RunToEnd(State state)
 		{
 			for (int till = 100; state.result == null && till <= Defs.MAX_START_DELAY + Defs.MAX_DURATION + 1000; till += 100)
