@@ -37,7 +37,7 @@ namespace Evtedor.Tests
 			}
 		}
 
-		private class Logger : evtedor.core.Logger
+		internal class Logger : evtedor.core.Logger
 		{
 			public void trace(string msg)
 			{

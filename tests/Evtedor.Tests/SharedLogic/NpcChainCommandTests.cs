@@ -14,13 +14,6 @@ namespace Evtedor.Tests
 	/// </summary>
 	public class NpcChainCommandTests
 	{
-		private class Logger : evtedor.core.Logger
-		{
-			public void trace(string msg)
-			{
-			}
-		}
-
 		[Fact]
 		public void ADifficultyChangeRefundsTheTutorialSquadsUnitsNoMoreThanTheyCost()
 		{
@@ -30,7 +23,7 @@ namespace Evtedor.Tests
 			Reflect.setField(self, "userId", "1");
 			// A new player in its first tutorial stage, its name's.
 			Reflect.setField(self, "tutorialStage", "enterName0");
-			Context context = new Context(new Logger());
+			Context context = new Context(new CommandTests.Logger());
 			context.init(state, context.getPatchedDefs(haxe.Json.parse(File.ReadAllText(Path.Combine(data, "defs.json"))), new string[0]), new Array());
 			Func<int> bucks = () => Runtime.toInt(Reflect.field(Reflect.field(Reflect.field(Reflect.field(context.storage.data, "self"), "player"), "resources"), "bucks"));
 			double now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
